@@ -1,0 +1,11 @@
+namespace CalreVik.Framework.Maths
+{
+    /// <summary>
+    /// The members have no explicit values, so And is 0 and Or is 1.
+    /// </summary>
+    public enum LogicOperatorEnum
+    {
+        And,
+        Or
+    }
+}

@@ -1,0 +1,13 @@
+namespace CalreVik.BLL.Core.Collections.Fields
+{
+    /// <summary>
+    /// Values start at 1, so a default value of 0 matches no member.
+    /// </summary>
+    public enum FieldValueUpdateStatus
+    {
+        NoChangeDetected = 1,
+        Added = 2,
+        Modified = 3,
+        LanguageIdModified = 4
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+
+namespace CalreVik.BLL.Core.Collections.Fields
+{
+    [Flags]
+    public enum FieldValuesFilterEnum
+    {
+        /// <summary>
+        /// All is 0, so HasFlag(All) is always true. Test for it with equality instead.
+        /// </summary>
+        All = 0,
+        OnlyActive = 1,
+        OnlyDeleted = 2,
+        OnlyInDB = 4,
+        OnlyAddedAndModified = 8,
+        OnlyModified = 16
+    }
+}

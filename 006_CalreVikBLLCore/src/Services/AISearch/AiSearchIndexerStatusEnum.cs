@@ -1,0 +1,16 @@
+namespace CalreVik.BLL.Core.Services.AISearch
+{
+    /// <summary>
+    /// Outcome of the last AI-search indexer run.
+    /// </summary>
+    public enum AiSearchIndexerStatusEnum
+    {
+        Ok,
+        Warning,
+        Error,
+        /// <summary>
+        /// Indexer still working, so no final result yet.
+        /// </summary>
+        Running
+    }
+}

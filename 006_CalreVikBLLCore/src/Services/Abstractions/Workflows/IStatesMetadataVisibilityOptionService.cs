@@ -1,0 +1,28 @@
+using CalreVik.BLL.Core.Entities.Workflows;
+using CalreVik.BLL.Core.Managers.Filtering.Entities.Workflows;
+using CalreVik.BLL.Core.Managers.Ordering.Entities.Workflows;
+using CalreVik.BLL.Core.Services.Abstractions.Common;
+using CalreVik.BLL.Core.Validators.Abstractions.Common;
+using CalreVik.Framework.Context.Abstractions;
+using CalreVik.Contracts.DAL.Cache.Strategy.Workflows;
+using CalreVik.Contracts.DAL.Cache;
+using CalreVik.Contracts.DAL.Models;
+using System.Collections.Generic;
+
+namespace CalreVik.BLL.Core.Services.Abstractions.Workflows
+{
+    /// <summary>
+    /// Service linking states to metadata visibility options.
+    /// </summary>
+    public interface IStatesMetadataVisibilityOptionService : IDataReadService<StatesMetadataVisibilityOption>, IPhysicalDeleteService<StatesMetadataVisibilityOption>, IDataSaveService<StatesMetadataVisibilityOption>
+    {
+        IEnumerable<StatesMetadataVisibilityOption> GetByStateId(long stateId);
+        IEnumerable<StatesMetadataVisibilityOption> GetByStatesIds(IList<long> ids);
+        /// <summary>
+        /// Makes the visibility options of the state match the given ids.
+        /// </summary>
+        void MergeListVisibilityOptions(long stateId, IList<long> visibilityOptionsIds);
+
+        void ClearCache();
+    }
+}

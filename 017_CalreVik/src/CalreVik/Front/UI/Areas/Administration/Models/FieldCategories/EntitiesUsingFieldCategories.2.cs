@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+namespace CalreVik.Front.UI.Areas.Administration.Models.FieldCategories
+{
+	/// <summary>
+	/// One field category with the metadata types and association definitions using it.
+	/// </summary>
+	public class EntitiesUsingFieldCategories
+	{
+		public EntitiesUsingFieldCategories()
+		{
+			Entities = new List<EntityWithFieldCategories>();
+		}
+		public string FieldCategoryLabel { get; set; }
+		public List<EntityWithFieldCategories> Entities { get; set; }
+	}
+}

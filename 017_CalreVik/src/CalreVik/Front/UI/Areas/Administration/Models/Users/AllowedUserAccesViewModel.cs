@@ -1,0 +1,17 @@
+using CalreVik.BLL.Core.Entities.Security;
+
+namespace CalreVik.Front.UI.Areas.Administration.Models.Users
+{
+    /// <summary>
+    /// One user group together with the areas and controllers it may reach.
+    /// </summary>
+    public class AllowedUserAccesViewModel
+    {
+        public UserGroup Group { get; set; }
+
+        /// <summary>
+        /// Key -> Area , Value -> Controller
+        /// </summary>
+        public Dictionary<string, string> Access { get; set; } = new();
+    }
+}

@@ -1,0 +1,190 @@
+using CalreVik.BLL.Core.Global.TypeVerifications;
+using CalreVik.Front.BLL.Jobs;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Rendering;
+using CalreVik.BLL.Core.Entities.Meta;
+using CalreVik.BLL.Core.Entities.Workflows;
+using CalreVik.BLL.Core.Collections.MetadataInstances;
+using CalreVik.BLL.Services.NavigationContext;
+using CalreVik.Contracts.Constants.Licences;
+using CalreVik.DAL.Exceptions;
+using CalreVik.Front.BLL.MVC.Controllers;
+using CalreVik.Front.BLL.MVC.Excel;
+using CalreVik.Front.BLL.MVC.ExceptionHandling;
+using CalreVik.Front.BLL.MVC.RightManagement;
+using CalreVik.BLL.Services.Meta.Structure;
+using NLog;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using CalreVik.Front.UI.CustomModelBinder;
+using CalreVik.Framework.Extensions;
+using CalreVik.Front.UI.Areas.AdvancedModule.Models;
+using CalreVik.Front.UI.Areas.Globalization.Controllers;
+using CalreVik.DAL.Criteria;
+using CalreVik.Framework;
+using CalreVik.BLL.Core.Entities.Exceptions;
+using CalreVik.BLL.Core.Entities.DynamicGrid;
+
+namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
+{
+    [Area("AdvancedModule")]
+    [LicenceRequirement(LicenceModuleCode.PARELTO)]
+    [FeatureRequirement("FunctionalityAccess_AdvancedModule")]
+    public class MetadataGridController:CalreVikControllerBase
+    {
+        #region Logger
+
+        private static readonly ILogger Logger = LogManager.GetCurrentClassLogger();
+
+        #endregion
+
+
+        #region Constructor
+
+        public MetadataGridController()
+        {
+        }
+
+        #endregion
+
+
+        #region Actions
+
+        [RequireAuthentication]
+       
+        public IActionResult ShowTypeServer(long id)
+        {
+            INavigationRightsCache navigationRightsCache = ActiveUserRightsProvider.GetNavigationRights();
+
+            if (!navigationRightsCache.CurrentMetadataTypeRights.Contains(id))
+            {
+                return LocalRedirect("/Errors/RightError");
+            }
+            MetadataListViewModel viewModel = new MetadataListViewModel
+            {
+                AreaLabel = "AdvancedModule",
+                ControllerLabel = "MetadataGrid",
+                ActionLabel = "ShowTypeServer",
+                DisplayingHelp = true,
+                DisplayingUserProfileButton = true,
+                ActiveActionTracking = true,
+                ActionTrackingContext="Advanced Module"
+            };
+
+            MetadataType metadataType = MetadataTypeService.GetById(id);
+            MetadataTypeMenu metadataTypeMenu = MetadataTypeMenuService.GetByMetadataTypeId(id);
+            viewModel.MenuKey = MenuService.GetById(metadataTypeMenu.MenuId).InternalName;
+
+            MetadataStructure metadataStructure = MetadataStructureWithRightsService.GetGridStructureForType(metadataType, NavigationContextManager.ActiveRoleIdsForCurrentDomain);
+
+            bool workflowEnabled = MetadataTypesWorkflowService.DoesMetadataTypeHaveEnabledWorkflow(id);
+            
+            List<long> allowedStates = WorkflowEngine.GetAllowedState(NavigationContextManager.User).ToList();
+            List<State> possibleStates = StateService.GetAllPossibleStateForMetadataType(id);
+
+            viewModel.States = possibleStates.Where(s => allowedStates.Contains(s.Id.GetValueOrThrow())).Select(s => new SelectListItem() { Text = s.GetLabel(), Value = s.Id.ToString() }).ToList();
+            viewModel.Load(metadataStructure,
+                workflowEnabled,
+                NavigationContextManager.ActiveDomain,
+                navigationRightsCache,
+                FieldRightsService,
+                ValueListChoicesManagementService,
+                MetadataTypeManagementService);
+            
+            return View("MetadataInstanceListServer", viewModel);
+        }
+
+        #region All Json Return Action
+        public IActionResult GetMetadataInstancesListServer(long id, [ModelBinder(typeof(LongArrayModelBinder))] List<long> domainIds, FilterDTO filterDTO)
+        {
+            MetadataInstanceListParameters parameters= GenerateParametersForStoredProcedure(id, filterDTO);
+
+            MetadataInstancesList MetadataInstancesList =
+                MetadataInstanceService.GetFilteredAndSortedMetadataList(parameters);
+
+            List<MetadataInstanceListGridServerViewModel> viewModels = LoadingViewModelsForResult(MetadataInstancesList, id); 
+
+            return Json(new { Results = viewModels, count=MetadataInstancesList.NumberOfResults});
+            
+        }
+
+
+        
+        #endregion
+
+        #endregion
+
+        #region Methods
+
+        #region PreparingResults
+        private List<MetadataInstanceListGridServerViewModel> LoadingViewModelsForResult(MetadataInstancesList dataTable, long metadataTypeId)
+        {
+            List<MetadataInstanceListGridServerViewModel> viewModels = new();
+            foreach (DataRow row in dataTable.Results)
+            {
+                MetadataInstanceListGridServerViewModel viewModel = new MetadataInstanceListGridServerViewModel();
+                viewModel.Load(row, metadataTypeId);
+                viewModels.Add(viewModel);
+            }
+            return viewModels;
+        }
+        
+        private Dictionary<string, string> GetAllValuesForPredefinedList(List<Field> fields, List<long> domainIds)
+        {
+            if (domainIds == null || domainIds.Count == 0)
+            {
+                return null;
+            }
+            Dictionary<string, string> predefinedListValues = new();
+
+            DataType predefinedListType = DataTypeService.GetByName("PredefinedList");
+            
+            List<Field> predefinedListFields = fields.Where(f => f.DataTypeId == predefinedListType.Id).ToList();
+
+            foreach (var field in predefinedListFields)
+            {
+                var listValues = ValueListChoicesManagementService.GetAllValueListChoicesForFieldAndDomain(field.Id.Value, domainIds);
+                var concatenatedValues = string.Join(',', listValues.Select(c => c.GetLabel()));
+                predefinedListValues.Add(field.InternalName, concatenatedValues);
+            }
+
+            return predefinedListValues;
+        }
+        #endregion
+
+        #region Load parameters
+
+        private MetadataInstanceListParameters GenerateParametersForStoredProcedure(long id, FilterDTO filterDTO)
+        {
+            long domainId = NavigationContextManager.ActiveDomain.Id.GetValueOrThrow(
+                    $"Unable to retrieve the ID of the navigation domain");
+
+            var roleIds = ActiveUserRightsProvider.GetNavigationRights().AllUserDomainRoleMetadataRights
+                    .Where(drmr => drmr.AllowRead && drmr.DomainId == domainId)
+                    .Select(drmr => drmr.RoleId
+                        .GetValueOrThrow())
+                    .Intersect(
+                        NavigationContextManager.ActiveRoleIdsForCurrentDomain)
+                    .ToList();
+            MetadataInstanceListParameters parameters =
+                new MetadataInstanceListParameters(DomainService, LanguageService)
+                {
+                    MetadataTypeId = id,
+                    LanguageId = NavigationContextManager.ActiveLanguageId.GetValueOrThrow(
+                    $"Unable to retrieve the ID of the navigation language"),
+                    DomainId = domainId,
+                    RoleIds = roleIds
+                };
+            parameters.LoadGridParameters( filterDTO);
+            return parameters;
+        }
+               
+        #endregion
+
+        #endregion
+
+    }
+}

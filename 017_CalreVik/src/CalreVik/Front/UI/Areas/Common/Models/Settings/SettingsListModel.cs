@@ -1,0 +1,17 @@
+using CalreVik.Front.BLL.MVC.Models;
+
+namespace CalreVik.Front.UI.Areas.Common.Models.Settings
+{
+    /// <summary>
+    /// Settings starts as an empty list, so views can enumerate it without a null check.
+    /// </summary>
+    public class SettingsListModel : CalreVikViewModelBase
+    {
+        public SettingsListModel()
+        {
+            Settings = new List<SettingItemModel>();
+        }
+
+        public List<SettingItemModel> Settings { get; set; }
+    }
+}

@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using CalreVik.Front.BLL.MVC.Models;
+using Microsoft.AspNetCore.Http;
+
+namespace CalreVik.Front.UI.Areas.Technical.Models;
+
+public class RuntimeInfosViewModel : CalreVikViewModelBase
+{
+    public Dictionary<string, string> Informations { get; set; }
+
+    public RuntimeInfosViewModel(IHttpContextAccessor httpContextAccessor) : base(httpContextAccessor)
+    {
+        Informations = new Dictionary<string, string>();
+    }
+
+    /// <summary>
+    /// Dictionary.Add throws ArgumentException when info is already a key, so every label must be
+    /// unique.
+    /// </summary>
+    public void Add(string info, string value)
+    {
+        this.Informations.Add(info, value);
+    }
+
+    /// <summary>
+    /// The empty key falls under the same uniqueness rule as any other.
+    /// </summary>
+    public void AddEmptyLine()
+    {
+        this.Add("", "");
+    }
+}

@@ -1,0 +1,11 @@
+namespace CalreVik.Contracts.Constants.Workflows;
+
+/// <summary>
+/// Without explicit values, MetadataInstance is 0; reordering members changes stored numeric
+/// values.
+/// </summary>
+public enum TargetWorkflowEnum
+{
+    MetadataInstance,
+    AssociationInstance,
+}

@@ -1,0 +1,53 @@
+using CalreVik.Common.Extensions;
+
+using System.Diagnostics;
+using System.Runtime.Serialization;
+
+namespace CalreVik.Contracts.DTO.Scheduler
+{
+    /// <summary>
+    /// Schedule Execution Status
+    /// Planned, Cancelled, Running, Succeeded, Failed
+    /// </summary>
+    [DebuggerDisplay("ScheduleExecutionStatusDTO Id={Id}")]
+    [DataContract(Name = "ScheduleExecutionStatus")]
+    public class ScheduleExecutionStatusDTO
+    {
+        /// <summary>
+        /// Gets or sets the id.
+        /// </summary>
+        /// <value>
+        /// The id.
+        /// </value>
+        [DataMember]
+        public long? Id { get; set; }
+
+        /// <summary>
+        /// Gets or sets the name of the internal.
+        /// </summary>
+        /// <value>
+        /// The name of the internal.
+        /// </value>
+        [DataMember]
+        public string InternalName { get; set; }
+
+        /// <summary>
+        /// Gets or sets the internal description.
+        /// </summary>
+        /// <value>
+        /// The internal description.
+        /// </value>
+        [DataMember]
+        public string InternalDescription { get; set; }
+
+        /// <summary>
+        /// Gets or sets the display order.
+        ///
+        /// </summary>
+        /// <value>
+        /// The display order.
+        /// </value>
+        [DataMember]
+        public int? DisplayOrder { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace CalreVik.Connectivity.Common.Enums
+{
+    /// <summary>
+    /// Csv has no step enum, so StepEnumSelector throws for it unless the Java proxy flag is set.
+    /// </summary>
+    public enum ConnectivityTypeEnum
+    {
+        Database,
+        Etl,
+        Reporting,
+        Csv
+    }
+}

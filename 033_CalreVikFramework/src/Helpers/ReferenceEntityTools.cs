@@ -1,0 +1,23 @@
+using System;
+using System.Text.RegularExpressions;
+
+namespace CalreVik.Framework.Helpers
+{
+  public static class ReferenceEntityTools
+  {
+    public static long? ExtractEntityId(string reference)
+    {
+      long? result = null;
+      if (!string.IsNullOrEmpty(reference))
+      {
+        var m = Regex.Match(reference, @"\d+");
+        if (m.Success)
+        {
+          result = Int64.Parse(m.Value);
+        }
+      }
+      return result;
+    }
+
+  }
+}

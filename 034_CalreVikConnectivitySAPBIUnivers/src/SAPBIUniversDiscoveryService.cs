@@ -1,0 +1,1088 @@
+using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.CompilerServices;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Threading;
+using System.Xml;
+using CalreVik.Connectivity.Core.Windows.Odbc;
+using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
+using CalreVik.Connectivity.Models.Cartography.Elements.Reporting;
+using CalreVik.Connectivity.SAPBIUnivers;
+using CalreVik.Framework.SqlParser;
+using NLog;
+
+// Provider de Discovery des univers SAP BO.
+namespace CalreVik.Connectivity.SAPBIUnivers
+{
+    public class SAPBIUniversDiscoveryService
+    {
+        [field: DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private string _Login;
+
+        [field: DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private string _Password;
+
+        [field: DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private string _ServerName;
+
+        [field: DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private string _PortCms;
+
+        [field: DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private string _PortRestFull;
+
+        [field: DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private string _Authentication;
+
+        [field: DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private object __designer;
+
+        [field: DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private Logger _Logger;
+
+        private readonly SemanticLayerObjectTools _semanticLayerObjectTools;
+
+        private readonly SAPBIUniversTableTools _SAPBIUniversTableTools;
+
+        private string _baseUrl;
+
+        private DateTime _tokenValidity;
+
+        private string _rwsLogonToken;
+
+        public string Login
+        {
+            get
+            {
+                return _Login;
+            }
+
+            set
+            {
+                _Login = value;
+            }
+        }
+
+        public string Password
+        {
+            get
+            {
+                return _Password;
+            }
+
+            set
+            {
+                _Password = value;
+            }
+        }
+
+        public string ServerName
+        {
+            get
+            {
+                return _ServerName;
+            }
+
+            set
+            {
+                _ServerName = value;
+            }
+        }
+
+        public string PortCms
+        {
+            get
+            {
+                return _PortCms;
+            }
+
+            set
+            {
+                _PortCms = value;
+            }
+        }
+
+        public string PortRestFull
+        {
+            get
+            {
+                return _PortRestFull;
+            }
+
+            set
+            {
+                _PortRestFull = value;
+            }
+        }
+
+        public string Authentication
+        {
+            get
+            {
+                return _Authentication;
+            }
+
+            set
+            {
+                _Authentication = value;
+            }
+        }
+
+        private object _designer
+        {
+            get
+            {
+                return __designer;
+            }
+
+            set
+            {
+                __designer = RuntimeHelpers.GetObjectValue(value);
+            }
+        }
+
+        public Logger Logger
+        {
+            get
+            {
+                return _Logger;
+            }
+
+            set
+            {
+                _Logger = value;
+            }
+        }
+
+        public void GetDesigner()
+        {
+            if (_designer == null)
+            {
+                OpenDesigner();
+            }
+        }
+
+        public SAPBIUniversDiscoveryService(string login, string password, string serverName, string portCms, string portRestFull, string authentication)
+        {
+            this.PortCms = "6400";
+            PortRestFull = "6405";
+            _designer = null;
+            _semanticLayerObjectTools = new SemanticLayerObjectTools();
+            _SAPBIUniversTableTools = new SAPBIUniversTableTools();
+            Login = login;
+            Password = password;
+            ServerName = serverName;
+            this.PortCms = portCms;
+            PortRestFull = portRestFull;
+            if (Operators.CompareString(authentication, "secEnterprise", false) == 0)
+            {
+                Authentication = "Enterprise";
+            }
+            Logger = LogManager.GetCurrentClassLogger();
+        }
+
+        public void OpenConnection()
+        {
+            try
+            {
+                Logger.Info("Try to open connection to SAP BI server");
+                _ = Connect();
+                Logger.Info("The connection is open to SAP BI server");
+            }
+            catch (Exception ex)
+            {
+                ProjectData.SetProjectError(ex);
+                Exception ex2 = ex;
+                Logger.Error(ex2.Message + " " + ex2.StackTrace);
+                throw new Exception("An error has occured during the SAP BI connection opening", ex2);
+            }
+        }
+
+        private bool Connect()
+        {
+            IEnumerator enumerator = default;
+            _baseUrl = "http://" + ServerName + ":" + PortRestFull + "/biprws/";
+            string requestUri = _baseUrl + "logon/long";
+            try
+            {
+                if (DateTime.Compare(DateTime.Now, _tokenValidity) > 0)
+                {
+                    _rwsLogonToken = "";
+                    Logger.Info("Generate new token SAP BI to the server " + ServerName);
+                }
+                if (string.IsNullOrEmpty(_rwsLogonToken))
+                {
+                    var webRequest = (HttpWebRequest)WebRequest.Create(requestUri);
+                    webRequest.ContentType = "application/xml";
+                    webRequest.Method = "GET";
+                    var webResponse = webRequest.GetResponse();
+                    var streamReader = new StreamReader(webResponse.GetResponseStream());
+                    string xml = streamReader.ReadToEnd();
+                    var xmlDocument = new XmlDocument();
+                    xmlDocument.XmlResolver = null;
+                    xmlDocument.LoadXml(xml);
+                    XmlNodeList xmlNodeList = xmlDocument.GetElementsByTagName("attr");
+                    try
+                    {
+                        enumerator = xmlNodeList.GetEnumerator();
+                        while (enumerator.MoveNext())
+                        {
+                            XmlNode item = (XmlNode)enumerator.Current;
+                            if (Operators.CompareString(item.Attributes["name"].Value, "userName", false) == 0)
+                            {
+                                item.InnerText = Login;
+                            }
+                            if (Operators.CompareString(item.Attributes["name"].Value, "password", false) == 0)
+                            {
+                                item.InnerText = Password;
+                            }
+                            if (Operators.CompareString(item.Attributes["name"].Value, "auth", false) == 0)
+                            {
+                                item.InnerText = Authentication;
+                            }
+                        }
+                    }
+                    finally
+                    {
+                        if (enumerator is IDisposable)
+                        {
+                            (enumerator as IDisposable).Dispose();
+                        }
+                    }
+                    var webRequest2 = (HttpWebRequest)WebRequest.Create(requestUri);
+                    webRequest2.ContentType = "application/XML";
+                    webRequest2.Method = "POST";
+                    byte[] bytes = Encoding.Default.GetBytes(xmlDocument.OuterXml);
+                    Stream requestStream = webRequest2.GetRequestStream();
+                    requestStream.Write(bytes, 0, bytes.Length);
+                    requestStream.Close();
+                    try
+                    {
+                        webResponse = webRequest2.GetResponse();
+                        _rwsLogonToken = webResponse.Headers["X-SAP-LogonToken"].ToString();
+                        _tokenValidity = DateTime.Now.AddMinutes(60.0);
+                    }
+                    catch (Exception ex)
+                    {
+                        ProjectData.SetProjectError(ex);
+                        Exception ex2 = ex;
+                        Logger.Debug("Error in communicating with Server" + ex2.Message);
+                        ProjectData.ClearProjectError();
+                        return false;
+                    }
+                }
+            }
+            catch (Exception ex3)
+            {
+                ProjectData.SetProjectError(ex3);
+                Exception ex4 = ex3;
+                Logger.Debug("Processing reporting serveur " + ServerName + " " + ex4.Message + " " + ex4.StackTrace);
+                ProjectData.ClearProjectError();
+                return false;
+            }
+            Logger.Debug($"Connection to the server {ServerName}");
+            return true;
+        }
+
+        public void CloseConnection()
+        {
+            try
+            {
+                Disconnect();
+            }
+            catch (Exception ex)
+            {
+                ProjectData.SetProjectError(ex);
+                Exception ex2 = ex;
+                Logger.Warn(ex2, "An error has occured during the SAP BI connection closing");
+                ProjectData.ClearProjectError();
+            }
+        }
+
+        private void Disconnect()
+        {
+            string requestUri = _baseUrl + "logoff";
+            try
+            {
+                Logger.Debug($"Close connection to the server {ServerName}");
+                string textA = "xml";
+                HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(requestUri);
+                httpWebRequest.Method = "POST";
+                httpWebRequest.Accept = "application/" + textA;
+                httpWebRequest.Headers.Set("X-SAP-LogonToken", _rwsLogonToken);
+                HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
+                Stream responseStream = httpWebResponse.GetResponseStream();
+                _rwsLogonToken = string.Empty;
+            }
+            catch (Exception ex)
+            {
+                ProjectData.SetProjectError(ex);
+                Exception ex2 = ex;
+                Logger.Debug("Disconnect : " + ex2.Message + " " + ex2.StackTrace);
+                ProjectData.ClearProjectError();
+            }
+        }
+
+        public bool OpenDesigner()
+        {
+            try
+            {
+                if (_designer == null)
+                {
+                    try
+                    {
+                        _designer = Interaction.CreateObject("Designer.Application.14");
+                    }
+                    catch (Exception ex)
+                    {
+                        ProjectData.SetProjectError(ex);
+                        Exception ex2 = ex;
+                        Logger.Warn(ex2, "An error occurred while the creation of designer");
+                        throw;
+                    }
+                    NewLateBinding.LateSetComplex(_designer, null, "Interactive", new object[1] { false }, null, null, OptimisticSet: false, RValueBase: true);
+                    bool flag = Conversions.ToBoolean(TryToLogon());
+                    if (!flag)
+                    {
+                        throw new Exception("Unable to logon after 2 hours");
+                    }
+                    Logger.Debug("New designer created");
+                }
+            }
+            catch (Exception ex3)
+            {
+                ProjectData.SetProjectError(ex3);
+                Exception ex4 = ex3;
+                Logger.Warn(ex4, "An error occurred while login to the server while creation of designer");
+                throw new CalreVik.Framework.Exceptions.Technical.TechnicalException(CalreVik.Framework.Exceptions.Technical.TechnicalExceptionCodesEnum.PROVIDER_CONNECTIVITY_ERROR, "Error while opening the connection to designer", ex4);
+            }
+            return true;
+        }
+
+        private object TryToLogon()
+        {
+            DateTime now = DateTime.Now;
+            bool flag = false;
+            try
+            {
+                flag = Logon();
+            }
+            catch (COMException ex)
+            {
+                ProjectData.SetProjectError(ex);
+                COMException ex2 = ex;
+                Console.Error.WriteLine(ex2);
+                if (ex2.ErrorCode == 31)
+                {
+                    throw;
+                }
+                ProjectData.ClearProjectError();
+            }
+
+            while (!flag)
+            {
+                if (!(DateTime.Compare(System.DateTime.Now, now.AddHours(2.0)) < 0))
+                    break;
+                try
+                {
+                    flag = Logon();
+                }
+                catch (COMException ex3)
+                {
+                    ProjectData.SetProjectError(ex3);
+                    COMException ex4 = ex3;
+                    Console.Error.WriteLine(ex4);
+                    if (ex4.ErrorCode == 31)
+                    {
+                        throw;
+                    }
+                    flag = false;
+                    ProjectData.ClearProjectError();
+                }
+            }
+
+            return flag;
+        }
+
+        private bool Logon()
+        {
+            try
+            {
+                Logger.Info("Logon start");
+                object[] array = new object[4]
+                {
+                    Login,
+                    Password,
+                    ServerName + ":" + PortCms,
+                    Authentication
+                };
+                var array2 = array;
+                bool[] array3 = new bool[4] {
+                    true,
+                    true,
+                    false,
+                    true
+                };
+                bool[] array4 = array3;
+                NewLateBinding.LateCall(_designer, null, "Logon", array, null, null, array3, IgnoreReturn: true);
+                if (array4[0])
+                    Login = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array2[0]), typeof(string));
+                if (array4[1])
+                    Password = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array2[1]), typeof(string));
+                if (array4[3])
+                    Authentication = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array2[3]), typeof(string));
+                Logger.Info("logon : OK");
+            }
+            catch (COMException ex)
+            {
+                ProjectData.SetProjectError(ex);
+                COMException ex2 = ex;
+                if (ex2.ErrorCode == 31)
+                {
+                    throw;
+                }
+                Logger.Warn(ex2, "Failed to logon, waiting 10 minutes");
+                Thread.Sleep(600000);
+                ProjectData.ClearProjectError();
+                return false;
+            }
+            catch (Exception ex3)
+            {
+                ProjectData.SetProjectError(ex3);
+                Exception ex4 = ex3;
+                Logger.Warn(ex4, "Failed to logon, waiting 10 minutes");
+                Thread.Sleep(600000);
+                ProjectData.ClearProjectError();
+                return false;
+            }
+            return true;
+        }
+
+        public void CloseDesigner()
+        {
+            try
+            {
+                try
+                {
+                    if (_designer != null)
+                    {
+                        NewLateBinding.LateCall(_designer, null, "Quit", new object[0], null, null, null, IgnoreReturn: true);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    ProjectData.SetProjectError(ex);
+                    Exception ex2 = ex;
+                    Logger.Warn(ex2, "An error occurred while close the Designer application of SAP BI");
+                    ProjectData.ClearProjectError();
+                }
+            }
+            finally
+            {
+                object obj = RuntimeHelpers.GetObjectValue(_designer);
+                FreeMemory(ref obj);
+                _designer = RuntimeHelpers.GetObjectValue(obj);
+            }
+        }
+
+        public void CloseUnivers(ref object univers)
+        {
+            try
+            {
+                try
+                {
+                    if (univers != null)
+                    {
+                        NewLateBinding.LateCall(univers, null, "Close", new object[0], null, null, null, IgnoreReturn: true);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    ProjectData.SetProjectError(ex);
+                    Exception ex2 = ex;
+                    Logger.Warn(ex2, "An error occurred while closing the univers");
+                    ProjectData.ClearProjectError();
+                }
+            }
+            finally
+            {
+                FreeMemory(ref univers);
+            }
+        }
+
+        private void ClearLocalUniversDirectory()
+        {
+            Logger.Debug("Clear local univers directory");
+            try
+            {
+                if (_designer != null)
+                {
+                    string text = Conversions.ToString(NewLateBinding.LateGet(_designer, null, "GetInstallDirectory", new object[1] { 3 }, null, null, null));
+                    if (Directory.Exists(text))
+                    {
+                        string[] files = Directory.GetFiles(text, "*.unv");
+                        string[] array = files;
+                        foreach (string path in array)
+                        {
+                            File.Delete(path);
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                ProjectData.SetProjectError(ex);
+                Exception ex2 = ex;
+                Logger.Warn(ex2, "An error occurred while ClearLocalUniversDirector the Designer application of SAP BI");
+                throw;
+            }
+        }
+
+        private bool GetDirectoryUnivers(string Cuid, object universFolders, ref string directoryName, ref string universName, ref string directoryUid)
+        {
+            object obj = null; // StoredUniverses folder
+            try
+            {
+                int num = Conversions.ToInteger(NewLateBinding.LateGet(NewLateBinding.LateGet(universFolders, null, "StoredUniverses", new object[0], null, null, null), null, "Count", new object[0], null, null, null));
+                for (int i = 1; i <= num; i = checked(i + 1))
+                {
+                    object arg = NewLateBinding.LateGet(universFolders, null, "StoredUniverses", new object[0], null, null, null);
+                    object[] obj2 = new object[1] { i };
+                    object[] array = obj2;
+                    bool[] array2 = new bool[1] { true };
+                    bool[] array3 = array2;
+                    object obj3 = NewLateBinding.LateGet(arg, null, "Item", obj2, null, null, array2);
+                    if (array3[0])
+                        i = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array[0]), typeof(int));
+                    obj = RuntimeHelpers.GetObjectValue(obj3);
+                    if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(obj, null, "CUID", new object[0], null, null, null), Cuid, TextCompare: false))
+                    {
+                        universName = Conversions.ToString(NewLateBinding.LateGet(obj, null, "Name", new object[0], null, null, null));
+                        return true;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                ProjectData.SetProjectError(ex);
+                Exception ex2 = ex;
+                Logger.Warn(ex2, "A problem was encountered while searching for the name of the universe.");
+                ProjectData.ClearProjectError();
+                return false;
+            }
+            finally
+            {
+                FreeMemory(ref obj);
+            }
+
+            object obj4 = null; // Folders folder
+            try
+            {
+                int num2 = Conversions.ToInteger(NewLateBinding.LateGet(NewLateBinding.LateGet(universFolders, null, "Folders", new object[0], null, null, null), null, "Count", new object[0], null, null, null));
+                for (int j = 1; j <= num2; j = checked(j + 1))
+                {
+                    object arg2 = NewLateBinding.LateGet(universFolders, null, "Folders", new object[0], null, null, null);
+                    object[] obj5 = new object[1] { j };
+                    object[] array4 = obj5;
+                    bool[] array5 = new bool[1] { true };
+                    bool[] array6 = array5;
+                    object obj6 = NewLateBinding.LateGet(arg2, null, "Item", obj5, null, null, array5);
+                    if (array6[0])
+                        j = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array4[0]), typeof(int));
+                    obj4 = RuntimeHelpers.GetObjectValue(obj6);
+                    if (GetDirectoryUnivers(Cuid, RuntimeHelpers.GetObjectValue(obj4), ref directoryName, ref universName, ref directoryUid))
+                    {
+                        if (string.IsNullOrEmpty(directoryName))
+                        {
+                            directoryUid = Conversions.ToString(NewLateBinding.LateGet(obj4, null, "CUID", new object[0], null, null, null));
+                            directoryName = Conversions.ToString(NewLateBinding.LateGet(obj4, null, "Path", new object[0], null, null, null));
+                        }
+                        return true;
+                    }
+                }
+            }
+            catch (Exception ex3)
+            {
+                ProjectData.SetProjectError(ex3);
+                Exception ex4 = ex3;
+                Logger.Warn(ex4, "A problem was encountered while searching for the name of the universe folder");
+                ProjectData.ClearProjectError();
+                return false;
+            }
+            finally
+            {
+                FreeMemory(ref obj4);
+            }
+            return false;
+        }
+
+        private void FreeMemory(ref object obj)
+        {
+            if (obj != null)
+            {
+                Marshal.ReleaseComObject(RuntimeHelpers.GetObjectValue(obj));
+                obj = null;
+            }
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+        }
+
+        private object ImportUnivers(ref string directoryUid, ref string universName, SemanticLayerElement semanticLayer)
+        {
+            object obj = null;
+            try
+            {
+                Logger.Info("Import univers : " + universName);
+                object arg = NewLateBinding.LateGet(_designer, null, "Universes", new object[0], null, null, null);
+                object[] array = new object[2] { directoryUid, universName };
+                object[] array2 = array;
+                bool[] array3 = new bool[2] { true, true };
+                bool[] array4 = array3;
+                NewLateBinding.LateCall(arg, null, "Import", array, null, null, array3, IgnoreReturn: true);
+                if (array4[0])
+                    directoryUid = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array2[0]), typeof(string));
+                if (array4[1])
+                    universName = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array2[1]), typeof(string));
+                Logger.Info("Start analyse univers : " + universName);
+            }
+            catch (Exception ex)
+            {
+                ProjectData.SetProjectError(ex);
+                Exception ex2 = ex;
+                semanticLayer.WarningMessageElements.WarningMessages.Add(new KeyValuePair<string, string>("ProcessingConnectivityError", ex2.Message));
+                Logger.Warn(ex2, "Impossible to import univers " + universName);
+                ProjectData.ClearProjectError();
+                return null;
+            }
+            try
+            {
+                Logger.Info("Open univers : " + universName);
+                object arg2 = NewLateBinding.LateGet(_designer, null, "universes", new object[0], null, null, null);
+                object[] array5 = new object[2] { directoryUid, universName };
+                object[] array6 = array5;
+                bool[] array7 = new bool[2] { true, true };
+                bool[] array8 = array7;
+                object obj2 = NewLateBinding.LateGet(arg2, null, "OpenFromEnterprise", array5, null, null, array7);
+                if (array8[0])
+                    directoryUid = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array6[0]), typeof(string));
+                if (array8[1])
+                    universName = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array6[1]), typeof(string));
+                obj = RuntimeHelpers.GetObjectValue(obj2);
+                Logger.Info("Univers is open : " + universName);
+            }
+            catch (Exception ex3)
+            {
+                ProjectData.SetProjectError(ex3);
+                Exception ex4 = ex3;
+                semanticLayer.WarningMessageElements.WarningMessages.Add(new KeyValuePair<string, string>("ProcessingConnectivityError", ex4.Message));
+                Logger.Warn(ex4, "Impossible to open univers");
+                ProjectData.ClearProjectError();
+                return null;
+            }
+            return obj;
+        }
+
+        public SemanticLayerElement GetSemanticLayer(string semanticLayerIdentifiant)
+        {
+            var semanticLayer = new SemanticLayerElement();
+            string directoryName = string.Empty;
+            string universName = string.Empty;
+            string directoryUid = string.Empty;
+            object univers = null;
+            object oDatabaseSource = null;
+            var database = new DatabaseElement();
+            try
+            {
+                Console.WriteLine("getDesign ");
+                GetDesigner();
+                Console.WriteLine("getDesign ok");
+                if (_designer == null)
+                {
+                    Logger.Warn("Designer is not open");
+                    return semanticLayer;
+                }
+                ClearLocalUniversDirectory();
+                GetDirectoryUnivers(semanticLayerIdentifiant, RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(_designer, null, "UniverseRootFolder", new object[0], null, null, null)), ref directoryName, ref universName, ref directoryUid);
+                Logger.Debug("directoryName : " + directoryName + " - universName : " + universName + " - directoryUid : " + directoryUid);
+                Console.WriteLine("directoryName :  " + directoryName + " - universName : " + universName + " - directoryUid : " + directoryUid);
+                FillSemanticLayer(semanticLayerIdentifiant, directoryName, universName, semanticLayer);
+                univers = RuntimeHelpers.GetObjectValue(ImportUnivers(ref directoryUid, ref universName, semanticLayer));
+                if (univers != null)
+                {
+                    if (NewLateBinding.LateGet(univers, null, "Connection", new object[0], null, null, null) != null)
+                    {
+                        try
+                        {
+                            Logger.Info("Get Univers Connection");
+                            object obj = RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(univers, null, "Connection", new object[0], null, null, null));
+                            Logger.Info("Search Univers Connection :" + obj.ToString());
+                            object arg = _designer;
+                            object[] obj2 = new object[1] { obj };
+                            object[] array = obj2;
+                            bool[] array2 = new bool[1] { true };
+                            bool[] array3 = array2;
+                            object obj3 = NewLateBinding.LateGet(arg, null, "Connections", obj2, null, null, array2);
+                            if (array3[0])
+                                obj = RuntimeHelpers.GetObjectValue(array[0]);
+                            oDatabaseSource = RuntimeHelpers.GetObjectValue(obj3);
+                            Logger.Warn("Convert Univers Connection");
+                            Convert(ref oDatabaseSource, ref database);
+                        }
+                        catch (Exception ex)
+                        {
+                            ProjectData.SetProjectError(ex);
+                            Exception ex2 = ex;
+                            Logger.Warn("Impossible to get connexion information");
+                            Logger.Warn(ex2.Message + " " + ex2.StackTrace);
+                            database = null;
+                            ProjectData.ClearProjectError();
+                        }
+                    }
+                    else
+                    {
+                        database = null;
+                    }
+                    CompleteSemanticLayer(semanticLayer, RuntimeHelpers.GetObjectValue(univers));
+                    AnalyseUnivers(ref univers, semanticLayer, ref database);
+                }
+                else
+                {
+                    Logger.Warn("Univers " + universName + " is null");
+                }
+            }
+            catch (Exception ex3)
+            {
+                ProjectData.SetProjectError(ex3);
+                Exception ex4 = ex3;
+                Logger.Error(ex4.Message + " " + ex4.StackTrace);
+                throw;
+            }
+            finally
+            {
+                FreeMemory(ref oDatabaseSource);
+                LogOutDesigner(ref univers);
+            }
+            Logger.Info(semanticLayer.BuildTextSummary().ToString());
+            return semanticLayer;
+        }
+
+        private void LogOutDesigner(ref object univers)
+        {
+            Logger.Debug("Start logout");
+            CloseUnivers(ref univers);
+            CloseDesigner();
+            Logger.Debug("End logout");
+        }
+
+        private void SetTechnologyByEngine(DatabaseElement database, string databaseEngine)
+        {
+            if (databaseEngine == null)
+            {
+                database.Technology = null;
+                return;
+            }
+            string textA = databaseEngine.ToLowerInvariant();
+            if (textA.Contains("oracle"))
+            {
+                database.Technology = "Oracle";
+                return;
+            }
+            if (textA.Contains("sql server"))
+            {
+                database.Technology = "Sql Server";
+                return;
+            }
+            if (textA.Contains("mysql"))
+            {
+                database.Technology = "MySql";
+                return;
+            }
+            if (textA.Contains("ms access"))
+            {
+                database.Technology = "MS_ACCESS";
+                return;
+            }
+            if (textA.Contains("ms excel"))
+            {
+                database.Technology = "MS_EXCEL";
+                return;
+            }
+            if (textA.Contains("db2"))
+            {
+                database.Technology = "DB2";
+                return;
+            }
+            if (textA.Contains("sybase iq"))
+            {
+                database.Technology = "Sybase Iq";
+                return;
+            }
+            if (textA.Contains("teradata"))
+            {
+                database.Technology = "Teradata";
+                return;
+            }
+            database.Technology = databaseEngine;
+        }
+
+        private void Convert(ref object connection, ref DatabaseElement database)
+        {
+            string text = "";
+            string text2 = "";
+            string text3 = "";
+            string text4 = "";
+            string text5 = "";
+            string text6 = "";
+            try
+            {
+                text = NewLateBinding.LateGet(connection, null, "DatabaseEngine", new object[0], null, null, null).ToString();
+                var dBServerElement = new DBServerElement();
+                text2 = NewLateBinding.LateGet(connection, null, "UserName", new object[0], null, null, null).ToString().ToUpper();
+                text3 = NewLateBinding.LateGet(connection, null, "DataBaseSource", new object[0], null, null, null).ToString().ToUpper();
+                text4 = NewLateBinding.LateGet(connection, null, "Server", new object[0], null, null, null).ToString();
+                dBServerElement.Name = text4;
+                database.Name = text3;
+                database.User = text2;
+                text5 = Conversions.ToString(NewLateBinding.LateGet(connection, null, "Name", new object[0], null, null, null));
+                text6 = Conversions.ToString(NewLateBinding.LateGet(connection, null, "NetworkLayer", new object[0], null, null, null));
+                SetTechnologyByEngine(database, text);
+                if (text6.Contains("ODBC"))
+                {
+                    var odbcSourcesReader = new OdbcSourcesReader();
+                    OdbcSource dataSourceNameInformation = odbcSourcesReader.GetSystemDataSourceNames(text5, database.Technology);
+                    if (dataSourceNameInformation != null)
+                    {
+                        database.Technology = dataSourceNameInformation.Technology;
+                        database.Name = dataSourceNameInformation.DatabaseName;
+                        database.User = dataSourceNameInformation.User;
+                        dBServerElement.Name = dataSourceNameInformation.ServerName;
+                        if (Operators.CompareString(dataSourceNameInformation.SchemaName, string.Empty, false) != 0)
+                        {
+                            var schemaElement = new SchemaElement();
+                            var schemaElement2 = schemaElement;
+                            schemaElement2.Name = dataSourceNameInformation.SchemaName;
+                            schemaElement2 = null;
+                            database.AddElement(schemaElement);
+                        }
+                    }
+                    else
+                    {
+                        Logger.Debug("OdbcSource not found for the bddName : " + text5);
+                        SetTechnologyByEngine(database, text);
+                    }
+                }
+                if (!string.IsNullOrEmpty(dBServerElement.Name))
+                {
+                    database.DbServer = dBServerElement;
+                }
+            }
+            catch (Exception ex)
+            {
+                ProjectData.SetProjectError(ex);
+                Exception ex2 = ex;
+                Logger.Debug(ex2.Message + " " + ex2.StackTrace);
+                Logger.Debug("UserName : " + text2);
+                Logger.Debug("DataBaseSource : " + text3);
+                Logger.Debug("Server : " + text4);
+                Logger.Debug("DatabaseEngine : " + text);
+                ProjectData.ClearProjectError();
+            }
+        }
+
+        private void AnalyseUnivers(ref object univers, SemanticLayerElement semanticLayerElement, ref DatabaseElement database)
+        {
+            List<SAPBIUniversTable> tables = null;
+            if (database != null)
+            {
+                Logger.Info("Analyse des tables");
+                tables = AnalyseTable(ref univers, ref database);
+            }
+            Logger.Info("Analyse des objets");
+            AddSemanticLayerObject(RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(univers, null, "Classes", new object[0], null, null, null)), "", ref semanticLayerElement, ref tables, ref database);
+            Logger.Info("Analyse des liens entre les objets");
+            LinkBetweenSemanticLayerObject(ref semanticLayerElement);
+        }
+
+        // Récupération des tables de l'univers avec leur SQL
+        private List<SAPBIUniversTable> AnalyseTable(ref object univers, ref DatabaseElement database)
+        {
+            var list = new List<SAPBIUniversTable>();
+            int num = Conversions.ToInteger(NewLateBinding.LateGet(NewLateBinding.LateGet(univers, null, "Tables", new object[0], null, null, null), null, "Count", new object[0], null, null, null));
+            for (int i = 1; i <= num; i = checked(i + 1))
+            {
+                object obj = null; // BOUniversTable object
+                try
+                {
+                    object arg = NewLateBinding.LateGet(univers, null, "Tables", new object[0], null, null, null);
+                    object[] obj2 = new object[1] { i };
+                    object[] array = obj2;
+                    bool[] array2 = new bool[1] { true };
+                    bool[] array3 = array2;
+                    object obj3 = NewLateBinding.LateGet(arg, null, "Item", obj2, null, null, array2);
+                    if (array3[0])
+                        i = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array[0]), typeof(int));
+                    obj = RuntimeHelpers.GetObjectValue(obj3);
+                    var item = new SAPBIUniversTable();
+                    var sqlParser = new SqlParserService();
+                    item.IniWithBoObject(ref obj, Logger, sqlParser, ref database);
+                    list.Add(item);
+                }
+                catch (Exception ex)
+                {
+                    ProjectData.SetProjectError(ex);
+                    Exception ex2 = ex;
+                    Logger.Warn("Problem during analyse table number: " + i.ToString() + " " + ex2.Message);
+                    ProjectData.ClearProjectError();
+                }
+                finally
+                {
+                    FreeMemory(ref obj);
+                }
+            }
+            return list;
+        }
+
+        // Recursive method to add the semantic layer objects of the Class
+        private void AddSemanticLayerObject(object classes, string parent, ref SemanticLayerElement semanticLayer, ref List<SAPBIUniversTable> tables, ref DatabaseElement database)
+        {
+            object obj = null; // BOClass
+            object obj2 = null; // SAPBusinessObject
+            object obj3 = null; // SAPConditionObject
+            try
+            {
+                int num = Conversions.ToInteger(NewLateBinding.LateGet(classes, null, "Count", new object[0], null, null, null));
+                for (int i = 1; i <= num; i = checked(i + 1))
+                {
+                    object arg = classes;
+                    object[] obj4 = new object[1] { i };
+                    object[] array2 = obj4;
+                    bool[] array3 = new bool[1] { true };
+                    bool[] array4 = array3;
+                    object obj5 = NewLateBinding.LateGet(arg, null, "Item", obj4, null, null, array3);
+                    if (array4[0])
+                        i = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array2[0]), typeof(int));
+                    obj = RuntimeHelpers.GetObjectValue(obj5);
+                    string text;
+                    Logger.Trace(Operators.AddObject("Analyse des objets (" + NewLateBinding.LateGet(NewLateBinding.LateGet(obj, null, "Objects", new object[0], null, null, null), null, "Count", new object[0], null, null, null).ToString() + ") pour la classe ", NewLateBinding.LateGet(obj, null, "Name", new object[0], null, null, null)));
+                    if (Operators.CompareString(parent, "", false) == 0)
+                    {
+                        text = Conversions.ToString(NewLateBinding.LateGet(obj, null, "Name", new object[0], null, null, null));
+                    }
+                    else
+                    {
+                        text = Conversions.ToString(Operators.AddObject(parent + "\\", NewLateBinding.LateGet(obj, null, "Name", new object[0], null, null, null)));
+                    }
+                    int num2 = Conversions.ToInteger(NewLateBinding.LateGet(NewLateBinding.LateGet(obj, null, "Objects", new object[0], null, null, null), null, "Count", new object[0], null, null, null));
+                    for (int j = 1; j <= num2; j = checked(j + 1))
+                    {
+                        object arg2 = obj;
+                        object[] obj6 = new object[1] { j };
+                        array2 = obj6;
+                        array3 = new bool[1] { true };
+                        array4 = array3;
+                        obj5 = NewLateBinding.LateGet(arg2, null, "Objects", obj6, null, null, array3);
+                        if (array4[0])
+                            j = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array2[0]), typeof(int));
+                        obj2 = RuntimeHelpers.GetObjectValue(obj5);
+                        Logger.Trace(Operators.AddObject(Operators.AddObject(Operators.AddObject("Analyse de l'objet ", NewLateBinding.LateGet(obj2, null, "Name", new object[0], null, null, null)), " pour la classe "), NewLateBinding.LateGet(obj, null, "Name", new object[0], null, null, null)));
+                        semanticLayer.AddElement(_semanticLayerObjectTools.GetSemanticLayerObject(RuntimeHelpers.GetObjectValue(obj), RuntimeHelpers.GetObjectValue(obj2), text, ref tables, ref database));
+                        FreeMemory(ref obj2);
+                    }
+                    int num3 = Conversions.ToInteger(NewLateBinding.LateGet(NewLateBinding.LateGet(obj, null, "PredefinedConditions", new object[0], null, null, null), null, "Count", new object[0], null, null, null));
+                    for (int k = 1; k <= num3; k = checked(k + 1))
+                    {
+                        object arg3 = obj;
+                        object[] obj7 = new object[1] { k };
+                        array2 = obj7;
+                        array3 = new bool[1] { true };
+                        array4 = array3;
+                        obj5 = NewLateBinding.LateGet(arg3, null, "PredefinedConditions", obj7, null, null, array3);
+                        if (array4[0])
+                            k = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array2[0]), typeof(int));
+                        obj3 = RuntimeHelpers.GetObjectValue(obj5);
+                        Logger.Trace(Operators.AddObject(Operators.AddObject(Operators.AddObject("Analyse de la condition ", NewLateBinding.LateGet(obj3, null, "Name", new object[0], null, null, null)), " pour la classe "), NewLateBinding.LateGet(obj, null, "Name", new object[0], null, null, null)));
+                        semanticLayer.AddElement(_semanticLayerObjectTools.GetSemanticLayerObjectFromCondition(RuntimeHelpers.GetObjectValue(obj), RuntimeHelpers.GetObjectValue(obj3), text));
+                        FreeMemory(ref obj3);
+                    }
+                    if (Operators.ConditionalCompareObjectGreater(NewLateBinding.LateGet(NewLateBinding.LateGet(obj, null, "Classes", new object[0], null, null, null), null, "Count", new object[0], null, null, null), 0, false))
+                        AddSemanticLayerObject(RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(obj, null, "Classes", new object[0], null, null, null)), text, ref semanticLayer, ref tables, ref database);
+                    FreeMemory(ref obj);
+                }
+            }
+            catch (Exception ex)
+            {
+                ProjectData.SetProjectError(ex);
+                Exception ex2 = ex;
+                Logger.Warn("Problem while adding of semantic layer object : " + ex2.Message);
+                ProjectData.ClearProjectError();
+            }
+            finally
+            {
+                FreeMemory(ref obj2);
+                FreeMemory(ref obj3);
+                FreeMemory(ref obj);
+            }
+        }
+
+        private void LinkBetweenSemanticLayerObject(ref SemanticLayerElement semanticLayer)
+        {
+            using (List<SemanticLayerObjectElement>.Enumerator enumerator = semanticLayer.SemanticLayerObjects.GetEnumerator())
+            {
+                while (enumerator.MoveNext())
+                {
+                    var current = enumerator.Current;
+                    _semanticLayerObjectTools.LinkBetweenSemanticLayerObject(ref current, ref semanticLayer);
+                }
+            }
+        }
+
+        private void FillSemanticLayer(string semanticLayerIdentifiant, string directoryName, string universName, SemanticLayerElement semanticLayer)
+        {
+            Logger.Debug($"FillSemanticLayer {directoryName} {universName} {semanticLayerIdentifiant}");
+            semanticLayer.Name = universName;
+            semanticLayer.Uid = semanticLayerIdentifiant;
+            semanticLayer.Path = directoryName;
+            semanticLayer.SemanticLayerType = "UNV";
+            semanticLayer.ServerName = ServerName;
+            semanticLayer.InternalIdentifiant = directoryName + "." + semanticLayerIdentifiant;
+        }
+
+        private void CompleteSemanticLayer(SemanticLayerElement semanticLayer, object univers)
+        {
+            semanticLayer.Description = Conversions.ToString(NewLateBinding.LateGet(univers, null, "Description", new object[0], null, null, null));
+            try
+            {
+                semanticLayer.UpdatedAt = DateTime.ParseExact(Conversions.ToString(NewLateBinding.LateGet(univers, null, "ModificationDate", new object[0], null, null, null)), "M/d/yyyy", CultureInfo.InvariantCulture);
+            }
+            catch (Exception ex)
+            {
+                ProjectData.SetProjectError(ex);
+                Exception ex2 = ex;
+                semanticLayer.UpdatedAt = DateTime.ParseExact(Conversions.ToString(NewLateBinding.LateGet(univers, null, "ModificationDate", new object[0], null, null, null)), "d/M/yyyy", CultureInfo.InvariantCulture);
+                ProjectData.ClearProjectError();
+            }
+            try
+            {
+                semanticLayer.CreatedAt = DateTime.ParseExact(Conversions.ToString(NewLateBinding.LateGet(univers, null, "CreationDate", new object[0], null, null, null)), "M/d/yyyy", CultureInfo.InvariantCulture);
+            }
+            catch (Exception ex3)
+            {
+                ProjectData.SetProjectError(ex3);
+                Exception ex4 = ex3;
+                semanticLayer.CreatedAt = DateTime.ParseExact(Conversions.ToString(NewLateBinding.LateGet(univers, null, "CreationDate", new object[0], null, null, null)), "d/M/yyyy", CultureInfo.InvariantCulture);
+                ProjectData.ClearProjectError();
+            }
+            semanticLayer.Author = Conversions.ToString(NewLateBinding.LateGet(univers, null, "Author", new object[0], null, null, null));
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using Newtonsoft.Json;
+
+namespace CalreVik.Connectivity.Dbt.Model
+{
+    /// <summary>
+    /// Typed as object because these manifest values may not always be strings.
+    /// </summary>
+    public class Config
+    {
+        public object Alias { get; set; }
+        public object Database { get; set; }
+        public string IncrementalStrategy { get; set; }
+        public string Materialized { get; set; }
+        public string Schema { get; set; }
+        public string UniqueKey { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+namespace CalreVik.Contracts.Constants.TestData
+{
+    /// <summary>
+    /// SynergyEdition and SynergyFrance have the same values as in SynergyDomainsKeys, so a group
+    /// and a domain can share a name.
+    /// </summary>
+    public static class SynergyUserGroupsKeys
+    {
+        public static string SynergyGroup = "Synergy Group";
+        public static string SynergyEdition = "Synergy Edition";    
+        public static string SynergyEdtInterns = "Synergy Edition (Internal)";
+        public static string SynergyEdtExterns = "Synergy Edition (External)";
+        public static string SynergyEdtAdmin = "Synergy Edition (Admin)";
+        public static string SynergyFrance = "Synergy France";
+        public static string SynergyFrTMA = "Synergy France TMA";
+        public static string SynergyFrTrade = "Synergy France Trade";
+        public static string SynergyCopil = "Synergy France Copil";
+    }
+}

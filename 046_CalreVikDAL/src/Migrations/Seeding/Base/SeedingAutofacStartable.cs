@@ -1,0 +1,24 @@
+using Autofac;
+
+namespace CalreVik.DAL.Migrations.Seeding.Base
+{
+    /// <summary>
+    /// Hooks seeding into container startup, so seeding runs while the Autofac container is being
+    /// built and a seeding failure surfaces there.
+    /// </summary>
+    public class SeedingAutofacStartable : IStartable
+    {
+        private readonly ISeedingInitializer _seedingInitializer;
+
+        public SeedingAutofacStartable(ISeedingInitializer seedingInitializer)
+        {
+            _seedingInitializer = seedingInitializer;
+        }
+
+        // Start - Autofac calls for all registration with 'Start()' function that are created before autofac build process
+        public void Start()
+        {
+            _seedingInitializer.ExecuteSeeding();
+        }
+    }
+}

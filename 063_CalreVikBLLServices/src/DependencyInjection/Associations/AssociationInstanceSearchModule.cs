@@ -1,0 +1,34 @@
+using Autofac;
+
+using CalreVik.BLL.Services.Associations.InstanceSearch;
+
+using NLog;
+
+namespace CalreVik.BLL.Services.DependencyInjection.Associations;
+
+/// <summary>
+/// Module Dependency Injection pour la recherche des instances d'association.
+/// </summary>
+public class AssociationInstanceSearchModule : Module
+{
+    /// <summary>
+    /// The logger instance.
+    /// </summary>
+    private static readonly ILogger Logger = LogManager.GetCurrentClassLogger();
+
+    /// <summary>
+    /// Charge les enregistrements dans le conteneur pour les classes de service de recherche des instances d'association.
+    /// </summary>
+    /// <param name="builder">Constructeur de conteneur autofac.</param>
+    protected override void Load(ContainerBuilder builder)
+    {
+        // Written at Debug level when Autofac loads this module.
+        Logger.Debug("Loading DI module AssociationInstanceSearchModule");
+
+        base.Load(builder);
+
+        // Resolvable only through IAssociationInstanceSearchService, and a new instance is created
+        // per dependency.
+        builder.RegisterType<AssociationInstanceSearchService>().As<IAssociationInstanceSearchService>();
+    }
+}

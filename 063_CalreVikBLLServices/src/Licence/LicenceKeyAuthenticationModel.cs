@@ -1,0 +1,7 @@
+namespace CalreVik.BLL.Services.Licence
+{
+    public class LicenceKeyAuthenticationModel : LicenceKeyModel
+    {
+        public string AuthenticationName { get; set; }
+    }
+}

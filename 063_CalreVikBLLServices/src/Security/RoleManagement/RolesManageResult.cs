@@ -1,0 +1,12 @@
+namespace CalreVik.BLL.Services.Security.RoleManagement;
+
+public class RolesManageResult
+{
+    public string RoleName { get; set; }
+    public long RoleId { get; set; }
+    public RoleManageResultEnum ActionStatus { get; set; }
+    /// <summary>
+    /// Ids of users who were given the default role because they had no other role left.
+    /// </summary>
+    public List<long> UserWithDefaultRight { get; set; } = new List<long>();
+}

@@ -1,0 +1,24 @@
+using System;
+
+namespace CalreVik.Connectivity.Core.Persistence.Models
+{
+    /// <summary>
+    /// Status is a nullable int so a partial update can leave it unchanged.
+    /// </summary>
+    public class ProcessingFollowup
+    {
+        public Guid Id { get; set; }
+
+        public string ConnectivityName { get; set; }
+
+        public string ResultFilePath { get; set; }
+
+        public DateTime? StartTime { get; set; }
+
+        public DateTime? EndTime { get; set; }
+
+        public string UserLogin { get; set; }
+
+        public int? ProcessingStatus { get; set; }
+    }
+}
