@@ -56,7 +56,7 @@ namespace SQLParser
 		/// <summary>
 		/// Requete fourni par l'utilisateur
 		/// </summary>
-		protected internal string SqlContent { get; private set; }
+		protected internal string SqlContent { get; set; }
 
         /// <summary>
         /// Requete retravaillée en interne

@@ -64,7 +64,7 @@ namespace SQLParser
         /// </summary>
         /// <param name="bdd">type de bdd en string</param>
         /// <returns>DbVendor</returns>
-        public static EDbVendorEnum GetEdbVendorByType(string bdd)
+        public static EDbVendorEnum GetEdbVendorByType(this string bdd)
         {
             // Unlike GetBddType this matches substrings and the order matters: a name holding both
             // "ORACLE" and another vendor returns Oracle.
@@ -222,7 +222,7 @@ namespace SQLParser
         /// SqlServerOld maps to SqlServer so both share one grammar; the connection-style vendors
         /// such as ODBC, OLEDB and MsAccess become Generic.
         /// </summary>
-        public static EDbVendorEnum GetEDbVendor(DbVendorEnum vendor)
+        public static EDbVendorEnum GetEDbVendor(this DbVendorEnum vendor)
         {
             switch (vendor)
             {
@@ -257,7 +257,7 @@ namespace SQLParser
         /// </summary>
         /// <param name="dbVendor"></param>
         /// <returns></returns>
-        public static EDbVendor GetEDbVendorByGuduSoft(DbVendorEnum dbVendor)
+        public static EDbVendor GetEDbVendorByGuduSoft(this DbVendorEnum dbVendor)
         {
             switch (dbVendor)
             {
@@ -287,7 +287,7 @@ namespace SQLParser
         /// </summary>
         /// <param name="eDbVendorEnum"></param>
         /// <returns></returns>
-        public static EDbVendor GetEDbVendorByGuduSoft(EDbVendorEnum eDbVendorEnum)
+        public static EDbVendor GetEDbVendorByGuduSoft(this EDbVendorEnum eDbVendorEnum)
         {
             switch (eDbVendorEnum)
             {

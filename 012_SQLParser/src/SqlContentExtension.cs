@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using gudusoft.gsqlparser;
 using gudusoft.gsqlparser.pp.stmtformatter;
-using Vision.GuduSoftParserExt;
 using SQLParser.Exception;
 using gudusoft.gsqlparser.pp.para;
 

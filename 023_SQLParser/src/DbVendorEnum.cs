@@ -21,7 +21,9 @@ namespace SQLParser
 		ADOdb = 13,
 		Service = 14,
 		Vectorwise = 15,
-		SqlServerOld = 16
+		SqlServerOld = 16,
+		Snowflake = 17,
+		Databricks = 18
 	}
 
 	public enum EDbVendorEnum
@@ -32,6 +34,8 @@ namespace SQLParser
 		TeraData = 4,
 		MySql = 5,
 		Db2 = 6,
-		PostgreSql = 7
+		PostgreSql = 7,
+		Snowflake = 8,
+		Databricks = 9
 	}
 }

@@ -57,6 +57,9 @@ namespace SQLParser.CalreVik
         public void ParseSqlRequest(string sqlContent, EDbVendorEnum vendor, bool log, bool degradedMode, bool allowStarLink = false)
         {
             Vendor = vendor;
+            SqlContent = sqlContent;
+            Log = log;
+            _degradedModeEnable = degradedMode;
             // An empty or null script is rejected before cleaning, so the parsers never run on
             // empty input.
             if (string.IsNullOrEmpty(sqlContent))
@@ -170,7 +173,7 @@ namespace SQLParser.CalreVik
             #endregion
         }
 
-        public void ParseTransactSqlRequest(string sqlContent, bool log)
+        public void ParseTransactSqlRequest(string sqlContent, bool log = true)
         {
             #region Check for errors
             if (string.IsNullOrEmpty(sqlContent))
@@ -303,7 +306,7 @@ namespace SQLParser.CalreVik
             }
         }
 
-        public void ParseStoredProcedureSqlRequest(string sqlContent, bool log, EDbVendorEnum vendor = EDbVendorEnum.SqlServer)
+        public void ParseStoredProcedureSqlRequest(string sqlContent, bool log = true, EDbVendorEnum vendor = EDbVendorEnum.SqlServer)
         {
             #region Check for errors
 

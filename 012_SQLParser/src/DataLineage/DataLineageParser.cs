@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using gudusoft.gsqlparser;
 using gudusoft.gsqlparser.dlineage;
 using gudusoft.gsqlparser.nodes;
-using gudusoft.gsqlparser.nodes.teradata;
 using gudusoft.gsqlparser.stmt;
 using gudusoft.gsqlparser.stmt.mssql;
 using NLog;
@@ -11,7 +10,6 @@ using SQLParser.Exception;
 using demos.dlineageRelation;
 using demos.dlineageRelation.model.xml;
 using SQLParser.DataLineage.Xml;
-using SQLParser.Extension;
 using SQLParser.Model;
 using EDbVendor = gudusoft.gsqlparser.EDbVendor;
 
@@ -21,7 +19,7 @@ namespace SQLParser.DataLineage;
 /// Runs the lineage engine, turns its output into relation XML, and deserialises that XML into
 /// tables, columns and column relations.
 /// </summary>
-public class DataLineageParser : AbstractParser, IParser
+public class DataLineageParser : AbstractParser
 {
     private string XmlDataLineage { get; set; }
     
@@ -81,11 +79,11 @@ public class DataLineageParser : AbstractParser, IParser
         if(builder.Length>0)
             throw new ParserException("Erreur après l'execution de la méthode : DataLineage.generateColumnImpact. Essage d'information : " + builder.ToString());
        
-        DlineageRelation? dlineageRelation = null;
+        demos.dlineageRelation.DlineageRelation? dlineageRelation = null;
             
         try
         {
-            dlineageRelation = new DlineageRelation();
+            dlineageRelation = new demos.dlineageRelation.DlineageRelation();
                 
         }
         catch (System.Exception ex)

@@ -9,7 +9,9 @@ namespace SQLParser.Model
     /// </summary>
     public class Table
     {
-        internal int Id { get; set; }
+        internal string Id { get; set; }
+
+        internal string Type { get; set; }
 
         public Base Base { get; private set; }
 
@@ -27,7 +29,7 @@ namespace SQLParser.Model
             Name = name.ClearName();
             Base = null;
             IsResultSet = IsResultSetColumn();
-            Id = -1;
+            Id = "-1";
             TblCols = new List<Column>();
         }
 

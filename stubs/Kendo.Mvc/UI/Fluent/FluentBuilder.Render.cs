@@ -1,0 +1,480 @@
+// Stand-in for Kendo.Mvc (Telerik UI for ASP.NET Core), which is not served by NuGet.
+// Plain HTML for each widget, from what the view gave its builder. A widget bound to a Read
+// action carries the action's URL (data-read-url); kendo-standin.js (written once per request)
+// fills its rows or options from the action's JSON.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Text.Encodings.Web;
+using Kendo.Mvc.Infrastructure;
+using Microsoft.AspNetCore.Html;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Rendering;
+using Microsoft.AspNetCore.Mvc.Routing;
+using Microsoft.AspNetCore.Mvc.ViewFeatures;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace Kendo.Mvc.UI.Fluent
+{
+    public partial class FluentBuilder<T>
+    {
+        private const string ScriptKey = "Kendo.Mvc.StandIn.Script";
+
+        public void WriteTo(TextWriter writer, HtmlEncoder encoder)
+        {
+            var html = new StringBuilder();
+            var name = Option("Name") as string;
+            var attributes = Attributes();
+            if (name != null)
+            {
+                attributes["id"] = name.Replace('.', '_').Replace('[', '_').Replace(']', '_');
+            }
+
+            switch (Kind)
+            {
+                case "Grid":
+                case "ListView":
+                    RenderGrid(html, attributes, encoder);
+                    break;
+                case "DropDownList":
+                case "MultiSelect":
+                case "DropDownTree":
+                    RenderSelect(html, attributes, name, encoder);
+                    break;
+                case "TreeView":
+                    html.Append(Tag("div", attributes, "k-treeview", encoder)).Append("<ul>");
+                    RenderTree(html, BoundData, encoder);
+                    html.Append("</ul></div>");
+                    break;
+                case "CheckBox":
+                    RenderCheckBox(html, attributes, name, encoder);
+                    break;
+                case "RadioGroup":
+                case "CheckBoxGroup":
+                    RenderGroup(html, attributes, name, encoder);
+                    break;
+                case "TextBox":
+                case "NumericTextBox":
+                case "DatePicker":
+                case "DateTimePicker":
+                case "TimePicker":
+                    RenderInput(html, attributes, name, encoder);
+                    break;
+                case "Editor":
+                    attributes["name"] = name;
+                    html.Append(Tag("textarea", attributes, "k-editor", encoder))
+                        .Append(encoder.Encode(Convert.ToString(ForValue ?? Option("Value"), CultureInfo.CurrentCulture) ?? string.Empty)).Append("</textarea>");
+                    break;
+                case "Upload":
+                    attributes["type"] = "file";
+                    attributes["name"] = name;
+                    if (!Equals(Option("Multiple"), false))
+                    {
+                        attributes["multiple"] = "multiple";
+                    }
+
+                    var save = Section("Async")?.Option("Save") != null ? ActionUrl(Section("Async").Options["Save"]) : null;
+                    if (save != null)
+                    {
+                        attributes["data-save-url"] = save;
+                    }
+
+                    html.Append(Tag("input", attributes, "k-upload", encoder));
+                    break;
+                case "Button":
+                    attributes["type"] = "button";
+                    html.Append(Tag("button", attributes, "k-button", encoder)).Append(ContentHtml(encoder) ?? encoder.Encode(Option("Text") as string ?? string.Empty)).Append("</button>");
+                    break;
+                case "Window":
+                    attributes["title"] = Option("Title") as string;
+                    AddContentUrl(attributes, this);
+                    if (!Equals(Option("Visible"), true))
+                    {
+                        attributes["style"] = "display:none";
+                    }
+
+                    html.Append(Tag("div", attributes, "k-window", encoder)).Append(ContentHtml(encoder)).Append("</div>");
+                    break;
+                case "ExpansionPanel":
+                    html.Append(Tag("details", attributes, "k-expander", encoder)).Append("<summary>").Append(encoder.Encode(Option("Title") as string ?? string.Empty))
+                        .Append("</summary>").Append(ContentHtml(encoder)).Append("</details>");
+                    break;
+                case "ColorPalette":
+                    html.Append(Tag("div", attributes, "k-colorpalette", encoder));
+                    foreach (var color in (Option("Palette") as IEnumerable ?? Enumerable.Empty<object>()).Cast<object>().Select(Convert.ToString))
+                    {
+                        html.Append("<label style=\"display:inline-block;width:").Append(Option("TileSize") ?? 14).Append("px;background:").Append(encoder.Encode(color))
+                            .Append("\"><input type=\"radio\" name=\"").Append(encoder.Encode(name ?? string.Empty)).Append("\" value=\"").Append(encoder.Encode(color)).Append("\" /></label>");
+                    }
+
+                    html.Append("</div>");
+                    break;
+                case "TabStrip":
+                case "Wizard":
+                    RenderPanels(html, attributes, encoder);
+                    break;
+            }
+
+            // Sortable and the other behaviour-only widgets have no markup of their own.
+            writer.Write(html.ToString());
+            if (attributes.ContainsKey("data-read-url") && !IsClientTemplate)
+            {
+                WriteScriptOnce(writer);
+            }
+        }
+
+        private Dictionary<string, object> Attributes()
+        {
+            var attributes = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+            var given = Option("HtmlAttributes");
+            if (given != null)
+            {
+                foreach (var pair in HtmlHelper.AnonymousObjectToHtmlAttributes(given))
+                {
+                    attributes[pair.Key] = pair.Value;
+                }
+            }
+
+            return attributes;
+        }
+
+        private static string Tag(string tag, Dictionary<string, object> attributes, string cssClass, HtmlEncoder encoder)
+        {
+            var html = new StringBuilder("<").Append(tag);
+            attributes.TryGetValue("class", out var given);
+            attributes["class"] = (cssClass + " " + given).Trim();
+            foreach (var pair in attributes.Where(pair => pair.Value != null))
+            {
+                html.Append(' ').Append(pair.Key).Append("=\"").Append(encoder.Encode(Convert.ToString(pair.Value, CultureInfo.InvariantCulture))).Append('"');
+            }
+
+            return html.Append('>').ToString();
+        }
+
+        private string ActionUrl(object[] args)
+        {
+            if (args == null || args.Length == 0 || Html?.ViewContext == null)
+            {
+                return null;
+            }
+
+            var url = Html.ViewContext.HttpContext.RequestServices.GetRequiredService<IUrlHelperFactory>().GetUrlHelper(Html.ViewContext);
+            return url.Action(args[0] as string, args.Length > 1 ? args[1] as string : null, args.Length > 2 ? args[2] : null);
+        }
+
+        /// <summary>The URL of DataSource(d => d.Read(r => r.Action(...))) or DataSource(d => d.Read("action", "controller")).</summary>
+        private string ReadUrl()
+        {
+            var dataSource = Section("DataSource");
+            var read = dataSource?.Section("Read") ?? dataSource?.Section("Transport")?.Section("Read");
+            return read?.Option("Action") != null ? ActionUrl(read.Options["Action"])
+                : dataSource?.Option("Read") is string ? ActionUrl(dataSource.Options["Read"])
+                : null;
+        }
+
+        private void AddReadAttributes(Dictionary<string, object> attributes)
+        {
+            var url = ReadUrl();
+            if (url == null)
+            {
+                return;
+            }
+
+            var dataSource = Section("DataSource");
+            attributes["data-read-url"] = url;
+            attributes["data-page-size"] = dataSource.Option("PageSize");
+            attributes["data-read-data"] = dataSource.Section("Read")?.Option("Data");
+        }
+
+        private static void AddContentUrl(Dictionary<string, object> attributes, FluentBuilder<T> builder)
+        {
+            if (builder.Options.TryGetValue("LoadContentFrom", out var args) || builder.Options.TryGetValue("ContentUrl", out args))
+            {
+                attributes["data-content-url"] = args.Length == 1 ? args[0] : builder.ActionUrl(args);
+            }
+        }
+
+        private string ContentHtml(HtmlEncoder encoder)
+        {
+            switch (Option("Content"))
+            {
+                case string text:
+                    return text;
+                case Func<object, object> template:
+                    return ToHtml(template(null), encoder);
+                case IHtmlContent content:
+                    return ToHtml(content, encoder);
+                default:
+                    return null;
+            }
+        }
+
+        private static string ToHtml(object value, HtmlEncoder encoder)
+        {
+            if (value is IHtmlContent content)
+            {
+                using var writer = new StringWriter();
+                content.WriteTo(writer, encoder);
+                return writer.ToString();
+            }
+
+            return encoder.Encode(Convert.ToString(value, CultureInfo.CurrentCulture) ?? string.Empty);
+        }
+
+        private static string Format(object value, object format)
+        {
+            if (value == null)
+            {
+                return string.Empty;
+            }
+
+            return format is string pattern ? string.Format(CultureInfo.CurrentCulture, pattern, value) : Convert.ToString(value, CultureInfo.CurrentCulture);
+        }
+
+        private void RenderGrid(StringBuilder html, Dictionary<string, object> attributes, HtmlEncoder encoder)
+        {
+            AddReadAttributes(attributes);
+            var columns = Section("Columns")?.Children ?? new List<FluentBuilder<T>>();
+            if (Kind == "ListView")
+            {
+                attributes["data-template-id"] = Option("ClientTemplateId");
+                html.Append(Tag("div", attributes, "k-listview", encoder)).Append("<table><thead><tr></tr></thead><tbody></tbody></table></div>");
+                return;
+            }
+
+            html.Append(Tag("div", attributes, "k-grid", encoder)).Append("<table><thead><tr>");
+            foreach (var column in columns.Where(column => !Equals(column.Option("Hidden"), true)))
+            {
+                var title = column.Option("Title") as string ?? column.Member ?? string.Empty;
+                html.Append("<th");
+                if (column.Member != null)
+                {
+                    html.Append(" data-field=\"").Append(encoder.Encode(column.Member)).Append('"');
+                }
+
+                html.Append('>').Append(column.Options.ContainsKey("Select") ? "<input type=\"checkbox\" />" : encoder.Encode(title)).Append("</th>");
+            }
+
+            html.Append("</tr></thead><tbody>");
+            foreach (var row in BoundData ?? Enumerable.Empty<object>())
+            {
+                html.Append("<tr>");
+                foreach (var column in columns.Where(column => !Equals(column.Option("Hidden"), true)))
+                {
+                    var value = column.Member != null ? DataSourceExpressionBuilder.GetValue(row, column.Member) : null;
+                    html.Append("<td>").Append(encoder.Encode(Format(value, column.Option("Format")))).Append("</td>");
+                }
+
+                html.Append("</tr>");
+            }
+
+            html.Append("</tbody></table></div>");
+        }
+
+        /// <summary>Text, value and selection of a bound item: SelectListItem, TreeViewItemModel, an object (DataTextField / DataValueField) or a plain value.</summary>
+        private (string Text, string Value, bool Selected) ItemOf(object item)
+        {
+            switch (item)
+            {
+                case SelectListItem listItem:
+                    return (listItem.Text, listItem.Value ?? listItem.Text, listItem.Selected);
+                case TreeViewItemModel node:
+                    return (node.Text, node.Id, node.Checked);
+                case IInputGroupItem input:
+                    return (input.Label, input.Value, false);
+                case FluentBuilder<T> child:
+                    return (child.Option("Text") as string ?? child.Option("Label") as string,
+                        Convert.ToString(child.Option("Value"), CultureInfo.InvariantCulture) ?? child.Option("Text") as string,
+                        Equals(child.Option("Selected"), true));
+            }
+
+            var textField = Option("DataTextField") as string;
+            var valueField = Option("DataValueField") as string;
+            var text = textField != null ? DataSourceExpressionBuilder.GetValue(item, textField) : item;
+            var value = valueField != null ? DataSourceExpressionBuilder.GetValue(item, valueField) : text;
+            return (Convert.ToString(text, CultureInfo.CurrentCulture), Convert.ToString(value, CultureInfo.InvariantCulture), false);
+        }
+
+        private IEnumerable<object> BoundItems()
+        {
+            IEnumerable<object> items = (BoundData ?? Enumerable.Empty<object>()).Cast<object>();
+            if (Kind == "DropDownTree")
+            {
+                items = items.OfType<TreeViewItemModel>().SelectMany(Flatten).Cast<object>().Concat(items.Where(item => !(item is TreeViewItemModel)));
+            }
+
+            return items.Concat(Section("Items")?.Children ?? Enumerable.Empty<object>());
+        }
+
+        private static IEnumerable<TreeViewItemModel> Flatten(TreeViewItemModel node) =>
+            new[] { node }.Concat((node.Items ?? new List<TreeViewItemModel>()).SelectMany(Flatten));
+
+        /// <summary>The values that are selected: the model member (…For) or Value(...).</summary>
+        private HashSet<string> SelectedValues()
+        {
+            var value = ForValue ?? Option("Value");
+            var values = value is IEnumerable many && !(value is string) ? many.Cast<object>() : new[] { value };
+            return new HashSet<string>(values.Where(v => v != null).Select(v => Convert.ToString(v, CultureInfo.InvariantCulture)));
+        }
+
+        private void RenderSelect(StringBuilder html, Dictionary<string, object> attributes, string name, HtmlEncoder encoder)
+        {
+            attributes["name"] = name;
+            AddReadAttributes(attributes);
+            attributes["data-text-field"] = Option("DataTextField");
+            attributes["data-value-field"] = Option("DataValueField");
+            if (Kind != "DropDownList")
+            {
+                attributes["multiple"] = "multiple";
+            }
+
+            html.Append(Tag("select", attributes, "k-" + Kind.ToLowerInvariant(), encoder));
+            if (Option("OptionLabel") is string label)
+            {
+                html.Append("<option value=\"\">").Append(encoder.Encode(label)).Append("</option>");
+            }
+
+            var selected = SelectedValues();
+            foreach (var item in BoundItems())
+            {
+                var (text, value, isSelected) = ItemOf(item);
+                html.Append("<option value=\"").Append(encoder.Encode(value ?? string.Empty)).Append('"')
+                    .Append(isSelected || value != null && selected.Contains(value) ? " selected" : string.Empty)
+                    .Append('>').Append(encoder.Encode(text ?? string.Empty)).Append("</option>");
+            }
+
+            html.Append("</select>");
+        }
+
+        private void RenderTree(StringBuilder html, IEnumerable items, HtmlEncoder encoder)
+        {
+            var checkboxName = Section("Checkboxes")?.Option("Name") as string;
+            foreach (var data in items ?? Enumerable.Empty<object>())
+            {
+                var node = data as TreeViewItemModel;
+                var item = new TreeViewItem { Text = node?.Text, Id = node?.Id, Checked = node?.Checked ?? false, Expanded = node?.Expanded ?? false };
+                ItemDataBoundHandler?.Invoke(item, data);
+                var attributes = item.HtmlAttributes.ToDictionary(pair => pair.Key, pair => pair.Value, StringComparer.OrdinalIgnoreCase);
+                attributes["data-id"] = item.Id;
+                html.Append(Tag("li", attributes, "k-item", encoder));
+                if (checkboxName != null)
+                {
+                    html.Append("<input type=\"checkbox\" name=\"").Append(encoder.Encode(checkboxName)).Append("\" value=\"").Append(encoder.Encode(item.Id ?? string.Empty)).Append('"')
+                        .Append(item.Checked ? " checked" : string.Empty).Append(item.Enabled ? string.Empty : " disabled").Append(" /> ");
+                }
+
+                html.Append(encoder.Encode(item.Text ?? string.Empty));
+                var children = node != null ? node.Items : ChildSelector?.Invoke(data);
+                if (children != null && children.Cast<object>().Any())
+                {
+                    html.Append("<ul>");
+                    RenderTree(html, children, encoder);
+                    html.Append("</ul>");
+                }
+
+                html.Append("</li>");
+            }
+        }
+
+        private void RenderCheckBox(StringBuilder html, Dictionary<string, object> attributes, string name, HtmlEncoder encoder)
+        {
+            var value = ForValue ?? Option("Checked");
+            attributes["type"] = "checkbox";
+            attributes["name"] = name;
+            attributes["value"] = "true";
+            if (value is bool isChecked && isChecked)
+            {
+                attributes["checked"] = "checked";
+            }
+
+            html.Append(Tag("input", attributes, "k-checkbox", encoder));
+            if (name != null)
+            {
+                html.Append("<input type=\"hidden\" name=\"").Append(encoder.Encode(name)).Append("\" value=\"false\" />");
+            }
+
+            if (Option("Label") is string label)
+            {
+                html.Append("<label for=\"").Append(encoder.Encode(Convert.ToString(attributes["id"]) ?? string.Empty)).Append("\">").Append(encoder.Encode(label)).Append("</label>");
+            }
+        }
+
+        private void RenderGroup(StringBuilder html, Dictionary<string, object> attributes, string name, HtmlEncoder encoder)
+        {
+            var type = Kind == "RadioGroup" ? "radio" : "checkbox";
+            var selected = SelectedValues();
+            html.Append(Tag("ul", attributes, "k-" + type + "-list", encoder));
+            foreach (var item in BoundItems())
+            {
+                var (text, value, isSelected) = ItemOf(item);
+                html.Append("<li><label><input type=\"").Append(type).Append("\" name=\"").Append(encoder.Encode(name ?? string.Empty)).Append("\" value=\"")
+                    .Append(encoder.Encode(value ?? string.Empty)).Append('"').Append(isSelected || value != null && selected.Contains(value) ? " checked" : string.Empty)
+                    .Append(" /> ").Append(encoder.Encode(text ?? string.Empty)).Append("</label></li>");
+            }
+
+            html.Append("</ul>");
+        }
+
+        private void RenderInput(StringBuilder html, Dictionary<string, object> attributes, string name, HtmlEncoder encoder)
+        {
+            var value = ForValue ?? Option("Value");
+            attributes["name"] = name;
+            (attributes["type"], attributes["value"]) = Kind switch
+            {
+                "NumericTextBox" => ("number", Convert.ToString(value, CultureInfo.InvariantCulture)),
+                "DatePicker" => ("date", value is DateTime date ? date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) : Convert.ToString(value, CultureInfo.InvariantCulture)),
+                "DateTimePicker" => ("datetime-local", value is DateTime dateTime ? dateTime.ToString("yyyy-MM-ddTHH:mm", CultureInfo.InvariantCulture) : Convert.ToString(value, CultureInfo.InvariantCulture)),
+                "TimePicker" => ("time", value is DateTime time ? time.ToString("HH:mm", CultureInfo.InvariantCulture)
+                    : value is TimeSpan span ? span.ToString(@"hh\:mm", CultureInfo.InvariantCulture) : Convert.ToString(value, CultureInfo.InvariantCulture)),
+                _ => ("text", Convert.ToString(value, CultureInfo.CurrentCulture))
+            };
+            attributes["min"] = Option("Min");
+            attributes["max"] = Option("Max");
+            attributes["placeholder"] = Option("Placeholder");
+            html.Append(Tag("input", attributes, "k-input k-" + Kind.ToLowerInvariant(), encoder));
+        }
+
+        /// <summary>TabStrip (tabs: Items) and Wizard (steps: Steps): a title list and one panel per item.</summary>
+        private void RenderPanels(StringBuilder html, Dictionary<string, object> attributes, HtmlEncoder encoder)
+        {
+            var panels = Section(Kind == "Wizard" ? "Steps" : "Items")?.Children ?? new List<FluentBuilder<T>>();
+            html.Append(Tag("div", attributes, "k-" + Kind.ToLowerInvariant(), encoder)).Append("<ul>");
+            foreach (var panel in panels)
+            {
+                html.Append(Equals(panel.Option("Selected"), true) ? "<li class=\"k-active\">" : "<li>")
+                    .Append(encoder.Encode(panel.Option("Text") as string ?? panel.Option("Title") as string ?? string.Empty)).Append("</li>");
+            }
+
+            html.Append("</ul>");
+            foreach (var panel in panels)
+            {
+                var panelAttributes = new Dictionary<string, object>();
+                AddContentUrl(panelAttributes, panel);
+                html.Append(Tag("div", panelAttributes, "k-content", encoder)).Append(panel.ContentHtml(encoder)).Append("</div>");
+            }
+
+            html.Append("</div>");
+        }
+
+        private void WriteScriptOnce(TextWriter writer)
+        {
+            var items = Html?.ViewContext?.HttpContext?.Items;
+            if (items == null || items.ContainsKey(ScriptKey))
+            {
+                return;
+            }
+
+            items[ScriptKey] = true;
+            using var stream = typeof(FluentBuilder<>).Assembly.GetManifestResourceStream("Kendo.Mvc.kendo-standin.js");
+            using var reader = new StreamReader(stream);
+            writer.Write("<script>");
+            writer.Write(reader.ReadToEnd());
+            writer.Write("</script>");
+        }
+    }
+}

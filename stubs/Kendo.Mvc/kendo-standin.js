@@ -1,0 +1,73 @@
+// Stand-in for Kendo.Mvc (Telerik UI for ASP.NET Core): fills the grids, list views and selects
+// that carry data-read-url with the JSON (a DataSourceResult or a plain array) of that action.
+(function () {
+    function value(row, path) {
+        return path.split('.').reduce(function (item, key) { return item == null ? item : item[key]; }, row);
+    }
+
+    function rows(result) {
+        return Array.isArray(result) ? result : (result && (result.Data || result.data)) || [];
+    }
+
+    function load(element) {
+        if (element.getAttribute('data-loaded')) {
+            return;
+        }
+
+        element.setAttribute('data-loaded', 'true');
+        var body = new URLSearchParams();
+        var pageSize = element.getAttribute('data-page-size');
+        if (pageSize) {
+            body.append('page', '1');
+            body.append('pageSize', pageSize);
+        }
+
+        var extra = window[element.getAttribute('data-read-data')];
+        if (typeof extra === 'function') {
+            var values = extra() || {};
+            Object.keys(values).forEach(function (key) { body.append(key, values[key]); });
+        }
+
+        fetch(element.getAttribute('data-read-url'), { method: 'POST', body: body, credentials: 'same-origin' })
+            .then(function (response) { return response.json(); })
+            .then(function (result) {
+                var data = rows(result);
+                if (element.tagName === 'SELECT') {
+                    var textField = element.getAttribute('data-text-field') || 'Text';
+                    var valueField = element.getAttribute('data-value-field') || 'Value';
+                    data.forEach(function (item) {
+                        var option = document.createElement('option');
+                        var isObject = item !== null && typeof item === 'object';
+                        option.value = isObject ? value(item, valueField) : item;
+                        option.text = isObject ? value(item, textField) : item;
+                        element.appendChild(option);
+                    });
+                    return;
+                }
+
+                var body = element.querySelector('tbody');
+                var fields = [].map.call(element.querySelectorAll('thead th'), function (th) { return th.getAttribute('data-field'); });
+                body.innerHTML = '';
+                data.forEach(function (item) {
+                    var row = document.createElement('tr');
+                    (fields.length ? fields : Object.keys(item)).forEach(function (field) {
+                        var cell = document.createElement('td');
+                        var content = field ? value(item, field) : '';
+                        cell.textContent = content == null ? '' : content;
+                        row.appendChild(cell);
+                    });
+                    body.appendChild(row);
+                });
+            });
+    }
+
+    function loadAll() {
+        [].forEach.call(document.querySelectorAll('[data-read-url]'), load);
+    }
+
+    if (document.readyState === 'loading') {
+        document.addEventListener('DOMContentLoaded', loadAll);
+    } else {
+        loadAll();
+    }
+})();
