@@ -6,6 +6,10 @@ namespace CalreVik.Connectivity.Odi;
 
 public partial class OdiConnectivityConnector : EtlConnectivityConnectorBase
 {
+    public OdiConnectivityConnector(IEtlDiscoveryService discoveryService, CalreVik.Connectivity.Models.Parameter.ConnectivityParameters parameters, NLog.ILogger logger = null) : base(discoveryService, parameters, logger)
+    {
+    }
+
     /// <summary>
     /// Maps a single processing step, chosen by a projectId of the form "projectUid|stepUid", with
     /// its transformations and schema links.

@@ -1,6 +1,7 @@
 using CalreVik.Connectivity.Core.Cartography.Database;
 using CalreVik.Connectivity.Models.Cartography.Result;
 using CalreVik.Connectivity.Models.Connection;
+using CalreVik.Connectivity.Models.Parameter;
 
 namespace CalreVik.Connectivity.PostgreSQL
 {
@@ -10,6 +11,16 @@ namespace CalreVik.Connectivity.PostgreSQL
     /// </summary>
     public class PostgreSQLConnectivityConnector : DatabaseConnectivityConnectorBase
     {
+        public PostgreSQLConnectivityConnector(IDatabaseDiscoveryService discoveryService, ConnectivityParameters parameters, NLog.ILogger logger = null)
+            : base(discoveryService, parameters, logger)
+        {
+        }
+
+        public override ICartographyResult ExtendDiscover(string identifiant)
+        {
+            return new CartographyResult();
+        }
+
         public override IConnectionResult TestConnection()
         {
             try

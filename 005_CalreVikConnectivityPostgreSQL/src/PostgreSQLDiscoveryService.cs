@@ -27,6 +27,13 @@ namespace CalreVik.Connectivity.PostgreSQL
         /// </summary>
         private DataSet? _dataSet;
 
+        public PostgreSQLDiscoveryService(PostgreSQLConnectionProvider dbConnectionProvider, NLog.ILogger logger = null)
+            : base(logger, dbConnectionProvider)
+        {
+            _dbConnectionProvider = dbConnectionProvider;
+            _PostgreSQLTools = new PostgreSQLTools(logger);
+        }
+
         protected override void OpenConnection()
         {
             try
@@ -274,6 +281,28 @@ namespace CalreVik.Connectivity.PostgreSQL
         public override IEnumerable<SynonymElement> GetSynonyms(string database, string parentPath)
         {
             return null;
+        }
+
+        public override IEnumerable<TasksElement> GetTasks(string schema, string database, string parentPath)
+        {
+            return null;
+        }
+
+        public override IEnumerable<StreamElement> GetStreams(string schema, string database, string parentPath)
+        {
+            return null;
+        }
+
+        public override DbDataAdapter GetCommandAdapter(string schema, string table, int? lineNumber = null)
+        {
+            var query = $"SELECT * FROM \"{schema?.Replace("\"", "\"\"")}\".\"{table?.Replace("\"", "\"\"")}\"";
+            if (lineNumber != null && lineNumber > 0)
+                query += " LIMIT @lineNumber";
+
+            var adapter = new NpgsqlDataAdapter(query, _dbConnection);
+            if (lineNumber != null && lineNumber > 0)
+                adapter.SelectCommand!.Parameters.AddWithValue("lineNumber", lineNumber.Value);
+            return adapter;
         }
 
         public override IEnumerable<DatabaseElement> GetDatabases()

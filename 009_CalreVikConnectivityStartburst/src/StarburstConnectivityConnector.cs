@@ -10,6 +10,11 @@ namespace CalreVik.Connectivity.Startburst
 {
     public class StarburstConnectivityConnector : DatabaseConnectivityConnectorBase
     {
+        public StarburstConnectivityConnector(IDatabaseDiscoveryService discoveryService, Models.Parameter.ConnectivityParameters parameters, NLog.ILogger logger = null)
+            : base(discoveryService, parameters, logger)
+        {
+        }
+
         public override Models.Connection.IConnectionResult TestConnection()
         {
             try

@@ -26,6 +26,12 @@ namespace CalreVik.Connectivity.Startburst
         private OdbcConnection _dbConnection;
         private System.Data.DataSet _dataSet;
 
+        public StarburstDiscoveryService(StarburstConnectionProvider dbConnectionProvider, NLog.ILogger logger = null)
+            : base(logger, dbConnectionProvider)
+        {
+            _dbConnectionProvider = dbConnectionProvider;
+        }
+
         public override IConnectionResult TestConnection()
         {
             ConnectionResult connectionResult = new();

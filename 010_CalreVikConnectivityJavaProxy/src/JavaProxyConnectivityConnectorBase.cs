@@ -49,7 +49,7 @@ public abstract class JavaProxyConnectivityConnectorBase : IConnectivityConnecto
 	public virtual ICartographyResult Traverse(string targetName, Guid? stepsHistoryId = null, Dictionary<string, string> connectivityfilters = null, CancellationToken? cancellationToken = null)
 	{
 		CommandExecutionResponse result = null;
-		using (_stepHistoryManager?.StartStep())
+		using (_stepHistoryManager?.StartStep((int)JavaProxyStepsEnum.Execute))
 		{
 			result = JavaProxyExecutor.Execute(targetName, cancellationToken: cancellationToken);
 			if (result == null)
@@ -77,7 +77,7 @@ public abstract class JavaProxyConnectivityConnectorBase : IConnectivityConnecto
 			executionResponse.ErrorLines.ForEach(e => _logger.Error(e));
 			throw new TechnicalException("Not Found result for discover ");
 		}
-		return result.Deserialize<CartographyResult>();
+		return JsonTools.Deserialize<CartographyResult>(result);
 	}
 
 	public IConnectionResult TestConnection()

@@ -14,6 +14,8 @@ public class MongoDbConnectionProvider
     public string Password { get; }
     public string Server { get; }
     public string AppName { get; }
+    public string Login => User;
+    public string DatabaseName { get; set; }
 
 
     /// <param name="user"></param>

@@ -11,6 +11,16 @@ namespace CalreVik.Connectivity.MongoDb;
 /// <inheritdoc />
 public class MongoDbConnectivityConnector : DatabaseConnectivityConnectorBase
 {
+    public MongoDbConnectivityConnector(IDatabaseDiscoveryService discoveryService, Models.Parameter.ConnectivityParameters parameters, NLog.ILogger logger = null)
+        : base(discoveryService, parameters, logger)
+    {
+    }
+
+    public override ICartographyResult ExtendDiscover(string identifiant)
+    {
+        return new CartographyResult();
+    }
+
     /// <inheritdoc />
     public override IConnectionResult TestConnection()
     {

@@ -23,6 +23,12 @@ public class MongoDbDiscoveryService : DatabaseDiscoveryServiceBase
 
     private MongoClient _client;
 
+    public MongoDbDiscoveryService(MongoDbConnectionProvider dbConnectionProvider, NLog.ILogger logger = null)
+        : base(logger)
+    {
+        _dbConnectionProvider = dbConnectionProvider;
+    }
+
 
     /// <inheritdoc />
     public override IConnectionResult TestConnection()
@@ -286,5 +292,42 @@ public class MongoDbDiscoveryService : DatabaseDiscoveryServiceBase
         var options = new ListCollectionNamesOptions { Filter = filter };
 
         return options;
+    }
+
+    // A MongoDB server holds databases of collections only: CollectData just opens the client and
+    // the Get calls query it directly, so the extraction steps and the other element kinds are empty.
+    protected override void ExtractColumns() { }
+    protected override void ExtractViews() { }
+    protected override void ExtractFunctions() { }
+    protected override void ExtractStoredProcedures() { }
+    protected override void ExtractDatabases() { }
+    protected override void ExtractSchemata() { }
+    protected override void ExtractTables() { }
+    protected override void ExtractConstraints() { }
+    protected override void ExtractSynonym() { }
+    protected override void ExtractDBLink() { }
+
+    public override IEnumerable<ViewElement> GetViews(string schema, string parentPath) => [];
+    public override IEnumerable<FunctionElement> GetFunctions(string schema, string parentPath) => [];
+    public override IEnumerable<StoredProcedureElement> GetStoredProcedures(string schema, string parentPath) => [];
+    public override IEnumerable<ConstraintElementBase> GetConstraints(string schema, string table, string parentPath) => [];
+    public override IEnumerable<SynonymElement> GetSynonyms(string database, string parentPath) => [];
+    public override IEnumerable<TasksElement> GetTasks(string schema, string database, string parentPath) => [];
+    public override IEnumerable<StreamElement> GetStreams(string schema, string database, string parentPath) => [];
+    public override IEnumerable<DBLinkElement> GetDBLinks(string parentPath) => [];
+    public override DatabaseElement GetEntryDatabase() => null;
+    public override SchemaElement GetEntryResearchSchema() => null;
+
+    public override SchemaElement GetSchema(string database, string schema, string parentPath)
+    {
+        return new SchemaElement { Name = schema, InternalIdentifiant = parentPath + "." + schema };
+    }
+
+    /// <summary>
+    /// Collections are not read through ADO.NET, so there is no adapter to preview them with.
+    /// </summary>
+    public override DbDataAdapter GetCommandAdapter(string schema, string table, int? lineNumber = null)
+    {
+        throw new NotSupportedException("MongoDB collections have no SQL adapter");
     }
 }

@@ -5,6 +5,7 @@ using CalreVik.Connectivity.Core.Cartography;
 using CalreVik.Connectivity.Models.Cartography.Elements;
 using CalreVik.Connectivity.Models.Cartography.Result;
 using CalreVik.Connectivity.Models.Connection;
+using CalreVik.Connectivity.Models.Parameter;
 using CalreVik.Framework.CommandExecutions;
 using CalreVik.Framework.DependencyInjection;
 using MoreLinq;
@@ -15,6 +16,11 @@ namespace CalreVik.Connectivity.SAPBIUniversCSharp;
 public class SapBiUniversConnectivityConnector : ConnectivityConnectorNet48ApplicationCaller
 {
     public SAPBIUniversDiscoveryService DiscoveryService { get; set; }
+
+    public SapBiUniversConnectivityConnector(SAPBIUniversDiscoveryService discoveryService, ConnectivityParameters parameters, ILogger logger) : base(parameters, logger)
+    {
+        DiscoveryService = discoveryService;
+    }
 
     public override ICartographyResult Discover()
     {
@@ -57,7 +63,7 @@ public class SapBiUniversConnectivityConnector : ConnectivityConnectorNet48Appli
     }
 
     public override ICartographyResult Traverse(string uidElement, Guid? stepsHistoryId = null,
-        CancellationToken? cancellationToken = null)
+        Dictionary<string, string> connectivityfilters = null, CancellationToken? cancellationToken = null)
     {
         Logger.Info("Lancement de l'application SapBiUnivers VB");
         var cInfo = DiscoveryService.InfostoreProvider;

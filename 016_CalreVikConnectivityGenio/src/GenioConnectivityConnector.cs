@@ -1,9 +1,7 @@
 using CalreVik.Connectivity.Core.Cartography.Etl;
-using CalreVik.Connectivity.Core.Caching;
 using CalreVik.Connectivity.Models.Cartography.Elements.ETL;
 using CalreVik.Connectivity.Models.Cartography.Result;
 using CalreVik.Connectivity.Models.Connection;
-using CalreVik.Framework.Configurations;
 using Oracle.ManagedDataAccess.Client;
 using System;
 using System.Collections.Generic;
@@ -17,6 +15,10 @@ namespace CalreVik.Connectivity.Genio
     /// </summary>
     public class GenioConnectivityConnector : EtlConnectivityConnectorBase
     {
+        public GenioConnectivityConnector(IEtlDiscoveryService discoveryService, CalreVik.Connectivity.Models.Parameter.ConnectivityParameters parameters, NLog.ILogger logger = null) : base(discoveryService, parameters, logger)
+        {
+        }
+
         /// <summary>
         /// Returns only the project whose Uid equals projectId, but collects and links all projects
         /// first.

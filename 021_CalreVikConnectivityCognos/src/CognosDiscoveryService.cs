@@ -6,6 +6,7 @@ using IO = System.IO;
 using NLog;
 
 using CalreVik.BLL.Services.Interface;
+using CalreVik.BLL.Services.Connectivity.SqlParser;
 using CalreVik.Connectivity.Cognos.Model;
 using CalreVik.Connectivity.Connection;
 using CalreVik.Connectivity.Connection.Managers;
@@ -46,6 +47,14 @@ namespace CalreVik.Connectivity.Cognos
         private readonly Dictionary<string, DatabaseElement> _dataSources;
 
         #endregion
+
+        public CognosDiscoveryService(SqlServerConnectionProvider dbConnectionProvider, ISqlParserService sqlParserService, string url, ILogger logger) : base(logger, sqlParserService)
+        {
+            _dbConnectionProvider = dbConnectionProvider;
+            _analyzer = new CognosAnalyzer(url, logger);
+            _semanticLayerAlreadyAnalyzing = new Dictionary<string, SemanticLayerElement>();
+            _dataSources = new Dictionary<string, DatabaseElement>();
+        }
 
         #region Methods
 

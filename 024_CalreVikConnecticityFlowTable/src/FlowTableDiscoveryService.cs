@@ -19,6 +19,13 @@ namespace CalreVik.Connecticity.FlowTable
 
         private SqlParserService _sqlParser;
 
+        public FlowTableDiscoveryService(string databaseTechnology, IDatabaseDiscoveryService databaseDiscover, NLog.ILogger logger) : base(logger)
+        {
+            _databaseTechnology = databaseTechnology;
+            _databaseDiscover = databaseDiscover;
+            _sqlParser = new SqlParserService();
+        }
+
         public override void AnalyseEntity(IEnumerable<ProjectElement> project)
         {
             throw new NotSupportedException();

@@ -63,9 +63,9 @@ public class PictureManager : IPictureManager
 
                 return new PictureInfo(
                     new ImageType(loadedFormat.ToString()),
-                    imageReader.Width,
-                    imageReader.Height,
-                    imageReader.TotalColors);
+                    (int)imageReader.Width,
+                    (int)imageReader.Height,
+                    (int)imageReader.TotalColors);
             }
         }
         catch (Exception e)

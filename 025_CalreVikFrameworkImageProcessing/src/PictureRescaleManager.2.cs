@@ -66,7 +66,7 @@ public class PictureRescaleManager : IPictureRescaleManager
                     throw new TechnicalException(TechnicalExceptionCodesEnum.TECHNICAL_EXCEPTION, "Unable to rescale " + picture.Filename + " : the original image is too little compared to requested size, the computed image will be extremely pixelized");
                 }
 
-                var newSize = new MagickGeometry(pictureFormat.Width, pictureFormat.Height);
+                var newSize = new MagickGeometry((uint)pictureFormat.Width, (uint)pictureFormat.Height);
 
                 var originalRatio = (double)image.Width / (double)image.Height;
                 var requestedRatio = pictureFormat.Ratio;
@@ -89,7 +89,7 @@ public class PictureRescaleManager : IPictureRescaleManager
                 Logger.Debug("Actual computed size for existing image : " + pictureFormat.ResolutionAsString());
 
                 using (var container =
-                        new MagickImage((IMagickImage<byte>)(new MagickImage(fill, pictureFormat.Width, pictureFormat.Height))))
+                        new MagickImage((IMagickImage<byte>)(new MagickImage(fill, (uint)pictureFormat.Width, (uint)pictureFormat.Height))))
                 {
                     // Centres the resized image; e.g. 800x450 inside 800x600 gives x=0, y=75.
                     // Integer division drops an odd leftover pixel.
@@ -98,8 +98,8 @@ public class PictureRescaleManager : IPictureRescaleManager
 
                     Logger.Debug("X/Y position of rescaled image inside container : " + x + "," + y);
 
-                    new Drawables()
-                        .Composite(x, y, image)
+                    new ImageMagick.Drawing.Drawables()
+                        .Composite(x, y, CompositeOperator.Over, image)
                         .Draw(container);
 
                     var newStream = new MemoryStream();

@@ -17,6 +17,7 @@ namespace CalreVik.Connectivity.BigQuery
     {
         public string ClientEmail { get; }
         public  string PrivateKey { get; }
+        public string Password => PrivateKey;
 
         public string ProjectId { get; }
 

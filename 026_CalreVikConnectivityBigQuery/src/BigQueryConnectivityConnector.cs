@@ -15,6 +15,11 @@ namespace CalreVik.Connectivity.BigQuery
     /// </summary>
     public class BigQueryConnectivityConnector : DatabaseConnectivityConnectorBase
     {
+        public BigQueryConnectivityConnector(IDatabaseDiscoveryService discoveryService, Models.Parameter.ConnectivityParameters parameters, global::NLog.ILogger logger = null)
+            : base(discoveryService, parameters, logger)
+        {
+        }
+
       
         #region IConnectivityConnector Method
         public override IConnectionResult TestConnection()

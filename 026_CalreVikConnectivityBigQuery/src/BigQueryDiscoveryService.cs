@@ -27,6 +27,12 @@ namespace CalreVik.Connectivity.BigQuery
         private readonly BigQueryConnectionProvider? _provider;
         private BigQueryClient? _client;
 
+        public BigQueryDiscoveryService(BigQueryConnectionProvider provider, global::NLog.ILogger logger = null)
+            : base(logger)
+        {
+            _provider = provider;
+        }
+
         /// <summary>
         /// Returns a result instead of throwing: any failure is recorded as a
         /// LoggingConnectivityError message, and IsConnectionOk stays false.

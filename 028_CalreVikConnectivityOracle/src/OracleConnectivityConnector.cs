@@ -4,9 +4,17 @@ using CalreVik.Connectivity.Core.Cartography.Database;
 using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
 using CalreVik.Connectivity.Models.Cartography.Result;
 using CalreVik.Connectivity.Models.Connection;
+using CalreVik.Connectivity.Models.Parameter;
 
 namespace CalreVik.Connectivity.Oracle {
     public class OracleConnectivityConnector : DatabaseConnectivityConnectorBase {
+        public OracleConnectivityConnector(IDatabaseDiscoveryService discoveryService, ConnectivityParameters parameters, NLog.ILogger logger = null)
+            : base(discoveryService, parameters, logger) {
+        }
+
+        public override ICartographyResult ExtendDiscover(string identifiant) {
+            return new CartographyResult();
+        }
 
 
         public override IConnectionResult TestConnection() {

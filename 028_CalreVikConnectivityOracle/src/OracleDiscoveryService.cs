@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using CalreVik.Connectivity.Connection;
 using CalreVik.Connectivity.Core.Cartography.Database;
-using CalreVik.Connectivity.Core.Cartography.Database.Constraints;
 using CalreVik.Connectivity.Models.Cartography.Elements;
 using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
 using CalreVik.Connectivity.Models.Cartography.Elements.Databases.Constraints;
@@ -23,6 +22,13 @@ namespace CalreVik.Connectivity.Oracle
         private readonly OracleTools _OracleTools;
         private OracleConnection _dbConnection;
         private DataSet _dataSet;
+
+        public OracleDiscoveryService(OracleConnectionProvider dbConnectionProvider, NLog.ILogger logger = null)
+            : base(logger, dbConnectionProvider)
+        {
+            _dbConnectionProvider = dbConnectionProvider;
+            _OracleTools = new OracleTools(logger);
+        }
 
         protected override void OpenConnection()
         {
@@ -641,6 +647,14 @@ namespace CalreVik.Connectivity.Oracle
         public override IEnumerable<StoredProcedureElement> GetStoredProcedures(string schema, string parentPath)
         {
             return null;
+        }
+
+        public override System.Data.Common.DbDataAdapter GetCommandAdapter(string schema, string table, int? lineNumber = null)
+        {
+            var adapter = new OracleDataAdapter($"SELECT * FROM \"{schema?.Replace("\"", "\"\"")}\".\"{table?.Replace("\"", "\"\"")}\"" + (lineNumber > 0 ? " WHERE ROWNUM <= :lineNumber" : ""), _dbConnection);
+            if (lineNumber > 0)
+                adapter.SelectCommand.Parameters.Add(new OracleParameter("lineNumber", lineNumber.Value));
+            return adapter;
         }
 
         public override IEnumerable<TasksElement> GetTasks(string schema, string database, string parentPath)

@@ -2,6 +2,7 @@ using CalreVik.Connectivity.Connection;
 using CalreVik.Connectivity.Core.Cartography.Reporting;
 using CalreVik.Connectivity.Models.Cartography.Elements.Reporting;
 using CalreVik.Connectivity.Models.Connection;
+using CalreVik.Connectivity.Models.Parameter;
 using NLog;
 using System;
 using System.Linq;
@@ -17,6 +18,10 @@ namespace CalreVik.Connectivity.SSRS
         public static HttpClient Client { get; set; }
 
         private static readonly ILogger _logger = LogManager.GetCurrentClassLogger();
+
+        public SSRSConnectivityConnector(IReportingDiscoveryService discoveryService, ConnectivityParameters parameters, ILogger logger) : base(discoveryService, parameters, logger)
+        {
+        }
 
         public override Models.Cartography.Result.ICartographyResult Discover()
         {

@@ -14,6 +14,10 @@ namespace CalreVik.Connectivity.Stambia
     /// </summary>
     public class StambiaConnectivityConnector : EtlConnectivityConnectorBase
     {
+        public StambiaConnectivityConnector(IEtlDiscoveryService discoveryService, CalreVik.Connectivity.Models.Parameter.ConnectivityParameters parameters, NLog.ILogger logger = null) : base(discoveryService, parameters, logger)
+        {
+        }
+
         #region override
 
         /// <summary>

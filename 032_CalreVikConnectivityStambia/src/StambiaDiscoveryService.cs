@@ -20,6 +20,11 @@ namespace CalreVik.Connectivity.Stambia
         /// </summary>
         public readonly StambiaPathProvider Provider;
 
+        public StambiaDiscoveryService(StambiaPathProvider provider, NLog.ILogger logger) : base(logger)
+        {
+            Provider = provider;
+        }
+
         public override IConnectionResult TestConnection()
         {
             var cnxResult = new ConnectionResult();

@@ -376,7 +376,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             try
             {
                 //Analyse sql of the derived table
-                List<ICartographyElement> cartoList = sqlParserService.Parsing(sqlOfDerivedTableTmp, database.Technology, database);
+                List<ICartographyElement> cartoList = sqlParserService.Parsing(sqlOfDerivedTableTmp, database.Technology, database).ToList();
                 string dbName;
                 // tableName is kept across sources, so a source without a table reuses the
                 // previous table name or stays null.

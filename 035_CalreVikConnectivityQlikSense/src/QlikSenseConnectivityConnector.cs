@@ -2,6 +2,9 @@ using Kendo.Mvc.Extensions;
 using CalreVik.Connectivity.Core.Cartography.Reporting;
 using CalreVik.Connectivity.Models.Cartography.Elements;
 using CalreVik.Connectivity.Models.Cartography.Result;
+using CalreVik.Connectivity.Models.Connection;
+using CalreVik.Connectivity.Models.Parameter;
+using NLog;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,6 +14,20 @@ namespace CalreVik.Connectivity.QlikSense
 {
     public class QlikSenseConnectivityConnector : ReportingConnectorBase
     {
+        public QlikSenseConnectivityConnector(IReportingDiscoveryService discoveryService, ConnectivityParameters parameters, ILogger logger) : base(discoveryService, parameters, logger)
+        {
+        }
+
+        public override IConnectionResult TestConnection()
+        {
+            return DiscoveryService.TestConnection();
+        }
+
+        public override ICartographyResult ExtendDiscover(string identifiant)
+        {
+            throw new NotImplementedException();
+        }
+
         public override ICartographyResult Discover()
         {
             try

@@ -2,6 +2,9 @@ using Kendo.Mvc.Extensions;
 using CalreVik.Connectivity.Core.Cartography.Reporting;
 using CalreVik.Connectivity.Models.Cartography.Elements.Reporting;
 using CalreVik.Connectivity.Models.Cartography.Result;
+using CalreVik.Connectivity.Models.Cartography.Elements;
+using CalreVik.Connectivity.Models.Connection;
+using CalreVik.BLL.Services.Connectivity.SqlParser;
 using CalreVik.Connectivity.QlikSense.Model;
 using Newtonsoft.Json;
 using Qlik.Engine;
@@ -27,6 +30,36 @@ namespace CalreVik.Connectivity.QlikSense
 
         private Dictionary<string, SemanticLayerObjectElement> _semanticObjectInSheet;
         private string _uidSheet;
+
+        public QlikSenseDiscoveryService(QlikSenseConnectionProvider provider, NLog.ILogger logger, ISqlParserService sqlParserService) : base(logger, sqlParserService)
+        {
+            _provider = provider;
+            _qlikSenseApiBaseUrl = "https://" + provider.ServerName + "/api/v1/";
+            _semanticObjectInSheet = new Dictionary<string, SemanticLayerObjectElement>();
+        }
+
+        /// <summary>
+        /// The connection is good when the tenant answers the list of spaces with the API key.
+        /// </summary>
+        public override IConnectionResult TestConnection()
+        {
+            var result = new ConnectionResult();
+            try
+            {
+                OpenConnection();
+                var response = _httpClient.GetAsync(_qlikSenseApiBaseUrl + "spaces").Result;
+                result.IsConnectionOk = response.IsSuccessStatusCode;
+                if (!response.IsSuccessStatusCode)
+                {
+                    result.ReturnMessages.Add(new GlobalConnectivityMessage { ComplementMessage = response.StatusCode.ToString(), ScheduleMessageKey = "LoggingConnectivityError" });
+                }
+            }
+            catch (Exception ex)
+            {
+                result.ReturnMessages.Add(new GlobalConnectivityMessage { ComplementMessage = ex.Message, ScheduleMessageKey = "LoggingConnectivityError" });
+            }
+            return result;
+        }
 
         /// <inheritdoc />
         /// <summary>
@@ -209,10 +242,10 @@ namespace CalreVik.Connectivity.QlikSense
         /// Get all connections declared
         /// </summary>
         /// <returns></returns>
-        public List<Connection> GetConnection()
+        public List<Model.Connection> GetConnection()
         {
             var requestUri = _qlikSenseApiBaseUrl + "data-connections";
-            var connections = new List<Connection>();
+            var connections = new List<Model.Connection>();
             try
             {
                 Logger.Trace("Retrieving data from api base url " + requestUri);

@@ -1,5 +1,5 @@
 using CalreVik.Connectivity.Core.Cartography.Database;
-using CalreVik.Connectivity.Core.Cartography.Database.Connection;
+using CalreVik.Connectivity.Models.Parameter;
 using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
 using CalreVik.Connectivity.Models.Cartography.Result;
 using CalreVik.Connectivity.Models.Connection;
@@ -10,6 +10,16 @@ namespace CalreVik.Connectivity.DedicatedSqlPool;
 
 public class DedicatedSqlPoolConnectivityConnector : DatabaseConnectivityConnectorBase
 {
+    public DedicatedSqlPoolConnectivityConnector(IDatabaseDiscoveryService discoveryService, ConnectivityParameters parameters, NLog.ILogger logger = null)
+        : base(discoveryService, parameters, logger)
+    {
+    }
+
+    public override ICartographyResult ExtendDiscover(string identifiant)
+    {
+        return new CartographyResult();
+    }
+
     public override IConnectionResult TestConnection()
     {
         try

@@ -22,6 +22,12 @@ namespace CalreVik.Connectivity.DedicatedSqlPool
 
         private DataSet _dataSet;
 
+        public DedicatedSqlPoolDiscoveryService(SqlServerConnectionProvider dbConnectionProvider, NLog.ILogger logger = null)
+            : base(logger, dbConnectionProvider)
+        {
+            _dbConnectionProvider = dbConnectionProvider;
+        }
+
         #endregion Private properties
 
         #region Private methods

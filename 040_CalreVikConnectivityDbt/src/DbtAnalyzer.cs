@@ -3,7 +3,6 @@ using CalreVik.Connectivity.Dbt.Model;
 using CalreVik.Connectivity.Models.Cartography.Elements;
 using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
 using CalreVik.Connectivity.Models.Cartography.Elements.ETL;
-using CalreVik.Connectivity.Models.Technical;
 using CalreVik.BLL.Services.Connectivity.SqlParser;
 
 namespace CalreVik.Connectivity.Dbt;

@@ -15,6 +15,10 @@ namespace CalreVik.Connectivity.Dbt
     /// </summary>
     public class DbtConnectivityConnector : EtlConnectivityConnectorBase
     {
+        public DbtConnectivityConnector(IEtlDiscoveryService discoveryService, ConnectivityParameters parameters, ILogger logger = null) : base(discoveryService, parameters, logger)
+        {
+        }
+
         #region Methods
 
         /// <summary>

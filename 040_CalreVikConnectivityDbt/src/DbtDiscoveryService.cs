@@ -20,6 +20,12 @@ namespace CalreVik.Connectivity.Dbt
 
         #endregion Fields
 
+        public DbtDiscoveryService(DbtProvider provider, NLog.ILogger logger) : base(logger)
+        {
+            _provider = provider;
+            _dbtAnalyzer = new DbtAnalyzer();
+        }
+
         #region Methods
 
         /// <summary>

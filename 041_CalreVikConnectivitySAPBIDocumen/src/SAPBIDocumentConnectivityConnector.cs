@@ -4,6 +4,7 @@ using CalreVik.Connectivity.Core.Cartography.Reporting;
 using CalreVik.Connectivity.Models.Cartography.Elements.Reporting;
 using CalreVik.Connectivity.Models.Cartography.Result;
 using CalreVik.Connectivity.Models.Connection;
+using CalreVik.Connectivity.Models.Parameter;
 using System;
 using System.Collections.Generic;
 
@@ -15,6 +16,10 @@ namespace CalreVik.Connectivity.SAPBIDocument
     /// </summary>
     public class SAPBIDocumentConnectivityConnector : ReportingConnectorBase
     {
+        public SAPBIDocumentConnectivityConnector(IReportingDiscoveryService discoveryService, ConnectivityParameters parameters, ILogger logger) : base(discoveryService, parameters, logger)
+        {
+        }
+
         public override ICartographyResult Discover()
         {
             Logger.Info("Processing data from SAPBIDocument");

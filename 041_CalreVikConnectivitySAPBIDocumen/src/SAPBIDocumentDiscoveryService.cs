@@ -5,6 +5,7 @@ using CalreVik.Connectivity.Models.Cartography.Elements.Reporting;
 using CalreVik.Connectivity.Models.Connection;
 using NLog;
 using CalreVik.Connectivity.SAPBI;
+using CalreVik.BLL.Services.Connectivity.SqlParser;
 using System;
 using System.Collections.Generic;
 
@@ -21,6 +22,16 @@ namespace CalreVik.Connectivity.SAPBIDocument
         /// connection state.
         /// </summary>
         private readonly InfostoreProvider _infostoreProvider = new InfostoreProvider();
+
+        public SAPBIDocumentDiscoveryService(InfostoreProvider infostoreProvider, ILogger logger, ISqlParserService sqlParserService) : base(logger, sqlParserService)
+        {
+            _infostoreProvider = infostoreProvider;
+            Login = infostoreProvider.Login;
+            Password = infostoreProvider.Password;
+            ServerName = infostoreProvider.ServerName;
+            PortRestFull = infostoreProvider.PortRestFull;
+            Authentication = infostoreProvider.Authentication;
+        }
 
         #region "Properties"
 

@@ -19,6 +19,12 @@ public class TalendDiscoveryService : EtlDiscoveryServiceBase
     private readonly TalendPathProvider _provider;
     private List<DataTreatment> _treatementNodeLists;
 
+    public TalendDiscoveryService(TalendPathProvider provider, ILogger logger) : base(logger)
+    {
+        _provider = provider;
+        _treatementNodeLists = new List<DataTreatment>();
+    }
+
     #region connection
 
     /// <summary>

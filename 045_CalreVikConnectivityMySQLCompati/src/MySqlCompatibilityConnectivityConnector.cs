@@ -5,11 +5,23 @@ using CalreVik.Connectivity.Models.Cartography.Elements;
 using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
 using CalreVik.Connectivity.Models.Cartography.Result;
 using CalreVik.Connectivity.Models.Connection;
+using CalreVik.Connectivity.Models.Parameter;
+using NLog;
 
 namespace CalreVik.Connectivity.MySQLCompatibility;
 
 public abstract class MySqlCompatibilityConnectivityConnector : DatabaseConnectivityConnectorBase
 {
+    protected MySqlCompatibilityConnectivityConnector(IDatabaseDiscoveryService discoveryService, ConnectivityParameters parameters, ILogger logger = null)
+        : base(discoveryService, parameters, logger)
+    {
+    }
+
+    public override ICartographyResult ExtendDiscover(string identifiant)
+    {
+        return new CartographyResult();
+    }
+
     public override IConnectionResult TestConnection()
     {
         try

@@ -20,6 +20,8 @@ public class DataBricksConnectivityConnector : EtlConnectivityConnectorBase
     {
     }
 
+    public override ICartographyResult ExtendDiscover(string identifiant) => new CartographyResult();
+
     public override ICartographyResult Discover()
     {
         try

@@ -745,6 +745,30 @@ namespace CalreVik.Connectivity.DataBricks
     }
     #endregion
 
+  
+    #region Membres ETL sans objet pour Databricks
+    // Databricks is read through its REST API on demand (GetDatabases, GetTraitements, GetStorage,
+    // GetFlow), so the generic ETL extraction steps have nothing to collect.
+    protected override void ExtractProjects() { }
+    protected override void ExtractTraitements() { }
+    protected override void ExtractTransformations() { }
+    protected override void ExtractConnections() { }
+    protected override void ExtractDatasets() { }
+    protected override void ExtractDatabases() { }
+    protected override void ExtractFiles() { }
+    protected override void ExtractParameters() { }
+    protected override void ExtractLinkBetweenEntity() { }
+    public override void LoadContextVariable(string propertiesPath) { }
+    public override void LinkBetweenEntity(IEnumerable<ProjectElement> project, IEnumerable<SchemaElement> schema) { }
+    public override void AnalyseEntity(IEnumerable<ProjectElement> project) { }
+    public override IEnumerable<ProjectElement> GetProjects() => [];
+    public override ProjectElement GetProject(string projectId) => GetJob(projectId);
+    public override IEnumerable<TransformationElement> GetTransformations(ProjectElement project, IEnumerable<DatasetElement> datasets) => [];
+    public override IEnumerable<ConnectionElement> GetConnections(ProjectElement project) => [];
+    public override IEnumerable<DatasetElement> GetDatasets(ProjectElement project, IEnumerable<ConnectionElement> connections) => [];
+    public override IEnumerable<SchemaElement> GetSchemas(ProjectElement project, IEnumerable<ConnectionElement> connections) => [];
+    public override IEnumerable<FileElement> GetFiles(ProjectElement project, IEnumerable<ConnectionElement> connections) => [];
+    public override IEnumerable<ParameterElement> GetParameters(ProjectElement project, IEnumerable<SchemaElement> schemata) => [];
+    #endregion
   }
-
 }

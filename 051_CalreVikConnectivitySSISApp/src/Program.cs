@@ -6,9 +6,31 @@ using NLog;
 namespace CalreVik.Connectivity.SSISApp
 {
     /// <summary>
-    /// Declares no members; the imported namespaces are not referenced here.
+    /// Runs the SSIS connector out of process: arguments are the packages' path (folder or .dtsx),
+    /// the parameters folder (may be empty), the result file, and the project to traverse (none:
+    /// discover). The cartography result is written as JSON to the result file.
     /// </summary>
     class Program
     {
+        static int Main(string[] args)
+        {
+            var logger = LogManager.GetCurrentClassLogger();
+            if (args.Length < 3)
+            {
+                Console.Error.WriteLine("usage: CalreVik.Connectivity.SSISApp <path> <propertiesPath> <resultFile> [projectId]");
+                return 1;
+            }
+
+            var provider = new SSIS.Net48Application.SSISPathProvider(args[0], args[1], logger);
+            var connector = new SSIS.Net48Application.SSISConnectivityConnector(new SSIS.Net48Application.SSISDiscoveryService(provider, logger), logger);
+            var result = args.Length > 3 ? connector.EtlTraverse(args[3]) : connector.Discover();
+
+            File.WriteAllText(args[2], Newtonsoft.Json.JsonConvert.SerializeObject(result, new Newtonsoft.Json.JsonSerializerSettings
+            {
+                TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto,
+                PreserveReferencesHandling = Newtonsoft.Json.PreserveReferencesHandling.Objects
+            }));
+            return 0;
+        }
     }
 }

@@ -17,6 +17,11 @@ namespace CalreVik.Connectivity.Snowflake
     /// </summary>
     public class SnowflakeConnectivityConnector : DatabaseConnectivityConnectorBase
     {
+        public SnowflakeConnectivityConnector(IDatabaseDiscoveryService discoveryService, Models.Parameter.ConnectivityParameters parameters, NLog.ILogger logger = null)
+            : base(discoveryService, parameters, logger)
+        {
+        }
+
         public override IConnectionResult TestConnection()
         {
             try

@@ -37,6 +37,13 @@ public class SnowflakeDiscoveryService : DatabaseDiscoveryServiceBase
     private DataSet? _dataSet;
     public bool HaveDatabaseReadRights { get; private set; }
 
+    public SnowflakeDiscoveryService(SnowflakeConnectionProvider dbConnectionProvider, NLog.ILogger logger = null)
+        : base(logger, dbConnectionProvider)
+    {
+        _dbConnectionProvider = dbConnectionProvider;
+        _snowflakeTools = new SnowflakeTools(logger);
+    }
+
     public override IConnectionResult TestConnection()
     {
         var r = new ConnectionResult {};

@@ -24,6 +24,8 @@ public class SapHanaConnectionProvider : IConnectionProvider<DbConnection>
     /// </summary>
     public string User { get; }
 
+    public string Login => User;
+
     /// <summary>
     /// Gets server
     /// </summary>

@@ -12,6 +12,11 @@ using System.Linq;
 /// </summary>
 public class SapHanaConnectivityConnector : DatabaseConnectivityConnectorBase
 {
+    public SapHanaConnectivityConnector(IDatabaseDiscoveryService discoveryService, Models.Parameter.ConnectivityParameters parameters, NLog.ILogger logger = null)
+        : base(discoveryService, parameters, logger)
+    {
+    }
+
     /// <inheritdoc />
     public override IConnectionResult TestConnection()
     {

@@ -28,6 +28,12 @@ public class SapHanaDiscoveryService : DatabaseDiscoveryServiceBase
     private HanaConnection? _dbConnection;
     private DataSet? _dataSet = null;
 
+    public SapHanaDiscoveryService(SapHanaConnectionProvider dbConnectionProvider, NLog.ILogger logger = null)
+        : base(logger, dbConnectionProvider)
+    {
+        _dbConnectionProvider = dbConnectionProvider;
+    }
+
     /// <inheritdoc/>
     public override IConnectionResult TestConnection()
     {

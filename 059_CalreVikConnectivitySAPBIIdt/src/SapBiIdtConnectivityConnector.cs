@@ -5,6 +5,7 @@ using CalreVik.Connectivity.Models.Cartography.Elements;
 using CalreVik.Connectivity.Models.Cartography.Result;
 using CalreVik.Connectivity.Models.Connection;
 using CalreVik.Connectivity.Models.Enums;
+using CalreVik.Connectivity.Models.Parameter;
 
 namespace CalreVik.Connectivity.SAPBIIdt
 {
@@ -15,6 +16,10 @@ namespace CalreVik.Connectivity.SAPBIIdt
     /// </summary>
     public class SapBiIdtConnectivityConnector : ReportingConnectorBase
     {
+        public SapBiIdtConnectivityConnector(IReportingDiscoveryService discoveryService, ConnectivityParameters parameters, NLog.ILogger logger) : base(discoveryService, parameters, logger)
+        {
+        }
+
         public override IConnectionResult TestConnection()
         {
             try

@@ -10,6 +10,7 @@ using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
 using CalreVik.Connectivity.Models.Cartography.Elements.Reporting;
 using CalreVik.Connectivity.Models.Connection;
 using CalreVik.Framework;
+using CalreVik.BLL.Services.Connectivity.SqlParser;
 
 #endregion
 
@@ -23,6 +24,17 @@ namespace CalreVik.Connectivity.SAPBIIdt
     {
         private readonly SAPBI.InfostoreProvider _infostoreProvider;
         private string _workPath;
+
+        public SapBiIdtDiscoveryService(SAPBI.InfostoreProvider infostoreProvider, NLog.ILogger logger, ISqlParserService sqlParserService) : base(logger, sqlParserService)
+        {
+            _infostoreProvider = infostoreProvider;
+            Login = infostoreProvider.Login;
+            Password = infostoreProvider.Password;
+            ServerName = infostoreProvider.ServerName;
+            PortCms = infostoreProvider.PortCms;
+            PortRestFull = infostoreProvider.PortRestFull;
+            Authentication = infostoreProvider.Authentication;
+        }
 
         #region Parameters
 

@@ -18,6 +18,10 @@ namespace CalreVik.connectivity.SAPBODS;
 /// </summary>
 public class SAPBODSConnectivityConnector : EtlConnectivityConnectorBase
 {
+    public SAPBODSConnectivityConnector(IEtlDiscoveryService discoveryService, CalreVik.Connectivity.Models.Parameter.ConnectivityParameters parameters, NLog.ILogger logger = null) : base(discoveryService, parameters, logger)
+    {
+    }
+
     /// <summary>
     ///     Test the connection
     /// </summary>

@@ -43,6 +43,13 @@ public class SAPBODSDiscoveryService : EtlDiscoveryServiceBase
     /// </summary>
     private Dictionary<string, DatastoreSapBods> _datastoresSapBods;
 
+    public SAPBODSDiscoveryService(IConnectionProvider<DbConnection> dbConnectionProvider, string databaseType, ILogger logger) : base(logger)
+    {
+        _dbConnectionProvider = dbConnectionProvider;
+        _databaseType = databaseType;
+        _datastoresSapBods = new Dictionary<string, DatastoreSapBods>();
+    }
+
     public override IConnectionResult TestConnection()
     {
         var result = new ConnectionResult();

@@ -12,8 +12,8 @@ using CalreVik.Connectivity.Core.Cartography.Etl;
 using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
 using CalreVik.Connectivity.Models.Cartography.Elements.ETL;
 using CalreVik.Connectivity.SSIS.Net48Application.xmlWrapper;
-using CalreVik.Connectivity.SSIS.Net48Application.Sql;
 using CalreVik.Connectivity.Models.Cartography.Elements;
+using CalreVik.Connectivity.Models.Connection;
 
 namespace CalreVik.Connectivity.SSIS.Net48Application
 {
@@ -36,6 +36,38 @@ namespace CalreVik.Connectivity.SSIS.Net48Application
         private DTSReadOnlyCollectionBase _pipelineComponentInfos;
 
         private bool _getPipelineComponentInfos;
+
+        public SSISDiscoveryService(SSISPathProvider provider, NLog.ILogger logger = null) : base(logger ?? NLog.LogManager.GetCurrentClassLogger())
+        {
+            _provider = provider;
+            _myApp = new Application();
+            _connectDico = new Dictionary<String, ConnectionParameterSSIS>();
+            _connectGlobalDico = new Dictionary<String, ConnectionParameterSSIS>();
+            _contextManager = new ContextManager(Logger);
+        }
+
+        /// <summary>
+        /// The packages' folder (or package file) must be readable; a failure is returned in the
+        /// result with its message.
+        /// </summary>
+        public override IConnectionResult TestConnection()
+        {
+            var result = new ConnectionResult();
+            try
+            {
+                _provider.GetProjects().Any();
+                result.IsConnectionOk = true;
+            }
+            catch (Exception ex)
+            {
+                result.ReturnMessages.Add(new GlobalConnectivityMessage
+                {
+                    ComplementMessage = ex.Message,
+                    ScheduleMessageKey = "LoggingConnectivityError"
+                });
+            }
+            return result;
+        }
 
         private const string BDD = "BDD";
         private const string Fichier = "Fichier";

@@ -1,5 +1,6 @@
 using CalreVik.BLL.Services.Connectivity.SqlParser;
 using CalreVik.Connectivity.Core.Cartography.Reporting;
+using CalreVik.Connectivity.Models.Cartography.Elements;
 using CalreVik.Connectivity.Models.Cartography.Elements.Reporting;
 using CalreVik.Connectivity.Models.Connection;
 using NLog;

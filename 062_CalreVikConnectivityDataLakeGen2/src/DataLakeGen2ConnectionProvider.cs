@@ -14,18 +14,25 @@ namespace CalreVik.Connectivity.DataLakeGen2
     public class DataLakeGen2ConnectionProvider
     {
 
-        public DataLakeGen2ConnectionProvider(string account, string tenantId, string clientId, string clientPassword)
+        public DataLakeGen2ConnectionProvider(string account, string tenantId, string clientId, string clientPassword, bool useTimestamp = false, string timestampFormatFile = null, string timestampFormatFolder = null)
         {
             Account = account;
             TenantId = tenantId;
             ClientId = clientId;
             ClientPassword = clientPassword;
+            UseTimestamp = useTimestamp;
+            TimestampFormatFile = timestampFormatFile;
+            TimestampFormatFolder = timestampFormatFolder;
         }
 
         public string Account { get; }
         public string TenantId { get; }
         public string ClientId { get; }
         public string ClientPassword { get; }
+        public string ApplicationId => ClientId;
+        public bool UseTimestamp { get; }
+        public string TimestampFormatFile { get; }
+        public string TimestampFormatFolder { get; }
 
         public DataLakeServiceClient DataLakeServiceClient { get; private set; }
 

@@ -12,6 +12,11 @@ namespace CalreVik.Connectivity.DataLakeGen2
     /// </summary>
     public class DataLakeGen2ConnectivityConnector : DatabaseConnectivityConnectorBase
     {
+        public DataLakeGen2ConnectivityConnector(IDatabaseDiscoveryService discoveryService, Models.Parameter.ConnectivityParameters parameters, NLog.ILogger logger = null)
+            : base(discoveryService, parameters, logger)
+        {
+        }
+
         public override IConnectionResult TestConnection()
         {
             try

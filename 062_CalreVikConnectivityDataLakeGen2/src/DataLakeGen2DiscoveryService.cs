@@ -1,7 +1,5 @@
 using CalreVik.BLL.Services.Connectivity.SqlParser;
 using CalreVik.Connectivity.Core.Cartography.Database;
-using CalreVik.Connectivity.Core.Cartography.Elements;
-using CalreVik.Connectivity.Core.Cartography.Report;
 using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
 using CalreVik.Connectivity.Models.Cartography.Elements.Databases.Constraints;
 using CalreVik.Connectivity.Models.Cartography.Elements.ETL;
@@ -20,6 +18,16 @@ namespace CalreVik.Connectivity.DataLakeGen2
     public class DataLakeGen2DiscoveryService : DatabaseDiscoveryServiceBase
     {
         private DataLakeGen2ConnectionProvider _provider;
+
+        public DataLakeGen2DiscoveryService(DataLakeGen2ConnectionProvider provider, ILogger logger = null) : base(logger)
+        {
+            _provider = provider;
+        }
+
+        public override System.Data.Common.DbDataAdapter GetCommandAdapter(string schema, string table, int? lineNumber = null)
+        {
+            throw new NotImplementedException();
+        }
 
 
         public override IEnumerable<ColumnElement> GetColumns(string schema, string table, string parentPath)

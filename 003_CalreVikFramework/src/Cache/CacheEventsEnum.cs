@@ -34,6 +34,18 @@ namespace CalreVik.Framework.Cache
         /// Produced when an entry leaves the cache for any reason other than expiry, such as
         /// Cleanup or memory pressure.
         /// </summary>
-        RemovedCollection
+        RemovedCollection,
+        /// <summary>
+        /// Name of ExpiredCollection used by the cache utilities
+        /// </summary>
+        AfterExpiration = ExpiredCollection,
+        /// <summary>
+        /// Produced when a collection is read from the cache
+        /// </summary>
+        CacheRead,
+        /// <summary>
+        /// Produced when the cache is cleared
+        /// </summary>
+        CacheClear
     }
 }

@@ -15,6 +15,9 @@ namespace CalreVik.Framework.Consts
         public static string ListInstanceAddLanguages = "proc_ListInstance_Add_Languages";
         public static string GetListInstance = "proc_get_instance_meta";
         public static string GetListInstanceForStatistics = "proc_get_instance_for_statistics";
+        public static string GetListInstanceForApi = "proc_get_instance_for_api";
+        public static string GetFilteredInstanceForDataMarketplace = "proc_get_filtered_instance_for_datamarketplace";
+        public static string GetIndexedFieldValuesCounter = "proc_get_indexed_fieldvalues_counter";
         public static string GetScheduleResult = "proc_get_scheduleResult";
         public static string DeleteListInstanceTable= "proc_Drop_ListInstance_Batch";
         public static string FullTextSearchInstance = "proc_FullText_Search";
@@ -26,5 +29,6 @@ namespace CalreVik.Framework.Consts
         public static string ListUsersForRoleAndDomain = "proc_GetUsersForRoleAndDomain";
 
         public static int DefaultStoredProcedureTimeout = 30;
+        public static int DefaultStoredProcedureReexecutionTimeout = 300;
     }
 }

@@ -11,6 +11,21 @@ namespace CalreVik.Framework.ExecutionMessages
         Notice,
         Info,
         Warning,
-        Error
+        Error,
+
+        // Other names the callers use for the same levels
+        Debug = Notice,
+        DEBUG = Notice,
+        Information = Info,
+        INFORMATION = Info,
+        Success = Info,
+        Ok = Info,
+        Warn = Warning,
+        WARNING = Warning,
+        WarningError = Warning,
+        ERROR = Error,
+        Failure = Error,
+        Critical = Error,
+        Fatal = Error
     }
 }

@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 
 namespace CalreVik.Framework.Helpers
 {
-    public class StringHtmlTools
+    public static class StringHtmlTools
     {
         private static readonly Regex RegexHref;
         private static readonly Regex RegexSrc;
@@ -31,7 +31,7 @@ namespace CalreVik.Framework.Helpers
         }
 
 
-        public static string CleanHTMLTags(string value, bool preserveLinks = false)
+        public static string CleanHTMLTags(this string value, bool preserveLinks = false)
         {
             if (value == null)
             {
@@ -52,7 +52,7 @@ namespace CalreVik.Framework.Helpers
             return cleaned;
         }
 
-        public static string ToHtmlList(IList<string> values)
+        public static string ToHtmlList(this IList<string> values)
         {
             if (values == null) return null;
 

@@ -55,7 +55,7 @@ namespace CalreVik.Framework.Helpers
         /// </summary>
         /// <param name="input"></param>
         /// <returns></returns>
-        public static string NormalizeUnnecessarySpaces(string input)
+        public static string NormalizeUnnecessarySpaces(this string input)
         {
             if (string.IsNullOrEmpty(input)) return input;
 

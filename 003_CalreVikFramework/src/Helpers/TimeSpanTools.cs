@@ -2,7 +2,7 @@ using System;
 
 namespace CalreVik.Framework.Helpers
 {
-    public class TimeSpanTools
+    public static class TimeSpanTools
     {
         private static readonly Random Rnd = new Random();
 
@@ -11,7 +11,7 @@ namespace CalreVik.Framework.Helpers
             return new TimeSpan((long) (864000000000 * Rnd.NextDouble()));
         }
 
-        public static TimeSpan ToUtcTime(TimeSpan localTime, string userTimeZone)
+        public static TimeSpan ToUtcTime(this TimeSpan localTime, string userTimeZone)
         {
             TimeZoneInfo local;
             if (!string.IsNullOrEmpty(userTimeZone))

@@ -6,6 +6,7 @@ namespace CalreVik.Framework.Maths
     public enum LogicOperatorEnum
     {
         And,
-        Or
+        Or,
+        OR = Or
     }
 }

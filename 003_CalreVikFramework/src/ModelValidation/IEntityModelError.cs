@@ -7,7 +7,40 @@ namespace CalreVik.Framework.ModelValidation
         EmptyValueForbidden = 3,
         InvalidFormatValue = 4,
         InvalidState = 5,
-        ZeroValueForbidden = 5
+        ZeroValueForbidden = 5,
+
+        // Kinds of errors used by the validations across the solution, from 100 on.
+        BadEntityComposition = 100,
+        BadPropertyFormat,
+        BusinessLogicError,
+        BusinessLogicException,
+        Empty,
+        EmptyField,
+        EmptyProperty,
+        EmptyValue,
+        Error,
+        ForeignKeyError,
+        FormatError,
+        Invalid,
+        InvalidProperty,
+        LenghtExceeded,
+        Mandatory,
+        MandatoryFieldIsMissing,
+        MissingExpectedValue,
+        MissingProperty,
+        MissingRelatedEntity,
+        MissingRequiredValue,
+        NullOrEmpty,
+        OnlyOneCanBeRequired,
+        PropertyMandatory,
+        Required,
+        RequiredField,
+        RequiredNotSet,
+        RequiredValue,
+        SecurityConstraintInvalidEmailAddress,
+        Undefined,
+        UnknownItem,
+        XeXclusiveProperty
     }
 
     /// <summary>

@@ -75,7 +75,7 @@ namespace CalreVik.Framework.SqlParser
           if (relation.Source.IsConstant)
             sourceElement.IsConstant = true;
           else if (relation.Source.IsSqlStar)
-            sourceElement.IsStar = true;
+            sourceElement.Name = "*";
         }
 
         // Relations without a named target give no element; their source is dropped too.
@@ -119,7 +119,7 @@ namespace CalreVik.Framework.SqlParser
           if (!relation.Target.Table.Name.ToUpper().Contains("RESULT SET COLUMNS"))
           {
             if (relation.Target.IsSqlStar)
-              targetElement.IsStar = true;
+              targetElement.Name = "*";
             else if (relation.Target.IsConstant)
             {
               targetElement.IsConstant = true;

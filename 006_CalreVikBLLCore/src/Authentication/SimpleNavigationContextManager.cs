@@ -83,5 +83,51 @@ namespace CalreVik.BLL.Core.Authentication
             StartPageId = startPageId;
             StartPageParameter = startPageParameter;
         }
+
+        /// <summary>
+        /// Outside the web there is no session store: the statistics session is kept in memory
+        /// only and gets no id.
+        /// </summary>
+        public void SetSessionForStatistics()
+        {
+            CurrentSessionUser = new Session
+            {
+                UserId = User!.Id,
+                RoleIds = SelectedRoleIds.ToList(),
+                Duration = System.TimeSpan.Zero
+            };
+        }
+
+        private readonly Dictionary<string, List<string>> _navigationHistory = new();
+
+        /// <summary>
+        /// Keeps the visited urls per tab in memory; the same url twice in a row is kept once.
+        /// </summary>
+        public void AddNavigationToHistory(string tabId, string url)
+        {
+            if (!_navigationHistory.TryGetValue(tabId, out var history))
+            {
+                history = new List<string>();
+                _navigationHistory[tabId] = history;
+            }
+
+            if (history.LastOrDefault() == url) return;
+            history.Add(url);
+        }
+
+        /// <summary>
+        /// Drops the current url of the tab and returns the one before it, or an empty string when
+        /// there is none.
+        /// </summary>
+        public string GoBackLastVisitedUrl(string tabId)
+        {
+            if (!_navigationHistory.TryGetValue(tabId, out var history) || history.Count <= 1)
+            {
+                return string.Empty;
+            }
+
+            history.RemoveAt(history.Count - 1);
+            return history.Last();
+        }
     }
 }

@@ -1,16 +1,10 @@
+using Autofac;
 using CalreVik.BLL.Core.Authentication;
-using CalreVik.BLL.Core.Entities.Meta.AnalysisReport;
 using CalreVik.BLL.Core.Mapping.BLLToDTO;
 using CalreVik.BLL.Core.Mapping.DALToBLL;
-using CalreVik.BLL.Core.Notifications;
 using CalreVik.BLL.Core.Services.Abstractions;
-using CalreVik.BLL.Core.Services.Abstractions.AISearch;
-using CalreVik.BLL.Core.Services.Abstractions.Security;
-using CalreVik.BLL.Core.Services.Canonical.Abstractions;
 using CalreVik.BLL.Core.Services.Meta;
 using CalreVik.BLL.Core.Services.Meta.AnalysisReport;
-using CalreVik.BLL.Core.Settings;
-using CalreVik.Connectivity.Common.Caching.Abstractions;
 using CalreVik.DAL.Repository;
 using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.Framework.DependencyInjection;

@@ -1,3 +1,4 @@
+using Autofac;
 using CalreVik.BLL.Core.Mapping.BLLToDTO.Features;
 using CalreVik.BLL.Core.Mapping.DALToBLL.Features;
 using CalreVik.BLL.Core.Services.Features;

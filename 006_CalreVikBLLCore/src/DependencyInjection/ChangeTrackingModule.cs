@@ -1,16 +1,12 @@
+using Autofac;
 using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Entities;
 using CalreVik.BLL.Core.Mapping.BLLToDTO;
 using CalreVik.BLL.Core.Mapping.DALToBLL;
 using CalreVik.BLL.Core.Services.Abstractions;
-using CalreVik.BLL.Core.Services.Abstractions.AISearch;
-using CalreVik.BLL.Core.Services.Abstractions.Security;
-using CalreVik.BLL.Core.Services.ChangeTracking;
 using CalreVik.BLL.Core.Services.Meta;
 using CalreVik.BLL.Core.Utilities.DataTypes;
 using CalreVik.BLL.Core.Utilities.DataTypes.Abstractions;
-using CalreVik.Connectivity.Common.Caching.Abstractions;
-using CalreVik.DAL.Models;
 using CalreVik.DAL.Repository;
 using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.Framework.DependencyInjection;

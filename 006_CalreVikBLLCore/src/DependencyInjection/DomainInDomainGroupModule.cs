@@ -1,3 +1,4 @@
+using Autofac;
 using CalreVik.BLL.Core.Mapping.BLLToDTO;
 using CalreVik.BLL.Core.Mapping.DALToBLL;
 using CalreVik.BLL.Core.Services.Domains.Associations;

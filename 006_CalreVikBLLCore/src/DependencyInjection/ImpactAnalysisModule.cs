@@ -4,7 +4,6 @@ using CalreVik.BLL.Core.Mapping.DALToBLL;
 using CalreVik.BLL.Core.Services;
 using CalreVik.BLL.Core.Services.ImpactAnalysis;
 using CalreVik.DAL.Repository;
-using CalreVik.DAL.Repository.ImpactAnalysis;
 
 namespace CalreVik.BLL.Core.DependencyInjection
 {

@@ -5,7 +5,6 @@ using CalreVik.DAL.Repository;
 using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Security;
-using CalreVik.BLL.Core.Mapping.Security;
 
 namespace CalreVik.BLL.Core.DependencyInjection
 {

@@ -1,12 +1,10 @@
 using CalreVik.BLL.Core.Entities.AISearch;
-using CalreVik.BLL.Core.Mapping.BLLToDTO.AISearch;
 using CalreVik.BLL.Core.Mapping.BLLToDTO.Tags;
-using CalreVik.BLL.Core.Mapping.DALToBLL.AISearch;
 using CalreVik.BLL.Core.Mapping.DALToBLL.Tags;
 using CalreVik.BLL.Core.Services.Abstractions.Tags;
 using CalreVik.BLL.Core.Services.Tags;
 using CalreVik.DAL.Repository.Abstractions;
-using CalreVik.DAL.Repository.Tags;
+using CalreVik.DAL.Repository;
 using Autofac;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.AISearch;

@@ -1,6 +1,5 @@
 using CalreVik.BLL.Core.CacheManagement;
 using CalreVik.BLL.Core.Entities.Email;
-using CalreVik.BLL.Core.Exceptions.Templating;
 using CalreVik.BLL.Core.Mapping.DALToBLL;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions;

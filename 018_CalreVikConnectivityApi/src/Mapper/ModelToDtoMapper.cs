@@ -8,7 +8,7 @@ namespace CalreVik.Connectivity.Api.Mapper
         /// <summary>
         /// Null input gives a null response rather than an empty one.
         /// </summary>
-        public static ConnectivityStatusResponse MapProcessingFollowupToConnectivityStatusResponse(ProcessingFollowup processingFollowup)
+        public static ConnectivityStatusResponse MapProcessingFollowupToConnectivityStatusResponse(this ProcessingFollowup processingFollowup)
         {
             if (processingFollowup == null)
             {

@@ -8,6 +8,9 @@ namespace CalreVik.Connectivity.Common.Enums
         Database,
         Etl,
         Reporting,
-        Csv
+        Csv,
+        // The same types under the names the connectors use.
+        ETL = Etl,
+        DatabaseConnectivity = Database
     }
 }

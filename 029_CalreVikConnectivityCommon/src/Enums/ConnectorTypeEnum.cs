@@ -46,6 +46,35 @@ namespace CalreVik.Connectivity.Common.Enums
         SapHana,
         Starburst,
         MariaDB,
-        Cognos
+        Cognos,
+        CsvConnectivity,
+        Csv_Metadata_Automatic,
+        Csv_Association_Automatic,
+        Csv_DataQuality_Automatic,
+        Csv_MetadataTranslations_Automatic,
+        // The same connectors under the names the connectivity API, the licences and the web
+        // application use.
+        MySQL = MySql,
+        CSV = CsvAutomatic,
+        Csv = CsvAutomatic,
+        SapBiUnivers = SAPBIUnivers,
+        BiUnv = SAPBIUnivers,
+        SapBiIdt = SAPBIIdt,
+        BiIdt = SAPBIIdt,
+        SapBiDocument = SAPBIDocument,
+        BiWebi = SAPBIDocument,
+        Odi = ODI,
+        PowerBI = PowerBi,
+        DataLake = DataLakeGen2,
+        SapBods = BODS,
+        SAPBusinessObjectDataServices = BODS,
+        Dbt = DBT,
+        DataBricks = Databricks,
+        Startburst = Starburst,
+        HANA = SapHana,
+        MariaDb = MariaDB,
+        MongoDb = MongoDB,
+        DataStage = Datastage,
+        DedicatedSQLPool = DedicatedSqlPool
     }
 }

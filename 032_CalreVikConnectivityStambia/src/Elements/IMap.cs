@@ -11,24 +11,8 @@ using NLog;
 
 namespace CalreVik.Connectivity.Stambia.Elements
 {
-    public abstract class IMap : StambiaBase
+    public abstract class IMap : MapAbstract
     {
-        [XmlAttribute("id", Namespace = "")]
-        public string Id { get; set; } = "";
-
-        [XmlElement("target", Namespace = "")] public TargetMap Target = null;
-
-        [XmlElement("source", Namespace = "")] public SourceMap Source = null;
-
-        [XmlElement("datastore", Namespace = "")]
-        public List<Datastore> Datastores = null;
-
-        [XmlElement("query", Namespace = "")] public Query Query = null;
-
-        [XmlAttribute("name", Namespace = "")] public string Name { get; set; }
-
-        [XmlAttribute("tech", Namespace = "")] public string Tech { get; set; }
-
         /// <summary>
         /// To analyse the target fields and the inserted datastore fields
         /// </summary>
@@ -52,7 +36,7 @@ namespace CalreVik.Connectivity.Stambia.Elements
                         Transformation transfo = new Transformation();
                         // Needs ProjectPath to be a valid file path; an empty path throws and
                         // lands in the catch below.
-                        transfo.init(this, Target, fs, new FileInfo(ProjectPath).DirectoryName);
+                        transfo.Init(this, Target, fs, new FileInfo(ProjectPath).DirectoryName);
                         transfo.ImportInMeta(_currentEtlElementBase);
                     }
 
@@ -62,7 +46,7 @@ namespace CalreVik.Connectivity.Stambia.Elements
                             if (fs.Insert == true)
                             {
                                 Transformation transfo = new Transformation();
-                                transfo.init(this, ds, fs, new FileInfo(ProjectPath).DirectoryName);
+                                transfo.Init(this, ds, fs, new FileInfo(ProjectPath).DirectoryName);
                                 transfo.ImportInMeta(_currentEtlElementBase);
                             }
             }

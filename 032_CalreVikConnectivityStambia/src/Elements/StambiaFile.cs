@@ -16,7 +16,7 @@ namespace CalreVik.Connectivity.Stambia.Elements
         {
             // Clears the shared parameter dictionary before reloading, so it holds only this
             // file's parameters.
-            DIC_PARAM.Clear();
+            DicOfParam.Clear();
 
             // Only direct "parameter" children of the root are read; a duplicate VName makes Add
             // throw.
@@ -25,7 +25,7 @@ namespace CalreVik.Connectivity.Stambia.Elements
             foreach (XmlNode n in paramNodes)
             {
                 param = new StambiaParam(n);
-                DIC_PARAM.Add(param.VName, param.Value);
+                DicOfParam.Add(param.VName, param.Value);
             }
         }
     }
@@ -108,7 +108,7 @@ namespace CalreVik.Connectivity.Stambia.Elements
         private string _strNameTrt = "";
         protected bool _isFileExist = true;
 
-        public Dictionary<string, string> Params => DIC_PARAM;
+        public Dictionary<string, string> Params => DicOfParam;
 
         protected XmlDocument XmlDoc { get; set; } = new XmlDocument();
 

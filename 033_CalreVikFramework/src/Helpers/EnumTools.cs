@@ -100,7 +100,7 @@ public static class EnumTools
     /// <param name="value"></param>
     /// <param name="ignoreCase"></param>
     /// <returns></returns>
-    public static T Parse<T>(string value, bool ignoreCase = false) where T: struct
+    public static T Parse<T>(this string value, bool ignoreCase = false) where T: struct
     {
         // The struct constraint alone admits any value type, so the enum check happens at runtime.
         if (!typeof(T).IsEnum)

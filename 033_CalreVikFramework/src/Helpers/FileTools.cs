@@ -6,7 +6,7 @@ namespace CalreVik.Framework.Helpers;
 /// <summary>
 ///     Tools for file
 /// </summary>
-public class FileTools
+public static class FileTools
 {
     /// <summary>
     ///     Get the content of a file as a stream
@@ -25,7 +25,7 @@ public class FileTools
     /// </summary>
     /// <param name="filename"></param>
     /// <returns></returns>
-    public static string? GetCleanedFilename(string? filename)
+    public static string? GetCleanedFilename(this string? filename)
     {
         if (filename == null)
         {

@@ -110,7 +110,7 @@ namespace CalreVik.Framework.Helpers
       return cnt.Values.All(c => c == 0);
     }
 
-    public static IEnumerable<List<T>> SplitList<T>(List<T> elements, int nSize)
+    public static IEnumerable<List<T>> SplitList<T>(this List<T> elements, int nSize = 2000)
     {
       for (var i = 0; i < elements.Count; i += nSize)
         yield return elements.GetRange(i, Math.Min(nSize, elements.Count - i));

@@ -4,10 +4,10 @@ namespace CalreVik.Framework.Helpers
 {
   public static class NullableTools
   {
-    public static string SafeToString<T>(T? value, string fallback = "null")
+    public static string SafeToString<T>(this T? value, string forNull = "null")
       where T : struct
     {
-      return value.HasValue ? value.Value.ToString() : fallback;
+      return value.HasValue ? value.Value.ToString() : forNull;
     }
 
     public static Nullable<TSource> TryParse<TSource>(this string input)

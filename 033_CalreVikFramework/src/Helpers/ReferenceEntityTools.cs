@@ -5,7 +5,7 @@ namespace CalreVik.Framework.Helpers
 {
   public static class ReferenceEntityTools
   {
-    public static long? ExtractEntityId(string reference)
+    public static long? ExtractEntityId(this string reference)
     {
       long? result = null;
       if (!string.IsNullOrEmpty(reference))

@@ -1,6 +1,6 @@
 using CalreVik.Connectivity.Connection;
 using CalreVik.Connectivity.Core.Cartography.Database;
-using CalreVik.Connectivity.Core.Interfaces;
+using CalreVik.Connectivity.Models.Parameter;
 using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
 using CalreVik.Connectivity.Models.Cartography.Result;
 using CalreVik.Connectivity.Models.Connection;
@@ -16,6 +16,16 @@ namespace CalreVik.Connectivity.SqlServer
     /// </summary>
     public class SqlServerConnectivityConnector : DatabaseConnectivityConnectorBase
     {
+        public SqlServerConnectivityConnector(IDatabaseDiscoveryService discoveryService, ConnectivityParameters parameters, NLog.ILogger logger = null)
+            : base(discoveryService, parameters, logger)
+        {
+        }
+
+        public override ICartographyResult ExtendDiscover(string identifiant)
+        {
+            return new CartographyResult();
+        }
+
         public override IConnectionResult TestConnection()
         {
             try
@@ -67,7 +77,7 @@ namespace CalreVik.Connectivity.SqlServer
             CartographyResult result = new CartographyResult();
 
             DBServerElement server = DiscoveryService.GetEntryServer();
-            string researchSchema = DiscoveryService.GetEntryResearchSchema();
+            SchemaElement researchSchema = DiscoveryService.GetEntryResearchSchema();
 
             Logger.Debug("Processing database " + databaseName);
             // CollectData must run before any Get* call below, since those read what was

@@ -39,6 +39,13 @@ public class SqlServerDiscoveryService : DatabaseDiscoveryServiceBase
     /// </summary>
     private DataSet _dataSet;
 
+    public SqlServerDiscoveryService(SqlServerConnectionProvider dbConnectionProvider, NLog.ILogger logger = null)
+        : base(logger, dbConnectionProvider)
+    {
+        _dbConnectionProvider = dbConnectionProvider;
+        _sqlServerTools = new SqlServerTools(logger);
+    }
+
     /// <summary>
     /// Sets the database.
     /// </summary>
@@ -957,5 +964,17 @@ public class SqlServerDiscoveryService : DatabaseDiscoveryServiceBase
         // Returns null rather than an empty sequence, so callers must check for null before
         // enumerating.
         return null;
+    }
+
+    public override IEnumerable<TasksElement> GetTasks(string schema, string database, string parentPath) => [];
+
+    public override IEnumerable<StreamElement> GetStreams(string schema, string database, string parentPath) => [];
+
+    public override System.Data.Common.DbDataAdapter GetCommandAdapter(string schema, string table, int? lineNumber = null)
+    {
+        var adapter = new SqlDataAdapter($"SELECT {(lineNumber > 0 ? "TOP (@lineNumber) " : "")}* FROM [{schema?.Replace("]", "]]")}].[{table?.Replace("]", "]]")}]", _dbConnection);
+        if (lineNumber > 0)
+            adapter.SelectCommand.Parameters.AddWithValue("@lineNumber", lineNumber.Value);
+        return adapter;
     }
 }

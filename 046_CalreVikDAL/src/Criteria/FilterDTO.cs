@@ -16,9 +16,9 @@ public class FilterDTO
 
   public int Skip { get; set; }
 
-  public SortCriteria.TelerikSort Sort { get; set; }
+  public Framework.Criteria.SortCriteria.TelerikSort Sort { get; set; }
 
-  public FilterCriteria.TelerikFilter Filter { get; set; }
+  public Framework.Criteria.FilterCriteria.TelerikFilter Filter { get; set; }
 
   public List<long> MetadataInstanceIds { get; set; }
 }

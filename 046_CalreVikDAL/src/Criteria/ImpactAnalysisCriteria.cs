@@ -54,7 +54,7 @@ namespace CalreVik.DAL.Criteria
 
             // select by IS PUBLIC
 
-            if (PublishEnum != ImpactAnalysisCriteriaPublishEnum.All)
+            if (PublishEnum != ImpactAnalysisCriteriaPublishEnum.ALL)
             {
                 // Any enum value other than All, OnlyPublished and OnlyNotPublished adds no
                 // publish condition.

@@ -1,9 +1,7 @@
 using CalreVik.DAL.Model;
-using CalreVik.Framework.Querying;
 using System.Linq.Expressions;
 using LinqKit;
 using CalreVik.Connectivity.Models;
-using static CalreVik.Connectivity.Models.Constants;
 
 namespace CalreVik.DAL.Criteria
 {

@@ -1,7 +1,6 @@
 using CalreVik.DAL.EntitiesConfigurations;
 using CalreVik.DAL.Types.SpecializedTypes;
 using CalreVik.Framework.DAL.EF6;
-using CalreVik.Framework.DAL.SqlServerExpressions;
 using Microsoft.EntityFrameworkCore;
 
 namespace CalreVik.DAL.Model

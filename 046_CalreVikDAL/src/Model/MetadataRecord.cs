@@ -26,6 +26,7 @@ namespace CalreVik.DAL.Model
             this.MetadataComments = new HashSet<MetadataCommentsRecord>();
             this.MetadataStatesHistories = new HashSet<MetadataStatesHistoriesRecord>();
             this.Favorites = new HashSet<FavoritesRecord>();
+            this.MetadataSubscriptions = new HashSet<MetadataSubscriptionsRecord>();
             this.MetadataTasks = new HashSet<MetadataTasksRecord>();
             this.ScheduleExecutionResults = new HashSet<ScheduleExecutionResultsRecord>();
             this.TagAssignments = new HashSet<TagAssignmentsRecord>();
@@ -72,6 +73,7 @@ namespace CalreVik.DAL.Model
         public virtual ICollection<MetadataCommentsRecord> MetadataComments { get;  set; }
         public virtual ICollection<MetadataStatesHistoriesRecord> MetadataStatesHistories { get;  set; }
         public virtual ICollection<FavoritesRecord> Favorites { get;  set; }
+        public virtual ICollection<MetadataSubscriptionsRecord> MetadataSubscriptions { get;  set; }
         public virtual ICollection<MetadataTasksRecord> MetadataTasks { get;  set; }
         public virtual ICollection<ScheduleExecutionResultsRecord> ScheduleExecutionResults { get;  set; }
         public virtual ICollection<TagAssignmentsRecord> TagAssignments { get;  set; }

@@ -85,6 +85,7 @@ namespace CalreVik.DAL.Model
 		public virtual ICollection<MetadataCommentsRecord> MetadataComments3 { get; set; }
 		public virtual ICollection<MetadataStatesHistoriesRecord> MetadataStatesHistories { get; set; }
 		public virtual ICollection<FavoritesRecord> Favorites { get; set; }
+		public virtual ICollection<MetadataSubscriptionsRecord> MetadataSubscriptions { get; set; }
 		public virtual ICollection<MetadataRecord> Metadata { get; set; }
 		public virtual ICollection<MetadataRecord> Metadata1 { get; set; }
 		public virtual ICollection<MetadataRecord> Metadata2 { get; set; }
@@ -182,6 +183,7 @@ namespace CalreVik.DAL.Model
 			MetadataComments3 = new HashSet<MetadataCommentsRecord>();
 			MetadataStatesHistories = new HashSet<MetadataStatesHistoriesRecord>();
 			Favorites = new HashSet<FavoritesRecord>();
+			MetadataSubscriptions = new HashSet<MetadataSubscriptionsRecord>();
 			Metadata = new HashSet<MetadataRecord>();
 			Metadata1 = new HashSet<MetadataRecord>();
 			Metadata2 = new HashSet<MetadataRecord>();

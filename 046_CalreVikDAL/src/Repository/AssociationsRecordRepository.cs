@@ -8,7 +8,6 @@ using Microsoft.EntityFrameworkCore;
 using System.Collections.Generic;
 using System.Linq;
 using Z.EntityFramework.Plus;
-using Z.EntityFramework.Plus.Internal;
 
 namespace CalreVik.DAL.Repository
 {

@@ -2,7 +2,6 @@ using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.Framework.DAL.Base;
 using CalreVik.Framework.DAL.EF6;
-using CalreVik.Framework.Repository.Infrastructure;
 using System.Collections.Generic;
 
 namespace CalreVik.DAL.Repository

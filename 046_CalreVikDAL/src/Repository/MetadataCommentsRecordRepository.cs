@@ -74,7 +74,7 @@ namespace CalreVik.DAL.Repository
         {
             // The parent id is passed as the criteria's first argument; with notDeletedOnly false,
             // deleted answers are counted too.
-            MetadataCommentsCriteria criteria = new(parentId, notDeletedOnly: notDeletedOnly);
+            MetadataCommentsCriteria criteria = new(parentId, null, notDeletedOnly);
             return Count(criteria.WherePredicate());
         }
 

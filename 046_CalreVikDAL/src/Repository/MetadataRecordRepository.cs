@@ -6,6 +6,7 @@ using System.Linq;
 using CalreVik.DAL.Types.SpecializedTypes;
 using CalreVik.Framework.DAL.Base;
 using CalreVik.Framework.DAL.EF6;
+using Z.EntityFramework.Plus;
 
 namespace CalreVik.DAL.Repository
 {

@@ -1,7 +1,6 @@
 using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.Framework.DAL.EF6;
-using CalreVik.Framework.DAL.EF6.Extensions;
 using System.Linq;
 using System.Collections.Generic;
 

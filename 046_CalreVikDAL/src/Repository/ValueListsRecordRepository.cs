@@ -4,7 +4,6 @@ using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.Framework.Criteria.Criteria;
 using CalreVik.Framework.DAL.EF6;
-using CalreVik.Framework.DAL.Services;
 using System.Linq.Expressions;
 using LinqKit;
 

@@ -5,7 +5,6 @@ using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.Framework.Criteria.Criteria;
 using CalreVik.Framework.DAL.EF6;
-using CalreVik.Framework.DAL.Services;
 using LinqKit;
 
 namespace CalreVik.DAL.Repository

@@ -35,6 +35,9 @@ namespace CalreVik.Connectivity.Models.Cartography.Elements
         public string Description { get; set; }
 
         [DataMember]
+        public string ProviderComment { get; set; }
+
+        [DataMember]
         public string Uid { get; set; }
 
         public virtual string TypeName

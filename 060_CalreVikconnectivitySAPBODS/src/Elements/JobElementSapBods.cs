@@ -194,7 +194,7 @@ public class JobElementSapBods : SapBodsElement
                     {
                         var datastore = DatastoresSapBods[datalinkName];
                         //Launch a sql parsing to get table and coloumn link.
-                        var resultCartographyElementsSqlParsing = (new SqlParserService()).Parsing( scriptString, datastore.Technology  );
+                        var resultCartographyElementsSqlParsing = (new SqlParserService()).Parsing( scriptString, datastore.Technology, null );
                         CreateAssociationAfterAnalyze(transformationElement, resultCartographyElementsSqlParsing);
                     }
                     else

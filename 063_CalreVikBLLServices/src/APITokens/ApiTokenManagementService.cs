@@ -2,7 +2,6 @@ using CalreVik.BLL.Core.Entities.Users;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Users;
 using CalreVik.Contracts.Constants.API;
-using CalreVik.Framework.Core.Api;
 using CalreVik.Framework.Cryptography.Abstractions;
 using NLog;
 using System;

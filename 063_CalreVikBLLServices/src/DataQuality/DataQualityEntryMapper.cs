@@ -15,7 +15,6 @@ using CalreVik.BLL.Services.DataQuality.Threshold;
 using CalreVik.BLL.Services.FieldValues;
 using CalreVik.BLL.Services.Meta.CompositeKey;
 using CalreVik.Contracts.Constants.DataQuality;
-using CalreVik.Framework.Constants.Exceptions;
 using CalreVik.Framework.Exceptions.Functional;
 using System;
 using System.Linq;

@@ -10,7 +10,6 @@ using CalreVik.BLL.Services.NavigationUrl;
 using CalreVik.BLL.Services.Security;
 using CalreVik.Framework.Exceptions;
 using CalreVik.Framework.Parsing;
-using CalreVik.Framework.Validation;
 using NLog;
 using System;
 using System.Collections.Generic;

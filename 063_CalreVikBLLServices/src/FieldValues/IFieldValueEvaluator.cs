@@ -14,12 +14,12 @@ namespace CalreVik.BLL.Services.FieldValues;
 /// </summary>
 public interface IFieldValueEvaluator
 {
-    string GetFieldValue(IFieldValue fieldValue, TagTransformationManager.DataUsageEnum dataUsage);
+    string GetFieldValue(IFieldValue fieldValue, Abstractions.TagTransformationManager.DataUsageEnum dataUsage);
 
     /// <summary>
     /// DataType and languageId are optional.
     /// </summary>
-    string GetFieldValueForString(string fieldValueString, TagTransformationManager.DataUsageEnum dataUsage, DataType dataType=null, long? languageId=default);
+    string GetFieldValueForString(string fieldValueString, Abstractions.TagTransformationManager.DataUsageEnum dataUsage, DataType dataType=null, long? languageId=default);
 
     /// <summary>
     /// When language is null, the label language comes from elsewhere.

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using CalreVik.BLL.Core.Entities.Associations;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Services.Scheduling.Management;
-using static CalreVik.BLL.Services.Scheduling.Management.ScheduleExecutionResultsManagementService;
+using CalreVik.BLL.Services.Scheduling.Management.ScheduleExecutionResultsManagementService;
 using CalreVik.Framework.FileSystem.FileImport.Statistical;
 
 namespace CalreVik.BLL.Services.ImportExportCommon

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CalreVik.BLL.Core.Authentication;
-using CalreVik.BLL.Core.DataAccess.DataProviders.Filters.Meta;
 using CalreVik.BLL.Core.Entities.DynamicGrid;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Security;

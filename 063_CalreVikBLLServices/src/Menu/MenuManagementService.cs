@@ -7,7 +7,6 @@ using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.BLL.Services.Globalization;
 using CalreVik.Contracts.Constants;
-using CalreVik.Framework.Core;
 using CalreVik.Framework.Logging;
 using NLog;
 using ArgumentException = System.ArgumentException;

@@ -1,4 +1,3 @@
-using CalreVik.BLL.Core.Entities.Links;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Services.Security;
 

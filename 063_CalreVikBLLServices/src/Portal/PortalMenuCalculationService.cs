@@ -1,7 +1,6 @@
 using CalreVik.BLL.Core.Entities.Associations;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Services.Abstractions.Associations;
-using CalreVik.BLL.Core.Services.Abstractions.Portal;
 using CalreVik.BLL.Services.Associations.DefinitionSearch;
 using CalreVik.BLL.Services.Meta.InstanceSearch.Hierarchy;
 using CalreVik.Framework.CustomType;

@@ -1,4 +1,3 @@
-using CalreVik.Connectivity.Common.Associations;
 
 namespace CalreVik.BLL.Services.Portal;
 
@@ -10,7 +9,6 @@ using CalreVik.BLL.Core.Services.Abstractions.Associations;
 using CalreVik.BLL.Services.Associations;
 using CalreVik.BLL.Services.Associations.DefinitionSearch;
 using CalreVik.BLL.Services.Meta.InstanceSearch.Hierarchy;
-using CalreVik.BLL.Services.Meta.InstanceSearch.Indexing;
 using CalreVik.BLL.Services.Meta.MetadataInstances.RightAccess;
 using CalreVik.BLL.Services.NavigationContext;
 using CalreVik.BLL.Services.Security.UserSecurity;

@@ -48,6 +48,14 @@ namespace CalreVik.BLL.Services.Portal
 		/// <summary>
 		/// Checks only the ancestors, not this node; a root node always returns false.
 		/// </summary>
+		/// <summary>
+		/// The clone shares the metadata and association instances of this node.
+		/// </summary>
+		protected override PortalMetadataHierarchyNode CreateInstanceForClone()
+		{
+			return new PortalMetadataHierarchyNode { AssociationInstance = AssociationInstance, MetadataInstance = MetadataInstance };
+		}
+
 		public bool ParentsContain(AssociationInstance associationInstance)
 		{
 			if (Parent == null) return false;

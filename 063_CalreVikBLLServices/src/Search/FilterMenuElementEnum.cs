@@ -1,6 +1,4 @@
 using CalreVik.BLL.Services.Globalization.Attributes;
-using CalreVik.BLL.Services.Graph.Filtering;
-using CalreVik.BLL.Services.Meta.InstanceSearch.Links;
 using CalreVik.BLL.Services.Portal;
 
 namespace CalreVik.BLL.Services.Search

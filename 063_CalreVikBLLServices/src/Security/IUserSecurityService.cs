@@ -1,6 +1,5 @@
 using CalreVik.BLL.Core.Entities.Domains;
 using CalreVik.BLL.Core.Entities.Features;
-using CalreVik.BLL.Core.Entities.Invitations;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Security;
 using CalreVik.BLL.Core.Entities.Security.Associations;

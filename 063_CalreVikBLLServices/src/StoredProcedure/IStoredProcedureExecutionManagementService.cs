@@ -1,4 +1,3 @@
-using CalreVik.BLL.Core.Entities.StoredProcedure;
 
 namespace CalreVik.BLL.Services.StoredProcedure;
 

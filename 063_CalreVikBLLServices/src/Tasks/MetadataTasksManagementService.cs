@@ -19,6 +19,8 @@ using CalreVik.Framework.Extensions;
 
 namespace CalreVik.BLL.Services.Tasks
 {
+    using Task = CalreVik.BLL.Core.Entities.Tasks.Task;
+
     public class MetadataTasksManagementService : IMetadataTasksManagementService
     {
         private readonly ITranslationUpdateService _translationUpdateService;

@@ -2,6 +2,8 @@ using CalreVik.BLL.Core.Entities.Tasks;
 
 namespace CalreVik.BLL.Services.Tasks
 {
+    using Task = CalreVik.BLL.Core.Entities.Tasks.Task;
+
     public class TaskManagementResult
     {
         /// <summary>

@@ -7,7 +7,6 @@ using CalreVik.BLL.Core.Services.Abstractions.Associations;
 using CalreVik.BLL.Core.Services.Abstractions.ValueList;
 using CalreVik.Framework.Extensions;
 using CalreVik.Framework.Logging;
-using CalreVik.Framework.Utils;
 using CalreVik.BLL.Services.ValueLists.Choices;
 using CalreVik.BLL.Core.Entities.Associations;
 using CalreVik.BLL.Core.Entities.Domains;

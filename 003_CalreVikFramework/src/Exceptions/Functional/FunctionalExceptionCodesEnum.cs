@@ -13,7 +13,19 @@ namespace CalreVik.Framework.Exceptions.Functional
         SecurityIssue = 60,
         LincenceExpired = 70,
         ValueListSelectionOverflow = 80,
-        InvalidValueListChoice = 90
+        InvalidValueListChoice = 90,
+
+        // Codes used by the callers across the solution, from 100 on.
+        AttemptToDownloadANonAttachedFile = 100,
+        ConnectivityConnectorNotFound,
+        DataQuality,
+        FileIsNotALogFile,
+        InvalidFormat,
+        InvalidRequest,
+        LogDirectoryEmptyInSettings,
+        MenuLoadingException,
+        TransitionNotAllowed,
+        UserNotFoundInSession
 
 
     }

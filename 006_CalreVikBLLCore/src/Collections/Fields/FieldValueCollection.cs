@@ -7,14 +7,12 @@ using CalreVik.BLL.Core.Entities.Meta.Abstractions;
 using CalreVik.BLL.Core.Entities.Settings;
 using CalreVik.BLL.Core.Entities.Settings.Abstractions;
 using CalreVik.BLL.Core.Entities.ValueLists;
-using CalreVik.BLL.Core.Interfaces.Carriers;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Settings;
 using CalreVik.BLL.Core.Services.Abstractions.ValueList;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.BLL.Core.Services.Settings;
 using CalreVik.BLL.Core.Utilities.DataTypes;
-using CalreVik.BLL.Core.Utilities.Extensions;
 using CalreVik.Contracts.Constants.UI;
 using CalreVik.Framework.Criteria;
 using CalreVik.Framework.DependencyInjection;
@@ -102,7 +100,7 @@ public class FieldValueCollection
         _fieldValueDictionary = new();
 
         // quick access its values
-        var applicationSettingUsage = settingUsageService.GetByName(nameof(ApplicationSettings));
+        var applicationSettingUsage = settingUsageService.GetByName("ApplicationSettings");
         _settingDefinitionSeparator = settingDefinitionService.GetByKey("Separator_Labels", applicationSettingUsage);
         // The separator is read once at construction; later changes to the setting are not seen by
         // this instance.

@@ -8,6 +8,10 @@ namespace CalreVik.BLL.Core.Collections.Fields
         NoChangeDetected = 1,
         Added = 2,
         Modified = 3,
-        LanguageIdModified = 4
+        LanguageIdModified = 4,
+        /// <summary>
+        /// A value given for a field that had none, but itself empty: nothing is added.
+        /// </summary>
+        RemovedOrNoValue = 5
     }
 }

@@ -1,5 +1,4 @@
 using CalreVik.BLL.Core.Entities.Meta;
-using CalreVik.BLL.Core.Framework;
 using CalreVik.BLL.Core.Services.Abstractions;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes;
-using CalreVik.BLL.Core.Entities.Modules;
 using CalreVik.Framework.Exceptions.Technical;
 using CalreVik.Framework.Exceptions.Functional;
 

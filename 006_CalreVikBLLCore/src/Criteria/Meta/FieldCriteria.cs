@@ -62,7 +62,7 @@ namespace CalreVik.BLL.Core.Criteria.Meta
 
             // Only metadata or association elements filter on the element id; any other element
             // type adds no condition.
-            if (FieldAssociable is not null && FieldAssociable.ElementType == FieldAssociableElementTypes.MetadataDefinition)
+            if (FieldAssociable is not null && FieldAssociable.ElementType == FieldAssociableElementTypes.MetadataType)
             {
                 predicate = predicate.And(f => f.MetadataTypeId == FieldAssociable.ElementId);
             }

@@ -4,7 +4,7 @@ using CalreVik.BLL.Core.Mapping.DALToBLL.Export;
 using CalreVik.BLL.Core.Services.Abstractions.Export;
 using CalreVik.BLL.Core.Services.Export;
 using CalreVik.DAL.Repository.Abstractions;
-using CalreVik.DAL.Repository.Export;
+using CalreVik.DAL.Repository;
 using NLog;
 
 namespace CalreVik.BLL.Core.DependencyInjection.Export

@@ -3,7 +3,7 @@ using CalreVik.BLL.Core.Mapping.BLLToDTO;
 using CalreVik.BLL.Core.Mapping.DALToBLL;
 using CalreVik.BLL.Core.Services.Help;
 using CalreVik.DAL.Repository.Abstractions;
-using CalreVik.DAL.Repository.Help;
+using CalreVik.DAL.Repository;
 using NLog;
 
 namespace CalreVik.BLL.Core.DependencyInjection.Help

@@ -4,7 +4,7 @@ using CalreVik.BLL.Core.Mapping.DALToBLL.RecycleBin;
 using CalreVik.BLL.Core.Services.Abstractions.RecycleBin;
 using CalreVik.BLL.Core.Services.RecycleBin;
 using CalreVik.DAL.Repository.Abstractions;
-using CalreVik.DAL.Repository.RecycleBin;
+using CalreVik.DAL.Repository;
 using NLog;
 
 namespace CalreVik.BLL.Core.DependencyInjection.RecycleBin

@@ -3,7 +3,7 @@ using CalreVik.BLL.Core.Mapping.BLLToDTO.StartPages;
 using CalreVik.BLL.Core.Mapping.DALToBLL.StartPages;
 using CalreVik.BLL.Core.Services.Abstractions.StartPages;
 using CalreVik.DAL.Repository.Abstractions;
-using CalreVik.DAL.Repository.StartPages;
+using CalreVik.DAL.Repository;
 using NLog;
 
 namespace CalreVik.BLL.Core.DependencyInjection.StartPages

@@ -1,5 +1,5 @@
 using Autofac;
-using CalreVik.DAL.Repository.Statistics;
+using CalreVik.DAL.Repository;
 using CalreVik.DAL.Repository.Abstractions;
 using NLog;
 using CalreVik.BLL.Core.Mapping.BLLToDTO.Statistic;

@@ -4,7 +4,7 @@ using CalreVik.BLL.Core.Mapping.BLLToDTO.Statistic;
 using CalreVik.BLL.Core.Mapping.DALToBLL.Statistic;
 using CalreVik.BLL.Core.Services.Statistic;
 using CalreVik.BLL.Core.Services.Abstractions.Statistic;
-using CalreVik.DAL.Repository.Statistics;
+using CalreVik.DAL.Repository;
 using CalreVik.DAL.Repository.Abstractions;
 
 namespace CalreVik.BLL.Core.DependencyInjection.Statistic

@@ -1,14 +1,11 @@
 using CalreVik.BLL.Core.Entities.AISearch;
-using CalreVik.BLL.Core.Mapping.BLLToDTO.AISearch;
 using CalreVik.BLL.Core.Mapping.BLLToDTO.Workflows;
-using CalreVik.BLL.Core.Mapping.DALToBLL.AISearch;
 using CalreVik.BLL.Core.Mapping.DALToBLL.Workflows;
 using CalreVik.BLL.Core.Services.Abstractions.Tags;
 using CalreVik.BLL.Core.Services.Abstractions.Workflows;
 using CalreVik.BLL.Core.Services.Tags;
 using CalreVik.BLL.Core.Services.Workflows;
 using CalreVik.DAL.Repository.Abstractions;
-using CalreVik.DAL.Repository.Tags;
 using Autofac;
 using CalreVik.BLL.Core.Services.Abstractions;
 

@@ -30,6 +30,6 @@ namespace CalreVik.BLL.Core.Entities.AISearch
         /// <summary>
         /// Flaging the operation being in error
         /// </summary>
-        public bool OperationInError { get { return this.Result==AiSearchIndexerResultEnum.Error; } }
+        public bool OperationInError { get { return this.Result==AiSearchIndexerResultEnum.AzureError; } }
     }
 }

@@ -1,4 +1,3 @@
-using CalreVik.Framework.Utils;
 
 namespace CalreVik.BLL.Core.Entities.Abstractions
 {

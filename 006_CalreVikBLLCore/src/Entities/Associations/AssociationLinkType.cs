@@ -2,7 +2,6 @@ using CalreVik.BLL.Core.Entities.Abstractions;
 using CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.Contracts.DTO;
-using CalreVik.DAL.Models;
 using CalreVik.Framework.Helpers;
 using CalreVik.Framework.ModelValidation;
 using Newtonsoft.Json;

@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using System.Text.RegularExpressions;
-using CalreVik.BLL.Core.Framework;
 using CalreVik.BLL.Core.Services.Abstractions;
-using CalreVik.BLL.Core.Dic;
 
 namespace CalreVik.BLL.Core.Entities.FullTextSearch
 {

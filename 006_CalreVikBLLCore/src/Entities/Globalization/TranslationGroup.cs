@@ -60,8 +60,8 @@ namespace CalreVik.BLL.Core.Entities.Globalization
         /// <summary>
         /// Both are false when TranslationType is null.
         /// </summary>
-        public bool IsUITranslation => TranslationType?.TypeEnum == TranslationTypeEnum.UI;
-        public bool IsEntityTranslation => TranslationType?.TypeEnum == TranslationTypeEnum.Entity;
+        public bool IsUITranslation => TranslationType?.TypeEnum == TranslationTypeEnum.KeyedElements;
+        public bool IsEntityTranslation => TranslationType?.TypeEnum == TranslationTypeEnum.Entities;
 
 
         #endregion //Business properties

@@ -1,5 +1,4 @@
 using CalreVik.BLL.Core.Entities.Abstractions;
-using CalreVik.BLL.Core.Entities.Abstractions.Security;
 using CalreVik.BLL.Core.Entities.Globalization.Abstractions;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;

@@ -17,8 +17,8 @@ namespace CalreVik.BLL.Core.Entities.Globalization
         {
             switch (labelType)
             {
-                case TranslationLabelTypes.Long: return values.LongLabel;
-                case TranslationLabelTypes.Main: return values.MainLabel;
+                case TranslationLabelTypes.LongLabel: return values.LongLabel;
+                case TranslationLabelTypes.MainLabel: return values.MainLabel;
                 case TranslationLabelTypes.Tooltip: return values.Tooltip;
                 case TranslationLabelTypes.Description: return values.Description;
                 case TranslationLabelTypes.Abbreviation: return values.Abbreviation;
@@ -36,8 +36,8 @@ namespace CalreVik.BLL.Core.Entities.Globalization
         {
             switch (labelType)
             {
-                case TranslationLabelTypes.Long: values.LongLabel = value; break;
-                case TranslationLabelTypes.Main: values.MainLabel = value; break;
+                case TranslationLabelTypes.LongLabel: values.LongLabel = value; break;
+                case TranslationLabelTypes.MainLabel: values.MainLabel = value; break;
                 case TranslationLabelTypes.Tooltip: values.Tooltip = value; break;
                 case TranslationLabelTypes.Description: values.Description = value; break;
                 case TranslationLabelTypes.Abbreviation: values.Abbreviation = value; break;

@@ -34,60 +34,60 @@ namespace CalreVik.BLL.Core.Entities.Meta
         /// </summary>
         public bool IsNumeric()
         {
-            return Is(nameof(CalreVik.Contracts.Constants.DBValues.DataType.Decimal)) 
-                || Is(nameof(CalreVik.Contracts.Constants.DBValues.DataType.LongInteger));
+            return Is(CalreVik.Contracts.Constants.Fields.DataTypeKeys.Decimal) 
+                || Is(CalreVik.Contracts.Constants.Fields.DataTypeKeys.LongInteger);
         }
         public bool IsClearString()
         {
             // There are three plain-text kinds; ProtectedString is deliberately kept apart and
             // checked by IsProtectedString.
-            return Is(nameof(CalreVik.Contracts.Constants.DBValues.DataType.String))  || Is(nameof(CalreVik.Contracts.Constants.DBValues.DataType.MultilineText)) || Is(nameof(CalreVik.Contracts.Constants.DBValues.DataType.RichMultilineText));
+            return Is(CalreVik.Contracts.Constants.Fields.DataTypeKeys.String)  || Is(CalreVik.Contracts.Constants.Fields.DataTypeKeys.MultilineText) || Is(CalreVik.Contracts.Constants.Fields.DataTypeKeys.RichMultilineText);
         }
         public bool IsTemporal()
         {
-            return Is(nameof(CalreVik.Contracts.Constants.DBValues.DataType.DateTime)) || Is(nameof(CalreVik.Contracts.Constants.DBValues.DataType.Date)) || Is(nameof(CalreVik.Contracts.Constants.DBValues.DataType.Time));
+            return Is(CalreVik.Contracts.Constants.Fields.DataTypeKeys.DateTime) || Is(CalreVik.Contracts.Constants.Fields.DataTypeKeys.Date) || Is(CalreVik.Contracts.Constants.Fields.DataTypeKeys.Time);
         }
 
         public bool IsPredefinedList()
         {
-            return Is(nameof(CalreVik.Contracts.Constants.DBValues.DataType.PredefinedList));
+            return Is(CalreVik.Contracts.Constants.Fields.DataTypeKeys.PredefinedList);
         }
 
         public bool IsParentReferenceField()
         {
-            return Is(nameof(CalreVik.Contracts.Constants.DBValues.DataType.ReferenceField));
+            return Is(CalreVik.Contracts.Constants.Fields.DataTypeKeys.ReferenceField);
         }
         public bool IsProtectedString()
         {
-            return Is(nameof(CalreVik.Contracts.Constants.DBValues.DataType.ProtectedString));
+            return Is(CalreVik.Contracts.Constants.Fields.DataTypeKeys.ProtectedString);
         }
         public bool IsEnableForAiSearch()
         {
             // This is the same set as IsClearString plus FileAttachment, but it is listed
             // separately, so the two sets can drift apart.
-            return Is(nameof(CalreVik.Contracts.Constants.DBValues.DataType.String)) 
-                || Is(nameof(CalreVik.Contracts.Constants.DBValues.DataType.MultilineText))
-                || Is(nameof(CalreVik.Contracts.Constants.DBValues.DataType.RichMultilineText)) 
-                || Is(nameof(CalreVik.Contracts.Constants.DBValues.DataType.FileAttachment));
+            return Is(CalreVik.Contracts.Constants.Fields.DataTypeKeys.String) 
+                || Is(CalreVik.Contracts.Constants.Fields.DataTypeKeys.MultilineText)
+                || Is(CalreVik.Contracts.Constants.Fields.DataTypeKeys.RichMultilineText) 
+                || Is(CalreVik.Contracts.Constants.Fields.DataTypeKeys.FileAttachment);
         }
         public bool IsEnableForFullTextSearch()
         {
             // Full-text search covers the AI search set plus Url and PredefinedList.
             return IsClearString() 
-                || Is(nameof(CalreVik.Contracts.Constants.DBValues.DataType.FileAttachment)) 
-                || Is(nameof(CalreVik.Contracts.Constants.DBValues.DataType.Url))
-                || Is(nameof(CalreVik.Contracts.Constants.DBValues.DataType.PredefinedList));
+                || Is(CalreVik.Contracts.Constants.Fields.DataTypeKeys.FileAttachment) 
+                || Is(CalreVik.Contracts.Constants.Fields.DataTypeKeys.Url)
+                || Is(CalreVik.Contracts.Constants.Fields.DataTypeKeys.PredefinedList);
         }
 
         public bool IsEnableToBeDisplayedForImpactAnalysisForAssociation()
         {
             // Numeric, String, PredefinedList and Boolean qualify here. Temporal and multiline
             // types do not.
-            return Is(nameof(CalreVik.Contracts.Constants.DBValues.DataType.Decimal)) 
-                || Is(nameof(CalreVik.Contracts.Constants.DBValues.DataType.LongInteger)) 
-                || Is(nameof(CalreVik.Contracts.Constants.DBValues.DataType.String))
-                || Is(nameof(CalreVik.Contracts.Constants.DBValues.DataType.PredefinedList))
-                || Is(nameof(CalreVik.Contracts.Constants.DBValues.DataType.Boolean));
+            return Is(CalreVik.Contracts.Constants.Fields.DataTypeKeys.Decimal) 
+                || Is(CalreVik.Contracts.Constants.Fields.DataTypeKeys.LongInteger) 
+                || Is(CalreVik.Contracts.Constants.Fields.DataTypeKeys.String)
+                || Is(CalreVik.Contracts.Constants.Fields.DataTypeKeys.PredefinedList)
+                || Is(CalreVik.Contracts.Constants.Fields.DataTypeKeys.Boolean);
         }
 
         private static readonly ILogger Logger = LogManager.GetCurrentClassLogger();

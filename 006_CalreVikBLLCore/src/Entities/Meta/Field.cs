@@ -3,7 +3,6 @@ using CalreVik.BLL.Core.Entities.Abstractions;
 using CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes;
 using CalreVik.BLL.Core.Entities.Associations;
 using CalreVik.BLL.Core.Entities.Globalization;
-using CalreVik.BLL.Core.Entities.Globalization.Extensions;
 using CalreVik.BLL.Core.Entities.Meta.Abstractions;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions;
@@ -610,7 +609,7 @@ namespace CalreVik.BLL.Core.Entities.Meta
             {
                 // The short description is looked up with an empty default rather than the
                 // internal name.
-                return _entityTranslationProvider.GetLabel(this, TranslationLabelTypes.ShortDescription, string.Empty, language);
+                return _entityTranslationProvider.GetLabel(this, TranslationLabelTypes.Description, string.Empty, language);
             }
             catch (Exception ex)
             {

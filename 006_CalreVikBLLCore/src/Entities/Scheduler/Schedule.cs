@@ -154,8 +154,8 @@ namespace CalreVik.BLL.Core.Entities.Scheduler
         {
             // A deleted schedule is never new, so the deleted check comes first and gives the more
             // specific message.
-            if (IsDeleted) throw new InvalidOperationException($"{nameof(FieldValue)} with Id {Id} : unable to delete an entity already deleted");
-            if (IsNew) throw new InvalidOperationException($"{nameof(FieldValue)} : unable to delete an entity with PK = null");
+            if (IsDeleted) throw new InvalidOperationException($"{nameof(Schedule)} with Id {Id} : unable to delete an entity already deleted");
+            if (IsNew) throw new InvalidOperationException($"{nameof(Schedule)} : unable to delete an entity with PK = null");
 
             // The technology id is copied from the connector before the connector link is cleared,
             // so that a deleted schedule still knows its technology.

@@ -57,11 +57,11 @@ namespace CalreVik.BLL.Core.Entities.Scheduler
         {
             // Renaming a constant changes the string compared here, so it must stay in step with
             // the stored internal name.
-            return  Is(nameof(CalreVik.Contracts.Constants.DBValues.ScheduleTechnology.FavoriteMail))
-                    || Is(nameof(CalreVik.Contracts.Constants.DBValues.ScheduleTechnology.WorkflowValidation))
-                    || Is(nameof(CalreVik.Contracts.Constants.DBValues.ScheduleTechnology.ExportCleanup))
-                    || Is(nameof(CalreVik.Contracts.Constants.DBValues.ScheduleTechnology.AiSearchIndexer)) 
-                    || Is(nameof(CalreVik.Contracts.Constants.DBValues.ScheduleTechnology.ScheduleCleanup));
+            return  Is(CalreVik.Contracts.Constants.Scheduler.ScheduleTechnologyKeys.FavoriteMail)
+                    || Is(CalreVik.Contracts.Constants.Scheduler.ScheduleTechnologyKeys.WorkflowValidation)
+                    || Is(CalreVik.Contracts.Constants.Scheduler.ScheduleTechnologyKeys.ExportCleanup)
+                    || Is(CalreVik.Contracts.Constants.Scheduler.ScheduleTechnologyKeys.AiSearchIndexer) 
+                    || Is(CalreVik.Contracts.Constants.Scheduler.ScheduleTechnologyKeys.ScheduleCleanup);
         }
         #endregion
 

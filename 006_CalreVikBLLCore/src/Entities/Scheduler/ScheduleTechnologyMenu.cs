@@ -48,11 +48,11 @@ namespace CalreVik.BLL.Core.Entities.Scheduler
         /// <summary>
         /// Use GetById(MenuId, findIfNull:false,throwExceptionIfNull:false)
         /// </summary>
-        public Menu Menu => _menuService?.GetById(MenuId, findIfNull: false, throwExceptionIfNull: false);
+        public Menu Menu => _menuService?.GetById(MenuId, allowNonExisting: true);
         /// <summary>
         /// Use GetById(ScheduleTechnologyId, findIfNull:false,throwExceptionIfNull:false)
         /// </summary>
-        public ScheduleTechnology ScheduleTechnology => _scheduleTechnologyService?.GetById(ScheduleTechnologyId, findIfNull: false,throwExceptionIfNull:false);
+        public ScheduleTechnology ScheduleTechnology => _scheduleTechnologyService?.GetById(ScheduleTechnologyId, allowNonExisting: true);
         #endregion
         #region Validate
 

@@ -1,7 +1,6 @@
 using CalreVik.BLL.Core.Entities.Abstractions;
 using CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes;
 using CalreVik.BLL.Core.Entities.Settings.Abstractions;
-using CalreVik.BLL.Core.Entities.Settings.Abstractions.DataProviders;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions.Settings;
 using CalreVik.BLL.Core.Services.Settings;
@@ -10,10 +9,8 @@ using CalreVik.Framework.ModelValidation;
 using CalreVik.Framework.Helpers;
 using System.Collections.Generic;
 using System.Diagnostics;
-using CalreVik.BLL.Core.Entities.Settings.Abstractions.DataTypeProviders;
 using System.Linq.Expressions;
 using LinqKit;
-using CalreVik.BLL.Core.Entities.Valued.Interfaces.DataTypeProviders;
 using NLog;
 
 namespace CalreVik.BLL.Core.Entities.Settings

@@ -192,7 +192,7 @@ namespace CalreVik.BLL.Core.Entities.Settings
         {
             // The description is resolved as an administrator label, with InternalDescription as
             // its fallback text and no explicit language.
-            return _entityTranslationProvider.GetLabel(this, TranslationLabelTypes.AdministratorLabel, this.InternalDescription, null);
+            return _entityTranslationProvider.GetLabel(this, TranslationLabelTypes.Description, this.InternalDescription, null);
         }
         #endregion
 

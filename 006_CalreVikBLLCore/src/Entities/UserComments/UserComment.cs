@@ -43,7 +43,7 @@ namespace CalreVik.BLL.Core.Entities.UserComments
                 { return null; }
                 var metadataTypeId = _metadataInstanceService.GetByIdFromDataBase(MetadataId!.Value).MetadataType.Id;
                 if (metadataTypeId != null)
-                    return _metadataTypeService.GetById((long)metadataTypeId, bypassCache: false);
+                    return _metadataTypeService.GetById((long)metadataTypeId, forceReload: false);
                 return null;
             }
         }

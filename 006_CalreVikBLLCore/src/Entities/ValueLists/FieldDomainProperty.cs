@@ -7,7 +7,6 @@ using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Associations;
 using CalreVik.BLL.Core.Services.Abstractions.Common;
-using CalreVik.Contracts.Constants.Bll;
 using CalreVik.Framework.Helpers;
 using CalreVik.Framework.ModelValidation;
 

@@ -1,4 +1,3 @@
-using CalreVik.BLL.Core.Constants.Globalization;
 using CalreVik.BLL.Core.Entities.Abstractions;
 using CalreVik.BLL.Core.Entities.Globalization;
 using CalreVik.BLL.Core.ModelValidation;

@@ -1,5 +1,4 @@
 using CalreVik.BLL.Core.Entities.Domains;
-using CalreVik.BLL.Core.Entities.Properties;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.Contracts.DTO;
 using CalreVik.Framework.Mapping;

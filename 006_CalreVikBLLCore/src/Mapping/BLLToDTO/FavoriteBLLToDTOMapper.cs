@@ -3,7 +3,6 @@ using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Services.Abstractions.Associations;
 using CalreVik.Contracts.DTO;
 using CalreVik.Contracts.DTO.Associations;
-using CalreVik.Contracts.DTO.Meta;
 using CalreVik.Framework.Mapping;
 
 namespace CalreVik.BLL.Core.Mapping.BLLToDTO;

@@ -1,5 +1,4 @@
 using CalreVik.BLL.Core.Authentication;
-using CalreVik.BLL.Core.Entities.Definition;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Services;
 using CalreVik.BLL.Core.Services.Abstractions;

@@ -2,10 +2,8 @@ using CalreVik.BLL.Core.Entities.Users;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.Contracts.DTO;
-using CalreVik.Framework.Configuration;
 using CalreVik.Framework.Exceptions;
 using CalreVik.Framework.Mapping;
-using CalreVik.DAL.Enumerator;
 using CalreVik.Contracts.DTO;
 namespace CalreVik.BLL.Core.Mapping.BLLToDTO;
 

@@ -101,7 +101,7 @@ namespace CalreVik.BLL.Core.Mapping.DALToBLL
             target.CompositeKey = source.CompositeKey;
             target.EventTriggerId = source.EventTriggerId;
 
-            target.CreationTime = source.CreationTime = source.CreationTime ?? DateTime.UtcNow;
+            target.CreationTime = (source.CreationTime ??= DateTime.UtcNow);
             // Unlike the definition mapper, the creation user is not filled in here. A null throws
             // InvalidOperationException.
             target.CreationUserId = source.CreationUserId.Value;

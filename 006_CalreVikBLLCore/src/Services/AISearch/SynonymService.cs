@@ -58,10 +58,10 @@ namespace CalreVik.BLL.Core.Services.AISearch
         public IEnumerable<Synonym> GetAll()
         {
             return _cacheService.GetEnumerable(
-                        cacheableItemsKey: CacheableItemKey,
-                        dataRetrieveFunction: () => _repository.GetAll(),
-                        mapper: _mapper,
-                        primaryKeySelector: e => e.Id);
+                        itemCollectionKey: CacheableItemKey,
+                        loadDataMethod: () => _repository.GetAll(),
+                        itemMapper: _mapper,
+                        keySelector: e => e.Id);
         }
 
         /// <summary>
@@ -88,11 +88,11 @@ namespace CalreVik.BLL.Core.Services.AISearch
                 }
             }
             return _cacheService.GetItem(
-                    cacheableItemsKey: CacheableItemKey,
-                    dataRetrieveFunction: () => _repository.GetAll(),
-                    mapper: _mapper,
-                    primaryKeySelector: e => e.Id,
-                    primaryKey: id,
+                    itemCollectionKey: CacheableItemKey,
+                    loadDataMethod: () => _repository.GetAll(),
+                    itemMapper: _mapper,
+                    keySelector: e => e.Id,
+                    key: id,
                     allowNonExisting);
         }
 

@@ -6,7 +6,6 @@ using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Services.Abstractions.Common;
 using CalreVik.BLL.Core.Services.Abstractions.Workflows;
 using CalreVik.DAL.Criteria;
-using CalreVik.DAL.Criteria.Instances;
 
 namespace CalreVik.BLL.Core.Services.Abstractions;
 

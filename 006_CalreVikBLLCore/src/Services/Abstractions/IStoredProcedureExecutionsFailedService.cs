@@ -1,5 +1,4 @@
 using CalreVik.BLL.Core.Entities.Meta;
-using CalreVik.BLL.Core.Entities.Workflow;
 using CalreVik.BLL.Core.Services.Abstractions.Common;
 
 namespace CalreVik.BLL.Core.Services.Abstractions

@@ -28,6 +28,6 @@ namespace CalreVik.BLL.Core.Services.Abstractions
         /// <summary>
         /// Asynchronous counterpart of Save. Await the task before relying on the stored state.
         /// </summary>
-        Task SaveAsync(UserAction userAction);
+        System.Threading.Tasks.Task SaveAsync(UserAction userAction);
     }
 }

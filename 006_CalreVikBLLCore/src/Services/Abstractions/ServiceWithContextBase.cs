@@ -1,4 +1,3 @@
-using CalreVik.Contracts.BLL.Core;
 
 namespace CalreVik.BLL.Core.Services.Abstractions
 {

@@ -232,7 +232,7 @@ namespace CalreVik.BLL.Core.Services.Associations
 
             // The cache entry is removed only after the repository delete, and the id is cleared
             // so the object reads as unsaved.
-            _cacheService.RemoveItem(CacheableItemKey, associationElementDefinition.Id);
+            _cacheService.RemoveItem<long?, AssociationElementDefinition>(CacheableItemKey, associationElementDefinition.Id);
 
             associationElementDefinition.Id = null;
         }
@@ -266,7 +266,7 @@ namespace CalreVik.BLL.Core.Services.Associations
 
             foreach (var associationElementDefinition in associationElementDefinitions)
             {
-                _cacheService.RemoveItem(CacheableItemKey, associationElementDefinition.Id);
+                _cacheService.RemoveItem<long?, AssociationElementDefinition>(CacheableItemKey, associationElementDefinition.Id);
                 associationElementDefinition.Id = null;
             }
         }

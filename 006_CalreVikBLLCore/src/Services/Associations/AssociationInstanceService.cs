@@ -5,7 +5,6 @@ using CalreVik.BLL.Core.Collections.Fields;
 using CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes;
 using CalreVik.BLL.Core.Entities.Associations;
 using CalreVik.BLL.Core.Entities.Meta;
-using CalreVik.BLL.Core.Factories.Entities.Abstractions;
 using CalreVik.BLL.Core.Mapping.DALToBLL;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions;

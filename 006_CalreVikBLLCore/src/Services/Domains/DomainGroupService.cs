@@ -4,7 +4,6 @@ using CalreVik.BLL.Core.Mapping.DALToBLL;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Common;
 using CalreVik.BLL.Core.ModelValidation;
-using CalreVik.BLL.Core.ModelValidation.Common;
 using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.Framework.Cache;
 using CalreVik.Framework.Exceptions.Functional;

@@ -9,7 +9,6 @@ using CalreVik.DAL.Repository.Abstractions;
 using NLog;
 using System.Linq;
 using CalreVik.Framework.Cache;
-using CalreVik.Framework.DAL.Search;
 using CalreVik.Framework.Exceptions;
 using CalreVik.Framework.Exceptions.Functional;
 using CalreVik.Framework.Exceptions.Technical;
@@ -228,7 +227,7 @@ namespace CalreVik.BLL.Core.Services.Domains
             {
                 // The cache entry is removed before the id is cleared, since the id is the cache
                 // key; the domain then reads as unsaved and unflagged.
-                _cacheService.RemoveItem(CacheableItemKey, domain.Id);
+                _cacheService.RemoveItem<long?, Domain>(CacheableItemKey, domain.Id);
                 domain.Id = null;
                 domain.DeleteAtNextSave = false;
             }
@@ -298,7 +297,7 @@ namespace CalreVik.BLL.Core.Services.Domains
                 // an unsaved state.
                 if (domain.DeleteAtNextSave)
                 {
-                    _cacheService.RemoveItem(CacheableItemKey, domain.Id);
+                    _cacheService.RemoveItem<long?, Domain>(CacheableItemKey, domain.Id);
                     domain.Id = null;
                     domain.DeleteAtNextSave = false;
                 }
@@ -352,7 +351,7 @@ namespace CalreVik.BLL.Core.Services.Domains
             _repository.Delete(dal);
 
             //Delete in cache
-            _cacheService.RemoveItem(CacheableItemKey, domain.Id);
+            _cacheService.RemoveItem<long?, Domain>(CacheableItemKey, domain.Id);
             // Cleared after the cache removal, which still needs the id as its key.
             domain.Id = null;
         }
@@ -388,7 +387,7 @@ namespace CalreVik.BLL.Core.Services.Domains
             _repository.DeleteList(dalObjects);
             foreach (Domain domain in domains)
             {
-                _cacheService.RemoveItem(CacheableItemKey, domain.Id);
+                _cacheService.RemoveItem<long?, Domain>(CacheableItemKey, domain.Id);
                 domain.Id = null;
             }
         }

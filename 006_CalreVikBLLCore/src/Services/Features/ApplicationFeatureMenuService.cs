@@ -9,7 +9,6 @@ using CalreVik.DAL.Model;
 using CalreVik.Framework.Cache;
 using CalreVik.Framework.Exceptions.Functional;
 using CalreVik.Framework.Exceptions.Technical;
-using CalreVik.Framework.Exceptions.Technical.Base;
 using CalreVik.Framework.ModelValidation;
 using CalreVik.DAL.Repository.Abstractions;
 

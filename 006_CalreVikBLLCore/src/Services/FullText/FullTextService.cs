@@ -1,13 +1,8 @@
 using CalreVik.BLL.Core.Entities.FullTextSearch;
-using CalreVik.BLL.Core.Entities.Parameters;
-using CalreVik.BLL.Core.Entities.Parameters.AppSettings;
-using CalreVik.BLL.Core.Entities.StoredProcedure;
 using CalreVik.BLL.Core.Services.Abstractions.FullText;
-using CalreVik.BLL.Core.Services.Abstractions.Parameter;
 using CalreVik.BLL.Core.Services.Abstractions.Settings;
 using CalreVik.BLL.Core.StoredProcedure;
 using CalreVik.DAL.Model;
-using CalreVik.Framework.Constants.Parameters;
 using CalreVik.Framework.Consts;
 using CalreVik.Framework.DAL.StoredProcedureExecution;
 using System.Data;

@@ -3,7 +3,6 @@ using CalreVik.BLL.Core.Entities.Abstractions;
 using CalreVik.BLL.Core.Entities.Globalization;
 using CalreVik.BLL.Core.Entities.Users;
 using CalreVik.BLL.Core.Events;
-using CalreVik.BLL.Core.Extensions;
 using CalreVik.BLL.Core.Mapping.DALToBLL;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions;

@@ -1,5 +1,4 @@
 using CalreVik.BLL.Core.Entities.Globalization;
-using CalreVik.BLL.Core.Extensions;
 using CalreVik.BLL.Core.Mapping.DALToBLL;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions;
@@ -249,7 +248,7 @@ namespace CalreVik.BLL.Core.Services.Globalization
         /// </summary>
         public TranslationType GetKeyedElementsType()
         {
-            return this.GetAll().First(t => t.TypeEnum == TranslationTypeEnum.KEYED_ELEMENTS);
+            return this.GetAll().First(t => t.TypeEnum == TranslationTypeEnum.KeyedElements);
         }
 
         /// <summary>
@@ -257,7 +256,7 @@ namespace CalreVik.BLL.Core.Services.Globalization
         /// </summary>
         public TranslationType GetEntitiesType()
         {
-            return this.GetAll().First(t => t.TypeEnum == TranslationTypeEnum.ENTITY);
+            return this.GetAll().First(t => t.TypeEnum == TranslationTypeEnum.Entities);
         }
     }
 }

@@ -182,7 +182,7 @@ namespace CalreVik.BLL.Core.Services.Licences
             _repository.Delete(target);
             // The cache entry is removed only after the repository delete, and before the id is
             // cleared because the id is the cache key.
-            _cacheService.RemoveItem(CacheableItemKey, licenceKey.Id);
+            _cacheService.RemoveItem<long?, LicenceKey>(CacheableItemKey, licenceKey.Id);
             licenceKey.Id = null;
         }
 
@@ -217,7 +217,7 @@ namespace CalreVik.BLL.Core.Services.Licences
             {
                 // The id is needed to find the cache entry, so it is cleared only after the entry
                 // is removed.
-                _cacheService.RemoveItem(CacheableItemKey, licenceKey.Id);
+                _cacheService.RemoveItem<long?, LicenceKey>(CacheableItemKey, licenceKey.Id);
                 licenceKey.Id = null;
             }
         }

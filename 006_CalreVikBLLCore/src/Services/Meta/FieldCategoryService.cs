@@ -93,7 +93,7 @@ namespace CalreVik.BLL.Core.Services.Meta
             // DeleteAtNextSave afterwards makes a later Save act as an insert.
             if (fieldCategory.DeleteAtNextSave)
             {
-                _cacheService.RemoveItem(CacheableItemKey, fieldCategory.Id);
+                _cacheService.RemoveItem<long?, FieldCategory>(CacheableItemKey, fieldCategory.Id);
                 fieldCategory.Id = null;
                 fieldCategory.DeleteAtNextSave = false;
             }
@@ -147,7 +147,7 @@ namespace CalreVik.BLL.Core.Services.Meta
 
                 if (fieldCategory.DeleteAtNextSave)
                 {
-                    _cacheService.RemoveItem(CacheableItemKey, fieldCategory.Id);
+                    _cacheService.RemoveItem<long?, FieldCategory>(CacheableItemKey, fieldCategory.Id);
                     fieldCategory.Id = null;
                     fieldCategory.DeleteAtNextSave = false;
                 }
@@ -183,7 +183,7 @@ namespace CalreVik.BLL.Core.Services.Meta
 
             _repository.Delete(tempDal);
 
-            _cacheService.RemoveItem(CacheableItemKey, fieldCategory.Id);
+            _cacheService.RemoveItem<long?, FieldCategory>(CacheableItemKey, fieldCategory.Id);
             fieldCategory.Id = null;
         }
 
@@ -205,7 +205,7 @@ namespace CalreVik.BLL.Core.Services.Meta
             _repository.DeleteList(daoFields);
             foreach(var fieldCategory in fieldCategorys)
             {
-                _cacheService.RemoveItem(CacheableItemKey, fieldCategory.Id);
+                _cacheService.RemoveItem<long?, FieldCategory>(CacheableItemKey, fieldCategory.Id);
                 fieldCategory.Id = null;
             }
         }

@@ -180,7 +180,7 @@ namespace CalreVik.BLL.Core.Services.Meta
             // Task.Start schedules the refresh on the thread pool and the task is never awaited,
             // so the save returns before the grid tables are refreshed and an exception thrown
             // inside the refresh never reaches the caller.
-            var refreshTask = new Task(() => { RefreshUpdatedMetadata(fieldValueRecords); });
+            var refreshTask = new System.Threading.Tasks.Task(() => { RefreshUpdatedMetadata(fieldValueRecords); });
             refreshTask.Start();
         }
 

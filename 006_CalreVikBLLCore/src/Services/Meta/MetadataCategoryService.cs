@@ -165,7 +165,7 @@ namespace CalreVik.BLL.Core.Services.Meta
                 throw new TechnicalException(TechnicalExceptionCodesEnum.EntityNotFound, "The DAL object MetadataCategory with Id " + metadataCategory.Id + " does not exist");
 
             _repository.Delete(metadataCategoryById);
-            _cacheService.RemoveItem(CacheableItemKey, metadataCategory.Id);
+            _cacheService.RemoveItem<long?, MetadataCategory>(CacheableItemKey, metadataCategory.Id);
             // Clearing the id after the delete marks the object as no longer stored, so a later
             // Save of it goes through as a new category.
             metadataCategory.Id = null;
@@ -206,7 +206,7 @@ namespace CalreVik.BLL.Core.Services.Meta
             // cache still holds every item of the list.
             foreach (var metadataCategory in metadataCategorys)
             {
-                _cacheService.RemoveItem(CacheableItemKey, metadataCategory.Id);
+                _cacheService.RemoveItem<long?, MetadataCategory>(CacheableItemKey, metadataCategory.Id);
                 metadataCategory.Id = null;
             }
         }

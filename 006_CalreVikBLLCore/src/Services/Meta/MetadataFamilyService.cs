@@ -1,8 +1,6 @@
 using CalreVik.BLL.Core.Comparers;
-using CalreVik.BLL.Core.Mapping.BLLToDAL;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Common;
-using CalreVik.Connectivity.Common.Extensions;
 using CalreVik.Framework.Cache;
 using CalreVik.Framework.DAL.Base;
 using NLog;

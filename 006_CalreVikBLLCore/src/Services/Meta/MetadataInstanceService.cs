@@ -5,7 +5,6 @@ using CalreVik.BLL.Core.Collections.Fields;
 using CalreVik.BLL.Core.Collections.MetadataInstances;
 using CalreVik.BLL.Core.Entities.API;
 using CalreVik.BLL.Core.Entities.DynamicGrid;
-using CalreVik.BLL.Core.Entities.Export.Common;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Events;
 using CalreVik.BLL.Core.Mapping.DALToBLL;
@@ -33,9 +32,6 @@ using System.Threading.Tasks;
 using MoreLinq;
 using NLog;
 using CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes;
-using CalreVik.DAL.Criteria.Abstractions;
-using CalreVik.BLL.Core.Entities.DynamicGrid.DataMarketplace;
-using CalreVik.BLL.Core.Resources.MetadataTypeManage;
 using CalreVik.Framework.DAL.StoredProcedureExecution;
 using CalreVik.Framework.Consts;
 
@@ -261,7 +257,7 @@ namespace CalreVik.BLL.Core.Services.Meta
                     UploadingFieldValuesOnAiSearch(fieldValuesOnlyForAiSearch);
                 }
 
-                _entityEventsHub.OnDataEntityChange(this, metadataInstance, isNew ? EntityChangeTypeEnum.Add : EntityChangeTypeEnum.Update);
+                _entityEventsHub.OnDataEntityChange(this, metadataInstance, isNew ? EntityChangeTypeEnum.Create : EntityChangeTypeEnum.Update);
             }
         }
 

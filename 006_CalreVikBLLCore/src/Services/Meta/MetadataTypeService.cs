@@ -7,7 +7,6 @@ using CalreVik.BLL.Core.Events;
 using CalreVik.BLL.Core.Mapping.DALToBLL;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions;
-using CalreVik.BLL.Core.Support.Extensions;
 using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.Framework.Cache;
@@ -134,7 +133,7 @@ namespace CalreVik.BLL.Core.Services.Meta
             metadataType.Id = dalObj.MetadataTypeId;
             _cacheService.AddOrUpdateItem(CacheableItemKey, metadataType.Id, metadataType);
             
-            _entityEventsHub.OnParameterEntityChange(this, metadataType, isNew ? EntityChangeTypeEnum.Create : EntityChangeTypeEnum.Modify);
+            _entityEventsHub.OnParameterEntityChange(this, metadataType, isNew ? EntityChangeTypeEnum.Create : EntityChangeTypeEnum.Update);
         }
 
         public void SaveList(IList<MetadataType> metadataTypes)
@@ -169,7 +168,7 @@ namespace CalreVik.BLL.Core.Services.Meta
 
                 mt.Id = dalObj.MetadataTypeId;
                 _cacheService.AddOrUpdateItem(CacheableItemKey, mt.Id, mt);
-                _entityEventsHub.OnParameterEntityChange(this, mt, isNew ? EntityChangeTypeEnum.Create : EntityChangeTypeEnum.Modify);
+                _entityEventsHub.OnParameterEntityChange(this, mt, isNew ? EntityChangeTypeEnum.Create : EntityChangeTypeEnum.Update);
             }
         }
 

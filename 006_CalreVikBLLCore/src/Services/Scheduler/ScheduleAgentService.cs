@@ -238,7 +238,7 @@ namespace CalreVik.BLL.Core.Services.Scheduler
 			_repository.Delete(identifier);
 
 			//Remove current object from cache
-			_cacheService.RemoveItem(CacheableItemKey, scheduleAgent.Id);
+			_cacheService.RemoveItem<long?, ScheduleAgent>(CacheableItemKey, scheduleAgent.Id);
 
 			//Set BLL object primary to null so that he knows he is no longer persisted
 			scheduleAgent.Id = null;
@@ -284,7 +284,7 @@ namespace CalreVik.BLL.Core.Services.Scheduler
 			foreach (var scheduleAgent in scheduleAgents)
 			{
 				//Remove current object from cache
-				_cacheService.RemoveItem(CacheableItemKey, scheduleAgent.Id);
+				_cacheService.RemoveItem<long?, ScheduleAgent>(CacheableItemKey, scheduleAgent.Id);
 				//Set BLL object primary to null so that he knows he is no longer persisted
 				scheduleAgent.Id = null;
 			}

@@ -248,7 +248,7 @@ namespace CalreVik.BLL.Core.Services.Scheduler
 
             // The cache entry is removed only after the database delete succeeds. The id is then
             // reset so the caller's object is no longer treated as persisted.
-            _cacheService.RemoveItem(CacheableItemKey, scheduleExecutionDetail.Id);
+            _cacheService.RemoveItem<long?, ScheduleExecutionDetailHistory>(CacheableItemKey, scheduleExecutionDetail.Id);
             scheduleExecutionDetail.Id = default;
         }
 
@@ -294,7 +294,7 @@ namespace CalreVik.BLL.Core.Services.Scheduler
             {
                 // Runs only after DeleteList returns, so the cache is left unchanged if the bulk
                 // delete throws.
-                _cacheService.RemoveItem(CacheableItemKey, scheduleExecutionDetail.Id);
+                _cacheService.RemoveItem<long?, ScheduleExecutionDetailHistory>(CacheableItemKey, scheduleExecutionDetail.Id);
                 scheduleExecutionDetail.Id = default;
             }
 

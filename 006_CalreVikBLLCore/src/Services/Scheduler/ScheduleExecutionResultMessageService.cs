@@ -212,7 +212,7 @@ namespace CalreVik.BLL.Core.Services.Scheduler
             // The cache entry is removed only after the database delete returns, so a failed
             // delete leaves the cache unchanged.
             _repository.Delete(dalItem);
-            _cacheService.RemoveItem(CacheableItemKey, scheduleExecutionResultMessage.Id);
+            _cacheService.RemoveItem<long?, ScheduleExecutionResultMessage>(CacheableItemKey, scheduleExecutionResultMessage.Id);
             // Clearing the id marks the instance as no longer persisted; a later Save would go
             // through as a new record.
             scheduleExecutionResultMessage.Id = null; //deleted item has no id :)
@@ -258,7 +258,7 @@ namespace CalreVik.BLL.Core.Services.Scheduler
             foreach (var item in scheduleExecutionResultMessages)
             {
                 //Deleting from cache
-                _cacheService.RemoveItem(CacheableItemKey, item.Id);
+                _cacheService.RemoveItem<long?, ScheduleExecutionResultMessage>(CacheableItemKey, item.Id);
                 item.Id = null; //Deleted Item has no id
             }
         }

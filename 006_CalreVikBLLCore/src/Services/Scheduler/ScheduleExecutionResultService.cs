@@ -412,8 +412,8 @@ namespace CalreVik.BLL.Core.Services.Scheduler
 
             // Any status other than the two aggregate values keeps only the records whose status
             // id matches that single status.
-            if (status != ScheduleExecutionResultStatusEnum.AllNotDeleted
-                && status != ScheduleExecutionResultStatusEnum.AllReversedNotDeleted)
+            if (status != ScheduleExecutionResultStatusEnum.All
+                && status != ScheduleExecutionResultStatusEnum.AllExceptDeleted)
             {
                 // The status is looked up once, when the filter is built, and the lambda captures
                 // it. The lookup is not repeated for each record.
@@ -423,7 +423,7 @@ namespace CalreVik.BLL.Core.Services.Scheduler
             }
 
             // This value keeps every record except those whose status is Deleted.
-            if (status == ScheduleExecutionResultStatusEnum.AllReversedNotDeleted)
+            if (status == ScheduleExecutionResultStatusEnum.AllExceptDeleted)
             {
                 var scheduleExecutionResultStatus =
                     _scheduleExecutionResultStatusService.GetByName(ScheduleExecutionResultStatusEnum.Deleted);

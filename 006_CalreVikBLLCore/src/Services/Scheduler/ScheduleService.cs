@@ -262,8 +262,8 @@ namespace CalreVik.BLL.Core.Services.Scheduler
         {
             // Throws through GetById when the id is unknown, since allowNonExisting is false.
             Schedule schedule = GetById(scheduleId);
-            Entities.ScheduleTrigger trigger = _scheduleTriggerService.GetById(schedule.ScheduleTriggerId);
-            Entities.ScheduleFrequency frequency = _scheduleFrequency.GetById(trigger.ScheduleFrequencyId);
+            Entities.Scheduler.ScheduleTrigger trigger = _scheduleTriggerService.GetById(schedule.ScheduleTriggerId);
+            Entities.Scheduler.ScheduleFrequency frequency = _scheduleFrequency.GetById(trigger.ScheduleFrequencyId);
             // Ordinal, case-sensitive match on the frequency's internal name; any other name
             // counts as not immediate.
             return frequency.InternalName == "Immediate";

@@ -6,7 +6,6 @@ using CalreVik.Framework.ModelValidation;
 using CalreVik.BLL.Core.Entities.Scheduler;
 using CalreVik.BLL.Core.Mapping.DALToBLL;
 using CalreVik.BLL.Core.ModelValidation;
-using CalreVik.BLL.Core.ModelValidation.Factory;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository;

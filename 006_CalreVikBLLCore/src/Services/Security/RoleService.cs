@@ -4,7 +4,6 @@ using CalreVik.BLL.Core.Events;
 using CalreVik.BLL.Core.Mapping.DALToBLL;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions;
-using CalreVik.BLL.Core.Services.Common.Base;
 using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.Framework.Cache;
@@ -48,10 +47,10 @@ public class RoleService : IRoleService
     /// <returns>A list of all Role objects.</returns>
     public IEnumerable<Role> GetAll() =>
         _cacheService.GetEnumerable(
-            cacheKey: CacheableItemKey,
-            sourceFeed: () => _repository.GetAllNonDeleted(),
-            mapper: _mapper,
-            primaryKeyGetter: e => e.Id
+            itemCollectionKey: CacheableItemKey,
+            loadDataMethod: () => _repository.GetAllNonDeleted(),
+            itemMapper: _mapper,
+            keySelector: e => e.Id
         );
 
     /// <summary>
@@ -78,12 +77,12 @@ public class RoleService : IRoleService
         // With allowNonExisting false, an id absent from the collection makes this call fail
         // instead of returning null.
         return _cacheService.GetItem(
-            cacheKey: CacheableItemKey,
-            sourceFeed: () => _repository.GetAllNonDeleted(),
-            mapper: _mapper,
-            primaryKeyGetter: e => e.Id,
+            itemCollectionKey: CacheableItemKey,
+            loadDataMethod: () => _repository.GetAllNonDeleted(),
+            itemMapper: _mapper,
+            keySelector: e => e.Id,
             key: id,
-            allowNonExistingObject: allowNonExisting
+            allowNonExisting: allowNonExisting
         );
     }
 
@@ -118,7 +117,7 @@ public class RoleService : IRoleService
         // save of the same object is not treated as another delete.
         if (role.DeleteAtNextSave)
         {
-            _cacheService.RemoveItem(CacheableItemKey, role.Id);
+            _cacheService.RemoveItem<long?, Role>(CacheableItemKey, role.Id);
             role.Id = null;
             role.DeleteAtNextSave = false;
             _entityEventsHub.OnParameterEntityChange(this, role, EntityChangeTypeEnum.LogicalDelete);
@@ -174,7 +173,7 @@ public class RoleService : IRoleService
             // creates and updates.
             if (toSave.DeleteAtNextSave)
             {
-                _cacheService.RemoveItem(CacheableItemKey, toSave.Id);
+                _cacheService.RemoveItem<long?, Role>(CacheableItemKey, toSave.Id);
                 toSave.Id = null;
                 toSave.DeleteAtNextSave = false;
                 continue;
@@ -215,7 +214,7 @@ public class RoleService : IRoleService
         _repository.Delete(currentDalObject);
         // The cache entry is removed only after the repository delete succeeds, so a failing
         // delete leaves the cache unchanged.
-        _cacheService.RemoveItem(CacheableItemKey, role.Id);
+        _cacheService.RemoveItem<long?, Role>(CacheableItemKey, role.Id);
         role.Id = null;
         _entityEventsHub.OnParameterEntityChange(this, role, EntityChangeTypeEnum.Delete);
     }
@@ -250,7 +249,7 @@ public class RoleService : IRoleService
         _repository.DeleteList(dalObjectList);
         foreach (var role in roles)
         {
-            _cacheService.RemoveItem(CacheableItemKey, role.Id);
+            _cacheService.RemoveItem<long?, Role>(CacheableItemKey, role.Id);
             // Setting default on the nullable id clears it to null, as the single-role delete
             // does.
             role.Id = default;

@@ -9,7 +9,6 @@ using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.Framework.Cache;
 using CalreVik.Framework.Exceptions.Functional;
 using CalreVik.Framework.Exceptions.Technical;
-using CalreVik.Framework.Helpers.EnumAbstraction;
 using CalreVik.Framework.ModelValidation;
 using MoreLinq;
 using NLog;

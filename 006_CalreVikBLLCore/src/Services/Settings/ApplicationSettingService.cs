@@ -170,7 +170,7 @@ public class ApplicationSettingService : IApplicationSettingService
         var dalObject = _repository.GetById(applicationSetting.Id.Value);
         if (dalObject == null) throw new TechnicalException(TechnicalExceptionCodesEnum.DELETED_OBJECT_MISSING, $"The DAL object ApplicationSetting with Id {applicationSetting.Id} does not exist");
         _repository.Delete(dalObject);
-        _cacheService.RemoveItem(CacheableItemKey, applicationSetting.Id);
+        _cacheService.RemoveItem<long?, ApplicationSetting>(CacheableItemKey, applicationSetting.Id);
         // Clearing the id marks the object as not persisted. Deleting it a second time fails the
         // null-id check.
         applicationSetting.Id = null;
@@ -188,7 +188,7 @@ public class ApplicationSettingService : IApplicationSettingService
         _repository.DeleteList(dalObjects);
         foreach (var applicationSetting in applicationSettings)
         {
-            _cacheService.RemoveItem(CacheableItemKey, applicationSetting.Id);
+            _cacheService.RemoveItem<long?, ApplicationSetting>(CacheableItemKey, applicationSetting.Id);
             applicationSetting.Id = null;
         }
     }

@@ -1,5 +1,4 @@
 using CalreVik.BLL.Core.Entities.Settings;
-using CalreVik.BLL.Core.Factories.Abstractions;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions.Settings;
 using CalreVik.BLL.Core.Services.Abstractions;
@@ -13,9 +12,7 @@ using CalreVik.DAL.Repository.Abstractions;
 using System;
 using System.Collections.Generic;
 
-using CalreVik.BLL.Core.Mapping.DALToBLL.Abstractions;
 using CalreVik.BLL.Core.Mapping.DALToBLL.Settings;
-using CalreVik.BLL.Core.Exception;
 using NLog;
 using CalreVik.BLL.Core.Services.Abstractions.Settings;
 using CalreVik.BLL.Core.Mapping.DALToBLL.Settings;

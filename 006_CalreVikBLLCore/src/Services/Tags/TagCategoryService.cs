@@ -7,7 +7,6 @@ using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.Framework.Exceptions.Functional;
 using CalreVik.Framework.Exceptions.Technical;
 using CalreVik.Framework.ModelValidation;
-using Utils.BLL.Core.Services;
 using CalreVik.BLL.Core.Mapping.DALToBLL.Tags;
 
 namespace CalreVik.BLL.Core.Services.Tags

@@ -9,7 +9,6 @@ using CalreVik.Framework.Exceptions.Functional;
 using CalreVik.Framework.Exceptions.Technical;
 using CalreVik.Framework.Helpers;
 using CalreVik.Framework.ModelValidation;
-using Utils.BLL.Core.Services;
 using CalreVik.BLL.Core.Mapping.DALToBLL.Tags;
 
 namespace CalreVik.BLL.Core.Services.Tags

@@ -1,17 +1,12 @@
 using CalreVik.BLL.Core.Entities.Tasks;
-using CalreVik.BLL.Core.Mapper;
 using CalreVik.BLL.Core.Mapping.DALToBLL.Task;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions.Task;
-using CalreVik.BLL.Core.Validation;
-using CalreVik.Contracts.Framework.Criteria;
 using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.Framework.Exceptions.Functional;
 using CalreVik.Framework.Exceptions.Technical;
 using CalreVik.Framework.ModelValidation;
-using CalreVik.Framework.Net.Utilities;
-using CalreVik.Framework.Utilities;
 using NLog;
 using System.Linq.Expressions;
 

@@ -1,12 +1,9 @@
 using CalreVik.BLL.Core.Entities.Tasks;
-using CalreVik.BLL.Core.Mapping.BLLToDAL.Task;
 using CalreVik.BLL.Core.Mapping.DALToBLL.Task;
 using CalreVik.BLL.Core.ModelValidation;
-using CalreVik.BLL.Core.ModelValidation.ModelError.TaskEntity;
 using CalreVik.BLL.Core.Services.Abstractions.Task;
 using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository.Abstractions;
-using CalreVik.Framework.BLL.Base.Routing;
 using CalreVik.Framework.DAL.Base;
 using CalreVik.Framework.Exceptions.Functional;
 using CalreVik.Framework.Exceptions.Technical;
@@ -124,7 +121,7 @@ public class TaskService : ITaskService
 			// With excludeDeleted true, a record is kept only when both DeleteUserId and
 			// DeleteTime are null. An empty id list runs no query and returns an empty list.
 			list.AddRange(_repository.GetList(e => ids.Contains(e.TaskId)
-												   && (excludeDeleted is false ||
+												   && (excludeDeleted == false ||
 														(e.DeleteUserId == null && e.DeleteTime == null))));
 		}
 

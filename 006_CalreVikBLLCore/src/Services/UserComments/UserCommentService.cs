@@ -4,7 +4,6 @@ using CalreVik.BLL.Core.Entities.UserComments;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Mapping.DALToBLL;
-using CalreVik.Contracts.BLL.ModelValidation;
 using CalreVik.DAL.Criteria;
 using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository.Abstractions;

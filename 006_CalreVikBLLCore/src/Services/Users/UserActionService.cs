@@ -1,4 +1,3 @@
-using CalreVik.BLL.Core.Contracts.Entities.Users;
 using CalreVik.BLL.Core.Entities.Users;
 using CalreVik.BLL.Core.Mapping.DALToBLL;
 using CalreVik.BLL.Core.Services.Abstractions;
@@ -105,11 +104,11 @@ namespace CalreVik.BLL.Core.Services.Users
             _cacheService.Cleanup("UserActionsCollectionKey");
         }
 
-        public Task SaveAsync(UserAction userAction)
+        public System.Threading.Tasks.Task SaveAsync(UserAction userAction)
         {
             // Runs Save on a thread-pool task; exceptions from validation or the repository
             // surface only when the task is awaited.
-            var t = new Task(() =>Save(userAction));
+            var t = new System.Threading.Tasks.Task(() =>Save(userAction));
             t.Start();
             return t;
         }

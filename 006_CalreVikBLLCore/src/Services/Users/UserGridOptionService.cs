@@ -1,4 +1,3 @@
-using CalreVik.BLL.Core.Contracts.Entities.Users;
 using CalreVik.BLL.Core.Entities.Users;
 using CalreVik.BLL.Core.Mapping.DALToBLL;
 using CalreVik.DAL.Model;

@@ -135,7 +135,7 @@ public class ValueListService : IValueListService, IFindExisting
         _repository.Save(entity);
         if (valueList.DeleteAtNextSave)
         {
-            _cacheService.RemoveItem(CacheableItemKey, valueList.Id);
+            _cacheService.RemoveItem<long?, Entities.ValueLists.ValueList>(CacheableItemKey, valueList.Id);
             valueList.Id = null; // BE careful, we don't want any future reference to the object the reference a deleted entity
             valueList.DeleteAtNextSave = false;
         }
@@ -194,7 +194,7 @@ public class ValueListService : IValueListService, IFindExisting
 
             if (valueList.DeleteAtNextSave)
             {
-                _cacheService.RemoveItem(CacheableItemKey, valueList.Id);
+                _cacheService.RemoveItem<long?, Entities.ValueLists.ValueList>(CacheableItemKey, valueList.Id);
                 valueList.Id = null; // BE careful, we don't want any future reference to the object the reference a deleted entity
                 valueList.DeleteAtNextSave = false;
             }
@@ -237,7 +237,7 @@ public class ValueListService : IValueListService, IFindExisting
         }
 
         _repository.Delete(entity);
-        _cacheService.RemoveItem(CacheableItemKey, valueList.Id);
+        _cacheService.RemoveItem<long?, Entities.ValueLists.ValueList>(CacheableItemKey, valueList.Id);
         valueList.Id = null; // To keep things clean, if some other objects were referring to this one, they will not reference an unexisting entity
     }
 
@@ -280,7 +280,7 @@ public class ValueListService : IValueListService, IFindExisting
         _repository.DeleteList(entities);
         foreach (Entities.ValueLists.ValueList valueList in valueLists)
         {
-            _cacheService.RemoveItem(CacheableItemKey, valueList.Id);
+            _cacheService.RemoveItem<long?, Entities.ValueLists.ValueList>(CacheableItemKey, valueList.Id);
             valueList.Id = null;
         }
     }

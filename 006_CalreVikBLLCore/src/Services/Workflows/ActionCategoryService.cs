@@ -1,7 +1,6 @@
 using System.Linq.Expressions;
 using CalreVik.BLL.Core.CacheManagement;
 using CalreVik.BLL.Core.Entities.Workflows;
-using CalreVik.BLL.Core.Exceptions.Workflows;
 using CalreVik.BLL.Core.Mapping.DALToBLL.Workflows;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions.Workflows;

@@ -6,7 +6,6 @@ using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Common;
 using CalreVik.BLL.Core.Services.Abstractions.Workflows;
-using CalreVik.BLL.Core.Services.Common;
 using CalreVik.Framework.Exceptions.Functional;
 using CalreVik.Framework.Exceptions.Technical;
 using CalreVik.Framework.ModelValidation;

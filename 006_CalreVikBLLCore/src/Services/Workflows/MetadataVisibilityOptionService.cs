@@ -2,8 +2,6 @@ using CalreVik.BLL.Core.Comparers;
 using CalreVik.BLL.Core.Entities.Workflows;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions.Workflows;
-using CalreVik.BLL.Core.Services.Base;
-using CalreVik.Contracts.Exceptions.Technical;
 using CalreVik.BLL.Core.Mapping.DALToBLL.Workflows;
 using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository.Abstractions;

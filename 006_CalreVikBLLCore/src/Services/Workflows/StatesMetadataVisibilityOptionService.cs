@@ -153,7 +153,7 @@ namespace CalreVik.BLL.Core.Services.Workflows
             _repository.Delete(dbStatesMetadataVisibilityOption);
             // The cache is only touched after the repository delete succeeds, so a failed delete
             // leaves the cached entry in place.
-            _cacheService.RemoveItem(CacheableItemKey, statesMetadataVisibilityOption.Id);
+            _cacheService.RemoveItem<long?, StatesMetadataVisibilityOption>(CacheableItemKey, statesMetadataVisibilityOption.Id);
             statesMetadataVisibilityOption.Id = null;
         }
 
@@ -193,7 +193,7 @@ namespace CalreVik.BLL.Core.Services.Workflows
             // key. Clearing the id afterwards marks the object as no longer stored.
             foreach (var item in statesMetadataVisibilityOptions)
             {
-                _cacheService.RemoveItem(CacheableItemKey, item.Id);
+                _cacheService.RemoveItem<long?, StatesMetadataVisibilityOption>(CacheableItemKey, item.Id);
                 item.Id = null;
             }
         }

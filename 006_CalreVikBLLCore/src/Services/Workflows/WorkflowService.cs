@@ -4,12 +4,10 @@ using CalreVik.BLL.Core.Mapping.DALToBLL.Workflows;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions.Common;
 using CalreVik.BLL.Core.Services.Abstractions.Workflows;
-using CalreVik.BLL.Core.Services.Common;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.Framework.Cache;
-using CalreVik.Framework.Core.Utilities;
 using CalreVik.Framework.Exceptions.Functional;
 using CalreVik.Framework.Exceptions.Technical;
 using CalreVik.Framework.ModelValidation;
@@ -104,7 +102,7 @@ namespace CalreVik.BLL.Core.Services.Workflows
                 throw new ArgumentNullException(nameof(workflow));
             }
 
-            workflow.States = this._stateService.GetByWorkflowId(workflow.Id.Value, forceReload: false).ToList();
+            workflow.States = this._stateService.GetByWorkflowId(workflow.Id.Value).ToList();
             workflow.Transitions = this._transitionService.GetByWorkflowId(workflow.Id.Value).ToList();
             // Start states are fetched by the ids of the states loaded just above, so this line
             // must stay after the States assignment; every state is assumed to have an id.

@@ -1,15 +1,12 @@
 using Autofac;
 using CalreVik.BLL.Core.Entities.Associations;
 using CalreVik.BLL.Core.Entities.Meta;
-using CalreVik.BLL.Core.Services.Abstractions.XmlCreation;
 using CalreVik.BLL.Core.Utilities.DataTypes;
 using CalreVik.BLL.Core.Utilities.DataTypes.Abstractions;
 using CalreVik.BLL.Core.Utilities.Predicates;
 using CalreVik.Contracts.Constants.Meta;
-using CalreVik.Contracts.Constants.Misc;
 using CalreVik.Framework.Consts;
 using CalreVik.Framework.DependencyInjection;
-using CalreVik.Framework.Exceptions.Controller;
 using CalreVik.Framework.Exceptions.Technical;
 using CalreVik.Framework.Extensions;
 using CalreVik.Framework.Helpers;

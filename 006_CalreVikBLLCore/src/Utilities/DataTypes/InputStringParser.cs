@@ -1,5 +1,4 @@
 using CalreVik.BLL.Core.Entities.Meta;
-using CalreVik.Contracts.Constants.Misc;
 using CalreVik.Framework.Extensions;
 using NLog;
 using System;

@@ -67,7 +67,7 @@ namespace CalreVik.BLL.Core.Utilities.Predicates
             {
                 // Items whose predicate throws are skipped like non-matching items, so the result
                 // silently omits them.
-                if (InvokePredicate(wherePredicate, item) == PredicateInvokeResult.Success)
+                if (InvokePredicate(wherePredicate, item) == PredicateInvokeResult.True)
                 {
                     yield return item;
                 }
@@ -88,7 +88,7 @@ namespace CalreVik.BLL.Core.Utilities.Predicates
         {
             try
             {
-                return wherePredicate.Invoke(value) ? PredicateInvokeResult.Success : PredicateInvokeResult.Canceled;
+                return wherePredicate.Invoke(value) ? PredicateInvokeResult.True : PredicateInvokeResult.False;
             }
             catch (Exception ex)
             {

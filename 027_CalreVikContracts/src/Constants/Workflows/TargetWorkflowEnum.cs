@@ -8,4 +8,7 @@ public enum TargetWorkflowEnum
 {
     MetadataInstance,
     AssociationInstance,
+    // Shorter names under which part of the code reads the same two targets.
+    Metadata = MetadataInstance,
+    Association = AssociationInstance,
 }

@@ -1,4 +1,3 @@
-using CalreVik.Common.Extensions;
 
 using System.Diagnostics;
 using System.Runtime.Serialization;

@@ -1,4 +1,3 @@
-using CalreVik.Common.Extensions;
 
 using System;
 using System.Diagnostics;

@@ -25,7 +25,7 @@ public class EventTriggerDTO
     /// MetadataCreationOrigin performed
     /// </summary>
     [DataMember]
-    public CalreVik.Contracts.DTO.Workflows.MetadataCreationOriginDTO MetadataCreationOrigin { get; set; }
+    public CalreVik.Contracts.DTO.MetadataCreationOriginDTO MetadataCreationOrigin { get; set; }
     /// <summary>
     /// Identifier for the relation MetadataOperation
     /// </summary>

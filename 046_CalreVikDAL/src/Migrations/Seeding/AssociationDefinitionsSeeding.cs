@@ -3,9 +3,7 @@ using CalreVik.DAL.Migrations.Seeding.Base;
 using CalreVik.DAL.Migrations.Seeding.Shared.Abstractions;
 using CalreVik.DAL.Migrations.Seeding.Shared.Enum;
 using CalreVik.DAL.Migrations.Seeding.Shared.Results;
-using CalreVik.DAL.Migrations.Seeding.Shared.Types;
 using CalreVik.DAL.Migrations.Types.Associations;
-using CalreVik.DAL.Migrations.Types.Translations;
 using CalreVik.DAL.Model;
 
 namespace CalreVik.DAL.Migrations.Seeding

@@ -228,7 +228,7 @@ namespace CalreVik.DAL.Migrations.Seeding
             // directly after that field, since reassigning fieldResult first would attach the list
             // to another field.
             ValueListResult valueListResult = _valueListSeedingOperations.GetOrCreateValueList("ThresholdType", hasTranslations: true);
-            _fieldDomainPropertiesSeedingOperations.GetOrCreateFieldDomainProperties(valueListResult.ValueList.ValueListId, fieldId: fieldResult.Field.FieldId);
+            _fieldDomainPropertiesSeedingOperations.GetOrCreateFieldDomainProperties(valueListResult.ValueList.ValueListId, null, fieldId: fieldResult.Field.FieldId);
         }
 
         private void CreateRegularAssociationDefinitionFields()
@@ -553,7 +553,7 @@ namespace CalreVik.DAL.Migrations.Seeding
             var fieldResult = CreateSimpleCategoryField(internalName, frenchLabel, englishLabel, metadataType, _dataTypePredefinedList, displayInList, displayOrder);
             // hasTranslations is always true for lists created through this path.
             var valueListResult = _valueListSeedingOperations.GetOrCreateValueList(valueListKey, hasTranslations: true);
-            _fieldDomainPropertiesSeedingOperations.GetOrCreateFieldDomainProperties(valueListResult.ValueList.ValueListId, fieldId: fieldResult.Field.FieldId);
+            _fieldDomainPropertiesSeedingOperations.GetOrCreateFieldDomainProperties(valueListResult.ValueList.ValueListId, null, fieldId: fieldResult.Field.FieldId);
         }
 
         private bool IsTranslatable(DataTypesRecord dataType)

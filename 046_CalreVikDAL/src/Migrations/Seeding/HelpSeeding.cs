@@ -5,6 +5,7 @@ using CalreVik.DAL.Migrations.Seeding.Shared.Abstractions;
 using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.Contracts.Constants;
+using RouteKeys = CalreVik.Contracts.Constants.RouteKeys;
 
 namespace CalreVik.DAL.Migrations.Seeding
 {

@@ -136,11 +136,11 @@ public class LicenceModuleSeeding : DataSeedingBase
         //External authentication
         productRepoKeyObject = _licenceModuleSeedingOperations.GetOrCreateAction(LicenceModuleKeys.AuthenticationLicenceInternalName(Connectivity.Common.Enums.ExternalAuthenticationTypeEnum.AzureAD), "License for Azure AD authentication authorization");
         CreateTranslation(productRepoKeyObject, "Azure AD", "Azure AD", "Licence pour l'autorisation d'authentification Azure AD", "License for Azure AD authentication authorization");
-        // The Saml enum member is labelled "ADFS" in both languages. Renaming the label does not
-        // change the internal name, which still derives from Saml.
-        productRepoKeyObject = _licenceModuleSeedingOperations.GetOrCreateAction(LicenceModuleKeys.AuthenticationLicenceInternalName(Connectivity.Common.Enums.ExternalAuthenticationTypeEnum.Saml), "License for ADFS authentication authorization");
+        // The ADFS (SAML) enum member is labelled "ADFS" in both languages. Renaming the label does
+        // not change the internal name, which still derives from the enum member.
+        productRepoKeyObject = _licenceModuleSeedingOperations.GetOrCreateAction(LicenceModuleKeys.AuthenticationLicenceInternalName(Connectivity.Common.Enums.ExternalAuthenticationTypeEnum.ADFS), "License for ADFS authentication authorization");
         CreateTranslation(productRepoKeyObject, "ADFS", "ADFS", "Licence pour l'autorisation d'authentification ADFS", "License for ADFS authentication authorization");
-        productRepoKeyObject = _licenceModuleSeedingOperations.GetOrCreateAction(LicenceModuleKeys.AuthenticationLicenceInternalName(Connectivity.Common.Enums.ExternalAuthenticationTypeEnum.NTLM), "License for Windows authentication authorization");
+        productRepoKeyObject = _licenceModuleSeedingOperations.GetOrCreateAction(LicenceModuleKeys.AuthenticationLicenceInternalName(Connectivity.Common.Enums.ExternalAuthenticationTypeEnum.Windows), "License for Windows authentication authorization");
         CreateTranslation(productRepoKeyObject, "Windows", "Windows", "Licence pour l'autorisation d'authentification Windows", "License for Windows authentication authorization");
         productRepoKeyObject = _licenceModuleSeedingOperations.GetOrCreateAction(LicenceModuleKeys.AuthenticationLicenceInternalName(Connectivity.Common.Enums.ExternalAuthenticationTypeEnum.Google), "License for Google authentication authorization");
         CreateTranslation(productRepoKeyObject, "Google", "Google", "Licence pour l'autorisation d'authentification Google", "License for Google authentication authorization");

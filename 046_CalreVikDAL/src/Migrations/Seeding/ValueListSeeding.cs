@@ -1,4 +1,3 @@
-using Evolve;
 using CalreVik.Connectivity.Models.Cartography.Constants;
 using CalreVik.DAL.Migrations.Seeding.Base;
 using CalreVik.DAL.Migrations.Seeding.Shared.Abstractions;

@@ -1,4 +1,3 @@
-using Evolve;
 using CalreVik.DAL.Migrations.Seeding.Base;
 using CalreVik.DAL.Migrations.Seeding.Shared.Abstractions;
 using CalreVik.DAL.Model;

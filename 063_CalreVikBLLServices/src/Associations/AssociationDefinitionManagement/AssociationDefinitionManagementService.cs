@@ -12,7 +12,6 @@ using CalreVik.BLL.Core.Services.Abstractions.DynamicGrid;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.BLL.Services.Associations.AssociationInstanceManagement;
 using CalreVik.BLL.Services.Associations.DefinitionSearch;
-using CalreVik.BLL.Services.Associations.Model;
 using CalreVik.BLL.Services.Globalization;
 using CalreVik.BLL.Services.Meta.Fields;
 using CalreVik.BLL.Services.Meta.MetadataTypes.Hierarchy;

@@ -1,9 +1,7 @@
 using CalreVik.BLL.Core.Entities.Associations;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.RecycleBin;
-using CalreVik.BLL.Core.Entities.Service.Features;
 using CalreVik.BLL.Core.Entities.Users;
-using CalreVik.BLL.Services.Security.UserSecurity.Abstractions.SecurityEntries;
 using System.Collections.Generic;
 
 namespace CalreVik.BLL.Services.Associations.AssociationInstanceManagement

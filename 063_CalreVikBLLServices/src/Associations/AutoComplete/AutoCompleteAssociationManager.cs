@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CalreVik.Framework.Logging;
-using CalreVik.Framework.Logging.Extensions;
 using CalreVik.Framework.Extensions;
 using LightInject;
 using CalreVik.BLL.Core.Entities.Associations;

@@ -1,7 +1,6 @@
 using CalreVik.BLL.Core.Entities.Associations;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Services.Associations.AssociationHierarchy;
-using CalreVik.BLL.Services.Security.UserSecurity.Abstractions.SecurityEntries;
 using System.Collections.Generic;
 
 namespace CalreVik.BLL.Services.Associations.DefinitionSearch

@@ -1,8 +1,6 @@
-using CalreVik.BLL.Core.Collections.Associations;
 using CalreVik.BLL.Core.Entities.Associations;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Services.Common.Structure;
-using CalreVik.Connectivity.Common.Resources;
 
 namespace CalreVik.BLL.Services.Associations.Structure
 {

@@ -16,7 +16,7 @@ namespace CalreVik.BLL.Services.Associations.Structure
 		/// Fields and categories default to visible only, and field details are loaded unless the
 		/// caller says otherwise.
 		/// </summary>
-		public AssociationDefinitionStructureParameters(AssociationDefinition type, bool loadFieldDetails = true, FieldVisibilityFilter fieldVisibilityFilter = FieldVisibilityFilter.OnlyVisible, CategoryVisibilityFilter categoryVisibilityFilter = CategoryVisibilityFilter.OnlyVisible) : base(loadFieldDetails, fieldVisibilityFilter, categoryVisibilityFilter)
+		public AssociationDefinitionStructureParameters(AssociationDefinition type, bool loadFieldDetails = true, FieldVisibilityFilter fieldVisibilityFilter = FieldVisibilityFilter.ShowOnlyVisible, CategoryVisibilityFilter categoryVisibilityFilter = CategoryVisibilityFilter.ShowOnlyVisible) : base(loadFieldDetails, fieldVisibilityFilter, categoryVisibilityFilter)
 		{
 			// A null definition throws NullReferenceException rather than ArgumentNullException.
 			this.Definition = type ?? throw new NullReferenceException($"{nameof(type)} must be set.");

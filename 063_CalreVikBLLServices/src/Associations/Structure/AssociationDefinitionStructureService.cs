@@ -3,7 +3,6 @@ using CalreVik.BLL.Core.Entities.Associations;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Services.Common.Structure;
-using CalreVik.Connectivity.Common.Resources;
 using NLog;
 
 namespace CalreVik.BLL.Services.Associations.Structure
@@ -53,7 +52,7 @@ namespace CalreVik.BLL.Services.Associations.Structure
 
 				// The category filter passed to the field query is always OnlyVisible; the
 				// caller's category filter is applied only through FilterCategory below.
-				var fields = _fieldService.GetByFilter(new FieldCriteria(parameters.Definition, category.Id.Value, null, parameters.FieldVisibilityFilter, CategoryVisibilityFilter.OnlyVisible), true).ToList();
+				var fields = _fieldService.GetByFilter(new FieldCriteria(parameters.Definition, category.Id.Value, null, parameters.FieldVisibilityFilter, CategoryVisibilityFilter.ShowOnlyVisible), true).ToList();
 
 				// Categories that FilterCategory rejects, based on their fields, are left out of
 				// the structure entirely.

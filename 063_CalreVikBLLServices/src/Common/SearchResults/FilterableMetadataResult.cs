@@ -1,11 +1,9 @@
 using CalreVik.BLL.Core.Collections.MetadataInstances;
 using CalreVik.BLL.Core.Entities.FullTextSearch;
 using CalreVik.BLL.Core.Entities.Meta;
-using CalreVik.Connectivity.Common.Resources;
 using System.Data;
 using System.Data.Common;
 using System.Text.RegularExpressions;
-using CalreVik.Connectivity.Common.Tool.Models;
 
 namespace CalreVik.BLL.Services.Common.SearchResults
 {

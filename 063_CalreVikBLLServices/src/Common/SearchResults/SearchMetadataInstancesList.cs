@@ -1,7 +1,6 @@
 using CalreVik.BLL.Core.Collections.MetadataInstances;
 using CalreVik.BLL.Core.Entities.FullTextSearch;
 using CalreVik.BLL.Core.Entities.Meta;
-using CalreVik.Connectivity.Common.Resources;
 using CalreVik.Framework.Search;
 using System.Data;
 using System.Data.Common;

@@ -7,7 +7,7 @@ namespace CalreVik.BLL.Services.Common.Structure
         /// <summary>
         /// Defaults load full field details and apply no field or category filtering.
         /// </summary>
-        protected StructureParametersBase(bool loadFieldDetails = true, FieldVisibilityFilter fieldVisibilityFilter = FieldVisibilityFilter.All, CategoryVisibilityFilter categoryVisibilityFilter = CategoryVisibilityFilter.All)
+        protected StructureParametersBase(bool loadFieldDetails = true, FieldVisibilityFilter fieldVisibilityFilter = FieldVisibilityFilter.ShowAll, CategoryVisibilityFilter categoryVisibilityFilter = CategoryVisibilityFilter.ShowAll)
         {
             LoadFieldDetails = loadFieldDetails;
             FieldVisibilityFilter = fieldVisibilityFilter;

@@ -17,7 +17,7 @@ namespace CalreVik.BLL.Services.Common.Structure
             var hideCategory = false;
 
             // All means no rules apply, so nothing is hidden.
-            if (parameters.CategoryVisibilityFilter != CategoryVisibilityFilter.All)
+            if (parameters.CategoryVisibilityFilter != CategoryVisibilityFilter.ShowAll)
             {
                 if (parameters.CategoryVisibilityFilter.HasFlag(CategoryVisibilityFilter.WithoutFields) && !fields.Any())
                 {
@@ -31,7 +31,7 @@ namespace CalreVik.BLL.Services.Common.Structure
 
                 // The VisibleCategory flag hides categories that are not visible, despite the
                 // name.
-                if (parameters.CategoryVisibilityFilter.HasFlag(CategoryVisibilityFilter.VisibleCategory) && !category.IsVisible)
+                if (parameters.CategoryVisibilityFilter.HasFlag(CategoryVisibilityFilter.ShowOnlyVisible) && !category.IsVisible)
                 {
                     hideCategory = true;
                 }

@@ -21,7 +21,6 @@ using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Autofac;
-using CalreVik.BLL.Core.Entities.Globalization.Abstractions.WrappedEntities;
 using CalreVik.Framework.FileSystem.FileArchive;
 
 namespace CalreVik.BLL.Services.Connectivity.ApiClient

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CalreVik.BLL.Core.Entities.Scheduler;
-using CalreVik.BLL.Core.Queries.Search;
 using CalreVik.BLL.Core.Services.Scheduler;
 using CalreVik.Connectivity.Api.Dto;
 using CalreVik.Connectivity.Common;

@@ -159,7 +159,7 @@ namespace CalreVik.BLL.Services.Connectivity.SqlParser
                     // Only on SQL Server is a two-part target base split; other vendors keep the
                     // raw base as the schema name. Unlike the source, the target table name is not
                     // trimmed of quotes.
-                    if (vendor == EDbVendorEnum.SQLServer && split != null && split.Count() == 2)
+                    if (vendor == EDbVendorEnum.SqlServer && split != null && split.Count() == 2)
                     {
                         targetColumn.TableOrView.Schema = new SchemaElement()
                         {
@@ -196,7 +196,7 @@ namespace CalreVik.BLL.Services.Connectivity.SqlParser
                     else
                     {
                         targetColumn.TableOrView.Schema.Database = new DatabaseElement();
-                        if (vendor == EDbVendorEnum.SQLServer && split != null && split.Count() == 2)
+                        if (vendor == EDbVendorEnum.SqlServer && split != null && split.Count() == 2)
                         {
                             targetColumn.TableOrView.Schema.Database.Name = split[0].Trim('\'').Trim('`');
                         }

@@ -6,7 +6,6 @@ using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Associations;
 using CalreVik.BLL.Services.Associations.InstanceSearch;
 using CalreVik.BLL.Services.Associations.Security;
-using CalreVik.BLL.Services.DataStructures;
 using CalreVik.BLL.Services.Export.Entities;
 using CalreVik.BLL.Services.FieldValues;
 using CalreVik.BLL.Services.ValueLists.Choices;

@@ -8,7 +8,6 @@ using CalreVik.BLL.Services.ValueLists.Choices;
 using CalreVik.Framework.Extensions;
 using NLog;
 using CalreVik.BLL.Core.Authentication;
-using CalreVik.BLL.Core.Entities.Meta.Entity;
 
 namespace CalreVik.BLL.Services.Export.Builder
 {

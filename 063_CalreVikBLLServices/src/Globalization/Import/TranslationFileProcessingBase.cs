@@ -12,7 +12,6 @@ using CalreVik.BLL.Services.Globalization.Abstractions;
 using CalreVik.BLL.Services.Globalization.Formats;
 using CalreVik.Framework.FileSystem.FileImport.FlatFile;
 using CalreVik.Framework.FileSystem.FileImport.Message;
-using CalreVik.Framework.Collections;
 using CalreVik.Framework.Extensions;
 using NLog;
 

@@ -5,7 +5,6 @@ using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.BLL.Services.ImportExportCommon;
 using CalreVik.Framework.ExecutionMessages;
 using CalreVik.Framework.FileSystem.FileImport.FlatFile;
-using CalreVik.Framework.FileSystem.FileImport.LineProcessing.Models;
 using CalreVik.Framework.FileSystem.FileImport.Message;
 using CalreVik.Framework.FileSystem.FileImport.Result;
 using CalreVik.Framework.FileSystem.FileImport.Service;

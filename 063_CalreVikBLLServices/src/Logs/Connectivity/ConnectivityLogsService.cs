@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CalreVik.BLL.Core.Services.Abstractions.FileSystem;
-using CalreVik.BLL.Core.Services.Abstractions.Logs;
 using CalreVik.BLL.Services.Scheduling;
 using CalreVik.BLL.Services.Scheduling.Execution.Utils;
 using CalreVik.Framework.FileSystem;

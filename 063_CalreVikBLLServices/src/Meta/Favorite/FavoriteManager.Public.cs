@@ -24,8 +24,6 @@ namespace CalreVik.BLL.Services.Meta.Favorite
     using CalreVik.Contracts.Constants.UI;
     using System.Linq;
     using CalreVik.Framework.Exceptions.Technical;
-    using CalreVik.Contracts.Constants.Culture;
-    using CalreVik.Contracts.Constants.Paths;
     using System.IO;
     using CalreVik.Framework.Extensions;
 

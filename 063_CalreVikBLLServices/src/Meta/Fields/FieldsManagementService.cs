@@ -2,6 +2,7 @@ using Autofac;
 using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Collections.Fields;
 using CalreVik.BLL.Core.Entities.Associations;
+using CalreVik.BLL.Core.Entities.Abstractions;
 using CalreVik.BLL.Core.Entities.Globalization;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Meta.Abstractions;

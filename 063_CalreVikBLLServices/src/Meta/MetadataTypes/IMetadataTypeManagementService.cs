@@ -7,6 +7,8 @@ using System.Collections.Generic;
 
 namespace CalreVik.BLL.Services.Meta.MetadataTypes
 {
+    using Menu = CalreVik.BLL.Core.Entities.Features.Menu;
+
     /// <summary>
     /// Result codes returned by the management operations. The attributes map each value to a
     /// localized message key.

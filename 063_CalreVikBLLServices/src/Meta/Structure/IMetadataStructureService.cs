@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using CalreVik.BLL.Core.Entities.Associations;
 using CalreVik.BLL.Core.Entities.Meta;
-using CalreVik.BLL.Core.Entities.Meta.Links.Fields;
 using CalreVik.BLL.Services.Search;
 
 namespace CalreVik.BLL.Services.Meta.Structure

@@ -14,8 +14,8 @@ namespace CalreVik.BLL.Services.Meta.Structure
         /// </summary>
         public MetadataStructureParameters(MetadataType       type,
                                            bool               loadFieldDetails             = true,
-                                           FieldVisibilityFilter     fieldVisibilityFilter     = FieldVisibilityFilter.FieldsVisibleOnly , 
-                                           CategoryVisibilityFilter  categoryVisibilityFilter  = CategoryVisibilityFilter.VisibleCategory)
+                                           FieldVisibilityFilter     fieldVisibilityFilter     = FieldVisibilityFilter.ShowOnlyVisible , 
+                                           CategoryVisibilityFilter  categoryVisibilityFilter  = CategoryVisibilityFilter.ShowOnlyVisible)
                                    :base(loadFieldDetails,fieldVisibilityFilter,categoryVisibilityFilter)
         {
             // A null type is rejected here, so StringSummary can dereference Type without

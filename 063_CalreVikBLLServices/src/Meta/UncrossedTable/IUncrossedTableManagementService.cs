@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CalreVik.BLL.Core.Entities.Associations;
-using CalreVik.BLL.Core.Entities.Connectivity;
 using CalreVik.BLL.Core.Entities.Meta;
 
 namespace CalreVik.BLL.Services.Meta.UncrossedTable

@@ -1,4 +1,3 @@
-using FileHelpers.RunTime;
 using CalreVik.BLL.Core.Entities.Meta;
 using System.Collections.Generic;
 

@@ -1,11 +1,9 @@
 using CalreVik.BLL.Core.Entities.Domains;
 using CalreVik.BLL.Core.Entities.Domains.Associations;
 using CalreVik.BLL.Core.Entities.Globalization;
-using CalreVik.BLL.Core.Entities.SearchResult;
 using CalreVik.BLL.Core.Entities.Security;
 using CalreVik.BLL.Core.Entities.Security.Associations;
 using CalreVik.BLL.Core.Entities.Users.UserSettings;
-using CalreVik.Framework.Core;
 using CalreVik.Framework.Helpers;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.BLL.Services.Abstractions;

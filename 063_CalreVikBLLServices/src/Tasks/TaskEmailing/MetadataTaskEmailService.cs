@@ -13,6 +13,8 @@ using System.Linq;
 
 namespace CalreVik.BLL.Services.Tasks.TaskEmailing
 {
+    using Task = CalreVik.BLL.Core.Entities.Tasks.Task;
+
     /// <summary>
     /// Sends one mail per user resolved from an assignment: either a role's members in the
     /// metadata's domain, or a single assigned user.
@@ -211,6 +213,33 @@ namespace CalreVik.BLL.Services.Tasks.TaskEmailing
             AddMetadataInformations(metadataMainLabel, metadataRedirectUrl, ref substitutions);
 
             return GenerateBodyOfMail(user, templateName, substitutions);
+        }
+
+        /// <summary>
+        /// For the role assignment mail the object is the user-only flag, which picks the sentence; for the
+        /// other mails it is the task placeholders, completed with the texts of the mail's translation group.
+        /// </summary>
+        protected override Dictionary<string, string> BuildSpecificSubstitutionsDictionary<T>(T specificObject, string templateKey = "")
+        {
+            if (specificObject is bool userOnlyAssignment)
+            {
+                return new Dictionary<string, string>
+                {
+                    { "{{taskAssignedToYourRole}}", _uiTranslationProvider.GetLabel("GenericMetadataTaskAssignedToRoleMailLabels",
+                        userOnlyAssignment ? "taskHasBeenAssignedToUser" : "taskHasBeenAssignedToYourRole") }
+                };
+            }
+
+            var substitutions = specificObject is Dictionary<string, string> taskSubstitutions
+                ? new Dictionary<string, string>(taskSubstitutions)
+                : new Dictionary<string, string>();
+            var (group, messageKey) = templateKey == "TaskAssignedDeleted"
+                ? ("GenericMetadataTaskDeletedMailLabels", "taskDeletedMessageLabel")
+                : ("GenericMetadataTaskTransitionTriggeredMailLabels", "taskTransitionTriggeredMessageLabel");
+            substitutions["{{theTaskLabel}}"] = _uiTranslationProvider.GetLabel(group, "theTaskLabel");
+            substitutions["{{ofTheMetadataLabel}}"] = _uiTranslationProvider.GetLabel(group, "ofTheMetadataLabel");
+            substitutions["{{" + messageKey + "}}"] = _uiTranslationProvider.GetLabel(group, messageKey);
+            return substitutions;
         }
 
         /// <summary>

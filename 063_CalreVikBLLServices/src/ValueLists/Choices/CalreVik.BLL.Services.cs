@@ -28,12 +28,10 @@ namespace CalreVik.BLL.Services.ValueLists.Choices
 }
 namespace CalreVik.BLL.Services.UserSettings
 {
-    using CalreVik.BLL.Core.Authentication.JWt;
     using CalreVik.BLL.Core.Authentication;
     using CalreVik.BLL.Core.Entities.Settings.Abstractions;
     using CalreVik.BLL.Core.Entities.Users.UserSettings;
     using CalreVik.BLL.Core.Services.Abstractions.Settings;
-    using CalreVik.BLL.Services.MasterData;
     using NLog;
     using System;
     using System.Collections.Generic;
@@ -213,14 +211,8 @@ namespace CalreVik.BLL.Services.UserSettings
 }
 namespace CalreVik.BLL.Services.UserSearch
 {
-    using CalreVik.BLL.Core.Authentication.JWt;
-    using CalreVik.BLL.Core.Cache.Helpers;
-    using CalreVik.BLL.Core.Cache;
-    using CalreVik.BLL.Core.Entities.Metadata.Abstractions.Properties;
-    using CalreVik.BLL.Core.Entities.Users.Groups;
     using CalreVik.BLL.Core.Entities.Users.UserSettings;
     using CalreVik.BLL.Core.Entities.Users;
-    using CalreVik.BLL.Core.Services.Abstractions.Cache;
     using CalreVik.BLL.Core.Services.Abstractions;
     using CalreVik.Framework.Extensions;
     using System;
@@ -440,7 +432,6 @@ namespace CalreVik.BLL.Services.UserHistory
 }
 namespace CalreVik.BLL.Services.UserGridOptions
 {
-    using CalreVik.BLL.Core.Authentication.JWt;
     using CalreVik.BLL.Core.Entities.Users;
     using CalreVik.BLL.Core.Services.Abstractions;
     using NLog;

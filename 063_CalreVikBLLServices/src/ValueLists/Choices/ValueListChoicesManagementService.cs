@@ -1,7 +1,6 @@
 using Kendo.Mvc.Extensions;
 using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Collections.Fields;
-using CalreVik.BLL.Core.DAL;
 using CalreVik.BLL.Core.Entities.Associations;
 using CalreVik.BLL.Core.Entities.DynamicGrid;
 using CalreVik.BLL.Core.Entities.Globalization;
@@ -17,17 +16,14 @@ using CalreVik.BLL.Core.Services.Abstractions.ValueList;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.BLL.Core.Services.Meta;
 using CalreVik.BLL.Services.Associations.InstanceSearch;
-using CalreVik.BLL.Services.Enums.RightTypes.Internal;
 using CalreVik.BLL.Services.FieldValues;
 using CalreVik.BLL.Services.Meta.Criteria;
 using CalreVik.BLL.Services.Meta.InstanceSearch;
-using CalreVik.BLL.Services.Statistiques;
 using CalreVik.BLL.Services.Globalization;
 using CalreVik.Framework.CustomType;
 using CalreVik.Framework.Exceptions.Functional;
 using CalreVik.Framework.Extensions;
 using CalreVik.Framework.Helpers;
-using CalreVik.Framework.Tools;
 using NLog;
 using System;
 using System.Collections.Generic;
@@ -174,10 +170,10 @@ namespace CalreVik.BLL.Services.ValueLists.Choices
                             Description = listChoice.Description,
                             MainLabel = listChoice.Name
                         };
-                        TranslationUpdateResult translationUpdateResult = _translationUpdateService.UpdateEntityTranslation(valueListChoiceToUpdate, translationLabelValueHolder, user, language, true);
+                        TranslationLabelResult translationUpdateResult = _translationUpdateService.UpdateEntityTranslation(valueListChoiceToUpdate, translationLabelValueHolder, user, language, true);
                         // Field values are refreshed only when the label or description actually
                         // changed.
-                        if (translationUpdateResult.TranslationResultEnum == TranslationResultEnum.Updated)
+                        if (translationUpdateResult.TranslationResultEnum == TranslationResultEnum.UpdateSuccess)
                         {
                             var fieldIds = _fieldDomainPropertiesService.GetAll().Where(fdp => fdp.ValueListId == valueList.Id && fdp.MetadataType != null)
                                 .Select(fdp => fdp.FieldId).ToList();

@@ -7,7 +7,6 @@ using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Associations;
 using CalreVik.BLL.Core.Services.Abstractions.ValueList;
 using CalreVik.BLL.Services.Licence;
-using CalreVik.Connectivity.Connect;
 using CalreVik.DAL.Criteria;
 using CalreVik.Framework.Extensions;
 using CalreVik.Framework.Helpers;

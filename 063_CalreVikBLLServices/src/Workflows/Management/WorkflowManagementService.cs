@@ -248,7 +248,7 @@ namespace CalreVik.BLL.Services.Workflows.Management
         {
             // This runs in its own started task, so the refresh happens on yet another thread and
             // DeleteWorkflow reports DeleteSuccess before the tables are updated.
-            Task task = new Task(new Action(delegate
+            Task task = new Task(new System.Action(delegate
             {
                 var metaInfos = new MetadataTypesParameters() { MetadataTypeIds = metadataTypesIds };
                 _uncrossedTableUpdateService.UpdateTemporaryTablesAfterEventTriggerChanges(metaInfos);

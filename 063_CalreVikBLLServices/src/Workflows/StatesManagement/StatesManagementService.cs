@@ -1,7 +1,6 @@
 using CalreVik.BLL.Core.Entities.Globalization;
 using CalreVik.BLL.Core.Entities.Workflows;
 using CalreVik.BLL.Core.Services.Abstractions.Workflows;
-using CalreVik.BLL.Core.Services.Common;
 using CalreVik.BLL.Services.Abstractions.Workflows;
 using CalreVik.BLL.Services.Globalization;
 using CalreVik.BLL.Services.Workflows.WorkflowsEngine;
@@ -182,8 +181,8 @@ namespace CalreVik.BLL.Services.Workflows.StatesManagement
 
                 // Save the description
                 TranslationLabelValueHolder entityTranslationHolder = new TranslationLabelValueHolder { Description = stateModel.Description, MainLabel = stateModel.Label };
-                IUpdateTranslationResult translationResult = _translationUpdateService.UpdateEntityTranslation(state, entityTranslationHolder);
-                if (translationResult.TranslationResultEnum == TranslationResultEnum.Success)
+                TranslationLabelResult translationResult = _translationUpdateService.UpdateEntityTranslation(state, entityTranslationHolder);
+                if (translationResult.TranslationResultEnum == TranslationResultEnum.UpdateSuccess)
                 {
                     // The state is reloaded only after a successful translation update so the
                     // result holds the new labels; if the update fails, the state is still

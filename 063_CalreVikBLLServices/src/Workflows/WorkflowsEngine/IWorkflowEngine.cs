@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using CalreVik.Framework.Collections;
-using CalreVik.BLL.Core.Entities.AbstractClasses;
 using CalreVik.BLL.Core.Entities.Abstractions;
 using CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes;
-using CalreVik.BLL.Core.Entities.EventManagement;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Users;
 using CalreVik.BLL.Core.Entities.Workflows;

@@ -12,7 +12,8 @@ namespace CalreVik.Connectivity.Core.Cartography.Etl
     public enum EtlElementsEnum
     {
         None = 0b_0000_0000,
-        All = Project | Traitement | Transformation | Connection | Dataset | Database | File | Parameter | Link,
+        All = Project | Traitement | Transformation | Connection | Dataset | Database | File | Parameter | Link
+            | Datastore | Job | Action | Folders | Modeles | Mappings | Filters | TypeProject | WithoutProperty,
         Project = 0b_0000_0001,
         Traitement = 0b_0000_0010,
         Transformation = 0b_0000_0100,
@@ -21,7 +22,26 @@ namespace CalreVik.Connectivity.Core.Cartography.Etl
         Database = 0b_0010_0000,
         File = 0b_0100_0000,
         Parameter = 0b_1000_0000,
-        Link = 0b_1_0000_0000
+        Link = 0b_1_0000_0000,
+        Datastore = 0b_10_0000_0000,
+        Job = 0b_100_0000_0000,
+        Action = 0b_1000_0000_0000,
+        Folders = 0b_1_0000_0000_0000,
+        Modeles = 0b_10_0000_0000_0000,
+        Mappings = 0b_100_0000_0000_0000,
+        Filters = 0b_1000_0000_0000_0000,
+        TypeProject = 0b_1_0000_0000_0000_0000,
+        WithoutProperty = 0b_10_0000_0000_0000_0000,
+
+        // The elements above under the names the connectors use.
+        ALL = All,
+        Projects = Project,
+        Traitements = Traitement,
+        Transformations = Transformation,
+        Datasets = Dataset,
+        Schema = Database,
+        Datastores = Datastore,
+        JobElement = Job
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 using CalreVik.Connectivity.Core.Cartography.Tree;
 using CalreVik.Connectivity.Core.Service;
+using CalreVik.Connectivity.Models.Cartography.Elements;
 using CalreVik.Connectivity.Models.Cartography.Elements.Reporting;
 using CalreVik.Connectivity.Models.Connection;
 

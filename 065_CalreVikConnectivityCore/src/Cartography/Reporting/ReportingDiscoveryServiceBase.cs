@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using CalreVik.Connectivity.Models.Cartography.Elements;
 using CalreVik.Connectivity.Models.Cartography.Elements.Reporting;
 using CalreVik.Framework.Builders;
 using CalreVik.Framework.Exceptions.Functions.Traverse;

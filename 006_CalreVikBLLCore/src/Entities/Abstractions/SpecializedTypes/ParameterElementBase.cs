@@ -3,7 +3,6 @@ using CalreVik.BLL.Core.Entities.Globalization;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.Contracts.Constants.Globalization;
-using CalreVik.DAL.Models;
 using CalreVik.Framework;
 using CalreVik.Framework.DependencyInjection;
 using CalreVik.Framework.Helpers;

@@ -173,7 +173,7 @@ namespace CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes
             try
             {
                 // allowNullOrEmpty lets the converter itself decide what an empty string yields.
-                TOut? value = DataTypeConversionManager.GetValueAs<TOut>(this.SettingDefinition.DataType, this.SettingRawValue, throwOnError: true, allowNullOrEmpty: true);
+                TOut? value = DataTypeConversionManager.GetValueAs<TOut>(this.SettingDefinition.DataType, this.SettingRawValue, throwExceptionOnFailure: true, allowNullValues: true);
                 return value;
             }
             catch (Exception ex)
@@ -288,9 +288,9 @@ namespace CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes
             // Compares against this setting's converted string, under this setting's own data
             // type.
             return DataTypeConversionManager.CompareStringValues(
-                typeToConsiderDetails: this.SettingDefinition.DataType, 
-                stringToCompare: valueToCompare,
-                secondStringValueToCompare: this.GetStringValue()
+                dataType: this.SettingDefinition.DataType, 
+                value: valueToCompare,
+                referenceValue: this.GetStringValue()
                 );
         }
 

@@ -42,12 +42,12 @@ public class DomainInDomainGroup : IIdentifiable, IValidatable
     /// <summary>
     /// Renvoi le domaine associé
     /// </summary>
-    public Domain? Domain => DomainId.HasValue ? _domainService.GetById(DomainId.Value, loadWithInternalFields: false) : null;
+    public Domain? Domain => DomainId.HasValue ? _domainService.GetById(DomainId.Value) : null;
 
     /// <summary>
     /// Renvoi le groupe de domaine associé
     /// </summary>
-    public DomainGroup? DomainGroup => DomainGroupId.HasValue ? _domainGroupService.GetById(DomainGroupId.Value, loadWithInternalFields: false) : null;
+    public DomainGroup? DomainGroup => DomainGroupId.HasValue ? _domainGroupService.GetById(DomainGroupId.Value) : null;
     #endregion >> Complementary properties
 
     #endregion

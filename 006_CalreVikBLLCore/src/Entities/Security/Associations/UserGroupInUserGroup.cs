@@ -1,7 +1,6 @@
 using CalreVik.BLL.Core.Entities.Abstractions;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions;
-using CalreVik.BLL.Core.Services.Common;
 using CalreVik.Framework.Helpers;
 using CalreVik.Framework.ModelValidation;
 using System;

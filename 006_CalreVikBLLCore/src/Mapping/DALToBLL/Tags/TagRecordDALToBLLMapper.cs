@@ -1,3 +1,4 @@
+using Autofac;
 using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Entities.Tags;
 using CalreVik.BLL.Core.Services.Abstractions.Tags;

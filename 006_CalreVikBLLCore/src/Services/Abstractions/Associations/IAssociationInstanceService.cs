@@ -1,12 +1,10 @@
 using CalreVik.BLL.Core.Entities.Associations;
 using CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes;
 using CalreVik.BLL.Core.Entities.Security;
-using CalreVik.BLL.Core.Entities.Workflow;
 using CalreVik.BLL.Core.Services.Abstractions.Common;
 using CalreVik.BLL.Core.Services.Abstractions.Workflows;
 using CalreVik.Contracts.DTO.Associations;
 using CalreVik.DAL.Criteria;
-using CalreVik.Framework.Dal;
 using CalreVik.Framework.IoC;
 
 namespace CalreVik.BLL.Core.Services.Abstractions.Associations

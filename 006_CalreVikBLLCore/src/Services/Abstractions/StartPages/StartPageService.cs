@@ -198,7 +198,7 @@ public class StartPageService : IStartPageService
         }
 
         _repository.Delete(dalObject);
-        _cacheService.RemoveItem(CacheableItemKey, startPage.Id);
+        _cacheService.RemoveItem<long?, StartPage>(CacheableItemKey, startPage.Id);
         // Clearing the Id marks the instance as no longer persisted.
         startPage.Id = null;
     }
@@ -231,7 +231,7 @@ public class StartPageService : IStartPageService
 
         foreach (var startPage in startPages)
         {
-            _cacheService.RemoveItem(CacheableItemKey, startPage.Id);
+            _cacheService.RemoveItem<long?, StartPage>(CacheableItemKey, startPage.Id);
             startPage.Id = null;
         }
     }

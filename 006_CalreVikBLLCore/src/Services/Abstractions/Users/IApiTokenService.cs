@@ -1,7 +1,5 @@
 using CalreVik.BLL.Core.Entities.Users;
 using CalreVik.BLL.Core.Entities.Workflows;
-using CalreVik.Contracts.DAL.Models;
-using CalreVik.Framework.Context.Abstractions;
 using System.Collections.Generic;
 
 namespace CalreVik.BLL.Core.Services.Abstractions.Users

@@ -1,15 +1,6 @@
 using CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes;
-using CalreVik.BLL.Core.Entities.Attributes;
 using CalreVik.BLL.Core.Entities.ValueLists;
-using CalreVik.BLL.Core.Managers.Filtering.Entities.ValueLists;
-using CalreVik.BLL.Core.Managers.Ordering.Entities.ValueLists;
 using CalreVik.BLL.Core.Services.Abstractions.Common;
-using CalreVik.BLL.Core.Services.Abstractions.MetadataSearch;
-using CalreVik.BLL.Core.Validators.Abstractions.Common;
-using CalreVik.Framework.Context.Abstractions;
-using CalreVik.Contracts.DAL.Cache.Strategy.ValueLists;
-using CalreVik.Contracts.DAL.Cache;
-using CalreVik.Contracts.DAL.Models;
 using System.Collections.Generic;
 using CalreVik.Contracts.Constants.Globalization;
 using CalreVik.BLL.Core.Entities.Globalization;

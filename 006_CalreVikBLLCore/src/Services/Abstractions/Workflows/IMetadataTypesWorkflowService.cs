@@ -1,13 +1,6 @@
 using CalreVik.BLL.Core.Entities.Workflows;
-using CalreVik.BLL.Core.Managers.Filtering.Entities.Workflows;
-using CalreVik.BLL.Core.Managers.Ordering.Entities.Workflows;
 using CalreVik.BLL.Core.Services.Abstractions.Common;
-using CalreVik.BLL.Core.Validators.Abstractions.Common;
 using CalreVik.Contracts.Constants.Workflows;
-using CalreVik.Framework.Context.Abstractions;
-using CalreVik.Contracts.DAL.Cache.Strategy.Workflows;
-using CalreVik.Contracts.DAL.Cache;
-using CalreVik.Contracts.DAL.Models;
 using System.Collections.Generic;
 
 namespace CalreVik.BLL.Core.Services.Abstractions.Workflows

@@ -1,7 +1,5 @@
 using CalreVik.BLL.Core.Entities.Workflows;
 using CalreVik.BLL.Core.Services.Abstractions.Common;
-using CalreVik.BLL.Core.Validators.Abstractions.Common;
-using CalreVik.Framework.Context.Abstractions;
 using System.Collections.Generic;
 
 namespace CalreVik.BLL.Core.Services.Abstractions.Workflows

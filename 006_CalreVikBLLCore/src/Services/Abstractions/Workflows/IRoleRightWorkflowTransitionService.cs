@@ -1,10 +1,4 @@
 using CalreVik.BLL.Core.Entities.Workflows;
-using CalreVik.BLL.Core.Managers.Filtering.Entities.Workflows;
-using CalreVik.BLL.Core.Managers.Ordering.Entities.Workflows;
-using CalreVik.Framework.Context.Abstractions;
-using CalreVik.Contracts.DAL.Cache.Strategy.Workflows;
-using CalreVik.Contracts.DAL.Cache;
-using CalreVik.Contracts.DAL.Models;
 using System.Collections.Generic;
 
 namespace CalreVik.BLL.Core.Services.Abstractions.Workflows

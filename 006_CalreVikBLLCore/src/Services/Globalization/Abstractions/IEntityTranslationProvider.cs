@@ -1,7 +1,6 @@
 using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Entities.Abstractions;
 using CalreVik.BLL.Core.Entities.Globalization;
-using CalreVik.BLL.Core.Managers.Abstractions.Cache;
 using CalreVik.Contracts.Constants.Globalization;
 
 namespace CalreVik.BLL.Core.Services.Globalization.Abstractions;

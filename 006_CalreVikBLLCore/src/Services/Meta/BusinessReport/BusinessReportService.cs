@@ -6,7 +6,6 @@ using CalreVik.BLL.Core.Services;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.BusinessReport;
 using CalreVik.DAL.Repository.Abstractions;
-using CalreVik.DAL.Repository.Factory.Abstractions;
 using NLog;
 
 using System;

@@ -175,7 +175,7 @@ public class UserGroupInUserGroupService :
         }
 
         _repository.Delete(daoUserGroupInUserGroup);
-        _cacheService.RemoveItem(CacheableItemKey, userGroupInUserGroup.Id);
+        _cacheService.RemoveItem<long?, UserGroupInUserGroup>(CacheableItemKey, userGroupInUserGroup.Id);
         // Clearing the id marks the object as no longer stored. Saving it again goes through the
         // path for new items.
         userGroupInUserGroup.Id = null;
@@ -210,7 +210,7 @@ public class UserGroupInUserGroupService :
         _repository.DeleteList(daoUserGroupInUserGroup);
         foreach (var userGroupInUserGroup in userGroupInUserGroups)
         {
-            _cacheService.RemoveItem(CacheableItemKey, userGroupInUserGroup.Id);
+            _cacheService.RemoveItem<long?, UserGroupInUserGroup>(CacheableItemKey, userGroupInUserGroup.Id);
             // The cache key is read before the id is cleared, so the right entry is removed.
             userGroupInUserGroup.Id = null;
         }

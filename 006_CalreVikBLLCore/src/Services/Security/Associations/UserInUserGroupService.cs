@@ -5,7 +5,6 @@ using CalreVik.BLL.Core.Entities.Security.Associations;
 using CalreVik.BLL.Core.Mapping.DALToBLL;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions;
-using CalreVik.Contracts.Data;
 using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.Framework.Cache;

@@ -12,6 +12,24 @@ namespace CalreVik.Connectivity.SSIS
     /// </summary>
     public class SSISConnectivityConnector : EtlConnectivityConnectorBase
     {
+        public SSISConnectivityConnector(IEtlDiscoveryService discoveryService, CalreVik.Connectivity.Models.Parameter.ConnectivityParameters parameters, ILogger logger = null) : base(discoveryService, parameters, logger)
+        {
+        }
+
+        public override CalreVik.Connectivity.Models.Connection.IConnectionResult TestConnection()
+        {
+            try
+            {
+                Logger.Info("Processing test connection from SSIS");
+                return DiscoveryService.TestConnection();
+            }
+            catch (Exception exception)
+            {
+                Logger.Error(exception.Message + " " + exception.StackTrace);
+                throw;
+            }
+        }
+
         /// <summary>
         /// Collects every element type, including transformations, before reading the projects;
         /// projectId only appears in the log.

@@ -6,6 +6,9 @@ using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
 using CalreVik.Connectivity.Models.Cartography.Elements.ETL;
 using Microsoft.SqlServer.Dts.Pipeline.Wrapper;
 using Microsoft.SqlServer.Dts.Runtime;
+using CalreVik.Connectivity.Models.Cartography.Elements;
+using CalreVik.Connectivity.Models.Connection;
+using NLog;
 using DataTreatment = CalreVik.Connectivity.Models.Cartography.Elements.ETL.TreatmentElement;
 
 namespace CalreVik.Connectivity.SSIS
@@ -37,6 +40,35 @@ namespace CalreVik.Connectivity.SSIS
         private string _BaseName;
 
         private string _Str_Ide_Tbl;
+
+        public SSISDiscoveryService(string path, string propertiesPath) : base(LogManager.GetCurrentClassLogger())
+        {
+            _provider = new SSISPathProvider(path, Logger);
+            LoadContextVariable(propertiesPath);
+        }
+
+        /// <summary>
+        /// The packages' folder (or package file) must be readable; a failure is returned in the
+        /// result with its message.
+        /// </summary>
+        public override IConnectionResult TestConnection()
+        {
+            var result = new ConnectionResult();
+            try
+            {
+                _provider.GetProjects().Any();
+                result.IsConnectionOk = true;
+            }
+            catch (Exception ex)
+            {
+                result.ReturnMessages.Add(new GlobalConnectivityMessage
+                {
+                    ComplementMessage = ex.Message,
+                    ScheduleMessageKey = "LoggingConnectivityError"
+                });
+            }
+            return result;
+        }
 
         /// <summary>
         /// Opens the provider connection.

@@ -3,6 +3,7 @@ using CalreVik.DAL.Migrations.Seeding.Shared.Abstractions;
 using CalreVik.DAL.Migrations.Seeding.Shared.Enum;
 using CalreVik.DAL.Migrations.Seeding.Shared.Results;
 using CalreVik.DAL.Model;
+using CalreVik.Contracts.Constants.Meta;
 
 namespace CalreVik.DAL.Migrations.Seeding.FieldForConnectivity;
 
@@ -81,15 +82,14 @@ public class FieldForConnectivitySeeding : DataSeedingBase
             foreach (var metadataType in metadataTypesForCategory)
             {
                 // The match is a plain string comparison on InternalName. A metadata type whose
-                // name is not listed here gets no fields at all. The nameof cases turn into the
-                // member name as text, so renaming a member of MetadataTypesInternalNames changes
-                // which stored type name matches. The quoted cases must be edited by hand to match
-                // the stored names.
+                // name is not listed here gets no fields at all. The MetadataTypesKeys cases hold
+                // the stored type names. The quoted cases must be edited by hand to match the
+                // stored names.
                 switch (metadataType.InternalName)
                 {
                     // Bases gets both ToolTechnology and ToolTechnologyOrigin. Both are linked to
                     // the same "Technology_Internal" value list.
-                    case nameof(MetadataTypesInternalNames.Bases):
+                    case MetadataTypesKeys.Bases:
 
                         CreateFieldToolTechnology(metadataType, fieldCategoryInternal, predefinedListFieldType);
                         CreateFieldUser(metadataType, fieldCategoryGeneral, stringFieldType);
@@ -98,7 +98,7 @@ public class FieldForConnectivitySeeding : DataSeedingBase
                         break;
                     // A View gets IsSecure. Its descriptions speak of a view specifically, so they
                     // fit this type only.
-                    case nameof(MetadataTypesInternalNames.View):
+                    case MetadataTypesKeys.Views:
                         CreateFieldElementType(metadataType, fieldCategoryGeneral, stringFieldType);
                         CreateFieldSqlType(metadataType, fieldCategoryGeneral, stringFieldType);
                         CreateFieldGenericId(metadataType, fieldCategoryGeneral, stringFieldType);
@@ -106,7 +106,7 @@ public class FieldForConnectivitySeeding : DataSeedingBase
                         CreateFieldIsSecure(metadataType, fieldCategoryGeneral, booleanFieldType);
                         CreateFieldToolTechnology(metadataType, fieldCategoryInternal, predefinedListFieldType);
                         break;
-                    case nameof(MetadataTypesInternalNames.Synonyms):
+                    case MetadataTypesKeys.Synonyms:
                         CreateFieldElementType(metadataType, fieldCategoryGeneral, stringFieldType);
                         CreateFieldOwner(metadataType, fieldCategoryGeneral, stringFieldType);
                         CreateFieldGenericId(metadataType, fieldCategoryGeneral, stringFieldType);
@@ -116,11 +116,11 @@ public class FieldForConnectivitySeeding : DataSeedingBase
                         CreateFieldTableServer(metadataType, fieldCategoryGeneral, stringFieldType);
                         CreateFieldToolTechnology(metadataType, fieldCategoryInternal, predefinedListFieldType);
                         break;
-                    case nameof(MetadataTypesInternalNames.DataProduct):
+                    case MetadataTypesKeys.DataProduct:
                         CreateFieldTargetAccount(metadataType, fieldCategoryGeneral, stringFieldType);
                         CreateFieldToolTechnology(metadataType, fieldCategoryInternal, predefinedListFieldType);
                         break;
-                    case nameof(MetadataTypesInternalNames.DBLink):
+                    case MetadataTypesKeys.DBLink:
                         CreateFieldOwner(metadataType, fieldCategoryGeneral, stringFieldType);
                         CreateFieldHost(metadataType, fieldCategoryGeneral, stringFieldType);
                         CreateFieldInstance(metadataType, fieldCategoryGeneral, stringFieldType);
@@ -129,7 +129,7 @@ public class FieldForConnectivitySeeding : DataSeedingBase
                     // Columns gets the physical column properties. NumericPrecision, NumericScale,
                     // Size and PositionNumber use the integer data type, and IsPrimary, IsIdentity
                     // and Nullable use the boolean data type.
-                    case nameof(MetadataTypesInternalNames.Columns):
+                    case MetadataTypesKeys.Columns:
                         CreateFieldSqlType(metadataType, fieldCategoryGeneral, stringFieldType);
                         CreateFieldPositionNumber(metadataType, fieldCategoryGeneral, integerFieldType);
                         CreateFieldIsPrimary(metadataType, fieldCategoryGeneral, booleanFieldType);
@@ -140,14 +140,14 @@ public class FieldForConnectivitySeeding : DataSeedingBase
                         CreateFieldNumericScale(metadataType, fieldCategoryGeneral, integerFieldType);
                         CreateFieldToolTechnology(metadataType, fieldCategoryInternal, predefinedListFieldType);
                         break;
-                    case nameof(MetadataTypesInternalNames.Function):
+                    case MetadataTypesKeys.Function:
                         CreateFieldElementType(metadataType, fieldCategoryGeneral, stringFieldType);
                         CreateFieldUid(metadataType, fieldCategoryGeneral, stringFieldType);
                         CreateFieldSqlStatement(metadataType, fieldCategoryGeneral, stringFieldType);
                         CreateFieldOutputType(metadataType, fieldCategoryGeneral, stringFieldType);
                         CreateFieldToolTechnology(metadataType, fieldCategoryInternal, predefinedListFieldType);
                         break;
-                    case nameof(MetadataTypesInternalNames.StoredProcedure):
+                    case MetadataTypesKeys.StoredProcedure:
                         CreateFieldUid(metadataType, fieldCategoryGeneral, stringFieldType);
                         CreateFieldSqlStatement(metadataType, fieldCategoryGeneral, stringFieldType); 
                         CreateFieldProcedureLanguage(metadataType, fieldCategoryGeneral, stringFieldType);
@@ -270,11 +270,11 @@ public class FieldForConnectivitySeeding : DataSeedingBase
                         CreateFieldToolTechnology(metadataType, fieldCategoryInternal, predefinedListFieldType);
                         break;
                     // These types get only the ToolTechnology field.
-                    case nameof(MetadataTypesInternalNames.Schema):
-                    case nameof(MetadataTypesInternalNames.Tables):
-                    case nameof(MetadataTypesInternalNames.Servers):
-                    case nameof(MetadataTypesInternalNames.Interfaces):
-                    case nameof(MetadataTypesInternalNames.Shortcuts):
+                    case MetadataTypesKeys.Schema:
+                    case MetadataTypesKeys.Tables:
+                    case MetadataTypesKeys.Servers:
+                    case MetadataTypesKeys.Interfaces:
+                    case MetadataTypesKeys.Shortcuts:
                         CreateFieldToolTechnology(metadataType, fieldCategoryInternal, predefinedListFieldType);
                         break;
                 }

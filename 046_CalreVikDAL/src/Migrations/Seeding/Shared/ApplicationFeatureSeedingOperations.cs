@@ -3,10 +3,8 @@ using CalreVik.DAL.Migrations.Seeding.Shared.Abstractions;
 using CalreVik.DAL.Migrations.Seeding.Shared.Enum;
 using CalreVik.DAL.Migrations.Seeding.Shared.Results;
 using CalreVik.DAL.Model;
-using CalreVik.DAL.Model.Query;
 using CalreVik.DAL.Repository;
 using CalreVik.DAL.Repository.Abstractions;
-using CalreVik.DAL.Repository.Query;
 using NLog;
 
 namespace CalreVik.DAL.Migrations.Seeding.Shared

@@ -51,9 +51,13 @@ public class AssociationDefinitionsSeedingOperations : IAssociationDefinitionsSe
         AssociationLinkTerminationsRecord termination1,
         AssociationLinkTerminationsRecord termination2,
         UsersRecord user,
+        bool hierarchicalChild = false,
+        bool hierarchicalSource = false,
         bool showInPortal = false,
         bool isVisible = true)
     {
+        // hierarchicalChild / hierarchicalSource: the callers' intent; no column of the
+        // definition or its elements stores them.
         var elements = new List<AssociationDefinitionElement>();
         elements.Add(new AssociationDefinitionElement(metadataType1, termination1));
         elements.Add(new AssociationDefinitionElement(metadataType2, termination2));
@@ -243,6 +247,11 @@ public class AssociationInstanceSeedingOperations : IAssociationInstanceSeedingO
         associationRecord.AssociationDefinitionId = definition.AssociationDefinitionId;
         associationRecord.CreationTime = DateTime.UtcNow;
         associationRecord.CreationUserId = user.UserId;
+        // Same form as the BLL's ElementsSignatureComputationService: "[terminationId,metadataId]"
+        // pairs ordered by termination then metadata, joined by ";".
+        associationRecord.ElementsSignature = string.Join(";", elements
+            .OrderBy(e => e.LinkTermination.AssociationLinkTerminationId).ThenBy(e => e.Metadata.MetadataId)
+            .Select(e => $"[{e.LinkTermination.AssociationLinkTerminationId},{e.Metadata.MetadataId}]"));
 
         // The association is saved first so that AssociationId is available to its elements and
         // field values.

@@ -83,7 +83,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Shared
         /// Grants the same four flags on every type for every category delivered with the
         /// application, e.g. 3 types and 4 categories give 12 rights.
         /// </summary>
-        public void CreateRoleMetadataRights(RoleSeedingResult roleSeedingResult, IEnumerable<MetadataTypesRecord> types, bool read, bool edition, bool extendedEdition, bool delete)
+        public void CreateRoleMetadataRights(RoleSeedingResult roleSeedingResult, IEnumerable<MetadataTypesRecord> types, bool reading, bool creation, bool update, bool disabling)
         {
             // Rights of a role that already existed before seeding are left as they are, so
             // changes made after a first install are not overwritten.
@@ -100,7 +100,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Shared
             {
                 foreach (var category in categories)
                 {
-                    CreateRoleMetadataRight(roleSeedingResult.Role, type, category, read, edition, extendedEdition, delete);
+                    CreateRoleMetadataRight(roleSeedingResult.Role, type, category, reading, creation, update, disabling);
                 }
             }
         }

@@ -25,7 +25,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Shared
         /// An existing login is returned unchanged, so the other arguments, including the password,
         /// are ignored for that user. A new account is enabled and visible for customers.
         /// </summary>
-        public UsersRecord CreateUser(string login, string email, string firstName, string lastName, string password, long languageId, long? creationUserId, bool isDeleted = false)
+        public UsersRecord CreateUser(string login, string email, string firstName, string lastName, string password, long languageId, long? creationUserId, bool isDeleted = false, bool createUserInAzureAD = false)
         {
             var user = GetUser(login);
             if (user == null)

@@ -72,8 +72,9 @@ public class ValueListSeedingOperations : IValueListSeedingOperations
   /// unchanged even when the flags passed here differ.
   /// </summary>
   public ValueListResult GetOrCreateValueList(string listInternalName, string? listInternalDescription = null,
-                                              bool valueListIsProtected = false, bool userCanAddValues = true, bool alphabeticalSort = true, bool isPictureList = false)
+                                              bool valueListIsProtected = false, bool userCanAddValues = true, bool alphabeticalSort = true, bool isPictureList = false, bool hasTranslations = false)
   {
+    // hasTranslations: the choices' labels are seeded by the caller; no column of the list stores it.
     var result = new ValueListResult();
     var vl = GetValueList(listInternalName);
     if(vl != null)

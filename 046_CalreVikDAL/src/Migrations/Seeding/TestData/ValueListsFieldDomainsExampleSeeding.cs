@@ -1,16 +1,11 @@
 using System;
 using System.Linq;
 using Autofac;
-using CalreVik.Contracts.Core;
-using CalreVik.Contracts.Exceptions;
 using CalreVik.DAL.Migrations.Seeding.Base;
 using CalreVik.DAL.Migrations.Seeding.Shared.Abstractions;
 using CalreVik.DAL.Model;
-using CalreVik.DAL.Model.Query;
 using CalreVik.DAL.Repository;
 using CalreVik.DAL.Repository.Abstractions;
-using CalreVik.DAL.Repository.Query;
-using CalreVik.Framework.DAL.Constants;
 using NLog;
 
 namespace CalreVik.DAL.Migrations.Seeding.TestData

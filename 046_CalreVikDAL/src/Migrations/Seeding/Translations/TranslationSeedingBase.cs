@@ -47,12 +47,12 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             _entityType = _translationSeedingOperations.GetTypeEntities();
         }
 
-        protected TranslationGroupsRecord GetOrCreateGroup(string groupKey, string description, TranslationTypesRecord translationType, bool userUpdatable)
+        protected TranslationGroupsRecord GetOrCreateGroup(string groupKey, string description, TranslationTypesRecord translationType, bool userUpdatable = false)
         {
            return _translationSeedingOperations.GetOrCreateGroup(groupKey, description, translationType, userUpdatable);
         }
 
-        protected TranslationItemsRecord GetOrCreateItem(TranslationGroupsRecord group, string itemKey, string description, bool userUpdatable = true)
+        protected TranslationItemsRecord GetOrCreateItem(TranslationGroupsRecord group, string itemKey, string description = "Non specified", bool userUpdatable = true)
         {
             return _translationSeedingOperations.GetOrCreateItem(group, itemKey, description, userUpdatable);
         }
@@ -66,12 +66,12 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
         }
 
         /// <summary>
-        /// The two nulls leave the description arguments unset; noUpdateSeeding is passed through
-        /// unchanged.
+        /// The two nulls leave the description arguments unset; isFinal is passed through unchanged
+        /// as noUpdateSeeding: a final label is never updated once it exists.
         /// </summary>
-        protected void GetOrCreateLabel(TranslationItemsRecord item, LanguagesRecord language, string translation, bool noUpdateSeeding = false)
+        protected void GetOrCreateLabel(TranslationItemsRecord item, LanguagesRecord language, string translation, bool isFinal = false)
         {
-            _translationSeedingOperations.GetOrCreateLabel(item, language, translation, null, null, noUpdateSeeding);
+            _translationSeedingOperations.GetOrCreateLabel(item, language, translation, null, null, isFinal);
         }
 
         /// <summary>

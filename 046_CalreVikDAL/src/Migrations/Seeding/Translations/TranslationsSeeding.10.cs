@@ -1,5 +1,4 @@
 using CalreVik.DAL.Model;
-using CalreVik.Framework.DAL.Context;
 
 namespace CalreVik.DAL.Migrations.Seeding.Translations
 {

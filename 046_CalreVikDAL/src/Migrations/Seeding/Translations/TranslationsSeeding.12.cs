@@ -1,18 +1,14 @@
 using System;
 using System.Linq;
 using CalreVik.Contracts;
-using CalreVik.DAL.Migrations.Seeding.Translations.Dataset;
 using CalreVik.DAL.Model;
-using CalreVik.Framework.DAL.Helper;
 using CalreVik.Framework.ImpactAnalysis;
-using CalreVik.Framework.Publishing.DAL.Generic;
-using CalreVik.Framework.Publishing.DAL.Model;
 using Microsoft.EntityFrameworkCore;
 using NLog;
 
 namespace CalreVik.DAL.Migrations.Seeding.Translations
 {
-    public class TranslationsSeeding : TranslationSeedingBase
+    public partial class TranslationsSeeding : TranslationSeedingBase
     {
 private void UIAdvancedModuleImpactAnalysis()
 {

@@ -1,6 +1,4 @@
 using System;
-using CalreVik.Framework.DAL.EFCore;
-using CalreVik.Framework.Contracts.Enums;
 using Microsoft.EntityFrameworkCore;
 using NLog;
 using CalreVik.DAL.Model;

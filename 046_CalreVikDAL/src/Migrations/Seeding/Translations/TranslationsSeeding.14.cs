@@ -1,5 +1,4 @@
 using CalreVik.DAL.Model;
-using static CalreVik.DAL.DalConstants;
 
 namespace CalreVik.DAL.Migrations.Seeding.Translations
 {

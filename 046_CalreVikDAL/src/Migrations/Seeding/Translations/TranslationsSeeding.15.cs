@@ -1,6 +1,3 @@
-using CalreVik.Connectivity.Common.FunctionBlockManifest.Contracts;
-using CalreVik.DAL.AI.Services;
-using CalreVik.DAL.Migrations.Seeding.MetadataNavigation;
 using CalreVik.DAL.Model;
 using Microsoft.Extensions.Logging;
 using System;

@@ -1,7 +1,5 @@
 using CalreVik.DAL.Enumerations;
 using CalreVik.Framework.DAL;
-using CalreVik.Framework.EnumerationTools;
-using CalreVik.Framework.TranslationsTools;
 
 namespace CalreVik.DAL.Migrations.Seeding.Translations
 {

@@ -1,9 +1,6 @@
 using CalreVik.DAL.Migrations.Seeding.Shared.Abstractions;
 using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository.Abstractions;
-using CalreVik.Framework.DAL.Migrations.Seeding;
-using CalreVik.Framework.DAL.Model;
-using CalreVik.Framework.DAL.Model.Utils.ConnectivityTables;
 using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace CalreVik.DAL.Migrations.Seeding.Translations

@@ -6,7 +6,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
     /// Seeds the shared "Generic.Labels" translation group: each entry is a keyed item whose French
     /// and English wordings are attached further down through the variable returned here.
     /// </summary>
-    public class TranslationsSeeding : TranslationSeedingBase
+    public partial class TranslationsSeeding : TranslationSeedingBase
     {
         // Generic labels.
         private void GenericLabels()

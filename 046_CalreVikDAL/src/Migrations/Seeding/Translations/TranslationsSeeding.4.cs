@@ -12,7 +12,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
 	/// key (for example "updateSuccess") can appear in several groups as separate items. Callers
 	/// must pair the right group name with the key.
 	/// </summary>
-	public class TranslationsSeeding : TranslationSeedingBase
+	public partial class TranslationsSeeding : TranslationSeedingBase
 	{
 		/// <summary>
 		/// Group "Generic.Status" holds three items: "Failed", "Success" and "Warning". All three

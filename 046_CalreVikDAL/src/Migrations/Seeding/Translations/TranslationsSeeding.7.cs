@@ -1,7 +1,4 @@
-using CalreVik.DAL.Connectivity.Model.TypeEnumeration;
 using CalreVik.DAL.Model;
-using CalreVik.Common.Enumerations.Enums;
-using CalreVik.DAL.Audit;
 
 namespace CalreVik.DAL.Migrations.Seeding.Translations
 {

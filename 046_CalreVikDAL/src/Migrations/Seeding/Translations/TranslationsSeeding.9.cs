@@ -1,4 +1,3 @@
-using CalreVik.DAL.Migrations.Seeding.Translations.Interfaces;
 using CalreVik.DAL.Migrations.Seeding.Translations;
 using CalreVik.DAL.Model;
 using Microsoft.EntityFrameworkCore.Infrastructure;

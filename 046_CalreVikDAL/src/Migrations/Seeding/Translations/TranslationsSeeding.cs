@@ -420,7 +420,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
         {
             // The group name comes from Constants.Globalization.TranslationsKeys, so it is shared
             // with the code that reads these messages. Change it there, not here.
-            var group = GetOrCreateGroup(Constants.Globalization.TranslationsKeys.KeyedElementsGroups.APIMessages, "All Messages and labels used in the API", _keyedElementsType);
+            var group = GetOrCreateGroup(Contracts.Constants.Globalization.TranslationsKeys.KeyedElementsGroups.APIMessages, "All Messages and labels used in the API", _keyedElementsType);
 
             // All descriptions are "Non specified". The meaning of each message is carried by its
             // key and its label text.

@@ -135,7 +135,7 @@ namespace CalreVik.Connectivity.Tableau
         /// Discover, every failure returns a result with a message. stepsHistoryId and
         /// cancellationToken are not read here.
         /// </summary>
-        public ICartographyResult Traverse(string targetName, Guid? stepsHistoryId = null, CancellationToken? cancellationToken = null)
+        public ICartographyResult Traverse(string targetName, Guid? stepsHistoryId = null, Dictionary<string, string> connectivityfilters = null, CancellationToken? cancellationToken = null)
         {
             var c = new CartographyResult();
             try

@@ -23,11 +23,6 @@ using CalreVik.BLL.Services.Meta.MetadataInstances;
 using CalreVik.BLL.Services.Connectivity.SqlParser;
 using CalreVik.Connectivity.Models.Cartography.Elements;
 using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
-using CalreVik.Connectivity.Models.Cartography.Elements.Databases.Fields;
-using CalreVik.Connectivity.Models.Cartography.Elements.FileSystem;
-using CalreVik.Connectivity.Models.Cartography.Elements.FileSystem.Fields;
-using CalreVik.Connectivity.Models.Cartography.Elements.Relations;
-using CalreVik.Connectivity.Models.Cartography.Elements.Stores;
 using NLog;
 
 namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Bdd

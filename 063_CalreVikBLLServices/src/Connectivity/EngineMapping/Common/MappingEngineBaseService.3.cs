@@ -1,45 +1,24 @@
 using LightInject;
-using CalreVik.BLL.Core.CodeGen.TemplateEngine.CompilationUnitMemberSyntaxBuilders.Abstractions.List;
-using CalreVik.BLL.Core.CodeGen.TemplateEngine.CompilationUnitMemberSyntaxBuilders.Abstractions.Reference;
-using CalreVik.BLL.Core.CodeGen.TemplateEngine.Constants;
-using CalreVik.BLL.Core.CodeGen.TemplateEngine.DbScripts.Builders.Abstractions;
 using CalreVik.BLL.Core.Entities;
 using CalreVik.BLL.Core.Entities.Associations;
-using CalreVik.BLL.Core.Entities.Connectivity;
-using CalreVik.BLL.Core.Entities.Connectivity.AdvancedParameters;
-using CalreVik.BLL.Core.Entities.Connectivity.Schedules;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Meta.Abstractions;
 using CalreVik.BLL.Core.Entities.ValueLists;
 using CalreVik.BLL.Core.Services.Abstractions.Common;
-using CalreVik.BLL.Core.Services.Abstractions.Connectivity;
-using CalreVik.BLL.Core.Services.Abstractions.Meta;
-using CalreVik.BLL.Core.Services.Abstractions.ValueLists.Technology;
-using CalreVik.BLL.Core.Sets;
-using CalreVik.BLL.Services.Connectivity.SchedulesExecution.Data.Statistics;
 using CalreVik.Connectivity.Common;
-using CalreVik.Connectivity.Common.JSON.Serialize.Creator;
 using CalreVik.Connectivity.Models;
 using CalreVik.Connectivity.Models.Cartography;
 using CalreVik.Connectivity.Models.Cartography.Elements;
-using CalreVik.Connectivity.Models.Cartography.Elements.AnalyticalObjects;
 using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
 using CalreVik.Connectivity.Models.Cartography.Elements.ETL;
-using CalreVik.Connectivity.Models.Cartography.Elements.Files;
 using CalreVik.Connectivity.Models.Cartography.Elements.Reporting;
-using CalreVik.Connectivity.Models.ConnectionDetails;
-using CalreVik.Connectivity.Models.Extraction.Results;
-using CalreVik.Framework.DAL.Sets.Filter.Criterias;
 using CalreVik.Framework.Extensions;
-using CalreVik.Framework.Net.Http;
-using CalreVik.Framework.Serialization.Abstractions;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
 using NLog;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using static CalreVik.BLL.Services.Connectivity.EngineMapping.Common.MappingEngineEnum;
 
 namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Common
 {

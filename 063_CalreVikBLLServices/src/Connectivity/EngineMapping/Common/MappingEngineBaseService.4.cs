@@ -3,7 +3,6 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Common
     using Core.Collections.Fields;
     using Core.Entities.Associations;
     using Core.Entities.Meta;
-    using Core.Entities.Meta.CartographyMetamodel;
     using Core.Entities.ValueLists;
     using CalreVik.Connectivity.Models.Cartography.Constants;
     using CalreVik.Framework.Helpers;

@@ -1,13 +1,8 @@
 using LinqKit;
 using CalreVik.BLL.Core.Collections.Fields;
-using CalreVik.BLL.Core.Data.Lazy;
 using CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes;
 using CalreVik.BLL.Core.Entities.Associations;
 using CalreVik.BLL.Core.Entities.Meta;
-using CalreVik.BLL.Services.Connectivity.Cartography.Mappers;
-using CalreVik.BLL.Services.Connectivity.Common;
-using CalreVik.BLL.Services.Defaults;
-using CalreVik.BLL.Services.Domains;
 using CalreVik.BLL.Services.Meta.CompositeKey;
 using CalreVik.BLL.Services.Scheduling.Management;
 using CalreVik.Connectivity.Models.Cartography.Elements;
@@ -15,7 +10,7 @@ using CalreVik.Framework.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static CalreVik.BLL.Services.Scheduling.Management.ScheduleExecutionResultsManagementService;
+using CalreVik.BLL.Services.Scheduling.Management.ScheduleExecutionResultsManagementService;
 
 
 namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Common

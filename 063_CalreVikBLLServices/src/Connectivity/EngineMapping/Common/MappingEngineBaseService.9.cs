@@ -1,5 +1,4 @@
 using CalreVik.BLL.Core.Entities.Associations;
-using CalreVik.BLL.Core.Entities.Database;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Associations;
@@ -8,7 +7,6 @@ using CalreVik.BLL.Core.Services.Scheduler;
 using CalreVik.BLL.Services.Scheduling.Management.ScheduleExecutionResultsManagementService;
 using CalreVik.Connectivity.Models.Cartography.Elements;
 using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
-using CalreVik.Connectivity.Models.Cartography.Elements.Files;
 using CalreVik.Framework.CustomType;
 using CalreVik.Framework.Helpers;
 using CalreVik.Framework.Logging;
@@ -16,7 +14,6 @@ using NLog;
 using System.Text.RegularExpressions;
 using DatabaseElementForEngineMapping = CalreVik.BLL.Services.Connectivity.EngineMapping.Common.ElementForEngineMapping.DatabaseElementForEngineMapping;
 using ElementForEngineMapping = CalreVik.BLL.Services.Connectivity.EngineMapping.Common.ElementForEngineMapping.ElementForEngineMapping;
-using FileElementForEngineMapping = CalreVik.BLL.Services.Connectivity.EngineMapping.Common.ElementForEngineMapping.FileElementForEngineMapping;
 
 namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Common;
 

@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using CalreVik.Framework.Collections.Abstractions;
 using Newtonsoft.Json;
 
 namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Csv

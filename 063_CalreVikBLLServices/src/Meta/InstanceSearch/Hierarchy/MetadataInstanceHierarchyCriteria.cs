@@ -7,7 +7,6 @@ using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Services.Associations.AssociationHierarchy;
 using CalreVik.BLL.Services.NavigationContext;
 using CalreVik.BLL.Services.Security.UserSecurity;
-using CalreVik.Framework.DataAccessLayer;
 
 namespace CalreVik.BLL.Services.Meta.InstanceSearch.Hierarchy
 {

@@ -1,8 +1,6 @@
 using CalreVik.BLL.Core.Collections.Extends;
 using CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes;
 using CalreVik.BLL.Core.Entities.Associations;
-using CalreVik.BLL.Core.Entities.Elements;
-using CalreVik.BLL.Core.Entities.Images;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Workflows;
 using CalreVik.BLL.Core.Services.Abstractions;

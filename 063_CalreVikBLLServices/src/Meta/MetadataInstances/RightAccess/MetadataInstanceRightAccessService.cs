@@ -4,7 +4,6 @@ using CalreVik.BLL.Core.Entities.Users;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Services.Security;
 using CalreVik.BLL.Services.Security.UserSecurity;
-using CalreVik.Framework.Core.Utils;
 using NLog;
 using System;
 using System.Collections.Generic;

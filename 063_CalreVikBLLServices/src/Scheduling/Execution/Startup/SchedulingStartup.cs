@@ -8,7 +8,6 @@ using CalreVik.BLL.Services.Connectivity.BackgroundProcessing;
 using CalreVik.BLL.Services.Scheduling.Execution.Executor;
 using CalreVik.BLL.Services.Scheduling.Management.ScheduleExecutionHistories;
 using CalreVik.BLL.Services.Scheduling.Management.ScheduleExecutionResultsManagementService;
-using CalreVik.Connectivity.Api.Dto.Constants.Connectivity;
 using CalreVik.Contracts.Constants.Scheduler;
 using CalreVik.Framework.Helpers;
 using NLog;

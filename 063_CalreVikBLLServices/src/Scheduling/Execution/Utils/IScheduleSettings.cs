@@ -1,4 +1,3 @@
-using CalreVik.BLL.Core.Repositories.Scheduler;
 
 namespace CalreVik.BLL.Services.Scheduling.Execution.Utils
 {

@@ -1,12 +1,9 @@
-using CalreVik.BLL.Core.Constants.Settings;
 using CalreVik.BLL.Core.Entities.Scheduler;
 using CalreVik.BLL.Core.Entities.Settings.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Settings;
 using CalreVik.BLL.Core.Services.Scheduler;
 using NLog;
 using System;
-using static CalreVik.BLL.Core.Constants.ParamBox.ParamBoxConstants.Depiction;
-using static CalreVik.BLL.Core.Constants.Settings.SettingConstants;
 
 namespace CalreVik.BLL.Services.Scheduling.Management.ScheduleSettings
 {

@@ -1,12 +1,8 @@
-using CalreVik.BLL.Core.Entities.Agents;
 using CalreVik.BLL.Core.Entities.RecycleBin;
 using CalreVik.BLL.Core.Entities.Scheduler;
 using CalreVik.BLL.Core.Services.Abstractions;
-using CalreVik.BLL.Core.Services.Abstractions.Technologies.GenericTechnology;
 using CalreVik.BLL.Core.Services.Abstractions.RecycleBin;
-using CalreVik.BLL.Core.Services.Abstractions.Security;
 using CalreVik.BLL.Core.Services.Scheduler;
-using CalreVik.BLL.Services.Generic;
 using MoreLinq;
 using NLog;
 using System;

@@ -1,10 +1,7 @@
 using CalreVik.BLL.Core.Entities.Features;
-using CalreVik.BLL.Core.Entities.ModuleFeature;
 using CalreVik.BLL.Core.Entities.Security;
 using CalreVik.BLL.Core.Entities.Security.Associations;
 using CalreVik.BLL.Core.Services.Abstractions;
-using CalreVik.BLL.Core.Services.Abstractions.Security.Associations;
-using CalreVik.BLL.Services.Generic;
 using NLog;
 using System;
 using System.Collections.Generic;

@@ -9,7 +9,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Shared.Abstractions {
     /// </summary>
     public interface IApplicationFeatureSeedingOperations {
 
-        ApplicationFeaturesRecord GetOrCreateApplicationFeature(string name, string description, long applicationFeatureCategoryId, int? displayOrder);
+        ApplicationFeaturesRecord GetOrCreateApplicationFeature(string name, string description, long applicationFeatureCategoryId, int? displayOrder = null);
 
         ApplicationFeaturesRecord GetApplicationFeature(string name);
 

@@ -16,7 +16,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Shared.Abstractions {
         /// Matched on both types and both terminations; showInPortal and isVisible only shape a
         /// newly created definition.
         /// </summary>
-        AssociationDefinitionsRecord GetOrCreateAssociationDefinition(MetadataTypesRecord metadataType1, MetadataTypesRecord metadataType2, AssociationLinkTerminationsRecord termination1, AssociationLinkTerminationsRecord termination2, UsersRecord user, bool showInPortal = false, bool isVisible = true);
+        AssociationDefinitionsRecord GetOrCreateAssociationDefinition(MetadataTypesRecord metadataType1, MetadataTypesRecord metadataType2, AssociationLinkTerminationsRecord termination1, AssociationLinkTerminationsRecord termination2, UsersRecord user, bool hierarchicalChild = false, bool hierarchicalSource = false, bool showInPortal = false, bool isVisible = true);
 
         AssociationDefinitionsRecord GetAssociationDefinition(MetadataTypesRecord metadataType1, MetadataTypesRecord metadataType2, AssociationLinkTerminationsRecord termination1, AssociationLinkTerminationsRecord termination2);
 

@@ -15,7 +15,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Shared.Abstractions {
         /// Returns a result wrapper rather than the bare record; userDeletable controls whether
         /// users may remove the category.
         /// </summary>
-        FieldCategorySeedingResult GetOrCreateFieldCategory(string internalName, string internalDescription, bool userDeletable, int? displayOrder = null, bool isVisible = true);
+        FieldCategorySeedingResult GetOrCreateFieldCategory(string internalName, string internalDescription, bool userDeletable = false, int? displayOrder = null, bool isVisible = true);
 
         IEnumerable<FieldCategoriesRecord> GetAllCategoriesDeliveredWithApplication();
     }

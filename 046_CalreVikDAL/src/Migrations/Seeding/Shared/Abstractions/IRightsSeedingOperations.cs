@@ -24,7 +24,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Shared.Abstractions {
         /// <summary>
         /// Applies one set of flags to every type given.
         /// </summary>
-        void CreateRoleMetadataRights(RoleSeedingResult roleSeedingResult, IEnumerable<MetadataTypesRecord> types, bool read, bool edition, bool extendedEdition, bool delete);
+        void CreateRoleMetadataRights(RoleSeedingResult roleSeedingResult, IEnumerable<MetadataTypesRecord> types, bool reading, bool creation, bool update, bool disabling);
 
         /// <summary>
         /// Rights can be narrowed to a field category of the type.

@@ -18,7 +18,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Shared.Abstractions {
         /// The Create methods here have no get-or-create counterpart; call the matching Get first
         /// to avoid duplicates.
         /// </summary>
-        UserGroupsRecord CreateUserGroup(string userGroupName, string description, bool userDeletable = true, bool visibleForCustomer = true, bool isAdministrator = false, bool isTechnicalAdministrator = false);
+        UserGroupsRecord CreateUserGroup(string userGroupName, string description = null, bool userDeletable = true, bool visibleForCustomer = true, bool isAdministrator = false, bool isTechnicalAdministrator = false);
 
         DomainSeedingResult CreateDomain(string domainName, string description, bool isDeletable = true, bool isCommon = false);
 

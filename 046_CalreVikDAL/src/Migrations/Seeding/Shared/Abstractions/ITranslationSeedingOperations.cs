@@ -12,7 +12,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Shared.Abstractions {
 
         TranslationTypesRecord GetTypeEntities();
 
-        TranslationGroupsRecord GetOrCreateGroup(string groupKey, string description, TranslationTypesRecord translationType, bool userUpdatable);
+        TranslationGroupsRecord GetOrCreateGroup(string groupKey, string description, TranslationTypesRecord translationType, bool userUpdatable = false);
 
         /// <summary>
         /// Keyed items use a string key; entity items use the element id.

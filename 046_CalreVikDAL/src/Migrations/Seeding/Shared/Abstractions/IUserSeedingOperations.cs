@@ -10,7 +10,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Shared.Abstractions {
         /// <summary>
         /// creationUserId may be null, for the first user created without a creator.
         /// </summary>
-        UsersRecord CreateUser(string login, string email, string firstName, string lastName, string password, long languageId, long? creationUserId, bool isDeleted = false);
+        UsersRecord CreateUser(string logonName, string email, string firstName, string lastName, string password, long languageId, long? creationUserId = null, bool isDeleted = false, bool createUserInAzureAD = false);
 
         UsersRecord GetUser(string login);
 

@@ -18,15 +18,15 @@ namespace CalreVik.DAL.Migrations.Seeding.Shared.Abstractions {
         /// <summary>
         /// valueListIsProtected and userCanAddValues limit what users may change.
         /// </summary>
-        ValueListResult GetOrCreateValueList(string listInternalName, string listInternalDescription = null, bool valueListIsProtected = false, bool userCanAddValues = true, bool alphabeticalSort = true, bool isPictureList = false);
+        ValueListResult GetOrCreateValueList(string listInternalName, string listInternalDescription = null, bool valueListIsProtected = false, bool userCanAddValues = true, bool alphabeticalSort = true, bool isPictureList = false, bool hasTranslations = false);
 
         ValueListChoicesRecord GetValueListChoice(string internalName, long valueListId);
 
         /// <summary>
         /// Also writes French and English labels for the list.
         /// </summary>
-        ValueListsRecord GetOrCreateValueListWithTranslation(string internalName, string frenchName, string englishName, string frenchDescription, string englishDescription, bool protectedList = false, bool userCanAddValue = true, bool alphabeticalSort = true, bool isPictureList = false);
+        ValueListsRecord GetOrCreateValueListWithTranslation(string internalName, string french, string english, string frenchDescription, string englishDescription, bool protectedList = false, bool userCanAddValue = true, bool alphabeticalSort = true, bool isPictureList = false);
 
-        ValueListChoicesRecord GetOrCreateValueListChoiceWithTranslation(ValueListsRecord valueList, string internalName, string frenchName, string englishName, string frenchDescription, string englishDescription, int? displayOrder = null, string pictureKey = null);
+        ValueListChoicesRecord GetOrCreateValueListChoiceWithTranslation(ValueListsRecord valueList, string internalName, string french, string english, string frenchDescription, string englishDescription, int? displayOrder = null, string iconInternalFileName = null);
     }
 }

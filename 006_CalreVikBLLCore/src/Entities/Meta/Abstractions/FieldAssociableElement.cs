@@ -1,0 +1,42 @@
+using CalreVik.BLL.Core.Entities.Associations;
+using CalreVik.Framework.Helpers;
+
+namespace CalreVik.BLL.Core.Entities.Meta.Abstractions
+{
+    /// <summary>
+    /// The owner that fields can be attached to: a metadata type or an association definition,
+    /// named by its id and kind. A null id stands for every element of the kind.
+    /// </summary>
+    public class FieldAssociableElement
+    {
+        public FieldAssociableElement(long? elementId, FieldAssociableElementTypes elementType, string elementInternalName)
+        {
+            ElementId = elementId;
+            ElementType = elementType;
+            ElementInternalName = elementInternalName;
+        }
+
+        public FieldAssociableElement(AssociationDefinition associationDefinition)
+            : this(associationDefinition.Id, FieldAssociableElementTypes.AssociationDefinition, string.Empty)
+        {
+        }
+
+        public FieldAssociableElement(MetadataType metadataType)
+            : this(metadataType.Id, FieldAssociableElementTypes.MetadataType, metadataType.InternalName)
+        {
+        }
+
+        public long? ElementId { get; }
+
+        public FieldAssociableElementTypes ElementType { get; }
+
+        public string ElementInternalName { get; }
+
+        public string PrintableIdentifier => ElementType + ":" + ElementId.SafeToString("null");
+
+        public bool IsType(FieldAssociableElementTypes elementType)
+        {
+            return ElementType == elementType;
+        }
+    }
+}

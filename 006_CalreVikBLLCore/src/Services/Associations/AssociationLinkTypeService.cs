@@ -1,0 +1,208 @@
+using CalreVik.BLL.Core.Comparers;
+using CalreVik.BLL.Core.Entities.Associations;
+using CalreVik.BLL.Core.Mapping.DALToBLL;
+using CalreVik.BLL.Core.ModelValidation;
+using CalreVik.BLL.Core.Services.Abstractions.Associations;
+using CalreVik.DAL.Model;
+using CalreVik.DAL.Repository.Abstractions;
+using CalreVik.Framework.Cache;
+using CalreVik.Framework.Exceptions.Functional;
+using CalreVik.Framework.Exceptions.Technical;
+using CalreVik.Framework.ModelValidation;
+using NLog;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace CalreVik.BLL.Core.Services.Associations
+{
+    /// <summary>
+    /// Cached access to the kinds of association links.
+    /// </summary>
+    public class AssociationLinkTypeService : IAssociationLinkTypeService
+    {
+        private static readonly ILogger Logger = LogManager.GetCurrentClassLogger();
+
+        private readonly AssociationLinkTypesRecordDALToBLLMapper _mapper;
+        private readonly IAssociationLinkTypesRecordRepository _repository;
+        private readonly IEntityModelErrorFactory _modelAnomalyFactory;
+        private readonly CacheServiceIndexedList _cacheService;
+
+        private const string CacheableItemKey = "AssociationLinkTypeCollectionKey";
+
+        public AssociationLinkTypeService(
+            CacheServiceIndexedList cacheService,
+            IAssociationLinkTypesRecordRepository repository,
+            AssociationLinkTypesRecordDALToBLLMapper mapper,
+            IEntityModelErrorFactory modelAnomalyFactory)
+        {
+            _repository = repository;
+            _mapper = mapper;
+            _modelAnomalyFactory = modelAnomalyFactory;
+            _cacheService = cacheService;
+        }
+
+        public IEnumerable<AssociationLinkType> GetAll()
+        {
+            return _cacheService.GetEnumerable(
+                CacheableItemKey,
+                () => _repository.GetAll(),
+                _mapper,
+                e => e.Id);
+        }
+
+        public AssociationLinkType GetById(long id, bool allowNonExisting = false, bool forceReload = false)
+        {
+            if (forceReload && _cacheService.ContainsItemCollection(CacheableItemKey))
+            {
+                var item = _repository.GetById(id);
+                if (item != null)
+                {
+                    var itemBLL = _mapper.Map(item);
+                    _cacheService.AddOrUpdateItem(CacheableItemKey, itemBLL.Id, itemBLL);
+                }
+            }
+
+            return _cacheService.GetItem<AssociationLinkTypesRecord, AssociationLinkType, long?>(
+                CacheableItemKey, () => _repository.GetAll(), _mapper, e => e.Id, id, allowNonExisting);
+        }
+
+        public void ClearCache()
+        {
+            _cacheService.Cleanup(CacheableItemKey);
+        }
+
+        public void Save(AssociationLinkType element)
+        {
+            Logger.Trace("Attempts to save AssociationLinkType with id " + element.Id);
+            var modelErrors = ValidateBeforeSave(element).ToList();
+            if (modelErrors.Any())
+            {
+                throw new DataValidationException(element.PrintableIdentifier,
+                    "The object can't be saved with its current values", modelErrors);
+            }
+
+            var elementDAL = _mapper.ReverseMap(element);
+            _repository.Save(elementDAL);
+
+            element.Id = elementDAL.AssociationLinkTypeId;
+            _cacheService.AddOrUpdateItem(CacheableItemKey, element.Id, element);
+        }
+
+        public void SaveList(IList<AssociationLinkType> elements)
+        {
+            foreach (var element in elements)
+            {
+                var modelErrors = ValidateBeforeSave(element).ToList();
+                if (modelErrors.Any())
+                {
+                    throw new DataValidationException(element.PrintableIdentifier,
+                        "The object can't be saved with its current values", modelErrors);
+                }
+            }
+
+            var listDAL = _mapper.ReverseMapList(elements).ToList();
+            _repository.SaveList(listDAL);
+
+            for (int i = 0; i < listDAL.Count; i++)
+            {
+                if (listDAL[i] == null)
+                {
+                    throw new TechnicalException(TechnicalExceptionCodesEnum.InconsistentData,
+                        "Null object returned from DAL after Save");
+                }
+                if (listDAL[i].AssociationLinkTypeId == default(long))
+                {
+                    throw new TechnicalException(TechnicalExceptionCodesEnum.InconsistentData,
+                        "Null id or default value id returned from DAL after Save");
+                }
+                if (elements[i].Id.HasValue && elements[i].Id != listDAL[i].AssociationLinkTypeId)
+                {
+                    throw new TechnicalException(TechnicalExceptionCodesEnum.InconsistentData,
+                        "Id mismatch between DAL list and BLL list, unable to reassign DAL ids to BLL items");
+                }
+
+                elements[i].Id = listDAL[i].AssociationLinkTypeId;
+                _cacheService.AddOrUpdateItem(CacheableItemKey, elements[i].Id, elements[i]);
+            }
+        }
+
+        public IEnumerable<IEntityModelError> ValidateBeforeSave(AssociationLinkType element)
+        {
+            return element.Validate(_modelAnomalyFactory);
+        }
+
+        public void DeletePhysical(AssociationLinkType element)
+        {
+            Logger.Trace("Attempts to delete AssociationLinkType with id " + element?.Id);
+            if (element == null)
+            {
+                throw new ArgumentNullException(nameof(element));
+            }
+            if (!element.Id.HasValue)
+            {
+                throw new ArgumentException("Unable to delete AssociationLinkType object with primary key = null");
+            }
+
+            var elementDAL = _repository.GetById(element.Id.Value);
+            if (elementDAL == null)
+            {
+                throw new TechnicalException(TechnicalExceptionCodesEnum.DoesNotExist,
+                    "The DAL object AssociationLinkType with Id " + element.Id + " does not exist");
+            }
+            _repository.Delete(elementDAL);
+
+            _cacheService.RemoveItem<long?, AssociationLinkType>(CacheableItemKey, element.Id);
+            element.Id = null;
+        }
+
+        public void DeletePhysical(long elementId)
+        {
+            DeletePhysical(GetById(elementId, false));
+        }
+
+        public void DeleteListPhysical(IList<AssociationLinkType> elements)
+        {
+            if (elements == null)
+            {
+                throw new ArgumentNullException(nameof(elements));
+            }
+            if (elements.Any(e => !e.Id.HasValue))
+            {
+                throw new ArgumentException("Unable to delete AssociationLinkType object with primary key = null");
+            }
+            if (!elements.Any())
+            {
+                return;
+            }
+
+            Logger.Trace("Attempts to delete a list of " + elements.Count + " AssociationLinkType");
+            var listDAL = _mapper.ReverseMapList(elements).ToList();
+            _repository.DeleteList(listDAL);
+            foreach (var element in elements)
+            {
+                _cacheService.RemoveItem<long?, AssociationLinkType>(CacheableItemKey, element.Id);
+                element.Id = null;
+            }
+        }
+
+        public AssociationLinkType GetByName(string elementName)
+        {
+            return GetAll().FirstOrDefault(e => e.Is(elementName));
+        }
+
+        public IEnumerable<AssociationLinkType> GetAllOrdered()
+        {
+            return GetAll().OrderBy(DefaultOrderer.LabelOrderer<AssociationLinkType>());
+        }
+
+        /// <summary>
+        /// Matches the internal name or the translated label, ignoring case; currentId excludes
+        /// the element being edited.
+        /// </summary>
+        public bool Exists(string label, long? currentId)
+        {
+            return GetAll().Any(r => (string.Equals(r.InternalName, label, StringComparison.OrdinalIgnoreCase) || string.Equals(r.GetLabel(), label, StringComparison.OrdinalIgnoreCase)) && r.Id != currentId);
+        }
+    }
+}

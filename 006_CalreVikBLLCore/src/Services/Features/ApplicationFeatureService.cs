@@ -1,0 +1,228 @@
+using CalreVik.BLL.Core.Comparers;
+using CalreVik.BLL.Core.Entities.Features;
+using CalreVik.BLL.Core.Mapping.DALToBLL.Features;
+using CalreVik.BLL.Core.ModelValidation;
+using CalreVik.BLL.Core.Services.Abstractions;
+using CalreVik.DAL.Model;
+using CalreVik.DAL.Repository.Abstractions;
+using CalreVik.Framework.Cache;
+using CalreVik.Framework.Exceptions.Functional;
+using CalreVik.Framework.Exceptions.Technical;
+using CalreVik.Framework.ModelValidation;
+using NLog;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace CalreVik.BLL.Core.Services.Features
+{
+    /// <summary>
+    /// Cached access to the application features.
+    /// </summary>
+    public class ApplicationFeatureService : IApplicationFeatureService
+    {
+        private static readonly ILogger Logger = LogManager.GetCurrentClassLogger();
+
+        private readonly ApplicationFeaturesRecordDALToBLLMapper _mapper;
+        private readonly IApplicationFeaturesRecordRepository _repository;
+        private readonly IEntityModelErrorFactory _modelAnomalyFactory;
+        private readonly CacheServiceIndexedList _cacheService;
+
+        private const string CacheableItemKey = "ApplicationFeatureCollectionKey";
+
+        public ApplicationFeatureService(
+            CacheServiceIndexedList cacheService,
+            IApplicationFeaturesRecordRepository repository,
+            ApplicationFeaturesRecordDALToBLLMapper mapper,
+            IEntityModelErrorFactory modelAnomalyFactory)
+        {
+            _repository = repository;
+            _mapper = mapper;
+            _modelAnomalyFactory = modelAnomalyFactory;
+            _cacheService = cacheService;
+        }
+
+        public IEnumerable<ApplicationFeature> GetAll()
+        {
+            return _cacheService.GetEnumerable(
+                CacheableItemKey,
+                () => _repository.GetAll(),
+                _mapper,
+                e => e.Id);
+        }
+
+        public ApplicationFeature GetById(long id, bool allowNonExisting = false, bool forceReload = false)
+        {
+            if (forceReload && _cacheService.ContainsItemCollection(CacheableItemKey))
+            {
+                var item = _repository.GetById(id);
+                if (item != null)
+                {
+                    var itemBLL = _mapper.Map(item);
+                    _cacheService.AddOrUpdateItem(CacheableItemKey, itemBLL.Id, itemBLL);
+                }
+            }
+
+            return _cacheService.GetItem<ApplicationFeaturesRecord, ApplicationFeature, long?>(
+                CacheableItemKey, () => _repository.GetAll(), _mapper, e => e.Id, id, allowNonExisting);
+        }
+
+        public void ClearCache()
+        {
+            _cacheService.Cleanup(CacheableItemKey);
+        }
+
+        public void Save(ApplicationFeature element)
+        {
+            Logger.Trace("Attempts to save ApplicationFeature with id " + element.Id);
+            var modelErrors = ValidateBeforeSave(element).ToList();
+            if (modelErrors.Any())
+            {
+                throw new DataValidationException(element.PrintableIdentifier,
+                    "The object can't be saved with its current values", modelErrors);
+            }
+
+            var elementDAL = _mapper.ReverseMap(element);
+            _repository.Save(elementDAL);
+
+            element.Id = elementDAL.ApplicationFeatureId;
+            _cacheService.AddOrUpdateItem(CacheableItemKey, element.Id, element);
+        }
+
+        public void SaveList(IList<ApplicationFeature> elements)
+        {
+            foreach (var element in elements)
+            {
+                var modelErrors = ValidateBeforeSave(element).ToList();
+                if (modelErrors.Any())
+                {
+                    throw new DataValidationException(element.PrintableIdentifier,
+                        "The object can't be saved with its current values", modelErrors);
+                }
+            }
+
+            var listDAL = _mapper.ReverseMapList(elements).ToList();
+            _repository.SaveList(listDAL);
+
+            for (int i = 0; i < listDAL.Count; i++)
+            {
+                if (listDAL[i] == null)
+                {
+                    throw new TechnicalException(TechnicalExceptionCodesEnum.InconsistentData,
+                        "Null object returned from DAL after Save");
+                }
+                if (listDAL[i].ApplicationFeatureId == default(long))
+                {
+                    throw new TechnicalException(TechnicalExceptionCodesEnum.InconsistentData,
+                        "Null id or default value id returned from DAL after Save");
+                }
+                if (elements[i].Id.HasValue && elements[i].Id != listDAL[i].ApplicationFeatureId)
+                {
+                    throw new TechnicalException(TechnicalExceptionCodesEnum.InconsistentData,
+                        "Id mismatch between DAL list and BLL list, unable to reassign DAL ids to BLL items");
+                }
+
+                elements[i].Id = listDAL[i].ApplicationFeatureId;
+                _cacheService.AddOrUpdateItem(CacheableItemKey, elements[i].Id, elements[i]);
+            }
+        }
+
+        public IEnumerable<IEntityModelError> ValidateBeforeSave(ApplicationFeature element)
+        {
+            return element.Validate(_modelAnomalyFactory);
+        }
+
+        public void DeletePhysical(ApplicationFeature element)
+        {
+            Logger.Trace("Attempts to delete ApplicationFeature with id " + element?.Id);
+            if (element == null)
+            {
+                throw new ArgumentNullException(nameof(element));
+            }
+            if (!element.Id.HasValue)
+            {
+                throw new ArgumentException("Unable to delete ApplicationFeature object with primary key = null");
+            }
+
+            var elementDAL = _repository.GetById(element.Id.Value);
+            if (elementDAL == null)
+            {
+                throw new TechnicalException(TechnicalExceptionCodesEnum.DoesNotExist,
+                    "The DAL object ApplicationFeature with Id " + element.Id + " does not exist");
+            }
+            _repository.Delete(elementDAL);
+
+            _cacheService.RemoveItem<long?, ApplicationFeature>(CacheableItemKey, element.Id);
+            element.Id = null;
+        }
+
+        public void DeletePhysical(long elementId)
+        {
+            DeletePhysical(GetById(elementId, false));
+        }
+
+        public void DeleteListPhysical(IList<ApplicationFeature> elements)
+        {
+            if (elements == null)
+            {
+                throw new ArgumentNullException(nameof(elements));
+            }
+            if (elements.Any(e => !e.Id.HasValue))
+            {
+                throw new ArgumentException("Unable to delete ApplicationFeature object with primary key = null");
+            }
+            if (!elements.Any())
+            {
+                return;
+            }
+
+            Logger.Trace("Attempts to delete a list of " + elements.Count + " ApplicationFeature");
+            var listDAL = _mapper.ReverseMapList(elements).ToList();
+            _repository.DeleteList(listDAL);
+            foreach (var element in elements)
+            {
+                _cacheService.RemoveItem<long?, ApplicationFeature>(CacheableItemKey, element.Id);
+                element.Id = null;
+            }
+        }
+
+        public ApplicationFeature GetByName(string elementName)
+        {
+            return GetAll().FirstOrDefault(e => e.Is(elementName));
+        }
+
+        public IEnumerable<ApplicationFeature> GetAllOrdered()
+        {
+            return GetAll().OrderBy(DefaultOrderer.LabelOrderer<ApplicationFeature>());
+        }
+
+        /// <summary>
+        /// Matches the internal name or the translated label, ignoring case; currentId excludes
+        /// the element being edited.
+        /// </summary>
+        public bool Exists(string label, long? currentId)
+        {
+            return GetAll().Any(r => (string.Equals(r.InternalName, label, StringComparison.OrdinalIgnoreCase) || string.Equals(r.GetLabel(), label, StringComparison.OrdinalIgnoreCase)) && r.Id != currentId);
+        }
+
+        public ApplicationFeature? GetByInternalName(string internalName)
+        {
+            return GetAll().FirstOrDefault(e => e.InternalName == internalName);
+        }
+
+        public IEnumerable<ApplicationFeature> GetByCategory(ApplicationFeatureCategory applicationFeatureCategory)
+        {
+            return GetAll().Where(e => e.ApplicationFeatureCategoryId == applicationFeatureCategory.Id);
+        }
+
+        public IEnumerable<ApplicationFeature> GetAllFeaturesRelatedToSecurity()
+        {
+            return GetAll().Where(e => e.IsAdministrationSecurityFeature);
+        }
+
+        public IEnumerable<ApplicationFeature> GetAllFeaturesRelatedToImport()
+        {
+            return GetAll().Where(e => e.IsImportFeature);
+        }
+    }
+}

@@ -1,0 +1,197 @@
+using CalreVik.BLL.Core.Entities.Scheduler;
+using CalreVik.BLL.Core.Mapping.DALToBLL.Scheduler;
+using CalreVik.BLL.Core.ModelValidation;
+using CalreVik.DAL.Model;
+using CalreVik.DAL.Repository.Abstractions;
+using CalreVik.Framework.Cache;
+using CalreVik.Framework.Exceptions.Functional;
+using CalreVik.Framework.Exceptions.Technical;
+using CalreVik.Framework.ModelValidation;
+using NLog;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace CalreVik.BLL.Core.Services.Scheduler
+{
+    /// <summary>
+    /// Cached access to the technologies (connectors) a schedule can run.
+    /// </summary>
+    public class ScheduleTechnologyService : IScheduleTechnologyService
+    {
+        private static readonly ILogger Logger = LogManager.GetCurrentClassLogger();
+
+        private readonly ScheduleTechnologiesDALToBLLMapper _mapper;
+        private readonly IScheduleTechnologiesRecordRepository _repository;
+        private readonly IEntityModelErrorFactory _modelAnomalyFactory;
+        private readonly CacheServiceIndexedList _cacheService;
+
+        private const string CacheableItemKey = "ScheduleTechnologyCollectionKey";
+
+        public ScheduleTechnologyService(
+            CacheServiceIndexedList cacheService,
+            IScheduleTechnologiesRecordRepository repository,
+            ScheduleTechnologiesDALToBLLMapper mapper,
+            IEntityModelErrorFactory modelAnomalyFactory)
+        {
+            _repository = repository;
+            _mapper = mapper;
+            _modelAnomalyFactory = modelAnomalyFactory;
+            _cacheService = cacheService;
+        }
+
+        public IEnumerable<ScheduleTechnology> GetAll()
+        {
+            return _cacheService.GetEnumerable(
+                CacheableItemKey,
+                () => _repository.GetAll(),
+                _mapper,
+                e => e.Id);
+        }
+
+        public ScheduleTechnology GetById(long id, bool allowNonExisting = false, bool forceReload = false)
+        {
+            if (forceReload && _cacheService.ContainsItemCollection(CacheableItemKey))
+            {
+                var item = _repository.GetById(id);
+                if (item != null)
+                {
+                    var itemBLL = _mapper.Map(item);
+                    _cacheService.AddOrUpdateItem(CacheableItemKey, itemBLL.Id, itemBLL);
+                }
+            }
+
+            return _cacheService.GetItem<ScheduleTechnologiesRecord, ScheduleTechnology, long?>(
+                CacheableItemKey, () => _repository.GetAll(), _mapper, e => e.Id, id, allowNonExisting);
+        }
+
+        public void ClearCache()
+        {
+            _cacheService.Cleanup(CacheableItemKey);
+        }
+
+        public void Save(ScheduleTechnology element)
+        {
+            Logger.Trace("Attempts to save ScheduleTechnology with id " + element.Id);
+            var modelErrors = ValidateBeforeSave(element).ToList();
+            if (modelErrors.Any())
+            {
+                throw new DataValidationException(element.PrintableIdentifier,
+                    "The object can't be saved with its current values", modelErrors);
+            }
+
+            var elementDAL = _mapper.ReverseMap(element);
+            _repository.Save(elementDAL);
+
+            element.Id = elementDAL.ScheduleTechnologyId;
+            _cacheService.AddOrUpdateItem(CacheableItemKey, element.Id, element);
+        }
+
+        public void SaveList(IList<ScheduleTechnology> elements)
+        {
+            foreach (var element in elements)
+            {
+                var modelErrors = ValidateBeforeSave(element).ToList();
+                if (modelErrors.Any())
+                {
+                    throw new DataValidationException(element.PrintableIdentifier,
+                        "The object can't be saved with its current values", modelErrors);
+                }
+            }
+
+            var listDAL = _mapper.ReverseMapList(elements).ToList();
+            _repository.SaveList(listDAL);
+
+            for (int i = 0; i < listDAL.Count; i++)
+            {
+                if (listDAL[i] == null)
+                {
+                    throw new TechnicalException(TechnicalExceptionCodesEnum.InconsistentData,
+                        "Null object returned from DAL after Save");
+                }
+                if (listDAL[i].ScheduleTechnologyId == default(long))
+                {
+                    throw new TechnicalException(TechnicalExceptionCodesEnum.InconsistentData,
+                        "Null id or default value id returned from DAL after Save");
+                }
+                if (elements[i].Id.HasValue && elements[i].Id != listDAL[i].ScheduleTechnologyId)
+                {
+                    throw new TechnicalException(TechnicalExceptionCodesEnum.InconsistentData,
+                        "Id mismatch between DAL list and BLL list, unable to reassign DAL ids to BLL items");
+                }
+
+                elements[i].Id = listDAL[i].ScheduleTechnologyId;
+                _cacheService.AddOrUpdateItem(CacheableItemKey, elements[i].Id, elements[i]);
+            }
+        }
+
+        public IEnumerable<IEntityModelError> ValidateBeforeSave(ScheduleTechnology element)
+        {
+            return element.Validate(_modelAnomalyFactory);
+        }
+
+        public void DeletePhysical(ScheduleTechnology element)
+        {
+            Logger.Trace("Attempts to delete ScheduleTechnology with id " + element?.Id);
+            if (element == null)
+            {
+                throw new ArgumentNullException(nameof(element));
+            }
+            if (!element.Id.HasValue)
+            {
+                throw new ArgumentException("Unable to delete ScheduleTechnology object with primary key = null");
+            }
+
+            var elementDAL = _repository.GetById(element.Id.Value);
+            if (elementDAL == null)
+            {
+                throw new TechnicalException(TechnicalExceptionCodesEnum.DoesNotExist,
+                    "The DAL object ScheduleTechnology with Id " + element.Id + " does not exist");
+            }
+            _repository.Delete(elementDAL);
+
+            _cacheService.RemoveItem<long?, ScheduleTechnology>(CacheableItemKey, element.Id);
+            element.Id = null;
+        }
+
+        public void DeletePhysical(long elementId)
+        {
+            DeletePhysical(GetById(elementId, false));
+        }
+
+        public void DeleteListPhysical(IList<ScheduleTechnology> elements)
+        {
+            if (elements == null)
+            {
+                throw new ArgumentNullException(nameof(elements));
+            }
+            if (elements.Any(e => !e.Id.HasValue))
+            {
+                throw new ArgumentException("Unable to delete ScheduleTechnology object with primary key = null");
+            }
+            if (!elements.Any())
+            {
+                return;
+            }
+
+            Logger.Trace("Attempts to delete a list of " + elements.Count + " ScheduleTechnology");
+            var listDAL = _mapper.ReverseMapList(elements).ToList();
+            _repository.DeleteList(listDAL);
+            foreach (var element in elements)
+            {
+                _cacheService.RemoveItem<long?, ScheduleTechnology>(CacheableItemKey, element.Id);
+                element.Id = null;
+            }
+        }
+
+        public ScheduleTechnology GetByInternalName(string technology)
+        {
+            return GetAll().FirstOrDefault(e => e.InternalName == technology);
+        }
+
+        public IEnumerable<ScheduleTechnology> GetByCategory(string category)
+        {
+            return GetAll().Where(e => e.CategoryInternalName == category);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace CalreVik.Framework.DAL.Base
+{
+    public interface IConnectionStringParser
+    {
+        string GetDatabaseName(string entityConnectionString);
+    }
+}

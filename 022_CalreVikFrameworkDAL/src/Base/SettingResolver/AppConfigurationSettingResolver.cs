@@ -1,0 +1,29 @@
+using CalreVik.Contracts.Constants;
+using CalreVik.Framework.SettingsFile;
+
+namespace CalreVik.Framework.DAL.Base.SettingResolver
+{
+    /// <summary>
+    /// Reads the settings of the application configuration, with the defaults of SettingConsts.
+    /// </summary>
+    public class AppConfigurationSettingResolver : ISettingResolver
+    {
+        private readonly IAppConfigurationProvider _configurationProvider;
+
+        public AppConfigurationSettingResolver(IAppConfigurationProvider configurationProvider)
+        {
+            _configurationProvider = configurationProvider;
+        }
+
+        public int ResolveTimeoutEntityFrameworkRequest()
+        {
+            if (_configurationProvider.HasSetting(SettingConsts.TimeoutEntityFrameworkSettingName)
+                && int.TryParse(_configurationProvider.GetSetting(SettingConsts.TimeoutEntityFrameworkSettingName), out var timeout))
+            {
+                return timeout;
+            }
+
+            return SettingConsts.DefaultTimeoutEntityFrameworkRequest;
+        }
+    }
+}

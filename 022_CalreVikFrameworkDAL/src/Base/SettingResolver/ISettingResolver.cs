@@ -1,0 +1,10 @@
+namespace CalreVik.Framework.DAL.Base.SettingResolver
+{
+    public interface ISettingResolver
+    {
+        /// <summary>
+        /// Command timeout of Entity Framework requests, in seconds.
+        /// </summary>
+        int ResolveTimeoutEntityFrameworkRequest();
+    }
+}

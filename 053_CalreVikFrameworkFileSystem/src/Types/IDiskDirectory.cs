@@ -1,0 +1,6 @@
+namespace CalreVik.Framework.FileSystem.Types
+{
+    public interface IDiskDirectory : IFileSystemElement
+    {
+    }
+}

@@ -1,0 +1,94 @@
+using CalreVik.BLL.Core.Entities.Security;
+using CalreVik.BLL.Core.Services.Abstractions;
+using NLog;
+
+namespace CalreVik.BLL.Services.Security.UserGroupManagement;
+
+/// <inheritdoc />
+public class UserGroupManagementService : IUserGroupManagementService
+{
+    private static readonly ILogger Logger = LogManager.GetCurrentClassLogger();
+
+    private readonly IUserGroupService _userGroupService;
+    private readonly IUserInUserGroupService _userInUserGroupService;
+    private readonly IUserGroupRoleService _userGroupRoleService;
+    private readonly IUserGroupInUserGroupService _userGroupInUserGroupService;
+
+    public UserGroupManagementService(IUserGroupService userGroupService, IUserInUserGroupService userInUserGroupService,
+        IUserGroupRoleService userGroupRoleService, IUserGroupInUserGroupService userGroupInUserGroupService)
+    {
+        _userGroupService = userGroupService;
+        _userInUserGroupService = userInUserGroupService;
+        _userGroupRoleService = userGroupRoleService;
+        _userGroupInUserGroupService = userGroupInUserGroupService;
+    }
+
+    /// <summary>
+    /// A group that is not user deletable is the default application group and stays. Otherwise its user, role
+    /// and nesting links are removed, then the group itself.
+    /// </summary>
+    public UserGroupManageResult UserGroupDelete(long id)
+    {
+        var result = new UserGroupManageResult { UserGroupId = id };
+        try
+        {
+            var userGroup = _userGroupService.GetById(id, true);
+            if (userGroup == null)
+            {
+                result.ActionStatus = UserGroupManageResultEnum.DeleteError;
+                return result;
+            }
+            result.UserGroupName = userGroup.GetLabel();
+            if (!userGroup.UserDeletable)
+            {
+                result.ActionStatus = UserGroupManageResultEnum.DefaultApplication;
+                return result;
+            }
+
+            _userInUserGroupService.DeleteListPhysical(_userInUserGroupService.GetByUserGroupId(id).ToList());
+            _userGroupRoleService.DeleteListPhysical(_userGroupRoleService.GetForUserGroup(id).ToList());
+            _userGroupInUserGroupService.DeleteListPhysical(_userGroupInUserGroupService.GetByParentId(id)
+                .Concat(_userGroupInUserGroupService.GetByChildId(id)).ToList());
+            _userGroupService.DeletePhysical(userGroup);
+            result.ActionStatus = UserGroupManageResultEnum.DeleteSuccess;
+        }
+        catch (Exception e)
+        {
+            Logger.Error(e, "Error while deleting user group " + id);
+            result.ActionStatus = UserGroupManageResultEnum.DeleteError;
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// Each group is deleted on its own; one failure does not stop the others.
+    /// </summary>
+    public IEnumerable<UserGroupManageResult> UserGroupsDelete(List<long> listId)
+    {
+        return listId.Select(UserGroupDelete).ToList();
+    }
+
+    /// <summary>
+    /// A group without id is added, else updated; a name already used by another group saves nothing.
+    /// </summary>
+    public UserGroupManageResult Update(UserGroup userGroup)
+    {
+        var result = new UserGroupManageResult();
+        if (userGroup == null)
+        {
+            result.ActionStatus = UserGroupManageResultEnum.Error;
+            return result;
+        }
+        result.UserGroupName = userGroup.InternalName;
+        if (_userGroupService.Exists(userGroup.InternalName, userGroup.Id))
+        {
+            result.UserGroupId = userGroup.Id;
+            result.ActionStatus = UserGroupManageResultEnum.AlreadyExist;
+            return result;
+        }
+        result.ActionStatus = userGroup.Id.HasValue ? UserGroupManageResultEnum.UpdateSuccess : UserGroupManageResultEnum.AddSuccess;
+        _userGroupService.Save(userGroup);
+        result.UserGroupId = userGroup.Id;
+        return result;
+    }
+}

@@ -1,0 +1,78 @@
+using System;
+using System.Linq;
+using CalreVik.DAL;
+using CalreVik.DAL.Model;
+using CalreVik.DAL.Repository;
+using CalreVik.Framework.Criteria.Criteria;
+using Xunit;
+
+namespace CalreVik.Tests.DAL
+{
+    public class RepositoryTests
+    {
+        private static SynonymsRecord Synonym(string name, int order = 0) =>
+            new SynonymsRecord { InternalName = name, Values = name + ",alias", DisplayOrder = order, CreationTime = DateTime.UtcNow };
+
+        [Fact]
+        public void A_synonym_is_inserted_read_back_and_updated_through_its_repository()
+        {
+            var repository = new SynonymsRecordRepository(new InMemoryContextProvider());
+            var synonym = Synonym("car");
+
+            Assert.Equal(1, repository.Save(synonym));
+            Assert.False(synonym.IsNew);
+
+            var read = repository.GetById(synonym.SynonymId);
+            Assert.Equal("car,alias", read.Values);
+
+            read.Values = "car,auto";
+            repository.Save(read);
+
+            Assert.Equal("car,auto", repository.GetById(synonym.SynonymId).Values);
+            Assert.Single(repository.GetAll());
+        }
+
+        [Fact]
+        public void Non_deleted_lists_leave_out_rows_with_a_delete_time_or_a_delete_user()
+        {
+            var repository = new SynonymsRecordRepository(new InMemoryContextProvider());
+            var kept = Synonym("kept");
+            var deletedAt = Synonym("deletedAt");
+            deletedAt.DeleteTime = DateTime.UtcNow;
+            var deletedBy = Synonym("deletedBy");
+            deletedBy.DeleteUserId = 7;
+            repository.SaveList(new[] { kept, deletedAt, deletedBy });
+
+            Assert.Equal(new[] { "kept" }, repository.GetAllNonDeleted().Select(s => s.InternalName));
+            Assert.Equal(3, repository.Count(s => true));
+        }
+
+        [Fact]
+        public void Ordered_lists_are_paged_after_sorting()
+        {
+            var repository = new SynonymsRecordRepository(new InMemoryContextProvider());
+            repository.SaveList(new[] { Synonym("c", 3), Synonym("a", 1), Synonym("d", 4), Synonym("b", 2) });
+
+            var page = repository.GetListOrdered(s => s.InternalName != "d", new PaginationCriteria(1, 2), s => s.DisplayOrder, ascending: false);
+
+            Assert.Equal(new[] { "b", "a" }, page.Select(s => s.InternalName));
+        }
+
+        [Fact]
+        public void A_unit_of_work_writes_nothing_before_its_commit()
+        {
+            var provider = new InMemoryContextProvider();
+            var repository = new SynonymsRecordRepository(provider);
+
+            using (var unitOfWork = new UnitOfWork<CalreVik7Entities>(provider))
+            {
+                unitOfWork.Repository<SynonymsRecord>().SaveList(new[] { Synonym("x"), Synonym("y") });
+                Assert.False(repository.Any(s => true));
+
+                unitOfWork.Commit();
+            }
+
+            Assert.Equal(2, repository.Count(s => s.InternalName == "x" || s.InternalName == "y"));
+        }
+    }
+}

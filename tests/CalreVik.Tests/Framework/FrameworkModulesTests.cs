@@ -1,0 +1,34 @@
+using Autofac;
+using CalreVik.Framework.Cache;
+using CalreVik.Framework.CommandExecutions;
+using CalreVik.Framework.Cryptography.Abstractions;
+using CalreVik.Framework.DependencyInjection;
+using CalreVik.Framework.Net.GenericHttpClient;
+using Xunit;
+
+namespace CalreVik.Tests.Framework
+{
+    public class FrameworkModulesTests
+    {
+        [Fact]
+        public void Framework_modules_supply_the_services_the_upper_layers_inject()
+        {
+            var builder = new ContainerBuilder();
+            builder.RegisterModule<GlobalFrameworkDependenciesModule>();
+            builder.RegisterModule<GlobalDotNetFrameworkModule>();
+            using var container = builder.Build();
+            DependencyLocator.SetContainer(container);
+
+            using var scope = DependencyLocator.Container.BeginLifetimeScope();
+            Assert.NotNull(scope.Resolve<ICacheUtils>());
+            Assert.NotNull(scope.Resolve<ICommandExecution>());
+            Assert.NotNull(scope.Resolve<IHttpClientWrapper>());
+            Assert.NotNull(scope.Resolve<IRijndaelCryptographyService>());
+            var hash = scope.Resolve<IHashService>();
+            Assert.True(hash.VerifyHash("abc", hash.ComputeHash("abc")));
+            Assert.Same(scope.Resolve<ICrc32HashService>(), scope.Resolve<ICrc32HashService>());
+            Assert.NotNull(scope.Resolve<IKeyedHashService>());
+            Assert.NotNull(scope.Resolve<IRSACryptographyService>());
+        }
+    }
+}
