@@ -33,6 +33,12 @@ namespace CalreVik.Connectivity.Strategy
         private string _beginUrl;
         private string _projectId;
 
+        public StrategyDiscoveryService(StrategyConnectionProvider provider, NLog.ILogger logger) : base(logger, new CalreVik.BLL.Services.Connectivity.SqlParser.SqlParserService())
+        {
+            _provider = provider;
+            _strategyAnalyzer = new StrategyAnalyzer(this);
+        }
+
         #region IDiscoveryService
 
         public override void OpenConnection()
@@ -719,6 +725,58 @@ namespace CalreVik.Connectivity.Strategy
             }
         }
 
+        #endregion
+            #region unsupported methods
+        public override SemanticLayerElement GetSemanticLayer(string semanticLayerIdentifiant)
+        {
+            throw new NotSupportedException();
+        }
+
+        public override RepositoryElement GetRepository(string repositoryName)
+        {
+            throw new NotSupportedException();
+        }
+
+        public override DocumentElement GetDocument(string documentId)
+        {
+            throw new NotSupportedException();
+        }
+
+        public override IEnumerable<WorksheetElement> GetWorksheets(string documentName)
+        {
+            throw new NotSupportedException();
+        }
+
+        public override WorksheetElement GetWorksheet(string documentName, string worksheetName)
+        {
+            throw new NotSupportedException();
+        }
+
+        public override IEnumerable<DatasourceElement> GetDatasources()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override IEnumerable<UserElement> GetUsers()
+        {
+            throw new NotSupportedException();
+        }
+
+
+        public override ServerElement GetEntryServer()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override RepositoryElement GetEntrySite()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override IEnumerable<DocumentElement> GetDocuments(string repositoryUid = null)
+        {
+            throw new NotSupportedException();
+        }
         #endregion
     }
 }

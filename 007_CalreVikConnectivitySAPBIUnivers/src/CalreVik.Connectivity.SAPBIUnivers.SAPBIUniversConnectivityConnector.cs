@@ -30,14 +30,14 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                 Console.WriteLine("before each in traverse");
                 // Only warnings keyed "ProcessingConnectivityError" become failed messages; other
                 // warnings stay inside the semantic layer element.
-                foreach (var warningMessage in semanticLayer.WarningMessageElements.WarningMessages)
+                foreach (var warningMessage in semanticLayer.MessageElements.WarningMessages)
                 {
                     if (warningMessage.Key == "ProcessingConnectivityError")
                     {
                         var trav = new GlobalConnectivityMessage();
                         trav.ComplementMessage = warningMessage.Value;
                         trav.ScheduleMessageKey = warningMessage.Key;
-                        trav.StatusMessage = ScheduleExecutionResultStatusEnum.Failed;
+                        trav.StatusMessage = ScheduleExecutionResultStatusEnum.InError;
                         result.GlobalConnectivityMessages.Add(trav);
                     }
                 }
@@ -53,7 +53,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                     trav.ComplementMessage = withBlock.Message;
                     // The fixed key marks fetch failures apart from processing warnings.
                     trav.ScheduleMessageKey = "TraverseConnectivityError";
-                    trav.StatusMessage = ScheduleExecutionResultStatusEnum.Failed;
+                    trav.StatusMessage = ScheduleExecutionResultStatusEnum.InError;
                     result.GlobalConnectivityMessages.Add(trav);
                 }
                 ProjectData.ClearProjectError();

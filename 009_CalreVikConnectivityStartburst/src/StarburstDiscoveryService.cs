@@ -305,7 +305,7 @@ namespace CalreVik.Connectivity.Startburst
                 yield return new()
                 {
                     Name = row["TABLE_NAME".ToLower()].ToString(),
-                    ElementType = TableElementTypeEnum.TABLE,
+                    ElementType = TableElementTypeEnum.Table,
                     InternalIdentifiant = $"{parentPath}.{row["TABLE_NAME".ToLower()]}"
                 };
             }
@@ -323,7 +323,7 @@ namespace CalreVik.Connectivity.Startburst
                 yield return new()
                 {
                     Name = row["TABLE_NAME".ToLower()].ToString(),
-                    ElementType = TableElementTypeEnum.VIEW,
+                    ElementType = TableElementTypeEnum.View,
                     SqlDefinition = row["view_definition"].ToString(),
                     InternalIdentifiant = $"{parentPath}.{row["TABLE_NAME".ToLower()]}"
                 };
@@ -362,7 +362,7 @@ namespace CalreVik.Connectivity.Startburst
 
             if (row != null)
             {
-                TechnologyEnum technology = TechnologyEnum.Unknow;
+                TechnologyEnum technology = TechnologyEnum.Unknown;
 
                 // Present only when the catalog list came from system.metadata.catalogs; after the
                 // SHOW CATALOGS fallback the technology stays Unknow.
@@ -528,14 +528,14 @@ namespace CalreVik.Connectivity.Startburst
 
             switch (functionType.ToLower())
             {
-                case "aggregate": functionTypeConverted = TableElementTypeEnum.AGGREGATE_FUNCTION;
+                case "aggregate": functionTypeConverted = TableElementTypeEnum.AggregateFunction;
                     break;
-                case "scalar": functionTypeConverted = TableElementTypeEnum.SCALAR_FUNCTION;
+                case "scalar": functionTypeConverted = TableElementTypeEnum.ScalarFunction;
                     break;
-                case "table": functionTypeConverted = TableElementTypeEnum.TABLE_FUNCTION;
+                case "table": functionTypeConverted = TableElementTypeEnum.TableFunction;
                     break;
                 default:
-                    functionTypeConverted = TableElementTypeEnum.SCALAR_FUNCTION;
+                    functionTypeConverted = TableElementTypeEnum.ScalarFunction;
                     break;
             };
 

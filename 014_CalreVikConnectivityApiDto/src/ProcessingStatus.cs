@@ -9,6 +9,11 @@ namespace CalreVik.Connectivity.Api.Dto
         Success = 2,
         Error = 3,
         Unknown = 4,
-        Aborted = 5
+        Aborted = 5,
+        Initialized = 6,
+        // The same statuses under the names the web application's client reads.
+        Ongoing = OnGoing,
+        Ok = Success,
+        InError = Error
     }
 }

@@ -96,7 +96,11 @@ namespace CalreVik.Connectivity.Api
                     // framework logging, at Information and above.
                     logging.ClearProviders();
                     logging.SetMinimumLevel(Microsoft.Extensions.Logging.LogLevel.Information);
-                    logging.AddEventLog();
+                    // The Windows event log exists on Windows only; elsewhere NLog alone receives it.
+                    if (OperatingSystem.IsWindows())
+                    {
+                        logging.AddEventLog();
+                    }
                 })
                 .UseNLog()
                 .UseStartup<Startup>()

@@ -5,22 +5,16 @@ using IO = System.IO;
 
 using NLog;
 
-using CalreVik.BLL.Services.Interface;
 using CalreVik.BLL.Services.Connectivity.SqlParser;
 using CalreVik.Connectivity.Cognos.Model;
 using CalreVik.Connectivity.Connection;
-using CalreVik.Connectivity.Connection.Managers;
 using CalreVik.Connectivity.Core;
 using CalreVik.Connectivity.Core.Cartography.Reporting;
-using CalreVik.Connectivity.Core.Helpers.DataAnalysis;
-using CalreVik.Connectivity.Core.Helpers.DataAnalysis.Datasource;
 using CalreVik.Connectivity.Models.Cartography.Elements;
 using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
-using CalreVik.Connectivity.Models.Cartography.Elements.Fields;
 using CalreVik.Connectivity.Models.Cartography.Elements.Reporting;
 using CalreVik.Connectivity.Models.Connection;
 using CalreVik.Framework.Exceptions.Technical;
-using CalreVik.Framework.Resources;
 using Microsoft.Data.SqlClient;
 
 namespace CalreVik.Connectivity.Cognos

@@ -220,7 +220,7 @@ namespace CalreVik.Connectivity.BigQuery
                 tableReturn.Name = table.Reference.TableId;
                 // The reference's ETag is stored in Description.
                 tableReturn.Description = table.Reference.ETag;
-                tableReturn.ElementType = TableElementTypeEnum.BASE_TABLE;
+                tableReturn.ElementType = TableElementTypeEnum.Table;
                 // Uid is dataset.table, which stays unique across datasets within the project.
                 tableReturn.Uid = table.Reference.DatasetId  + "." + table.Reference.TableId;
                 tableReturn.InternalIdentifiant = parentPath +"."+table.Reference.TableId;
@@ -259,7 +259,7 @@ namespace CalreVik.Connectivity.BigQuery
                 var view = new ViewElement();
                 view.Name = table.Reference.TableId;
                 view.Description = table.Reference.ETag;
-                view.ElementType = TableElementTypeEnum.VIEW;
+                view.ElementType = TableElementTypeEnum.View;
                 view.Uid = table.Reference.DatasetId  + "." + table.Reference.TableId;
                 yield return view;
                 }

@@ -37,7 +37,7 @@ namespace CalreVik.Connectivity.Oracle {
                 CartographyResult result = new();
                 // Only database-level data is collected here, which is enough for GetDatabases but
                 // not for the lookups in DatabaseTraverse.
-                DiscoveryService.CollectData(model: DatabaseElementsEnum.Databases);
+                DiscoveryService.CollectData(DatabaseElementsEnum.Databases);
 
                 var databases = DiscoveryService.GetDatabases().ToList();
 

@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using CalreVik.Connectivity.Connection;
 using CalreVik.Connectivity.Core.Cartography.Database;
+using CalreVik.Connectivity.Models.Cartography.Constants;
 using CalreVik.Connectivity.Models.Cartography.Elements;
 using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
 using CalreVik.Connectivity.Models.Cartography.Elements.Databases.Constraints;
@@ -402,7 +403,7 @@ namespace CalreVik.Connectivity.Oracle
                 {
                     Name = row["NAME"].ToString(),
                     ProviderComment = row["COMMENTS"].ToString(),
-                    ElementType = row["TYPE"].ToString(),
+                    ElementType = TableElementTypeEnumExtensions.StringToTableElementType(row["TYPE"].ToString()),
                     SqlDefinition = row["SQLVALUE"].ToString(),
                     InternalIdentifiant = parentPath + "." + row["NAME"].ToString(),
                 };
@@ -429,7 +430,7 @@ namespace CalreVik.Connectivity.Oracle
                     Name = row["TABLE_NAME"].ToString(),
                     Uid = row["TABLE_NAME"].ToString(),
                     ProviderComment = row["COMMENTS"].ToString(),
-                    ElementType = row["TABLE_TYPE"].ToString(),
+                    ElementType = TableElementTypeEnumExtensions.StringToTableElementType(row["TABLE_TYPE"].ToString()),
                     InternalIdentifiant = parentPath + "." + row["TABLE_NAME"].ToString(),
                     
                 };
@@ -454,7 +455,7 @@ namespace CalreVik.Connectivity.Oracle
                     Name = row["SYNONYM_NAME"].ToString(),
                     Owner = row["OWNER"].ToString(),
                     ProviderComment = row["COMMENTS"].ToString(),
-                    ElementType = row["SYN_TYPE"].ToString(),
+                    ElementType = TableElementTypeEnum.Synonym,
                     TableName = row["TABLE_NAME"].ToString(),
                     TableOwner = row["TABLE_OWNER"].ToString(),
                     InternalIdentifiant = parentPath + "." + row["SYNONYM_NAME"].ToString(),
@@ -700,7 +701,7 @@ namespace CalreVik.Connectivity.Oracle
             // Schema is the value bound to :schemaName by the Extract methods. It is also compared
             // with User to decide whether public synonyms are included. It therefore has to be set
             // before the extracts run.
-            _dbConnectionProvider.Schema = databaseName;
+            _dbConnectionProvider.SetSchema(databaseName);
         }
     }
 }

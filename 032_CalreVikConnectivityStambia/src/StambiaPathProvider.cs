@@ -185,7 +185,7 @@ namespace CalreVik.Connectivity.Stambia
                     {
                         yield return new Models.Cartography.Elements.ETL.ProjectElement()
                         {
-                            Uid = System.IO.Path.Combine(PathDirectory, myfile.DirectoryName) + "\\" + myfile.Name,
+                            Uid = System.IO.Path.Combine(PathDirectory, myfile.DirectoryName, myfile.Name),
                             Name = myfile.Name,
                             Folder = System.IO.Path.Combine(PathDirectory, myfile.DirectoryName),
                             InternalIdentifiant = myfile.FullName

@@ -659,7 +659,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             {
                 ProjectData.SetProjectError(ex);
                 Exception ex2 = ex;
-                semanticLayer.WarningMessageElements.WarningMessages.Add(new KeyValuePair<string, string>("ProcessingConnectivityError", ex2.Message));
+                semanticLayer.MessageElements.WarningMessages.Add(new KeyValuePair<string, string>("ProcessingConnectivityError", ex2.Message));
                 Logger.Warn(ex2, "Impossible to import univers " + universName);
                 ProjectData.ClearProjectError();
                 return null;
@@ -684,7 +684,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             {
                 ProjectData.SetProjectError(ex3);
                 Exception ex4 = ex3;
-                semanticLayer.WarningMessageElements.WarningMessages.Add(new KeyValuePair<string, string>("ProcessingConnectivityError", ex4.Message));
+                semanticLayer.MessageElements.WarningMessages.Add(new KeyValuePair<string, string>("ProcessingConnectivityError", ex4.Message));
                 Logger.Warn(ex4, "Impossible to open univers");
                 ProjectData.ClearProjectError();
                 return null;

@@ -6,8 +6,6 @@ using System.Runtime.InteropServices;
 using System.Web;
 using CalreVik.Connectivity.Models.Cartography.Elements;
 using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
-using CalreVik.Connectivity.Models.Cartography.Elements.Databases.SchemaAndBases;
-using CalreVik.Connectivity.Models.KnownObjectTypes;
 using NLog;
 using SqlParser = CalreVik.Framework.SqlParser.SqlParserService;
 

@@ -20,6 +20,11 @@ public class OracleConnectionProvider : IConnectionProvider<DbConnection>
     public string Schema { get; private set; }
     public string? TableType { get; set; }
     public int Timeout { get; }
+    // The names under which the connectivity parameters carry these values.
+    public string Server => Instance;
+    public string Login => User;
+    public string? TypeTable => TableType;
+    public int TimeOut => Timeout;
 
     public OracleConnectionProvider(string instance, string user, string password, string? schema = null, string? tableType = null, int timeout = 60, ILogger? logger = null)
     {

@@ -21,6 +21,8 @@ public class PostgreSQLConnectionProvider : IConnectionProvider<DbConnection>
     public int Port { get; }
     public string Database { get; }
     public SslMode SslMode { get; }
+    // The name under which the connectivity parameters carry the user.
+    public string Login => User;
 
     public PostgreSQLConnectionProvider(string server, int port, string database, string user, string password, string? schema = null, ILogger? logger = null)
     {

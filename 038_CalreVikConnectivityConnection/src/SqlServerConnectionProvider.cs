@@ -17,6 +17,11 @@ public class SqlServerConnectionProvider : IConnectionProvider<DbConnection>
     public string Schema { get; private set; }
     public SqlServerVersionEnum Version { get; set; }
     public SqlAuthenticationMethod Authentication { get; set; }
+    // The names under which the connectivity parameters carry these values.
+    public string Instance => Server;
+    public string Login => User;
+    public string DatabaseName => Schema;
+    public bool IsEncrypt => _isEncrypt;
     
     /// <summary>
     /// The schema here becomes the initial catalog, so SetSchema has to rebuild the connection

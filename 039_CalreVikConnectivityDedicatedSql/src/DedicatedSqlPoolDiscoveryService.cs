@@ -478,7 +478,7 @@ namespace CalreVik.Connectivity.DedicatedSqlPool
                 var tableDefinition = new ViewElement
                 {
                     Name = table["NAME"].ToString(),
-                    ElementType = TableElementTypeEnum.VIEW,
+                    ElementType = TableElementTypeEnum.View,
                     SqlDefinition = table["definition"].ToString(),
                     Uid = table["object_id"].ToString(),
 
@@ -508,7 +508,7 @@ namespace CalreVik.Connectivity.DedicatedSqlPool
                 var tableDefinition = new TableElement
                 {
                     Name = table["name"].ToString(),
-                    ElementType = TableElementTypeEnum.TABLE,
+                    ElementType = TableElementTypeEnum.Table,
                     Uid = table["object_id"].ToString(),
 
                     InternalIdentifiant = parentPath + "." + table["name"]
@@ -538,7 +538,7 @@ namespace CalreVik.Connectivity.DedicatedSqlPool
                 var synonymDefinition = new SynonymElement
                 {
                     Name = synonym["name"].ToString(),
-                    ElementType = TableElementTypeEnum.SYNONYM,
+                    ElementType = TableElementTypeEnum.Synonym,
                     Uid = synonym["object_id"].ToString(),
                     InternalIdentifiant = parentPath + "." + synonym["name"]
                 };
@@ -625,11 +625,11 @@ namespace CalreVik.Connectivity.DedicatedSqlPool
                 TableElementTypeEnum tableElementType;
                 if (typeDefinition == "IF")
                 {
-                    tableElementType = TableElementTypeEnum.Table_Function;
+                    tableElementType = TableElementTypeEnum.TableFunction;
                 }
                 else
                 {
-                    tableElementType = TableElementTypeEnum.Scalar_Function;
+                    tableElementType = TableElementTypeEnum.ScalarFunction;
                 }
                 var functionDefinition = new FunctionElement
                 {

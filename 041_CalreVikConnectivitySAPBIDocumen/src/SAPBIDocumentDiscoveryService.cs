@@ -1,4 +1,3 @@
-using CalreVik.Connectivity.Core.Cartography.Exceptions;
 using CalreVik.Connectivity.Core.Cartography.Reporting;
 using CalreVik.Connectivity.Models.Cartography.Elements;
 using CalreVik.Connectivity.Models.Cartography.Elements.Reporting;

@@ -27,6 +27,7 @@ public class MySqlCompatibilityConnectionProvider : IConnectionProvider<DbConnec
     
     public string Server { get; }
     public string User { get; }
+    public string Login => User;
     public string Password { get; }
     public uint Port { get; }
     public string Schema { get; private set; }

@@ -15,19 +15,16 @@ using CalreVik.Connectivity.PowerBI.Tools;
 using Newtonsoft.Json;
 using Kendo.Mvc.Extensions;
 using CalreVik.Connectivity.Models.Cartography.Elements;
-using CalreVik.Connectivity.Models.Cartography.Elements.Files;
 using CalreVik.Framework.FileSystem.Types;
-using CalreVik.Connectivity.Models.Cartography.Elements.Math;
-using CalreVik.Connectivity.Models.Cartography.Elements.Reporting.Dashboard;
 using CalreVik.Connectivity.Models.Connection;
+using CalreVik.Connectivity.Models.Parameter;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Text.RegularExpressions;
-using CalreVik.Connectivity.Models.Cartography.Elements.Scripts;
-using CalreVik.Connectivity.Models.Cartography.Elements.Tools;
 using CalreVik.Connectivity.PowerBI.Model.ReportRdlModel;
+using DataSource = CalreVik.Connectivity.PowerBI.Model.ReportRdlModel.DataSource;
 using CalreVik.Contracts.Constants.Scheduler;
 using CalreVik.Framework.Helpers;
 
@@ -40,6 +37,17 @@ public class PBIConnectivityConnector : ReportingConnectorBase
     private List<DocumentElement> _documents;
     private Dictionary<string, string> _dicOfDatasetForDocument;
     private List<CalreVik.Connectivity.PowerBI.Model.ReportLayoutModel.Section> _allLayoutFilesSections;
+
+    public PBIConnectivityConnector(PBIConnectionProvider provider, IReportingDiscoveryService discoveryService, ConnectivityParameters parameters,
+        PBIPowerQueryAnalyzerService powerQueryAnalyzerService, NLog.ILogger logger) : base(discoveryService, parameters, logger)
+    {
+        _provider = provider;
+        _powerQueryAnalyzerService = powerQueryAnalyzerService;
+        _documents = new List<DocumentElement>();
+        _dicOfDatasetForDocument = new Dictionary<string, string>();
+        _allLayoutFilesSections = new List<CalreVik.Connectivity.PowerBI.Model.ReportLayoutModel.Section>();
+    }
+
     public override ICartographyResult Discover()
     {
         try
@@ -271,7 +279,7 @@ public class PBIConnectivityConnector : ReportingConnectorBase
                     var globalConnectivityMessage = new GlobalConnectivityMessage();
                     globalConnectivityMessage.ScheduleMessageKey = "MissingRightsDuringThePowerBiMetadataScanning";
                     globalConnectivityMessage.ComplementMessage = $"{HttpStatusCode.Unauthorized}";
-                    globalConnectivityMessage.StatusMessage = ScheduleExecutionResultStatusEnum.Warning;
+                    globalConnectivityMessage.StatusMessage = ScheduleExecutionResultStatusEnum.InWarning;
                     result.GlobalConnectivityMessages.Add(globalConnectivityMessage);
                     // Assumes the report list was returned; if it is null this loop throws.
                     foreach (var report in allAccessibleReports.value)
@@ -338,7 +346,7 @@ public class PBIConnectivityConnector : ReportingConnectorBase
                         var globalConnectivityMessage = new GlobalConnectivityMessage();
                         globalConnectivityMessage.ScheduleMessageKey = "MissingRightsDuringThePowerBiMetadataScanning";
                         globalConnectivityMessage.ComplementMessage = scanResults.Item2.ToString();
-                        globalConnectivityMessage.StatusMessage = ScheduleExecutionResultStatusEnum.Warning;
+                        globalConnectivityMessage.StatusMessage = ScheduleExecutionResultStatusEnum.InWarning;
                         result.GlobalConnectivityMessages.Add(globalConnectivityMessage);
                         Logger.Error("The Power BI metadata scanner hasen't returned a valid scan result");
                     }
@@ -1071,6 +1079,11 @@ public class PBIConnectivityConnector : ReportingConnectorBase
         }
 
         return null;
+    }
+
+    public override ICartographyResult ExtendDiscover(string identifiant)
+    {
+        return new CartographyResult();
     }
 
     public override IConnectionResult TestConnection()

@@ -21,7 +21,7 @@ using CalreVik.Connectivity.PowerBI.Model.DataModel;
 using CalreVik.Connectivity.PowerBI.Model.ReportLayoutModel;
 using CalreVik.Connectivity.PowerBI.Model.ReportRdl;
 using CalreVik.Connectivity.PowerBI.Model.ScanResultModel;
-using CalreVik.Contracts.Connectivity.Cartography.Discovery;
+using DataSource = CalreVik.Connectivity.PowerBI.Model.ReportRdlModel.DataSource;
 using CalreVik.Framework.Exceptions.Technical;
 using CalreVik.Framework.FileSystem.Types;
 using Microsoft.Identity.Client;
@@ -40,6 +40,11 @@ public class PBIDiscoveryService : ReportingDiscoveryServiceBase
 
     private string _beginUrl;
     private string _workPath;
+
+    public PBIDiscoveryService(PBIConnectionProvider provider, ILogger logger) : base(logger, null)
+    {
+        _provider = provider;
+    }
 
     public CartographyResult GenerateCartographyElement()
     {
@@ -834,5 +839,60 @@ public class PBIDiscoveryService : ReportingDiscoveryServiceBase
         }
 
         return connectionResult;
+    }
+
+    public override SemanticLayerElement GetSemanticLayer(string semanticLayerIdentifiant)
+    {
+        throw new NotImplementedException();
+    }
+
+    public override IEnumerable<RepositoryElement> GetRepositories()
+    {
+        throw new NotImplementedException();
+    }
+
+    public override RepositoryElement GetRepository(string repositoryName)
+    {
+        throw new NotImplementedException();
+    }
+
+    public override IEnumerable<DocumentElement> GetDocuments(string repositoryUid = null)
+    {
+        throw new NotImplementedException();
+    }
+
+    public override DocumentElement GetDocument(string documentName)
+    {
+        throw new NotImplementedException();
+    }
+
+    public override IEnumerable<WorksheetElement> GetWorksheets(string documentName)
+    {
+        throw new NotImplementedException();
+    }
+
+    public override WorksheetElement GetWorksheet(string documentName, string worksheetName)
+    {
+        throw new NotImplementedException();
+    }
+
+    public override IEnumerable<DatasourceElement> GetDatasources()
+    {
+        throw new NotImplementedException();
+    }
+
+    public override IEnumerable<UserElement> GetUsers()
+    {
+        throw new NotImplementedException();
+    }
+
+    public override ServerElement GetEntryServer()
+    {
+        throw new NotImplementedException();
+    }
+
+    public override RepositoryElement GetEntrySite()
+    {
+        throw new NotImplementedException();
     }
 }

@@ -3,7 +3,6 @@ using CalreVik.Connectivity.Models.Cartography.Constants;
 using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
 using CalreVik.Connectivity.Models.Cartography.Elements.ETL;
 using CalreVik.Connectivity.Models.Cartography.Elements.Reporting;
-using CalreVik.Connectivity.PowerBI.Categories;
 using CalreVik.Connectivity.PowerBI.Model.PowerQueryMAnalyzerModel;
 using CalreVik.Connectivity.PowerBI.Model.ScanResultModel;
 using System;

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_ImpactAnalysis_Views_AnalysisReport_AnalysisReport), "mvc.1.0.view", "/Areas/ImpactAnalysis/Views/AnalysisReport/AnalysisReport.cshtml")]
 namespace AspNetCore
 {
     #line 1 "/Users/developer/Desktop/CalreVik/CalreVik.Front.UI/Areas/ImpactAnalysis/Views/AnalysisReport/AnalysisReport.cshtml"
@@ -33,7 +34,6 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 6 "/Users/developer/Desktop/CalreVik/CalreVik.Front.UI/Areas/ImpactAnalysis/Views/AnalysisReport/AnalysisReport.cshtml"
-    using CalreVik.Front.BLL.MVC.ViewModels.Utils.Enums;
 
     #line default
     #line hidden
@@ -73,7 +73,6 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 3 "/Users/developer/Desktop/CalreVik/CalreVik.Front.UI/Areas/ImpactAnalysis/Views/AnalysisReport/AnalysisReport.cshtml"
-    using CalreVik.Front.BLL.MVC.ViewModels.DataSourceRequests;
 
     #line default
     #line hidden

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Administration_Views_TagsCustomization_TagsList), "mvc.1.0.view", "/Areas/Administration/Views/TagsCustomization/TagsList.cshtml")]
 namespace AspNetCore
 {
     #line hidden
@@ -12,24 +13,14 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using CalreVik.Front.BLL.MVC;
-    using CalreVik.Front.BLL.MVC.Filters;
     using CalreVik.Front.BLL.MVC.HtmlHelpers;
-    using CalreVik.Front.BLL.MVC.Resources;
-    using CalreVik.Front.BLL.MVC.Models.MessageSystem;
     using CalreVik.Front.BLL.MVC.Models;
-    using CalreVik.Front.BLL.MVC.Security;
     using Kendo.Mvc.UI;
     using Kendo.Mvc.UI.Fluent;
-    using CalreVik.BLL.Services.Services.FrontOffice;
-    using CalreVik.BLL.Services.Services.IdentityUsers;
-    using CalreVik.BLL.Services.Services.References;
-    using CalreVik.BLL.Services.Services.TreeAndDataOrganizationServices;
     using CalreVik.Framework;
     using System.Security.Claims;
-    using CalreVik.Framework.MultiTenant.Core;
     using Microsoft.AspNetCore.Http;
     using Microsoft.AspNetCore.Http.Features;
-    using CalreVik.Front.BLL.MVC.Models.Publication;
     using CalreVik.Front.UI.Areas.Administration.Models.Tags;
     using CalreVik.Front.UI.Models.Shared.Dialogs;
     
@@ -39,17 +30,14 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 6 "/Areas/Administration/Views/TagsCustomization/TagsList.cshtml"
-    using CalreVik.Front.BLL.MVC.Resources.FrontOffice;
     
     #line default
     #line hidden
     #line 7 "/Areas/Administration/Views/TagsCustomization/TagsList.cshtml"
-    using CalreVik.Front.BLL.MVC.Resources.BackOffice;
     
     #line default
     #line hidden
     #line 8 "/Areas/Administration/Views/TagsCustomization/TagsList.cshtml"
-    using CalreVik.BLL.Services.Services.ProjectMetadatas;
     
     #line default
     #line hidden

@@ -15,29 +15,15 @@ namespace AspNetCore
     using CalreVik.Front.UI;
     using CalreVik.Front.UI.Controllers;
     using CalreVik.Front.UI.Models;
-    using CalreVik.Front.Contracts;
     using CalreVik.Front.BLL;
-    using CalreVik.Framework.Contracts;
-    using CalreVik.Front.BLL.I18n;
     using CalreVik.Front.BLL.MVC;
-    using CalreVik.Domain.Contracts.Models;
-    using CalreVik.Domain.Contracts.Services;
-    using CalreVik.Framework.Contracts.Repositories;
     using CalreVik.BLL.Services;
     using CalreVik.Front.UI.Areas.Administration;
     using CalreVik.Front.UI.Areas.Administration.Controllers;
     using CalreVik.Front.UI.Areas.Administration.Models;
-    using CalreVik.Front.UI.Areas.Administration.Models.UserLicenses;
-    using CalreVik.Administration.Contracts.Models.WebUserLicence;
-    using CalreVik.BLL.Core.Services.Deduplication;
-    using Microsoft.PowerBI.Api.V2.Models;
     using CalreVik.Front.UI.Areas.Administration.Models.Domains;
-    using CalreVik.BLL.Core.Services.Deduplication.Model;
     using Microsoft.AspNetCore.Antiforgery;
-    using CalreVik.GetPubmedData.Job;
-    using CalreVik.Common;
     #line 1 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.Administration.Contracts.Models.WebUsers;
 
     #line default
     #line hidden

@@ -1,4 +1,5 @@
 #pragma warning disable 1591
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Common_Views_FieldValues__FieldValuesEditor), "mvc.1.0.view", "/Areas/Common/Views/FieldValues/_FieldValuesEditor.cshtml")]
 namespace AspNetCore
 {
     #line hidden

@@ -10,6 +10,7 @@ using CalreVik.Front.UI.Areas.Common.Models.Tags;
 #line default
 #line hidden
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Common_Views_Tags__TagsForSearchBar), "mvc.1.0.view", "/Areas/Common/Views/Tags/_TagsForSearchBar.cshtml")]
 namespace AspNetCore
 {
     #line hidden

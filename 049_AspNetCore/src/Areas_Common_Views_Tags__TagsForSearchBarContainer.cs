@@ -4,11 +4,11 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
 #line 1 "/Areas/Common/Views/Tags/_TagsForSearchBarContainer.cshtml"
-using CalreVik.Framework.Extensions.StringExtensions;
 
 #line default
 #line hidden
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Common_Views_Tags__TagsForSearchBarContainer), "mvc.1.0.view", "/Areas/Common/Views/Tags/_TagsForSearchBarContainer.cshtml")]
 namespace AspNetCore
 {
     #line hidden

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Import_Views_MetadataCsvImport_ImportResult), "mvc.1.0.view", "/Areas/Import/Views/MetadataCsvImport/ImportResult.cshtml")]
 namespace AspNetCore
 {
     #line hidden
@@ -19,7 +20,6 @@ using CalreVik.Front.BLL.MVC.TagHelpers;
 #line default
 #line hidden
 #line 1 "D:\Workspaces\CalreVik\CalreVik.Front.UI\Areas\Import\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Core.Resources;
 
 #line default
 #line hidden

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Import_Views_ResultsCsvManual_ResultsCsvManualList), "mvc.1.0.view", "/Areas/Import/Views/ResultsCsvManual/ResultsCsvManualList.cshtml")]
 namespace AspNetCore
 {
     #line hidden
@@ -11,17 +12,11 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Microsoft.AspNetCore.Razor;
     using Microsoft.AspNetCore.Razor.TagHelpers;
-    using Microsoft.PowerBI.Api;
     using CalreVik.BLL.Core.Entities.Globalization;
     using CalreVik.BLL.Core.Services.Globalization.Abstractions;
-    using CalreVik.BLL.MVC;
-    using CalreVik.BLL.MVC.Controllers;
-    using CalreVik.BLL.MVC.Models;
-    using CalreVik.BLL.MVC.TagHelpers;
     using CalreVik.Front.BLL.MVC.HtmlHelpers;
     using CalreVik.Front.BLL.MVC.TagHelpers;
     using CalreVik.Front.UI.Areas.Import.Controllers;
-    using CalreVik.Front.UI.Areas.Import.Models.CsvManual;
     using CalreVik.Front.UI.Areas.Import.Models.ResultsCsvManual;
     using CalreVik.Front.UI.Controllers;
     using CalreVik.Front.UI.Models;

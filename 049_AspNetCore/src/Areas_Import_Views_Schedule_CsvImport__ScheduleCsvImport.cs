@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Import_Views_Schedule_CsvImport__ScheduleCsvImport), "mvc.1.0.view", "/Areas/Import/Views/Schedule/CsvImport/_ScheduleCsvImport.cshtml")]
 namespace AspNetCore
 {
     #line hidden

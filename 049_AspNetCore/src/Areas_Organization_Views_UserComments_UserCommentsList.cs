@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Organization_Views_UserComments_UserCommentsList), "mvc.1.0.view", "/Areas/Organization/Views/UserComments/UserCommentsList.cshtml")]
 namespace AspNetCore
 {
     using global::System;
@@ -56,22 +57,18 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 24 "E:\Projets\MetaData\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-    using CalreVik.Framework.Data.Transformers;
 
     #line default
     #line hidden
     #line 25 "E:\Projets\MetaData\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-    using CsvHelper.Configuration.Attributes;
 
     #line default
     #line hidden
     #line 26 "E:\Projets\MetaData\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-    using CsvHelper;
 
     #line default
     #line hidden
     #line 27 "E:\Projets\MetaData\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-    using CalreVik.Framework.Data;
 
     #line default
     #line hidden
@@ -81,22 +78,18 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 29 "E:\Projets\MetaData\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-    using CalreVik.Framework.IO;
 
     #line default
     #line hidden
     #line 30 "E:\Projets\MetaData\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Services.Caching;
 
     #line default
     #line hidden
     #line 31 "E:\Projets\MetaData\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Services.Caching.Abstractions;
 
     #line default
     #line hidden
     #line 32 "E:\Projets\MetaData\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Services.Security.Reports;
 
     #line default
     #line hidden
@@ -121,32 +114,26 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 44 "E:\Projets\MetaData\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-    using CalreVik.Contracts.Models;
 
     #line default
     #line hidden
     #line 45 "E:\Projets\MetaData\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-    using CalreVik.Common.Models.Export;
 
     #line default
     #line hidden
     #line 47 "E:\Projets\MetaData\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.MetaData.Searching;
 
     #line default
     #line hidden
     #line 48 "E:\Projets\MetaData\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Common;
 
     #line default
     #line hidden
     #line 49 "E:\Projets\MetaData\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Security.Identity;
 
     #line default
     #line hidden
     #line 50 "E:\Projets\MetaData\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.MetaData.Information;
 
     #line default
     #line hidden
@@ -161,12 +148,10 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 53 "E:\Projets\MetaData\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.MetaData.Langs;
 
     #line default
     #line hidden
     #line 54 "E:\Projets\MetaData\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.MetaData.Structure;
 
     #line default
     #line hidden
@@ -175,7 +160,6 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 56 "E:\Projets\MetaData\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Services.Caching.Helpers;
 
     #line default
     #line hidden
@@ -189,7 +173,6 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 60 "E:\Projets\MetaData\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-    using CalreVik.Kendo;
 
     #line default
     #line hidden
@@ -199,17 +182,14 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 62 "E:\Projets\MetaData\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Security.Organization;
 
     #line default
     #line hidden
     #line 63 "E:\Projets\MetaData\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Services.Security.Organization;
 
     #line default
     #line hidden
     #line 64 "E:\Projets\MetaData\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-    using CalreVik.Front.UI.Areas.AdvancedModule.Models.SubMenu;
 
     #line default
     #line hidden

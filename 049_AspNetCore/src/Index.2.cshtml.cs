@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Documentation_Views_Visualization_Index), "mvc.1.0.view", "/Areas/Documentation/Views/Visualization/Index.cshtml")]
 namespace AspNetCore
 {
     #line hidden
@@ -47,7 +48,6 @@ using Microsoft.AspNetCore.Razor.TagHelpers;
 #line default
 #line hidden
 #line 8 "G:\Fuentes\CalreVik\Front\CalreVik.Front.Dashboard\Areas\Documentation\Views\_ViewImports.cshtml"
-using Serilog;
 
 #line default
 #line hidden
@@ -57,22 +57,18 @@ using CalreVik.Contracts.DTO;
 #line default
 #line hidden
 #line 10 "G:\Fuentes\CalreVik\Front\CalreVik.Front.Dashboard\Areas\Documentation\Views\_ViewImports.cshtml"
-using CalreVik.DataExchange;
 
 #line default
 #line hidden
 #line 11 "G:\Fuentes\CalreVik\Front\CalreVik.Front.Dashboard\Areas\Documentation\Views\_ViewImports.cshtml"
-using CalreVik.Front.BLL.Controllers.Base;
 
 #line default
 #line hidden
 #line 12 "G:\Fuentes\CalreVik\Front\CalreVik.Front.Dashboard\Areas\Documentation\Views\_ViewImports.cshtml"
-using CalreVik.Front.BLL.Filters;
 
 #line default
 #line hidden
 #line 13 "G:\Fuentes\CalreVik\Front\CalreVik.Front.Dashboard\Areas\Documentation\Views\_ViewImports.cshtml"
-using CalreVik.Front.BLL.MVC.Helpers.ColumnDefinition;
 
 #line default
 #line hidden
@@ -82,7 +78,6 @@ using CalreVik.Front.BLL.MVC.HtmlHelpers;
 #line default
 #line hidden
 #line 15 "G:\Fuentes\CalreVik\Front\CalreVik.Front.Dashboard\Areas\Documentation\Views\_ViewImports.cshtml"
-using CalreVik.Front.BLL.MVC.HtmlHelpers.Columns;
 
 #line default
 #line hidden
@@ -92,32 +87,26 @@ using CalreVik.Front.BLL.MVC.Models;
 #line default
 #line hidden
 #line 17 "G:\Fuentes\CalreVik\Front\CalreVik.Front.Dashboard\Areas\Documentation\Views\_ViewImports.cshtml"
-using CalreVik.Front.BLL.MVC.Models.Base;
 
 #line default
 #line hidden
 #line 18 "G:\Fuentes\CalreVik\Front\CalreVik.Front.Dashboard\Areas\Documentation\Views\_ViewImports.cshtml"
-using CalreVik.Front.BLL.MVC.Models.Files;
 
 #line default
 #line hidden
 #line 19 "G:\Fuentes\CalreVik\Front\CalreVik.Front.Dashboard\Areas\Documentation\Views\_ViewImports.cshtml"
-using CalreVik.Front.BLL.Providers;
 
 #line default
 #line hidden
 #line 20 "G:\Fuentes\CalreVik\Front\CalreVik.Front.Dashboard\Areas\Documentation\Views\_ViewImports.cshtml"
-using CalreVik.Front.Dashboard.Models.Menu;
 
 #line default
 #line hidden
 #line 21 "G:\Fuentes\CalreVik\Front\CalreVik.Front.Dashboard\Areas\Documentation\Views\_ViewImports.cshtml"
-using CalreVik.Front.Dashboard.Models.Menu.Enums;
 
 #line default
 #line hidden
 #line 22 "G:\Fuentes\CalreVik\Front\CalreVik.Front.Dashboard\Areas\Documentation\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Models.Menu.Resolved;
 
 #line default
 #line hidden
@@ -127,7 +116,6 @@ using CalreVik.BLL.Core.Entities.Globalization;
 #line default
 #line hidden
 #line 24 "G:\Fuentes\CalreVik\Front\CalreVik.Front.Dashboard\Areas\Documentation\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Core.Security;
 
 #line default
 #line hidden
@@ -142,17 +130,14 @@ using CalreVik.BLL.Core.Services.Globalization;
 #line default
 #line hidden
 #line 27 "G:\Fuentes\CalreVik\Front\CalreVik.Front.Dashboard\Areas\Documentation\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Services.Files;
 
 #line default
 #line hidden
 #line 28 "G:\Fuentes\CalreVik\Front\CalreVik.Front.Dashboard\Areas\Documentation\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Services.Infrastructure.Api;
 
 #line default
 #line hidden
 #line 29 "G:\Fuentes\CalreVik\Front\CalreVik.Front.Dashboard\Areas\Documentation\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Services.Security.Abstractions;
 
 #line default
 #line hidden
@@ -167,17 +152,14 @@ using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 #line default
 #line hidden
 #line 32 "G:\Fuentes\CalreVik\Front\CalreVik.Front.Dashboard\Areas\Documentation\Views\_ViewImports.cshtml"
-using CalreVik.DocumentModel.Services.Serde;
 
 #line default
 #line hidden
 #line 33 "G:\Fuentes\CalreVik\Front\CalreVik.Front.Dashboard\Areas\Documentation\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Services.Files;
 
 #line default
 #line hidden
 #line 34 "G:\Fuentes\CalreVik\Front\CalreVik.Front.Dashboard\Areas\Documentation\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Services.Specifications.Filter.Builder;
 
 #line default
 #line hidden
@@ -187,12 +169,10 @@ using CalreVik.Front.UI.Models;
 #line default
 #line hidden
 #line 36 "G:\Fuentes\CalreVik\Front\CalreVik.Front.Dashboard\Areas\Documentation\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Services.Framework;
 
 #line default
 #line hidden
 #line 37 "G:\Fuentes\CalreVik\Front\CalreVik.Front.Dashboard\Areas\Documentation\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.Requests.Concrete;
 
 #line default
 #line hidden
@@ -202,7 +182,6 @@ using CalreVik.Front.UI.Areas.Documentation.Models;
 #line default
 #line hidden
 #line 39 "G:\Fuentes\CalreVik\Front\CalreVik.Front.Dashboard\Areas\Documentation\Views\_ViewImports.cshtml"
-using Microsoft.PowerBI.Api;
 
 #line default
 #line hidden

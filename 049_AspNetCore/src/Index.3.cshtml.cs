@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Organization_Views_ImpactAnalysisManagement_Index), "mvc.1.0.view", "/Areas/Organization/Views/ImpactAnalysisManagement/Index.cshtml")]
 namespace AspNetCore
 {
     using System;
@@ -17,11 +18,7 @@ namespace AspNetCore
     using CalreVik.Front.UI.Areas.Organization.Models.ImpactAnalysisManagement;
     using CalreVik.Front.UI.Models;
     using CalreVik.Front.BLL.MVC;
-    using CalreVik.Front.BLL.MVC.Extensions;
-    using CalreVik.Front.BLL.MVC.ModelHelpers;
-    using CalreVik.Contracts.ViewModels;
     using CalreVik.Front.BLL.MVC.HtmlHelpers;
-    using CalreVik.BLL.Framework.Helpers;
     using CalreVik.Front.UI.Models.Shared;
     using CalreVik.Front.UI.Models.Shared.Dialogs;
     using System.Text.Encodings.Web;

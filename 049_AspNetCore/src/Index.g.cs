@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_AdvancedModule_Views_DynamicGrid_Index), "mvc.1.0.view", "/Areas/AdvancedModule/Views/DynamicGrid/Index.cshtml")]
 namespace AspNetCore
 {
     #line hidden
@@ -58,10 +59,10 @@ namespace AspNetCore
                         new CalreVik.Front.UI.Models.Shared.Dialogs.DialogActionViewModel(
                             TranslationProvider.GetLabel("Generic.Labels", "confirmButton"),
                             "ConfirmDeleteMetadataInstances",
-                            isDefault: true
+                            primary: true
                             )
                     },
-                    popInName: "confirmDeleteDialog"
+                    htmlTag: null, overridePopInName: "confirmDeleteDialog"
                     );
             BeginContext(2788, 81, false);
            Write(await Html.PartialAsync("~/Views/Shared/_ConfirmPopin.cshtml", deleteDialogModel));

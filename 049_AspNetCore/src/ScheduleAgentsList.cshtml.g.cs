@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Administration_Views_ConnectivityAgents_ScheduleAgentsList), "mvc.1.0.view", "/Areas/Administration/Views/ConnectivityAgents/ScheduleAgentsList.cshtml")]
 namespace AspNetCore
 {
     #line hidden
@@ -38,172 +39,138 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 6 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Generic;
 
     #line default
     #line hidden
     #line 7 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.ItemMetadataTypes;
 
     #line default
     #line hidden
     #line 8 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.SearchEngine;
 
     #line default
     #line hidden
     #line 9 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Resources.Indicators;
 
     #line default
     #line hidden
     #line 10 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Resources.Metadatas;
 
     #line default
     #line hidden
     #line 11 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Resources.Metadatas.Elements;
 
     #line default
     #line hidden
     #line 12 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.AdvancedFilters;
 
     #line default
     #line hidden
     #line 13 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Views;
 
     #line default
     #line hidden
     #line 14 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Administration.User;
 
     #line default
     #line hidden
     #line 15 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Resources.Addresses;
 
     #line default
     #line hidden
     #line 16 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Services.Resources.Addresses.Abstractions;
 
     #line default
     #line hidden
     #line 17 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Services.Resources.IndicatorElements.Abstractions;
 
     #line default
     #line hidden
     #line 18 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Administration.GlobalSettings;
 
     #line default
     #line hidden
     #line 19 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Administration.PageTemplate;
 
     #line default
     #line hidden
     #line 20 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.Backoffice.PageTemplateBuilder.Helpers;
 
     #line default
     #line hidden
     #line 21 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.Backoffice.UI.Areas.Administration.Models.PageTemplateBuilder;
 
     #line default
     #line hidden
     #line 22 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.Globalization.Services.Translates;
 
     #line default
     #line hidden
     #line 23 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Administration.Notifications.Entities;
 
     #line default
     #line hidden
     #line 24 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Administration.Organisation;
 
     #line default
     #line hidden
     #line 25 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.Backoffice.UI.Areas.Administration.Models.Notifications;
 
     #line default
     #line hidden
     #line 26 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Administration.Statistics.Entities;
 
     #line default
     #line hidden
     #line 27 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.Backoffice.UI.Areas.Administration.Models.Statistics;
 
     #line default
     #line hidden
     #line 28 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Administration.CustomDataTypes;
 
     #line default
     #line hidden
     #line 29 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.Backoffice.UI.Areas.Administration.Models.CustomDataTypes;
 
     #line default
     #line hidden
     #line 30 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.Backoffice.UI.Areas.Administration.Models.Community;
 
     #line default
     #line hidden
     #line 31 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.Backoffice.UI.Areas.Administration.Models.MetadataSearch;
 
     #line default
     #line hidden
     #line 32 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Administration.Resources.Metadata;
 
     #line default
     #line hidden
     #line 33 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Administration.Resources.Metadata.Indicator;
 
     #line default
     #line hidden
     #line 34 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Administration.Resources.Metadata.ResourcesContent;
 
     #line default
     #line hidden
     #line 35 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.Backoffice.UI.Areas.Administration.Models.PlatformHealth;
 
     #line default
     #line hidden
     #line 36 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.Backoffice.UI.Areas.Administration.Models.MetadataLinks;
 
     #line default
     #line hidden
     #line 37 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Administration.ApiSecurity.SimpleAuthenticationKeys;
 
     #line default
     #line hidden
     #line 38 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Administration.ApiSecurity.Oauth;
 
     #line default
     #line hidden
     #line 39 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Administration.ConnectivityAgent.ScheduleAgents;
 
     #line default
     #line hidden
@@ -213,47 +180,38 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 41 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.Backoffice.UI.Areas.Administration.Models.Security;
 
     #line default
     #line hidden
     #line 42 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.Backoffice.UI.Areas.Administration.Models.ResourceFilter;
 
     #line default
     #line hidden
     #line 43 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Views.MicroSites;
 
     #line default
     #line hidden
     #line 44 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.Backoffice.UI.Areas.Administration.Models.MicroSites;
 
     #line default
     #line hidden
     #line 45 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Generic.JsonRequests;
 
     #line default
     #line hidden
     #line 46 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.BackupDatabase;
 
     #line default
     #line hidden
     #line 47 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.Backoffice.UI.Areas.Administration.Models.NotificationManager;
 
     #line default
     #line hidden
     #line 48 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Administration.PowerBI;
 
     #line default
     #line hidden
     #line 49 "/Areas/Administration/Views/_ViewImports.cshtml"
-    using CalreVik.Backoffice.UI.Areas.Administration.Models.PowerBI;
 
     #line default
     #line hidden

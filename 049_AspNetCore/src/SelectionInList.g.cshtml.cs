@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Technical_Views_TelerikSelection_SelectionInList), "mvc.1.0.view", "/Areas/Technical/Views/TelerikSelection/SelectionInList.cshtml")]
 namespace AspNetCore
 {
     #line hidden

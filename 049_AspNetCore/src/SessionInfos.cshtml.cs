@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Technical_Views_Administration_SessionInfos), "mvc.1.0.view", "/Areas/Technical/Views/Administration/SessionInfos.cshtml")]
 namespace AspNetCore
 {
     using Microsoft.AspNetCore.Razor.Hosting;

@@ -1,4 +1,5 @@
 #pragma warning disable 1591
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Administration_Views_Users_UserDetail), "mvc.1.0.view", "/Areas/Administration/Views/Users/UserDetail.cshtml")]
 namespace AspNetCore
 {
     #line hidden

@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Technical_Views_Administration_WebsiteAdministration), "mvc.1.0.view", "/Areas/Technical/Views/Administration/WebsiteAdministration.cshtml")]
 namespace AspNetCore
 {
     using Microsoft.AspNetCore.Razor.Hosting;

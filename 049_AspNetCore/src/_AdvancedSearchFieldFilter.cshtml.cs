@@ -1,17 +1,10 @@
 #pragma checksum "E:\Depot\Projets\Metaanalyse\SRC\OBREREX_CalreVik_Backup\Solution\CalreVik.Front.UI\Views\AdvancedSearch\_AdvancedSearchFieldFilter.cshtml" "{6ed1ef2a-95bc-487c-9a9b-0cf87e117102}" "6dab7484e00c08a9ecbac68a7550bf60c2dc3ec6"
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Views_AdvancedSearch__AdvancedSearchFieldFilter), "mvc.1.0.view", "/Views/AdvancedSearch/_AdvancedSearchFieldFilter.cshtml")]
 namespace AspNetCore
 {
     using Microsoft.AspNetCore.Mvc;
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
-    using static CalreVik.BLL.Core.Reflexion.EnumExtentions.EnumExtensions;
-    using static CalreVik.BLL.Settings.Constants.MetadataTypesCodes;
-    using static CalreVik.Contracts.SessionEnum.SessionEnum;
-    using static CalreVik.Framework.Reflexion.ReflexionUtils;
-    using static CalreVik.BLL.Core.Reflexion.EnumExtentions.EnumExtensions;
-    using static CalreVik.BLL.Settings.Constants.MetadataTypesCodes;
-    using static CalreVik.Contracts.SessionEnum.SessionEnum;
-    using static CalreVik.Framework.Reflexion.ReflexionUtils;
     using System;
     using System.Collections.Generic;
     using System.Dynamic;
@@ -19,44 +12,20 @@ namespace AspNetCore
     using System.Threading.Tasks;
     using Kendo.Mvc;
     using Kendo.Mvc.UI;
-    using CalreVik.Front.BLL.EntityHelpers.A_ModelBinder;
-    using CalreVik.Front.BLL.EntityHelpers.A_ModelBinder.ApplicationContextBinder;
-    using CalreVik.Front.BLL.EntityHelpers.A_DTOs.Abstractions;
-    using CalreVik.Front.UI.Models.Home;
     using CalreVik.BLL.Core.Services.Globalization.Abstractions;
-    using CalreVik.Front.BLL.Tools.Abstractions;
     using CalreVik.Front.BLL.Tools;
-    using CalreVik.Front.BLL.Tools.Paging.Concrete;
-    using CalreVik.Contracts.Enums;
     using Autofac;
     using Kendo.Mvc.Extensions;
-    using CalreVik.BLL.Core.Defaults;
     using CalreVik.BLL.Services;
-    using CalreVik.Contracts.Cacher;
-    using CalreVik.Common.Models;
-    using CalreVik.Contracts.Direction;
     using Newtonsoft.Json;
-    using CalreVik.Common;
     using System.Web;
-    using CalreVik.BLL.Core.Entities.Rights;
-    using CalreVik.Contracts.ServiceInterface;
-    using CalreVik.Front.BLL.Services.Abstractions;
-    using Humanizer;
     using CalreVik.Contracts;
-    using CalreVik.Contracts.DTOs.Authentification;
-    using CalreVik.Contracts.DTOs.ResultAction.Search;
-    using CalreVik.Contracts.DTOs.ResultAction.Concept;
     using CalreVik.BLL.Core.Entities.Globalization;
-    using CalreVik.Framework.Cacher;
-    using TranslationHelper = CalreVik.Contracts.Abstractions.TranslationHelperAnnotation.TranslationHelperAnnotation;
     using CalreVik.BLL.Core.Entities;
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using CalreVik.Framework.Maths;
     using CalreVik.Framework.UIComponentModel;
-    using CalreVik.Front.BLL.MVC.Splitter;
-    using CalreVik.Contracts.DTOs.FullText.Search;
-    using CalreVik.Contracts.Enums.FlashMessageIcons;
     using CalreVik.Framework.FullTextSearch;
     using CalreVik.Front.BLL.MVC.HtmlHelpers;
 #line hidden

@@ -1,4 +1,5 @@
 #pragma checksum "Areas/Import/Views/AssociationCsvImport/_AssociationElementsAncestries.cshtml" "{ff1816ec-aa5e-4d10-87f7-6f4963833460}" "40cda7ec8e5b198992fb00c7dcbc41e1eb04650f"
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Import_Views_AssociationCsvImport__AssociationElementsAncestries), "mvc.1.0.view", "/Areas/Import/Views/AssociationCsvImport/_AssociationElementsAncestries.cshtml")]
 namespace AspNetCore
 {
     #line hidden
@@ -6,15 +7,11 @@ namespace AspNetCore
     using System.Linq;
     using System.Text.Encodings.Web;
     using System.Threading.Tasks;
+    using Kendo.Mvc.UI;
     using Microsoft.AspNetCore.Mvc;
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
-    using CalreVik.Framework.Initialization;
     using CalreVik.Front.UI;
-    using CalreVik.Front.UI.Extension;
-    using CalreVik.Front.UI.TagHelpers;
-    using CalreVik.Front.UI.TagHelpers.Modal;
-    using CalreVik.Front.UI.TagHelpers.ToolBar;
     using CalreVik.Front.BLL.ImportCsvModelService;
 #line 1 "Areas/Import/Views/_ViewImports.cshtml"
 using CalreVik.BLL.Core.Entities.Globalization;
@@ -22,7 +19,6 @@ using CalreVik.BLL.Core.Entities.Globalization;
 #line default
 #line hidden
 #line 2 "Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.Front.UI.TagHelpers.jqxWidgets;
 
 #line default
 #line hidden

@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Administration_Views_MetadataStructure__DataTypes), "mvc.1.0.view", "/Areas/Administration/Views/MetadataStructure/_DataTypes.cshtml")]
 namespace AspNetCore
 {
     /// <summary>

@@ -1,5 +1,7 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Administration_Views_MetadataStructure__FieldAction), "mvc.1.0.view", "/Areas/Administration/Views/MetadataStructure/_FieldAction.cshtml")]
 namespace AspNetCore
 {
+    using Microsoft.AspNetCore.Mvc;
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"37fee3e37cf3f0ae607f54288c36542e6e29a610", @"/Areas/Administration/Views/MetadataStructure/_FieldAction.cshtml")]
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"c0271e9b0abb5c92b9a81e2f4e446c4a4d5aae9a", @"/Areas/Administration/Views/_ViewImports.cshtml")]
     public class Areas_Administration_Views_MetadataStructure__FieldAction : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<dynamic>

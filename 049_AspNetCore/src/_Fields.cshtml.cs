@@ -1,4 +1,5 @@
 #pragma checksum "/Areas/Administration/Views/MetadataStructure/_Fields.cshtml" "{ff1816ec-aa5e-4d10-87f7-6f4963833460}" "be87f2fc88162c1cf7e8fbbdf78278b83b249b23"
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Administration_Views_MetadataStructure__Fields), "mvc.1.0.view", "/Areas/Administration/Views/MetadataStructure/_Fields.cshtml")]
 namespace AspNetCore {
     #line hidden
     using System;

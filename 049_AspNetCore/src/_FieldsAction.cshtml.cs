@@ -1,4 +1,5 @@
 #pragma checksum "Areas/Administration/Views/Shared/_FieldsAction.cshtml" "{ff1616ad-5dde-4286-81a8-906f66a012e0}" "a905ac786a63eb3936e5e4d4fd54892b31a712a4"
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Administration_Views_Shared__FieldsAction), "mvc.1.0.view", "/Areas/Administration/Views/Shared/_FieldsAction.cshtml")]
 namespace AspNetCore
 {
     #line hidden

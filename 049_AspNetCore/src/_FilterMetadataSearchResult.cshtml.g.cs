@@ -1,4 +1,5 @@
 #pragma checksum "/Views/Search/_FilterMetadataSearchResult.cshtml" "{ff1816ec-aa5e-4d10-87f7-6f4963833460}" "9e286bf4a933cde2c08725a7572a8d38fc398d2e"
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Views_Search__FilterMetadataSearchResult), "mvc.1.0.view", "/Views/Search/_FilterMetadataSearchResult.cshtml")]
 namespace AspNetCore
 {
     #line hidden

@@ -1,4 +1,5 @@
 #pragma checksum "/Areas/Import/Views/Import/_MappingCommun.cshtml" "{8829d00f-11b8-4213-878b-770e8597ac16}" "86dbd365cf324fa52688ddd58b12e039e4698fd9"
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Import_Views_Import__MappingCommun), "mvc.1.0.view", "/Areas/Import/Views/Import/_MappingCommun.cshtml")]
 namespace AspNetCore
 {
     #line hidden
@@ -10,7 +11,6 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.Razor;
     using Microsoft.AspNetCore.Mvc.TagHelpers;
     #line 1 "/Areas/Import/Views/_ViewImports.cshtml"
-using KendoGridBinder.ModelBinder.Mvc;
 
 #line default
 #line hidden
@@ -18,9 +18,7 @@ using KendoGridBinder.ModelBinder.Mvc;
     using CalreVik.BLL.Services.Connectivity.EngineMapping.Csv;
     using CalreVik.Front.BLL;
     using CalreVik.Front.BLL.Export;
-    using CalreVik.Front.BLL.Helpers;
     using CalreVik.Front.BLL.ImportCsvModelService;
-    using CalreVik.Front.BLL.ImportJsonModelService;
     #line hidden
     #line 1 "/Areas/Import/Views/Import/_MappingCommun.cshtml"
 
@@ -47,7 +45,6 @@ using KendoGridBinder.ModelBinder.Mvc;
 #line default
 #line hidden
     #line 6 "/Areas/Import/Views/Import/_MappingCommun.cshtml"
-    using CalreVik.Contracts.BLL.Connectivity.EngineMapping.Csv;
 
 #line default
 #line hidden
@@ -57,7 +54,6 @@ using KendoGridBinder.ModelBinder.Mvc;
 #line default
 #line hidden
     #line 8 "/Areas/Import/Views/Import/_MappingCommun.cshtml"
-    using CalreVik.Front.UI.Helpers;
 
 #line default
 #line hidden
@@ -67,7 +63,6 @@ using KendoGridBinder.ModelBinder.Mvc;
 #line default
 #line hidden
     #line 10 "/Areas/Import/Views/Import/_MappingCommun.cshtml"
-    using CalreVik.Framework.Tag;
 
 #line default
 #line hidden

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Common_Views_Metadata__MetadataFieldValuesEditor), "mvc.1.0.view", "/Areas/Common/Views/Metadata/_MetadataFieldValuesEditor.cshtml")]
 namespace AspNetCore
 {
     #line hidden

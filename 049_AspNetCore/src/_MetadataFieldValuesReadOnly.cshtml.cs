@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Common_Views_Metadata__MetadataFieldValuesReadOnly), "mvc.1.0.view", "/Areas/Common/Views/Metadata/_MetadataFieldValuesReadOnly.cshtml")]
 namespace AspNetCore
 {
     #line hidden

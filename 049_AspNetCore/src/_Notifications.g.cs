@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Views_Shared__Notifications), "mvc.1.0.view", "/Views/Shared/_Notifications.cshtml")]
 namespace AspNetCore
 {
     using System.Threading.Tasks;

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Common_Views_ProfileUser__ProfileUser), "mvc.1.0.view", "/Areas/Common/Views/ProfileUser/_ProfileUser.cshtml")]
 namespace AspNetCore
 {
     #line hidden
@@ -38,17 +39,14 @@ using CalreVik.Front.BLL;
 #line default
 #line hidden
 #line 7 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.Front.BLL.Clients.Common;
 
 #line default
 #line hidden
 #line 8 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.Front.BLL.Clients.DataModels;
 
 #line default
 #line hidden
 #line 9 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.Front.BLL.Clients.Data;
 
 #line default
 #line hidden
@@ -58,7 +56,6 @@ using CalreVik.Front.BLL.MVC.HtmlHelpers;
 #line default
 #line hidden
 #line 11 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.Front.BLL.MVC.Extensions;
 
 #line default
 #line hidden
@@ -68,17 +65,14 @@ using CalreVik.Framework;
 #line default
 #line hidden
 #line 13 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.Front.BLL.Models;
 
 #line default
 #line hidden
 #line 14 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.Common.DTO;
 
 #line default
 #line hidden
 #line 15 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.Core;
 
 #line default
 #line hidden
@@ -88,12 +82,10 @@ using CalreVik.BLL.Core;
 #line default
 #line hidden
 #line 17 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Core.MVC.HtmlHelpers;
 
 #line default
 #line hidden
 #line 18 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Core.Configuration;
 
 #line default
 #line hidden
@@ -108,27 +100,22 @@ using CalreVik.BLL.Core.Services.Globalization;
 #line default
 #line hidden
 #line 21 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Core.Services.Cache;
 
 #line default
 #line hidden
 #line 22 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Extensions;
 
 #line default
 #line hidden
 #line 23 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Services.Authentication;
 
 #line default
 #line hidden
 #line 24 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Services.Email;
 
 #line default
 #line hidden
 #line 25 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Services.UserInfo;
 
 #line default
 #line hidden
@@ -138,17 +125,14 @@ using CalreVik.Front.UI.Models;
 #line default
 #line hidden
 #line 27 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Extensions.Models;
 
 #line default
 #line hidden
 #line 28 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Core.Extensions;
 
 #line default
 #line hidden
 #line 29 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Core.Views;
 
 #line default
 #line hidden
@@ -168,32 +152,26 @@ using CalreVik.BLL.Services;
 #line default
 #line hidden
 #line 33 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.Front.BLL.Clients.UtilData;
 
 #line default
 #line hidden
 #line 1 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\ProfileUser\_ProfileUser.cshtml"
-using CalreVik.Common;
 
 #line default
 #line hidden
 #line 2 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\ProfileUser\_ProfileUser.cshtml"
-using CalreVik.Common.DTO;
 
 #line default
 #line hidden
 #line 3 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\ProfileUser\_ProfileUser.cshtml"
-using CalreVik.Front.BLL.Clients.Common;
 
 #line default
 #line hidden
 #line 4 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\ProfileUser\_ProfileUser.cshtml"
-using CalreVik.Front.BLL.Clients.DataModels;
 
 #line default
 #line hidden
 #line 5 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\ProfileUser\_ProfileUser.cshtml"
-using CalreVik.Front.BLL.Clients.Data;
 
 #line default
 #line hidden
@@ -208,7 +186,6 @@ using CalreVik.Front.BLL.MVC.HtmlHelpers;
 #line default
 #line hidden
 #line 8 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\ProfileUser\_ProfileUser.cshtml"
-using CalreVik.Front.UI.Helpers;
 
 #line default
 #line hidden
@@ -218,7 +195,6 @@ using CalreVik.Front.UI.Areas.Common.Models;
 #line default
 #line hidden
 #line 11 "D:\META-DATA-ANALYSIS-CORE-FRONT\02 CalreVik.Front.UI\Areas\Common\Views\ProfileUser\_ProfileUser.cshtml"
-using CalreVik.Common.DTO.UserInfo;
 
 #line default
 #line hidden

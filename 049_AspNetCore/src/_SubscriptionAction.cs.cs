@@ -1,6 +1,7 @@
 #pragma checksum "/Areas/Common/Views/MetadataSubscription/_SubscriptionAction.cshtml" "{ff1816ec-aa5e-4d10-87f7-6f4963833460}" "69c55570b40d10c7c3c936742716376c54fa2c89"
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Common_Views_MetadataSubscription__SubscriptionAction), "mvc.1.0.view", "/Areas/Common/Views/MetadataSubscription/_SubscriptionAction.cshtml")]
 namespace AspNetCore
 {
     #line hidden
@@ -27,7 +28,6 @@ using CalreVik.Front.BLL.MVC.TagHelpers;
     #nullable disable
     #nullable restore
 #line 2 "/Areas/Common/Views/_ViewImports.cshtml"
-using CalreVik.Front.Framework;
 
 #line default
 #line hidden
@@ -48,14 +48,12 @@ using CalreVik.Front.BLL;
     #nullable disable
     #nullable restore
 #line 5 "/Areas/Common/Views/_ViewImports.cshtml"
-using CalreVik.Front.BLL.Managers;
 
 #line default
 #line hidden
     #nullable disable
     #nullable restore
 #line 6 "/Areas/Common/Views/_ViewImports.cshtml"
-using CalreVik.Contracts.DAL.Models;
 
 #line default
 #line hidden

@@ -1,4 +1,5 @@
 #pragma checksum "Areas/Import/Views/AssociationCsvImport/_TemplateAssociationDefinition.cshtml" "{ff1816ec-aa5e-4d10-87f7-6f4963833460}" "1477537a7b4c1af16afc39b4a8e10ba302156107"
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Import_Views_AssociationCsvImport__TemplateAssociationDefinition), "mvc.1.0.view", "/Areas/Import/Views/AssociationCsvImport/_TemplateAssociationDefinition.cshtml")]
 namespace AspNetCore
 {
     #line hidden
@@ -7,19 +8,13 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc;
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
-    using CalreVik.Framework.Initialization;
     using CalreVik.Front.UI;
-    using CalreVik.Front.UI.Extension;
-    using CalreVik.Front.UI.TagHelpers;
-    using CalreVik.Front.UI.TagHelpers.Modal;
-    using CalreVik.Front.UI.TagHelpers.ToolBar;
 #line 1 "Areas/Import/Views/_ViewImports.cshtml"
 using CalreVik.BLL.Core.Entities.Globalization;
 
 #line default
 #line hidden
 #line 2 "Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.Front.UI.TagHelpers.jqxWidgets;
 
 #line default
 #line hidden

@@ -1,4 +1,5 @@
 #pragma checksum "/Areas/Common/Views/FieldValues/_TrackingDetails.cshtml" "{ff1816ec-aa5e-4d10-87f7-6f4963833460}" "d254684daa0f6b8d5e91ba6baaf92758f975c71b"
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Common_Views_FieldValues__TrackingDetails), "mvc.1.0.view", "/Areas/Common/Views/FieldValues/_TrackingDetails.cshtml")]
 namespace AspNetCore {
     #line hidden
     using System;
@@ -23,7 +24,6 @@ using CalreVik.Front.UI.Models.Shared;
 #line default
 #line hidden
     #line 4 "/Areas/Common/Views/_ViewImports.cshtml"
-using CalreVik.Common;
 
 #line default
 #line hidden

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Organization_Views_Workflows__WorkflowGridFilter), "mvc.1.0.view", "/Areas/Organization/Views/Workflows/_WorkflowGridFilter.cshtml")]
 namespace AspNetCore
 {
     #line hidden
@@ -39,7 +40,6 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 20 "/Areas/Organization/Views/Workflows/_WorkflowGridFilter.cshtml"
-    using CalreVik.Contracts.Data.Filters;
 
     #line default
     #line hidden

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCore.Areas_Common_Views_Workflows__WorkflowTransitionAction), "mvc.1.0.view", "/Areas/Common/Views/Workflows/_WorkflowTransitionAction.cshtml")]
 namespace AspNetCore
 {
     #line default
@@ -28,23 +29,17 @@ using CalreVik.BLL.Services
     #line default
     #line hidden
     #line 3 "Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.Services
 
-    ;
 
     #line default
     #line hidden
     #line 4 "Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.Kernel
 
-    ;
 
     #line default
     #line hidden
     #line 5 "Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Services.Models
 
-    ;
 
     #line default
     #line hidden

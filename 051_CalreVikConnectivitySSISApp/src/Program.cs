@@ -1,6 +1,8 @@
+using Autofac;
 using CalreVik.Connectivity.Core;
 using CalreVik.Connectivity.Models;
 using CalreVik.Connectivity.SSIS;
+using Microsoft.Extensions.Configuration;
 using NLog;
 
 namespace CalreVik.Connectivity.SSISApp
@@ -15,6 +17,12 @@ namespace CalreVik.Connectivity.SSISApp
         static int Main(string[] args)
         {
             var logger = LogManager.GetCurrentClassLogger();
+            // The connectivity services read their settings (appsettings.json beside the program)
+            // through the container, as in the connectivity API.
+            var builder = new ContainerBuilder();
+            builder.RegisterInstance<IConfiguration>(new ConfigurationBuilder()
+                .SetBasePath(AppContext.BaseDirectory).AddJsonFile("appsettings.json", optional: true).Build());
+            CalreVik.Framework.DependencyInjection.DependencyLocator.SetContainer(builder.Build());
             if (args.Length < 3)
             {
                 Console.Error.WriteLine("usage: CalreVik.Connectivity.SSISApp <path> <propertiesPath> <resultFile> [projectId]");

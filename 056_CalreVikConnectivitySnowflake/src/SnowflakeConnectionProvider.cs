@@ -53,6 +53,7 @@ namespace CalreVik.Connectivity.Snowflake
         public string ResearchSchema { get; }
         public OAuthParameter OAuthParameter { get; set; }
         public string Database { get { return _database; } private set { _database = value; } }
+        public string DatabaseName => Database;
 
         public SnowflakeConnectionProvider(string account, string password, string user, string warehouse, string schema, string role
                                          , string server, string authentificationType, string privateKey, ILogger logger = null)

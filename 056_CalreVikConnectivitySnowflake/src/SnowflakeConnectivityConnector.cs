@@ -3,12 +3,10 @@ using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
 using CalreVik.Connectivity.Models.Cartography.Elements.Reporting;
 using CalreVik.Connectivity.Models.Cartography.Result;
 using CalreVik.Connectivity.Models.Connection;
-using CalreVik.ConstantsTools;
 using System;
 using System.Linq;
 using System.Net;
 using System.Security.AccessControl;
-using ScheduleIdentifiers = CalreVik.Contracts.Constants.Scheduler.ScheduleIdentifiers;
 
 namespace CalreVik.Connectivity.Snowflake
 {
@@ -157,7 +155,7 @@ namespace CalreVik.Connectivity.Snowflake
                 globalConnectivityMessage.ScheduleMessageKey = "NoRightOnDatabase";
                 // Renders the enum name "Unauthorized", not the number 401.
                 globalConnectivityMessage.ComplementMessage = $"{HttpStatusCode.Unauthorized}";
-                globalConnectivityMessage.StatusMessage = CalreVik.Contracts.Constants.Scheduler.ScheduleExecutionResultStatusEnum.ERROR;
+                globalConnectivityMessage.StatusMessage = CalreVik.Contracts.Constants.Scheduler.ScheduleExecutionResultStatusEnum.InError;
                 result.GlobalConnectivityMessages.Add(globalConnectivityMessage);
             }
             

@@ -10,7 +10,6 @@ using CalreVik.Connectivity.Core;
 using CalreVik.Connectivity.Core.Cartography;
 using CalreVik.Connectivity.Core.Cartography.Database;
 using CalreVik.Connectivity.Core.Cartography.Reporting;
-using CalreVik.Connectivity.Core.Cartography.Reporting.Snapshot;
 using CalreVik.Connectivity.Models.Cartography.Constants;
 using CalreVik.Connectivity.Models.Cartography.Elements;
 using CalreVik.Connectivity.Models.Cartography.Elements.Databases;

@@ -172,7 +172,7 @@ public class SapHanaDiscoveryService : DatabaseDiscoveryServiceBase
             {
                 Name = pRow[ViewName].ToString(),
                 Description = pRow[Comments].ToString(),
-                ElementType = TableElementTypeEnum.VIEW,
+                ElementType = TableElementTypeEnum.View,
                 SqlDefinition = pRow[Definition].ToString(),
                 Uid = pRow["VIEW_OID"].ToString(),
                 InternalIdentifiant = parentPath + "." + pRow[ViewName].ToString()
@@ -332,7 +332,7 @@ public class SapHanaDiscoveryService : DatabaseDiscoveryServiceBase
                 Name = pRow[TableName].ToString(),
                 Uid = pRow["TABLE_OID"].ToString(),
                 Description = pRow[Comments].ToString(),
-                ElementType = TableElementTypeEnum.TABLE,
+                ElementType = TableElementTypeEnum.Table,
                 InternalIdentifiant = parentPath + "." + pRow[TableName].ToString()
             };
 

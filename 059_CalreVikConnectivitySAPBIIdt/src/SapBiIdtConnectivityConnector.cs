@@ -1,10 +1,8 @@
 using System;
-using CalreVik.Connectivity.Core.Cartography.Core;
 using CalreVik.Connectivity.Core.Cartography.Reporting;
 using CalreVik.Connectivity.Models.Cartography.Elements;
 using CalreVik.Connectivity.Models.Cartography.Result;
 using CalreVik.Connectivity.Models.Connection;
-using CalreVik.Connectivity.Models.Enums;
 using CalreVik.Connectivity.Models.Parameter;
 
 namespace CalreVik.Connectivity.SAPBIIdt
@@ -111,7 +109,7 @@ namespace CalreVik.Connectivity.SAPBIIdt
                     var globalConnectivityMessage = new GlobalConnectivityMessage();
                     globalConnectivityMessage.ComplementMessage = messages.Value;
                     globalConnectivityMessage.ScheduleMessageKey = messages.Key;
-                    globalConnectivityMessage.StatusMessage = CalreVik.Contracts.Constants.Scheduler.ScheduleExecutionResultStatusEnum.ConnectivityError;
+                    globalConnectivityMessage.StatusMessage = CalreVik.Contracts.Constants.Scheduler.ScheduleExecutionResultStatusEnum.InError;
                     result.GlobalConnectivityMessages.Add(globalConnectivityMessage);
                 }
             }

@@ -938,7 +938,7 @@ namespace CalreVik.Connectivity.SSIS.Net48Application
                 // table name adds nothing.
                 if (!tables.Any() && isSqlCommand)
                 {
-                    transformation.WarningMessageElements.WarningMessages.Add(new KeyValuePair<string, string>("QueryAnalysisError", $"'{tableBrute}'"));
+                    transformation.MessageElements.WarningMessages.Add(new KeyValuePair<string, string>("QueryAnalysisError", $"'{tableBrute}'"));
                 }
                 
             }

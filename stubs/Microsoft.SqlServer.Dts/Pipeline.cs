@@ -132,7 +132,7 @@ namespace Microsoft.SqlServer.Dts.Pipeline.Wrapper
                     Children(Child(element, "properties"), "property").Select(p => new CustomProperty(Attr(p, "name"), p.Value)));
                 RuntimeConnectionCollection = new Collection<IDTSRuntimeConnection100>(
                     Children(Child(element, "connections"), "connection").Select(c => new RuntimeConnection(Attr(c, "name"),
-                        package.ResolveConnectionManagerId(Attr(c, "connectionManagerRefId") ?? Attr(c, "connectionManagerID")))));
+                        package.ResolveConnectionManagerId(Attr(c, "connectionManagerID") ?? Attr(c, "connectionManagerRefId")))));
             }
 
             public string RefId { get; }

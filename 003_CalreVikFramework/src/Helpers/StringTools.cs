@@ -93,6 +93,15 @@ namespace CalreVik.Framework.Helpers
         }
 
         /// <summary>
+        /// Checks that a key holds only letters, digits and underscores, plus dots when allowed.
+        /// </summary>
+        public static bool IsValid(this string value, bool allowDots)
+        {
+            return !string.IsNullOrEmpty(value)
+                && value.All(c => (c < 128 && char.IsLetterOrDigit(c)) || c == '_' || (allowDots && c == '.'));
+        }
+
+        /// <summary>
         /// A CSV line is empty when it holds only separators, quotes and white spaces.
         /// </summary>
         public static bool IsEmptyCsvLine(string line, char separator = ';', char quote = '"')

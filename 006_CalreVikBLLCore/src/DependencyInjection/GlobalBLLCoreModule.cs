@@ -139,6 +139,7 @@ namespace CalreVik.BLL.Core.DependencyInjection
             builder.RegisterModule<MetadataInstanceModule>();
             builder.RegisterModule<FieldValueModule>();
             builder.RegisterModule<MetadataCreationOriginModule>();
+            builder.RegisterModule<MetadataSubscriptionModule>();
             builder.RegisterModule<FieldTagsDefinitionModule>();
             builder.RegisterModule<FieldTagsDefinitionDataTypeModule>();
 

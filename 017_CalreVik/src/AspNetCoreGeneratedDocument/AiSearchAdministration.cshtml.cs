@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Technical_Views_AISearchManagement_AiSearchAdministration), "mvc.1.0.view", "/Areas/Technical/Views/AISearchManagement/AiSearchAdministration.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -11,16 +12,13 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Kendo.Mvc.UI;
     using CalreVik.BLL.Core.Services.AISearch;
-    using CalreVik.BLL.Core.Services.Common.Diagnostic;
     using CalreVik.BLL.Core.Services.Globalization.Abstractions;
-    using CalreVik.BLL.Core.Services.License;
     using CalreVik.Framework.Helpers;
     using CalreVik.Front.BLL.MVC.HtmlHelpers;
     using CalreVik.Front.UI;
     using CalreVik.Front.UI.Areas.Technical;
     using CalreVik.Front.UI.Areas.Technical.Controllers;
     using CalreVik.Front.UI.Areas.Technical.Models.AISearchManagement;
-    using CalreVik.Front.UI.Helpers;
     using CalreVik.Front.UI.Models.Shared.Dialogs;
 
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Areas/Technical/Views/AISearchManagement/AiSearchAdministration.cshtml")]

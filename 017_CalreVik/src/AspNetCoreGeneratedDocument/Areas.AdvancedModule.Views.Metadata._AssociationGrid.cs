@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_AdvancedModule_Views_Metadata__AssociationGrid), "mvc.1.0.view", "/Areas/AdvancedModule/Views/Metadata/_AssociationGrid.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;

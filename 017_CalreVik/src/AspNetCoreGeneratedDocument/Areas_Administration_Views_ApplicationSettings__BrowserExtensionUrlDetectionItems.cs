@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_ApplicationSettings__BrowserExtensionUrlDetectionItems), "mvc.1.0.view", "/Areas/Administration/Views/ApplicationSettings/_BrowserExtensionUrlDetectionItems.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line hidden
@@ -15,34 +16,11 @@ namespace AspNetCoreGeneratedDocument
     using CalreVik.BLL.Core.Entities.Globalization;
     using CalreVik.BLL.Core.Services.Globalization.Abstractions;
     using CalreVik.BLL.Services;
-    using CalreVik.Contracts.BusinessModels;
-    using CalreVik.Contracts.BusinessModels.Applicatif;
-    using CalreVik.Contracts.BusinessModels.Applicatif.Company;
-    using CalreVik.Contracts.BusinessModels.Applicatif.Globalization;
-    using CalreVik.Contracts.BusinessModels.Applicatif.Mail;
-    using CalreVik.Contracts.BusinessModels.Applicatif.OCR;
-    using CalreVik.Contracts.BusinessModels.FileSystem;
-    using CalreVik.Contracts.BusinessModels.FileSystem.Abstractions;
-    using CalreVik.Contracts.BusinessModels.Framework;
-    using CalreVik.Contracts.BusinessModels.Framework.Process;
     using CalreVik.Contracts.Constants;
-    using CalreVik.Contracts.Enumerations;
     using CalreVik.Framework.Abstractions;
-    using CalreVik.Framework.BusinessModels.Entities;
-    using CalreVik.Framework.Configurations;
-    using CalreVik.Framework.Contracts.Constants;
-    using CalreVik.Framework.Contracts.BusinessModels;
-    using CalreVik.Framework.Contracts.BusinessModels.Entities;
-    using CalreVik.Framework.Contracts.BusinessModels.Security;
-    using CalreVik.Framework.Tools.Core.Abstractions;
-    using CalreVik.Framework.Tools.Core.HtmlTools;
     using CalreVik.Front.BLL;
     using CalreVik.Front.BLL.MVC;
-    using CalreVik.Front.BLL.MVC.Abstractions;
     using CalreVik.Front.BLL.MVC.HtmlHelpers;
-    using CalreVik.Front.BLL.MVC.Pagination;
-    using CalreVik.Front.BLL.ProfilingProvider;
-    using CalreVik.Front.BLL.Providers;
     using CalreVik.Front.UI;
     
     /// <summary>

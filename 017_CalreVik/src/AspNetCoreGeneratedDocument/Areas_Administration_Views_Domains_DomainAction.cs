@@ -13,6 +13,7 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.Razor.Runtime.TagHelpers;
 using Microsoft.AspNetCore.Razor.TagHelpers;
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_Domains_DomainAction), "mvc.1.0.view", "/Areas/Administration/Views/Domains/DomainAction.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     /// <summary>

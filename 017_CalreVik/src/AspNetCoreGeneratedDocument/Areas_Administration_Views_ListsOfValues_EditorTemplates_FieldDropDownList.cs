@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_ListsOfValues_EditorTemplates_FieldDropDownList), "mvc.1.0.view", "/Areas/Administration/Views/ListsOfValues/EditorTemplates/FieldDropDownList.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -8,6 +9,7 @@ namespace AspNetCoreGeneratedDocument
     using System.Threading.Tasks;
     using Microsoft.AspNetCore.Mvc;
     using Microsoft.AspNetCore.Mvc.Rendering;
+    using Kendo.Mvc.UI;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Microsoft.AspNetCore.Razor;
     using Microsoft.AspNetCore.Razor.Hosting;

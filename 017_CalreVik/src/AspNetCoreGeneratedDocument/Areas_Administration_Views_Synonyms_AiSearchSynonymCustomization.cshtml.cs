@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_Synonyms_AiSearchSynonymCustomization), "mvc.1.0.view", "/Areas/Administration/Views/Synonyms/AiSearchSynonymCustomization.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System.Collections.Generic;
@@ -120,9 +121,9 @@ WriteLiteral("UI.Administration.SynonymsAction");
                             // "confirmDeleteSynonyms" must match the script function of that name,
                             // which the popin's confirm action invokes.
                             var deleteDialogModel = new DialogViewModel(
-                                headerTitle: TranslationProvider.GetLabel("UI.Administration.SynonymsAction", "headerDeleteDialogMultiple"),
-                                label: TranslationProvider.GetLabel("UI.Administration.SynonymsAction", "labelDeleteDialogMultiple"),
-                                actions: new List<DialogActionViewModel>() { new DialogActionViewModel(TranslationProvider.GetLabel("Generic.Labels", "confirmButton"), "confirmDeleteSynonyms") }, popInName: "confirmDeleteDialog");
+                                headerDialog: TranslationProvider.GetLabel("UI.Administration.SynonymsAction", "headerDeleteDialogMultiple"),
+                                messageDialog: TranslationProvider.GetLabel("UI.Administration.SynonymsAction", "labelDeleteDialogMultiple"),
+                                actions: new List<DialogActionViewModel>() { new DialogActionViewModel(TranslationProvider.GetLabel("Generic.Labels", "confirmButton"), "confirmDeleteSynonyms") }, htmlTag: null, overridePopInName: "confirmDeleteDialog");
 
             WriteLiteral("                            ");
                        Write(await Html.PartialAsync("~/Views/Shared/_ConfirmPopin.cshtml", deleteDialogModel));

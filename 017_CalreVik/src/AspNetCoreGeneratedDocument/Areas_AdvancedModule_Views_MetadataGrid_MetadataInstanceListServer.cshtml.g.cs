@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_AdvancedModule_Views_MetadataGrid_MetadataInstanceListServer), "mvc.1.0.view", "/Areas/AdvancedModule/Views/MetadataGrid/MetadataInstanceListServer.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -9,7 +10,6 @@ namespace AspNetCoreGeneratedDocument
     using Kendo.Mvc.UI;
 #nullable restore
 #line 1 "D:\Developpement\ms-live\CalreVik.Front\Areas\AdvancedModule\Views\MetadataGrid\MetadataInstanceListServer.cshtml"
-using CalreVik.Front.BLL.MVC.Exceptions;
 
 #line default
 #line hidden
@@ -17,7 +17,6 @@ using CalreVik.Front.BLL.MVC.Exceptions;
     using CalreVik.Front.UI;
 #nullable restore
 #line 3 "D:\Developpement\ms-live\CalreVik.Front\Areas\AdvancedModule\Views\MetadataGrid\MetadataInstanceListServer.cshtml"
-using CalreVik.Front.BLL.MVC.Extensions;
 
 #line default
 #line hidden

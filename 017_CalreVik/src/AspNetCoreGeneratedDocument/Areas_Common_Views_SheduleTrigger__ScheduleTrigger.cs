@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Common_Views_SheduleTrigger__ScheduleTrigger), "mvc.1.0.view", "/Areas/Common/Views/SheduleTrigger/_ScheduleTrigger.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line hidden
@@ -18,7 +19,6 @@ using Microsoft.AspNetCore.Mvc.TagHelpers;
 #nullable disable
 #nullable restore
 #line 2 "C:\Source\Poseidon\CalreVik.Front.UI\CalreVik.Front.UI\_ViewImports.cshtml"
-using CalreVik.BLL.Core.HtmlHelpers;
 
 #line default
 #line hidden
@@ -80,14 +80,12 @@ using CalreVik.Framework.Logging;
 #nullable disable
 #nullable restore
 #line 3 "C:\Source\Poseidon\CalreVik.Front.UI\CalreVik.Front.UI\Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Areas.Common.Models.AppSettings.AppSettings;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 4 "C:\Source\Poseidon\CalreVik.Front.UI\CalreVik.Front.UI\Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Areas.Common.Models.AppSettings.Translation;
 
 #line default
 #line hidden

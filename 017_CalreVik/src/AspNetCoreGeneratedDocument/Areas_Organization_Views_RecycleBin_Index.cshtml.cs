@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Organization_Views_RecycleBin_Index), "mvc.1.0.view", "/Areas/Organization/Views/RecycleBin/Index.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line hidden
@@ -76,7 +77,6 @@ using Kendo.Mvc.Extensions;
 #nullable disable
 #nullable restore
     #line 11 "C:\Users\_brasaria\source\repos\CalreVik.Front.UI\Areas\Organization\Views\RecycleBin\Index.cshtml"
-using CalreVik.Framework.Utilities.Extensions; 
 
 #line default
 #line hidden

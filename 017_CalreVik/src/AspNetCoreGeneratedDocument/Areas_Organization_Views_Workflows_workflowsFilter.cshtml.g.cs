@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Organization_Views_Workflows_workflowsFilter), "mvc.1.0.view", "/Areas/Organization/Views/Workflows/workflowsFilter.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line default
@@ -12,16 +13,12 @@ namespace AspNetCoreGeneratedDocument
     using CalreVik.Contracts;
 
     #line default
-    using CalreVik.Contracts.DataTransferObject.Authentication;
 
     #line default
-    using CalreVik.Contracts.DataTransferObject.MetadataInstance;
 
     #line default
-    using CalreVik.Contracts.DataTransferObject.MetadataType;
 
     #line default
-    using CalreVik.Contracts.Search.WorkflowsSearch;
 
     #line default
     using CalreVik.Front.BLL.MVC.Models;
@@ -43,28 +40,24 @@ namespace AspNetCoreGeneratedDocument
 
 #nullable restore
 #line 1 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\Workflows\workflowsFilter.cshtml"
-using CalreVik.Contracts.Search.WorkflowsSearch;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 2 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\Workflows\workflowsFilter.cshtml"
-using CalreVik.BLL.Services.GenericServices;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 3 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\Workflows\workflowsFilter.cshtml"
-using CalreVik.Contracts.DataTransferObject.MetadataType;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 4 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\Workflows\workflowsFilter.cshtml"
-using CalreVik.Contracts.DataTransferObject.Authentication;
 
 #line default
 #line hidden
@@ -80,7 +73,6 @@ using CalreVik.Front.UI;
 #nullable disable
 #nullable restore
 #line 3 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.Search.GenericSearch;
 
 #line default
 #line hidden
@@ -94,7 +86,6 @@ using CalreVik.BLL.Services;
 #nullable disable
 #nullable restore
 #line 5 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Services.GenericServices;
 
 #line default
 #line hidden
@@ -108,98 +99,84 @@ using CalreVik.BLL.Services.Security;
 #nullable disable
 #nullable restore
 #line 7 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 8 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.Search.MetaDataInstances;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 9 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.MetadataInstance;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 10 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.Administrator;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 11 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.Search.Administrator;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 12 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.GenericData;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 13 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.Search.SecuritySearch;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 14 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.Workflow;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 15 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Services.Mapping;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 16 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Models.GenericsModels;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 17 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Models.Navigation;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 18 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.Search.MetaDataInstances;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 19 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.Search.MetaDataSearch;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 20 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.PropertyType;
 
 #line default
 #line hidden
@@ -220,56 +197,48 @@ using CalreVik.Front.BLL.MVC.Models;
 #nullable disable
 #nullable restore
 #line 23 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.MetadataInstanceLog;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 24 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.Search.MetadataInstanceLog;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 25 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.HistoricRecord;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 26 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.PostalCode;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 27 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.Enumerators;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 28 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.Log;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 29 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.Search.ErrorSearch;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 30 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.ApplicationUser;
 
 #line default
 #line hidden
@@ -283,119 +252,102 @@ using CalreVik.Front.BLL.MVC.TagHelpers;
 #nullable disable
 #nullable restore
 #line 32 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.Action;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 33 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.AppErrorLog;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 34 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.ActionState;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 35 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.ActionType;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 36 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.Widget;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 37 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.Dashboard;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 38 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.DataModel;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 39 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.Map;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 40 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.DataModelProperty;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 41 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.DataSource;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 42 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.BiAnalyst;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 43 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.Search.DashboardSearch;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 44 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.WorkflowStateAction;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 45 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.Menu;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 46 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.Role;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 48 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.RoleMenu;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 50 "C:\PATH_MASTER\ZALDATIX-CONTROL-MasterClient\src\CalreVik.Front.UI\Areas\Organization\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.DataTransferObject.ActionProperty;
 
 #line default
 #line hidden

@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_PersonalSpace_Views_UserFavorites_Index), "mvc.1.0.view", "/Areas/PersonalSpace/Views/UserFavorites/Index.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -20,17 +21,13 @@ namespace AspNetCoreGeneratedDocument
     
     using CalreVik.BLL.Core.Services.Security;
     
-    using CalreVik.BLL.Core.Services.Security.Abstractions;
     
     using CalreVik.BLL.Core.Services.Globalization;
     
     using CalreVik.BLL.Core.Services.Globalization.Abstractions;
     
-    using CalreVik.BLL.Core.Services.Governance;
     
-    using CalreVik.BLL.Core.Services.Governance.Abstractions;
     
-    using CalreVik.Contracts.DAL;
     
     using CalreVik.Front.BLL.MVC.HtmlHelpers;
     
@@ -38,17 +35,11 @@ namespace AspNetCoreGeneratedDocument
     
     using CalreVik.Front.UI.Areas.PersonalSpace.Models.UserFavorites;
     
-    using CalreVik.Front.UI.Areas.PersonalSpace.Models.MyDashboard;
     
-    using Telerik.SvgIcons;
     
-    using CalreVik.Front.BLL.MVC.TagHelpers.Bootstrap;
     
-    using CalreVik.Front.UI.Areas.PersonalSpace.Models.AdminCenter.ApiClient;
     
-    using CalreVik.BLL.Services.Managers.ModelManagers.HelpCenter.Enum;
     
-    using CalreVik.Front.UI.Areas.PersonalSpace.Models.HelpCenter;
     
     using Microsoft.AspNetCore.Html;
     

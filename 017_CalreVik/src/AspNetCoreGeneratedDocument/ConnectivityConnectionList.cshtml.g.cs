@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Import_Views_Connection_ConnectivityConnectionList), "mvc.1.0.view", "/Areas/Import/Views/Connection/ConnectivityConnectionList.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;

@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Views_Shared_Components_Menu_Default), "mvc.1.0.view", "/Views/Shared/Components/Menu/Default.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_PersonalSpace_Views_UserExport_Index), "mvc.1.0.view", "/Areas/PersonalSpace/Views/UserExport/Index.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -11,7 +12,6 @@ namespace AspNetCoreGeneratedDocument
     #nullable restore
     using CalreVik.Front.UI;
     using CalreVik.Front.UI.Areas.PersonalSpace.Models.UserExport;
-    using CalreVik.Front.UI.Helpers;
 
     #line default
     #line hidden
@@ -53,14 +53,12 @@ namespace AspNetCoreGeneratedDocument
     #nullable disable
     #nullable restore
     #line 4 "E:\Projects\CalreVikTool\CalreVik.Front.UI\CalreVik.Front.UI\Areas\PersonalSpace\Views\UserExport\Index.cshtml"
-    using CalreVik.Front.BLL.MVC.Extensions;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 5 "E:\Projects\CalreVikTool\CalreVik.Front.UI\CalreVik.Front.UI\Areas\PersonalSpace\Views\UserExport\Index.cshtml"
-    using CalreVik.Front.UI.Helpers.Globalization;
 
     #line default
     #line hidden

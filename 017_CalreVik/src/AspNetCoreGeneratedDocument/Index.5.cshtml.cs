@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Technical_Views_AddItemsPopinTest_Index), "mvc.1.0.view", "/Areas/Technical/Views/AddItemsPopinTest/Index.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using global::System;
@@ -17,7 +18,7 @@ namespace AspNetCoreGeneratedDocument
     /// <summary>
     /// The checksum ties this class to the technical test view's source.
     /// </summary>
-    [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorSourceChecksumAttribute(@"SHA1", @"4dfa9628cb789164b878cfcfa3170d2429fc21e6", @"/Areas/Technical/Views/AddItemsPopinTest/Index.cshtml")]
+    [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"4dfa9628cb789164b878cfcfa3170d2429fc21e6", @"/Areas/Technical/Views/AddItemsPopinTest/Index.cshtml")]
     internal sealed class Areas_Technical_Views_AddItemsPopinTest_Index : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<CalreVik.Front.UI.Areas.Technical.Models.Tests.AddItemToList.EditGroupModel>
     {
         #pragma warning disable 1998

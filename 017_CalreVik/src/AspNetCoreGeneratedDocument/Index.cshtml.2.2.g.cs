@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Organization_Views_TasksManagement_Index), "mvc.1.0.view", "/Areas/Organization/Views/TasksManagement/Index.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -12,7 +13,6 @@ namespace AspNetCoreGeneratedDocument
     using Kendo.Mvc.UI;
     using CalreVik.Front.BLL.MVC.HtmlHelpers;
     using CalreVik.Front.BLL.MVC.TagHelpers;
-    using CalreVik.Front.Contracts.WebClient.ViewModel.Contexts;
     using CalreVik.Front.UI.Areas.Organization.Models.TasksManagement;
     using CalreVik.Front.UI.Models.Shared;
     using CalreVik.Front.UI.Models.Shared.Dialogs;

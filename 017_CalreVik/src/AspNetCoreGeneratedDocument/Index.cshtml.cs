@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_PersonalSpace_Views_UserImpactAnalysis_Index), "mvc.1.0.view", "/Areas/PersonalSpace/Views/UserImpactAnalysis/Index.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line hidden
@@ -16,7 +17,6 @@ namespace AspNetCoreGeneratedDocument
     using CalreVik.Front.UI.Models.Shared.Dialogs;
     using CalreVik.Front.UI.Areas.PersonalSpace.Models.UserImpactAnalysis;
     using CalreVik.Front.BLL.MVC.HtmlHelpers;
-    using CalreVik.BLL.Core.MVC.TagHelpers;
 
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Areas/PersonalSpace/Views/UserImpactAnalysis/Index.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]
@@ -137,8 +137,8 @@ DialogViewModel deleteDialogModel = new DialogViewModel(TranslationProvider.GetL
                                                          },
                                                          "confirmDeleteDialog",
                                                          true,
-                                                         minWidth: 550,
-                                                         minHeight: 300);
+                                                         width: 550,
+                                                         height: 300);
 
 #line default
 #line hidden

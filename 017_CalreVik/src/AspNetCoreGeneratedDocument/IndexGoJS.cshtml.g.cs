@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_ImpactAnalysis_Views_ImpactAnalysis_IndexGoJS), "mvc.1.0.view", "/Areas/ImpactAnalysis/Views/ImpactAnalysis/IndexGoJS.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line default
@@ -19,35 +20,30 @@ using CalreVik.Framework;
     #nullable disable
     #nullable restore
     #line 2 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.Framework.Metadatas;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 3 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.Framework.Filter;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 4 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.Framework.Visualization;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 5 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.Framework.Managements;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 6 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.Framework.Customizations;
 
     #line default
     #line hidden
@@ -68,42 +64,36 @@ using CalreVik.BLL.Core.Services.Globalization.Abstractions;
     #nullable disable
     #nullable restore
     #line 9 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Areas.Common.Models.Filter;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 10 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Areas.Common.Models.Form;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 11 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Areas.Common.Models.Grid;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 12 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Areas.Common.Models.Notification;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 13 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Areas.Common.Models.Import;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 14 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Core.MetadataFile;
 
     #line default
     #line hidden
@@ -117,7 +107,6 @@ using CalreVik.Front.UI.Areas.Common.Models.Export;
     #nullable disable
     #nullable restore
     #line 16 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.Framework.Authorization;
 
     #line default
     #line hidden
@@ -131,7 +120,6 @@ using CalreVik.BLL.Core.Entities.Globalization;
     #nullable disable
     #nullable restore
     #line 18 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Areas.Common.Models.Breadcrumb;
 
     #line default
     #line hidden
@@ -145,49 +133,42 @@ using CalreVik.Front.BLL.MVC.HtmlHelpers;
     #nullable disable
     #nullable restore
     #line 20 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.Framework.FileSystem.Services.PlugIns;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 22 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Core.Services.Files.Abstractions;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 23 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Core.Entities.Files;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 24 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Core.Services.Schedulers;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 25 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.Framework.Managements.Schedulers;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 26 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.Framework.Schedulers;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 27 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Core.Entities.Schedulers;
 
     #line default
     #line hidden
@@ -201,91 +182,78 @@ using CalreVik.BLL.Core.Entities.Security;
     #nullable disable
     #nullable restore
     #line 31 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.DAL.Framework.Interfaces;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 32 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.DAL.Framework.SQLServer.Objects;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 33 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.Framework.DAL.SQLServer.Objects;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 34 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.DAL.Framework.Interfaces.Ftp;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 35 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.DAL.Framework.SQLServer.Provider;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 36 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.DAL.Framework.Provider;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 37 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.DAL.Framework.SQLServer.Provider;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 38 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.DAL.Framework.Objects;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 39 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.DAL.Framework.Ftp.Services;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 40 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.DAL.Framework.Ftp.Providers;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 42 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Core.Services.Network.Abstractions;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 43 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Core.Entities.Network;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 44 "F:\IS\Meta\CalreVik-UIcore_Core\CalreVik-UIcore\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-using CalreVik.Framework.Security.Network;
 
     #line default
     #line hidden

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_ListsOfValues_ListsOfValuesList), "mvc.1.0.view", "/Areas/Administration/Views/ListsOfValues/ListsOfValuesList.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -40,7 +41,6 @@ using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 #nullable disable
 #nullable restore
 #line 6 "/Areas/Administration/Views/ListsOfValues/ListsOfValuesList.cshtml"
-using CalreVik.Front.BLL.Core.Helpers;
 
 #line default
 #line hidden
@@ -68,7 +68,6 @@ using CalreVik.Front.UI;
 #nullable disable
 #nullable restore
 #line 10 "/Areas/Administration/Views/ListsOfValues/ListsOfValuesList.cshtml"
-using CalreVik.Front.UI.Models.HtmlHelperExtentions;
 
 #line default
 #line hidden

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_AdvancedModule_Views_Metadata_MetadataInstanceListServer), "mvc.1.0.view", "/Areas/AdvancedModule/Views/Metadata/MetadataInstanceListServer.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line default
@@ -51,7 +52,6 @@ using Microsoft.AspNetCore.Mvc.Rendering;
     #nullable disable
     #nullable restore
 #line 9 "D:\Dev\CalreVik\CalreVik.UI\Areas\AdvancedModule\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Core.Entities.Extensions;
 
 #line default
 #line hidden
@@ -79,14 +79,12 @@ using CalreVik.BLL.Core.Services.Globalization.Abstractions;
     #nullable disable
     #nullable restore
 #line 13 "D:\Dev\CalreVik\CalreVik.UI\Areas\AdvancedModule\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Core.Services.Validation.Abstractions;
 
 #line default
 #line hidden
     #nullable disable
     #nullable restore
 #line 14 "D:\Dev\CalreVik\CalreVik.UI\Areas\AdvancedModule\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Core.Services.Validation.Extensions;
 
 #line default
 #line hidden
@@ -100,28 +98,24 @@ using CalreVik.Framework.DependencyInjection;
     #nullable disable
     #nullable restore
 #line 17 "D:\Dev\CalreVik\CalreVik.UI\Areas\AdvancedModule\Views\_ViewImports.cshtml"
-using CalreVik.Framework.Services.Abstractions;
 
 #line default
 #line hidden
     #nullable disable
     #nullable restore
 #line 19 "D:\Dev\CalreVik\CalreVik.UI\Areas\AdvancedModule\Views\_ViewImports.cshtml"
-using CalreVik.Framework.Web.Entities.Dto;
 
 #line default
 #line hidden
     #nullable disable
     #nullable restore
 #line 20 "D:\Dev\CalreVik\CalreVik.UI\Areas\AdvancedModule\Views\_ViewImports.cshtml"
-using CalreVik.Framework.Web.Entities.Results;
 
 #line default
 #line hidden
     #nullable disable
     #nullable restore
 #line 21 "D:\Dev\CalreVik\CalreVik.UI\Areas\AdvancedModule\Views\_ViewImports.cshtml"
-using CalreVik.Framework.Web.Entities.ViewModel;
 
 #line default
 #line hidden
@@ -135,14 +129,12 @@ using CalreVik.Framework.Exceptions;
     #nullable disable
     #nullable restore
 #line 23 "D:\Dev\CalreVik\CalreVik.UI\Areas\AdvancedModule\Views\_ViewImports.cshtml"
-using CalreVik.Framework.ExtensionMethods;
 
 #line default
 #line hidden
     #nullable disable
     #nullable restore
 #line 24 "D:\Dev\CalreVik\CalreVik.UI\Areas\AdvancedModule\Views\_ViewImports.cshtml"
-using CalreVik.Framework.Utils;
 
 #line default
 #line hidden
@@ -163,7 +155,6 @@ using CalreVik.Front.BLL.Authentication;
     #nullable disable
     #nullable restore
 #line 28 "D:\Dev\CalreVik\CalreVik.UI\Areas\AdvancedModule\Views\_ViewImports.cshtml"
-using CalreVik.Front.BLL.MVC.DynamicForm;
 
 #line default
 #line hidden
@@ -184,21 +175,18 @@ using CalreVik.Front.BLL.MVC.TagHelpers;
     #nullable disable
     #nullable restore
 #line 31 "D:\Dev\CalreVik\CalreVik.UI\Areas\AdvancedModule\Views\_ViewImports.cshtml"
-using CalreVik.Front.BLL.Services.Caching;
 
 #line default
 #line hidden
     #nullable disable
     #nullable restore
 #line 32 "D:\Dev\CalreVik\CalreVik.UI\Areas\AdvancedModule\Views\_ViewImports.cshtml"
-using CalreVik.Front.BLL.Services.Dorbetor;
 
 #line default
 #line hidden
     #nullable disable
     #nullable restore
 #line 33 "D:\Dev\CalreVik\CalreVik.UI\Areas\AdvancedModule\Views\_ViewImports.cshtml"
-using CalreVik.Front.BLL.Utils;
 
 #line default
 #line hidden

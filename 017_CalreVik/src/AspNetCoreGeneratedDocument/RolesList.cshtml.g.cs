@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_Roles_RolesList), "mvc.1.0.view", "/Areas/Administration/Views/Roles/RolesList.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -13,7 +14,6 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Http.Features;
     using CalreVik.Front.BLL.MVC.HtmlHelpers;
     using CalreVik.Front.BLL.MVC.TagHelpers;
-    using CalreVik.Front.UI.Areas.Administration.Models.Features.HtmlElements;
     using CalreVik.Framework;
     using CalreVik.BLL.Core.Services.Globalization.Abstractions;
     using CalreVik.Front.UI.Models.Shared.Dialogs;

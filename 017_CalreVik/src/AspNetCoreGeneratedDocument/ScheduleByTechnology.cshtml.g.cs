@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Import_Views_ScheduleByTechnologies_ScheduleByTechnology), "mvc.1.0.view", "/Areas/Import/Views/ScheduleByTechnologies/ScheduleByTechnology.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line default
@@ -47,21 +48,18 @@ namespace AspNetCoreGeneratedDocument
     #nullable disable
     #nullable restore
     #line 6 "G:\projets\MDM\repo\CalreVik.Front.UI\Areas\Import\Views\_ViewImports.cshtml"
-    using CalreVik.Front.UI.Controllers.Menus;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 7 "G:\projets\MDM\repo\CalreVik.Front.UI\Areas\Import\Views\_ViewImports.cshtml"
-    using CalreVik.Front.UI.Controllers.Shared;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 8 "G:\projets\MDM\repo\CalreVik.Front.UI\Areas\Import\Views\_ViewImports.cshtml"
-    using static CalreVik.Front.BLL.MVC.Constants.PageConstantes;
 
     #line default
     #line hidden
@@ -186,7 +184,6 @@ namespace AspNetCoreGeneratedDocument
     #nullable disable
     #nullable restore
     #line 26 "G:\projets\MDM\repo\CalreVik.Front.UI\Areas\Import\Views\_ViewImports.cshtml"
-    using CalreVik.Front.UI.Areas.Import.Models.Frequency;
 
     #line default
     #line hidden
@@ -200,35 +197,30 @@ namespace AspNetCoreGeneratedDocument
     #nullable disable
     #nullable restore
     #line 28 "G:\projets\MDM\repo\CalreVik.Front.UI\Areas\Import\Views\_ViewImports.cshtml"
-    using CalreVik.Front.UI.Areas.Import.Models.ScheduleByService;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 29 "G:\projets\MDM\repo\CalreVik.Front.UI\Areas\Import\Views\_ViewImports.cshtml"
-    using CalreVik.Front.UI.Areas.Import.Models.ExecutionStatus;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 30 "G:\projets\MDM\repo\CalreVik.Front.UI\Areas\Import\Views\_ViewImports.cshtml"
-    using CalreVik.Front.UI.Areas.Import.Models.ScheduleHistory;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 31 "G:\projets\MDM\repo\CalreVik.Front.UI\Areas\Import\Views\_ViewImports.cshtml"
-    using CalreVik.Front.UI.Areas.Common.Models.SchedulerTechnology;
 
     #line default
     #line hidden
     #nullable disable
     #nullable restore
     #line 32 "G:\projets\MDM\repo\CalreVik.Front.UI\Areas\Import\Views\_ViewImports.cshtml"
-    using CalreVik.Front.UI.Controllers.Menus.Models;
 
     #line default
     #line hidden
@@ -249,7 +241,6 @@ namespace AspNetCoreGeneratedDocument
     #nullable disable
     #nullable restore
     #line 35 "G:\projets\MDM\repo\CalreVik.Front.UI\Areas\Import\Views\_ViewImports.cshtml"
-    using CalreVik.Front.UI.Models.Shared.Multilingual;
 
     #line default
     #line hidden

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Import_Views_Schedule_ScheduleImportAction), "mvc.1.0.view", "/Areas/Import/Views/Schedule/ScheduleImportAction.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line default
@@ -7,16 +8,11 @@ namespace AspNetCoreGeneratedDocument
     using Kendo.Mvc.UI.Fluent;
     using CalreVik.Front.UI;
     using CalreVik.Front.UI.Areas.Administration;
-    using CalreVik.Front.UI.Areas.DataHub;
     using CalreVik.Front.UI.Areas.Import;
-    using CalreVik.Front.UI.Areas.Repository;
-    using CalreVik.Front.UI.Areas.Security;
-    using CalreVik.Front.UI.Areas.Security.Models;
     using System;
     using System.Runtime.CompilerServices;
     using System.Threading.Tasks;
     using Microsoft.AspNetCore.Mvc;
-    using CalreVik.BLL.Services.Administration.Models.Common;
     using CalreVik.Front.BLL.MVC.HtmlHelpers;
     using CalreVik.Front.UI.Areas.Import.Models.Schedule;
     

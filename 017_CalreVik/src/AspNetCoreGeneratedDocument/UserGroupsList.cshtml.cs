@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_UserGroups_UserGroupsList), "mvc.1.0.view", "/Areas/Administration/Views/UserGroups/UserGroupsList.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Views_Errors_RightError), "mvc.1.0.view", "/Views/Errors/RightError.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line default
@@ -44,24 +45,16 @@ namespace AspNetCoreGeneratedDocument
     ;
     #nullable restore
     #line default
-    using global::CalreVik.BLL.Services.Grid.Queries.Article
     #nullable disable
-    ;
     #nullable restore
     #line default
-    using global::CalreVik.BLL.Services.ml
     #nullable disable
-    ;
     #nullable restore
     #line default
-    using global::CalreVik.Front.BLL.Localization
     #nullable disable
-    ;
     #nullable restore
     #line default
-    using global::CalreVik.Front.BLL.MVC.Features
     #nullable disable
-    ;
     #nullable restore
     #line default
     using global::CalreVik.Front.BLL.MVC.HtmlHelpers
@@ -69,9 +62,7 @@ namespace AspNetCoreGeneratedDocument
     ;
     #nullable restore
     #line default
-    using global::CalreVik.Front.BLL.MVC.Razor
     #nullable disable
-    ;
     #nullable restore
     #line default
     using global::CalreVik.Front.UI

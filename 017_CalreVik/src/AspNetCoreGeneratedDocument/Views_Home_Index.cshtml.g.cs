@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Views_Home_Index), "mvc.1.0.view", "/Views/Home/Index.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line default
@@ -34,24 +35,16 @@ namespace AspNetCoreGeneratedDocument
     ;
     #nullable restore
     #line default
-    using global::CalreVik.BLL.Services.Grid.Queries.Article
     #nullable disable
-    ;
     #nullable restore
     #line default
-    using global::CalreVik.BLL.Services.ml
     #nullable disable
-    ;
     #nullable restore
     #line default
-    using global::CalreVik.Front.BLL.Localization
     #nullable disable
-    ;
     #nullable restore
     #line default
-    using global::CalreVik.Front.BLL.MVC.Features
     #nullable disable
-    ;
     #nullable restore
     #line default
     using global::CalreVik.Front.BLL.MVC.HtmlHelpers
@@ -59,9 +52,7 @@ namespace AspNetCoreGeneratedDocument
     ;
     #nullable restore
     #line default
-    using global::CalreVik.Front.BLL.MVC.Razor
     #nullable disable
-    ;
     #nullable restore
     #line default
     using global::CalreVik.Front.UI

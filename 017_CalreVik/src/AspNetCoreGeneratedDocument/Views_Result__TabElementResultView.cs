@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Views_Result__TabElementResultView), "mvc.1.0.view", "/Views/Result/_TabElementResultView.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line hidden
@@ -47,8 +48,6 @@ namespace AspNetCoreGeneratedDocument
     using CalreVik.Front.BLL.MVC.TagHelpers;
     using CalreVik.Front.BLL.Enums;
     using CalreVik.Front.UI;
-    using CalreVik.Front.UI.Areas.Common.Helpers;
-    using CalreVik.Front.UI.Helpers;
     using CalreVik.Front.UI.Models;
     using CalreVik.Front.UI.Models.Result;
     using CalreVik.Front.UI.Areas.Common.Models;

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Views_Shared_RightMenu__RightMenu), "mvc.1.0.view", "/Views/Shared/RightMenu/_RightMenu.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using global::Microsoft.AspNetCore.Mvc.Rendering;

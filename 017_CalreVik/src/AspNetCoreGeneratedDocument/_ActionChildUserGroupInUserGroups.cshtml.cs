@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_UserGroupInUserGroups__ActionChildUserGroupInUserGroups), "mvc.1.0.view", "/Areas/Administration/Views/UserGroupInUserGroups/_ActionChildUserGroupInUserGroups")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -68,14 +69,12 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 #nullable disable
 #nullable restore
 #line 10 "D:\Users\draledor\Desktop\CalreVik\06-Développement\Code\Server\Areas\Administration\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.BLL.Models;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 11 "D:\Users\draledor\Desktop\CalreVik\06-Développement\Code\Server\Areas\Administration\Views\_ViewImports.cshtml"
-using CalreVik.Framework.Globalization;
 
 #line default
 #line hidden
@@ -103,42 +102,36 @@ using CalreVik.Front.UI.Areas.Administration.Models.UserGroupInUserGroups;
 #nullable disable
 #nullable restore
 #line 4 "D:\Users\draledor\Desktop\CalreVik\06-Développement\Code\Server\Areas\Administration\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Areas.Administration.Models.UserGroupInUserGroups.AjaxViewModel;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 5 "D:\Users\draledor\Desktop\CalreVik\06-Développement\Code\Server\Areas\Administration\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Areas.Administration.Models.UserGroupInUserGroups.ViewModel;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 6 "D:\Users\draledor\Desktop\CalreVik\06-Développement\Code\Server\Areas\Administration\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Areas.Administration.Models.UserGroupInUserGroups.ViewModel.Actions;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 7 "D:\Users\draledor\Desktop\CalreVik\06-Développement\Code\Server\Areas\Administration\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Areas.Administration.Models.UserInUserGroups.AjaxViewModel;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 8 "D:\Users\draledor\Desktop\CalreVik\06-Développement\Code\Server\Areas\Administration\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Areas.Administration.Models.UserInUserGroups.ViewModel;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 9 "D:\Users\draledor\Desktop\CalreVik\06-Développement\Code\Server\Areas\Administration\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Areas.Administration.Models.UserInUserGroups.ViewModel.Actions;
 
 #line default
 #line hidden
@@ -152,7 +145,6 @@ using CalreVik.Front.UI.Areas.Administration.Models.UserGroupInUserGroups;
 #nullable disable
 #nullable restore
 #line 2 "D:\Users\draledor\Desktop\CalreVik\06-Développement\Code\Server\Areas\Administration\Views\UserGroupInUserGroups\_ActionChildUserGroupInUserGroups.cshtml"
-using CalreVik.Front.UI.Areas.Administration.Models.UserGroupInUserGroups.ViewModel.Actions;
 
 #line default
 #line hidden

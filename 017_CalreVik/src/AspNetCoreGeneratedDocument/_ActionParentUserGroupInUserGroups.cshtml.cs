@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_UserGroupInUserGroups__ActionParentUserGroupInUserGroups), "mvc.1.0.view", "/Areas/Administration/Views/UserGroupInUserGroups/_ActionParentUserGroupInUserGroups.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line hidden
@@ -40,7 +41,6 @@ using CalreVik.Front.BLL.MVC.TagHelpers;
 #nullable disable
 #nullable restore
 #line 6 "C:\CalreVik\Git\BackOffice\BlueFramework.Back\CalreVik.Front.UI\Areas\Administration\Views\UserGroupInUserGroups\_ActionParentUserGroupInUserGroups.cshtml"
-using CalreVik.Front.UI.Areas.EntityFramework.Models.UserGroup;
 
 #line default
 #line hidden

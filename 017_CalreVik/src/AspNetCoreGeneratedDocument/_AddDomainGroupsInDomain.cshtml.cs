@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_DomainInDomainGroups__AddDomainGroupsInDomain), "mvc.1.0.view", "/Areas/Administration/Views/DomainInDomainGroups/_AddDomainGroupsInDomain.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_DomainInDomainGroups__AddDomainsInDomainGroups), "mvc.1.0.view", "/Areas/Administration/Views/DomainInDomainGroups/_AddDomainsInDomainGroups.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using global::System;

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_Domains__AddUserGroupRoleForDomain), "mvc.1.0.view", "/Areas/Administration/Views/Domains/_AddUserGroupRoleForDomain.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line hidden
@@ -28,7 +29,6 @@ using CalreVik.Front.UI.Models;
 #nullable disable
 #nullable restore
 #line 3 "C:\MiriRo\CalreVikRepository\CalreVik.Front.UI\Areas\Administration\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Resources;
 
 #line default
 #line hidden

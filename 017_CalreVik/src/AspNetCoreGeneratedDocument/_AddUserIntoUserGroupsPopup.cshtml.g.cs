@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_UserInUserGroups__AddUserIntoUserGroupsPopup), "mvc.1.0.view", "/Areas/Administration/Views/UserInUserGroups/_AddUserIntoUserGroupsPopup.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line hidden
@@ -9,7 +10,6 @@ namespace AspNetCoreGeneratedDocument
     using global::System.Threading.Tasks;
     using global::Microsoft.AspNetCore.Mvc.TagHelpers;
     using CalreVik.BLL.Core.Services.Globalization.Abstractions;
-    using CalreVik.Framework.Extensions.NullableExtensions;
     using global::Microsoft.AspNetCore.Mvc.Razor;
     using CalreVik.Front.BLL.MVC.HtmlHelpers;
 #nullable restore
@@ -54,19 +54,16 @@ using CalreVik.Front.BLL.MVC.TagHelpers;
 #line hidden
 #nullable disable
 #nullable restore
-using CalreVik.Framework.Contract.Filtering;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
-using CalreVik.Framework.Core.Enumeration;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
-using CalreVik.Framework.Contract;
 
 #line default
 #line hidden
@@ -78,79 +75,66 @@ using CalreVik.Front.BLL.MVC.HtmlHelpers;
 #line hidden
 #nullable disable
 #nullable restore
-using CalreVik.Front.BLL.MVC.ViewModels.Generic;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
-using CalreVik.Front.BLL.Providers.Generic.Interface;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
-using CalreVik.Front.UI.Providers.Interface;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
-using CalreVik.Framework.DAL.SQL.TableDefinition;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
-using CalreVik.Framework.Core.Constants;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
-using CalreVik.Framework.Contract.Events;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
-using CalreVik.BLL.Services.SearchEngine.SearchModel;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
-using CalreVik.Framework.Core.Settings;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
-using CalreVik.Front.BLL.MVC.ViewModels.Performers;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
-using CalreVik.BLL.Services.Exports.Models;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
-using CalreVik.Framework.Core.Exceptions;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
-using CalreVik.Front.UI.Base;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
-using CalreVik.Front.UI.Areas.Administration.Models.Reports;
 
 #line default
 #line hidden
@@ -162,12 +146,12 @@ using CalreVik.Front.UI.Areas.Administration.Models.UserInUserGroups;
 #line hidden
 #nullable disable
 #nullable restore
-using CalreVik.Framework.Extensions.NullableExtensions;
 
 #line default
 #line hidden
 #nullable disable
     using Microsoft.AspNetCore.Mvc;
+    using CalreVik.Framework.Extensions;
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Kendo.Mvc.UI;

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_UserRoles__AddUserRole), "mvc.1.0.view", "/Areas/Administration/Views/UserRoles/_AddUserRole.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line default
@@ -15,7 +16,6 @@ namespace AspNetCoreGeneratedDocument
     #line default
     #line hidden
     #nullable restore
-    using global::CalreVik.Front.BLL.MVC.Extensions;
 
     #line default
     #line hidden
@@ -50,7 +50,6 @@ using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 
     #nullable restore
 #line (9,2)-(9,73) 1 "C:\CredApplications\CredApplications.Master\Front\CalreVik.Front.UI\_Imports.cshtml"
-using CalreVik.Framework.Identity.Interfaces.AuthorizationHandling;
 
 #line default
 #line hidden
@@ -58,7 +57,6 @@ using CalreVik.Framework.Identity.Interfaces.AuthorizationHandling;
 
     #nullable restore
 #line (10,2)-(10,48) 1 "C:\CredApplications\CredApplications.Master\Front\CalreVik.Front.UI\_Imports.cshtml"
-using CalreVik.Framework.TagHelpers.Interfaces;
 
 #line default
 #line hidden

@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Common_Views_ProfileUserMenu_UserApiToken__ApiTokenSummaryContent), "mvc.1.0.view", "/Areas/Common/Views/ProfileUserMenu/UserApiToken/_ApiTokenSummaryContent.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System.Threading.Tasks;
@@ -6,27 +7,11 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Microsoft.AspNetCore.Razor;
     using Microsoft.AspNetCore.Razor.Runtime.TagHelpers;
-    using CalreVik.BLL.Core.Entities.ApiConfiguration;
     using CalreVik.BLL.Core.Entities.Globalization;
     using CalreVik.BLL.Core.Services.Globalization.Abstractions;
-    using CalreVik.BLL.Services.Meta.EpidemiologicalAnalysisProject.MetadataInstances;
     using CalreVik.BLL.Services.Meta.MetadataInstances;
-    using CalreVik.Contracts.API.Meta.Glossary;
-    using CalreVik.Contracts.API.Meta.Globalization;
-    using CalreVik.Contracts.API.Meta.Indicator;
-    using CalreVik.Contracts.API.Meta.PopulationReferences;
-    using CalreVik.Contracts.API.Meta.StudyBasedAnalysis;
-    using CalreVik.Contracts.API.Meta.TerritorialRepartitions;
-    using CalreVik.Contracts.API.Meta.Users;
-    using CalreVik.Contracts.API.Meta.UsersGroups;
-    using CalreVik.Contracts.UserContext;
-    using CalreVik.Framework.Core.Enumerations;
-    using CalreVik.Front.BLL.ApiClient;
     using CalreVik.Front.BLL.MVC;
-    using CalreVik.Front.BLL.MVC.CustomExceptions;
     using CalreVik.Front.BLL.MVC.HtmlHelpers;
-    using CalreVik.Front.BLL.MVC.UserContext;
-    using CalreVik.Front.BLL.Services;
     using CalreVik.Front.UI;
     using CalreVik.Front.UI.Models;
     using System.Text.Encodings.Web;
@@ -48,72 +33,58 @@ namespace AspNetCoreGeneratedDocument
     #line default
     #line hidden
     #line 5 "/Users/devuser/Documents/WebStorm/3288-repo/front/CalreVik.Front.UI/Areas/Common/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Services.BackgroundJobs.Surveillance.Entities;
     
     #line default
     #line hidden
     #line 6 "/Users/devuser/Documents/WebStorm/3288-repo/front/CalreVik.Front.UI/Areas/Common/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Services.Meta.EpidemiologicalAnalysisProject.DataAccessAuthorizations;
     
     #line default
     #line hidden
     #line 7 "/Users/devuser/Documents/WebStorm/3288-repo/front/CalreVik.Front.UI/Areas/Common/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Services.Meta.EpidemiologicalAnalysisProject.Globalization;
     
     #line default
     #line hidden
     #line 8 "/Users/devuser/Documents/WebStorm/3288-repo/front/CalreVik.Front.UI/Areas/Common/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Services.Meta.EpidemiologicalAnalysisProject.Metadatas;
     
     #line default
     #line hidden
     #line 9 "/Users/devuser/Documents/WebStorm/3288-repo/front/CalreVik.Front.UI/Areas/Common/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Services.Meta.EpidemiologicalAnalysisProject.MetaAggregation;
     
     #line default
     #line hidden
     #line 10 "/Users/devuser/Documents/WebStorm/3288-repo/front/CalreVik.Front.UI/Areas/Common/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Services.Meta.EpidemiologicalAnalysisProject.MetadataInstances;
     
     #line default
     #line hidden
     #line 11 "/Users/devuser/Documents/WebStorm/3288-repo/front/CalreVik.Front.UI/Areas/Common/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Services.Meta.EpidemiologicalAnalysisProject.Notifications;
     
     #line default
     #line hidden
     #line 12 "/Users/devuser/Documents/WebStorm/3288-repo/front/CalreVik.Front.UI/Areas/Common/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Services.Meta.EpidemiologicalAnalysisProject.ParametersRelatedToModels;
     
     #line default
     #line hidden
     #line 13 "/Users/devuser/Documents/WebStorm/3288-repo/front/CalreVik.Front.UI/Areas/Common/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Services.Meta.EpidemiologicalAnalysisProject.Structure;
     
     #line default
     #line hidden
     #line 14 "/Users/devuser/Documents/WebStorm/3288-repo/front/CalreVik.Front.UI/Areas/Common/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Services.Meta.EpidemiologicalAnalysisProject.Users;
     
     #line default
     #line hidden
     #line 15 "/Users/devuser/Documents/WebStorm/3288-repo/front/CalreVik.Front.UI/Areas/Common/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Services.Meta.EpidemiologicalAnalysisProject.Users.UsersGroups;
     
     #line default
     #line hidden
     #line 16 "/Users/devuser/Documents/WebStorm/3288-repo/front/CalreVik.Front.UI/Areas/Common/Views/_ViewImports.cshtml"
-    using CalreVik.BLL.Services.Meta.StudyBasedAnalysis;
     
     #line default
     #line hidden
     #line 17 "/Users/devuser/Documents/WebStorm/3288-repo/front/CalreVik.Front.UI/Areas/Common/Views/_ViewImports.cshtml"
-    using CalreVik.Front.BLL.MVC.Json;
     
     #line default
     #line hidden
     #line 18 "/Users/devuser/Documents/WebStorm/3288-repo/front/CalreVik.Front.UI/Areas/Common/Views/_ViewImports.cshtml"
-    using CalreVik.Front.UI.Extensions;
     
     #line default
     #line hidden

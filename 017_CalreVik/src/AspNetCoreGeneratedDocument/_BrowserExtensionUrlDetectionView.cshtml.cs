@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_ApplicationSettings__BrowserExtensionUrlDetectionView), "mvc.1.0.view", "/Areas/Administration/Views/ApplicationSettings/_BrowserExtensionUrlDetectionV")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -9,7 +10,6 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Microsoft.AspNetCore.Razor;
     using Microsoft.AspNetCore.Razor.Runtime.TagHelpers;
-    using CalreVik.Framework.Resources.Configuration;
     using CalreVik.Front.UI.Models.Shared.Dialogs;
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
@@ -23,29 +23,12 @@ namespace AspNetCoreGeneratedDocument
     using Kendo.Mvc.UI;
     using Kendo.Mvc.UI.Fluent;
     using CalreVik.Front.UI;
-    using CalreVik.Contracts.Extension;
-    using CalreVik.Contracts.Attributes;
     using CalreVik.BLL.Core;
     using CalreVik.BLL.Core.Services;
-    using CalreVik.BLL.Core.Services.Modules;
-    using CalreVik.BLL.Core.Services.Common;
-    using CalreVik.BLL.Core.Services.Common.Abstractions;
     using CalreVik.BLL.Core.Services.Globalization.Abstractions;
-    using CalreVik.BLL.Core.Services.Customer;
-    using CalreVik.Contracts.Extension.Globalization;
-    using CalreVik.Contracts.Helpers;
     using CalreVik.BLL.Core.Services.Security;
     using CalreVik.Contracts;
-    using CalreVik.Contracts.Data;
-    using CalreVik.Framework.Resources;
-    using CalreVik.BLL.Core.Services.HealthServices.Abstractions;
-    using CalreVik.BLL.Core.Services.AI;
-    using CalreVik.BLL.Core.Services.AI.Abstractions;
-    using CalreVik.BLL.Core.Entities.Analysis.Abstractions;
-    using CalreVik.BLL.Core.Services.Analysis.Abstractions;
-    using CalreVik.Front.BLL.Extensions;
     using CalreVik.Front.BLL.MVC.Controllers;
-    using CalreVik.Front.BLL.MVC.Controllers.Abstractions;
     using CalreVik.Front.BLL.MVC.HtmlHelpers;
     using Microsoft.AspNetCore.Http.Extensions;
 

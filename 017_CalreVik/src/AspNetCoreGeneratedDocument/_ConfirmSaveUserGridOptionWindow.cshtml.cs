@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_AdvancedModule_Views_MetadataGrid__ConfirmSaveUserGridOptionWindow), "mvc.1.0.view", "/Areas/AdvancedModule/Views/MetadataGrid/_ConfirmSaveUserGridOptionWindow.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -14,9 +15,6 @@ namespace AspNetCoreGeneratedDocument
     using CalreVik.Front.BLL;
     using CalreVik.Front.UI;
     using CalreVik.Front.UI.Areas.AdvancedModule.Models;
-    using CalreVik.Front.UI.Areas.Home.Models;
-    using CalreVik.Front.UI.Services;
-    using CalreVik.Front.UI.Utils;
     using CalreVik.Front.BLL.MVC.TagHelpers;
     using CalreVik.Front.BLL.MVC.HtmlHelpers;
     #nullable restore

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Import_Views_Connection__ConnectionSettings), "mvc.1.0.view", "/Areas/Import/Views/Connection/_ConnectionSettings.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -14,27 +15,8 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.Extensions.DependencyInjection;
     using Kendo.Mvc.UI;
     using CalreVik.Front.UI;
-    using CalreVik.Front.UI.Services;
-    using CalreVik.Front.UI.Configuration;
-    using CalreVik.Front.UI.Framework;
-    using CalreVik.Front.BLL.Connection;
-    using CalreVik.Front.BLL.Connection.Enums;
-    using CalreVik.Front.BLL.Descriptors.EditDescriptors;
-    using CalreVik.Front.BLL.Extensions;
-    using CalreVik.Front.BLL.Folders;
-    using CalreVik.Front.BLL.Groups;
-    using CalreVik.Front.BLL.MappingTable;
-    using CalreVik.Front.BLL.Metadata;
     using CalreVik.Front.BLL.MVC;
-    using CalreVik.Front.BLL.MVC.Models.Alerts;
-    using CalreVik.Front.BLL.MVC.Models.Common;
     using CalreVik.Front.BLL.MVC.TagHelpers;
-    using CalreVik.Front.BLL.Nomenclature;
-    using CalreVik.Front.BLL.Profile;
-    using CalreVik.Front.BLL.Properties;
-    using CalreVik.Front.BLL.Schedule.Descriptors.Configuration;
-    using CalreVik.Front.BLL.Sharing.Models;
-    using CalreVik.Front.BLL.Sharing.Providers;
     using System.Text.Encodings.Web;
     using CalreVik.Front.UI.Areas.Import.Models.Connection;
     

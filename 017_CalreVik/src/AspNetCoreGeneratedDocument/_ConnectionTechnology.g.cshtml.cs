@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Import_Views_Connection__ConnectionTechnology), "mvc.1.0.view", "/Areas/Import/Views/Connection/_ConnectionTechnology.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using global::System;

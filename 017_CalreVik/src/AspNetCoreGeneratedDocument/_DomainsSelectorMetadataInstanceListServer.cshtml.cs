@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_AdvancedModule_Views_MetadataGrid__DomainsSelectorMetadataInstanceListServer), "mvc.1.0.view", "/Areas/AdvancedModule/Views/MetadataGrid/_DomainsSelectorMetadataInstanceListServer.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using global::System;
@@ -13,22 +14,13 @@ namespace AspNetCoreGeneratedDocument
     using global::Microsoft.AspNetCore.Razor.Runtime.TagHelpers;
     using global::CalreVik.Front.UI;
     using global::CalreVik.Front.UI.Areas.AdvancedModule.Models.Metadata;
-    using global::CalreVik.Framework.Tools.Models;
-    using global::CalreVik.Framework.BusinessEntitiesDtos;
-    using global::CalreVik.Front.BLL.MVC.Authorization;
-    using global::CalreVik.Front.UI.ConfigurationModels;
     using global::CalreVik.Front.BLL.MVC.HtmlHelpers;
-    using global::CalreVik.Framework.SystemResourcesKeys;
     using global::CalreVik.Front.BLL.MVC.Models;
     using global::Microsoft.AspNetCore.Mvc.ModelBinding;
-    using global::CalreVik.Framework.Enums;
-    using global::CalreVik.Framework.BusinessEntitiesDtos.DistributionLine;
-    using global::CalreVik.Framework.BusinessEntitiesDtos.EditionLine;
     using global::CalreVik.Front.BLL.MVC.TagHelpers;
     using global::Kendo.Mvc.UI.Fluent;
     using global::Kendo.Mvc.UI;
     using global::Kendo.Mvc.UI.Layout;
-    using global::CalreVik.Framework.Tools.ExtensionMethods;
     
     #line default
     #line hidden

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Common_Views_Favorite__FavoriteAction), "mvc.1.0.view", "/Areas/Common/Views/Favorite/_FavoriteAction.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System.Threading.Tasks;
@@ -8,15 +9,8 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Microsoft.AspNetCore.Mvc.Localization;
     using CalreVik.Front.UI;
-    using CalreVik.Front.UI.Service;
-    using CalreVik.Front.BLL.MVC.ExtensionMethods;
-    using CalreVik.Front.BLL.MVC.ViewHelpers.TableDesigner;
-    using CalreVik.Front.BLL.MVC.ViewHelpers.Cores;
     using CalreVik.Front.BLL.MVC.HtmlHelpers;
-    using CalreVik.Front.UI.Helpers;
-    using CalreVik.Front.BLL.MVC.ApplicationGlobal;
     using Kendo.Mvc.UI;
-    using CalreVik.Front.BLL.MVC.ViewHelpers;
     using CalreVik.BLL.Core;
     using CalreVik.Framework;
     

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Common_Views_FieldCategories__FieldCategoriesUsedByEntitiesPopinContainer), "mvc.1.0.view", "/Areas/Common/Views/FieldCategories/_FieldCategoriesUsedByEntitiesPopinContainer.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System.Threading.Tasks;
@@ -8,43 +9,12 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Microsoft.AspNetCore.Mvc.Localization;
     using CalreVik.Front.UI;
-    using CalreVik.Front.UI.Service;
-    using CalreVik.Front.BLL.MVC.ExtensionMethods;
-    using CalreVik.Front.BLL.MVC.ViewHelpers.TableDesigner;
-    using CalreVik.Front.BLL.MVC.ViewHelpers.Cores;
     using CalreVik.Front.BLL.MVC.HtmlHelpers;
-    using CalreVik.Front.UI.Helpers;
-    using CalreVik.Front.BLL.MVC.ApplicationGlobal;
     using Kendo.Mvc.UI;
     using CalreVik.BLL.Core.Services.Globalization.Abstractions;
-    using CalreVik.BLL.Core.SearchEngine;
-    using CalreVik.Front.BLL.MVC.ViewHelpers;
     using CalreVik.BLL.Core;
-    using CalreVik.Contracts.BLL;
     using CalreVik.BLL.Core.Entities.Globalization;
-    using CalreVik.BLL.Core.Entities.Metadatas.BusinessDomains.Base;
-    using CalreVik.BLL.Core.Entities.Metadatas.Base;
-    using CalreVik.BLL.Core.Entities.Metadatas.MetadataInstances.Base;
-    using CalreVik.BLL.Core.Entities.Metadatas.BusinessEntities.Base;
-    using CalreVik.BLL.Core.Entities.Metadatas.MetadataTypes.Base;
-    using CalreVik.BLL.Core.Entities.Security.Base;
-    using CalreVik.BLL.Core.Entities.Governance.Base;
-    using CalreVik.BLL.Core.Entities.Metadatas.Associations.Base;
-    using CalreVik.BLL.Core.Entities.Metadatas.BusinessModels.Base;
-    using CalreVik.BLL.Core.Entities.StatisticsDefinition.Base;
-    using CalreVik.BLL.Core.Entities.MetadataTags.Base;
     using CalreVik.BLL.Core.Entities.Export;
-    using CalreVik.Helpers.Ladder;
-    using CalreVik.BLL.Core.Entities.Metadatas.GraphMetadatas;
-    using CalreVik.BLL.Core.Entities.Metadatas.MetadataInstances.FilterData;
-    using CalreVik.BLL.Core.Entities.Metadatas.BusinessEntities.Enums;
-    using CalreVik.BLL.Core.Entities.Metadatas.Enums;
-    using CalreVik.BLL.Core.Entities.Security.Roles.Enums;
-    using CalreVik.BLL.Core.Entities.Governance.Configurations.Enums;
-    using CalreVik.BLL.Core.Entities.MetadataTags.Enums;
-    using CalreVik.BLL.Core.Entities.Export.Enums;
-    using CalreVik.BLL.Core.Entities.Tasks.Enums;
-    using CalreVik.BLL.Core.Entities.Times.Enums;
     
     #line default
     #line hidden

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_AdvancedModule_Views_Association__FilterMetadataTypeAncestryGrid), "mvc.1.0.view", "/Areas/AdvancedModule/Views/Association/_FilterMetadataTypeAncestryGrid.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line 1 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
@@ -15,37 +16,27 @@ using CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes;
 using CalreVik.BLL.Core.Entities.Meta;
 
     #line 4 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.Front.UI.Anotations;
 
     #line 5 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.Front.UI.Bags;
 
     #line 6 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.Front.UI.Extensions;
 
     #line 7 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.Front.UI.Formatters;
 
     #line 8 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
 using CalreVik.Front.UI.Models.Account;
 
     #line 9 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.Front.UI.Models.BDDViewer;
 
     #line 10 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.Front.UI.Models.Filters;
 
     #line 11 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.Front.UI.Models.Generic;
 
     #line 12 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.Front.UI.Models.Generic.Abstractions;
 
     #line 13 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using static CalreVik.Front.UI.Extensions.EnumExtension;
 
     #line 14 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.Front.UI.Models.Grid.Extraction;
 
     #line 15 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
 using CalreVik.Front.UI.Areas.AdvancedModule.Models;
@@ -54,7 +45,6 @@ using CalreVik.Front.UI.Areas.AdvancedModule.Models;
 using CalreVik.Front.UI.Areas.AdvancedModule.Models.Association;
 
     #line 17 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.Front.UI.Models.Grid.Sorting;
 
     #line 18 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
 using CalreVik.Front.UI.Models.Search;
@@ -64,52 +54,36 @@ using CalreVik.Front.UI.Models.Search;
 using CalreVik.BLL.Core.Entities.Meta;
 
     #line 20 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.BLL.Core.Exceptions;
 
     #line 21 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.BLL.Core.Exceptions.Generic;
 
     #line 22 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.BLL.Core.Extensions;
 
     #line 23 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.BLL.Core.Services.Shared.Helpers.ExtractionModels;
 
     #line 24 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.BLL.Core.Services.Shared.Helpers.Grid;
 
     #line 25 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.BLL.Core.Services.Shared.Helpers.Grid.Filtering;
 
     #line 26 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.BLL.Core.Services.Shared.Helpers.Grid.Filtering.Abstractions;
 
     #line 27 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.BLL.Core.Services.Shared.Helpers.Grid.Paginating;
 
     #line 28 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.BLL.Core.Services.Shared.Helpers.Grid.Paginating.Models;
 
     #line 29 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.BLL.Core.Services.Shared.Helpers.Grid.Sorting;
 
     #line 30 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.BLL.Core.Services.Shared.Helpers.Grid.Sorting.Models;
 
     #line 31 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.BLL.Core.Services.Shared.Helpers.PersistenceLayerQuery;
 
     #line 32 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.BLL.Core.Services.Shared.Helpers.PersistenceLayerQuery.Models;
 
     #line 33 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.BLL.Core.Services.Shared.Helpers.PersistenceLayerQuery.Models.Abstractions;
 
     #line 34 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using CalreVik.BLL.Core.Services.Shared.Helpers.PersistenceLayerQuery.Models.Filtering;
 
     #line 35 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using TranslationModels = CalreVik.BLL.Core.Services.Shared.Helpers.TransferDataService.Models.Translation;
 
 #line 1 "/app/Areas/AdvancedModule/Views/Association/_FilterMetadataTypeAncestryGrid.cshtml"
 using Microsoft.AspNetCore.Mvc;
@@ -121,19 +95,16 @@ using Kendo.Mvc.UI;
 using Kendo.Mvc.UI.Fluent;
 
 #line 42 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using Interfaces = CalreVik.BLL.Core.Services.Abstractions.Managers;
 
 #line 43 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
 using Contracts = CalreVik.Contracts;
 
 #line 44 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
-using QueryExpressionBuilder = CalreVik.Contracts.Builders.CommonBehaviors.QueryLanguage.Implementations.QueryExpressionBuilder;
 
 #line 1 "/app/Areas/AdvancedModule/Views/Association/_FilterMetadataTypeAncestryGrid.cshtml"
 using CalreVik.Front.UI.Areas.AdvancedModule.Models.Association;
 
 #line 1 "/app/Areas/AdvancedModule/Views/Association/_FilterMetadataTypeAncestryGrid.cshtml"
-using CalreVik.Front.UI.Anotations;
 
 #line 54 "/app/Areas/AdvancedModule/Views/_ViewImports.cshtml"
 using CalreVik.Front.UI;

@@ -1,6 +1,7 @@
 #nullable restore
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Views_Shared__HelpWindow), "mvc.1.0.view", "/Views/Shared/_HelpWindow.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
 #nullable restore

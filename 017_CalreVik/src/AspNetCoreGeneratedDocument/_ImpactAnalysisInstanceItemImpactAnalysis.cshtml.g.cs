@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Common_Views_ImpactAnalysis__ImpactAnalysisInstanceItemImpactAnalysis), "mvc.1.0.view", "/Areas/Common/Views/ImpactAnalysis/_ImpactAnalysisInstanceItemImpactAnalysis.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line default
@@ -8,33 +9,13 @@ namespace AspNetCoreGeneratedDocument
     using System.Linq.Expressions;
     using System.Threading.Tasks;
     using System.ComponentModel.DataAnnotations;
-    using CalreVik.Front.BLL.MVC.Apis.Models;
-    using CalreVik.Front.BLL.MVC.Apis.Security;
-    using CalreVik.Front.BLL.MVC.WebAdmin.FileSystem;
-    using CalreVik.Front.BLL.MVC.WebAdmin.FileSystem.Models;
-    using CalreVik.Front.BLL.Security.Publication;
     using CalreVik.Front.BLL.Security.UserManagement.UserPicture;
     using Microsoft.AspNetCore.Cors;
     using Microsoft.AspNetCore.Mvc;
-    using CalreVik.Front.UI.Helpers.DependencyInjection;
     using CalreVik.BLL.Core.Services.Globalization.Abstractions;
     using CalreVik.Front.UI.Areas.ImpactAnalysis.Models;
     using CalreVik.Front.BLL.MVC;
-    using CalreVik.Front.BLL.MVC.Blades;
-    using CalreVik.Front.BLL.MVC.Blades.Project;
     using CalreVik.Front.BLL.MVC.Controllers;
-    using CalreVik.Front.BLL.MVC.Controllers.DtoBase.Grid;
-    using CalreVik.Front.BLL.MVC.Controls;
-    using CalreVik.Front.BLL.MVC.Dependency;
-    using CalreVik.Front.BLL.MVC.HandleHelpers;
-    using CalreVik.Front.BLL.MVC.Helpers;
-    using CalreVik.Front.BLL.MVC.Helpers.Abstract;
-    using CalreVik.Front.BLL.MVC.Helpers.Definition;
-    using CalreVik.Front.BLL.MVC.Kendo.ExcelExport;
-    using CalreVik.Front.BLL.MVC.Kendo.Models.Dashboard;
-    using CalreVik.Front.BLL.MVC.Kendo.Models.Dashboard.Metadata;
-    using CalreVik.Front.BLL.MVC.Kendo.Models.Grid;
-    using CalreVik.Front.BLL.MVC.Models.Map.ChoroplethAndPolygon;
     #nullable restore
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Areas/Common/Views/ImpactAnalysis/_ImpactAnalysisInstanceItemImpactAnalysis.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]

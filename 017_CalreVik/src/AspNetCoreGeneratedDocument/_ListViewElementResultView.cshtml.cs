@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Views_Result__ListViewElementResultView), "mvc.1.0.view", "/Views/Result/_ListViewElementResultView.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line default

@@ -18,15 +18,11 @@ namespace AspNetCoreGeneratedDocument
     using System.Net.Http;
     using System.Net.Http.Headers;
     using System.Threading.Tasks;
-    using CalreVik.Front.BLL.ActionAttributes;
     using CalreVik.Front.UI.Areas.ImpactAnalysis;
     using CalreVik.Front.UI.Areas.ImpactAnalysis.Models;
-    using CalreVik.Front.UI.Areas.KnowledgeBase;
-    using CalreVik.Front.UI.Areas.KnowledgeBase.Models;
     using CalreVik.Front.BLL;
     using CalreVik.Front.BLL.MVC;
     using CalreVik.Front.BLL.MVC.HtmlHelpers;
-    using CalreVik.Front.BLL.MVC.Models.Presentations;
     using CalreVik.Front.BLL.MVC.TagHelpers;
     using Microsoft.AspNetCore.Html;
     
@@ -36,7 +32,6 @@ namespace AspNetCoreGeneratedDocument
     #line default
     #line hidden
     #line 2 "C:\GARBEZO.fr\CalreVik\Dashboard\CalreVik.Front.UI\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Barriers;
     
     #line default
     #line hidden
@@ -46,27 +41,22 @@ namespace AspNetCoreGeneratedDocument
     #line default
     #line hidden
     #line 4 "C:\GARBEZO.fr\CalreVik\Dashboard\CalreVik.Front.UI\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Layout;
     
     #line default
     #line hidden
     #line 5 "C:\GARBEZO.fr\CalreVik\Dashboard\CalreVik.Front.UI\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Metadata;
     
     #line default
     #line hidden
     #line 6 "C:\GARBEZO.fr\CalreVik\Dashboard\CalreVik.Front.UI\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Notifications;
     
     #line default
     #line hidden
     #line 7 "C:\GARBEZO.fr\CalreVik\Dashboard\CalreVik.Front.UI\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Paging;
     
     #line default
     #line hidden
     #line 8 "C:\GARBEZO.fr\CalreVik\Dashboard\CalreVik.Front.UI\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Resultes;
     
     #line default
     #line hidden
@@ -76,7 +66,6 @@ namespace AspNetCoreGeneratedDocument
     #line default
     #line hidden
     #line 10 "C:\GARBEZO.fr\CalreVik\Dashboard\CalreVik.Front.UI\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.Upload;
     
     #line default
     #line hidden
@@ -91,7 +80,6 @@ namespace AspNetCoreGeneratedDocument
     #line default
     #line hidden
     #line 13 "C:\GARBEZO.fr\CalreVik\Dashboard\CalreVik.Front.UI\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Entities.AdvancedModules;
     
     #line default
     #line hidden
@@ -106,32 +94,26 @@ namespace AspNetCoreGeneratedDocument
     #line default
     #line hidden
     #line 16 "C:\GARBEZO.fr\CalreVik\Dashboard\CalreVik.Front.UI\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Services.ImpactAnalysis.Abstractions;
     
     #line default
     #line hidden
     #line 17 "C:\GARBEZO.fr\CalreVik\Dashboard\CalreVik.Front.UI\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-    using CalreVik.Front.BLL.Widgets.Resultes;
     
     #line default
     #line hidden
     #line 82 "C:\GARBEZO.fr\CalreVik\Dashboard\CalreVik.Front.UI\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Global;
     
     #line default
     #line hidden
     #line 83 "C:\GARBEZO.fr\CalreVik\Dashboard\CalreVik.Front.UI\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Global.Models;
     
     #line default
     #line hidden
     #line 84 "C:\GARBEZO.fr\CalreVik\Dashboard\CalreVik.Front.UI\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Services.Abstractions.Pm;
     
     #line default
     #line hidden
     #line 85 "C:\GARBEZO.fr\CalreVik\Dashboard\CalreVik.Front.UI\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-    using CalreVik.BLL.Core.Services.Users.Abstractions;
     
     #line default
     #line hidden
@@ -146,7 +128,6 @@ namespace AspNetCoreGeneratedDocument
     #line default
     #line hidden
     #line 119 "C:\GARBEZO.fr\CalreVik\Dashboard\CalreVik.Front.UI\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
-    using CalreVik.Front.UI.Areas.Security.Models;
     
     #line default
     #line hidden

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_ImpactAnalysis_Views_ImpactAnalysis__MetadataInstanceActionImpactAnalysis), "mvc.1.0.view", "/Areas/ImpactAnalysis/Views/ImpactAnalysis/_MetadataInstanceActionImpactAnalysis.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line default

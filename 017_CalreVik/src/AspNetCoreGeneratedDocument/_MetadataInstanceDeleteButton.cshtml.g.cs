@@ -3,6 +3,7 @@
 #nullable restore
 #line (2,10)-(2,18) 2 "/CalreVik.Front.UI/Areas/Common/Views/Metadata/_MetadataInstanceDeleteButton.cshtml"
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Common_Views_Metadata__MetadataInstanceDeleteButton), "mvc.1.0.view", "/Areas/Common/Views/Metadata/_MetadataInstanceDeleteButton.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using CalreVik.BLL.Core.Services.Globalization.Abstractions;

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Views_Shared_Popins__MetadataTypeSelection), "mvc.1.0.view", "/Views/Shared/Popins/_MetadataTypeSelection.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line hidden
@@ -55,14 +56,12 @@ using Microsoft.AspNetCore.Razor.TagHelpers;
 #nullable disable
 #nullable restore
 #line 7 "D:\telerik\UI\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.Models;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 8 "D:\telerik\UI\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.Services;
 
 #line default
 #line hidden
@@ -111,14 +110,12 @@ using System.Threading.Tasks;
 #nullable disable
 #nullable restore
 #line 3 "D:\telerik\UI\Views\Shared\Popins\_MetadataTypeSelection.cshtml"
-using CalreVik.Contracts.Models.Metadata;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 4 "D:\telerik\UI\Views\Shared\Popins\_MetadataTypeSelection.cshtml"
-using CalreVik.Front.BLL.MVC.RouteConstraints;
 
 #line default
 #line hidden

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Common_Views_Export__PopIn), "mvc.1.0.view", "/Areas/Common/Views/Export/_PopIn.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -20,7 +21,6 @@ using CalreVik.Front.UI;
 #nullable disable
 #nullable restore
 #line 2 "C:\Projets\Obmerio Embedded\Dev\CalreVik-v4 - Sprint 4\Front\Area\Common\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Helpers;
 
 #line default
 #line hidden
@@ -33,49 +33,42 @@ using CalreVik.Front.UI.Helpers;
 #nullable disable
 #nullable restore
 #line 4 "C:\Projets\Obmerio Embedded\Dev\CalreVik-v4 - Sprint 4\Front\Area\Common\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Configuration;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 5 "C:\Projets\Obmerio Embedded\Dev\CalreVik-v4 - Sprint 4\Front\Area\Common\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Areas.Common.Models.Notification;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 6 "C:\Projets\Obmerio Embedded\Dev\CalreVik-v4 - Sprint 4\Front\Area\Common\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Areas.Common.Models.Notification.Builders;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 7 "C:\Projets\Obmerio Embedded\Dev\CalreVik-v4 - Sprint 4\Front\Area\Common\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Core.DTO;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 8 "C:\Projets\Obmerio Embedded\Dev\CalreVik-v4 - Sprint 4\Front\Area\Common\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Core.DTO.Administration;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 9 "C:\Projets\Obmerio Embedded\Dev\CalreVik-v4 - Sprint 4\Front\Area\Common\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Core.DTO.Dashboard;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 10 "C:\Projets\Obmerio Embedded\Dev\CalreVik-v4 - Sprint 4\Front\Area\Common\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Core.DTO.Enums.Filter;
 
 #line default
 #line hidden

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Common_Views_Export__PopInContainer), "mvc.1.0.view", "/Areas/Common/Views/Export/_PopInContainer.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -9,23 +10,12 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Microsoft.AspNetCore.Mvc.Localization;
     using CalreVik.Front.UI;
-    using CalreVik.Front.UI.Service;
-    using CalreVik.Front.BLL.MVC.ExtensionMethods;
-    using CalreVik.Front.BLL.MVC.ViewHelpers.TableDesigner;
-    using CalreVik.Front.BLL.MVC.ViewHelpers.Cores;
     using CalreVik.Front.BLL.MVC.HtmlHelpers;
-    using CalreVik.Front.UI.Helpers;
     using CalreVik.Front.BLL.Export;
-    using CalreVik.Front.BLL.MVC.ApplicationGlobal;
     using Kendo.Mvc.UI;
-    using CalreVik.Front.BLL.MVC.ViewHelpers;
     using CalreVik.BLL.Core;
     using CalreVik.Framework;
-    using CalreVik.BLL.Core.SearchEngine;
     using CalreVik.BLL.Core.Entities.Globalization;
-    using CalreVik.BLL.Core.Services.Governance;
-    using CalreVik.Front.BLL.MVC.ViewHelpers.Cores.Administration.Metadata;
-    using CalreVik.Helpers.Ladder;
     
     #line default
     #line hidden

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Import_Views_Schedule__ScheduleWizard), "mvc.1.0.view", "/Areas/Import/Views/Schedule/_ScheduleWizard.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line default

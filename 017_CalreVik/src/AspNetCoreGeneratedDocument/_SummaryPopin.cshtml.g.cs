@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Views_Shared_Popins__SummaryPopin), "mvc.1.0.view", "/Views/Shared/Popins/_SummaryPopin.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line hidden
@@ -51,14 +52,12 @@ using Microsoft.AspNetCore.Razor.TagHelpers;
 #nullable disable
 #nullable restore
 #line 7 "D:\telerik\UI\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.Models;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 8 "D:\telerik\UI\Views\_ViewImports.cshtml"
-using CalreVik.Contracts.Services;
 
 #line default
 #line hidden

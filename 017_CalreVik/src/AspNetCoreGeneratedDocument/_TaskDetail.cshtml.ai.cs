@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Common_Views_Tasks__TaskDetail), "mvc.1.0.view", "/Areas/Common/Views/Tasks/_TaskDetail.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using global::System;

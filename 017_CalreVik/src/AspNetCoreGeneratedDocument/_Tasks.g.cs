@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Common_Views_Tasks__Tasks), "mvc.1.0.view", "/Areas/Common/Views/Tasks/_Tasks.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using CalreVik.BLL.Core.Services.Globalization.Abstractions;
@@ -24,7 +25,6 @@ using Microsoft.AspNetCore.Mvc.Localization;
 #nullable disable
 #nullable restore
 #line (3,2)-(3,60) 2 "D:\Source\WEB\CalreVik.Front.UI\Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.BLL.Core.Services.SearchIndexationMetadata;
 
 #line default
 #line hidden
@@ -59,14 +59,12 @@ using CalreVik.Front.UI.Models.Shared;
 #nullable disable
 #nullable restore
 #line (8,2)-(8,46) 2 "D:\Source\WEB\CalreVik.Front.UI\Areas\Common\Views\_ViewImports.cshtml"
-using CalreVik.Front.UI.Models.Tasks;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line (1,2)-(1,30) 2 "D:\Source\WEB\CalreVik.Front.UI\Areas\Common\Views\Tasks\_Tasks.cshtml"
-using CalreVik.BLL.Core.Entities.SearchIndexationMetadata;
 
 #line default
 #line hidden
@@ -79,9 +77,9 @@ using CalreVik.Front.UI.Models.Shared.Dialogs;
 #line hidden
 #nullable disable
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Areas/Common/Views/Tasks/_Tasks.cshtml")]
-    [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorSourceChecksumAttribute(@"SHA256", @"593fbd3f479f5a8722ca6a9b55d8c0486a9ddc1106ecd612972d0af09b0ca03b", @"/Areas/Common/Views/Tasks/_Tasks.cshtml")]
-    [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorSourceChecksumAttribute(@"SHA256", @"d6f60216d711858c10123cd2fa369eef7bfcb39e5136346bf195a498cd9990da", @"/Areas/Common/Views/_ViewImports.cshtml")]
-    [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorSourceChecksumAttribute(@"SHA256", @"6072ca2ca66f961b065d11d98d3d14d65ed34168df1ec0abb5392ea077793285", @"/Areas/Common/Views/Shared/_ViewImports.cshtml")]
+    [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA256", @"593fbd3f479f5a8722ca6a9b55d8c0486a9ddc1106ecd612972d0af09b0ca03b", @"/Areas/Common/Views/Tasks/_Tasks.cshtml")]
+    [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA256", @"d6f60216d711858c10123cd2fa369eef7bfcb39e5136346bf195a498cd9990da", @"/Areas/Common/Views/_ViewImports.cshtml")]
+    [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA256", @"6072ca2ca66f961b065d11d98d3d14d65ed34168df1ec0abb5392ea077793285", @"/Areas/Common/Views/Shared/_ViewImports.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]
     internal sealed class Areas_Common_Views_Tasks__Tasks : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<CalreVik.Front.UI.Areas.Common.Models.Tasks.MetadataTaskViewModel>
     {

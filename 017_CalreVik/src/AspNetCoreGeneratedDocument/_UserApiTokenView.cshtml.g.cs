@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Common_Views_ProfileUserMenu_UserApiToken__UserApiTokenView), "mvc.1.0.view", "/Areas/Common/Views/ProfileUserMenu/UserApiToken/_UserApiTokenView.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System.Collections.Generic;

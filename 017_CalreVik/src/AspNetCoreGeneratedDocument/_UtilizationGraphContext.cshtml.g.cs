@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_Utilization__UtilizationGraphContext), "mvc.1.0.view", "/Areas/Administration/Views/Utilization/_UtilizationGraphContext.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System.Linq;
@@ -7,16 +8,11 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc;
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
-using CalreVik.Auth.Client.BLL.Models;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Microsoft.AspNetCore.Html;
 using Kendo.Mvc.UI;
-using CalreVik.Front.UI.Areas.Administration.Controllers.Base;
-using CalreVik.Front.UI.Areas.Administration.Services;
 using CalreVik.Front.UI.Areas.Administration.Models.Utilization;
-using CalreVik.Tools.Kendo;
-using CalreVik.Tools;
 using CalreVik.Front.BLL.Enums;
 
 #nullable restore

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Portal_Views__ViewImports), "mvc.1.0.view", "/Areas/Portal/Views/_ViewImports.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using global::System;
@@ -19,28 +20,24 @@ using CalreVik.Front.UI;
 #nullable disable
 #nullable restore
 #line (2,2)-(2,67) "Globalization_UI/Globalization_UI/Areas/Portal/Views/_ViewImports.cshtml"
-using CalreVik.Front.UI.Areas.Common.Entities;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line (3,2)-(3,28) "Globalization_UI/Globalization_UI/Areas/Portal/Views/_ViewImports.cshtml"
-using CalreVik.BLL.Core.Configuration;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line (4,2)-(4,32) "Globalization_UI/Globalization_UI/Areas/Portal/Views/_ViewImports.cshtml"
-using CalreVik.Authentication;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line (5,2)-(5,41) "Globalization_UI/Globalization_UI/Areas/Portal/Views/_ViewImports.cshtml"
-using CalreVik.Common.Context.Manager;
 
 #line default
 #line hidden
@@ -61,49 +58,42 @@ using CalreVik.Contracts;
 #nullable disable
 #nullable restore
 #line (8,2)-(8,48) "Globalization_UI/Globalization_UI/Areas/Portal/Views/_ViewImports.cshtml"
-using CalreVik.Common.Tools.CodeComplement;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line (9,2)-(9,45) "Globalization_UI/Globalization_UI/Areas/Portal/Views/_ViewImports.cshtml"
-using CalreVik.Framework.Common.Globalization;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line (10,2)-(10,65) "Globalization_UI/Globalization_UI/Areas/Portal/Views/_ViewImports.cshtml"
-using CalreVik.Framework.Common.Entities.Globalization;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line (11,2)-(11,70) "Globalization_UI/Globalization_UI/Areas/Portal/Views/_ViewImports.cshtml"
-using CalreVik.Framework.Api.Entities.Persistence.Filtering;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line (12,2)-(12,69) "Globalization_UI/Globalization_UI/Areas/Portal/Views/_ViewImports.cshtml"
-using CalreVik.Framework.Api.Entities.Persistence.Filtering.Clauses;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line (13,2)-(13,28) "Globalization_UI/Globalization_UI/Areas/Portal/Views/_ViewImports.cshtml"
-using Microsoft.SiteApi;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line (14,2)-(14,62) "Globalization_UI/Globalization_UI/Areas/Portal/Views/_ViewImports.cshtml"
-using Microsoft.SiteApi.Tools.CodeComplement;
 
 #line default
 #line hidden
@@ -116,7 +106,6 @@ using Microsoft.SiteApi.Tools.CodeComplement;
 #nullable disable
 #nullable restore
 #line (16,2)-(16,69) "Globalization_UI/Globalization_UI/Areas/Portal/Views/_ViewImports.cshtml"
-using CalreVik.Framework.Api.Entities.Persistence.Values;
 
 #line default
 #line hidden
@@ -149,57 +138,48 @@ using System.Collections.Concurrent;
 #nullable disable
 #nullable restore
 #line (21,29)-(21,121) "Globalization_UI/Globalization_UI/Areas/Portal/Views/_ViewImports.cshtml"
-using CalreVik.Framework.Api.Entities.Persistence.Filtering.Clauses;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line (22,54)-(22,119) "Globalization_UI/Globalization_UI/Areas/Portal/Views/_ViewImports.cshtml"
-using CalreVik.Framework.Api.Entities.Persistence.Filtering;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line (23,73)-(23,132) "Globalization_UI/Globalization_UI/Areas/Portal/Views/_ViewImports.cshtml"
-using CalreVik.Framework.Api.Entities.Persistence.Filtering.Clauses;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line (24,54)-(24,112) "Globalization_UI/Globalization_UI/Areas/Portal/Views/_ViewImports.cshtml"
-using CalreVik.Framework.Api.Entities.Persistence.Values;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line (25,57)-(26,76) "Globalization_UI/Globalization_UI/Areas/Portal/Views/_ViewImports.cshtml"
-using CalreVik.Framework.Api.Entities.Persistence.Filtering.Clauses.XPathClauses.Expressions
-;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line (27,54)-(27,107) "Globalization_UI/Globalization_UI/Areas/Portal/Views/_ViewImports.cshtml"
-using CalreVik.Framework.Api.Entities.Persistence;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line (28,2)-(28,68) "Globalization_UI/Globalization_UI/Areas/Portal/Views/_ViewImports.cshtml"
-using CalreVik.Framework.Api.Entities.Persistence.Filtering;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line (29,2)-(29,64) "Globalization_UI/Globalization_UI/Areas/Portal/Views/_ViewImports.cshtml"
-using CalreVik.Framework.Api.Entities.Persistence.Values;
 
 #line default
 #line hidden
@@ -208,7 +188,7 @@ using CalreVik.Framework.Api.Entities.Persistence.Values;
     /// The SHA1 checksum is matched against the _ViewImports.cshtml source, so that runtime
     /// recompilation can tell whether the file has changed.
     /// </summary>
-    [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorSourceChecksumAttribute(@"SHA1", @"1cb3fe2200971165bc9a2336a5705049d641cb4d", @"/Areas/Portal/Views/_ViewImports.cshtml")]
+    [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"1cb3fe2200971165bc9a2336a5705049d641cb4d", @"/Areas/Portal/Views/_ViewImports.cshtml")]
     internal sealed class Areas_Portal_Views__ViewImports : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<object>
     {
         #pragma warning disable 1998

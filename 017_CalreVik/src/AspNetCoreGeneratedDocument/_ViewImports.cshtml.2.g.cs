@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Import_Views__ViewImports), "mvc.1.0.view", "/Areas/Import/Views/_ViewImports.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line default
@@ -30,21 +31,18 @@ using CalreVik.BLL.Core.Entities.Globalization;
 #nullable disable
 #nullable restore
 #line 4 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.Front.UI.Helpers.Constants.Globalization;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 5 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.Front.UI.ViewModels.Generic;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 6 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.Core.UI.Other;
 
 #line default
 #line hidden
@@ -58,7 +56,6 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 #nullable disable
 #nullable restore
 #line 8 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.Front.UI.Helpers.Constants;
 
 #line default
 #line hidden
@@ -79,21 +76,18 @@ using Kendo.Mvc.UI.Fluent;
 #nullable disable
 #nullable restore
 #line 11 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.BLL.Core.Entities.Globalization.Enum;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 12 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.Front.UI.Helpers.Authorize;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 13 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.Hris.Models.Common;
 
 #line default
 #line hidden
@@ -127,56 +121,48 @@ using Kendo.Mvc.Extensions;
 #nullable disable
 #nullable restore
 #line 18 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.Contracts.Model.JqGrid;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 19 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.Contracts.Model.Common.JqGrid;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 20 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.Enums.Common;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 21 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.Constants.Common;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 22 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.BLL.Contracts.Model;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 23 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.BLL.Core.Entities.Helpers;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 24 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.BLL.Contracts.Model.Targeting.EvaluationConnections;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 25 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.Front.UI.Areas.Targeting.Models.Maps;
 
 #line default
 #line hidden
@@ -189,70 +175,60 @@ using CalreVik.Front.UI.Areas.Targeting.Models.Maps;
 #nullable disable
 #nullable restore
 #line 27 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.Framework.Business.Contracts;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 28 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.Framework.Extentions;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 29 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.Framework.Core.Targeting;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 30 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.BLL.Contracts.Model.Targeting.EvaluationConnections.Enum;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 31 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.BLL.Contracts.Model.Targeting.Calendar;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 32 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.Front.UI.Areas.Other.Models.Country.ViewModel;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 33 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.Common.Helpers.Extensions;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 34 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.Constants.Extentions;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 35 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.Front.UI.Helpers.Constants.Targeting;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 36 "/Areas/Import/Views/_ViewImports.cshtml"
-using CalreVik.Framework.Business.Localization;
 
 #line default
 #line hidden

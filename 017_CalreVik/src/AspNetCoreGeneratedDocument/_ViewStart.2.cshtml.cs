@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Portal_Views__ViewStart), "mvc.1.0.view", "/Areas/Portal/Views/_ViewStart.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using global::System;
@@ -13,7 +14,7 @@ namespace AspNetCoreGeneratedDocument
     /// <summary>
     /// The checksum ties this class to the _ViewStart.cshtml source for change detection.
     /// </summary>
-    [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorSourceChecksumAttribute(@"SHA1", @"282f3f0ad479607619ce729f5351753a4554631a", @"/Areas/Portal/Views/_ViewStart.cshtml")]
+    [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"282f3f0ad479607619ce729f5351753a4554631a", @"/Areas/Portal/Views/_ViewStart.cshtml")]
     internal sealed class Areas_Portal_Views__ViewStart : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<dynamic>
     {
         #pragma warning disable 1998

@@ -1,10 +1,10 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_ImpactAnalysis_Views__ViewStart), "mvc.1.0.view", "/Areas/ImpactAnalysis/Views/_ViewStart.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System.Security.Claims;
     using System.Threading.Tasks;
-    using Framework.ClientServer.Agents.Models;
     using Microsoft.AspNetCore.Builder;
     using Microsoft.AspNetCore.Hosting;
     using Microsoft.AspNetCore.Http;

@@ -374,9 +374,9 @@ namespace CalreVik.Connectivity.Api.Services
                     var scheduleKeyMessage = "TraverseConnectivityError";
                     // These three codes are reported under the LoggingConnectivityError key. Every
                     // other technical error is reported as TraverseConnectivityError.
-                    if (tex.Code == TechnicalExceptionCodesEnum.WarningMetadataRegistering
-                        || tex.Code == TechnicalExceptionCodesEnum.GetUuidFromTable
-                        || tex.Code == TechnicalExceptionCodesEnum.InvalidIcEvents)
+                    if (tex.Code == (int)TechnicalExceptionCodesEnum.WarningMetadataRegistering
+                        || tex.Code == (int)TechnicalExceptionCodesEnum.GetUuidFromTable
+                        || tex.Code == (int)TechnicalExceptionCodesEnum.InvalidIcEvents)
                     {
                         scheduleKeyMessage = "LoggingConnectivityError";
                     }
@@ -384,7 +384,7 @@ namespace CalreVik.Connectivity.Api.Services
                     {
                         ComplementMessage = tex.Message,
                         ScheduleMessageKey = scheduleKeyMessage,
-                        StatusMessage = ScheduleExecutionResultStatusEnum.Failure
+                        StatusMessage = ScheduleExecutionResultStatusEnum.InError
                     };
                     cartographyResult.GlobalConnectivityMessages.Add(connectivityMessage);
                     SetConnectivityError(id);
@@ -398,7 +398,7 @@ namespace CalreVik.Connectivity.Api.Services
                 {
                     var connectivityMessage = new GlobalConnectivityMessage
                     {
-                        StatusMessage = ScheduleExecutionResultStatusEnum.Failure,
+                        StatusMessage = ScheduleExecutionResultStatusEnum.InError,
                         ComplementMessage = ex.Message + " " + ex.InnerException?.Message,
                         ScheduleMessageKey = "TraverseConnectivityError"
                     };

@@ -59,8 +59,7 @@ namespace CalreVik.Framework.DAL.AISearch
             if (!string.IsNullOrEmpty(filter))
                 options.Filter = filter;
 
-            var client = GetIndexClient().GetSearchClient(Setting(SettingConsts.AiSearchIndexSettingName));
-            return client.SearchAsync<IndexedFieldValue>(text, options);
+            return GetSearchClient().SearchAsync<IndexedFieldValue>(text, options);
         }
 
         public bool CheckSearchIndexExists()
@@ -121,6 +120,21 @@ namespace CalreVik.Framework.DAL.AISearch
                 return;
 
             client.CreateOrUpdateSynonymMap(new SynonymMap(name, synonyms));
+        }
+
+        private SearchClient GetSearchClient()
+        {
+            return GetIndexClient().GetSearchClient(Setting(SettingConsts.AiSearchIndexSettingName));
+        }
+
+        public void UploadDocuments(IEnumerable<IndexedFieldValue> documents)
+        {
+            GetSearchClient().MergeOrUploadDocuments(documents, new IndexDocumentsOptions { ThrowOnAnyError = true });
+        }
+
+        public void DeleteDocuments(IEnumerable<string> ids)
+        {
+            GetSearchClient().DeleteDocuments(nameof(IndexedFieldValue.id), ids, new IndexDocumentsOptions { ThrowOnAnyError = true });
         }
     }
 }

@@ -37,5 +37,15 @@ namespace CalreVik.Framework.DAL.AISearch
         /// map is kept.
         /// </summary>
         void SetSynonymsMap(string synonyms, bool overwrite = true);
+
+        /// <summary>
+        /// Adds the documents to the index, replacing those with the same id.
+        /// </summary>
+        void UploadDocuments(IEnumerable<IndexedFieldValue> documents);
+
+        /// <summary>
+        /// Removes the documents with these ids from the index.
+        /// </summary>
+        void DeleteDocuments(IEnumerable<string> ids);
     }
 }

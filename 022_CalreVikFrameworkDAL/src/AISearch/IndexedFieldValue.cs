@@ -9,7 +9,7 @@ namespace CalreVik.Framework.DAL.AISearch
         public long FieldValueId { get; set; }
         public long? MetadataId { get; set; }
         public long FieldId { get; set; }
-        public long MetadataTypeId { get; set; }
+        public long? MetadataTypeId { get; set; }
         public long LanguageId { get; set; }
         public string FullTextComputedValue { get; set; }
         public float[] Vector { get; set; }

@@ -12,7 +12,7 @@ namespace CalreVik.Framework.DAL.Base
     {
         IList<TEntity> GetAll();
 
-        IList<TEntity> GetAllOrdered<TKey>(Expression<Func<TEntity, TKey>> orderBy, bool ascending = true);
+        IList<TEntity> GetAllOrdered<TKey>(Expression<Func<TEntity, TKey>> orderBy);
 
         TEntity GetFirst(Expression<Func<TEntity, bool>> where);
 

@@ -1,4 +1,5 @@
 using Autofac;
+using CalreVik.Framework.DAL.AISearch;
 using CalreVik.Framework.DAL.Base;
 using CalreVik.Framework.DAL.Base.ConnectionStringResolver;
 using CalreVik.Framework.DAL.Base.SettingResolver;
@@ -23,6 +24,7 @@ namespace CalreVik.Framework.DAL.DependencyInjection
             builder.RegisterType<DBModelConsistencyChecker>().As<IDBModelConsistencyChecker>();
             // One instance: its queue and locks run the queued procedures one at a time.
             builder.RegisterType<StoredProcedureExecutionService>().As<IStoredProcedureExecutionService>().SingleInstance();
+            builder.RegisterType<AiSearchService>().As<IAiSearchService>().SingleInstance();
         }
     }
 }

@@ -39,5 +39,10 @@ namespace CalreVik.Framework.DAL.EF6
         {
             return _settingResolver.ResolveTimeoutEntityFrameworkRequest();
         }
+
+        protected string ResolveDatabaseProvider()
+        {
+            return _settingResolver.ResolveDatabaseProvider();
+        }
     }
 }

@@ -80,11 +80,10 @@ namespace CalreVik.Framework.DAL.EF6
             return query.ToList();
         }
 
-        public IList<TEntity> GetAllOrdered<TKey>(Expression<Func<TEntity, TKey>> orderBy, bool ascending = true)
+        public IList<TEntity> GetAllOrdered<TKey>(Expression<Func<TEntity, TKey>> orderBy)
         {
             using var context = GetPreparedContext();
-            var query = GetQuery(context, true);
-            query = ascending ? query.OrderBy(orderBy) : query.OrderByDescending(orderBy);
+            var query = GetQuery(context, true).OrderBy(orderBy);
             TraceQuery(query);
             return query.ToList();
         }

@@ -76,28 +76,15 @@ namespace CalreVik.Framework.DAL.StoredProcedureExecution
                 }
                 Logger.Info($"Processing stored procedure {informations.GetStoredProcedureName()} with parameter {informations.ParameterName} = {informations.JsonParameter.GetSerializedParameters()}");
 
-                SqlConnection sqlConnection = null;
                 try
                 {
                     var dt = new DataSet();
-                    // The caller's DbContext is disposed here; it is used only for its connection
-                    // string, and the command runs on a new SqlConnection.
+                    // The caller's DbContext is disposed here; the command runs on its own
+                    // connection. The filled DataSet is discarded; queued execution returns no
+                    // results.
                     using (DbContext context = informations.DbContext)
                     {
-                        using (sqlConnection = new SqlConnection(context.Database.GetDbConnection().ConnectionString))
-                        {
-                            using (var sqlCommand = new SqlCommand(informations.GetStoredProcedureName(), sqlConnection))
-                            {
-                                sqlCommand.CommandType = CommandType.StoredProcedure;
-                                sqlCommand.Parameters.Add("@" + informations.ParameterName, SqlDbType.NVarChar).Value = informations.JsonParameter.GetSerializedParameters();
-                                sqlCommand.CommandTimeout = informations.Timeout;
-                                sqlConnection.Open();
-                                var ad = new SqlDataAdapter(sqlCommand);
-                                // The filled DataSet is discarded; queued execution returns no
-                                // results.
-                                ad.Fill(dt);
-                            }
-                        }
+                        Fill(context, informations, dt);
                     }
                 }
                 catch(Exception ex)
@@ -109,7 +96,6 @@ namespace CalreVik.Framework.DAL.StoredProcedureExecution
                 }
                 finally
                 {
-                    sqlConnection?.Close();
                     Logger.Info($"End of processing stored procedure {informations.GetStoredProcedureName()} with parameter {informations.ParameterName} = {informations.JsonParameter.GetSerializedParameters()}");
                 }
                 // Recursion adds one stack frame per queued item, so a very long queue deepens the
@@ -128,30 +114,13 @@ namespace CalreVik.Framework.DAL.StoredProcedureExecution
             Logger.Info($"Processing stored procedure {informations.GetStoredProcedureName()} with parameter {informations.ParameterName} = {informations.JsonParameter?.GetSerializedParameters()}");
 
             DataSet dt;
-            SqlConnection sqlConnection = null;
             try
             {
                 dt = new DataSet();
                 using (DbContext context = informations.DbContext)
                 {
-                    using (sqlConnection = new SqlConnection(context.Database.GetDbConnection().ConnectionString))
-                    {
-                        using (var sqlCommand = new SqlCommand(informations.GetStoredProcedureName(), sqlConnection))
-                        {
-                            sqlCommand.CommandType = CommandType.StoredProcedure;
-
-                            // With no parameter object, the procedure is called with no
-                            // parameters.
-                            if(informations.JsonParameter != null)
-                            {
-                                sqlCommand.Parameters.Add("@" + informations.ParameterName, SqlDbType.NVarChar).Value = informations.JsonParameter?.GetSerializedParameters();
-                            }
-                            sqlCommand.CommandTimeout = informations.Timeout;
-                            sqlConnection.Open();
-                            var ad = new SqlDataAdapter(sqlCommand);
-                            ad.Fill(dt);
-                        }
-                    }
+                    // With no parameter object, the procedure is called with no parameters.
+                    Fill(context, informations, dt);
                 }
             }
             catch(SqlException sqlEx)
@@ -176,11 +145,91 @@ namespace CalreVik.Framework.DAL.StoredProcedureExecution
             }
             finally
             {
-                sqlConnection?.Close();
                 Logger.Info($"End of processing stored procedure {informations.GetStoredProcedureName()} with parameter {informations.ParameterName} = {informations.JsonParameter?.GetSerializedParameters()}");
             }
 
             return dt.Tables;
+        }
+
+        /// <summary>
+        /// Runs the procedure on the context's own connection and adds every result set to the
+        /// DataSet. SQL Server calls it as a stored procedure; PostgreSQL calls the function of
+        /// that name (schema."name"), whose result sets come back as cursors read in the same
+        /// transaction, or as its rows.
+        /// </summary>
+        private static void Fill(DbContext context, StoredProcedureInformations informations, DataSet dataSet)
+        {
+            var connection = context.Database.GetDbConnection();
+            bool postgreSql = context.Database.IsNpgsql();
+            if (connection.State != ConnectionState.Open)
+            {
+                connection.Open();
+            }
+
+            using var transaction = postgreSql ? connection.BeginTransaction() : null;
+            using (var command = connection.CreateCommand())
+            {
+                command.Transaction = transaction;
+                command.CommandTimeout = informations.Timeout;
+                if (informations.JsonParameter != null)
+                {
+                    var parameter = command.CreateParameter();
+                    parameter.ParameterName = "@" + informations.ParameterName;
+                    parameter.DbType = DbType.String;
+                    parameter.Value = informations.JsonParameter.GetSerializedParameters();
+                    command.Parameters.Add(parameter);
+                }
+
+                if (postgreSql)
+                {
+                    var schema = string.IsNullOrEmpty(informations.Schema) ? "" : informations.Schema + ".";
+                    var argument = informations.JsonParameter != null ? "@" + informations.ParameterName : "";
+                    command.CommandText = $"SELECT * FROM {schema}\"{informations.StoredProcedure}\"({argument})";
+                }
+                else
+                {
+                    command.CommandType = CommandType.StoredProcedure;
+                    command.CommandText = informations.GetStoredProcedureName();
+                }
+
+                var cursors = new List<string>();
+                using (var reader = command.ExecuteReader())
+                {
+                    var returnType = postgreSql && reader.FieldCount == 1 ? reader.GetDataTypeName(0) : null;
+                    if (returnType == "refcursor")
+                    {
+                        while (reader.Read())
+                        {
+                            cursors.Add(reader.GetString(0));
+                        }
+                    }
+                    else if (returnType != "void")
+                    {
+                        LoadTables(reader, dataSet);
+                    }
+                }
+
+                command.Parameters.Clear();
+                foreach (var cursor in cursors)
+                {
+                    command.CommandText = $"FETCH ALL FROM \"{cursor.Replace("\"", "\"\"")}\"";
+                    using var reader = command.ExecuteReader();
+                    LoadTables(reader, dataSet);
+                }
+            }
+
+            transaction?.Commit();
+        }
+
+        private static void LoadTables(DbDataReader reader, DataSet dataSet)
+        {
+            // DataTable.Load moves the reader to the next result set and closes it after the last.
+            while (!reader.IsClosed)
+            {
+                var table = new DataTable();
+                table.Load(reader);
+                dataSet.Tables.Add(table);
+            }
         }
     }
 }

@@ -6,6 +6,7 @@ namespace CalreVik.Connectivity.Common.Enums
     public enum CartographyElementErrorEnum
     {
         NoError,
-        ParsingError
+        ParsingError,
+        Unknown
     }
 }

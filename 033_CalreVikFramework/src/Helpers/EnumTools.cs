@@ -13,7 +13,7 @@ public static class EnumTools
 {
     private static readonly ILogger Logger = LogManager.GetCurrentClassLogger();
 
-    public static string GetDescriptionFormat(Enum value, params object[] args)
+    public static string GetDescriptionFormat(this Enum value, params object[] args)
     {
         // A null description makes string.Format throw, which is caught below and null is
         // returned.

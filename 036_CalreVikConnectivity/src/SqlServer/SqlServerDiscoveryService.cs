@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using CalreVik.Connectivity.Connection;
 using CalreVik.Connectivity.Core.Cartography.Database;
+using CalreVik.Connectivity.Models.Cartography.Constants;
 using CalreVik.Connectivity.Models.Cartography.Elements;
 using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
 using CalreVik.Connectivity.Models.Cartography.Elements.Databases.Constraints;
@@ -55,8 +56,7 @@ public class SqlServerDiscoveryService : DatabaseDiscoveryServiceBase
         // The database name is stored in the provider's Schema property, and every Extract query
         // later switches to it with "use". The connection string is rebuilt here so that the next
         // OpenConnection targets the new database.
-        _dbConnectionProvider.Schema = databaseName;
-        _dbConnectionProvider.ForceUpdateConnectionString();
+        _dbConnectionProvider.SetSchema(databaseName);
     }
 
     /// <summary>
@@ -339,9 +339,9 @@ public class SqlServerDiscoveryService : DatabaseDiscoveryServiceBase
                 sqlRequest = $"use [{_dbConnectionProvider.Schema.Replace("]", "]]")}]; ";
                 sqlRequest += @"SELECT name, database_id, create_date FROM sys.databases";
             }
-            else if (_dbConnectionProvider.Version == SqlServerVersionEnum.Version12)
+            else if (_dbConnectionProvider.Version == SqlServerVersionEnum.SqlAzure)
             {
-                // The Version12 branch joins sys.database_service_objectives to add edition,
+                // The SqlAzure (version 12) branch joins sys.database_service_objectives to add edition,
                 // service objective and elastic pool columns. It leaves out rows whose edition is
                 // 'DataWarehouse'. GetDatabases and GetDatabase read only name and database_id, so
                 // the extra columns are not mapped.
@@ -615,7 +615,7 @@ public class SqlServerDiscoveryService : DatabaseDiscoveryServiceBase
             {
                 Name = row["NAME"].ToString(),
                 ProviderComment = row["CMT"].ToString(),
-                ElementType = "VIEW",
+                ElementType = TableElementTypeEnum.View,
                 SqlDefinition = row["definition"].ToString(),
                 Uid = row["object_id"].ToString(),
                 InternalIdentifiant = parentPath + "." + row["NAME"]
@@ -653,7 +653,7 @@ public class SqlServerDiscoveryService : DatabaseDiscoveryServiceBase
             {
                 Name = row["name"].ToString(),
                 ProviderComment = row["CMT"].ToString(),
-                ElementType = "Table",
+                ElementType = TableElementTypeEnum.Table,
                 Uid = row["object_id"].ToString(),
                 InternalIdentifiant = parentPath + "." + row["name"],
             };
@@ -692,7 +692,7 @@ public class SqlServerDiscoveryService : DatabaseDiscoveryServiceBase
             {
                 Name = row["name"].ToString(),
                 ProviderComment = row["CMT"].ToString(),
-                ElementType = "Synonyme",
+                ElementType = TableElementTypeEnum.Synonym,
                 Uid = row["object_id"].ToString(),
                 InternalIdentifiant = parentPath + "." + row["name"],
             };
@@ -804,7 +804,7 @@ public class SqlServerDiscoveryService : DatabaseDiscoveryServiceBase
                 Name = row["name"].ToString(),
                 Uid = row["id"].ToString(),
                 FunctionDefinition = row["definition"].ToString(),
-                ElementType = typeDisplayName,
+                ElementType = TableElementTypeEnumExtensions.StringToTableElementType(typeDisplayName),
                 InternalIdentifiant = parentPath + "." + row["name"]
             };
             yield return element;

@@ -37,6 +37,7 @@ public class SeedingModule : Autofac.Module
         // registration here therefore replaces an earlier one for single resolves.
         builder.RegisterType<SeedingSettingsHelper>().As<ISeedingSettingsHelper>();
         builder.RegisterType<SeedingInitializer>().As<ISeedingInitializer>();
+        builder.RegisterType<CalreVik.DAL.Migrations.DatabaseSchemaInitializer>();
 
         // Application independent seeding:
         builder.RegisterType<TranslationSeedingOperations>().As<ITranslationSeedingOperations>();

@@ -26,7 +26,18 @@ namespace CalreVik.DAL.Model
             string connectionString = ResolveConnectionString("CalreVik7Entities");
             int dbTimeOut = ResolveTimeoutEntityFrameworkRequest();
             var optionsBuilder = new DbContextOptionsBuilder<CalreVik7Entities>();
-            var builder = optionsBuilder.UseSqlServer(connectionString, c => c.CommandTimeout(dbTimeOut));
+            DbContextOptionsBuilder<CalreVik7Entities> builder;
+            if (string.Equals(ResolveDatabaseProvider(), "PostgreSQL", System.StringComparison.OrdinalIgnoreCase))
+            {
+                // The code's DateTime values are local or unspecified, like SQL Server datetime
+                // columns, so they map to timestamp without time zone.
+                System.AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true);
+                builder = optionsBuilder.UseNpgsql(connectionString, c => c.CommandTimeout(dbTimeOut));
+            }
+            else
+            {
+                builder = optionsBuilder.UseSqlServer(connectionString, c => c.CommandTimeout(dbTimeOut));
+            }
             // Automatic change detection is off, so callers that change tracked entities must call
             // DetectChanges before saving, or the edits may not be saved.
             var ctx = new CalreVik7Entities(builder.Options)

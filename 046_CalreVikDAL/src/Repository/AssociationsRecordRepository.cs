@@ -118,19 +118,19 @@ namespace CalreVik.DAL.Repository
             using (var context = GetPreparedContext())
             {
                 var entity = context.Set<BuisnessReportAssociationRecord>().FromSqlRaw(
-                @"SELECT AE1.MetadataId AS ideSrcMeta,
-                ALT1.InternalName AS ALT1_InternalName, 
-                AE2.MetadataId AS ideTargetMeta, 
-                ALT2.InternalName AS ALT2_InternalName 
-                FROM metadata.AssociationElements AE1
-                INNER JOIN metadata.AssociationElements AE2 on AE1.AssociationId = AE2.AssociationId and AE1.AssociationElementDefinitionId <> AE2.AssociationElementDefinitionId
-                INNER JOIN metadata.AssociationElementDefinitions AED1 on AE1.AssociationElementDefinitionId = AED1.AssociationElementDefinitionId
-                INNER JOIN metadata.AssociationLinkTerminations ALT1 on ALT1.AssociationLinkTerminationId = AED1.AssociationLinkTerminationId and ALT1.InternalName in ('Parent', 'Source')
-                INNER JOIN metadata.AssociationElementDefinitions AED2 on AE2.AssociationElementDefinitionId = AED2.AssociationElementDefinitionId
-                INNER JOIN metadata.AssociationLinkTerminations ALT2 on ALT2.AssociationLinkTerminationId = AED2.AssociationLinkTerminationId
-                INNER JOIN metadata.Associations ASS on ASS.AssociationId = AE2.AssociationId and AE1.AssociationId = ASS.AssociationId 
-				INNER JOIN metadata.AssociationDefinitions AD on AD.AssociationDefinitionId = ASS.AssociationDefinitionId AND AED1.AssociationDefinitionId = AD.AssociationDefinitionId AND AED2.AssociationDefinitionId = AD.AssociationDefinitionId
-                Where AD.IsVisible = 1 AND ASS.DeleteTime IS NULL AND ASS.DeleteUserId IS NULL AND AD.DeleteTime IS NULL AND AD.DeleteUserId IS NULL ").ToList();
+                @"SELECT AE1.""MetadataId"" AS ""ideSrcMeta"",
+                ALT1.""InternalName"" AS ""ALT1_InternalName"", 
+                AE2.""MetadataId"" AS ""ideTargetMeta"", 
+                ALT2.""InternalName"" AS ""ALT2_InternalName"" 
+                FROM ""metadata"".""AssociationElements"" AE1
+                INNER JOIN ""metadata"".""AssociationElements"" AE2 on AE1.""AssociationId"" = AE2.""AssociationId"" and AE1.""AssociationElementDefinitionId"" <> AE2.""AssociationElementDefinitionId""
+                INNER JOIN ""metadata"".""AssociationElementDefinitions"" AED1 on AE1.""AssociationElementDefinitionId"" = AED1.""AssociationElementDefinitionId""
+                INNER JOIN ""metadata"".""AssociationLinkTerminations"" ALT1 on ALT1.""AssociationLinkTerminationId"" = AED1.""AssociationLinkTerminationId"" and ALT1.""InternalName"" in ('Parent', 'Source')
+                INNER JOIN ""metadata"".""AssociationElementDefinitions"" AED2 on AE2.""AssociationElementDefinitionId"" = AED2.""AssociationElementDefinitionId""
+                INNER JOIN ""metadata"".""AssociationLinkTerminations"" ALT2 on ALT2.""AssociationLinkTerminationId"" = AED2.""AssociationLinkTerminationId""
+                INNER JOIN ""metadata"".""Associations"" ASS on ASS.""AssociationId"" = AE2.""AssociationId"" and AE1.""AssociationId"" = ASS.""AssociationId"" 
+				INNER JOIN ""metadata"".""AssociationDefinitions"" AD on AD.""AssociationDefinitionId"" = ASS.""AssociationDefinitionId"" AND AED1.""AssociationDefinitionId"" = AD.""AssociationDefinitionId"" AND AED2.""AssociationDefinitionId"" = AD.""AssociationDefinitionId""
+                Where AD.""IsVisible"" = 'True' AND ASS.""DeleteTime"" IS NULL AND ASS.""DeleteUserId"" IS NULL AND AD.""DeleteTime"" IS NULL AND AD.""DeleteUserId"" IS NULL ").ToList();
 
                 // FromSqlRaw is read by ToList above, before the context is disposed.
                 return entity;

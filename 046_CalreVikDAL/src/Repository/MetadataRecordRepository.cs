@@ -41,7 +41,7 @@ namespace CalreVik.DAL.Repository
             // Raw SQL returns every row, deleted ones included, because no delete filter is
             // applied.
             return context.Metadata
-                .FromSqlRaw("SELECT * FROM [metadata].[Metadata]")
+                .FromSqlRaw("SELECT * FROM \"metadata\".\"Metadata\"")
                 .ToList<MetadataRecord>();
         }
 
@@ -55,20 +55,20 @@ namespace CalreVik.DAL.Repository
             return context.Set<MetadataReport>()
                     .FromSqlRaw(
                         @"SELECT
-                metadata.[MetadataId] AS Id,
-                metadata.[MetadataTypeId] AS [MetadataTypeId],
-                fv.Value as DomainId
+                ""metadata"".""MetadataId"" AS ""Id"",
+                ""metadata"".""MetadataTypeId"" AS ""MetadataTypeId"",
+                fv.""Value"" as ""DomainId""
 
-                FROM[metadata].[Metadata] AS metadata
+                FROM""metadata"".""Metadata"" AS metadata
 
-                INNER JOIN metadata.FieldValues as fv on fv.MetadataId = metadata.MetadataId
-                INNER JOIN metadata.Fields as f on  fv.FieldId = f.FieldId
-                INNER JOIN metadata.MetadataTypes as mt on mt.MetadataTypeId = metadata.MetadataTypeId
+                INNER JOIN ""metadata"".""FieldValues"" as ""fv"" on fv.""MetadataId"" = ""metadata"".""MetadataId""
+                INNER JOIN ""metadata"".""Fields"" as ""f"" on  fv.""FieldId"" = f.""FieldId""
+                INNER JOIN ""metadata"".""MetadataTypes"" as ""mt"" on mt.""MetadataTypeId"" = ""metadata"".""MetadataTypeId""
 
-                WHERE f.InternalName = 'DomainId'
-                AND(metadata.[DeleteUserId] IS NULL)
-                AND(metadata.[DeleteTime] IS NULL) 
-                AND mt.IsVisible = 'True'")
+                WHERE f.""InternalName"" = 'DomainId'
+                AND(""metadata"".""DeleteUserId"" IS NULL)
+                AND(""metadata"".""DeleteTime"" IS NULL) 
+                AND mt.""IsVisible"" = 'True'")
                 .ToList<MetadataReport>();
         }
 

@@ -39,6 +39,21 @@ namespace CalreVik.Connectivity.Models.Cartography.Constants
         [Display(Name = "ODI")] ODI = 29,
         [Display(Name = "FlowTable")] FlowTable = 30,
         [Display(Name = "Excel")] Excel = 31,
-        [Display(Name = "Unknown")] Unknown = 32
+        [Display(Name = "Unknown")] Unknown = 32,
+        [Display(Name = "QlikView")] QlikView = 33,
+
+        // The same technologies under the names the connectors and the mapping engine use.
+        [Display(Name = "Undefined")] NotSet = Undefined,
+        [Display(Name = "Unknown")] Other = Unknown,
+        [Display(Name = "PostgreSQL")] PostgreSQL = PostgreSql,
+        [Display(Name = "Power BI")] PowerBI = PowerBi,
+        [Display(Name = "SSRS")] Ssrs = SSRS,
+        [Display(Name = "SSIS")] Ssis = SSIS,
+        [Display(Name = "SAP BI Univers")] SapBiUnivers = SAPBIUnivers,
+        [Display(Name = "SAP BO Webi")] SapBiDocument = SAPBIDocument,
+        [Display(Name = "SAP BI Idt")] SapBiIdt = SAPBIIdt,
+        [Display(Name = "SAP BODS")] SapDataServices = SAPBODS,
+        [Display(Name = "DBT")] Dbt = DBT,
+        [Display(Name = "ODI")] Odi = ODI
     }
 }

@@ -5,7 +5,6 @@ using CalreVik.BLL.Core.Entities.Features;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Mapping.Clone;
 using CalreVik.BLL.Core.Services.Abstractions;
-using CalreVik.BLL.Core.Services.Meta.Reader;
 using CalreVik.BLL.Core.Services.Scheduler;
 using CalreVik.BLL.Services.Licence;
 using CalreVik.BLL.Services.Meta.Structure;
@@ -150,7 +149,7 @@ namespace CalreVik.Front.BLL.ApplicationFeatures
                         if (applicationFeature.InternalName == "Csv_DataQuality_Automatic" || applicationFeature.InternalName == "Csv_DataQuality")
                         {
                             // Reached only for features in the four connector categories above.
-                            userHasRight &= _licenceManagementService.IsModuleAvailable(LicenceModuleCode.DataQuality);
+                            userHasRight &= _licenceManagementService.IsModuleAvailable(LicenceModuleCode.QUAL);
                         }
                         //dedicated to the CSVResult languages 
                         else if (applicationFeature.InternalName == "Csv_MetadataTranslations")
@@ -172,7 +171,7 @@ namespace CalreVik.Front.BLL.ApplicationFeatures
                     //DQ related functionnality
                     else if (applicationFeature.InternalName == "FunctionalityAccess_ReadDataQuality" || applicationFeature.InternalName == "Management_DataQualityManagement")
                     {
-                        userHasRight &= _licenceManagementService.IsModuleAvailable(LicenceModuleCode.DataQuality);
+                        userHasRight &= _licenceManagementService.IsModuleAvailable(LicenceModuleCode.QUAL);
                     }
                     //Authentication
                     else if (applicationFeature.InternalName == "Settings_SsoAuthentication")
@@ -185,7 +184,7 @@ namespace CalreVik.Front.BLL.ApplicationFeatures
                     {
                         // Administration_Advanced also guards other menus, so only the AI search
                         // menu, matched by menu name, needs this module.
-                        userHasRight &= _licenceManagementService.IsModuleAvailable(LicenceModuleCode.AISearch);
+                        userHasRight &= _licenceManagementService.IsModuleAvailable(LicenceModuleCode.AISEARCH);
                     }
                     
                     // Applies to every required feature whatever its category, without any domain

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using CalreVik.BLL.Core.Authentication;
 using Microsoft.AspNetCore.Http;
 

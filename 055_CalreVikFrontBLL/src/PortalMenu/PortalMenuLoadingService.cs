@@ -11,7 +11,6 @@ using CalreVik.BLL.Services.Meta.MetadataTypes;
 using CalreVik.BLL.Services.NavigationContext;
 using CalreVik.Framework.Extensions;
 using CalreVik.Front.BLL.Authentication.NavigationContext;
-using CalreVik.Front.BLL.Localization;
 using CalreVik.Front.BLL.Pictures.MetadataPicture;
 
 namespace CalreVik.Front.BLL.PortalMenu;

@@ -1,6 +1,5 @@
 using CalreVik.Front.BLL.MVC;
 using CalreVik.Framework.FileSystem;
-using CalreVik.Framework.FileSystem.Extensions;
 using System.IO;
 
 namespace CalreVik.Front.BLL.Resource

@@ -100,7 +100,7 @@ namespace CalreVik.BLL.Services.DataQuality
             {
                 var structure = _associationDefinitionStructureService
                     .GetAssociationDefinitionStructure(new AssociationDefinitionStructureParameters(associationDefinition, true,
-                        FieldVisibilityFilter.Standard, CategoryVisibilityFilter.Standard));
+                        FieldVisibilityFilter.ShowOnlyVisible, CategoryVisibilityFilter.ShowOnlyVisible));
 
                 LoadFieldsDetails(structure);
 
@@ -212,12 +212,12 @@ namespace CalreVik.BLL.Services.DataQuality
             var lovForQualityThresholdField = _fieldValueEvaluator.GetListChoicesForServerValue(qualityThresholdTypeField, qualityThresholdTypeFieldValue)?.FirstOrDefault();
 
             // Only the two known list-choice names give a direction; a missing type value or any
-            // other choice gives None.
+            // other choice gives Undefined.
             DataQualityThresholdTypeEnum type = lovForQualityThresholdField?.InternalName switch
             {
                 "ascendingListChoice" => DataQualityThresholdTypeEnum.Ascending,
                 "descendingListChoice" => DataQualityThresholdTypeEnum.Descending,
-                _ => DataQualityThresholdTypeEnum.None,
+                _ => DataQualityThresholdTypeEnum.Undefined,
             };
 
             return new DataQualityThresholdEntry()
@@ -244,7 +244,7 @@ namespace CalreVik.BLL.Services.DataQuality
 
             var structure = _associationDefinitionStructureService
               .GetAssociationDefinitionStructure(new AssociationDefinitionStructureParameters(qualityAssociationDefinition,
-                  true, FieldVisibilityFilter.Standard, CategoryVisibilityFilter.Standard));
+                  true, FieldVisibilityFilter.ShowOnlyVisible, CategoryVisibilityFilter.ShowOnlyVisible));
 
             var controlElement = new AssociationInstanceElement(_associationElementDefinitionService, _metadataInstanceService)
             {

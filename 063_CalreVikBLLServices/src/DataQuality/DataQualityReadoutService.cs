@@ -407,7 +407,7 @@ namespace CalreVik.BLL.Services.DataQuality
             var dataQualityAssociationIds = associationDefinition.Select(a => a.Id.Value).ToList();
             var controlIdsAssociated = GetAllControlsForDataQualityFromMetadata(metadata);
 
-            var associationMetadataAssociation = _associationInstanceSearchService.GetAssociationsFromMetadataAndLinkTerminationNames(
+            IList<AssociationInstance> associationMetadataAssociation = _associationInstanceSearchService.GetAssociationsFromMetadataAndLinkTerminationNames(
                      new List<long> { metadata.Id.Value }, new List<string> { "Neutral" })
                 .Where(ai => dataQualityAssociationIds.Contains(ai.AssociationDefinitionId.Value) && ai.InstanceElements.Any(ie => controlIdsAssociated.Contains(ie.MetadataId.Value)))
                 .ToList();
@@ -416,7 +416,7 @@ namespace CalreVik.BLL.Services.DataQuality
             // Metadata is loaded once for every element of the candidate associations and keyed by
             // id. The domain-group and user-rights filters below look up each element in this
             // dictionary.
-            var allMetadata = _metadataRecordRepository.GetList(m => metadataOfAssociations.Contains(m.MetadataId)).MapList(_metadataMapper).Select(p => new { id = p.Id.Value, metadata = p }).ToDictionary(x => x.id, x => x.metadata);
+            var allMetadata = _metadataMapper.MapList(_metadataRecordRepository.GetList(m => metadataOfAssociations.Contains(m.MetadataId))).Select(p => new { id = p.Id.Value, metadata = p }).ToDictionary(x => x.id, x => x.metadata);
             // The domain-group filter runs before the rights filter. Both filters read the same
             // dictionary, and each returns a new list.
             associationMetadataAssociation = FilterAssociationsWithDomainGroups(associationMetadataAssociation, allMetadata, activeDomainId);
@@ -658,18 +658,18 @@ namespace CalreVik.BLL.Services.DataQuality
             if (!results.Any()) return DataQualityStateEnum.Undefined;
 
             // The checks run from the most specific rule to the broadest, and the first match
-            // wins. Mix is returned only when none of the earlier "all" rules holds, so reordering
+            // wins. Warning is the fallback when none of the earlier "all" rules holds, so reordering
             // these branches changes the result.
-            if (results.All(r => r.QualityState == DataQualityStateEnum.Medium))
+            if (results.All(r => r.QualityState == DataQualityStateEnum.Good))
                 return DataQualityStateEnum.Good;
 
-            if (results.All(r => r.QualityState == DataQualityStateEnum.Medium || r.QualityState == DataQualityStateEnum.Mix))
-                return DataQualityStateEnum.Medium;
+            if (results.All(r => r.QualityState == DataQualityStateEnum.Good || r.QualityState == DataQualityStateEnum.Warning))
+                return DataQualityStateEnum.Warning;
 
             if (results.All(r => r.QualityState == DataQualityStateEnum.Bad))
                 return DataQualityStateEnum.Bad;
 
-            return DataQualityStateEnum.Mix;
+            return DataQualityStateEnum.Warning;
         }
 
         private MetadataRightFilter GetMetadataRightFilter(IUserExtendedInfos user, long activeDomainId)

@@ -41,20 +41,20 @@ namespace CalreVik.BLL.Services.DataQuality
             {
                 // Rating needs a threshold; without one the result is reported as unknown rather
                 // than good or bad.
-                result.QualityState = DataQualityStateEnum.UnknownState;
+                result.QualityState = DataQualityStateEnum.Undefined;
                 return;
             }
 
             //An information notification
-            if (result.Threshold.ThresholdType == DataQualityThresholdTypeEnum.Informational)
+            if (result.Threshold.ThresholdType == DataQualityThresholdTypeEnum.Undefined)
             {
                 // Informational thresholds never rate a value, whatever the numbers are.
-                result.QualityState = DataQualityStateEnum.UnknownState;
+                result.QualityState = DataQualityStateEnum.Undefined;
                 return;
             }
 
             //threshold type -> notification
-            if (result.Threshold.ThresholdType == DataQualityThresholdTypeEnum.Notification)
+            if (result.Threshold.ThresholdType == DataQualityThresholdTypeEnum.Ascending)
             {
                 //Values for good, ok and bad
                 if (result.Threshold.OptimumThresholdValue != null
@@ -67,7 +67,7 @@ namespace CalreVik.BLL.Services.DataQuality
                     //OK: Quality is greater or equal threshold AND lower optimum
                     else if (result.Threshold.OptimumThresholdValue > result.Entry.QualityValue
                         && result.Entry.QualityValue >= result.Threshold.ThresholdValue)
-                        result.QualityState = DataQualityStateEnum.OK;
+                        result.QualityState = DataQualityStateEnum.Warning;
 
                     //Bad
                     else
@@ -92,7 +92,7 @@ namespace CalreVik.BLL.Services.DataQuality
                     //OK: Quality is lower or equal threshold AND greater optimum
                     else if (result.Threshold.OptimumThresholdValue < result.Entry.QualityValue
                         && result.Entry.QualityValue <= result.Threshold.ThresholdValue)
-                        result.QualityState = DataQualityStateEnum.OK;
+                        result.QualityState = DataQualityStateEnum.Warning;
 
                     //Bad
                     else

@@ -58,7 +58,7 @@ namespace CalreVik.BLL.Services.DataQuality
         private bool UserHasRight(Core.Entities.Abstractions.IIdentifiable applicationFeature, UserRights userRights, long? domainId)
         {
             // The licence check runs on every call, even when the user has no matching right.
-            bool moduleIsAvailable = _licenceManagementService.IsModuleAvailable(LicenceModuleCode.WebAPI);
+            bool moduleIsAvailable = _licenceManagementService.IsModuleAvailable(LicenceModuleCode.QUAL);
             // DomainId is compared with ==, so a null domainId matches only rights whose DomainId
             // is also null, not any domain.
             return userRights.AllowedApplicationFeatures

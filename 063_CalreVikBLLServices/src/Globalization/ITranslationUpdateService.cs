@@ -14,7 +14,7 @@ public interface ITranslationUpdateService
     /// <summary>
     /// Sets the name and description in one call; user and language are optional.
     /// </summary>
-    public void AddOrUpdateTranslation(ITranslatableEntity entity, string name, string description,
+    public void AddOrUpdateTranslation(ITranslatableEntity entity, string name, string description = null,
         IUserInfos user = null, ILanguage language = null);
 
     /// <summary>

@@ -51,7 +51,7 @@ namespace CalreVik.BLL.Services.Globalization
         public void AddOrUpdateTranslation(
             ITranslatableEntity entity, 
             string name, 
-            string description,
+            string description = null,
             IUserInfos user = null, 
             ILanguage language = null)
         {

@@ -62,7 +62,7 @@ namespace CalreVik.BLL.Services.Historical
             // Deleted and active values are read separately below and merged into one day-keyed
             // list.
             var metadata = _metadataInstance.GetById(metadataId, false, false);
-            var fieldValues = metadata.FieldValues.GetList(FieldValuesFilterEnum.DeletedOnly);
+            var fieldValues = metadata.FieldValues.GetList(FieldValuesFilterEnum.OnlyDeleted);
 
             // Rights from every active role are pooled, so a field is visible if any one role
             // allows reading its category.
@@ -90,7 +90,7 @@ namespace CalreVik.BLL.Services.Historical
             // Keeps only the earliest active value per field and skips fields whose first value is
             // within 2 seconds of the metadata's creation, so values set at creation are not shown
             // as changes.
-            var orderedFV = from fv in metadata.FieldValues.GetList(FieldValuesFilterEnum.ActiveOnly)
+            var orderedFV = from fv in metadata.FieldValues.GetList(FieldValuesFilterEnum.OnlyActive)
                                                  .GroupBy(fv => fv.FieldId)
                                                  .Where(k => metadata.CreationTime!.Value.AddSeconds(2).CompareTo(k.First().CreationTime!.Value) <= 0)
                                                  .Select(g => g.FirstOrDefault(fv => fv.CreationTime == g.Min(afv => afv.CreationTime)))
@@ -182,7 +182,7 @@ namespace CalreVik.BLL.Services.Historical
                             else
                             {
                                 string? fieldValueValue = _fieldValueEvaluator.GetFieldValueForString(fieldValue.Value,
-                                                                                                      TagTransformationManager.DataUsageEnum.ForRendering,
+                                                                                                      Abstractions.TagTransformationManager.DataUsageEnum.ForRendering,
                                                                                                       fieldValue.Field.DataType);
                                 fieldsAndFieldValuesHistory.FieldValue = _dataTypeConversionManager.GetStringValue(fieldValue.Field.DataType, fieldValueValue);
                             }

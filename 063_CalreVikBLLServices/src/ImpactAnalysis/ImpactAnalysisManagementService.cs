@@ -29,9 +29,9 @@ namespace CalreVik.BLL.Services.ImpactAnalysis
         /// </summary>
         public List<ImpactAnalysisInstance> GetAllImpactAnalysisInstancesForMetadata(long metadataId, long userIdOfCreation)
         {
-            // The criteria ask for OnlyNot publish state, and the filter then keeps published ones
+            // The criteria take every publish state, and the filter then keeps published ones
             // or the user's own.
-            return GetImpactAnalysisInstanceForUserMetadataPublishCondition(metadataId, null, ImpactAnalysisCriteriaPublishEnum.OnlyNot).Where(ia => ia.IsPublished || ia.CreationUserId == userIdOfCreation).ToList();
+            return GetImpactAnalysisInstanceForUserMetadataPublishCondition(metadataId, null, ImpactAnalysisCriteriaPublishEnum.ALL).Where(ia => ia.IsPublished || ia.CreationUserId == userIdOfCreation).ToList();
         }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace CalreVik.BLL.Services.ImpactAnalysis
         /// </summary>
         public List<ImpactAnalysisInstance> GetAllImpactAnalysisInstancesForUser(long userIdCreation)
         {
-            return GetImpactAnalysisInstanceForUserMetadataPublishCondition(null, null, ImpactAnalysisCriteriaPublishEnum.OnlyNot).Where(ia => ia.IsPublished || ia.CreationUserId == userIdCreation).ToList();
+            return GetImpactAnalysisInstanceForUserMetadataPublishCondition(null, null, ImpactAnalysisCriteriaPublishEnum.ALL).Where(ia => ia.IsPublished || ia.CreationUserId == userIdCreation).ToList();
         }
 
 

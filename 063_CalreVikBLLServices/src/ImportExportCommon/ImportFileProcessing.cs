@@ -29,6 +29,7 @@ using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Criteria.Meta;
 using CalreVik.Framework.CustomType;
 using CalreVik.BLL.Services.Scheduling.Management;
+using ScheduleExecutionResultsManagementService = CalreVik.BLL.Services.Scheduling.Management.ScheduleExecutionResultsManagementService;
 using CalreVik.BLL.Services.Associations;
 using CalreVik.BLL.Services.Associations.InstanceSearch;
 using CalreVik.BLL.Core.Services.Abstractions;
@@ -43,6 +44,7 @@ using CalreVik.BLL.Services.ImportExportCommon;
 using CalreVik.BLL.Services.ImportExportCommon.Mapping.GenericMapping;
 using CalreVik.Framework.Logging;
 using System.Collections.Concurrent;
+using CalreVik.Contracts.Constants.Fields;
 
 namespace CalreVik.BLL.Services.ImportExportCommon
 {
@@ -119,7 +121,7 @@ namespace CalreVik.BLL.Services.ImportExportCommon
             _actingUser = actingUser;
             _fieldValueFactory = new FieldValueFactory(_fieldService);
             _fieldValueFactory.SetContext(targetLanguage, actingUser);
-            _tagTransformationManager.SetContext(MetadataConsultationModes.AdvancedModule, actingUser: actingUser);
+            _tagTransformationManager.SetContext(MetadataConsultationModes.AdvancedModule, null, actingUser);
         }
         /// <summary>
         /// Only the language is changed; the acting user set in SetContext is kept. This needs
@@ -180,7 +182,7 @@ namespace CalreVik.BLL.Services.ImportExportCommon
 
         private bool IsPredefinedListWithEmptyChoice(Field field, long domainId, ILanguage language = null)
         {
-            if (field.DataType.InternalName == DataTypeInternalName.PredefinedList.ToString())
+            if (field.DataType.InternalName == DataTypeKeys.PredefinedList)
             {
                 var availableValuesResult = _valueListsReadoutService.GetValuesListFor(domainId, field.Id.GetValueOrThrow("Impossible to retrieve fieldId for field " + field.InternalName), language);
                 return availableValuesResult.ListChoices.Any(c => c.Name == string.Empty);
@@ -276,7 +278,7 @@ namespace CalreVik.BLL.Services.ImportExportCommon
                     {
                         object addFieldValue;
                         var computedValue = string.Empty;
-                        if (field.DataTypeId == _dataTypeService.GetByName(DataTypeInternalName.PredefinedList.ToString()).Id)
+                        if (field.DataTypeId == _dataTypeService.GetByName(DataTypeKeys.PredefinedList).Id)
                         {
                             Logger.Trace("loading predefined list field value");
                             var availableValuesResult = _valueListsReadoutService.GetValuesListFor(domainId, field.Id.GetValueOrThrow("Impossible to retrieve fieldId for field " + field.InternalName), targetLanguage);
@@ -306,7 +308,7 @@ namespace CalreVik.BLL.Services.ImportExportCommon
                                 return null;
                             }
                         }
-                        else if (field.DataTypeId == _dataTypeService.GetByName(DataTypeInternalName.DateTime.ToString()).Id || field.DataTypeId == _dataTypeService.GetByName(DataTypeInternalName.Date.ToString()).Id)
+                        else if (field.DataTypeId == _dataTypeService.GetByName(DataTypeKeys.DateTime).Id || field.DataTypeId == _dataTypeService.GetByName(DataTypeKeys.Date).Id)
                         {
                             Logger.Trace("loading datetime or date field value");
 
@@ -770,8 +772,8 @@ namespace CalreVik.BLL.Services.ImportExportCommon
                     var structure = _structureService.GetMetadataStructureForRights(new MetadataStructureParameters(
                     metadataType,
                     true,
-                    FieldVisibilityFilter.AllReadable | FieldVisibilityFilter.AllWritable,
-                    CategoryVisibilityFilter.AllReadable), roleIds, true);
+                    FieldVisibilityFilter.ShowAll,
+                    CategoryVisibilityFilter.ShowAll), roleIds, true);
 
                     // Mandatory, non-domain fields are taken as the composite key fields for the
                     // read check.

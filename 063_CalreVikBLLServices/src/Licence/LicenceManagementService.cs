@@ -57,10 +57,10 @@ namespace CalreVik.BLL.Services.Licence
         /// <param name="moduleCode"></param>
         public bool IsModuleAvailable(LicenceModuleCode moduleCode)
         {
-            if (moduleCode == LicenceModuleCode.Portal || moduleCode == LicenceModuleCode.Advanced)
+            if (moduleCode == LicenceModuleCode.P || moduleCode == LicenceModuleCode.A)
             {
-                return GetAllLicenceKeyModels().Where(e => e.ModuleCode == LicenceModuleCode.Application && e is LicenceKeyAppModel)
-                    .Cast<LicenceKeyAppModel>().Any(e => !e.ExpirationDate.IsExpired && ((e.PortalAccess && moduleCode == LicenceModuleCode.Portal) || (e.AdvancedModuleAccess && moduleCode == LicenceModuleCode.Advanced)));
+                return GetAllLicenceKeyModels().Where(e => e.ModuleCode == LicenceModuleCode.APPL && e is LicenceKeyAppModel)
+                    .Cast<LicenceKeyAppModel>().Any(e => !e.ExpirationDate.IsExpired && ((e.PortalAccess && moduleCode == LicenceModuleCode.P) || (e.AdvancedModuleAccess && moduleCode == LicenceModuleCode.A)));
             }
 
             return GetAllLicenceKeyModels().Any(e => e != null && e.ModuleCode == moduleCode && !e.ExpirationDate.IsExpired);
@@ -69,7 +69,7 @@ namespace CalreVik.BLL.Services.Licence
         public bool IsAuthenticationAvailable(ExternalAuthenticationTypeEnum authenticationType)
         {
             return GetAllLicenceKeyModels()
-                       .Where(e => e.ModuleCode == LicenceModuleCode.Authentication && e is LicenceKeyAuthenticationModel)
+                       .Where(e => e.ModuleCode == LicenceModuleCode.AUTH && e is LicenceKeyAuthenticationModel)
                        .Cast<LicenceKeyAuthenticationModel>()
                        .Any(e => e.AuthenticationName == Enum.GetName(typeof(ExternalAuthenticationTypeEnum), authenticationType) && !e.ExpirationDate.IsExpired);
         }
@@ -82,7 +82,7 @@ namespace CalreVik.BLL.Services.Licence
         public bool IsConnectivityAvailable(string connectivityName)
         {
             return GetAllLicenceKeyModels()
-                .Where(e => e.ModuleCode == LicenceModuleCode.ConnectorConnectivity && e is LicenceKeyConnectivityModel)
+                .Where(e => e.ModuleCode == LicenceModuleCode.CONN && e is LicenceKeyConnectivityModel)
                 .Cast<LicenceKeyConnectivityModel>().Any(e =>
                 {
                     var isAValidConnectivity = false;
@@ -124,13 +124,13 @@ namespace CalreVik.BLL.Services.Licence
         {
             switch (targetKey)
             {
-                case "Documentation": return LicenceModuleCode.Documentation;
-                case "Advanced module": return LicenceModuleCode.Advanced;
-                case "Portal": return LicenceModuleCode.Portal;
+                case "Documentation": return LicenceModuleCode.DOC;
+                case "Advanced module": return LicenceModuleCode.A;
+                case "Portal": return LicenceModuleCode.P;
                 case "DataQuality":
                 case "AdvancedModule_DataQuality":
                 case "Organization_DataQuality":
-                    return LicenceModuleCode.DataQuality;
+                    return LicenceModuleCode.QUAL;
                 case "GDPR":
                 case "AdvancedModule_GDPR":
                     return LicenceModuleCode.GDPR;
@@ -162,11 +162,11 @@ namespace CalreVik.BLL.Services.Licence
                     return resultService;
                 }
                 string internalName;
-                if (decryptKeyObject.ModuleCode == LicenceModuleCode.ConnectorConnectivity)
+                if (decryptKeyObject.ModuleCode == LicenceModuleCode.CONN)
                 {
                     internalName = LicenceModuleKeys.ConnectivityLicenceInternalName(((LicenceKeyConnectivityModel)decryptKeyObject).ConnectivityName);
                 }
-                else if(decryptKeyObject.ModuleCode == LicenceModuleCode.Authentication)
+                else if(decryptKeyObject.ModuleCode == LicenceModuleCode.AUTH)
                 {
                     internalName = LicenceModuleKeys.AuthenticationLicenceInternalName(((LicenceKeyAuthenticationModel)decryptKeyObject).AuthenticationName);
                 }
@@ -234,7 +234,7 @@ namespace CalreVik.BLL.Services.Licence
             foreach (var scheduleTechnology in scheduleTechnologies)
             {
                 isExpireStatus = isExpireStatus || GetAllLicenceKeyModels()
-                    .Where(e => e.ModuleCode == LicenceModuleCode.ConnectorConnectivity && e is LicenceKeyConnectivityModel)
+                    .Where(e => e.ModuleCode == LicenceModuleCode.CONN && e is LicenceKeyConnectivityModel)
                     .Cast<LicenceKeyConnectivityModel>().Any(e =>
                     {
                         bool isAValidConnectivity;
@@ -273,7 +273,7 @@ namespace CalreVik.BLL.Services.Licence
         public int GetMaxUserOfLicence()
         {
             return GetAllLicenceKeyModels()
-                .Where(e => e.ModuleCode == LicenceModuleCode.Application && e is LicenceKeyAppModel)
+                .Where(e => e.ModuleCode == LicenceModuleCode.APPL && e is LicenceKeyAppModel)
                 .Cast<LicenceKeyAppModel>().Select(l => l.UsersNumber).FirstOrDefault() ?? 0;
         }
 
@@ -288,7 +288,7 @@ namespace CalreVik.BLL.Services.Licence
                 var licenceKeyValues = _rsaCryptographyService.DecryptTextWithPublic(key, PublicKey, true).Split('@');
                 Enum.TryParse(licenceKeyValues[1], out LicenceModuleCode licenceCodeKey);
                 LicenceKeyModel licenceKeyModel = null;
-                if (licenceCodeKey == LicenceModuleCode.Application)
+                if (licenceCodeKey == LicenceModuleCode.APPL)
                 {
                     licenceKeyModel = new LicenceKeyAppModel
                     {
@@ -296,18 +296,18 @@ namespace CalreVik.BLL.Services.Licence
                     };
                     if (licenceKeyValues.Length > 4)
                     {
-                        ((LicenceKeyAppModel)licenceKeyModel).AdvancedModuleAccess = licenceKeyValues[4].Contains(Enum.GetName(typeof(LicenceModuleCode), LicenceModuleCode.Advanced));
-                        ((LicenceKeyAppModel)licenceKeyModel).PortalAccess = licenceKeyValues[4].Contains(Enum.GetName(typeof(LicenceModuleCode), LicenceModuleCode.Portal));
+                        ((LicenceKeyAppModel)licenceKeyModel).AdvancedModuleAccess = licenceKeyValues[4].Contains(Enum.GetName(typeof(LicenceModuleCode), LicenceModuleCode.A));
+                        ((LicenceKeyAppModel)licenceKeyModel).PortalAccess = licenceKeyValues[4].Contains(Enum.GetName(typeof(LicenceModuleCode), LicenceModuleCode.P));
                     }
                 }
-                else if (licenceCodeKey == LicenceModuleCode.ConnectorConnectivity)
+                else if (licenceCodeKey == LicenceModuleCode.CONN)
                 {
                     licenceKeyModel = new LicenceKeyConnectivityModel
                     {
                         ConnectivityName = UnhashConnectivity(licenceKeyValues[3])
                     };
                 }
-                else if (licenceCodeKey == LicenceModuleCode.Authentication)
+                else if (licenceCodeKey == LicenceModuleCode.AUTH)
                 {
                     licenceKeyModel = new LicenceKeyAuthenticationModel
                     {
@@ -374,7 +374,7 @@ namespace CalreVik.BLL.Services.Licence
         #region Ai Search Module
         public bool AiSearchModuleIsActivate()
         {
-            return IsModuleAvailable(LicenceModuleCode.AiSearch);
+            return IsModuleAvailable(LicenceModuleCode.AISEARCH);
         }
         #endregion
     }

@@ -7,6 +7,7 @@ using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.BLL.Services.Globalization;
 using CalreVik.Contracts.Constants;
+using CalreVik.Contracts.Constants.ApplicationFeatures;
 using CalreVik.Framework.Logging;
 using NLog;
 using ArgumentException = System.ArgumentException;
@@ -105,7 +106,7 @@ namespace CalreVik.BLL.Services.Menu
 
             // The internal name is built from category and type names, so a change of either gives
             // a different name; lookups by this name are how a category move is detected below.
-            var menuInternalName = string.Format(ApplicationFeatures.MenuEntriesTemplates.MetadataTypeMenu,
+            var menuInternalName = string.Format(MenuEntriesTemplates.MetadataTypeMenu,
                 parentCategory.InternalName,
                 metadataType.InternalName);
             
@@ -127,7 +128,7 @@ namespace CalreVik.BLL.Services.Menu
                                 $" category has changed for metadata type {metadataType.PrintableIdentifier}");
                     // The parent may be missing here; the re-parented menu then gets a null
                     // ParentMenuId instead of an exception, unlike the creation branch.
-                    var currentCategoryMenu = _menuService.GetByInternalName(string.Format(ApplicationFeatures.MenuEntriesTemplates.MetadataCategoryMenu, parentCategory.InternalName));
+                    var currentCategoryMenu = _menuService.GetByInternalName(string.Format(MenuEntriesTemplates.MetadataCategoryMenu, parentCategory.InternalName));
                     var currentCategoryMenuId = currentCategoryMenu?.Id;
 
                     // Same query as the link found above, so this is non-null unless the link was
@@ -161,7 +162,7 @@ namespace CalreVik.BLL.Services.Menu
             else
             {
                 var currentMetadataCategoryMenu =
-                    _menuService.GetByInternalName(string.Format(ApplicationFeatures.MenuEntriesTemplates.MetadataCategoryMenu,
+                    _menuService.GetByInternalName(string.Format(MenuEntriesTemplates.MetadataCategoryMenu,
                         parentCategory.InternalName));
                 // A new type menu may only hang under a level-1 category menu; any other level is
                 // refused.
@@ -195,7 +196,7 @@ namespace CalreVik.BLL.Services.Menu
 
                     // New type menus are bound to the advanced module feature, so access to them
                     // follows that feature's rights.
-                    var advancedModuleFeature = _applicationFeatureService.GetByInternalName(ApplicationFeatures.ApplicationFeaturesEnum.FunctionalityAccess_AdvancedModule.ToString());
+                    var advancedModuleFeature = _applicationFeatureService.GetByInternalName(ApplicationFeaturesKeys.FunctionalityAccess_AdvancedModule);
                     CreateApplicationFeatureToMenuLink(newCreatedMenu, advancedModuleFeature);
 
                     Logger.Info("Created a new menu entry " + newCreatedMenu.PrintableIdentifier + " for metadata type " +
@@ -233,7 +234,7 @@ namespace CalreVik.BLL.Services.Menu
         {
             Core.Entities.Features.Menu newCreatedMenu = new Core.Entities.Features.Menu(_entityTranslationProvider);
             newCreatedMenu.ParentMenuId = metadataParentMenu.Id;
-            newCreatedMenu.MenuTypeId = _menuTypeService.GetByName(ApplicationFeatures.MenuTypeEnum.MainNavigation.ToString()).Id.Value;
+            newCreatedMenu.MenuTypeId = _menuTypeService.GetByName(MenuTypeKeys.MainNavigation).Id.Value;
             newCreatedMenu.SetInternalFields(menuInternalName, "Menu for metadata type " + metadataType.InternalName +
                                                                " in category " + metadataParentMenu.InternalName);
             newCreatedMenu.Area = "AdvancedModule";

@@ -51,10 +51,10 @@ public class PortalMenuService : IPortalMenuService
 
         // Link types and terminations are looked up once, by name, when the service is built, and
         // then reused for every query.
-        _sourceTargetType = associationLinkTypeService.GetByName(nameof(AssociationLinkType.SourceTarget));
-        _parentChildType = associationLinkTypeService.GetByName(nameof(AssociationLinkType.ParentChild));
-        _targetLinkTermination = associationLinkTerminationService.GetByName(nameof(AssociationLinkTermination.Target));
-        _childLinkTermination = associationLinkTerminationService.GetByName(nameof(AssociationLinkTermination.Child));
+        _sourceTargetType = associationLinkTypeService.GetByName(Contracts.Constants.Associations.AssociationLinkTypesKeys.SourceTarget);
+        _parentChildType = associationLinkTypeService.GetByName(Contracts.Constants.Associations.AssociationLinkTypesKeys.ParentChild);
+        _targetLinkTermination = associationLinkTerminationService.GetByName(Contracts.Constants.Associations.AssociationLinkTerminationsKeys.Target);
+        _childLinkTermination = associationLinkTerminationService.GetByName(Contracts.Constants.Associations.AssociationLinkTerminationsKeys.Child);
     }
 
     /// <summary>

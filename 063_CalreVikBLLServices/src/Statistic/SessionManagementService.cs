@@ -43,14 +43,14 @@ namespace CalreVik.BLL.Services.Statistic
         /// </summary>
         public List<Session> GetAllOrderedDescSessionsForUserWithoutApi(long userId)
         {
-            return _sessionService.GetListOrdered(s => s.UserId == userId && s.IsApiSession == false, u => u.CreationTime);
+            return _sessionService.GetListOrdered(s => s.UserId == userId && s.IsApiSession == false, u => u.CreationTime, ascending: false);
         }
 
         public List<Session> GetAllOrderedDescSessionsForUserWithExtension(long userId)
         {
             // API sessions are kept only when extension usage is true; non-API sessions are always
             // included.
-            return _sessionService.GetListOrdered(s => s.UserId == userId && (s.IsApiSession == false || s.ExtensionUsage == true), u => u.CreationTime).ToList();
+            return _sessionService.GetListOrdered(s => s.UserId == userId && (s.IsApiSession == false || s.ExtensionUsage == true), u => u.CreationTime, ascending: false).ToList();
         }
 
         /// <summary>

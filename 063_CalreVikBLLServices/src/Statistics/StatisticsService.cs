@@ -98,7 +98,7 @@ public class StatisticsService : ServiceWithContextBase, IStatisticsService
                     case DataQualityStateEnum.Warning:
                         statisticsResult.NumberOfMetadataWithDataQualityInWarning++;
                         break;
-                    case DataQualityStateEnum.Error:
+                    case DataQualityStateEnum.Bad:
                         statisticsResult.NumberOfMetadataWithDataQualityInError++;
                         break;
                 }

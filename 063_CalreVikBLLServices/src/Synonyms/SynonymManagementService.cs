@@ -107,7 +107,7 @@ namespace CalreVik.BLL.Services.Synonyms
                 };
                 // Translations are written only after the save, when the entity has its Id; every
                 // culture's label is overwritten with the internal name and description.
-                _translationUpdateService.UpdateEntityTranslation(synonym, cultureLabelHolder, forceAllCulturesLabelChange: true);
+                _translationUpdateService.UpdateEntityTranslation(synonym, cultureLabelHolder, null, null, true);
                 result.SynonymName = synonym.GetLabel();
             }
             catch (Exception e)
@@ -154,7 +154,7 @@ namespace CalreVik.BLL.Services.Synonyms
         {
             // Without the Search licence module the index is never touched and only the database
             // is changed.
-            if (_licenceManagementService.IsModuleAvailable(LicenceModuleCode.Search))
+            if (_licenceManagementService.IsModuleAvailable(LicenceModuleCode.AISEARCH))
             {
                 var synonymsValues = _synonymService
                                      .GetAllNonDeleted()

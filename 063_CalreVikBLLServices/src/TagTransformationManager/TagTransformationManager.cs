@@ -30,6 +30,7 @@ using System.Net;
 using System.Text.RegularExpressions;
 
 using HtmlAgilityPack;
+using CalreVik.Framework.IoC;
 
 namespace CalreVik.BLL.Services.TagTransformationManager
 {
@@ -183,7 +184,7 @@ namespace CalreVik.BLL.Services.TagTransformationManager
 								continue;
 
 							var url = _urlProvider.GetUserProfileUrl(user.Id.Value);
-							var userLink = $"<a href='{url}'>{user.GetFullName(false)}</a>";
+							var userLink = $"<a href='{url}'>{user.FullName}</a>";
 							text = text.Replace(match.Groups["data"].Value, userLink);
 							break;
 
@@ -225,7 +226,7 @@ namespace CalreVik.BLL.Services.TagTransformationManager
 						if (user == null)
 							continue;
 
-						text = text.Replace(match.Groups["data"].Value, "@" + user.GetFullName(false) + "@");
+						text = text.Replace(match.Groups["data"].Value, "@" + user.FullName + "@");
 						break;
 
 					case "I":
@@ -402,7 +403,7 @@ namespace CalreVik.BLL.Services.TagTransformationManager
 
 						fullname = Regex.Replace(fullname, "<.*?>", string.Empty);
 
-						var results = _userSearchService.SearchByFullName(fullname, withAdmins: false).ToList();
+						var results = _userSearchService.SearchByFullName(fullname, withLogin: false).ToList();
 
 						if (results.Count == 1)
 						{

@@ -500,7 +500,7 @@ namespace CalreVik.BLL.Services.Tasks
 
             var assignment = _assignmentService.GetCurrentByTaskId(task.Id.GetValueOrThrow("TaskId was null"));
 
-            var redirectionUrl = _metadataUrlProvider.ComputeRedirectUrl(metadataInstance, navigationRightsCache, MetadataRedirectionModes.MetadataSheet);
+            var redirectionUrl = _metadataUrlProvider.ComputeRedirectUrl(metadataInstance, navigationRightsCache, MetadataRedirectionModes.AdvancedSheet);
 
             _metadataTaskEmailService.SendMailAfterTaskDeleted(metadataInstance, task, assignment, redirectionUrl);
         }

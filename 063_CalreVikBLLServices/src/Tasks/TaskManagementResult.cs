@@ -34,7 +34,7 @@ namespace CalreVik.BLL.Services.Tasks
             {
                 // Only these three outcomes count as success; any other value of the enum,
                 // including ones added later, reads as failure.
-                return this.TaskManagementResultEnum == TaskManagementResultEnum.Success
+                return this.TaskManagementResultEnum == TaskManagementResultEnum.AddSuccess
                     || this.TaskManagementResultEnum == TaskManagementResultEnum.DeleteSuccess
                     || this.TaskManagementResultEnum == TaskManagementResultEnum.UpdateSuccess;
             }

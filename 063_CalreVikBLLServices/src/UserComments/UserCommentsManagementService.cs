@@ -164,8 +164,8 @@ namespace CalreVik.BLL.Services.UserComments
                         user,
                         currentLanguageId.Value,
                         this._navigationRightsCache.AllUserRoleAndDomains,
-                        onlyValueHtmlTransformation: true,
-                        cleanHTMLHref: true,
+                        applyAutoComplete: true,
+                        verifyIntegrityHtml: true,
                         metadataInstances);
                 }
                 else
@@ -175,8 +175,8 @@ namespace CalreVik.BLL.Services.UserComments
                         user,
                         currentLanguageId.Value,
                         this._navigationRightsCache.AllUserRoleAndDomains,
-                        onlyValueHtmlTransformation: true,
-                        cleanHTMLHref: true,
+                        applyAutoComplete: true,
+                        verifyIntegrityHtml: true,
                         metadataInstances);
 
                     // The parent is copied as given and is not checked to belong to the same

@@ -65,7 +65,7 @@ namespace CalreVik.Connectivity.Core.Connection
         /// <summary>
         /// Throws on failure, using the headers as the error text when the body is blank.
         /// </summary>
-        protected (string, HttpStatusCode) GetDataStringAndStatusApiRest(string serviceUrl, string additionalFilter = "")
+        protected (string Result, HttpStatusCode HttpStatusCode) GetDataStringAndStatusApiRest(string serviceUrl, string additionalFilter = "")
         {
             Logger.Debug("Retrieving data from api base url " + serviceUrl);
             
@@ -166,7 +166,7 @@ namespace CalreVik.Connectivity.Core.Connection
             return responseHeadersDataDictionary;
         }
         
-        protected (string, HttpStatusCode) PostDataStringAndStatusApiRest(string serviceUrl, string jsonContent)
+        protected (string Result, HttpStatusCode HttpStatusCode) PostDataStringAndStatusApiRest(string serviceUrl, string jsonContent)
         {
             Logger.Debug("Sending POST request to api base url " + serviceUrl);
 

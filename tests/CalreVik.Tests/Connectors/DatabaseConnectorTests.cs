@@ -9,6 +9,7 @@ using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
 using CalreVik.Connectivity.Models.Parameter;
 using CalreVik.Connectivity.MySQLCompatibility;
 using CalreVik.Connectivity.PostgreSQL;
+using CalreVik.Connectivity.SAPHana;
 using CalreVik.Framework.DependencyInjection;
 using MySqlConnector;
 using Npgsql;
@@ -117,6 +118,18 @@ public class DatabaseConnectorTests
         var message = Assert.Single(result.ReturnMessages);
         Assert.Equal("LoggingConnectivityError", message.ScheduleMessageKey);
         Assert.Contains("PostgreSQL connection opening", message.ComplementMessage);
+    }
+
+    [Fact]
+    public void Test_connection_to_an_unreachable_SAP_HANA_server_reports_the_connector_error()
+    {
+        var provider = new SapHanaConnectionProvider("localhost:1", "calrevik", "calrevik", Logger);
+        var connector = new SapHanaConnectivityConnector(new SapHanaDiscoveryService(provider, Logger), Parameters(), Logger);
+
+        var result = connector.TestConnection();
+
+        Assert.False(result.IsConnectionOk);
+        Assert.Contains("SAP HANA connection opening", Assert.Single(result.ReturnMessages).ComplementMessage);
     }
 
     [Fact]

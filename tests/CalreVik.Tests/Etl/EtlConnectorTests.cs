@@ -1,7 +1,11 @@
 using Autofac;
 using CalreVik.Connectivity.Connection;
 using CalreVik.Connectivity.Models.Parameter;
+using CalreVik.Connectivity.Dbt;
+using CalreVik.Connectivity.Models.Cartography.Elements.ETL;
 using CalreVik.Connectivity.Odi;
+using CalreVik.Connectivity.Stambia;
+using CalreVik.Connectivity.Talend;
 using CalreVik.Framework.DependencyInjection;
 using Microsoft.Extensions.Configuration;
 using Xunit;
@@ -27,6 +31,258 @@ public class EtlConnectorTests
     }
 
     private static ConnectivityParameters Parameters() => new() { Parameters = new List<ConnectivityParameter>() };
+
+    private static string NewFolder()
+    {
+        var folder = Path.Combine(Path.GetTempPath(), "etl_" + Guid.NewGuid().ToString("N")[..8]);
+        Directory.CreateDirectory(folder);
+        return folder;
+    }
+
+    [Fact]
+    public void Dbt_traverse_of_a_manifest_gives_its_models_with_their_columns()
+    {
+        var folder = NewFolder();
+        try
+        {
+            var manifest = Path.Combine(folder, "manifest.json");
+            File.WriteAllText(manifest, """
+            {
+              "metadata": { "adapter_type": "postgres", "project_name": "shop" },
+              "sources": {
+                "source.shop.raw.orders": { "source_name": "raw", "name": "orders", "identifier": "orders", "relation_name": "\"db\".\"raw\".\"orders\"",
+                                            "schema": "raw", "database": "db", "description": "orders as loaded" }
+              },
+              "nodes": {
+                "model.shop.stg_orders": { "name": "stg_orders", "package_name": "shop", "original_file_path": "models/stg_orders.sql",
+                                           "raw_code": "select id, amount from {{ source('raw', 'orders') }}", "relation_name": "\"db\".\"public\".\"stg_orders\"",
+                                           "database": "db", "schema": "public", "description": "staged orders", "columns": {},
+                                           "depends_on": { "macros": [], "nodes": [ "source.shop.raw.orders" ] } }
+              },
+              "macros": {},
+              "child_map": { "source.shop.raw.orders": [ "model.shop.stg_orders" ], "model.shop.stg_orders": [] },
+              "parent_map": { "source.shop.raw.orders": [], "model.shop.stg_orders": [ "source.shop.raw.orders" ] }
+            }
+            """);
+            Directory.CreateDirectory(Path.Combine(folder, "compiled", "shop", "models"));
+            File.WriteAllText(Path.Combine(folder, "compiled", "shop", "models", "stg_orders.sql"), "select id, amount from raw.orders");
+
+            var connector = new DbtConnectivityConnector(new DbtDiscoveryService(new DbtProvider(folder, Logger), Logger), Parameters(), Logger);
+            Assert.Equal("shop", Assert.IsType<ProjectElement>(Assert.Single(connector.Discover().CartographyElements)).Name);
+
+            var project = Assert.IsType<ProjectElement>(Assert.Single(connector.Traverse(manifest).CartographyElements));
+            var model = Assert.Single(project.Treatments, t => t.Name == "model.shop.stg_orders");
+            Assert.Equal("staged orders", model.ProviderComment);
+            Assert.Contains(model.TargetTransformations, t => t.Name == "model.shop.stg_orders.id");
+            Assert.Contains(project.Treatments.Single(t => t.Name == "source.shop.raw.orders").Treatments, t => t == model);
+        }
+        finally
+        {
+            Directory.Delete(folder, true);
+        }
+    }
+
+    [Fact]
+    public void Talend_traverse_of_a_job_gives_its_components_tables_and_flows()
+    {
+        var folder = NewFolder();
+        try
+        {
+            File.WriteAllText(Path.Combine(folder, "talend.project"), """
+            <xmi:XMI xmi:version="2.0" xmlns:xmi="http://www.omg.org/XMI" xmlns:TalendProperties="http://www.talend.org/properties">
+              <TalendProperties:Project xmi:id="_prj1" label="SALES" productVersion="8.0.1"/>
+            </xmi:XMI>
+            """);
+            Directory.CreateDirectory(Path.Combine(folder, "process"));
+            File.WriteAllText(Path.Combine(folder, "process", "LoadOrders_0.1.properties"), """
+            <xmi:XMI xmi:version="2.0" xmlns:xmi="http://www.omg.org/XMI" xmlns:TalendProperties="http://www.talend.org/properties">
+              <TalendProperties:Property xmi:id="_p1" id="_job1" label="LoadOrders" description="copies the orders">
+                <additionalProperties key="created_date" value="2024-01-02T10:00:00"/>
+                <additionalProperties key="modified_date" value="2024-02-03T11:00:00"/>
+              </TalendProperties:Property>
+            </xmi:XMI>
+            """);
+            File.WriteAllText(Path.Combine(folder, "process", "LoadOrders_0.1.item"), """
+            <talendfile:ProcessType xmlns:talendfile="platform:/resource/org.talend.model/model/TalendFile.xsd" defaultContext="Default">
+              <context name="Default"><contextParameter name="target" value="orders_copy"/></context>
+              <node componentName="tDBInput">
+                <elementParameter name="UNIQUE_NAME" value="tDBInput_1"/>
+                <elementParameter name="TABLE" value="&quot;orders&quot;"/>
+              </node>
+              <node componentName="tDBOutput">
+                <elementParameter name="UNIQUE_NAME" value="tDBOutput_1"/>
+                <elementParameter name="TABLE" value="context.target"/>
+              </node>
+              <node componentName="tWarn">
+                <elementParameter name="UNIQUE_NAME" value="tWarn_1"/>
+                <elementParameter name="TABLE" value="&quot;ignored&quot;"/>
+              </node>
+              <connection connectorName="FLOW" label="row1" source="tDBInput_1" target="tDBOutput_1"/>
+            </talendfile:ProcessType>
+            """);
+
+            var connector = new TalendConnectivityConnector(new TalendDiscoveryService(new TalendPathProvider(folder, Logger), Logger), Parameters(), Logger);
+            var project = Assert.IsType<ProjectElement>(Assert.Single(connector.Traverse("_prj1").CartographyElements));
+
+            var job = Assert.Single(project.Treatments);
+            Assert.Equal("LoadOrders", job.Name);
+            Assert.Equal("copies the orders", job.ProviderComment);
+            var input = job.TargetTransformations.Single(t => t.Name == "LoadOrders - tDBInput_1");
+            var output = job.TargetTransformations.Single(t => t.Name == "LoadOrders - tDBOutput_1");
+            Assert.Equal("orders", Assert.Single(input.SourceTables).Name);
+            Assert.Equal("orders_copy", Assert.Single(output.TargetTables).Name);
+            Assert.Same(input, Assert.Single(output.SourceTransformations));
+            Assert.Empty(job.TargetTransformations.Single(t => t.Name == "LoadOrders - tWarn_1").TargetTables);
+        }
+        finally
+        {
+            Directory.Delete(folder, true);
+        }
+    }
+
+    private const string PackageXml = """
+    <?xml version="1.0"?>
+    <DTS:Executable xmlns:DTS="www.microsoft.com/SqlServer/Dts" DTS:refId="Package" DTS:ExecutableType="Microsoft.Package" DTS:ObjectName="LoadOrders" DTS:DTSID="{BBBBBBBB-0000-0000-0000-000000000001}" DTS:Description="loads the orders">
+      <DTS:ConnectionManagers>
+        <DTS:ConnectionManager DTS:refId="Package.ConnectionManagers[srv.Sales]" DTS:ObjectName="srv.Sales" DTS:DTSID="{CCCCCCCC-0000-0000-0000-000000000001}" DTS:CreationName="OLEDB">
+          <DTS:ObjectData><DTS:ConnectionManager DTS:ConnectionString="Data Source=srv;Initial Catalog=Sales;Provider=SQLNCLI11.1;" /></DTS:ObjectData>
+        </DTS:ConnectionManager>
+      </DTS:ConnectionManagers>
+      <DTS:Variables>
+        <DTS:Variable DTS:Namespace="User" DTS:ObjectName="Source"><DTS:VariableValue>[dbo].[Orders]</DTS:VariableValue></DTS:Variable>
+      </DTS:Variables>
+      <DTS:Executables>
+        <DTS:Executable DTS:refId="Package\Copy" DTS:ExecutableType="Microsoft.Pipeline" DTS:ObjectName="Copy" DTS:DTSID="{DDDDDDDD-0000-0000-0000-000000000001}" DTS:CreationName="Microsoft.Pipeline">
+          <DTS:ObjectData>
+            <pipeline version="1">
+              <components>
+                <component refId="Package\Copy\Read" componentClassID="{B1E5F848-DF04-4E9B-83EA-1D7D9FAFEF4C}" name="Read" description="reads">
+                  <properties><property name="OpenRowsetVariable">User::Source</property></properties>
+                  <connections><connection refId="Package\Copy\Read.Connections[OleDbConnection]" name="OleDbConnection" connectionManagerID="Package.ConnectionManagers[srv.Sales]" connectionManagerRefId="Package.ConnectionManagers[srv.Sales]" /></connections>
+                </component>
+                <component refId="Package\Copy\Write" componentClassID="{FF6D802E-67E2-439D-9CBC-695EB22CDA4A}" name="Write" description="writes">
+                  <properties><property name="OpenRowset">[dw].[OrdersCopy]</property></properties>
+                  <connections><connection refId="Package\Copy\Write.Connections[OleDbConnection]" name="OleDbConnection" connectionManagerID="{AAAAAAAA-0000-0000-0000-000000000001}:external" connectionManagerRefId="Project.ConnectionManagers[SalesDW]" /></connections>
+                </component>
+              </components>
+              <paths>
+                <path refId="Package\Copy.Paths[Output]" name="Output" startId="Package\Copy\Read.Outputs[OLE DB Source Output]" endId="Package\Copy\Write.Inputs[OLE DB Destination Input]" />
+              </paths>
+            </pipeline>
+          </DTS:ObjectData>
+        </DTS:Executable>
+      </DTS:Executables>
+    </DTS:Executable>
+    """;
+
+    [Fact]
+    public void Ssis_traverse_of_a_package_gives_its_data_flow_with_tables_and_paths()
+    {
+        var folder = NewFolder();
+        try
+        {
+            File.WriteAllText(Path.Combine(folder, "SalesDW.conmgr"), """
+            <?xml version="1.0"?>
+            <DTS:ConnectionManager xmlns:DTS="www.microsoft.com/SqlServer/Dts" DTS:ObjectName="SalesDW" DTS:DTSID="{AAAAAAAA-0000-0000-0000-000000000001}" DTS:CreationName="OLEDB">
+              <DTS:PropertyExpression DTS:Name="InitialCatalog">SalesDW</DTS:PropertyExpression>
+              <DTS:ObjectData>
+                <DTS:ConnectionManager DTS:ConnectionString="Data Source=dw;Initial Catalog=SalesDW;Provider=SQLNCLI11.1;" />
+              </DTS:ObjectData>
+            </DTS:ConnectionManager>
+            """);
+            var packages = Path.Combine(folder, "packages");
+            Directory.CreateDirectory(packages);
+            var package = Path.Combine(packages, "LoadOrders.dtsx");
+            File.WriteAllText(package, PackageXml);
+
+            var provider = new CalreVik.Connectivity.SSIS.Net48Application.SSISPathProvider(packages, string.Empty, Logger);
+            var connector = new CalreVik.Connectivity.SSIS.Net48Application.SSISConnectivityConnector(
+                new CalreVik.Connectivity.SSIS.Net48Application.SSISDiscoveryService(provider, Logger), Logger);
+            var project = Assert.IsType<ProjectElement>(Assert.Single(connector.EtlTraverse(package).CartographyElements));
+
+            var treatment = Assert.Single(project.Treatments);
+            Assert.Equal("LoadOrders", treatment.Name);
+            Assert.Equal("loads the orders", treatment.ProviderComment);
+            var dataFlow = Assert.Single(treatment.TargetTransformations);
+            Assert.Equal("Copy", dataFlow.Name);
+            var read = dataFlow.ChildTransformations.Single(t => t.Name == "Read");
+            var write = dataFlow.ChildTransformations.Single(t => t.Name == "Write");
+            var source = Assert.Single(read.SourceTables);
+            Assert.Equal(("Orders", "dbo", "srv.Sales"), (source.Name, source.Schema.Name, source.Schema.Database.Name));
+            var target = Assert.Single(write.TargetTables);
+            Assert.Equal(("OrdersCopy", "SalesDW"), (target.Name, target.Schema.Database.Name));
+            Assert.Same(read, Assert.Single(write.SourceTransformations));
+        }
+        finally
+        {
+            Directory.Delete(folder, true);
+        }
+    }
+
+    [Fact]
+    public void Ssis_connector_of_the_api_traverses_a_package_into_its_treatment_and_data_flow()
+    {
+        var folder = NewFolder();
+        try
+        {
+            var package = Path.Combine(folder, "LoadOrders.dtsx");
+            File.WriteAllText(package, PackageXml);
+
+            var connector = new CalreVik.Connectivity.SSIS.SSISConnectivityConnector(new CalreVik.Connectivity.SSIS.SSISDiscoveryService(folder, string.Empty), Parameters(), Logger);
+            Assert.True(connector.TestConnection().IsConnectionOk);
+
+            var project = Assert.IsType<ProjectElement>(Assert.Single(connector.Traverse(package).CartographyElements));
+            var treatment = Assert.Single(project.Treatments);
+            Assert.Equal("LoadOrders", treatment.Name);
+            Assert.Equal("Copy", Assert.Single(treatment.TargetTransformations).Name);
+        }
+        finally
+        {
+            Directory.Delete(folder, true);
+        }
+    }
+
+    [Fact]
+    public void Stambia_traverse_of_a_process_gives_its_mappings_and_warns_of_a_missing_one()
+    {
+        var folder = NewFolder();
+        try
+        {
+            var process = Path.Combine(folder, "LoadAll.proc");
+            File.WriteAllText(process, """
+            <?xml version="1.0" encoding="UTF-8"?>
+            <proc:process xmlns:proc="http://www.example.org/proc" id="P1">
+              <parameter id="p1" name="TARGET_DB" value="dw"/>
+              <actionProcessRef id="a1" name="LoadOrders" targetName="../LoadOrders.map?fileId=M1$type=map$name=LoadOrders" processMap="true"/>
+              <actionProcessRef id="a2" name="LoadLost" targetName="../LoadLost.map?fileId=M9$type=map$name=LoadLost" processMap="true"/>
+            </proc:process>
+            """);
+            File.WriteAllText(Path.Combine(folder, "LoadOrders.map"), """
+            <?xml version="1.0" encoding="UTF-8"?>
+            <map:map xmlns:map="http://www.example.org/map" id="M1" name="LoadOrders" tech="rdbms">
+              <template id="t1" name="INTEGRATION Rdbms to Rdbms">
+                <parameter id="tp1" name="truncate" value="true"/>
+              </template>
+              <filter id="f1"><expression>ORD.STATUS = 'OPEN'</expression></filter>
+            </map:map>
+            """);
+
+            var connector = new StambiaConnectivityConnector(new StambiaDiscoveryService(new StambiaPathProvider(folder, Logger), Logger), Parameters(), Logger);
+            var discovered = Assert.IsType<ProjectElement>(Assert.Single(connector.Discover().CartographyElements));
+            Assert.Equal("P1", discovered.Uid);
+
+            var project = connector.Traverse("LoadAll.proc").CartographyElements.OfType<ProjectElement>().Single();
+            var package = Assert.Single(project.Package);
+            var mapping = Assert.Single(package.Treatments);
+            Assert.Equal("LoadOrders", mapping.Name);
+            Assert.Equal("truncate = true; ORD.STATUS = 'OPEN'", mapping.Description);
+            Assert.Contains(package.MessageElements.WarningMessages, w => w.Key == "MapFileNotFound" && w.Value.EndsWith("LoadLost"));
+        }
+        finally
+        {
+            Directory.Delete(folder, true);
+        }
+    }
 
     [Fact]
     public void Odi_test_connection_to_an_unreachable_repository_gives_the_connector_error()

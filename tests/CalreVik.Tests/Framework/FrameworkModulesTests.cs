@@ -3,6 +3,7 @@ using CalreVik.Framework.Cache;
 using CalreVik.Framework.CommandExecutions;
 using CalreVik.Framework.Cryptography.Abstractions;
 using CalreVik.Framework.DependencyInjection;
+using CalreVik.Framework.Net.DependencyInjection;
 using CalreVik.Framework.Net.GenericHttpClient;
 using Xunit;
 

@@ -16,7 +16,7 @@ namespace CalreVik.Framework.DependencyInjection.Diagnostics
         {
             registration.PipelineBuilding += (sender, pipeline) =>
             {
-                pipeline.Use(PipelinePhase.ResolveRequestStart, (context, next) =>
+                pipeline.Use(PipelinePhase.RegistrationPipelineStart, (context, next) =>
                 {
                     Logger.Trace("Resolving {0}", context.Service);
                     next(context);

@@ -58,7 +58,7 @@ public class AiSearchFieldValuesList
         // The maxima must use the same weighting as the sums, because the sums compare against
         // them with exact equality.
         Dictionary<long?, double> maxScoreByMetadataId = GetMaxByMetadataId(orderedByLanguageFieldValues, fieldValuesWeighting, sr => sr.Score);
-        Dictionary<long?, double> maxRankByMetadataId = GetMaxByMetadataId(orderedByLanguageFieldValues, fieldValuesWeighting, sr => sr.SemanticSearch!.RerankerScore);
+        Dictionary<long?, double> maxRankByMetadataId = GetMaxByMetadataId(orderedByLanguageFieldValues, fieldValuesWeighting, sr => sr.RerankerScore);
 
         ComputeRankAndScoreByMetadataId(orderedByLanguageFieldValues, fieldValuesWeighting, maxScoreByMetadataId, maxRankByMetadataId, out Dictionary<long?, double> dicOfRank, out Dictionary<long?, double> dicOfScore);
 
@@ -120,7 +120,7 @@ public class AiSearchFieldValuesList
             
             double preReducedScore = result.Score!.GetValueOrDefault() * weighting;
             // Throws if a hit has no semantic part. A missing reranker score counts as 0.
-            double preReducedRank = result.SemanticSearch!.RerankerScore.GetValueOrDefault() * weighting;
+            double preReducedRank = result.RerankerScore.GetValueOrDefault() * weighting;
             
             double reducedScore = preReducedScore;
             double reducedRank = preReducedRank;

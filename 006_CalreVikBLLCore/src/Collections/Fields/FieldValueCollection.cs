@@ -375,6 +375,12 @@ public class FieldValueCollection
             if (filterEnum.HasFlag(FieldValuesFilterEnum.OnlyDeleted))
                 q = q.Where(fv => fv.IsDeleted);
 
+            if (filterEnum.HasFlag(FieldValuesFilterEnum.NotReadOnly))
+                q = q.Where(fv => fv.Field.IsEditable);
+
+            if (filterEnum.HasFlag(FieldValuesFilterEnum.NotEmpty))
+                q = q.Where(fv => !string.IsNullOrEmpty(fv.Value));
+
             // Keeps every value the next save must write: new, pending deletion, language change,
             // restored or technical update.
             if (filterEnum.HasFlag(FieldValuesFilterEnum.OnlyAddedAndModified))
@@ -752,7 +758,7 @@ public class FieldValueCollection
         return GetStringFieldValue("Technology", languageId, fallbackLanguage);
     }
 
-    public string? GetUrlToolFieldValue(long? languageId, long? fallbackLanguage = null)
+    public string? GetUrlToolFieldValue(long? languageId = null, long? fallbackLanguage = null)
     {
         return GetStringFieldValue("ToolUrl", languageId, fallbackLanguage);
     }

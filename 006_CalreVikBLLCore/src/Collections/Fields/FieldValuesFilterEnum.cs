@@ -13,6 +13,14 @@ namespace CalreVik.BLL.Core.Collections.Fields
         OnlyDeleted = 2,
         OnlyInDB = 4,
         OnlyAddedAndModified = 8,
-        OnlyModified = 16
+        OnlyModified = 16,
+        /// <summary>
+        /// Values of fields that can be edited.
+        /// </summary>
+        NotReadOnly = 32,
+        /// <summary>
+        /// Values that hold some text.
+        /// </summary>
+        NotEmpty = 64
     }
 }

@@ -51,7 +51,7 @@ namespace CalreVik.BLL.Core.Mapping.BLLToAISearch
             for (int i = 0; i < fieldValues.Count; i++)
             {
                 FieldValue fieldValue = fieldValues[i];
-                Embedding embedding = embeddings[i];
+                OpenAIEmbedding embedding = embeddings[i];
                 IndexedFieldValue lIndexedFieldValue = Map(fieldValue, embedding);
 
                 if (lIndexedFieldValue != null)
@@ -65,13 +65,13 @@ namespace CalreVik.BLL.Core.Mapping.BLLToAISearch
         /// Returns null when the field's data type is not enabled for AI search; the caller skips
         /// those results.
         /// </summary>
-        public IndexedFieldValue Map(FieldValue fieldValue, Embedding embedding)
+        public IndexedFieldValue Map(FieldValue fieldValue, OpenAIEmbedding embedding)
         {
             var field = fieldValue.Field;
 
             if (field.DataType.IsEnableForAiSearch())
             {
-                var vector = embedding.Vector.ToArray();
+                var vector = embedding.ToFloats().ToArray();
 
                 // id is the string form of the key. FieldValueId and FieldId use .Value, so a
                 // missing key throws; a missing LanguageId becomes 0.

@@ -11,6 +11,12 @@ namespace CalreVik.BLL.Core.Services.AISearch
         /// <summary>
         /// Indexer still working, so no final result yet.
         /// </summary>
-        Running
+        Running,
+        Success = Ok,
+        /// <summary>
+        /// Fewer field values indexed than there are to index.
+        /// </summary>
+        MissingData = Warning,
+        InProgress = Running
     }
 }

@@ -11,11 +11,11 @@ namespace CalreVik.BLL.Core.Services.AISearch
         /// <summary>
         /// Uses the given embedding client, or a default one when null.
         /// </summary>
-        Embedding GenerateEmbedding(string text, EmbeddingClient? embeddingClient = null);
+        OpenAIEmbedding GenerateEmbedding(string text, EmbeddingClient? embeddingClient = null);
 
         /// <summary>
         /// Batch form; one embedding per input text.
         /// </summary>
-        EmbeddingCollection GenerateEmbeddings(List<string> texts, EmbeddingClient? embeddingClient = null);
+        OpenAIEmbeddingCollection GenerateEmbeddings(List<string> texts, EmbeddingClient? embeddingClient = null);
     }
 }

@@ -14,13 +14,13 @@ namespace CalreVik.BLL.Core.Services.AISearch
         /// <summary>
         /// When no client is supplied, the one from the AI search service is used.
         /// </summary>
-        public Embedding GenerateEmbedding(string text, EmbeddingClient? embeddingClient = null)
+        public OpenAIEmbedding GenerateEmbedding(string text, EmbeddingClient? embeddingClient = null)
         {
             embeddingClient ??= _aiSearchService.GetEmbeddingClient();
             return embeddingClient.GenerateEmbedding(text, GetEmbeddingOptions());
         }
 
-        public EmbeddingCollection GenerateEmbeddings(List<string> texts, EmbeddingClient? embeddingClient = null)
+        public OpenAIEmbeddingCollection GenerateEmbeddings(List<string> texts, EmbeddingClient? embeddingClient = null)
         {
             embeddingClient ??= _aiSearchService.GetEmbeddingClient();
             return embeddingClient.GenerateEmbeddings(texts, GetEmbeddingOptions());

@@ -25,5 +25,15 @@ namespace CalreVik.Framework.DAL.Base.SettingResolver
 
             return SettingConsts.DefaultTimeoutEntityFrameworkRequest;
         }
+
+        public string ResolveDatabaseProvider()
+        {
+            return _configurationProvider.HasSetting(DatabaseProviderSettingName)
+                ? _configurationProvider.GetSetting(DatabaseProviderSettingName)
+                : DefaultDatabaseProvider;
+        }
+
+        public const string DatabaseProviderSettingName = "DatabaseProvider";
+        public const string DefaultDatabaseProvider = "SqlServer";
     }
 }

@@ -6,5 +6,10 @@ namespace CalreVik.Framework.DAL.Base.SettingResolver
         /// Command timeout of Entity Framework requests, in seconds.
         /// </summary>
         int ResolveTimeoutEntityFrameworkRequest();
+
+        /// <summary>
+        /// Database provider of the contexts: "SqlServer" (default) or "PostgreSQL".
+        /// </summary>
+        string ResolveDatabaseProvider();
     }
 }

@@ -31,6 +31,7 @@ namespace CalreVik.Contracts.Constants.AISearch
     { 
       OperationSuccess,
       AttemptIterrationThreshold,
-      AzureError
+      AzureError,
+      MaximumIterationThresholdReached = AttemptIterrationThreshold
     }
 }

@@ -16,7 +16,7 @@ namespace CalreVik.Connectivity.PowerBI.Model.ReportRdl
         public ReportDataSources DataSources { get; set; }
 
         [XmlElement("DataSets")]
-        public DataSets DataSets { get; set; }
+        public RdlDataSets DataSets { get; set; }
 
         [XmlElement("ReportSections")]
         public ReportSections ReportSections { get; set; }
@@ -55,7 +55,7 @@ namespace CalreVik.Connectivity.PowerBI.Model.ReportRdl
         public string ConnectString { get; set; }
     }
 
-    public class DataSets
+    public class RdlDataSets
     {
         [XmlElement("DataSet")]
         public List<DataSet> DataSet { get; set; } = new List<DataSet>();

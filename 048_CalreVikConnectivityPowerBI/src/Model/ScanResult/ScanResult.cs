@@ -1,3 +1,4 @@
+using System.Linq;
 namespace CalreVik.Connectivity.PowerBI.Model.ScanResultModel
 {
     /// <summary>
@@ -21,6 +22,8 @@ namespace CalreVik.Connectivity.PowerBI.Model.ScanResultModel
     {
         public string id { get; set; }
         public string name { get; set; }
+        public string configuredBy { get; set; }
+        public string createdDate { get; set; }
         public List<ScanResultDataSetTables> tables { get; set; } = new List<ScanResultDataSetTables>();
         public List<ScanResultDataSourceExpressions> expressions { get; set; } = new List<ScanResultDataSourceExpressions>();
     }
@@ -31,6 +34,26 @@ namespace CalreVik.Connectivity.PowerBI.Model.ScanResultModel
     /// </summary>
     public class ScanResultDataSetTables
     {
+        public ScanResultDataSetTables()
+        {
+        }
+
+        /// <summary>
+        /// Copy of a table, its columns included, so that renaming the copy or its columns leaves the table as it was.
+        /// </summary>
+        public ScanResultDataSetTables(ScanResultDataSetTables table)
+        {
+            name = table.name;
+            columns = table.columns.Select(c => new ScanResultTableColumns { name = c.name, dataType = c.dataType, columnType = c.columnType, expression = c.expression, semanticName = c.semanticName, OrignColumns = new List<string>(c.OrignColumns) }).ToList();
+            measures = table.measures;
+            source = table.source;
+            databaseTechnology = table.databaseTechnology;
+            databaseName = table.databaseName;
+            schemaName = table.schemaName;
+            physicalName = table.physicalName;
+            sqlValue = table.sqlValue;
+        }
+
         public string name { get; set; }
         public List<ScanResultTableColumns> columns { get; set; } = new List<ScanResultTableColumns>();
         public List<ScanResultTableMeasures> measures { get; set; } = new List<ScanResultTableMeasures>();
@@ -49,6 +72,8 @@ namespace CalreVik.Connectivity.PowerBI.Model.ScanResultModel
         public string dataType { get; set; }
         public string columnType { get; set; }
         public string expression { get; set; }
+        public string semanticName { get; set; }
+        public List<string> OrignColumns { get; set; } = new List<string>();
     }
 
     public class ScanResultTableMeasures

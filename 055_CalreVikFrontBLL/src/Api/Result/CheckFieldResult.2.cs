@@ -7,7 +7,7 @@ namespace CalreVik.Front.BLL.Api.Result
     /// </summary>
     public class CheckFieldResult : CheckElementResult
     {
-        public Field Field { get; set; }
+        public CalreVik.BLL.Core.Entities.Meta.Field Field { get; set; }
         
         public long? FieldId { get; set; }
     }

@@ -1,6 +1,5 @@
 using CalreVik.BLL.Core.Entities.Associations;
 using CalreVik.BLL.Core.Entities.Meta;
-using CalreVik.BLL.Core.Extensions;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Services.Associations.DefinitionSearch;
 using CalreVik.BLL.Services.Meta.MetadataTypes;

@@ -1,5 +1,4 @@
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
-using CalreVik.BLL.Core.Services.TranslationUpdaterService;
 using Microsoft.AspNetCore.Html;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;

@@ -40,6 +40,7 @@ namespace CalreVik.Front.BLL.MVC.Models
         public string ControllerLabel { get; set; }
         public string ActionLabel { get; set; }
         public string AreaLabel { get; set; }
+        public bool DisplayingWelcomeMessage { get; set; }
         #endregion
         #region IHelpComponentViewModel
         public bool DisplayingHelp { get; set; }

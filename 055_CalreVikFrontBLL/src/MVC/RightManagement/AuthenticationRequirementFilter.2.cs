@@ -31,7 +31,7 @@ namespace CalreVik.Front.BLL.MVC.RightManagement
         {
             // The application licence is checked first so a site with no base licence gets its own
             // page instead of the module page.
-            if (!_licenceManagementService.IsModuleAvailable(LicenceModuleCode.Application))
+            if (!_licenceManagementService.IsModuleAvailable(LicenceModuleCode.APPL))
             {
                 context.Result = new RedirectToActionResult("MissingApplicationLicence", "Licence", null);
                 return;

@@ -28,7 +28,7 @@ namespace CalreVik.Front.BLL.MVC.RightManagement
         public void OnAuthorization(AuthorizationFilterContext context)
         {
             // Checked before the module list so a missing base licence is reported as such.
-            if (!_licenceManagementService.IsModuleAvailable(LicenceModuleCode.Application))
+            if (!_licenceManagementService.IsModuleAvailable(LicenceModuleCode.APPL))
             {
                 context.Result = new RedirectToActionResult("MissingApplicationLicence", "Licence", new { returnUrl = string.Empty });
                 return;

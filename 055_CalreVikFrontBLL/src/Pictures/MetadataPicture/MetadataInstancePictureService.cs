@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CalreVik.BLL.Core.Entities.Meta;
-using CalreVik.Front.BLL.Pictures.MetadataPicture.Common;
 
 namespace CalreVik.Front.BLL.Pictures.MetadataPicture;
 

@@ -1,4 +1,6 @@
 using CalreVik.BLL.Core.Entities.Abstractions;
+using CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes;
+using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Scheduler; 
 using CalreVik.BLL.Core.Entities.Settings;
 using CalreVik.BLL.Core.Entities.Settings.Abstractions;

@@ -53,7 +53,7 @@ namespace CalreVik.Front.BLL.Security.Emailing
 
         public bool SendEmail()
         {
-            return (_mailBuildingService.SendEmail(new List<MailboxAddress> { new MailboxAddress(_user.Email) }));
+            return (_mailBuildingService.SendEmail(new List<MailboxAddress> { new MailboxAddress(null, _user.Email) }));
         }
     }
 }

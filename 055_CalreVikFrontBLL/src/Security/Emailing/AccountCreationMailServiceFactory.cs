@@ -19,7 +19,7 @@ namespace CalreVik.Front.BLL.Security.Emailing
         {
             switch(managedBy)
             {
-                case AccountManagedByEnum.ByCurrentlyLoggedUser:
+                case AccountManagedByEnum.ByFinalUser:
                     return _byFinalUserMailService;
                 case AccountManagedByEnum.ByAnotherUser:
                     return _byAnotherUserMailService;

@@ -1,12 +1,10 @@
 using CalreVik.BLL.Core.Entities.Users;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.Contracts;
-using CalreVik.Contracts.Cache;
 using CalreVik.Framework.Net.Tools;
 using CalreVik.Front.BLL.Security.Emailing;
 using CalreVik.Front.BLL.Security.Emailing.Abstractions;
 using CalreVik.Front.BLL.Security.UserManagement.Password;
-using CalreVik.Front.BLL.Services.Abstractions;
 using NLog;
 using System.Net.Mail;
 

@@ -1,7 +1,6 @@
 using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Services.Security.UserSecurity;
 using CalreVik.Framework.Extensions;
-using CalreVik.Framework.Security.Crypto.StringCrypto;
 using CalreVik.Front.BLL.Authentication.NavigationContext;
 using System.Collections.Generic;
 using System.Linq;

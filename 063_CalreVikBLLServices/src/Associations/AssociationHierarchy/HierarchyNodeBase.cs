@@ -43,14 +43,14 @@ namespace CalreVik.BLL.Services.Associations.AssociationHierarchy
 
         /// <summary>
         /// Depth-first pre-order: each node comes before its subtree, and children keep their list
-        /// order.
+        /// order. With onlyLeaf, only the nodes without children are yielded.
         /// </summary>
-        public IEnumerable<TNode> Descendants(bool includeOneself)
+        public IEnumerable<TNode> Descendants(bool includeOneself = false, bool onlyLeaf = false)
         {
-            if (includeOneself) yield return (TNode)this;
+            if (includeOneself && (!onlyLeaf || Subnodes.Count == 0)) yield return (TNode)this;
             foreach (var child in Subnodes)
             {
-                foreach (var tnode in child.Descendants(true))
+                foreach (var tnode in child.Descendants(true, onlyLeaf))
                 {
                     yield return tnode;
                 }

@@ -32,6 +32,6 @@ namespace CalreVik.BLL.Services.Associations.AssociationHierarchy
         /// </summary>
         /// <param name="includeOneself">Ask to include the current TNode</param>
         /// <returns> All descendants from the specified Tnode</returns>
-        IEnumerable<TNode> Descendants(bool includeOneself);
+        IEnumerable<TNode> Descendants(bool includeOneself = false, bool onlyLeaf = false);
     }
 }

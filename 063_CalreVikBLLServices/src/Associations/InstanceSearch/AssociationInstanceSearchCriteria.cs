@@ -59,6 +59,53 @@ namespace CalreVik.BLL.Services.Associations.InstanceSearch
         public string? CompositeKey { get; set; }
         // =======================================================================
         // =======================================================================
+        /// <summary>
+        /// The same filters as the repository search, applied to loaded association instances: metadata ids
+        /// match any element (all elements with SearchOnAllMetadataInstances) unless link terminations are
+        /// given, in which case one element must match both; the right filter must accept every element.
+        /// </summary>
+        public Func<AssociationInstance, bool> WherePredicate()
+        {
+            var predicate = PredicateBuilderFunc.New<AssociationInstance>(true);
+            if (ExcludeDeletedInstances)
+            {
+                predicate = predicate.And(ai => !ai.IsDeleted);
+            }
+            if (CompositeKey != null)
+            {
+                predicate = predicate.And(ai => ai.CompositeKey == CompositeKey);
+            }
+            var definitionIds = (AssociationDefinitions ?? new List<AssociationDefinition>()).Select(ad => ad.Id).ToList();
+            if (definitionIds.Any())
+            {
+                predicate = predicate.And(ai => definitionIds.Contains(ai.AssociationDefinitionId));
+            }
+            var metadataIds = (MetadataInstances ?? new List<MetadataInstance>()).Select(m => m.Id).ToList();
+            var linkTerminationIds = (AssociationLinkTerminations ?? new List<AssociationLinkTermination>()).Select(lt => lt.Id).ToList();
+            if (metadataIds.Any() && linkTerminationIds.Any())
+            {
+                predicate = predicate.And(ai => ai.InstanceElements.Any(e => metadataIds.Contains(e.MetadataId)
+                    && linkTerminationIds.Contains(e.ElementDefinition?.AssociationLinkTerminationId)));
+            }
+            else if (metadataIds.Any())
+            {
+                predicate = predicate.And(ai => ai.InstanceElements.Any() && (SearchOnAllMetadataInstances
+                    ? ai.InstanceElements.All(e => metadataIds.Contains(e.MetadataId))
+                    : ai.InstanceElements.Any(e => metadataIds.Contains(e.MetadataId))));
+            }
+            var exclusiveTypeIds = (ExclusiveMetadataTypes ?? new List<MetadataType>()).Select(mt => mt.Id).ToList();
+            if (exclusiveTypeIds.Any())
+            {
+                predicate = predicate.And(ai => ai.InstanceElements.All(e => exclusiveTypeIds.Contains(e.Metadata?.MetadataTypeId)));
+            }
+            if (RightFilter is not null)
+            {
+                var rightFilter = RightFilter.WherePredicateById();
+                predicate = predicate.And(ai => ai.InstanceElements.All(e => e.MetadataId.HasValue && rightFilter(e.MetadataId.Value)));
+            }
+            return predicate;
+        }
+
         public void AddMetadataInstance(MetadataInstance? metadata)
         {
             if (metadata == null)

@@ -280,8 +280,8 @@ public class AssociationInstanceSearchService : IAssociationInstanceSearchServic
         // If either record has no id, no query is made and the method returns false.
         if (metadataInstanceFrom.Id.HasValue && metadataInstanceTo.Id.HasValue)
         {
-            criteria.AddMetadataInstanceId(metadataInstanceFrom.Id.Value)
-                .AddMetadataInstanceId(metadataInstanceTo.Id.Value);
+            criteria.AddMetadataInstanceId(metadataInstanceFrom.Id.Value);
+            criteria.AddMetadataInstanceId(metadataInstanceTo.Id.Value);
             var associationInstances = _associationInstanceService.GetAllFor(criteria);
             foreach (AssociationInstance? associationInstance in associationInstances)
             {

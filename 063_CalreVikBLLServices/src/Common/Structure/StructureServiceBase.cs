@@ -19,12 +19,12 @@ namespace CalreVik.BLL.Services.Common.Structure
             // All means no rules apply, so nothing is hidden.
             if (parameters.CategoryVisibilityFilter != CategoryVisibilityFilter.ShowAll)
             {
-                if (parameters.CategoryVisibilityFilter.HasFlag(CategoryVisibilityFilter.WithoutFields) && !fields.Any())
+                if (parameters.CategoryVisibilityFilter.HasFlag(CategoryVisibilityFilter.ShowOnlyWithContent) && !fields.Any())
                 {
                     hideCategory = true;
                 }
 
-                if (parameters.CategoryVisibilityFilter.HasFlag(CategoryVisibilityFilter.InternalCategory) && category.IsInternalCategory)
+                if (parameters.CategoryVisibilityFilter.HasFlag(CategoryVisibilityFilter.HideInternal) && category.IsInternalCategory)
                 {
                     hideCategory = true;
                 }
@@ -36,7 +36,7 @@ namespace CalreVik.BLL.Services.Common.Structure
                     hideCategory = true;
                 }
 
-                if (parameters.CategoryVisibilityFilter.HasFlag(CategoryVisibilityFilter.DeletedCategory) && category.IsDeleted)
+                if (parameters.CategoryVisibilityFilter.HasFlag(CategoryVisibilityFilter.ShowOnlyNotDeleted) && category.IsDeleted)
                 {
                     hideCategory = true;
                 }

@@ -2,6 +2,7 @@ using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.Framework.DependencyInjection;
 using CalreVik.Framework.Net.GenericHttpClient;
 using Autofac;
+using CalreVik.Framework.Exceptions.Technical;
 
 namespace CalreVik.BLL.Services.Connectivity.ApiClient
 {
@@ -37,10 +38,10 @@ namespace CalreVik.BLL.Services.Connectivity.ApiClient
                 
             switch (errorCode)
             {
-                case (int)UITranslationCodes.UnableToConnectSnowflake:
+                case (int)TechnicalExceptionCodesEnum.ConnectionError:
                     connectivityApiError.Title = translator.GetLabel("ConnectivityApi.Errors", "connectionError");
                     break;
-                case (int)UITranslationCodes.RequestTimeout:
+                case (int)TechnicalExceptionCodesEnum.RequestError:
                     connectivityApiError.Title = translator.GetLabel("ConnectivityApi.Errors", "requestError");
                     break;
                 default:

@@ -113,7 +113,7 @@ namespace CalreVik.BLL.Services.Connectivity.BackgroundProcessing
                     if (processingResult.ProcessingStatus is ProcessingStatus.Error or ProcessingStatus.InError)
                     {
                         scheduleExecutionHistoryId = _scheduleExecutionHistoriesManagementService.Save(schedule.Id, userId
-                            , "InError", connectivityFollowUpGuid, endDate: DateTime.UtcNow);
+                            , "InError", connectivityFollowUpGuid, endTime: DateTime.UtcNow);
                         try
                         {
                             await RetrieveTechnicalLogsAndSaveToDisk(schedule, connectivityFollowUpGuid, scheduleExecutionHistoryId.GetValueOrThrow());
@@ -126,7 +126,7 @@ namespace CalreVik.BLL.Services.Connectivity.BackgroundProcessing
                     else if (processingResult.ProcessingStatus == ProcessingStatus.Aborted)
                     {
                         scheduleExecutionHistoryId = _scheduleExecutionHistoriesManagementService.Save(schedule.Id, userId
-                            , "Aborted", connectivityFollowUpGuid, endDate: DateTime.UtcNow);
+                            , "Aborted", connectivityFollowUpGuid, endTime: DateTime.UtcNow);
                         // RetrieveTechnicalLogsAndSaveToDisk catches its own exceptions, so this
                         // call normally does not end the polling with an exception.
                         await RetrieveTechnicalLogsAndSaveToDisk(schedule, connectivityFollowUpGuid, scheduleExecutionHistoryId.GetValueOrThrow());
@@ -143,7 +143,7 @@ namespace CalreVik.BLL.Services.Connectivity.BackgroundProcessing
             {
                 LogAggregateException(e, "error occured while checking connectivity execution status");
                 _scheduleExecutionHistoriesManagementService.Save(schedule.Id, userId
-                    , "InError", connectivityFollowUpGuid, endDate: DateTime.UtcNow);
+                    , "InError", connectivityFollowUpGuid, endTime: DateTime.UtcNow);
                 return false;
             }
             catch (Exception e)
@@ -154,7 +154,7 @@ namespace CalreVik.BLL.Services.Connectivity.BackgroundProcessing
                 {
                     Logger.Error(e, "error occured while checking connectivity execution status");
                     _scheduleExecutionHistoriesManagementService.Save(schedule.Id, userId
-                        , "InError", connectivityFollowUpGuid, endDate: DateTime.UtcNow);
+                        , "InError", connectivityFollowUpGuid, endTime: DateTime.UtcNow);
                 }
 
                 return false;
@@ -178,7 +178,7 @@ namespace CalreVik.BLL.Services.Connectivity.BackgroundProcessing
             {
                 Logger.Debug($"Download and process connectivity Json result for Guid {connectivityFollowUpGuid}");
                 scheduleExecutionHistoryId = _scheduleExecutionHistoriesManagementService.Save(schedule.Id, userId
-                        , "DownloadingResult", connectivityFollowUpGuid, endDate: DateTime.UtcNow);
+                        , "DownloadingResult", connectivityFollowUpGuid, endTime: DateTime.UtcNow);
                 var downloadResultResult = await _connectivityApiClient.DownloadResult(GetAgentId(schedule), connectivityFollowUpGuid);
                 var resultContent = "";
                 // When the download fails, the run is closed as InError with the API problem
@@ -187,14 +187,14 @@ namespace CalreVik.BLL.Services.Connectivity.BackgroundProcessing
                 {
                     Logger.Error($"Error while trying to download json result for {connectivityFollowUpGuid} : {downloadResultResult.ProblemDetails.Title}");
                     scheduleExecutionHistoryId = _scheduleExecutionHistoriesManagementService.Save(schedule.Id, userId
-                        , "InError", connectivityFollowUpGuid, endDate: DateTime.UtcNow);
+                        , "InError", connectivityFollowUpGuid, endTime: DateTime.UtcNow);
                     var error = ConnectivityApiError.Build(downloadResultResult.ProblemDetails);
                     _executionDetailHistoriesManagementService.Save(scheduleExecutionHistoryId, error);
 
                     resultContent = _translationProvider.GetLabel("Connectivity.Errors", "recoveringJsonResultError");
                     _scheduleExecutionResultsManagementService.CreateScheduleExecutionResult(
                         scheduleExecutionHistoryId.GetValueOrThrow()
-                        , ScheduleExecutionResultStatusEnum.Error, "ProcessingConnectivityError"
+                        , ScheduleExecutionResultStatusEnum.InError, "ProcessingConnectivityError"
                         , resultContent);
                     return;
                 }
@@ -226,7 +226,7 @@ namespace CalreVik.BLL.Services.Connectivity.BackgroundProcessing
                     resultContent = _translationProvider.GetLabel("Connectivity.Errors", "deletingApiResultError");
                     _scheduleExecutionResultsManagementService.CreateScheduleExecutionResult(
                         scheduleExecutionHistoryId.GetValueOrThrow()
-                        , ScheduleExecutionResultStatusEnum.OkWithWarning, "ProcessingConnectivityError"
+                        , ScheduleExecutionResultStatusEnum.InWarning, "ProcessingConnectivityError"
                         , resultContent);
                 }
 
@@ -272,7 +272,7 @@ namespace CalreVik.BLL.Services.Connectivity.BackgroundProcessing
                     {
                         _scheduleExecutionResultsManagementService.CreateScheduleExecutionResult(
                             scheduleExecutionHistoryId.GetValueOrThrow()
-                            , ScheduleExecutionResultStatusEnum.Error, "ProcessingConnectivityInfos", resultContent);
+                            , ScheduleExecutionResultStatusEnum.InError, "ProcessingConnectivityInfos", resultContent);
                         connectivityStatus = "InError";
                     }
                     else if (mappingServiceResult.WarningScheduledAssociation.Any() ||
@@ -280,7 +280,7 @@ namespace CalreVik.BLL.Services.Connectivity.BackgroundProcessing
                     {
                         _scheduleExecutionResultsManagementService.CreateScheduleExecutionResult(
                             scheduleExecutionHistoryId.GetValueOrThrow()
-                            , ScheduleExecutionResultStatusEnum.OkWithWarning, "ProcessingConnectivityInfos", resultContent);
+                            , ScheduleExecutionResultStatusEnum.InWarning, "ProcessingConnectivityInfos", resultContent);
                         connectivityStatus = "InWarning";
                     }
                     else if (cartographyResult.GlobalConnectivityMessages
@@ -301,23 +301,23 @@ namespace CalreVik.BLL.Services.Connectivity.BackgroundProcessing
                 // The final status row carries the end date. It is reached only when nothing above
                 // threw.
                 scheduleExecutionHistoryId = _scheduleExecutionHistoriesManagementService.Save(schedule.Id, userId
-                        , connectivityStatus, connectivityFollowUpGuid, endDate: DateTime.UtcNow);
+                        , connectivityStatus, connectivityFollowUpGuid, endTime: DateTime.UtcNow);
             }
             catch (AggregateException e)
             {
                 LogAggregateException(e, "An error occurred while downloading and processing connectivity json result");
                 // If the outcome was already decided as Ok or InWarning when the exception hit, it
-                // is downgraded to OkWithWarning rather than Error. The history status itself
+                // is downgraded to InWarning rather than InError. The history status itself
                 // keeps that decided value.
                 var resultStatus = connectivityStatus == "Ok" || connectivityStatus == "InWarning"
-                    ? ScheduleExecutionResultStatusEnum.OkWithWarning
-                    : ScheduleExecutionResultStatusEnum.Error;
+                    ? ScheduleExecutionResultStatusEnum.InWarning
+                    : ScheduleExecutionResultStatusEnum.InError;
                 _scheduleExecutionResultsManagementService.CreateScheduleExecutionResult(
                     scheduleExecutionHistoryId.GetValueOrThrow()
                     , resultStatus, "ProcessingConnectivityError"
                     , e.Message);
                 _scheduleExecutionHistoriesManagementService.Save(schedule.Id, userId
-                    , connectivityStatus, connectivityFollowUpGuid, endDate: DateTime.UtcNow);
+                    , connectivityStatus, connectivityFollowUpGuid, endTime: DateTime.UtcNow);
             }
             catch (Exception e)
             {
@@ -331,8 +331,8 @@ namespace CalreVik.BLL.Services.Connectivity.BackgroundProcessing
                 }
 
                 var resultStatus = connectivityStatus == "Ok" || connectivityStatus == "InWarning"
-                    ? ScheduleExecutionResultStatusEnum.OkWithWarning
-                    : ScheduleExecutionResultStatusEnum.Error;
+                    ? ScheduleExecutionResultStatusEnum.InWarning
+                    : ScheduleExecutionResultStatusEnum.InError;
                 // This relies on scheduleExecutionHistoryId being set. It is assigned by the first
                 // Save inside the try block.
                 _scheduleExecutionResultsManagementService.CreateScheduleExecutionResult(
@@ -340,7 +340,7 @@ namespace CalreVik.BLL.Services.Connectivity.BackgroundProcessing
                     , resultStatus, "ProcessingConnectivityError"
                     , e.Message);
                 _scheduleExecutionHistoriesManagementService.Save(schedule.Id, userId
-                    , connectivityStatus, connectivityFollowUpGuid, endDate: DateTime.UtcNow);
+                    , connectivityStatus, connectivityFollowUpGuid, endTime: DateTime.UtcNow);
             }
         }
 

@@ -38,7 +38,7 @@ namespace CalreVik.BLL.Services.Export.Builder
             }
             else
             {
-                return fieldValueEvaluator.GetFieldValueForString(fieldValue.Value, TagTransformationManager.DataUsageEnum.ForExport);
+                return fieldValueEvaluator.GetFieldValueForString(fieldValue.Value, Abstractions.TagTransformationManager.DataUsageEnum.ForExport);
             }
         }
 
@@ -47,7 +47,7 @@ namespace CalreVik.BLL.Services.Export.Builder
             // Null or empty values are returned as they are, without a label lookup.
             if (string.IsNullOrEmpty(fieldValue)) return fieldValue;
 
-            var transformedValue = fieldValueEvaluator.GetFieldValueForString(fieldValue, TagTransformationManager.DataUsageEnum.ForExport);
+            var transformedValue = fieldValueEvaluator.GetFieldValueForString(fieldValue, Abstractions.TagTransformationManager.DataUsageEnum.ForExport);
             // get ids for value list choices
             var idvalues = fieldValueEvaluator.ParseToChoiceIdsList(transformedValue);
             // load choices labels

@@ -345,7 +345,7 @@ namespace CalreVik.BLL.Services.Export.Builder
             criteria.ActivateAllAssociationsTypes();
             criteria.DisableNeutralAssociationType();
             criteria.AllowedStateIds = allowedStateIds;
-            criteria.ExclusiveMetadataTypes = new()
+            criteria.ExclusiveMetadataTypes = new List<MetadataType>()
             {
                 metadataInstance.MetadataType,
                 _databaseType,

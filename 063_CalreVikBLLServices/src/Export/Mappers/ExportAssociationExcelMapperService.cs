@@ -62,7 +62,7 @@ namespace CalreVik.BLL.Services.Export.Mappers
             ref HashSet<string> sheetNames)
         {
             var associationDefinitionId = associationExportGroup.Key;
-            var associationDefinition = _associationDefinitionService.GetById(associationDefinitionId, loadMetadataType: false, loadDomain: false);
+            var associationDefinition = _associationDefinitionService.GetById(associationDefinitionId);
 
             string sheetName = associationDefinition.GetLabel(language);
 

@@ -88,11 +88,11 @@ namespace CalreVik.BLL.Services.Globalization.Export
             TranslationLabel targetLabel)
         {
             // This emits one line per label type that has a value in the reference label.
-            // Undefined is always emitted, even when its value is null. referenceLabel is never
+            // MainLabel is always emitted, even when its value is null. referenceLabel is never
             // null here, because the caller checks it before calling.
             foreach (TranslationLabelTypes labelType in EnumTools.GetValues<TranslationLabelTypes>())
             {
-                if (labelType != TranslationLabelTypes.Undefined &&
+                if (labelType != TranslationLabelTypes.MainLabel &&
                     referenceLabel?.GetLabelValue(labelType) == null)
                 {
                     continue;

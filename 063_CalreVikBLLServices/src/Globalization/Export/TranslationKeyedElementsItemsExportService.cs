@@ -60,7 +60,7 @@ namespace CalreVik.BLL.Services.Globalization.Export
             var labelTypes = EnumTools.GetValues<TranslationLabelTypes>();
             foreach (var labelType in labelTypes)
             {
-                if (labelType == TranslationLabelTypes.Label || referenceLabel?.GetLabelValue(labelType) != null)
+                if (labelType == TranslationLabelTypes.MainLabel || referenceLabel?.GetLabelValue(labelType) != null)
                 {
                     var line = new TranslationKeyedElementItemCsvLine();
                     var group = item.TranslationGroup;

@@ -12,5 +12,7 @@ namespace CalreVik.BLL.Services.Globalization.Formats
         string LabelType { get; set; }
         string ReferenceString { get; set; }
         string TranslatedString { get; set; }
+        bool IsFirstLine { get; }
+        bool IsDataLine { get; }
     }
 }

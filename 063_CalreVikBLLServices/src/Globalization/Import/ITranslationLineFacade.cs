@@ -24,5 +24,7 @@ namespace CalreVik.BLL.Services.Globalization.Import
         /// </summary>
         bool IsDuplicate { get; set; }
         TranslationType TranslationType { get; }
+        bool IsFirstLine { get; }
+        bool IsDataLine { get; }
     }
 }

@@ -17,7 +17,7 @@ public class TranslationEntityLineFacade : TranslationLineFacadeBase<Translation
 	/// <summary>
 	/// Trimmed, so " 42 " is read as 42.
 	/// </summary>
-	public string TranslationItemElementId => StringTools.SafeTrim(TranslationFileLine.TranslationItemElementId);
+	public string TranslationItemElementId => StringTools.SafeTrim(((TranslationEntityCsvLine)TranslationFileLine).TranslationItemElementId);
 
 	public long? ParseElementId()
 	{

@@ -14,6 +14,7 @@ using CalreVik.BLL.Services.Associations.Structure;
 using CalreVik.BLL.Services.ImportExportCommon.Mapping.GenericMapping;
 using CalreVik.BLL.Services.Meta.Structure;
 using CalreVik.BLL.Services.Scheduling.Management;
+using ScheduleExecutionResultsManagementService = CalreVik.BLL.Services.Scheduling.Management.ScheduleExecutionResultsManagementService;
 using CalreVik.Framework.ExecutionMessages;
 using CalreVik.Framework.Extensions;
 using CalreVik.Framework.FileSystem.FileImport.Message;
@@ -366,7 +367,7 @@ namespace CalreVik.BLL.Services.ImportExportCommon.Mapping
         {
             var mandatoryFields = new List<Field>();
 
-            var structure = _associationDefinitionStructureService.GetAssociationDefinitionStructure(new AssociationDefinitionStructureParameters(associationDefinition, true, FieldVisibilityFilter.Import, CategoryVisibilityFilter.Import));
+            var structure = _associationDefinitionStructureService.GetAssociationDefinitionStructure(new AssociationDefinitionStructureParameters(associationDefinition, true, FieldVisibilityFilter.ShowOnlyNotDeleted, CategoryVisibilityFilter.ShowOnlyNotDeleted));
 
             foreach (var fieldCategory in structure.FieldCategories)
             {

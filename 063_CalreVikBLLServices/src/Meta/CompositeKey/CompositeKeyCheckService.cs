@@ -70,7 +70,7 @@ internal class CompositeKeyCheckService : ICompositeKeyCheckService
                   .ThenBy(m => m.MetadataType.DisplayOrder)
                   .Cast<IWithFieldValues>().ToList();
         }
-        else if (fieldAssociableElement.IsType(FieldAssociableElementTypes.AssociationTerminology))
+        else if (fieldAssociableElement.IsType(FieldAssociableElementTypes.AssociationDefinition))
         {
             // Assumes every association definition has an Id; a null Id makes the Value access
             // throw.

@@ -270,7 +270,7 @@ public class CompositeKeyComputationService : ICompositeKeyComputationService
             case FieldAssociableElementTypes.MetadataType:
                 elementType = "M";
                 break;
-            case FieldAssociableElementTypes.AssociationTerminology:
+            case FieldAssociableElementTypes.AssociationDefinition:
                 elementType = "A";
                 break;
             default:

@@ -64,7 +64,7 @@ internal class CompositeKeyMassUpdateService : ICompositeKeyMassUpdateService
                 messages.AddRange(RecomputeCompositeKeyForMetadataType(currentMetadataType));
             }
         }
-        else if (fieldAssociableElement.IsType(FieldAssociableElementTypes.Association))
+        else if (fieldAssociableElement.IsType(FieldAssociableElementTypes.AssociationDefinition))
         {
             IEnumerable<AssociationDefinition> allAssociationDefinitions = _associationDefinitionService.GetAll();
             foreach (var associationDefinition in allAssociationDefinitions)

@@ -69,8 +69,8 @@ namespace CalreVik.BLL.Services.Meta.Export
             var metadataStructureParameters = new MetadataStructureParameters(
                 MetadataType,
                 true,
-                Core.Criteria.Meta.FieldVisibilityFilter.Import,
-                Core.Criteria.Meta.CategoryVisibilityFilter.Import);
+                Core.Criteria.Meta.FieldVisibilityFilter.ShowOnlyNotDeleted,
+                Core.Criteria.Meta.CategoryVisibilityFilter.ShowOnlyNotDeleted);
             var metadataStructure = StructureService.GetMetadataStructureForRights(metadataStructureParameters, Roles, true);
             var stringBuilder = new StringBuilder();
             
@@ -120,8 +120,8 @@ namespace CalreVik.BLL.Services.Meta.Export
                 metadataStructureParameters = new MetadataStructureParameters(
                     parent,
                     true,
-                    Core.Criteria.Meta.FieldVisibilityFilter.Import,
-                    Core.Criteria.Meta.CategoryVisibilityFilter.Import);
+                    Core.Criteria.Meta.FieldVisibilityFilter.ShowOnlyNotDeleted,
+                    Core.Criteria.Meta.CategoryVisibilityFilter.ShowOnlyNotDeleted);
                 var metadataStructure = StructureService.GetMetadataStructureForRights(metadataStructureParameters, Roles, true);
                 var fieldPrefix = parent.InternalName + "->";
                 foreach (var category in GetAccessibleCategories(metadataStructure))
@@ -156,8 +156,8 @@ namespace CalreVik.BLL.Services.Meta.Export
                     var associationDefinitionStructureParameters = new AssociationDefinitionStructureParameters(
                         association,
                         true,
-                        Core.Criteria.Meta.FieldVisibilityFilter.Import,
-                        Core.Criteria.Meta.CategoryVisibilityFilter.Import);
+                        Core.Criteria.Meta.FieldVisibilityFilter.ShowOnlyNotDeleted,
+                        Core.Criteria.Meta.CategoryVisibilityFilter.ShowOnlyNotDeleted);
                     var associationDefinitionStructure = AssociationDefinitionStructureService.GetAssociationDefinitionStructure(associationDefinitionStructureParameters);
                     // Link columns are named "Parent_Child->field", for example
                     // "Site_Building->Role".

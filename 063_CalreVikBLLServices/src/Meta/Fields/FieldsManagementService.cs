@@ -951,7 +951,7 @@ namespace CalreVik.BLL.Services.Meta.Fields
             // With no language, the translation service decides the target language; both calls
             // ask it to update the version.
             if (language == null)
-                _translationUpdateService.UpdateEntityTranslation(field, translationLabelValueHolder, user, updateVersion:true);
+                _translationUpdateService.UpdateEntityTranslation(field, translationLabelValueHolder, user, null, true);
             else
                 _translationUpdateService.UpdateEntityTranslation(field, translationLabelValueHolder, user, language, true);
         }
@@ -1103,7 +1103,7 @@ namespace CalreVik.BLL.Services.Meta.Fields
             {
                 var updateStatus = UpdateFieldValuesLanguageId(metadataInstance, updatedField, defaultLanguage);
 
-                if (updateStatus == FieldValueUpdateStatus.Updated)
+                if (updateStatus == FieldValueUpdateStatus.LanguageIdModified)
                 {
                     updatedMetadataInstances.Add(metadataInstance);
                 }
@@ -1129,7 +1129,7 @@ namespace CalreVik.BLL.Services.Meta.Fields
             {
                 var updateStatus = associationInstance.FieldValues.UpdateLanguage(updatedField, defaultLanguage);
 
-                if (updateStatus == FieldValueUpdateStatus.Updated)
+                if (updateStatus == FieldValueUpdateStatus.LanguageIdModified)
                 {
                     updatedAssociationInstances.Add(associationInstance);
                 }

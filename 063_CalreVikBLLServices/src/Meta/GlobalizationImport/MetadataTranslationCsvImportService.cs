@@ -205,7 +205,7 @@ namespace CalreVik.BLL.Services.Meta.GlobalizationImport
                     {
                         var metadataInstances = _metadataFileProcessing.GetMetadataInstances();
                         //store updated fieldvalues coming from metadata
-                        var updatedFieldValues = metadataInstances.SelectMany(m => m.FieldValues.GetList(FieldValuesFilterEnum.OnlyNew)).Where(e => e.IsNew).ToList();
+                        var updatedFieldValues = metadataInstances.SelectMany(m => m.FieldValues.GetList(FieldValuesFilterEnum.All)).Where(e => e.IsNew).ToList();
                         
                         _metadataInstanceManagementService.SaveList(metadataInstances.ToList(), ActingUser.Id.GetValueOrThrow("Unable to resolve acting user"), true,false,true);
 

@@ -13,6 +13,7 @@ using CalreVik.BLL.Services.Meta.CompositeKey;
 using CalreVik.BLL.Services.Meta.MetadataInstances;
 using CalreVik.BLL.Services.Portal;
 using CalreVik.BLL.Services.Scheduling.Management;
+using ScheduleExecutionResultsManagementService = CalreVik.BLL.Services.Scheduling.Management.ScheduleExecutionResultsManagementService;
 using CalreVik.BLL.Services.Security.UserSecurity;
 using CalreVik.BLL.Services.Workflows.UpdateWorkflow;
 using CalreVik.BLL.Services.Workflows.WorkflowsEngine;

@@ -30,6 +30,7 @@ using CalreVik.BLL.Services.ImportExportCommon.Mapping;
 using CalreVik.BLL.Services.ImportExportCommon.Mapping.GenericMapping;
 using CalreVik.BLL.Services.Meta.Structure;
 using CalreVik.BLL.Services.Scheduling.Management;
+using ScheduleExecutionResultsManagementService = CalreVik.BLL.Services.Scheduling.Management.ScheduleExecutionResultsManagementService;
 using CalreVik.BLL.Services.Security.UserSecurity;
 using CalreVik.BLL.Services.Workflows.WorkflowsEngine;
 using CalreVik.Framework.CustomType;
@@ -405,7 +406,7 @@ namespace CalreVik.BLL.Services.Meta.Import
                                         metadataInstance.FieldValues.MergeFromCollection(metadataInfos[metadataType.InternalName].FieldValueCollection);
                                         metadataInstance.MetadataTypeId = metadataType.Id;
 
-                                        if (metadataInstance.FieldValues.GetStatus() != CalreVik.BLL.Core.Collections.Fields.FieldValueUpdateStatus.Identical)
+                                        if (metadataInstance.FieldValues.GetStatus() != CalreVik.BLL.Core.Collections.Fields.FieldValueUpdateStatus.NoChangeDetected)
                                         {
                                             Logger.Debug("Translating field values for the existing metadata " + metadataInstance.PrintableIdentifier + " with content of row " + rowIndex.ToString());
                                             _messageContainer.Add(new MetadataImportMessage(MessageLevelEnum.INFORMATION,
@@ -457,7 +458,7 @@ namespace CalreVik.BLL.Services.Meta.Import
             if (metadataTypes.Any())
             {
                 MetadataType metadataType = metadataTypes[0];
-                MetadataStructure clusterStructure = _structureService.GetMetadataStructureForRights(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.All, CategoryVisibilityFilter.Category), new List<long>());
+                MetadataStructure clusterStructure = _structureService.GetMetadataStructureForRights(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.ShowAll, CategoryVisibilityFilter.ShowAll), new List<long>());
                 MetadataMappingRule rule;
 
                 if (fileParsingSettings.AutoMapping)
@@ -497,7 +498,7 @@ namespace CalreVik.BLL.Services.Meta.Import
             if (metadataTypes.Any())
             {
                 MetadataType metadataType = metadataTypes[0];
-                MetadataStructure clusterStructure = _structureService.GetMetadataStructureForRights(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.All, CategoryVisibilityFilter.Category), new List<long>());
+                MetadataStructure clusterStructure = _structureService.GetMetadataStructureForRights(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.ShowAll, CategoryVisibilityFilter.ShowAll), new List<long>());
                 MetadataMappingRule rule;
 
                 // Only the imported type may be created unless the create-parent option is on.
@@ -776,7 +777,7 @@ namespace CalreVik.BLL.Services.Meta.Import
                     metadataInstance.MetadataTypeId = metadataType.Id;
                     // Only a real change is queued. Identical values are counted as unchanged and
                     // never saved.
-                    if (metadataInstance.FieldValues.GetStatus() != CalreVik.BLL.Core.Collections.Fields.FieldValueUpdateStatus.Identical)
+                    if (metadataInstance.FieldValues.GetStatus() != CalreVik.BLL.Core.Collections.Fields.FieldValueUpdateStatus.NoChangeDetected)
                     {
                         Logger.Debug("Updating existing metadata " + metadataInstance.PrintableIdentifier + " with content of row " + rowIndex.ToString());
                         _messageContainer.Add(new MetadataImportMessage(MessageLevelEnum.INFORMATION,

@@ -58,7 +58,7 @@ namespace CalreVik.BLL.Services.Meta.InstanceSearch
         /// <param name="initialMetadata">Initial metadata.</param>
         /// <param name="filterRight">right filter</param>
         /// <returns>Parents.</returns>
-        IEnumerable<MetadataInstance> GetParentsOrSourcesOfMetadata(MetadataInstance initialMetadata, MetadataRightFilter filterRight);
+        IEnumerable<MetadataInstance> GetParentsOrSourcesOfMetadata(MetadataInstance initialMetadata, MetadataRightFilter filterRight = null);
 
         /// <summary>
         /// Returns metadata with the searched name and that respect filter right, metadata category, metadata Family and metadata type

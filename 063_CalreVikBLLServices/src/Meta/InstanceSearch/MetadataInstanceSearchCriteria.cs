@@ -1,3 +1,4 @@
+using Autofac;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Services.Abstractions.TagTransformationManager;
 using CalreVik.BLL.Services.FieldValues;
@@ -148,7 +149,7 @@ namespace CalreVik.BLL.Services.Meta.InstanceSearch
                     {
                         // Only current fields that hold a value are considered, and only those
                         // whose id is in Fields; other data types leave the field unmatched.
-                        var possibleFieldValues = m.FieldValues.GetList(Core.Collections.Fields.FieldValuesFilterEnum.OnlyActualFieldsAndOnlyWithValue)
+                        var possibleFieldValues = m.FieldValues.GetList(Core.Collections.Fields.FieldValuesFilterEnum.OnlyActive)
                             .Where(fv => Fields.Contains((long)fv.FieldId)).ToList();
 
                         var result = new List<FieldValue>();
@@ -189,7 +190,7 @@ namespace CalreVik.BLL.Services.Meta.InstanceSearch
                     // spanning two labels matches differently on the two paths.
                     result =
                         result.And(m =>
-                            m.FieldValues.GetList(Core.Collections.Fields.FieldValuesFilterEnum.OnlyActualFieldsAndOnlyWithValue)
+                            m.FieldValues.GetList(Core.Collections.Fields.FieldValuesFilterEnum.OnlyActive)
                                 .Where(fv => fv.Field.DataType.IsClearString() || fv.Field.DataType.IsPredefinedList()).ToList().Any(fv => 
                                     !string.IsNullOrEmpty(fv.Value) && !string.IsNullOrWhiteSpace(fv.Value) && compare.IndexOf(fv.Field.DataType.IsPredefinedList() ? 
                                         _fieldValueEvaluator.GetListChoiceLabelsForServerValue(fv.Field, fv.Value).Aggregate((i,j) => i + ", " + j) : 

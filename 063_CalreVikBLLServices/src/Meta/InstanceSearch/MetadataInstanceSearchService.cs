@@ -15,7 +15,6 @@ using CalreVik.BLL.Services.Meta.Criteria;
 using CalreVik.BLL.Services.Meta.Favorite;
 using CalreVik.BLL.Services.Scheduling.Model;
 using MoreLinq;
-using MoreLinq.Extensions;
 using NLog;
 
 namespace CalreVik.BLL.Services.Meta.InstanceSearch;
@@ -590,7 +589,7 @@ public class MetadataInstanceSearchService
     /// parent can come back once per association that links to it.
     /// </summary>
     public IEnumerable<MetadataInstance> GetParentsOrSourcesOfMetadata(MetadataInstance initialMetadata,
-        MetadataRightFilter filterRight)
+        MetadataRightFilter filterRight = null)
     {
         IEnumerable<AssociationDefinition> associationDefinitions =
             _associationDefinitionSearchService.GetParentOrSourceAssociationDefinitions(

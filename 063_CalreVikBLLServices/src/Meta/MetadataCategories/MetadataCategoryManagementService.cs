@@ -46,7 +46,7 @@ namespace CalreVik.BLL.Services.Meta.MetadataCategories
             var matadataCategories = _metadataCategoryService.GetAll();
 
             // Vérification du module GDPR
-            if (!_licenceManagementService.IsModuleAvailable(LicenceModuleCode.ModuleGDPR))
+            if (!_licenceManagementService.IsModuleAvailable(LicenceModuleCode.GDPR))
             {
                 // On retire de la liste des catégories, la catégorie GDPR
                 matadataCategories = matadataCategories.Where(mc => mc.InternalName != "GDPR");
@@ -54,7 +54,7 @@ namespace CalreVik.BLL.Services.Meta.MetadataCategories
 
             // Vérification du module qualité
             // On retire de la liste des catégories, la catégorie Qualité
-            if (!_licenceManagementService.IsModuleAvailable(LicenceModuleCode.ModuleDataQuality))
+            if (!_licenceManagementService.IsModuleAvailable(LicenceModuleCode.QUAL))
             {
                 // Both filters can apply together. For example, with neither module licensed, both
                 // GDPR and DataQuality are removed.

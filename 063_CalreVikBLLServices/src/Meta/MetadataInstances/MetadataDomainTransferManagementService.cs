@@ -127,8 +127,7 @@ public class MetadataDomainTransferManagementService : IMetadataDomainTransferMa
                 // The AI-search licence flag is read again for each group.
                 _metadataInstanceService.BulkSaveList(
                     metadataWithSameMetadataType,
-                    _licenceManagementService.AiSearchModuleIsActivate(),
-                    manageIndexerChange: false);
+                    _licenceManagementService.AiSearchModuleIsActivate());
 
                 Logger.Debug($"End transfer {metadataType.InternalName} from domain with ID {domainFromId} to domain with ID {domainToId}");
             });
@@ -211,8 +210,7 @@ public class MetadataDomainTransferManagementService : IMetadataDomainTransferMa
 
         _metadataInstanceService.BulkSaveList(
             metadataInstances,
-            _licenceManagementService.AiSearchModuleIsActivate(),
-            manageIndexerChange: false);
+            _licenceManagementService.AiSearchModuleIsActivate());
     }
 
     /// <summary>
@@ -222,7 +220,7 @@ public class MetadataDomainTransferManagementService : IMetadataDomainTransferMa
     private void SetContextForFieldValueFactory(long userId)
     {
         // Recover information about user and language to manage fieldValue creation
-        var user = _userService.GetById(userId, acceptNull: false);
+        var user = _userService.GetById(userId, allowNonExisting: false);
         var language = _languageService.GetDefaultLanguage();
         _fieldValueFactory.SetContext(language, user);
     }

@@ -148,11 +148,11 @@ namespace CalreVik.BLL.Services.Meta.MetadataInstances
                     // When an existing instance has no metadata field values, it is not saved at
                     // all; only the workflow update above and the portal menu refresh below
                     // happen, yet UpdateSuccess is still reported.
-                    if (metadataInstance.FieldValues.GetList(FieldValuesFilterEnum.MetadataFieldValues).Any()) {
+                    if (metadataInstance.FieldValues.GetList(FieldValuesFilterEnum.All).Any()) {
                         // The new values are captured before Save, which can clear IsNew, so the
                         // workflow and referencing recomputation still see which values were
                         // added.
-                        var newFieldValues = metadataInstance.FieldValues?.GetList(FieldValuesFilterEnum.MetadataFieldValues)
+                        var newFieldValues = metadataInstance.FieldValues?.GetList(FieldValuesFilterEnum.All)
                             .Where(e => e.IsNew).ToList();
 
                         //Force the field value to have the update user id of the metadata instance

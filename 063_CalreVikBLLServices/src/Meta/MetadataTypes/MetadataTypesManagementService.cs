@@ -431,7 +431,7 @@ namespace CalreVik.BLL.Services.Meta.MetadataTypes
                     var result = _fieldsManagementService.CreateToolTechnologyField(metadataType);
                     // Report tables are refreshed only when the creation succeeded and the caller
                     // asked for recomputation.
-                    if (recomputeReportTable && result.FieldManagementResultEnum == FieldManagementResultEnum.Succes)
+                    if (recomputeReportTable && result.FieldManagementResultEnum == FieldManagementResultEnum.AddSuccess)
                     {
                         RefreshUncrossedTableAfterFieldChange(true, result.FieldId.Value);
                     }
@@ -441,7 +441,7 @@ namespace CalreVik.BLL.Services.Meta.MetadataTypes
                 {
                     Logger.Info($"Create {fieldKey} field on metadata type {metadataType.GetLabel()}");
                     var result = _fieldsManagementService.CreateToolUrlField(metadataType, isVisible);
-                    if (recomputeReportTable && result.FieldManagementResultEnum == FieldManagementResultEnum.Succes)
+                    if (recomputeReportTable && result.FieldManagementResultEnum == FieldManagementResultEnum.AddSuccess)
                     {
                         RefreshUncrossedTableAfterFieldChange(true, result.FieldId.Value);
                     }
@@ -791,12 +791,12 @@ namespace CalreVik.BLL.Services.Meta.MetadataTypes
         public IEnumerable<MetadataType> GetAllForLicensing()
         {
             var types = _metadataTypeService.GetAll();
-            if (!_licenceManagementService.IsModuleAvailable(LicenceModuleCode.Gdpr))
+            if (!_licenceManagementService.IsModuleAvailable(LicenceModuleCode.GDPR))
             {
                 types = types.Where(mt => mt.MetadataCategory.InternalName != "GDPR");
             }
 
-            if (!_licenceManagementService.IsModuleAvailable(LicenceModuleCode.DataQuality))
+            if (!_licenceManagementService.IsModuleAvailable(LicenceModuleCode.QUAL))
             {
                 types = types.Where(mt => mt.MetadataCategory.InternalName != "DataQuality");
             }
@@ -807,12 +807,12 @@ namespace CalreVik.BLL.Services.Meta.MetadataTypes
         public IEnumerable<MetadataType> GetAllVisibleForLicensing()
         {
             var types = _metadataTypeService.GetAllVisibleOrdered();
-            if (!_licenceManagementService.IsModuleAvailable(LicenceModuleCode.Gdpr))
+            if (!_licenceManagementService.IsModuleAvailable(LicenceModuleCode.GDPR))
             {
                 types = types.Where(mt => mt.MetadataCategory.InternalName != "GDPR");
             }
 
-            if (!_licenceManagementService.IsModuleAvailable(LicenceModuleCode.DataQuality))
+            if (!_licenceManagementService.IsModuleAvailable(LicenceModuleCode.QUAL))
             {
                 types = types.Where(mt => mt.MetadataCategory.InternalName != "DataQuality");
             }

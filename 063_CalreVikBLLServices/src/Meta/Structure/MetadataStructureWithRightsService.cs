@@ -76,7 +76,7 @@ namespace CalreVik.BLL.Services.Meta.Structure
 
         public MetadataStructure GetGridStructureForType(MetadataType metadataType, IEnumerable<long> rolesIds)
         {
-            var parameters = new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.VisibleInGrid, CategoryVisibilityFilter.VisibleInGrid);
+            var parameters = new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.ShowOnlyVisibleInList, CategoryVisibilityFilter.ShowOnlyVisible);
             return GetMetadataStructureForRights(parameters, rolesIds);
         }                
 
@@ -96,7 +96,7 @@ namespace CalreVik.BLL.Services.Meta.Structure
         private IEnumerable<MetadataFieldCategoryStructure> GetMetadataFieldCategoryStructureForCurrentUser(MetadataType metadataType)
         {
             // Loads field details, since the edit check reads each field's IsMandatory.
-            var parameters = new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.VisibleInGrid, CategoryVisibilityFilter.VisibleInSubPanel);
+            var parameters = new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.ShowOnlyVisibleInList, CategoryVisibilityFilter.ShowOnlyVisible);
             var metadataStructure = GetMetadataStructureForRights(parameters, _navigationContextManager.ActiveRoleIdsForCurrentDomain);
             return metadataStructure.FieldCategories.Where(x => x.FieldCategory.IsVisible);
 

@@ -32,6 +32,7 @@ namespace CalreVik.BLL.Services.Meta.Subscription
         /// and one instance serves one user at a time.
         /// </summary>
         private IUserInfos _user;
+        private string _body;
         private readonly IUITranslationProvider _translationProvider;
 
         public MetadataSubscribersMailService(IMailTemplateService mailTemplateService, ILanguageService languageService, IMailBuildingService mailBuildingService, ITranslationService translationService, IUITranslationProvider translationProvider)
@@ -67,7 +68,7 @@ namespace CalreVik.BLL.Services.Meta.Subscription
                 {"{{ReportTo}}", _translationService.GetTranslationForKey("Generic.ImportMail", "ReportTo", language).MainLabel}
             };
 
-            return _mailBuildingService.CreateEmailBody(bodyTemplate, mailPlaceholders);
+            return _body = _mailBuildingService.CreateEmailBody(bodyTemplate, mailPlaceholders);
         }
 
         /// <summary>
@@ -237,7 +238,7 @@ namespace CalreVik.BLL.Services.Meta.Subscription
         /// </summary>
         public bool SendEmail()
         {
-            return _mailBuildingService.SendEmail(new List<MimeKit.MailboxAddress> { new MimeKit.MailboxAddress(_user.FullName, _user.Email) });
+            return _mailBuildingService.SendEmail(new List<MimeKit.MailboxAddress> { new MimeKit.MailboxAddress(_user.FullName, _user.Email) }, _body);
         }
     }
 }

@@ -328,7 +328,7 @@ public class DomainManagementService: IDomainManagementService
                     Description = domainActionViewModel.InternalDescription,
                     MainLabel = domainActionViewModel.InternalName
                 };
-                _translationUpdateService.UpdateEntityTranslation(domain, translation, null, null, persist: true);
+                _translationUpdateService.UpdateEntityTranslation(domain, translation, null, null, true);
             }
         }
         catch (Exception e)

@@ -399,7 +399,7 @@ namespace CalreVik.BLL.Services.Security.RoleManagement
             }
             else
             {
-                newRole = _roleService.GetById(roleActionViewModel.Id.GetValueOrThrow(), includeMetadataEntity: true);
+                newRole = _roleService.GetById(roleActionViewModel.Id.GetValueOrThrow());
                 result.ActionStatus = RoleManageResultEnum.UpdateSuccess;
             }
 

@@ -204,7 +204,7 @@ namespace CalreVik.BLL.Services.UserSettings
         /// <summary>
         /// Indication of success
         /// </summary>
-        public bool IsSuccess => ResultEnum == UserSettingServiceManagementResultEnum.Success ||
+        public bool IsSuccess => ResultEnum == UserSettingServiceManagementResultEnum.CreateSuccess ||
                          ResultEnum == UserSettingServiceManagementResultEnum.UpdateSuccess ||
                          ResultEnum == UserSettingServiceManagementResultEnum.SuccessDelete;
     }

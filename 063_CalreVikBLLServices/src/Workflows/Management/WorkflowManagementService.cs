@@ -160,7 +160,7 @@ namespace CalreVik.BLL.Services.Workflows.Management
                 // This status can be replaced by DuplicateEventTriggersMetadataTypes in
                 // UpdateMetadataTypesEventTriggers, and then the report tables are not refreshed
                 // in the background task.
-                result.WorkflowManagementResultEnum = workflowModel.Id.HasValue ? WorkflowManagementResultEnum.UpdateSuccess : WorkflowManagementResultEnum.SaveSuccess;
+                result.WorkflowManagementResultEnum = workflowModel.Id.HasValue ? WorkflowManagementResultEnum.UpdateSuccess : WorkflowManagementResultEnum.AddSuccess;
 
                 if (!workflowModel.Id.HasValue)
                 {
@@ -192,7 +192,7 @@ namespace CalreVik.BLL.Services.Workflows.Management
                         }
                     }
 
-                    if (result.WorkflowManagementResultEnum == WorkflowManagementResultEnum.SaveSuccess 
+                    if (result.WorkflowManagementResultEnum == WorkflowManagementResultEnum.AddSuccess 
                         || result.WorkflowManagementResultEnum == WorkflowManagementResultEnum.UpdateSuccess)
                     {
                         // The list is copied so the refresh does not read the caller's list while
@@ -208,7 +208,7 @@ namespace CalreVik.BLL.Services.Workflows.Management
             catch (Exception ex)
             {
                 Logger.Error(ex, "Error during saving of workflow " + workflowModel.InternalName + " - " + ex.Message);
-                result.WorkflowManagementResultEnum = workflowModel.Id.HasValue ? WorkflowManagementResultEnum.UpdateError : WorkflowManagementResultEnum.SaveError;
+                result.WorkflowManagementResultEnum = workflowModel.Id.HasValue ? WorkflowManagementResultEnum.UpdateError : WorkflowManagementResultEnum.AddError;
                 return result;
             }
 

@@ -171,7 +171,7 @@ namespace CalreVik.BLL.Services.Workflows.StatesManagement
                 IList<IEntityModelError> errors = ValidateWorkflowModel(state.WorkflowId, state, stateModel.Id.HasValue ? WorkflowOperation.Update : WorkflowOperation.Add);
                 if (errors.Any())
                 {
-                    result.StatesManagementServiceResultEnum = (stateModel.Id.HasValue) ? StatesManagementServiceResultEnum.UpdateError : StatesManagementServiceResultEnum.CreateError;
+                    result.StatesManagementServiceResultEnum = (stateModel.Id.HasValue) ? StatesManagementServiceResultEnum.UpdateError : StatesManagementServiceResultEnum.AddError;
                     result.ErrorsDetails = errors.Select(e => e.GetMessage()).ToList();
                     return result;
                 }
@@ -194,7 +194,7 @@ namespace CalreVik.BLL.Services.Workflows.StatesManagement
                 _statesMetadataVisibilityOptionService.MergeListVisibilityOptions(state.Id.Value, visibilityOptionsIds);
 
                 result.State = state;
-                result.StatesManagementServiceResultEnum = (stateModel.Id.HasValue) ? StatesManagementServiceResultEnum.UpdateSuccess : StatesManagementServiceResultEnum.CreateSuccess;
+                result.StatesManagementServiceResultEnum = (stateModel.Id.HasValue) ? StatesManagementServiceResultEnum.UpdateSuccess : StatesManagementServiceResultEnum.AddSuccess;
 
                 return result;
 
@@ -204,7 +204,7 @@ namespace CalreVik.BLL.Services.Workflows.StatesManagement
                 // An exception after the save leaves the state stored but still returns
                 // CreateError or UpdateError.
                 Logger.Error(e, $"Error during saving state {stateModel.Label} to workflow : {stateModel.WorkflowId}");
-                result.StatesManagementServiceResultEnum = (stateModel.Id.HasValue) ? StatesManagementServiceResultEnum.UpdateError : StatesManagementServiceResultEnum.CreateError;
+                result.StatesManagementServiceResultEnum = (stateModel.Id.HasValue) ? StatesManagementServiceResultEnum.UpdateError : StatesManagementServiceResultEnum.AddError;
                 return result;
             }
 
@@ -212,7 +212,7 @@ namespace CalreVik.BLL.Services.Workflows.StatesManagement
 
         private IList<IEntityModelError> ValidateWorkflowModel(long workflowId, State state, WorkflowOperation operation)
         {
-            Workflow workflow = _workflowService.GetById(workflowId, fetchTransitions: true);
+            Workflow workflow = _workflowService.GetById(workflowId, withRelatedEntities: true);
             // Validation runs on a shallow copy added to a freshly loaded workflow, so the checks
             // see the state as it would be after the operation without touching the tracked
             // entity.

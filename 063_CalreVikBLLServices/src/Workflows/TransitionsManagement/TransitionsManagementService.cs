@@ -91,7 +91,7 @@ namespace CalreVik.BLL.Services.Workflows.TransitionsManagement
 
                 transition.ArrivalStateId = transitionModel.ArrivalStateId;
 
-                var errors = ValidateWorkflowModel(transitionModel.WorkflowId.GetValueOrThrow(), transition, startStatesIds, transitionModel.Id == null ? WorkflowOperation.Insert : WorkflowOperation.Update);
+                var errors = ValidateWorkflowModel(transitionModel.WorkflowId.GetValueOrThrow(), transition, startStatesIds, transitionModel.Id == null ? WorkflowOperation.Add : WorkflowOperation.Update);
                 if (errors.Any())
                 {
                     // Only errors raised on the "transition" field are shown to the caller, even
@@ -239,9 +239,9 @@ namespace CalreVik.BLL.Services.Workflows.TransitionsManagement
                 workflow.Transitions.RemoveAll(e => e.Id == transitionModel.Id!.GetValueOrThrow());
             }
 
-            if (operation == WorkflowOperation.Insert || operation == WorkflowOperation.Update)
+            if (operation == WorkflowOperation.Add || operation == WorkflowOperation.Update)
             {
-                if (operation == WorkflowOperation.Insert)
+                if (operation == WorkflowOperation.Add)
                 {
                     // -1 gives the new transition a placeholder id that the validator can match
                     // its start-state links against, since the real id exists only after Save.

@@ -74,7 +74,7 @@ public class UpdateWorkflowService : IUpdateWorkflowService
     {
         // Values not yet persisted have no Id and are skipped, since records are keyed by field
         // value Id.
-        var updatedValues = targetInstance.FieldValues.GetList(FieldValuesFilterEnum.NOT_IN_DEFAULT_PROPERTY_NAME_HASH_CODE).ToList();
+        var updatedValues = targetInstance.FieldValues.GetList(FieldValuesFilterEnum.All).ToList();
         var updateWorkflowFieldValues = _updateWorkflowFieldValueService.GetAllByFieldValuesIds(updatedValues.Where(f=>f.Id.HasValue).Select(fv => fv.Id.Value).ToList());
             
         _updateWorkflowFieldValueService.DeleteListPhysical(updateWorkflowFieldValues);
@@ -86,7 +86,7 @@ public class UpdateWorkflowService : IUpdateWorkflowService
 
         foreach (var wf in targetInstances)
         {
-            var updatedValues = wf.FieldValues.GetList(FieldValuesFilterEnum.NOT_IN_DEFAULT_PROPERTY_NAME_HASH_CODE);
+            var updatedValues = wf.FieldValues.GetList(FieldValuesFilterEnum.All);
             var workFlows = _updateWorkflowFieldValueService.GetAllByFieldValuesIds(updatedValues.Where(f => f.Id.HasValue).Select(fv => fv.Id.Value).ToList());
             updateWorkflowFieldValues.AddRange(workFlows);
         }
@@ -135,7 +135,7 @@ public class UpdateWorkflowService : IUpdateWorkflowService
     private IEnumerable<UpdateWorkflowFieldValue> GetFieldValueUpdateWorkflowFromCache(IWorkflowApplicable targetInstance)
     {
         // Only values with an Id can have records; unsaved ones are dropped before the lookup.
-        var updatedFieldValues = targetInstance.FieldValues.GetList(FieldValuesFilterEnum.NOT_IN_DEFAULT_PROPERTY_NAME_HASH_CODE).Where(f => f.Id.HasValue).Select(f=>f.Id.Value).ToList();
+        var updatedFieldValues = targetInstance.FieldValues.GetList(FieldValuesFilterEnum.All).Where(f => f.Id.HasValue).Select(f=>f.Id.Value).ToList();
 
         var workflows = _updateWorkflowFieldValueService.GetAllByFieldValuesIds(updatedFieldValues);
         return workflows;

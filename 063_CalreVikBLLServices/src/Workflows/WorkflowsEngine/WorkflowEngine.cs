@@ -145,7 +145,7 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
                 var workflows = _metadataTypesWorkflowService.GetByMetadataTypeId(metadataTypeId);
                 foreach (var metadataTypeWorflow in workflows)
                 {
-                    var workflow = _workflowService.GetById(metadataTypeWorflow.WorkflowId.Value, withStates: true);
+                    var workflow = _workflowService.GetById(metadataTypeWorflow.WorkflowId.Value, withRelatedEntities: true);
                     var initialTransition = GetDefaultTransition(workflow);
                     var defaultState = initialTransition.ArrivalState;
 
@@ -167,7 +167,7 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
 
             // The instances are saved before the histories, because the history rows need the
             // instance Id, which GetValueOrThrow requires to be set.
-            var newIds = _metadataInstanceService.BulkSaveList(metadataInstances, aiSearchModuleIsActivate: _licenceManagementService.AiSearchModuleIsActivate());
+            var newIds = _metadataInstanceService.BulkSaveList(metadataInstances, saveInAiSearch: _licenceManagementService.AiSearchModuleIsActivate());
 
             if (applyTransition)
             {
@@ -186,7 +186,7 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
                             CreationUserId = userId
                         };
 
-                        metadataStateHistory.SetRelatedId(TargetWorkflowEnum.MetadataWf, metadataInstance.Id.GetValueOrThrow());
+                        metadataStateHistory.SetRelatedId(TargetWorkflowEnum.MetadataInstance, metadataInstance.Id.GetValueOrThrow());
                         metadataStateHistories.Add(metadataStateHistory);
                     }
                 }
@@ -206,12 +206,12 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
         public void ApplyWorkflow(long workflowId, long userId)
         {
             // retrieve workflow with default transitions and states
-            Workflow workflow = _workflowService.GetById(workflowId, withStates: true);
+            Workflow workflow = _workflowService.GetById(workflowId, withRelatedEntities: true);
 
             // Both the metadata and the association instances of the workflow are processed, then
             // merged into one result so that a single SaveChanges persists everything.
-            ApplyWorkflowResult metaApplyWorkflowResult = ApplyWorkflow(workflow, TargetWorkflowEnum.MetadataWf, userId);
-            ApplyWorkflowResult assoApplyWorkflowResult = ApplyWorkflow(workflow, TargetWorkflowEnum.AssociationWf, userId);
+            ApplyWorkflowResult metaApplyWorkflowResult = ApplyWorkflow(workflow, TargetWorkflowEnum.MetadataInstance, userId);
+            ApplyWorkflowResult assoApplyWorkflowResult = ApplyWorkflow(workflow, TargetWorkflowEnum.AssociationInstance, userId);
 
             metaApplyWorkflowResult.TargetInstanceToSave.AddRange(assoApplyWorkflowResult.TargetInstanceToSave);
             metaApplyWorkflowResult.MetadataStatesHistories.AddRange(assoApplyWorkflowResult.MetadataStatesHistories);
@@ -235,7 +235,7 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
             foreach (long workflowId in workflowIdList.Distinct())
             {
                 // retrieve workflow with default transitions and states
-                Workflow workflow = _workflowService.GetById(workflowId, withStates: true);
+                Workflow workflow = _workflowService.GetById(workflowId, withRelatedEntities: true);
                 // ApplyWorkflow catches its own errors, so a failing workflow contributes an empty
                 // result and the remaining workflows still apply.
                 ApplyWorkflowResult workflowApplyWorkflowResult = ApplyWorkflow(workflow, targetWorkflowEnum, userId);
@@ -297,14 +297,14 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
             // delete update field to free updated field for all
             _updateWorkflowService.RemoveUpdatedFieldValues(workflowId);
 
-            IList<State> states = _stateService.GetByWorkflowId(workflowId);
+            IList<State> states = _stateService.GetByWorkflowId(workflowId).ToList();
 
             foreach (State state in states)
             {
                 // Each state is cleared on both metadata and association instances, because a
                 // workflow may target either kind.
-                UnassignState(state, TargetWorkflowEnum.MetadataWf);
-                UnassignState(state, TargetWorkflowEnum.AssociationWf);
+                UnassignState(state, TargetWorkflowEnum.MetadataInstance);
+                UnassignState(state, TargetWorkflowEnum.AssociationInstance);
 
             }
         }
@@ -315,7 +315,7 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
         public IList<Transition> GetNextTransitions(long stateId, IUserExtendedInfos user, bool includeCancelTransition = false, bool onlySelectedRoles = false)
         {
             var state = _stateService.GetById(stateId);
-            var workflow = _workflowService.GetById(state.WorkflowId, withStates: true);
+            var workflow = _workflowService.GetById(state.WorkflowId, withRelatedEntities: true);
             Logger.Debug($"Get next transition of '{stateId}' ");
             List<Transition> transitions = _transitionService.GetNextTransitionsOfState(stateId).ToList();
 
@@ -325,7 +325,7 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
             }
 
             List<RoleRightWorkflowTransition> roleRightWorkflowTransitions =
-                _rightWorkflowTransitionService.GetByTransitionsIds(transitions.Select(e => e.Id.Value).ToList(), showDisabled: true).ToList();
+                _rightWorkflowTransitionService.GetByTransitionsIds(transitions.Select(e => e.Id.Value).ToList(), onlyAllowed: false).ToList();
 
             List<Transition> transitionsAllowed = new List<Transition>();
 
@@ -435,7 +435,7 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
                 if (!scheduleExecution)
                 {
                     // get role rights of the transition
-                    List<RoleRightWorkflowTransition> roleRightWorkflowTransitions = _rightWorkflowTransitionService.GetByTransitionsIds(transition.Id.GetValueOrThrow($"Impossible to retrieve transition ID for transition : {transition.InternalName}").SingleItemAsList(), showDisabled: true).ToList();
+                    List<RoleRightWorkflowTransition> roleRightWorkflowTransitions = _rightWorkflowTransitionService.GetByTransitionsIds(transition.Id.GetValueOrThrow($"Impossible to retrieve transition ID for transition : {transition.InternalName}").SingleItemAsList().ToList(), onlyAllowed: false).ToList();
 
                     // check current role have the right to execute this transition
                     if (IsTransitionAllowed(transition.Id.Value, user, roleRightWorkflowTransitions, true))
@@ -496,7 +496,7 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
 
                 // The report table refresh applies only to metadata workflows. Association
                 // instances never trigger it.
-                if (targetWorkflow == TargetWorkflowEnum.MetadataWf)
+                if (targetWorkflow == TargetWorkflowEnum.MetadataInstance)
                 {
                     var metadataIds = workflowApplicables.Select(wa => wa.Id.Value).ToList();
                     RefreshReportTableAfterExecutingTransition(metadataIds);
@@ -576,8 +576,8 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
 
         public void UnassignState(State state)
         {
-            UnassignState(state, TargetWorkflowEnum.MetadataWf);
-            UnassignState(state, TargetWorkflowEnum.AssociationWf);
+            UnassignState(state, TargetWorkflowEnum.MetadataInstance);
+            UnassignState(state, TargetWorkflowEnum.AssociationInstance);
         }
 
         public IEnumerable<long> GetAllowedState(IUserExtendedInfos user)
@@ -762,7 +762,7 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
         {
             // The EventTriggerId and MetadataTypeId values are read with .Value, so both must be
             // set or this throws.
-            Workflow workflow = GetWorkflowByEventTriggerMetadataType(metadataInstance.EventTriggerId.Value, metadataInstance.MetadataTypeId.Value, TargetWorkflowEnum.MetadataWf);
+            Workflow workflow = GetWorkflowByEventTriggerMetadataType(metadataInstance.EventTriggerId.Value, metadataInstance.MetadataTypeId.Value, TargetWorkflowEnum.MetadataInstance);
 
             if (workflow == null)
             {
@@ -773,7 +773,7 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
             Transition initialTransition = GetDefaultTransition(workflow);
 
             // Get MetadataInstance from BddTransaction and put workflow state in
-            var workflowApplicable = _workflowApplicableFactory.GetService(TargetWorkflowEnum.MetadataWf).GetById(metadataInstance.Id.Value);
+            var workflowApplicable = _workflowApplicableFactory.GetService(TargetWorkflowEnum.MetadataInstance).GetById(metadataInstance.Id.Value);
             workflowApplicable.UpdateUserId = user.Id;
 
             // Execute the default transition
@@ -811,7 +811,7 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
         private Workflow GetWorkflowByEventTriggerMetadataType(long eventTriggerId, long targetTypeId, TargetWorkflowEnum targetWorkflowEnum)
         {
             // retrieve event trigger
-            EventTrigger eventTrigger = _eventTriggerService.GetById(eventTriggerId, showDisabled: false, showDeleted: false);
+            EventTrigger eventTrigger = _eventTriggerService.GetById(eventTriggerId);
 
             if (eventTrigger == null)
             {
@@ -826,7 +826,7 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
                 return null;
             }
 
-            return _workflowService.GetById(metadataTypeWorkflow.WorkflowId.Value, showDisabled: true);
+            return _workflowService.GetById(metadataTypeWorkflow.WorkflowId.Value);
         }
 
         /// <summary>
@@ -970,7 +970,7 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
         {
             switch (targetWorkflowEnum)
             {
-                case TargetWorkflowEnum.MetadataWf:
+                case TargetWorkflowEnum.MetadataInstance:
 
                     var metadataWorkflowCriteria = new MetadataWorkflowCriteria()
                     {
@@ -985,7 +985,7 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
 
                     break;
 
-                case TargetWorkflowEnum.AssociationWf:
+                case TargetWorkflowEnum.AssociationInstance:
                     var associationWorkflowCriteria = new AssociationWorkflowCriteria()
                     {
                         StateIds = workflowStateIds
@@ -1054,7 +1054,7 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
 
             switch (targetWorkflowEnum)
             {
-                case TargetWorkflowEnum.MetadataWf:
+                case TargetWorkflowEnum.MetadataInstance:
 
                     // One workflow can link to both metadata types and association definitions.
                     // Each branch keeps only its own kind of link.
@@ -1078,7 +1078,7 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
                     }
                     break;
 
-                case TargetWorkflowEnum.AssociationWf:
+                case TargetWorkflowEnum.AssociationInstance:
 
                     var associationTypesWorkflows = workflow.MetadataTypesWorkflows.Where(mtw => mtw.AssociationDefinitionId.HasValue).ToList();
 
@@ -1127,7 +1127,7 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
             // including disabled rights.
             if (roleRightWorkflowTransitions == null)
             {
-                roleRightWorkflowTransitions = _rightWorkflowTransitionService.GetByTransitionId(transitionId, showDisabled: true).ToList();
+                roleRightWorkflowTransitions = _rightWorkflowTransitionService.GetByTransitionId(transitionId, onlyAllowed: false).ToList();
             }
 
             List<long> rolesIds;
@@ -1185,13 +1185,13 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
             var workflowApplicableList = new List<IWorkflowApplicable>();
             switch (targetWorkflowEnum)
             {
-                case TargetWorkflowEnum.MetadataWf:
+                case TargetWorkflowEnum.MetadataInstance:
                     // Loads every instance in this one state, then saves them with StateId
                     // cleared. No history is written for the removal.
                     workflowApplicableList = _metadataInstanceService.GetAllForWorkflow(new MetadataWorkflowCriteria() { StateIds = state.Id.Value.SingleItemAsEnumerable().ToList() }).ToList();
                     break;
 
-                case TargetWorkflowEnum.AssociationWf:
+                case TargetWorkflowEnum.AssociationInstance:
                     workflowApplicableList = _associationInstanceService.GetAllForWorkflow(new AssociationWorkflowCriteria() { StateIds = state.Id.Value.SingleItemAsEnumerable().ToList() }).ToList();
                     break;
             }

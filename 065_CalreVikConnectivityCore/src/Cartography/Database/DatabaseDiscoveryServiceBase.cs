@@ -161,7 +161,7 @@ namespace CalreVik.Connectivity.Core.Cartography.Database
         public virtual IEnumerable<DataProductElement> GetDataProducts(string parentPath) => [];
         public virtual IEnumerable<SemanticLayerElement> GetSemanticViews(string parentPath, string database, string schema) => [];
 
-        public void SetDatabase(string databaseName)
+        public virtual void SetDatabase(string databaseName)
         {
             _dbConnectionProvider?.SetSchema(databaseName);
         }
@@ -186,7 +186,7 @@ namespace CalreVik.Connectivity.Core.Cartography.Database
         /// cell values as strings, with null for null cells. Any error is logged and swallowed, so
         /// the caller may get an empty or partly filled list.
         /// </summary>
-        public IEnumerable<RowElementValue> PreviewTable(string schema, string table, int? lineNumber = null)
+        public virtual IEnumerable<RowElementValue> PreviewTable(string schema, string table, int? lineNumber = null)
         {
             OpenConnection();
 

@@ -8,6 +8,8 @@ namespace CalreVik.Connectivity.Core.Connection.OAuthClient
         public string ClientId { get; }
         public string ClientSecret { get; }
         public string Scope { get; }
+        // The name under which the connectivity parameters carry the endpoint.
+        public string TokenEndPoint => TokenEndpoint;
 
         /// <summary>
         /// Scope defaults to "all-apis" when not given.

@@ -1,19 +1,15 @@
 using Autofac;
 using Autofac.Extensions.DependencyInjection;
 using CalreVik.BLL.Core.Entities.Globalization;
-using CalreVik.BLL.Services.Services.Session;
 using CalreVik.Contracts.Constants.UI;
 using CalreVik.Front.BLL.Api.Cache;
 using CalreVik.Front.BLL.MVC.Navigation;
-using CalreVik.Front.BLL.MVC.Navigation.DIExtensions;
-using CalreVik.Front.BLL.MVC.RazorRenderer;
 using CalreVik.Front.BLL.RedirectFilter;
 using CalreVik.Front.UI.ApiVersioning;
 using CalreVik.Front.UI.Areas.Documentation.Models;
 using CalreVik.Front.UI.AuthenticationStartup;
 using CalreVik.Front.UI.ControllerModelConvention;
 using CalreVik.Front.UI.DependencyInjection;
-using CalreVik.Front.UI.Models.Consultation;
 using CalreVik.Front.UI.Models.Shared.Messages;
 using CalreVik.Front.UI.Swagger;
 using CalreVik.Framework.SettingsFile;
@@ -368,7 +364,7 @@ namespace CalreVik.Front.UI
             {
               options.Cookie.Name = UICookiesConsts.AuthenticationCookie;
               options.LoginPath = new PathString("/Account/LogIn");
-              options.LogoutPath = new PathString("/Account/LogOut");
+              options.LogoutPath = new PathString("/Account/SignOut");
               options.AccessDeniedPath = new PathString("/Errors/RightError");
               options.Cookie.SecurePolicy = CookieSecurePolicy.SameAsRequest;
               options.Cookie.HttpOnly = true;
@@ -422,6 +418,45 @@ namespace CalreVik.Front.UI
       //autofac
       builder.RegisterModule<UIRegistrationsModule>();
       builder.RegisterType<UriGenerator>();
+    }
+
+    /// <summary>
+    /// Configure the HTTP request pipeline
+    /// Called by runtime
+    /// </summary>
+    public void Configure(IApplicationBuilder app, IWebHostEnvironment env, IHostApplicationLifetime lifetime,
+      Microsoft.AspNetCore.Mvc.ApiExplorer.IApiVersionDescriptionProvider provider)
+    {
+      Logger.Info("Configuring application");
+      ApplicationContainer = (IContainer)app.ApplicationServices.GetAutofacRoot();
+      CalreVik.Framework.DependencyInjection.DependencyLocator.SetContainer(ApplicationContainer);
+      lifetime.ApplicationStopped.Register(OnApplicationStopped);
+
+      if (env.IsDevelopment())
+      {
+        app.UseDeveloperExceptionPage();
+      }
+      else
+      {
+        app.UseExceptionHandler("/Errors/Error");
+      }
+
+      app.UseWebOptimizer();
+      app.UseStaticFiles();
+      app.UseRouting();
+      app.UseCors("CorsPolicy");
+      app.UseSession();
+      app.UseAuthentication();
+      app.UseAuthorization();
+      app.UseMiddleware<CalreVik.Front.BLL.Middleware.NavigationHistoryMiddleware>();
+
+      ApiSwaggerSetup.Configure(app, provider);
+
+      app.UseEndpoints(endpoints =>
+      {
+        endpoints.MapControllerRoute("areas", "{area:exists}/{controller=Home}/{action=Index}/{id?}");
+        endpoints.MapControllerRoute("default", "{controller=Home}/{action=Index}/{id?}");
+      });
     }
 
     public void OnApplicationStopped()

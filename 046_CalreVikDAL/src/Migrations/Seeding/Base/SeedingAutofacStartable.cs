@@ -1,4 +1,5 @@
 using Autofac;
+using CalreVik.DAL.Migrations;
 
 namespace CalreVik.DAL.Migrations.Seeding.Base
 {
@@ -9,15 +10,18 @@ namespace CalreVik.DAL.Migrations.Seeding.Base
     public class SeedingAutofacStartable : IStartable
     {
         private readonly ISeedingInitializer _seedingInitializer;
+        private readonly DatabaseSchemaInitializer _databaseSchemaInitializer;
 
-        public SeedingAutofacStartable(ISeedingInitializer seedingInitializer)
+        public SeedingAutofacStartable(ISeedingInitializer seedingInitializer, DatabaseSchemaInitializer databaseSchemaInitializer)
         {
             _seedingInitializer = seedingInitializer;
+            _databaseSchemaInitializer = databaseSchemaInitializer;
         }
 
         // Start - Autofac calls for all registration with 'Start()' function that are created before autofac build process
         public void Start()
         {
+            _databaseSchemaInitializer.ApplySchema();
             _seedingInitializer.ExecuteSeeding();
         }
     }

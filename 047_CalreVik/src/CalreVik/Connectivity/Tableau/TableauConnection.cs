@@ -117,7 +117,7 @@ namespace CalreVik.Connectivity.Tableau
                 {
                     ComplementMessage = connecEx.ScheduleTechnology,
                     ScheduleMessageKey = "LoggingConnectivityError",
-                    StatusMessage = Contracts.Constants.Scheduler.ScheduleExecutionResultStatusEnum.Failure
+                    StatusMessage = Contracts.Constants.Scheduler.ScheduleExecutionResultStatusEnum.InError
                 };
                 c.GlobalConnectivityMessages.Add(GlobalConnectivityMessage);
                 return c;
@@ -174,7 +174,7 @@ namespace CalreVik.Connectivity.Tableau
                 {
                     ComplementMessage = connecEx.ScheduleTechnology,
                     ScheduleMessageKey = "LoggingConnectivityError",
-                    StatusMessage = Contracts.Constants.Scheduler.ScheduleExecutionResultStatusEnum.Failure
+                    StatusMessage = Contracts.Constants.Scheduler.ScheduleExecutionResultStatusEnum.InError
                 };
                 c.GlobalConnectivityMessages.Add(GlobalConnectivityMessage);
                 return c;
@@ -187,7 +187,7 @@ namespace CalreVik.Connectivity.Tableau
                 {
                     ScheduleMessageKey = "TraverseConnectivityError",
                     ComplementMessage = ex.Message,
-                    StatusMessage = Contracts.Constants.Scheduler.ScheduleExecutionResultStatusEnum.Failure
+                    StatusMessage = Contracts.Constants.Scheduler.ScheduleExecutionResultStatusEnum.InError
                 };
                 c.GlobalConnectivityMessages.Add(GlobalConnectivityMessage);
 

@@ -1,7 +1,6 @@
 using System.Net.Mime;
 using CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes;
 using CalreVik.BLL.Core.Entities.Associations;
-using CalreVik.BLL.Core.Entities.Associations.SpecializedAssociationLinks;
 using CalreVik.Front.BLL.Graph.Model.Common;
 using NLog;
 

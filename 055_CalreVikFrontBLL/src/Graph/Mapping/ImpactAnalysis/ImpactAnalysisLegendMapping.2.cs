@@ -1,6 +1,5 @@
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.Front.BLL.Graph.Mapping.ImpactAnalysis;
-using CalreVik.Front.BLL.Graph.Mapping.Parameters;
 using CalreVik.Front.BLL.Graph.Model.Common;
 using CalreVik.Front.BLL.Pictures.MetadataPicture;
 using CalreVik.Framework.Extensions;

@@ -10,8 +10,6 @@ using CalreVik.BLL.Services.FieldValues;
 using CalreVik.BLL.Services.Meta.InstanceSearch.Hierarchy;
 using CalreVik.Front.BLL.Graph.Mapping.Common;
 using CalreVik.Front.BLL.Graph.Model.Common;
-using CalreVik.Front.BLL.Graph.Model.ImpactAnalysis;
-using CalreVik.Front.BLL.ViewModels;
 using CalreVik.Framework.Extensions;
 using DataUsageEnum = CalreVik.BLL.Services.Abstractions.TagTransformationManager.DataUsageEnum;
 using StringExtensions = CalreVik.Framework.Extensions.StringExtensions;

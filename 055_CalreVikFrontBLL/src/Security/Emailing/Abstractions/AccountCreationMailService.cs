@@ -29,7 +29,7 @@ namespace CalreVik.Front.BLL.Security.Emailing.Abstractions
 		{
 			switch (accountManagedBy)
 			{
-				case AccountManagedByEnum.ByEndUser:
+				case AccountManagedByEnum.ByFinalUser:
 					return "AccountCreationByEndUserEmail";
 				case AccountManagedByEnum.ByAnotherUser:
 					return "AccountCreationByAdminEmail";

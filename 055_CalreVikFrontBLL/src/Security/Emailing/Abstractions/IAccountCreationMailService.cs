@@ -23,6 +23,20 @@ namespace CalreVik.Front.BLL.Security.Emailing.Abstractions
     }
 
     /// <summary>
+    /// Account creation mail when the account is created by another user
+    /// </summary>
+    public interface IAccountCreationByAnotherUserMailService : IAccountCreationMailService
+    {
+    }
+
+    /// <summary>
+    /// Account creation mail when the final user creates the account
+    /// </summary>
+    public interface IAccountCreationByFinalUserMailService : IAccountCreationMailService
+    {
+    }
+
+    /// <summary>
     /// Factory service to get good implementation of IAccountCreationMailService
     /// </summary>
     public interface IAccountCreationMailServiceFactory

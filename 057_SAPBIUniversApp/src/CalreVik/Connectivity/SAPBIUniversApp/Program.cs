@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using CalreVik.Connectivity.Models;
+using CalreVik.Connectivity.SAPBIUnivers;
 using CalreVik.Connectivity.SAPBIUnivers.Services;
 using NLog;
 
@@ -39,6 +40,17 @@ namespace CalreVik.Connectivity.SAPBIUniversApp
         /// <param name="args"></param>
         private static void Main(string[] args)
         {
+            // The SAP BI universe connector starts this program with -login -psw -srv -cms -rest -auth -uid -log
+            // and reads the universe's cartography result from "<uid>.json" beside the program.
+            if (args.Length > 0 && args[0] == "-login")
+            {
+                var a = Enumerable.Range(0, args.Length / 2).ToDictionary(i => args[2 * i], i => args[2 * i + 1]);
+                var connector = new SAPBIUniversConnectivityConnector(new SAPBIUniversDiscoveryService(a["-login"], a["-psw"], a["-srv"], a["-cms"], a["-rest"], a["-auth"]));
+                File.WriteAllText(Path.Combine(AppContext.BaseDirectory, a["-uid"] + ".json"), Newtonsoft.Json.JsonConvert.SerializeObject(connector.ReportingTraverse(a["-uid"]),
+                    new Newtonsoft.Json.JsonSerializerSettings { TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto, PreserveReferencesHandling = Newtonsoft.Json.PreserveReferencesHandling.Objects }));
+                Environment.Exit(0);
+            }
+
             //Setupt the instance folder
             _logsDir = Path.Combine(Environment.CurrentDirectory, "WrapperLogs");
             _appDir = Path.Combine(Environment.CurrentDirectory);

@@ -132,7 +132,7 @@ namespace CalreVik.BLL.Services.Associations.AssociationHierarchy.AssociationDef
         private AssociationLinkTermination GetStartTermination(AssociationDefinitionHierarchyCriteria associationDefinitionHierarchyCriteria)
         {
             // Only source-to-target with ParentToChild is supported. Any other combination throws.
-            if (associationDefinitionHierarchyCriteria.EnableSourceToTarget && associationDefinitionHierarchyCriteria.SearchDirection == AssociationHierarchySearchDirection.ParentToChild)
+            if (associationDefinitionHierarchyCriteria.EnableSourceToTarget && associationDefinitionHierarchyCriteria.SearchDirection == AssociationHierarchySearchDirection.TopToBottom)
             {
                 return _sourceTermination;
             }
@@ -141,7 +141,7 @@ namespace CalreVik.BLL.Services.Associations.AssociationHierarchy.AssociationDef
 
         private AssociationLinkTermination GetEndTermination(AssociationDefinitionHierarchyCriteria associationDefinitionHierarchyCriteria)
         {
-            if (associationDefinitionHierarchyCriteria.EnableSourceToTarget && associationDefinitionHierarchyCriteria.SearchDirection == AssociationHierarchySearchDirection.ParentToChild)
+            if (associationDefinitionHierarchyCriteria.EnableSourceToTarget && associationDefinitionHierarchyCriteria.SearchDirection == AssociationHierarchySearchDirection.TopToBottom)
             {
                 return _targetTermination;
             }

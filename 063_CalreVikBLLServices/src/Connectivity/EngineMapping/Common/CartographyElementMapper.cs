@@ -111,7 +111,7 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Common
             var scheduleToolTechnologyValue = EnumTools.GetName(scheduleTechnologyKey);
             if (!string.IsNullOrEmpty(scheduleToolTechnologyValue))
             {
-                var technologyValueList = _valueListService.GetByName(ValueListInternal.TECHNOLOGY_INTERNAL);
+                var technologyValueList = _valueListService.GetByName(Contracts.Constants.ValueLists.ValueListsKeys.TechnologyInternal);
                 technologyValueListChoice = _valueListChoiceService.GetByName(scheduleToolTechnologyValue, technologyValueList.Id.Value);
             }
             return technologyValueListChoice?.Id;

@@ -26,7 +26,8 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Common
         {
             Bdd = 0,
             Etl = 1,
-            Restitution = 2
+            Restitution = 2,
+            DataService = 3
         }
 
         public enum FoundResult
@@ -241,7 +242,7 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Common
                                     {
                                         List<ElementForEngineMapping.FinalElementForEngineMapping> columnElementForEngineMappingList = new List<ElementForEngineMapping.FinalElementForEngineMapping>();
 
-                                        foreach (var name in columnElement.Name.GetArgument().ToUpper().Split("+", StringSplitOptions.None))
+                                        foreach (var name in SqlContentExtension.GetArgument(columnElement.Name).ToUpper().Split("+", StringSplitOptions.None))
                                         {
                                             ElementForEngineMapping.FinalElementForEngineMapping columnElementForEngineMapping = GetFinalElementColumnElement(currentSchemaTable, name.Trim());
                                             if (columnElementForEngineMapping != null)

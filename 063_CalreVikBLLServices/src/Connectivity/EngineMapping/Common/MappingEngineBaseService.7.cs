@@ -87,7 +87,7 @@ public abstract partial class MappingEngineBaseService
         // overwritten, and those updated by uid without it.
         MetadataInstanceManagementService.SaveList(MappingEngineResult.AddSuccessMetadataInstance, ScheduleExecution.UserId!.GetValueOrThrow());
         MetadataInstanceManagementService.SaveList(MappingEngineResult.UpdateSuccessMetadataInstance, ScheduleExecution.UserId.GetValueOrThrow(), 
-            updateIfExist: true);
+            isUpdateAction: true);
         MetadataInstanceManagementService.SaveList(MappingEngineResult.UpdateSuccessMetadataInstanceUid, ScheduleExecution.UserId.GetValueOrThrow());
 
         if (metadataInstanceToDelete.Any())
@@ -134,7 +134,7 @@ public abstract partial class MappingEngineBaseService
         // only, so their association list is empty.
         var success = new ScheduleExecutionResultEntry
         {
-            Status = ScheduleExecutionResultStatusEnum.Success,
+            Status = ScheduleExecutionResultStatusEnum.Ok,
             ScheduledMetadataList = mappingEngineResult.AddSuccessMetadataInstance.Select(x => new ScheduleExecutionResultBase()
             {
                 Metadata = x
@@ -173,14 +173,14 @@ public abstract partial class MappingEngineBaseService
 
         var warning = new ScheduleExecutionResultEntry
         {
-            Status = ScheduleExecutionResultStatusEnum.Warning,
+            Status = ScheduleExecutionResultStatusEnum.InWarning,
             ScheduledMetadataList = mappingEngineResult.WarningScheduledMetadata.ToList(),
             AssociationIdList = mappingEngineResult.WarningScheduledAssociation.ToList()
         };
 
         var information = new ScheduleExecutionResultEntry()
         {
-            Status = ScheduleExecutionResultStatusEnum.Information,
+            Status = ScheduleExecutionResultStatusEnum.Info,
             ScheduledMetadataList = mappingEngineResult.InformationScheduledMetadata.ToList(),
             AssociationIdList = new List<ScheduleExecutionResultBase>()
         };

@@ -21,6 +21,7 @@ using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using SQLParser;
 
 namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Common
 {
@@ -68,7 +69,7 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Common
                     {
                         // Column SQL defaults to the generic SQL dialect unless its own database
                         // names a technology.
-                        var technology = DbVendorExtension.ToString(DbVendorEnum.Sql);
+                        var technology = DbVendorExtension.ToString(DbVendorEnum.Generic);
                         if (!string.IsNullOrEmpty(columnElement.SQLalacarte?.Schema?.Database?.Technology))
                         {
                             technology = columnElement.SQLalacarte?.Schema?.Database?.Technology;
@@ -117,7 +118,7 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Common
 
                     // Sources are looked up, or created, relative to the result column's table so
                     // that unqualified names resolve.
-                    var metadataInstanceFound = FindColumn(columnElementSource, metadataInstance, searchOrCreate: true, columnElementResult.TableOrView);
+                    var metadataInstanceFound = FindColumn(columnElementSource, metadataInstance, searchInScheduleLocalList: true, columnElementResult.TableOrView);
                     if (metadataInstanceFound is not null)
                     {
                         columnsSourcesMetadataInstance.AddRange(metadataInstanceFound);
@@ -146,7 +147,7 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Common
                     }
                     else
                     {
-                        var metadataInstancesFound = FindColumn(columnElementResult, metadataInstance, searchOrCreate: true);
+                        var metadataInstancesFound = FindColumn(columnElementResult, metadataInstance, searchInScheduleLocalList: true);
                         if (metadataInstancesFound is not null)
                         {
                             columnsSaved.AddRange(metadataInstancesFound);
@@ -295,7 +296,7 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Common
         {
             var resultOfSqlalacarte = new List<ICartographyElement>();
 
-            var technology = DbVendorExtension.ToString(DbVendorEnum.Sql);
+            var technology = DbVendorExtension.ToString(DbVendorEnum.Generic);
 
             // The technology comes first from the query's own database, then from the owning
             // table's database, and otherwise defaults to generic SQL.
@@ -436,7 +437,7 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Common
                                     !MappingEngineResult.UpdateSuccessMetadataInstance.Contains(existingTransformations) &&
                                     !MappingEngineResult.NotChangeMetadata.Contains(existingTransformations))
                                 {
-                                    RegisterMetadataToBeSaved(existingTransformations, cartographyElement.MessageElements, newDesign: true);
+                                    RegisterMetadataToBeSaved(existingTransformations, cartographyElement.MessageElements, addToDictionary: true);
 
                                     // The link counts as existing only when both ends were already
                                     // persisted. A new instance on either side needs a new

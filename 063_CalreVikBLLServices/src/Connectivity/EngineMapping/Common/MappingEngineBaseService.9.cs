@@ -43,9 +43,9 @@ public abstract partial class MappingEngineBaseService
             // Lookups in ChildElement use upper-cased keys throughout, so schema and object names
             // match without regard to case. Only the first database candidate is used.
             DatabaseElementForEngineMapping databaseEngineResult = FindInstance(DatabaseNameField, databaseElement).FirstOrDefault();
-            ElementForEngineMapping schemaEngineResult = null;
+            ElementForEngineMapping.ElementForEngineMapping schemaEngineResult = null;
 
-            ElementForEngineMapping tableEngineResult = null;
+            ElementForEngineMapping.ElementForEngineMapping tableEngineResult = null;
             if (databaseEngineResult != null)
             {
                 FoundResult foundResultSchema;
@@ -200,7 +200,7 @@ public abstract partial class MappingEngineBaseService
             
             string firstResultMessage = $"{databaseElement?.Name}({databaseElement?.Technology})";
             string genericResultMessage = $"{databaseElement?.Name}({databaseElement?.Technology})";
-            ElementForEngineMapping storedProcedureFound = null;
+            ElementForEngineMapping.ElementForEngineMapping storedProcedureFound = null;
 
             FoundResult storedProcedureFoundResult = FoundResult.NotFoundInstance;
             FoundResult databaseFoundResult = FoundResult.NotFoundInstance;
@@ -250,7 +250,7 @@ public abstract partial class MappingEngineBaseService
                     };
                 
                     DatabaseElementForEngineMapping databaseEngineResult = FindInstance(DatabaseNameField, databaseElement2).FirstOrDefault();
-                    ElementForEngineMapping schemaEngineResult = null;
+                    ElementForEngineMapping.ElementForEngineMapping schemaEngineResult = null;
 
                     if (databaseEngineResult != null)
                     {
@@ -296,7 +296,7 @@ public abstract partial class MappingEngineBaseService
                             firstResultMessage += ("." + storedProcedure?.Name);
                             if (schemaEngineResult != null && schemaEngineResult.ChildElement.ContainsKey(storedProcedure.Name.ToUpper()))
                             {
-                                ElementForEngineMapping storedProcedureEngineResult = schemaEngineResult.ChildElement[storedProcedure.Name.ToUpper()][0];
+                                ElementForEngineMapping.ElementForEngineMapping storedProcedureEngineResult = schemaEngineResult.ChildElement[storedProcedure.Name.ToUpper()][0];
                                 // A procedure found in an earlier matching database makes a later
                                 // hit count as multiple, and the first match is kept. A
                                 // schema-wide fallback hit after that can still set the state back
@@ -324,7 +324,7 @@ public abstract partial class MappingEngineBaseService
                                         {
                                             break;
                                         }
-                                        ElementForEngineMapping storedProcedureEngineResult = schemaEngineResult.ChildElement[storedProcedure.Name.ToUpper()][0];
+                                        ElementForEngineMapping.ElementForEngineMapping storedProcedureEngineResult = schemaEngineResult.ChildElement[storedProcedure.Name.ToUpper()][0];
                                         storedProcedureFoundResult = FoundResult.FoundOneInstance;
                                         // Swaps the requested schema for the schema where the
                                         // procedure was found, so the warning text names the real

@@ -316,7 +316,7 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Common
                 Logger.Info($"The elapsed time during the mapping operation of the schedule execution having the id {scheduleExecutionId} was : {EngineMappingTimer.Elapsed:hh\\:mm\\:ss}");
                 // Si c'est une analyse BDD, lancement de l'analyse SQL à la carte contre le service CartographyTechnology
                 // Ceci est effectué en fin de mapping pour bien avoir mappé toutes les bases et leurs objets au préalable
-                if (mappingEngineType == MappingEngineType.BddMetadata)
+                if (mappingEngineType == MappingEngineType.Bdd)
                     LaunchCartographyElementsAnalyzeForBddEngine(CartographyElementForAnalyze, DatabasElementUsedForAnalyzeSql, MappingEngineResult);
 
                 // Forcer les Elements qui ont l'attribut IsUndeletableMetaDataAndAssociation à ne pas être supprimés
@@ -347,8 +347,8 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Common
             // kept; messages with any other status are dropped.
             if (cartographyResult.GlobalConnectivityMessages != null && cartographyResult.GlobalConnectivityMessages.Count > 0)
             {
-                var globalErrorConnectivityMessages = cartographyResult.GlobalConnectivityMessages.Where(m => m.StatusMessage == ScheduleExecutionResultStatusEnum.Error).ToList();
-                var globalWarningConnectivityMessages = cartographyResult.GlobalConnectivityMessages.Where(m => m.StatusMessage == ScheduleExecutionResultStatusEnum.Warning).ToList();
+                var globalErrorConnectivityMessages = cartographyResult.GlobalConnectivityMessages.Where(m => m.StatusMessage == ScheduleExecutionResultStatusEnum.InError).ToList();
+                var globalWarningConnectivityMessages = cartographyResult.GlobalConnectivityMessages.Where(m => m.StatusMessage == ScheduleExecutionResultStatusEnum.InWarning).ToList();
 
                 foreach (var globalErrorConnectivityMessage in globalErrorConnectivityMessages)
                 {

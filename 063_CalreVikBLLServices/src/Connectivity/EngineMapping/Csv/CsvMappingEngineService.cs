@@ -172,7 +172,7 @@ public class CsvMappingEngineService : IMappingEngineService
                 Logger.Error(message);
                 throw new Exception(message);
             }
-            var keyValuePairSeparator = CsvSeparator.CsvSeparators.Separator
+            var keyValuePairSeparator = Contracts.Constants.CsvSeparator.CsvSeparators.Separator
                 .FirstOrDefault(e => e.Key == separatorScheduleSetting.SettingValue);
             char separator;
             // A separator setting whose value matches no key leaves the FirstOrDefault result as a
@@ -180,7 +180,7 @@ public class CsvMappingEngineService : IMappingEngineService
             // form; if that also finds no key, First throws and the run ends in the catch below.
             if (keyValuePairSeparator.Value == default(char))
             {
-                var firstValueOrDefaultSeparator = CsvSeparator.CsvSeparators.Separator.First(s => s.Key == separatorScheduleSetting.GetStringValue());
+                var firstValueOrDefaultSeparator = Contracts.Constants.CsvSeparator.CsvSeparators.Separator.First(s => s.Key == separatorScheduleSetting.GetStringValue());
                 separator = firstValueOrDefaultSeparator.Value;
             }
             else
@@ -546,7 +546,7 @@ public class CsvMappingEngineService : IMappingEngineService
             _scheduleExecutionService.GetById(scheduleExecutionId, false);
         var scheduleExecutionResultEntryAddSuccess = new ScheduleExecutionResultEntry
         {
-            Status = ScheduleExecutionResultStatusEnum.AddSuccess,
+            Status = ScheduleExecutionResultStatusEnum.Added,
             ScheduledMetadataList = mappingEngineResult.AddSuccessMetadataInstance.Select(x => new ScheduleExecutionResultBase
             {
                 Metadata = x
@@ -558,7 +558,7 @@ public class CsvMappingEngineService : IMappingEngineService
         };
         var scheduleExecutionResultEntryUpdateSuccess = new ScheduleExecutionResultEntry()
         {
-            Status = ScheduleExecutionResultStatusEnum.UpdateSuccess,
+            Status = ScheduleExecutionResultStatusEnum.Updated,
             ScheduledMetadataList = mappingEngineResult.UpdateSuccessMetadataInstance.Select(x => new ScheduleExecutionResultBase
             {
                 Metadata = x
@@ -570,21 +570,21 @@ public class CsvMappingEngineService : IMappingEngineService
         };
         var scheduleExecutionResultEntryWarning = new ScheduleExecutionResultEntry
         {
-            Status = ScheduleExecutionResultStatusEnum.Warning,
+            Status = ScheduleExecutionResultStatusEnum.InWarning,
             ScheduledMetadataList = mappingEngineResult.WarningScheduledMetadata.ToList(),
             AssociationIdList = mappingEngineResult.WarningScheduledAssociation.ToList(),
             Messages = mappingEngineResult.WarningMessages.ToList()
         };
         var scheduleExecutionResultEntryInformation = new ScheduleExecutionResultEntry
         {
-            Status = ScheduleExecutionResultStatusEnum.Information,
+            Status = ScheduleExecutionResultStatusEnum.Info,
             ScheduledMetadataList = mappingEngineResult.InformationScheduledMetadata.ToList(),
             AssociationIdList = mappingEngineResult.InformationScheduledAssociation.ToList(),
             Messages = mappingEngineResult.InformationMessages.ToList()
         };
         var scheduleExecutionResultEntryError = new ScheduleExecutionResultEntry
         {
-            Status = ScheduleExecutionResultStatusEnum.Error,
+            Status = ScheduleExecutionResultStatusEnum.InError,
             ScheduledMetadataList = mappingEngineResult.ErrorMetadataInstance.ToList(),
             AssociationIdList = mappingEngineResult.ErrorAssociation.ToList(),
             Messages = mappingEngineResult.ErrorMessages

@@ -185,7 +185,7 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Etl
             {
                 // linkOrphanSchemaItem is false on both sides, so a column whose owning schema
                 // item is not already known is not linked from this engine.
-                this.LinkColumnIfExists(linkedMetadataInstance, this.TargetLinkTermination, cartographyElement, this.MappingEngineResult, linkOrphanSchemaItem: false);
+                this.LinkColumnIfExists(linkedMetadataInstance, this.TargetLinkTermination, cartographyElement, this.MappingEngineResult, searchInScheduleLocalList: false);
             }
             else if (linkTermination == this.TargetLinkTermination)
             {
@@ -193,7 +193,7 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Etl
                 // nothing is linked and the call ends quietly; equality here is the == of
                 // AssociationLinkTermination, a reference comparison unless that type overloads
                 // it.
-                this.LinkColumnIfExists(linkedMetadataInstance, this.SourceLinkTermination, cartographyElement, this.MappingEngineResult, linkOrphanSchemaItem: false);
+                this.LinkColumnIfExists(linkedMetadataInstance, this.SourceLinkTermination, cartographyElement, this.MappingEngineResult, searchInScheduleLocalList: false);
             }
         }
     }

@@ -193,7 +193,7 @@ namespace CalreVik.BLL.Services.Meta.InstanceSearch.Hierarchy
             var criteria = new AssociationInstanceSearchCriteria
             {
                 MetadataInstances = metadataInstances,
-                AssociationLinkTerminations = new() { linkTerminaisonChild }
+                AssociationLinkTerminations = new List<AssociationLinkTermination> { linkTerminaisonChild }
             };
             return _associationInstanceSearchService.GetAllForCriteria(criteria);
         }
@@ -258,7 +258,7 @@ namespace CalreVik.BLL.Services.Meta.InstanceSearch.Hierarchy
                         {
                             AssociationDefinitions = metadataInstanceHierarchyCriteria.ExclusiveAssociationDefinitions,
                             AssociationLinkTerminations = _linkTerminations,
-                            MetadataInstances = new() { childMetadataInstance },
+                            MetadataInstances = new List<MetadataInstance> { childMetadataInstance },
                             ExclusiveMetadataTypes = metadataInstanceHierarchyCriteria.ExclusiveMetadataTypes,
                         };
                     metadataInstanceHierarchyNode.AuthorizedDeployment =
@@ -501,7 +501,7 @@ namespace CalreVik.BLL.Services.Meta.InstanceSearch.Hierarchy
                 {
                     AssociationDefinitions = metadataInstanceHierarchyCriteria.ExclusiveAssociationDefinitions,
                     AssociationLinkTerminations = _associationLinkTerminationService.GetAll(),
-                    MetadataInstances = new() { node.MetadataInstance },
+                    MetadataInstances = new List<MetadataInstance> { node.MetadataInstance },
                 };
             var associationInstances = _associationInstanceSearchService.GetAllForCriteria(criteria);
 
@@ -620,8 +620,8 @@ namespace CalreVik.BLL.Services.Meta.InstanceSearch.Hierarchy
             var criteria = new AssociationInstanceSearchCriteria
                 {
                     AssociationDefinitions = metadataInstanceHierarchyCriteria.ExclusiveAssociationDefinitions,
-                    AssociationLinkTerminations = new() { _associationLinkTerminationService.GetByName("Parent") },
-                    MetadataInstances = new() { parent },
+                    AssociationLinkTerminations = new List<AssociationLinkTermination> { _associationLinkTerminationService.GetByName("Parent") },
+                    MetadataInstances = new List<MetadataInstance> { parent },
                     ExclusiveMetadataTypes = metadataInstanceHierarchyCriteria.ExclusiveMetadataTypes,
                 };
             var associationInstances = _associationInstanceSearchService.GetAllForCriteria(criteria);

@@ -15,7 +15,7 @@ namespace CalreVik.BLL.Services.Meta.InstanceSearch.Hierarchy
     /// </summary>
     public static class MetadataInstanceHierarchyTools
     {
-        public static List<MetadataInstanceHierarchyNode<T>> SplitHierarchiesWithRights<T>(List<MetadataInstanceHierarchyNode<T>> hierarchies, IUserExtendedInfos user, IMetadataInstanceRightAccessService metadataInstanceRightAccessService, List<DomainRoleMetadataRights> allMetadataTypeRights, List<long> authorizedStateIds) where T : IAssociation
+        public static List<MetadataInstanceHierarchyNode<T>> SplitHierarchiesWithRights<T>(this List<MetadataInstanceHierarchyNode<T>> hierarchies, IUserExtendedInfos user, IMetadataInstanceRightAccessService metadataInstanceRightAccessService, List<DomainRoleMetadataRights> allMetadataTypeRights, List<long> authorizedStateIds) where T : IAssociation
         {
             List<MetadataInstanceHierarchyNode<T>> newHierarchies = new List<MetadataInstanceHierarchyNode<T>>();
 

@@ -5,6 +5,11 @@ namespace CalreVik.BLL.Services.Scheduling.Execution.Extensions;
 public static class JobExecutionContextExtensions
 {
 	/// <summary>
+	/// Trigger parameter holding the schedule id, as set by the scheduling executor.
+	/// </summary>
+	public const string ScheduleId = "scheduleId";
+
+	/// <summary>
 	/// Reads parameters from the trigger's data map, not the job's, so values must be set per
 	/// trigger.
 	/// </summary>

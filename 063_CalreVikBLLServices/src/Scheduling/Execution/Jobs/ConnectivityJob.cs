@@ -119,7 +119,7 @@ public sealed class ConnectivityJob(
 					, null, null, endTime: DateTime.UtcNow, scheduleExecutionId: scheduleExecutionId);
 
 				var message = _uiTranslationProvider.GetLabel("Connectivity.Errors", "unavailableAgentError", null);
-				_scheduleExecutionResultsManagementService.CreateScheduleExecutionResult(scheduleHistory.Value, ScheduleExecutionResultStatusEnum.ProcessingConnectivityError, "ProcessingConnectivityError", message);
+				_scheduleExecutionResultsManagementService.CreateScheduleExecutionResult(scheduleHistory.Value, ScheduleExecutionResultStatusEnum.InError, "ProcessingConnectivityError", message);
 
 				return Task.CompletedTask;
 			}

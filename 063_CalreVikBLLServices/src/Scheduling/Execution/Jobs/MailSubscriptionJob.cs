@@ -147,7 +147,8 @@ namespace CalreVik.BLL.Services.Scheduling.Execution.Jobs
                 return new List<KeyValuePair<MetadataEventType, MetadataInstance>>();
             }
 
-            return _metadataInstanceSearchService.GetMetadataInstanceForMail(eventTypeEnabled, fromDate);
+            return _metadataInstanceSearchService.GetMetadataInstanceForMail(eventTypeEnabled, fromDate)
+                .Select(e => new KeyValuePair<MetadataEventType, MetadataInstance>((MetadataEventType)e.Key, e.Value)).ToList();
         }
 
         /// <summary>

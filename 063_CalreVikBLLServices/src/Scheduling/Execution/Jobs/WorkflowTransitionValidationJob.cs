@@ -68,7 +68,7 @@ namespace CalreVik.BLL.Services.Scheduling.Execution.Jobs
                                                         .Select(msh => metadataInstanceDictionary[msh.MetadataId.Value]).Where(m => m.StateId == state.Id).ToList();
                     // system: true and a null user mark the transition as automatic. The
                     // transition is called for every state group, even when the list is empty.
-                    _workflowEngine.ExecuteTransition(state.ExpirationTransitionId.Value, metadataInstancesObsolete, null, system: true);
+                    _workflowEngine.ExecuteTransition(state.ExpirationTransitionId.Value, metadataInstancesObsolete, null, scheduleExecution: true);
                 }
             }
 

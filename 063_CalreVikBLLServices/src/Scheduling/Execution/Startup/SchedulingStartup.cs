@@ -112,7 +112,7 @@ namespace CalreVik.BLL.Services.Scheduling.Execution.Startup
 					// scheduleExecutionId, instead of adding a third row.
 					scheduleExecutionId = _scheduleExecutionHistoriesManagementService.Save(scheduleToRestart.ScheduleId, scheduleToRestart.UserId, ScheduleExecutionStatusEnum.AgentUnavailable.ToString(), null, startTime: now, endTime: now, scheduleExecutionId);
 					var message = _translationProvider.GetLabel("Connectivity.Errors", "unavailableAgentError", null);
-					_scheduleExecutionResultsManagementService.CreateScheduleExecutionResult(scheduleExecutionId.Value, ScheduleExecutionResultStatusEnum.ProcessingConnectivityError, MessageTypeEnum.ProcessingConnectivityError.ToString(), message);
+					_scheduleExecutionResultsManagementService.CreateScheduleExecutionResult(scheduleExecutionId.Value, ScheduleExecutionResultStatusEnum.InError, ScheduleExecutionResultMessageKeys.ProcessingConnectivityError, message);
 				}
 			}
 
@@ -125,7 +125,7 @@ namespace CalreVik.BLL.Services.Scheduling.Execution.Startup
 
 				// Assumes the in-progress indexer history always carries a ScheduleId; a null
 				// value throws here.
-				_schedulingExecutorService.Run(executionHistoryAiSearchIndexer.ScheduleId!.Value.SingleItemAsList(), scheduleExecutionId: null, isAiSearchIndexer: true);
+				_schedulingExecutorService.Run(executionHistoryAiSearchIndexer.ScheduleId!.Value.SingleItemAsList(), null, forceImmediate: true);
 			}
 
 			// Csv schedules are never re-registered at startup.

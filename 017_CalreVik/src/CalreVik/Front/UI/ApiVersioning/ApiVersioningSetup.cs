@@ -13,7 +13,7 @@ namespace CalreVik.Front.UI.ApiVersioning
         /// Registers URL-segment API versioning and the versioned API explorer; throws
         /// ArgumentNullException when services is null.
         /// </summary>
-        public static IServiceCollection AddApiVersionning(this IServiceCollection services)
+        public static IServiceCollection ConfigureService(this IServiceCollection services)
         {
             if (services == null)
                 throw new ArgumentNullException(nameof(services));

@@ -26,7 +26,7 @@ public static class AdfsAuthenticationStartup
                  {
                      options.Cookie.Name = UICookiesConsts.AuthenticationCookie;
                      options.LoginPath = new PathString("/Account/LogIn");
-                     options.LogoutPath = new PathString("/Account/LogOut");
+                     options.LogoutPath = new PathString("/Account/SignOut");
                      options.AccessDeniedPath = new PathString("/Errors/RightError");
                      // The cookie is marked secure only when the request came over HTTPS.
                      options.Cookie.SecurePolicy = CookieSecurePolicy.SameAsRequest;

@@ -29,7 +29,7 @@ namespace CalreVik.Front.UI.AuthenticationStartup
 			{
 				options.Cookie.Name = UICookiesConsts.AuthenticationCookie;
 				options.LoginPath = new PathString("/Account/LogIn");
-				options.LogoutPath = new PathString("/Account/LogOut");
+				options.LogoutPath = new PathString("/Account/SignOut");
 				options.AccessDeniedPath = new PathString("/Errors/RightError");
 				options.Cookie.SecurePolicy = CookieSecurePolicy.SameAsRequest;
 				options.Cookie.HttpOnly = true;

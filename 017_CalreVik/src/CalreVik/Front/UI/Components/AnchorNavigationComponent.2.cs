@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Mvc;
 
 using CalreVik.Front.UI.Models.Shared;
 
-using CalreVik.Framework.MVC.ViewModels;
 using CalreVik.Front.BLL.MVC.Components;
 
 namespace CalreVik.Front.UI.Components

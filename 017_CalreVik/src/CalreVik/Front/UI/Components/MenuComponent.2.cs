@@ -11,13 +11,11 @@ using NLog;
 using CalreVik.BLL.Core.Entities.Domains;
 using CalreVik.BLL.Core.Entities.Features;
 
-using CalreVik.BLL.Core.Dto.MetadataType;
 using CalreVik.Front.BLL.Pictures.MetadataPicture;
 using CalreVik.Front.UI.Models.Menu;
 
 using CalreVik.Framework.Exceptions.Functional;
 using CalreVik.Framework.Extensions;
-using CalreVik.Framework.MVC.Helpers;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Settings;
 using CalreVik.BLL.Services.Licence;

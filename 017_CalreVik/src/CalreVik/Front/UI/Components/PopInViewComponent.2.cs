@@ -2,11 +2,9 @@ using System.Threading.Tasks;
 
 using Microsoft.AspNetCore.Mvc;
 
-using CalreVik.Contracts.ModelsNames;
 using CalreVik.Front.UI.Models.Shared.Dialogs;
 
 using CalreVik.Framework.Logging;
-using CalreVik.Framework.MVC.ViewModels;
 using CalreVik.Front.BLL.MVC.Components;
 
 namespace CalreVik.Front.UI.Components

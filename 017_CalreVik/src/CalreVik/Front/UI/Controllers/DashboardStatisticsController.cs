@@ -19,7 +19,6 @@ using System.Collections.Generic;
 using CalreVik.BLL.Services.Workflows;
 using CalreVik.BLL.Services.NavigationContext;
 using CalreVik.BLL.Services.Security.UserSecurity;
-using CalreVik.BLL.Core.Services.Workflows.Exceptions;
 using System.Linq;
 using System.Data;
 using CalreVik.BLL.Core.Entities.Domains;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using CalreVik.BLL.Core.Entities.Security;
-using CalreVik.BLL.Core.Managers;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Utilities.DataTypes;
 using CalreVik.Front.BLL.MVC.Controllers;

@@ -11,7 +11,6 @@ using CalreVik.Front.BLL.MVC.Controllers;
 using CalreVik.Front.BLL.MVC.Navigation;
 using CalreVik.Front.BLL.Pictures.MetadataPicture;
 using CalreVik.Front.BLL.Session;
-using CalreVik.Front.UI.Models.Menu.Portal;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,7 +25,6 @@ using CalreVik.BLL.Services.Abstractions.TagTransformationManager;
 using CalreVik.BLL.Core.Entities.Domains;
 using CalreVik.BLL.Core.Services.Abstractions.Common;
 using CalreVik.BLL.Core.Entities.Tags;
-using CalreVik.Contracts.Entities.Tags;
 
 namespace CalreVik.Front.UI.Controllers
 {

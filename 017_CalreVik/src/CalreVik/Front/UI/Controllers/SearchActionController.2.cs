@@ -32,7 +32,7 @@ namespace CalreVik.Front.UI.Controllers
 
             // AI search needs both the caller's request and the AiSearch licence module; otherwise
             // it falls back to the setting below.
-            if (isAiSearch && _licenceManagementService.IsModuleAvailable(LicenceModuleCode.AiSearch))
+            if (isAiSearch && _licenceManagementService.IsModuleAvailable(LicenceModuleCode.AISEARCH))
             {
                 searchType = "AiSearch";
             }

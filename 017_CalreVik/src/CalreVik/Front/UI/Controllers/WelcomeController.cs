@@ -1,10 +1,5 @@
-using CalreVik.BLL.Core.Entities.EntityFileSystem;
 using CalreVik.BLL.Core.Entities.Users;
-using CalreVik.BLL.Core.Services.FileServer.Abstractions;
-using CalreVik.BLL.Core.Services.TenantFeatures.Abstractions;
 using CalreVik.Front.BLL.MVC.Controllers;
-using CalreVik.Front.BLL.MVC.Resources.ActionFilters;
-using CalreVik.Front.BLL.Services;
 using CalreVik.Front.UI.Models.Welcome;
 using Microsoft.AspNetCore.Hosting.Server;
 using Microsoft.AspNetCore.Mvc;

@@ -9,7 +9,6 @@ using CalreVik.BLL.Services.Abstractions.TagTransformationManager;
 using CalreVik.BLL.Services.Common.SearchResults;
 using CalreVik.BLL.Services.FieldValues;
 using CalreVik.BLL.Services.Meta.MetadataInstances;
-using CalreVik.BLL.Services.Meta.MetadataTypes.MetadataTypePictures;
 using CalreVik.Contracts.Constants.UI;
 using CalreVik.Front.BLL.Enums;
 using CalreVik.Front.BLL.MVC.Controllers;
@@ -22,7 +21,6 @@ using CalreVik.Front.UI.Models.Result;
 using CalreVik.Front.UI.Models.Search.FullText;
 using System.Text.RegularExpressions;
 using CalreVik.BLL.Services.MetadataFilter;
-using CalreVik.BLL.Core.Entities.Notifications;
 
 namespace CalreVik.Front.UI.Controllers.Abstraction
 {

@@ -226,7 +226,7 @@ namespace CalreVik.Front.UI.Controllers.Widgets
 
 			// AI searches are included only while the licence module is available. Otherwise only
 			// the normal search context is matched.
-			if (_licenceManagementService.IsModuleAvailable(LicenceModuleCode.AiSearch))
+			if (_licenceManagementService.IsModuleAvailable(LicenceModuleCode.AISEARCH))
 			{
 				listContextSearch.Add(contextAiSearch.Id.Value);
 			}

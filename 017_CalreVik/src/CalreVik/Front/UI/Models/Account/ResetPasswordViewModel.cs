@@ -1,4 +1,3 @@
-using CalreVik.Front.BLL.Authentication.External;
 using CalreVik.Front.BLL.Password;
 using CalreVik.BLL.Services.Globalization.DataAnnotations;
 using System.ComponentModel.DataAnnotations;

@@ -1,11 +1,7 @@
-using CalreVik.BLL.Core.Entities.Auth.Core;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Services.NavigationContext;
-using CalreVik.BLL.Services.Parsers;
-using CalreVik.BLL.Services.Translation;
 using CalreVik.Front.BLL.Enums;
-using CalreVik.Front.BLL.Extensions;
 using CalreVik.Front.BLL.MVC.Models;
 using CalreVik.Front.BLL.MVC.Navigation;
 using CalreVik.Front.UI.Areas.AdvancedModule.Models;

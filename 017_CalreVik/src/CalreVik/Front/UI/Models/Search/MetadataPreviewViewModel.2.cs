@@ -1,6 +1,5 @@
 #region Usings directives
 
-using CalreVik.BLL.Core.Entities.Files;
 
 #endregion
 

@@ -1,7 +1,6 @@
 #region Using directives
 
 using Kendo.Mvc.UI;
-using CalreVik.Front.UI.Models.Shared.Filters;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

@@ -1,21 +1,13 @@
 using CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes;
 using CalreVik.BLL.Core.Entities.Meta;
-using CalreVik.BLL.Core.Services.Abstractions.Meta;
 using CalreVik.BLL.Core.Services.Abstractions.Tags;
 using CalreVik.BLL.Services;
 using CalreVik.BLL.Services.Meta;
-using CalreVik.BLL.Services.Meta.InstanceSearch.Picture;
 using CalreVik.BLL.Services.NavigationContext;
 using CalreVik.BLL.Services.NavigationUrl;
-using CalreVik.BLL.Services.Workflows.Permissions;
-using CalreVik.BLL.Services.Workflows.Permissions.PermissionPerceptionEngine;
 using CalreVik.BLL.Services.Workflows.WorkflowsEngine;
 using CalreVik.Front.BLL.MVC.Models;
-using CalreVik.Front.BLL.MVC.Shared.MainGrid;
 using CalreVik.Front.UI.Areas.Common.Models.Metadata;
-using CalreVik.Front.UI.Models.Shared.MPERSPECTIVE;
-using CalreVik.Front.UI.Models.Shared.Notification;
-using CalreVik.Service.DataAccess.Abstractions;
 using NLog;
 
 namespace CalreVik.Front.UI.Models.Tag

@@ -1,4 +1,3 @@
-using CalreVik.BLL.Core.Entities.EntityFileSystem;
 
 namespace CalreVik.Front.UI.Models.Welcome
 {

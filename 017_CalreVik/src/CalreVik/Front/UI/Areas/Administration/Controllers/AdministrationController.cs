@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Http;
 using CalreVik.Front.UI.Controllers;
 using Microsoft.AspNetCore.Authorization;
-using CalreVik.Framework.Caching;
 using CalreVik.Front.BLL.MVC.Models;
 
 namespace CalreVik.Front.UI.Areas.Administration.Controllers

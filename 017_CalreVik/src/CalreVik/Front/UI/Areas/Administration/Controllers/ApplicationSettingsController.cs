@@ -19,7 +19,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CalreVik.BLL.Core.Entities.Scheduler;
-using CalreVik.BLL.Services.Configuration;
 using CalreVik.BLL.Services.Scheduling.Management;
 using CalreVik.Contracts.Constants.RouteKeys;
 using CalreVik.Front.BLL.Notification;

@@ -1,8 +1,6 @@
 using CalreVik.BLL.Core.Services.Abstractions;
-using CalreVik.BLL.Core.Services.Abstractions.Fields;
 using CalreVik.Front.BLL.MVC.Controllers;
 using CalreVik.Front.BLL.MVC.RightManagement;
-using CalreVik.Front.UI.Models.Shared.Fields;
 using CalreVik.Front.UI.Models.Shared.Metadata;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Kendo.Mvc.Extensions;
 using Kendo.Mvc.UI;
-using CalreVik.BLL.Core.Entities.Extensions;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Common;
 using CalreVik.BLL.Services.Security.DomainGroupManagement;

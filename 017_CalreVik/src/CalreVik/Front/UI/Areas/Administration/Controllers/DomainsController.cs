@@ -24,8 +24,6 @@ using CalreVik.BLL.Core.Entities.Domains;
 using CalreVik.BLL.Core.Entities.Globalization;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.Front.BLL.MVC.Models;
-using CalreVik.Front.UI.Areas.Administration.Models.Language;
-using CalreVik.Front.UI.Areas.Administration.Models.Security;
 using CalreVik.Front.UI.Areas.Administration.Models.Users;
 using Microsoft.AspNetCore.Mvc;
 using CalreVik.BLL.Core.Utilities;

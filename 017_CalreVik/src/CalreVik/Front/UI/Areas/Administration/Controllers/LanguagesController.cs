@@ -5,7 +5,6 @@ using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.BLL.Services.Globalization.Export;
 using CalreVik.BLL.Services.Globalization.Import;
 using CalreVik.BLL.Services.Languages;
-using CalreVik.Front.BLL.MVC.Authentication;
 using CalreVik.Front.BLL.MVC.Controllers;
 using CalreVik.Front.BLL.MVC.RightManagement;
 using CalreVik.Front.BLL.Notification;

@@ -7,7 +7,6 @@ using CalreVik.BLL.Services.Meta.Structure;
 using CalreVik.BLL.Services.NavigationContext;
 using CalreVik.Front.BLL.MVC.Controllers;
 using CalreVik.Front.BLL.MVC.RightManagement;
-using CalreVik.Front.BLL.UI.MVC.Controllers;
 using CalreVik.Front.UI.Areas.Administration.Models.Roles;
 using CalreVik.Front.UI.Models.Shared.Abstraction;
 using CalreVik.Front.UI.Models.Shared.Metadata.Structure;

@@ -12,7 +12,6 @@ using CalreVik.BLL.Services.Security.Associations.UserRoleManagement;
 using CalreVik.Front.BLL.MVC.Controllers;
 using CalreVik.Front.UI.Areas.Administration.Models.UserRoles;
 using CalreVik.BLL.Core.Entities.Users;
-using CalreVik.Front.UI.Extensions;
 using CalreVik.Front.BLL.Notification;
 using CalreVik.Front.BLL.MVC.RightManagement;
 using NLog;

@@ -1,5 +1,3 @@
-using CalreVik.BLL.Core.Global.TypeVerifications;
-using CalreVik.Front.BLL.Jobs;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
@@ -8,10 +6,7 @@ using CalreVik.BLL.Core.Entities.Workflows;
 using CalreVik.BLL.Core.Collections.MetadataInstances;
 using CalreVik.BLL.Services.NavigationContext;
 using CalreVik.Contracts.Constants.Licences;
-using CalreVik.DAL.Exceptions;
 using CalreVik.Front.BLL.MVC.Controllers;
-using CalreVik.Front.BLL.MVC.Excel;
-using CalreVik.Front.BLL.MVC.ExceptionHandling;
 using CalreVik.Front.BLL.MVC.RightManagement;
 using CalreVik.BLL.Services.Meta.Structure;
 using NLog;
@@ -22,10 +17,8 @@ using System.Linq;
 using CalreVik.Front.UI.CustomModelBinder;
 using CalreVik.Framework.Extensions;
 using CalreVik.Front.UI.Areas.AdvancedModule.Models;
-using CalreVik.Front.UI.Areas.Globalization.Controllers;
 using CalreVik.DAL.Criteria;
 using CalreVik.Framework;
-using CalreVik.BLL.Core.Entities.Exceptions;
 using CalreVik.BLL.Core.Entities.DynamicGrid;
 
 namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers

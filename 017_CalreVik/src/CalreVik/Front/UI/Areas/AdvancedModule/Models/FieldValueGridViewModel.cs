@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Utilities.DataTypes.Abstractions;
-using CalreVik.BLL.Services.Analysis;
 using CalreVik.BLL.Services.FieldValues;
 using CalreVik.BLL.Services.Abstractions.TagTransformationManager;
 using CalreVik.Framework.DependencyInjection;

@@ -3,18 +3,13 @@ using System.Linq;
 using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Services.FieldValues;
 using CalreVik.Front.UI.Areas.Administration.Models.Workflows;
-using CalreVik.BLL.Core.Helpers;
 using System.Web;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Utilities.DataTypes.Abstractions;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Services.Abstractions.TagTransformationManager;
-using CalreVik.BLL.Services.Analysis;
 using CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes;
 using CalreVik.BLL.Services.Workflows.WorkflowsEngine;
-using CalreVik.BLL.Core.ContractsLinks;
-using CalreVik.BLL.Services.DynamicGrid;
-using CalreVik.Front.UI.Helpers.EntityPagerList.Helpers;
 using CalreVik.Framework.DependencyInjection;
 using CalreVik.Framework.Extensions;
 using CalreVik.Contracts.Constants.Workflows;
@@ -24,7 +19,6 @@ using CalreVik.BLL.Core.Entities.ValueLists;
 using CalreVik.BLL.Core.Entities.Users;
 using CalreVik.BLL.Core.Entities.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.DynamicGrid;
-using CalreVik.Framework.Services.Abstractions;
 
 namespace CalreVik.Front.UI.Areas.AdvancedModule.Models;
 

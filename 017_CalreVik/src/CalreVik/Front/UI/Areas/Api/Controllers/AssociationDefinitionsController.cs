@@ -1,4 +1,3 @@
-using CalreVik.BLL.Core.Entities.Extensions;
 using CalreVik.BLL.Core.Factories.Meta;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Associations;
@@ -21,7 +20,6 @@ using CalreVik.Front.BLL.Api.Result;
 using CalreVik.Front.BLL.FileAttachment;
 using CalreVik.Front.UI.Areas.Api.Models.AssociationDefinition;
 using CalreVik.Front.UI.Areas.Api.Models.Field;
-using CalreVik.Framework.Serialization.Json.Extension;
 using Microsoft.AspNetCore.Mvc;
 using NLog;
 using System;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.AspNetCore.Mvc;
 using NLog;
-using CalreVik.BLL.Core.Fields;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Services.APITokens;
 using CalreVik.BLL.Services.Security;
@@ -16,8 +15,6 @@ using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Associations;
 using CalreVik.BLL.Core.Services.Abstractions.Settings;
 using CalreVik.BLL.Core.Services.Abstractions.Statistic;
-using CalreVik.BLL.Core.Services.Abstractions.Valuelists;
-using CalreVik.BLL.Core.Services.Abstractions.Wkf;
 using CalreVik.BLL.Services.Abstractions.TagTransformationManager;
 using CalreVik.BLL.Services.FieldValues;
 using CalreVik.BLL.Services.ValueLists.Choices;
@@ -26,7 +23,6 @@ using CalreVik.Front.BLL;
 using CalreVik.Front.BLL.Api;
 using CalreVik.Front.BLL.Api.Result;
 using CalreVik.BLL.Core.Factories.Meta;
-using CalreVik.BLL.Core.Services.Abstractions.Fields;
 
 namespace CalreVik.Front.UI.Areas.Api.Controllers
 {

@@ -1,10 +1,7 @@
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Settings;
-using CalreVik.BLL.Core.Services.EventsLoggers;
-using CalreVik.BLL.Core.Services.Settings.Concrete;
 using CalreVik.BLL.Services.FieldValues;
 using CalreVik.BLL.Services.APITokens;
-using CalreVik.BLL.Services.User;
 using CalreVik.Front.BLL.Api;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Microsoft.AspNetCore.Mvc;
-using CalreVik.BLL.Core.Fields;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Services.APITokens;
 using CalreVik.BLL.Services.Security;
@@ -14,15 +13,12 @@ using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Associations;
 using CalreVik.BLL.Core.Services.Abstractions.Settings;
 using CalreVik.BLL.Core.Services.Abstractions.Statistic;
-using CalreVik.BLL.Core.Services.Abstractions.Valuelists;
-using CalreVik.BLL.Core.Services.Abstractions.Wkf;
 using CalreVik.BLL.Services.Abstractions.TagTransformationManager;
 using CalreVik.BLL.Services.FieldValues;
 using CalreVik.BLL.Services.ValueLists.Choices;
 using CalreVik.Front.BLL.Api;
 using CalreVik.Front.BLL.FileAttachment;
 using CalreVik.BLL.Core.Factories.Meta;
-using CalreVik.BLL.Core.Services.Abstractions.Fields;
 
 namespace CalreVik.Front.UI.Areas.Api.Controllers
 {

@@ -10,7 +10,6 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
     using CalreVik.BLL.Core.Entities.Domains;
     using CalreVik.BLL.Core.Entities.Meta;
     using CalreVik.Contracts.Constants.API;
-    using CalreVik.Contracts.Infrastructure.API;
     using CalreVik.Front.BLL.Api;
     using CalreVik.Front.BLL.Api.Result;
     using Microsoft.AspNetCore.Mvc;

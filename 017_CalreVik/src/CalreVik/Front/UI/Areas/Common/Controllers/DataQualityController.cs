@@ -1,4 +1,3 @@
-using CalreVik.BLL.Core.Extensions;
 using CalreVik.BLL.Services.DataQuality.Threshold;
 using CalreVik.Front.BLL.MVC.RightManagement;
 using Microsoft.AspNetCore.Mvc;

@@ -1,5 +1,4 @@
 using CalreVik.Framework.Extensions;
-using CalreVik.Framework.Criteria.PrimaryValue;
 using CalreVik.DAL.Criteria;
 using CalreVik.BLL.Services.NavigationUrl;
 using CalreVik.BLL.Services.Security;
@@ -35,8 +34,6 @@ using CalreVik.BLL.Core.Entities.Abstractions;
 using CalreVik.BLL.Core.Entities.Export;
 using CalreVik.Contracts.Constants;
 using NLog;
-using CalreVik.Contracts.Constant;
-using CalreVik.Contracts.ApplicationSetting;
 using KendoFilterLogic = Kendo.Mvc.FilterCompositionLogicalOperator;
 
 namespace CalreVik.Front.UI.Areas.Common.Controllers

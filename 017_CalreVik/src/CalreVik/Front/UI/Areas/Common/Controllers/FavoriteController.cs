@@ -2,10 +2,8 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 {
     using Microsoft.AspNetCore.Mvc;
     using System.Collections.Generic;
-    using CalreVik.Front.BLL.AppGlobal;
     using CalreVik.Front.BLL.MVC.Controllers;
     using CalreVik.Front.BLL.Notification;
-    using CalreVik.Framework.Migration;
     using CalreVik.BLL.Core.Entities.Meta;
 
     [Area("Common")]

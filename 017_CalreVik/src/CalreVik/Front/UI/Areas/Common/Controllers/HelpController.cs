@@ -1,4 +1,3 @@
-using CalreVik.Front.BLL.AppGlobal;
 using CalreVik.Front.BLL.MVC.Controllers;
 using CalreVik.Front.UI.Models.Shared;
 using Microsoft.AspNetCore.Mvc;
@@ -6,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CalreVik.Front.BLL.MVC.RightManagement;
 using CalreVik.BLL.Services.NavigationContext;
-using CalreVik.Framework.Migration;
 using CalreVik.BLL.Services.Help;
 using CalreVik.BLL.Core.Services.Help;
 using Microsoft.AspNetCore.Mvc.Rendering;

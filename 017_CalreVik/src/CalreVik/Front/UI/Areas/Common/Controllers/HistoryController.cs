@@ -3,12 +3,10 @@ using CalreVik.BLL.Services;
 using CalreVik.BLL.Services.NavigationContext;
 using CalreVik.BLL.Services.NavigationUrl;
 using CalreVik.BLL.Services.Security;
-using CalreVik.Front.BLL.AppGlobal;
 using CalreVik.Front.BLL.MVC.Controllers;
 using CalreVik.Front.BLL.MVC.RightManagement;
 using CalreVik.Front.UI.Areas.Common.Models.MetaHistories;
 using Microsoft.AspNetCore.Mvc;
-using CalreVik.Framework.Migration;
 using System;
 using CalreVik.BLL.Services.Historical;
 

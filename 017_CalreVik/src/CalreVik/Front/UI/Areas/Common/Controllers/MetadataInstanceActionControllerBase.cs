@@ -14,7 +14,6 @@ using CalreVik.BLL.Core.Entities.Settings;
 using CalreVik.BLL.Core.Entities.Tags;
 using CalreVik.BLL.Core.Entities.Users;
 using CalreVik.BLL.Core.Factories.Meta;
-using CalreVik.BLL.Core.Services.FieldValues;
 using CalreVik.BLL.Services.Abstractions.TagTransformationManager;
 using CalreVik.BLL.Services.Associations.AssociationInstanceManagement;
 using CalreVik.BLL.Services.FieldValues;
@@ -27,7 +26,6 @@ using CalreVik.BLL.Services.Security;
 using CalreVik.BLL.Services.Security.UserSecurity;
 using CalreVik.BLL.Services.Tags;
 
-using CalreVik.Contracts.Constants.Errors;
 
 using CalreVik.Front.BLL.Notification;
 using CalreVik.Front.BLL.Security.UserMetadataRights;

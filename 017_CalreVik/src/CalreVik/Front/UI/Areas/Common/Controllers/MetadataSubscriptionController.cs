@@ -1,9 +1,6 @@
 using CalreVik.BLL.Core.DependencyInjection;
-using CalreVik.BLL.Core.Exceptions;
-using CalreVik.BLL.Core.Globalization;
 using CalreVik.BLL.Services.Meta.Subscription;
 using CalreVik.Front.BLL.MVC.Controllers;
-using CalreVik.Front.BLL.MVC.Localization;
 using CalreVik.Front.BLL.Notification;
 using CalreVik.Front.UI.Areas.Common.Models.MetadataSubscription;
 using CalreVik.Framework.Exceptions;

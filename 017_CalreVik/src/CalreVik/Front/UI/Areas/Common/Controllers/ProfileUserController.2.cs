@@ -6,7 +6,6 @@ using CalreVik.BLL.Core.Entities.Security;
 using CalreVik.BLL.Core.Entities.Settings;
 using CalreVik.BLL.Core.Entities.StartPages;
 using CalreVik.BLL.Core.Entities.Users;
-using CalreVik.BLL.Core.Entities.Users.UserGridOptions;
 using CalreVik.BLL.Core.Entities.Users.UserSettings;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Settings;

@@ -5,7 +5,6 @@ using System.Linq;
 using CalreVik.Framework.FileSystem.Types;
 using CalreVik.Framework.Net;
 using CalreVik.BLL.Core.Entities.Users;
-using CalreVik.BLL.Core.Helpers;
 using CalreVik.Front.BLL.Enums;
 using CalreVik.Front.BLL.MVC.Controllers;
 using CalreVik.Front.BLL.Security.UserManagement;

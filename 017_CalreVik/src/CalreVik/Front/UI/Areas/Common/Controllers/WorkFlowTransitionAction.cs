@@ -5,7 +5,6 @@ using CalreVik.BLL.Core.Services.Abstractions.Workflows;
 using CalreVik.BLL.Services.Workflows;
 using CalreVik.BLL.Services.Workflows.WorkflowsEngine;
 using CalreVik.Contracts.Constants.Workflows;
-using CalreVik.Framework.Core.Services.DependencyInjection;
 using CalreVik.Framework.Extensions;
 using CalreVik.Front.BLL.MVC.Controllers;
 using CalreVik.Front.BLL.Notification;

@@ -4,7 +4,6 @@ using System.Linq;
 using Autofac;
 using Kendo.Mvc.Extensions;
 using CalreVik.BLL.Core.Collections.Fields;
-using CalreVik.BLL.Core.Collections.Meta;
 using CalreVik.BLL.Core.Entities.Abstractions;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Tasks;

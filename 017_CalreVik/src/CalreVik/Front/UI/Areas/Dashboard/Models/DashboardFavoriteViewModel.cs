@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Collections.Fields;
-using CalreVik.BLL.Core.Constants;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.ValueList;

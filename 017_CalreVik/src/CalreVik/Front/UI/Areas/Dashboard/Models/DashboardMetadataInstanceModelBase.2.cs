@@ -8,7 +8,6 @@ using CalreVik.BLL.Services.NavigationContext;
 using CalreVik.BLL.Services.NavigationUrl;
 using CalreVik.BLL.Services.Workflows.UpdateWorkflow;
 using CalreVik.BLL.Services.Workflows.WorkflowsEngine;
-using CalreVik.Framework.Services.Container;
 using CalreVik.Front.UI.Models.Shared.Metadata.MetadataInstance;
 using System;
 

@@ -1,6 +1,5 @@
 using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Entities.Meta;
-using CalreVik.BLL.Core.Extensions;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Utilities.DataTypes;
 using CalreVik.BLL.Services.Meta.InstanceSearch.Hierarchy;
@@ -10,11 +9,9 @@ using CalreVik.BLL.Services.NavigationUrl;
 using CalreVik.BLL.Services.Subscription;
 using CalreVik.BLL.Services.Workflows.UpdateWorkflow;
 using CalreVik.BLL.Services.Workflows.WorkflowsEngine;
-using CalreVik.Framework.Services.Container;
 using CalreVik.Front.UI.Models.Shared.Metadata.MetadataInstance;
 using System.Collections.Generic;
 using System.Linq;
-using CalreVik.Framework.Services.Configuration;
 using CalreVik.BLL.Services.Meta.Subscription;
 
 namespace CalreVik.Front.UI.Areas.Dashboard.Models

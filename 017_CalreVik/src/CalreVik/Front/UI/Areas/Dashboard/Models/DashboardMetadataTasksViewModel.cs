@@ -1,10 +1,7 @@
 using CalreVik.BLL.Core.Authentication;
-using CalreVik.BLL.Core.Entities.Indicators;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Tasks;
-using CalreVik.BLL.Core.Extensions;
 using CalreVik.BLL.Core.Services.Abstractions;
-using CalreVik.BLL.Core.Services.Abstractions.Base;
 using CalreVik.BLL.Core.Utilities.DataTypes;
 using CalreVik.BLL.Services.Meta.InstanceSearch.Hierarchy;
 using CalreVik.BLL.Services.FieldValues;
@@ -12,7 +9,6 @@ using CalreVik.BLL.Services.NavigationContext;
 using CalreVik.BLL.Services.NavigationUrl;
 using CalreVik.BLL.Services.Workflows.UpdateWorkflow;
 using CalreVik.BLL.Services.Workflows.WorkflowsEngine;
-using CalreVik.Framework.Services.Container;
 using CalreVik.Front.UI.Models.Shared.Metadata.MetadataInstance;
 using System;
 

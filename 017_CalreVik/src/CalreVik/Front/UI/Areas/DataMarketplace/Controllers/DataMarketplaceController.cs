@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using CalreVik.BLL.Services.Search;
 using CalreVik.Framework.Helpers;
 using System;
-using CalreVik.Front.UI.Areas.Common.Models.Shared;
 using CalreVik.BLL.Core.Utilities.DataTypes;
 using CalreVik.BLL.Services.Security.UserSecurity;
 

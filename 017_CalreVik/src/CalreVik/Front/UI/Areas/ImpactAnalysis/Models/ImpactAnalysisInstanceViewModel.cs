@@ -2,7 +2,6 @@ using Autofac;
 using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Entities.ImpactAnalysis;
 using CalreVik.BLL.Core.Entities.Users;
-using CalreVik.BLL.Core.Globalization.Contexts;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Utilities.DataTypes;
 using CalreVik.BLL.Services.ImpactAnalysis;

@@ -1,6 +1,5 @@
 using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Criteria.Meta;
-using CalreVik.BLL.Core.Entities.Config;
 using CalreVik.BLL.Core.Entities.Globalization;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Scheduler;

@@ -60,7 +60,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
 {
     [Area("Import")]
     [FeatureRequirement("Csv_DataQuality")]
-    [LicenceRequirement(LicenceModuleCode.DataQuality)]
+    [LicenceRequirement(LicenceModuleCode.QUAL)]
     public class DataQualityCsvImportController : ImportController
     {
         private static readonly NLog.ILogger Logger = LogManager.GetCurrentClassLogger();

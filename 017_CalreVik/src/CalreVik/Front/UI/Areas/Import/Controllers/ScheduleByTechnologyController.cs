@@ -5,7 +5,6 @@ using CalreVik.BLL.Core.Entities;
 using CalreVik.Front.BLL.Notification;
 using CalreVik.BLL.Services.Scheduling.Execution.Executor;
 using CalreVik.BLL.Services.Scheduling.Management.Schedules;
-using CalreVik.BLL.Services.Scheduling.Settings;
 using CalreVik.Contracts.Constants.Licences;
 using CalreVik.Front.BLL.MVC.RightManagement;
 using CalreVik.Front.UI.Areas.Import.Models.ScheduleByTechnologies;

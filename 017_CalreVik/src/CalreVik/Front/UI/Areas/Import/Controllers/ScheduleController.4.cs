@@ -1,17 +1,12 @@
-using CalreVik.BLL.Core.Entities.Jobs;
 using CalreVik.BLL.Core.Entities.Scheduler;
 using CalreVik.BLL.Core.Entities.Settings;
 using CalreVik.BLL.Core.Entities.Settings.Abstractions;
-using CalreVik.BLL.Core.Jobs.Definitions;
 using CalreVik.BLL.Services.Connectivity.ApiClient;
 using CalreVik.BLL.Services.Connectivity.FlowTable;
-using CalreVik.BLL.Services.Filters;
 using CalreVik.BLL.Services.Scheduling.Management.ScheduleSettings;
 using CalreVik.BLL.Services.Scheduling.Management.Schedules;
 using CalreVik.Framework.Helpers;
-using CalreVik.Front.BLL.ArtificialIntelligenceRecommendationService;
 using CalreVik.Front.BLL.ImportCsvModelService;
-using CalreVik.Front.BLL.InformationMessage;
 using CalreVik.Front.BLL.MVC.Controllers;
 using CalreVik.Front.BLL.Schedule.Settings;
 using CalreVik.Front.UI.Areas.Import.Models.Schedule;

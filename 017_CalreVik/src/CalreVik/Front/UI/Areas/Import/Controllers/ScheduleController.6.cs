@@ -3,14 +3,9 @@ using System.ComponentModel.Design;
 using CalreVik.BLL.Core.Entities.Scheduler;
 using CalreVik.BLL.Core.Entities.Settings;
 using CalreVik.BLL.Core.Entities.Settings.Abstractions;
-using CalreVik.BLL.Core.Models.Cartography.Elements;
-using CalreVik.BLL.Core.Models.Cartography.Elements.ETL;
 using CalreVik.Connectivity.Api.Dto;
 using CalreVik.Front.BLL.MVC.Controllers;
-using CalreVik.Framework.Core.Logging;
 using CalreVik.Front.BLL.Schedule.Settings;
-using CalreVik.Front.BLL.UI.KendoUI.DatasourceResults.FromCollection;
-using CalreVik.Front.BLL.UI.KendoUI.Extensions;
 using CalreVik.Front.UI.Areas.Common.Models.Schedule;
 using CalreVik.Front.UI.Areas.Import.Models.Schedule;
 
@@ -22,19 +17,13 @@ using TechnicalTools.BLL.Core.Search.Operators.Comparisons;
 using KendoMvcResults.Extensions;
 
 using CalreVik.Connectivity.Models.Cartography.Elements;
-using CalreVik.Galnoria.Interfaces;
-using CalreVik.Galnoria.Implementations.Schedule;
 using Quartz;
 using CalreVik.Connectivity.Models.Cartography.Elements.ETL;
-using CalreVik.Connectivity.Models.Cartography.Elements.Graphics;
 using System.Data;
 
 using static Quartz.Logging.OperationName;
-using CalreVik.BLL.Core.Entities.Scheduler.Enums;
 using TechnicalTools.Framework.Core.ApplicationDependencies;
 using Newtonsoft.Json;
-using CalreVik.Dashboard.Model.Filter;
-using CalreVik.BLL.Core.Models.Cartography;
 using CalreVik.Front.UI.Areas.Common.Models;
 using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
 

@@ -1,33 +1,15 @@
 using CalreVik.BLL.Core.Entities.Scheduler;
-using CalreVik.BLL.Services.Scheduling.Engines.Management.Tasks.Steps.ApplicationDataImports.Csv;
 using CalreVik.BLL.Services.Scheduling.Management.ScheduleSettings;
 using CalreVik.BLL.Services.Scheduling.Management.Schedules;
-using CalreVik.Contracts.Cartography.Discovering;
-using CalreVik.Contracts.HigherLearning.DataProviders.Files;
-using CalreVik.Contracts.Scheduling.Agents;
-using CalreVik.Contracts.Scheduling.ScheduleManagement;
-using CalreVik.Contracts.Scheduling.ScheduleManagement.Settings;
-using CalreVik.Core.Data;
-using CalreVik.Front.BLL.Extensions;
-using CalreVik.Contracts.Scheduling.Schedules;
-using CalreVik.Contracts.Scheduling.Settings;
 using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
 using CalreVik.Front.BLL.MVC.Controllers;
 using CalreVik.Front.UI.Areas.Import.Models.Import;
 using CalreVik.Front.UI.Areas.Import.Models.Schedule;
-using CalreVik.Front.UI.Areas.Import.Processors;
-using CalreVik.Front.UI.Providers;
 using CalreVik.Framework.Extensions;
-using CalreVik.Core.Models;
-using CalreVik.Contracts.Cartography;
-using CalreVik.Contracts.HigherLearning.Associations;
 using CalreVik.Front.UI.Areas.Common.Models.Schedule;
 using Kendo.Mvc.UI;
 using DynamicParameterElementViewModel = CalreVik.Front.UI.Areas.Common.Models.Schedule.DynamicParameterElementViewModel;
-using CalreVik.BLL.Services.Scheduling.Management.ApplicationDataImports.Csv;
-using CalreVik.BLL.Services.Cartography.Discovering;
-using CalreVik.Front.UI.Areas.Import.Models.Export;
 using CalreVik.Front.BLL.ImportCsvModelService;
 
 namespace CalreVik.Front.UI.Areas.Import.Controllers

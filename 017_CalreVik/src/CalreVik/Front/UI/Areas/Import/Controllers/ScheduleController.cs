@@ -3,15 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Kendo.Mvc.Extensions;
 using CalreVik.BLL.Core.Entities.Scheduler;
-using CalreVik.Front.BLL.MVC.Attributes.SecurityManagement;
 using CalreVik.Front.BLL.MVC.Controllers;
-using CalreVik.Front.BLL.MVC.EntityComponents;
 using CalreVik.Front.BLL.MVC.RightManagement;
 using CalreVik.Front.BLL.Schedule.Settings;
 using CalreVik.Front.UI.Areas.Import.Models.Schedule;
 using Microsoft.AspNetCore.Mvc;
 using NLog;
-using CalreVik.BLL.Core.Entities.MDX;
 
 namespace CalreVik.Front.UI.Areas.Import.Controllers
 {

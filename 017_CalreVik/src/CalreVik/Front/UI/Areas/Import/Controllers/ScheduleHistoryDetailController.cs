@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Services.FieldValues;
 
-using CalreVik.Front.BLL.Foundation.Extensions;
 using CalreVik.Front.BLL.MVC.RightManagement;
 using CalreVik.Front.BLL.Schedule;
 using CalreVik.Front.UI.Areas.Common.Models.Schedule;

@@ -1,33 +1,25 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CalreVik.BLL.Core.Contracts.Organization;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Services.Abstractions.Associations;
 using CalreVik.BLL.Core.Services.Meta;
-using CalreVik.BLL.Core.Utilities.Profile;
 using CalreVik.BLL.Services.DataQuality;
 using CalreVik.BLL.Services.Security.UserSecurity;
 using CalreVik.Contracts.Constants.Licences;
 using CalreVik.Front.BLL.MVC.Controllers;
 using CalreVik.Front.BLL.MVC.RightManagement;
-using CalreVik.Framework.Abstractions.Services;
 using CalreVik.Framework.DependencyInjection;
 using CalreVik.Framework.Extensions;
 using CalreVik.Front.UI.Areas.Organization.Models.DataQualityManagement;
 using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Mvc;
-using CalreVik.Framework.Managers.WorkflowTitle;
 using Kendo.Mvc.Extensions;
 using Kendo.Mvc.UI;
-using CalreVik.BLL.Services.Actions;
-using CalreVik.BLL.Services.Security.Rights.UserRights;
 using ILogger = NLog.ILogger;
 using CalreVik.BLL.Core.Entities.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Common;
-using CalreVik.BLL.Core.Services.Abstractions.Setups;
-using CalreVik.BLL.Core.Services.Actions;
 using NLog;
 
 namespace CalreVik.Front.UI.Areas.Organization.Controllers

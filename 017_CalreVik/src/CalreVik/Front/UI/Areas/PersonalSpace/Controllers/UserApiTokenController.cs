@@ -16,7 +16,6 @@ namespace CalreVik.Front.UI.Areas.PersonalSpace.Controllers
     using Kendo.Mvc.Extensions;
     using Kendo.Mvc.UI;
     using System.Collections.Generic;
-    using CalreVik.BLL.Services.FileManipulation;
     using CalreVik.Contracts.Constants.API;
     using CalreVik.Front.UI.Areas.Administration.Models.UserGroupRole;
     using CalreVik.Front.UI.Models.APITokens;

@@ -1,6 +1,5 @@
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
-using CalreVik.BLL.Core.Services.Abstractions.Search;
 using CalreVik.BLL.Core.Services.Abstractions.Tags;
 using CalreVik.Front.BLL.Export;
 using CalreVik.Front.BLL.MVC.RightManagement;

@@ -11,7 +11,6 @@ using CalreVik.BLL.Services.Meta.Subscription;
 using CalreVik.BLL.Services.NavigationContext;
 using CalreVik.BLL.Services.NavigationUrl;
 using CalreVik.BLL.Services.Security.UserSecurity;
-using CalreVik.Contracts.BLL.Services.LinkTypes;
 using CalreVik.Framework.Extensions;
 using CalreVik.Front.BLL.MVC.Controllers;
 using CalreVik.Front.BLL.MVC.RightManagement;

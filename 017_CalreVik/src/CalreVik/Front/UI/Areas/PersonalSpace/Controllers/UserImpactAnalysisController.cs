@@ -1,6 +1,5 @@
 using Kendo.Mvc.Extensions;
 using Kendo.Mvc.UI;
-using CalreVik.BLL.Core.Commands;
 using CalreVik.BLL.Core.Entities.ImpactAnalysis;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Utilities;

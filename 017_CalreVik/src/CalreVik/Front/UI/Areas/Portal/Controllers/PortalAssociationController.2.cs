@@ -1,5 +1,4 @@
 using System.Linq;
-using CalreVik.BLL.Core.Entities.Guard;
 using CalreVik.BLL.Core.Factories.Meta;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Associations;

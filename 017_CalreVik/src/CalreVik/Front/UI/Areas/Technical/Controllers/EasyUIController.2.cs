@@ -3,7 +3,6 @@ using CalreVik.Front.BLL.MVC.RightManagement;
 using Microsoft.AspNetCore.Mvc;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.Front.UI.Areas.Technical.Models;
-using CalreVik.Front.UI.Areas.Technical.Models.EasyUI;
 using CalreVik.Framework.Exceptions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -9,7 +9,6 @@ using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.Framework.Extensions;
 using CalreVik.Front.BLL.Security.UserManagement.UserPicture;
 using CalreVik.Front.UI.Areas.Administration.Models.Users;
-using CalreVik.Front.UI.Areas.Technical.Models.Telerik.Hierarchy;
 
 namespace CalreVik.Front.UI.Areas.Technical.Controllers
 {

@@ -1,6 +1,5 @@
 #region Using directives
 
-using CalreVik.Front.UI.Models.Portal;
 using System;
 using System.Collections.Generic;
 

@@ -3,10 +3,6 @@
 using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Statistic;
-using CalreVik.Framework.Services.Abstractions.DataAccess.Pagination;
-using CalreVik.Front.BLL.Kendo.MainGrid.Services.Abstractions;
-using CalreVik.Front.UI.Areas.Common.Templates.Service;
-using CalreVik.Front.UI.Models.Portal;
 using System.Collections.Generic;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Utilities.DataTypes;

@@ -1,6 +1,5 @@
 #region Using directives
 
-using CalreVik.Front.UI.Models.Portal;
 using System.Collections.Generic;
 using CalreVik.BLL.Core.Entities.Export;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;

@@ -7,14 +7,12 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Kendo.Mvc.Extensions;
 using Kendo.Mvc.UI;
-using CalreVik.BLL.Core.Entities.Connectivity.Management;
 using CalreVik.BLL.Core.Entities.Scheduler;
 using CalreVik.BLL.Core.Entities.Settings;
 using CalreVik.BLL.Core.Entities.Settings.Abstractions;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.BLL.Core.Services.Scheduler;
 using CalreVik.BLL.Services.Connectivity.ApiClient;
-using CalreVik.BLL.Services.Scheduling.Management.Schedule;
 using CalreVik.BLL.Services.Scheduling.Management.ScheduleAgent;
 using CalreVik.BLL.Services.Security;
 using CalreVik.Contracts.Constants;
@@ -33,13 +31,8 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using NLog;
 using CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes;
-using CalreVik.BLL.Core.Services.Abstractions.Scheduler.Schedule;
-using CalreVik.BLL.Core.Services.Abstractions.Scheduler.ScheduleAgent;
 using CalreVik.BLL.Core.Services.Abstractions.Settings;
-using CalreVik.BLL.Core.Services.Scheduler.Schedule;
-using CalreVik.BLL.Core.Services.Scheduler.ScheduleAgent;
 using CalreVik.BLL.Core.Services.Settings;
-using CalreVik.BLL.Services.RightManagement;
 
 namespace CalreVik.Front.UI.Areas.Administration.Controllers.ConnectivityAgents
 {

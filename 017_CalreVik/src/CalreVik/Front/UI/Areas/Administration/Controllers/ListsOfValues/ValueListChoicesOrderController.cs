@@ -6,7 +6,6 @@ using CalreVik.BLL.Core.Services.Abstractions.ValueList;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.Front.BLL.MVC.RightManagement;
 using CalreVik.Front.BLL.Notification;
-using CalreVik.Front.BLL.Notification.TempData;
 using CalreVik.Front.UI.Areas.Administration.Models.ListsOfValues;
 using CalreVik.Front.UI.Models;
 using NLog;

@@ -1,16 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
 using CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes;
-using CalreVik.BLL.Core.Entities.Metadata;
 using CalreVik.BLL.Core.Entities.Workflows;
 using CalreVik.BLL.Core.Services.Abstractions.Workflows;
 using CalreVik.BLL.Services.Workflows.TransitionsManagement;
 using CalreVik.Framework.Helpers;
 using CalreVik.Front.BLL.MVC.Controllers;
 using CalreVik.Front.BLL.Notification;
-using CalreVik.Front.UI.Areas.Administration.Models.Parameters;
 using CalreVik.Front.UI.Areas.Administration.Models.Workflows;
-using CalreVik.Front.UI.Models.UI;
 using Kendo.Mvc.Extensions;
 using Kendo.Mvc.UI;
 using Microsoft.AspNetCore.Authorization;

@@ -1,30 +1,17 @@
 using System;
 using System.Collections.Generic;
 using CalreVik.Front.UI.Areas.Administration.Models.Workflows;
-using CalreVik.Front.UI.Areas.Administration.Models.Actions;
-using CalreVik.Front.UI.Areas.Administration.Models.Metadata;
-using CalreVik.Front.UI.Areas.Administration.Models.MetadataTypes;
 using System.Linq;
 using Kendo.Mvc.UI;
 using Kendo.Mvc.Extensions;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
-using CalreVik.BLL.Core.Services.Abstractions.Globalization;
-using CalreVik.BLL.Core.Services.Abstractions.Meta;
-using CalreVik.BLL.Services.BuildingForms.Modules.Common;
 using CalreVik.BLL.Services.Workflows.Management;
 using CalreVik.BLL.Services.Abstractions;
 using CalreVik.Framework.Extensions;
-using CalreVik.Contracts.Constants.Actions;
-using CalreVik.Contracts.Constants.Data;
 using CalreVik.Contracts.Constants.Globalization;
-using CalreVik.Contracts.Constants.Metadata;
 using CalreVik.Contracts.Constants.Security;
 using CalreVik.Contracts.Constants.Workflows;
-using CalreVik.Contracts.Constants.Workflows.Variables;
-using CalreVik.Front.UI.Areas.Administration.Models.Common;
-using CalreVik.Front.BLL.EasyForm;
-using CalreVik.Front.BLL.Localization;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Workflows;
 using CalreVik.BLL.Core.Services.Abstractions;
@@ -36,11 +23,9 @@ using CalreVik.Front.BLL.MVC.RightManagement;
 using Newtonsoft.Json;
 using NLog;
 using CalreVik.Front.BLL.MVC.Models;
-using CalreVik.Front.BLL.Security.Authentication;
 using CalreVik.BLL.Services.UserGridOptions;
 using CalreVik.BLL.Services.Meta.MetadataTypes;
 using CalreVik.BLL.Services.Portal;
-using CalreVik.Front.BLL.Actions;
 
 namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
 {

@@ -1,5 +1,4 @@
 using CalreVik.BLL.Core.Entities.Meta;
-using CalreVik.BLL.Core.Exceptions;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 

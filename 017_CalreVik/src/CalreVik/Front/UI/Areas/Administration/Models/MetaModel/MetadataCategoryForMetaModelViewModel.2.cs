@@ -6,11 +6,8 @@ using System.Web;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
-using CalreVik.BLL.Core.Services.Portal;
 using CalreVik.Framework.Extensions;
 using CalreVik.Front.BLL.Graph.Model.Common;
-using CalreVik.Front.BLL.MVC.FunctionalNames.Metadata;
-using CalreVik.Front.BLL.MVC.Url;
 
 namespace CalreVik.Front.UI.Areas.Administration.Models.MetaModel
 {

@@ -1,6 +1,5 @@
 using CalreVik.Framework.Extensions;
 using CalreVik.Front.BLL.Graph.Model.Common;
-using CalreVik.Front.BLL.MVC.FunctionalNames.Metadata;
 using System.Linq;
 using System.Web;
 using CalreVik.BLL.Core.Entities.Meta;

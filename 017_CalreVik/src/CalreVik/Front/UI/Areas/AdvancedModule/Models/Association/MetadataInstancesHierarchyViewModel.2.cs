@@ -1,9 +1,5 @@
-using CalreVik.BLL.Services.AutoCompletion.Domain;
-using CalreVik.BLL.Services.Domains;
 using CalreVik.BLL.Services.Meta.MetadataTypes;
-using CalreVik.BLL.Services.Search.Parameters;
 using Microsoft.AspNetCore.Mvc.Rendering;
-using CalreVik.BLL.Core.Entities.AutoCompletion;
 using CalreVik.BLL.Core.Entities.Domains;
 using CalreVik.BLL.Core.Entities.Meta;
 using Microsoft.AspNetCore.Mvc.ModelBinding;

@@ -1,4 +1,3 @@
-using CalreVik.BLL.Core.Entities.Parameterization.Abstractions;
 
 namespace CalreVik.Front.UI.Areas.Api.Models.AssociationDefinition
 {

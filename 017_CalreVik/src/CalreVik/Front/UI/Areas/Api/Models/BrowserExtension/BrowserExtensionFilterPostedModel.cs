@@ -1,5 +1,4 @@
 using CalreVik.BLL.Core.Entities.Abstractions;
-using CalreVik.BLL.Core.Entities.DomainApplication;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Users;
 

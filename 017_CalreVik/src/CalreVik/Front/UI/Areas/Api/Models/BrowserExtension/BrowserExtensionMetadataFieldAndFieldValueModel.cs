@@ -1,5 +1,4 @@
 using CalreVik.BLL.Core.Entities.Meta;
-using CalreVik.BLL.Core.Entities.Parameterization;
 using CalreVik.BLL.Services.FieldValues;
 using System;
 using System.Collections.Generic;
@@ -13,15 +12,10 @@ using CalreVik.BLL.Core.Entities.ValueLists;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.ValueList;
 using CalreVik.BLL.Core.Entities.Abstractions;
-using CalreVik.BLL.Core.MultiTenant;
 using CalreVik.Front.BLL.BrowserExtension;
-using CalreVik.BLL.Core.Entities.ValueLists.AutomaticLists;
-using CalreVik.BLL.Core.Entities.Users.PresentationAreaSettings.ReportFilters;
 using System.Globalization;
 using CalreVik.BLL.Core.Utilities.DataTypes;
-using CalreVik.BLL.Core.Entities.ValueLists.DomainValues;
 using CalreVik.BLL.Services.ValueLists;
-using CalreVik.Framework.Utilities;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace CalreVik.Front.UI.Areas.Api.Models.BrowserExtension;

@@ -3,10 +3,8 @@ using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Services.FieldValues;
 using CalreVik.Framework.Extensions;
 using CalreVik.Front.BLL.BrowserExtension;
-using CalreVik.Front.BLL.Images;
 using CalreVik.Front.BLL.Pictures.MetadataPicture;
 using CalreVik.Front.BLL.MVC;
-using CalreVik.Front.BLL.Tenant;
 using System;
 using System.IO;
 

@@ -1,11 +1,9 @@
 #nullable enable
-using CalreVik.BLL.Core.Entities.Abstractions.ValueLists;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Tags;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.ValueList;
 using CalreVik.BLL.Core.Utilities.DataTypes.Abstractions;
-using CalreVik.BLL.Core.Utilities.Extensions;
 using CalreVik.BLL.Services.FieldValues;
 using CalreVik.BLL.Services.NavigationUrl;
 using CalreVik.BLL.Services.Security.UserSecurity;

@@ -1,14 +1,10 @@
 #nullable enable
-using CalreVik.BLL.Core.Entities.Abstractions.MetadataPicture;
 using CalreVik.BLL.Core.Entities.Globalization;
 using CalreVik.BLL.Core.Entities.Meta;
-using CalreVik.BLL.Core.Entities.UserManagement;
 using CalreVik.BLL.Services.FieldValues;
-using CalreVik.BLL.Services.Meta.Read.Models;
 using CalreVik.Front.BLL.BrowserExtension;
 using CalreVik.Front.BLL.MVC;
 using CalreVik.Front.BLL.Pictures.MetadataPicture;
-using CalreVik.Front.UI.Models.Library;
 
 namespace CalreVik.Front.UI.Areas.Api.Models.BrowserExtension;
 

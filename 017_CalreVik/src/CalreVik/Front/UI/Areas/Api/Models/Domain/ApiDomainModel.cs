@@ -1,10 +1,8 @@
 using CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes;
 using CalreVik.BLL.Core.Entities.Globalization;
-using CalreVik.BLL.Core.Entities.Parameterization;
 using CalreVik.Front.BLL.Api;
 using CalreVik.BLL.Core.Entities.Abstractions;
 using CalreVik.BLL.Core.Entities.Domains;
-using CalreVik.Framework.DataTypes;
 
 namespace CalreVik.Front.UI.Areas.Api.Models.Domain
 {

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using CalreVik.BLL.Core.Entities.Globalization;
 using CalreVik.BLL.Core.Entities.Workflows;
-using CalreVik.BLL.Core.Entities.Workflows.Optioning;
-using CalreVik.Front.BLL.Factories.Eligibility;
-using CalreVik.Front.UI.Resources;
 
 namespace CalreVik.Front.UI.Areas.Api.Models.Eligibility;
 

@@ -1,5 +1,4 @@
 using CalreVik.Framework.Export;
-using CalreVik.Framework.Global;
 using CalreVik.Front.BLL.Export;
 
 namespace CalreVik.Front.UI.Areas.Api.Models.Export;

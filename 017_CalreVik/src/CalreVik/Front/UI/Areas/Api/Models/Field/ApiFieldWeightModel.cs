@@ -5,7 +5,6 @@ using CalreVik.BLL.Services.Abstractions.TagTransformationManager;
 using CalreVik.BLL.Services.FieldValues;
 using CalreVik.Framework.Extensions;
 using CalreVik.BLL.Core.Utilities.DataTypes;
-using CalreVik.BLL.Core.Entities.Meta.MetadataInstanceFieldWeight;
 using CalreVik.BLL.Services.Meta.Fields;
 
 namespace CalreVik.Front.UI.Areas.Api.Models.Field

@@ -1,8 +1,6 @@
 using CalreVik.BLL.Core.Entities.Globalization;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.Front.BLL.Api;
-using CalreVik.Front.BLL.Exceptions;
-using CalreVik.Framework.DataTypes;
 
 namespace CalreVik.Front.UI.Areas.Api.Models.Field
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CalreVik.BLL.Core.Entities.Meta;
-using CalreVik.BLL.Core.Entities.MetadataType;
 using CalreVik.Front.UI.Areas.Api.Models.MetadataType;
 
 namespace CalreVik.Front.UI.Areas.Api.Models.Metadata

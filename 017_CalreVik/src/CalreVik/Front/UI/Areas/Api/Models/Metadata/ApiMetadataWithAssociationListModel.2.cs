@@ -1,7 +1,3 @@
-using CalreVik.BLL.Core.DataAccess;
-using CalreVik.BLL.Core.Entities.AssociationDefinition;
-using CalreVik.BLL.Core.Entities.Meta.QueryObject;
-using CalreVik.BLL.Core.Exceptions;
 using CalreVik.Front.UI.Areas.Api.Models.AssociationDefinition;
 
 namespace CalreVik.Front.UI.Areas.Api.Models.Metadata

@@ -7,10 +7,8 @@ using CalreVik.BLL.Core.Entities.Globalization;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Services.FieldValues;
-using CalreVik.BLL.Services.Files;
 using CalreVik.BLL.Services.NavigationContext;
 using CalreVik.BLL.Services.NavigationUrl;
-using CalreVik.BLL.Services.ValueLists.CustomItemAggregators;
 using CalreVik.BLL.Services.Workflows.UpdateWorkflow;
 using CalreVik.Front.UI.Models.Shared.Metadata;
 

@@ -1,7 +1,6 @@
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.ValueLists;
 using CalreVik.BLL.Services.Search;
-using CalreVik.Contracts.Classes.MVC.Navigation;
 using CalreVik.Front.BLL.MVC.Navigation;
 using CalreVik.Front.BLL.Pictures.MetadataPicture;
 using System.Collections.Generic;

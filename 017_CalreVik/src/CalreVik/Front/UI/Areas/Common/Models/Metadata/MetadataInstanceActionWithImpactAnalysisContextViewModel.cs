@@ -1,18 +1,12 @@
 using CalreVik.BLL.Core.Entities.Associations;
 using CalreVik.BLL.Services.FieldValues;
-using CalreVik.Contracts.Enums.EnumUtilities;
-using CalreVik.Contracts.Enums.ValueListChoices;
 using CalreVik.Front.BLL.Colors.MetadataTypeColor;
-using CalreVik.Front.BLL.MVC.ViewModels.Metadata;
 using CalreVik.Front.BLL.Pictures.MetadataPicture;
 using CalreVik.BLL.Core.Entities.Meta;
-using CalreVik.BLL.Core.Entities.Meta.Fields.Tools.ToolTechnologies;
 using CalreVik.BLL.Core.Services.Abstractions.Common;
 using CalreVik.BLL.Core.Services.Abstractions.Workflows;
 using CalreVik.BLL.Core.Entities.Meta.Abstractions;
-using CalreVik.BLL.Core.Entities.Meta.EnumTypes;
 using Microsoft.AspNetCore.Http;
-using CalreVik.Contracts.Classes.TechnologyPictures;
 using CalreVik.Front.UI.Models.Shared.Metadata.MetadataInstance;
 
 namespace CalreVik.Front.UI.Areas.Common.Models.Metadata

@@ -1,5 +1,4 @@
 using Microsoft.AspNetCore.Http;
-using CalreVik.Front.BLL.MVC.ViewModels;
 
 namespace CalreVik.Front.UI.Areas.Common.Models.Metadata
 {

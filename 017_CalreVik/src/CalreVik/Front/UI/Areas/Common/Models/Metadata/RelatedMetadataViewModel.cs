@@ -4,7 +4,6 @@ using CalreVik.BLL.Services.FieldValues;
 using CalreVik.BLL.Services.NavigationContext;
 using CalreVik.BLL.Services.NavigationUrl;
 using Microsoft.AspNetCore.Http;
-using CalreVik.Front.BLL.MVC.ViewModels.Metadata;
 using CalreVik.Front.UI.Models.Search;
 using CalreVik.Front.UI.Models.Shared.Metadata.MetadataInstance;
 

@@ -3,7 +3,6 @@ using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Scheduler;
 using CalreVik.BLL.Core.Entities.Settings;
 using CalreVik.BLL.Core.Entities.Settings.Abstractions;
-using CalreVik.BLL.Core.Utility;
 
 namespace CalreVik.Front.UI.Areas.Common.Models.Settings
 {

@@ -1,6 +1,5 @@
 using CalreVik.BLL.Core.Entities.Globalization;
 using CalreVik.BLL.Core.Entities.Workflows;
-using CalreVik.BLL.Services.Abstractions.Utils;
 using CalreVik.Contracts.Constants.Workflows;
 using CalreVik.Front.BLL.Notification;
 using System.Collections.Generic;

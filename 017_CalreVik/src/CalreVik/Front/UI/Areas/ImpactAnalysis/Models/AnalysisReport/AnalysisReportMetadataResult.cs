@@ -1,6 +1,5 @@
 using CalreVik.BLL.Core.Entities.Globalization;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
-using CalreVik.Front.BLL.Grid;
 
 namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Models.AnalysisReport;
 

@@ -1,12 +1,7 @@
-using CalreVik.BLL.Core.Entities.Abstractions.Extensions;
 using CalreVik.BLL.Core.Entities.Associations;
 using CalreVik.BLL.Core.Entities.Globalization;
 using CalreVik.BLL.Core.Entities.Meta;
-using CalreVik.Front.UI.Areas.Administration.Models.Associations;
-using CalreVik.Front.UI.Areas.Administration.Models.Language;
 using CalreVik.Front.UI.Models.Shared.Metadata.Structure;
-using CalreVik.Front.UI.Models.WorkFlow;
-using CalreVik.Framework.Enumerations;
 using System.Text.Json.Serialization;
 
 namespace CalreVik.Front.UI.Areas.Import.Models.AssociationCsvImport

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using CalreVik.BLL.Core.Entities.Associations;
 using CalreVik.BLL.Services.Associations.Import;
 using CalreVik.Front.BLL.MVC.Navigation;
-using CalreVik.Front.UI.Areas.Administration.Models.Language;
 using CalreVik.Front.UI.Models.Shared.Metadata.Association;
 
 namespace CalreVik.Front.UI.Areas.Import.Models.AssociationCsvImport

@@ -1,5 +1,3 @@
-using CalreVik.BLL.Core.Constants;
-using CalreVik.BLL.Core.Entities.Identity;
 using CalreVik.BLL.Core.Entities.Scheduler;
 using CalreVik.Front.BLL.Popin;
 using Microsoft.AspNetCore.Mvc;

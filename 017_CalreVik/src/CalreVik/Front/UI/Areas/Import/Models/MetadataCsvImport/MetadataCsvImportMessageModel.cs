@@ -1,9 +1,7 @@
 using CalreVik.BLL.Core.Entities.Meta;
-using CalreVik.BLL.Core.Entities.Meta.Languages.Extensions;
 using CalreVik.BLL.Core.Utilities;
 using CalreVik.BLL.Services.FieldValues;
 using CalreVik.Front.BLL.MVC.Navigation;
-using CalreVik.Front.UI.Areas.Metadata.Models;
 using CalreVik.Front.UI.Models.Shared;
 using CalreVik.Front.UI.Models.Shared.Messages;
 using CalreVik.Front.UI.Models.Shared.Metadata;

@@ -1,5 +1,4 @@
 using CalreVik.BLL.Core.Services.Scheduler;
-using CalreVik.BLL.Services.Connectivity.ApiClient.TechnologyExplorer;
 using CalreVik.Front.BLL.ImportCsvModelService;
 using CalreVik.Front.BLL.ScheduleTriggerModelService;
 using CalreVik.Front.UI.Areas.Common.Models.ScheduleTrigger;

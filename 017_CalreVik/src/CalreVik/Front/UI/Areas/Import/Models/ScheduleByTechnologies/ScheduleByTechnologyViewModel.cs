@@ -6,7 +6,6 @@ using CalreVik.BLL.Core.Utilities.DataTypes;
 using CalreVik.Front.BLL.MVC.Models;
 using CalreVik.Front.BLL.Schedule.Settings;
 using CalreVik.Front.UI.Models.Shared;
-using CalreVik.Framework.Logging.Consts;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using System.ComponentModel.DataAnnotations;

@@ -2,7 +2,6 @@ using System;
 using Autofac;
 using CalreVik.BLL.Core.Entities.Scheduler;
 using CalreVik.BLL.Core.Services.Abstractions;
-using CalreVik.BLL.Core.Services.Abstractions.Scheduler.Executions;
 using CalreVik.BLL.Core.Utilities.DataTypes;
 using CalreVik.BLL.Services.Connectivity.Statistics;
 using CalreVik.Framework.Consts;

@@ -6,7 +6,6 @@ using CalreVik.BLL.Core.Entities.Associations;
 using CalreVik.BLL.Core.Entities.Scheduler;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Services.NavigationUrl;
-using CalreVik.BLL.Core.Extensions;
 using CalreVik.Framework.Extensions;
 using NLog;
 using CalreVik.BLL.Core.Entities.Meta.Abstractions;

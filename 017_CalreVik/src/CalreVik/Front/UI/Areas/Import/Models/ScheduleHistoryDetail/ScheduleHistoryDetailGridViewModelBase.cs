@@ -7,7 +7,6 @@ using CalreVik.BLL.Core.Collections.Fields;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Scheduler;
 using CalreVik.BLL.Core.Services.Abstractions.ValueList;
-using CalreVik.BLL.Core.Services.Context;
 using CalreVik.BLL.Services.FieldValues;
 using CalreVik.BLL.Services.NavigationUrl;
 using CalreVik.Contracts.Constants.Scheduler;

@@ -1,6 +1,5 @@
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Services.Abstractions;
-using CalreVik.Front.BLL.MVC.TreeViews;
 
 namespace CalreVik.Front.UI.Areas.Organization.Models.DataQualityManagement
 {

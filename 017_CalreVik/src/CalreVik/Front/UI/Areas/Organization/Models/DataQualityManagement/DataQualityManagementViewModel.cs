@@ -5,7 +5,6 @@ using Microsoft.AspNetCore.Http;
 
 namespace CalreVik.Front.UI.Areas.Organization.Models.DataQualityManagement;
 
-using CalreVik.Front.BLL.MVC.Models.Abstractions;
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
 using CalreVik.BLL.Core.Entities.Meta;
-using CalreVik.BLL.Core.Entities.Meta.OntologicalTypes;
 using CalreVik.Framework.Extensions;
 using System.ComponentModel.DataAnnotations;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Autofac;
-using CalreVik.BLL.Core.Entities.Extensions;
 using CalreVik.BLL.Core.Entities.ImpactAnalysis;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Utilities.DataTypes;

@@ -3,9 +3,7 @@ using Microsoft.AspNetCore.Http;
 using CalreVik.Front.BLL.MVC.Models;
 using System;
 using System.ComponentModel.DataAnnotations;
-using CalreVik.Front.BLL.Resources;
 using System.Transactions;
-using CalreVik.Front.BLL.MVC.Models.Abstractions;
 
 namespace CalreVik.Front.UI.Areas.Organization.Models.RecycleBin
 {

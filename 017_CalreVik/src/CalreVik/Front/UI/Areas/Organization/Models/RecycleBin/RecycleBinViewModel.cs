@@ -4,7 +4,6 @@ using CalreVik.BLL.Core.Entities.Meta;
 using Microsoft.AspNetCore.Http;
 using System;
 using System.ComponentModel.DataAnnotations;
-using CalreVik.Front.BLL.MVC.Models.Abstractions;
 
 namespace CalreVik.Front.UI.Areas.Organization.Models.RecycleBin
 {

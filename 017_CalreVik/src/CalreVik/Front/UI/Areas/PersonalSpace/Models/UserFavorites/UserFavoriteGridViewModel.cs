@@ -1,12 +1,8 @@
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Services.Abstractions;
-using CalreVik.BLL.Core.Services.Abstractions.Meta;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.BLL.Services.NavigationUrl;
 using CalreVik.Front.BLL.Pictures.MetadataPicture;
-using CalreVik.Front.UI.Areas.Application.Models.Meta;
-using CalreVik.Front.UI.Areas.Meta.Models.Shared.Picto;
-using CalreVik.Front.UI.Models.Shared.Picto;
 using NLog;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,8 @@
 using Autofac;
+using CalreVik.Framework.DependencyInjection;
 using CalreVik.Framework.Net.GenericHttpClient;
 
-namespace CalreVik.Framework.DependencyInjection
+namespace CalreVik.Framework.Net.DependencyInjection
 {
     /// <summary>
     /// Framework services built on .NET's own: HTTP calls and cryptography
