@@ -38,6 +38,7 @@ using CalreVik.Connectivity.SSIS;
 using CalreVik.Connectivity.SSRS;
 using CalreVik.Connectivity.Stambia;
 using CalreVik.Connectivity.Strategy;
+using CalreVik.Connectivity.QlikSense;
 using CalreVik.Connectivity.Tableau;
 using CalreVik.Connectivity.Talend;
 using CalreVik.Framework.Cryptography.Abstractions;
@@ -139,6 +140,8 @@ namespace CalreVik.Connectivity.Api.Factories
                     return GetTableauConnectivityConnector(parameters);
                 case ConnectorTypeEnum.PowerBI:
                     return GetPowerBiConnectivityConnector(parameters);
+                case ConnectorTypeEnum.QlikSense:
+                    return GetQlikSenseConnectivityConnector(parameters);
                 case ConnectorTypeEnum.PostgreSQL:
                     return GetPostgreSQLConnectivityConnector(parameters);
                 case ConnectorTypeEnum.SSRS:
@@ -1168,6 +1171,19 @@ namespace CalreVik.Connectivity.Api.Factories
         /// </summary>
         /// <param name="connectivityParameters">The connectivity parameters</param>
         /// <returns>Instance of the connector</returns>
+        private IConnectivityConnector GetQlikSenseConnectivityConnector(Dictionary<string, string> connectivityParameters)
+        {
+            _logger.Debug("Get Qlik Sense connectivity connector");
+
+            var provider = new QlikSenseConnectionProvider
+            {
+                ServerName = connectivityParameters.GetValueAndDelete(nameof(QlikSenseConnectionProvider.ServerName)),
+                ApiKey = DecryptPassword(connectivityParameters.GetValueAndDelete(nameof(QlikSenseConnectionProvider.ApiKey)))
+            };
+            var discoveryService = new QlikSenseDiscoveryService(provider, _logger, _sqlParserService);
+            return new QlikSenseConnectivityConnector(discoveryService, BuildConnectivityParameter(connectivityParameters), _logger);
+        }
+
         private IConnectivityConnector GetSSRSConnectivityConnector(Dictionary<string, string> connectivityParameters)
         {
             _logger.Debug("Get SSRS connectivity connector");

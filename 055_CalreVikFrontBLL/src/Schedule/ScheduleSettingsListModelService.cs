@@ -262,7 +262,7 @@ public class ScheduleSettingsListModelService : IScheduleSettingsListModelServic
         var scheduleSettingMappingColumnModels = new ScheduleSettingMappingColumnModels();
         scheduleSettingMappingColumnModels.ColumnIndex = columnsIndex;
 
-        Field field;
+        CalreVik.BLL.Core.Entities.Meta.Field field;
         var langLabel = string.Empty;
         if (fieldIdParameter.Contains("-"))
         {

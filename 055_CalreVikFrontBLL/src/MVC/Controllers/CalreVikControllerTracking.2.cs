@@ -132,14 +132,14 @@ namespace CalreVik.Front.BLL.MVC.Controllers
                 // An API session is reused only if it was last used within the past minute; a call
                 // 61 seconds later opens a new session with zero duration.
                 if (session is null || session.LastApiUseTime!.Value.AddMinutes(1) < DateTime.UtcNow)
-                    session = new Session { UserId = userId, Duration = TimeSpan.Zero, IsApiSession = true };
+                    session = new CalreVik.BLL.Core.Entities.Statistic.Session { UserId = userId, Duration = TimeSpan.Zero, IsApiSession = true };
                 else
                     session.LastApiUseTime = DateTime.UtcNow;
                 // The save must come first, because a new session only gets the id used for the
                 // tracked action once it is saved.
                 var sessionManagementResult = _sessionManagementService.SaveOrUpdate(session);
-                // Any action other than ApiRead is tracked under the "API Write" context.
-                var contextName = apiContextAction == ApiContextAction.ApiRead ? "API Read" : "API Write";
+                // Any action other than READ is tracked under the "API Write" context.
+                var contextName = apiContextAction == ApiContextAction.READ ? "API Read" : "API Write";
                 // The full request URL, including query string, is stored so each API call can be
                 // told apart.
                 var urlAction = $"{Request.Scheme}://{Request.Host.Value}{Request.Path.Value}{Request.QueryString.Value}";
