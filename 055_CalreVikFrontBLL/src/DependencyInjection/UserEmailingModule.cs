@@ -16,7 +16,8 @@ namespace CalreVik.Front.BLL.DependencyInjection
         {
             Logger.Debug("Loading DI module EmailingModule");
             base.Load(builder);
-            builder.RegisterType<UserForgotPasswordMailService>().As<IUserForgotPasswordMailService>();
+            builder.RegisterType<UserForgotPasswordMailService>();
+            builder.RegisterType<AccountCreationMailService>();
             builder.RegisterType<AccountCreationByFinalUserMailService>().As<IAccountCreationByFinalUserMailService>();
             builder.RegisterType<AccountCreationByAnotherUserMailService>().As<IAccountCreationByAnotherUserMailService>();
             builder.RegisterType<AccountCreationMailServiceFactory>().As<IAccountCreationMailServiceFactory>();

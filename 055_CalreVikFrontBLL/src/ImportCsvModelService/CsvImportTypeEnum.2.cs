@@ -14,6 +14,7 @@ namespace CalreVik.Front.BLL.ImportCsvModelService
 
         DataQuality,
 
-        Translation
+        Translation,
+        NONE
     }
 }

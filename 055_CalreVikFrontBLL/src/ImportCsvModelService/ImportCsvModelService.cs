@@ -146,7 +146,7 @@ namespace CalreVik.Front.BLL.ImportCsvModelService
                 return userRights
                     .Select(drmr => drmr.MetadataTypeId)
                     .Distinct()
-                    .Select(id => _metadataTypeService.GetById(id.Value, readOnly: false)).ToList();
+                    .Select(id => _metadataTypeService.GetById(id.Value)).ToList();
             }
         }
 
@@ -206,7 +206,7 @@ namespace CalreVik.Front.BLL.ImportCsvModelService
         /// </summary>
         public void LoadModelWithScheduleSetting(IImportFilesViewModel importFilesViewModel, long? scheduleId, CsvImportTypeEnum csvImportType)
         {
-            var schedule = _scheduleService.GetById(scheduleId.Value, readOnly: false);
+            var schedule = _scheduleService.GetById(scheduleId.Value);
             var settings = _scheduleSettingService.GetBySchedule(schedule.Id.Value);
             var category = _settingCategoryService.GetByName(schedule.ScheduleTechnology.InternalName);
 
@@ -298,7 +298,7 @@ namespace CalreVik.Front.BLL.ImportCsvModelService
             }
 
             // GetValueAs<long>().Value throws if the stored metadata type setting has no value.
-            var metadataType = _metadataTypeService.GetById(metadataTypeScheduleSetting.GetValueAs<long>().Value, readOnly: false);
+            var metadataType = _metadataTypeService.GetById(metadataTypeScheduleSetting.GetValueAs<long>().Value);
             var settingDefinitionLanguage = _settingDefinitionService.GetByCategoryAndSettingKey(category.Id.Value, "Language");
             if (settingDefinitionLanguage == null)
             {
@@ -390,7 +390,7 @@ namespace CalreVik.Front.BLL.ImportCsvModelService
                         JsonConvert
                             .DeserializeObject<Dictionary<long, List<long>>>(
                                 associationDefinitionAncestriesIdScheduleSetting.GetStringValue());
-                    var associationDefinitionList = _associationDefinitionService.GetById(associationDefinitionId, readOnly: false);
+                    var associationDefinitionList = _associationDefinitionService.GetById(associationDefinitionId);
 
                     LoadAssociationFromAssociationDefinition(importFilesViewModel, associationDefinitionList, ancestries);
                 }
@@ -495,7 +495,7 @@ namespace CalreVik.Front.BLL.ImportCsvModelService
             // GetValueOrThrow throws if MetadataTypeId has no value.
             if (string.IsNullOrEmpty(inputModel.MetadataTypeAncestrySelected))
             {
-                var selectedMetadataType = _metadataTypeService.GetById(inputModel.MetadataTypeId.GetValueOrThrow(), readOnly: false);
+                var selectedMetadataType = _metadataTypeService.GetById(inputModel.MetadataTypeId.GetValueOrThrow());
 
                 return selectedMetadataType.GetLabel();
             }
@@ -508,7 +508,7 @@ namespace CalreVik.Front.BLL.ImportCsvModelService
         private string LoadingAncestryLabelFromMetadataTypeIds(List<long> metadataTypeIds)
         {
             List<string> labelAncestries = metadataTypeIds
-                .Select(id => _metadataTypeService.GetById(id, readOnly: false).GetLabel()).ToList();
+                .Select(id => _metadataTypeService.GetById(id).GetLabel()).ToList();
             // Labels are joined in ancestry order. For example, types labelled A and B give
             // "A->B".
             return string.Join("->", labelAncestries);

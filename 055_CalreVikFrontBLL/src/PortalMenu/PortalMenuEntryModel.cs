@@ -108,7 +108,7 @@ namespace CalreVik.Front.BLL.PortalMenu
         public void Load(MetadataInstance metadataInstance, UriGenerator uriGenerator, PortalMenuEntryModel parent, ITagTransformationManager tagTransformationManager)
         {
             var labelTransformed = tagTransformationManager.ToClientValue(metadataInstance.GetMainLabel(),
-                DataUsageEnum.Text);
+                DataUsageEnum.RemoveTag);
 
             // Cut to 35 characters with an ellipsis.
             Label = labelTransformed.SafeCutAndEllipsis(35, true);

@@ -121,12 +121,12 @@ namespace CalreVik.Front.BLL.Welcome
 
         private string GetTranslationKeyForWelcomeMessageContext(WelcomeMessageContextEnum welcomeMessageContext)
         {
-            // Any context other than HomePage, including enum values added later, falls to the
+            // Any context other than Dashboard, including enum values added later, falls to the
             // marketplace key; this must match the mapping in
             // GetWelcomePicturePathForWelcomeMessageContext.
             switch (welcomeMessageContext)
             {
-                case WelcomeMessageContextEnum.HomePage:
+                case WelcomeMessageContextEnum.Dashboard:
                     return _translationKeyForHomePageMessage;
                 default:
                     return _translationKeyForMarketplaceMessage;
@@ -135,11 +135,11 @@ namespace CalreVik.Front.BLL.Welcome
 
         private string GetWelcomePicturePathForWelcomeMessageContext(WelcomeMessageContextEnum welcomeMessageContext)
         {
-            // Same rule as the message key: only HomePage reads the welcome picture setting, and
+            // Same rule as the message key: only Dashboard reads the welcome picture setting, and
             // every other context reads the marketplace one.
             switch (welcomeMessageContext)
             {
-                case WelcomeMessageContextEnum.HomePage:
+                case WelcomeMessageContextEnum.Dashboard:
                     return WelcomePicturePathSetting;
                 default:
                     return MarketplacePicturePathSetting;

@@ -1,6 +1,7 @@
 using Autofac;
 using CalreVik.BLL.Services.Mail;
 using CalreVik.BLL.Services.Meta.Favorite;
+using CalreVik.BLL.Services.Meta.Subscription;
 using CalreVik.BLL.Services.Scheduling.Execution.Jobs;
 using NLog;
 
@@ -30,6 +31,7 @@ public class EmailingModule : Module
         // These two mail services use the default lifetime, so a new instance is made per resolve.
         builder.RegisterType<MailBuildingService>().As<IMailBuildingService>();
         builder.RegisterType<FavoriteMailService>().As<IFavoriteMailService>();
+        builder.RegisterType<MetadataSubscribersMailService>().As<IMetadataSubscriptionMailService>();
         // The favourites job is a single shared instance for the whole container, unlike the
         // services above.
         builder.RegisterType<MailFavoriteJob>().SingleInstance();

@@ -193,6 +193,8 @@ namespace CalreVik.BLL.Services.DependencyInjection
             builder.RegisterModule<RecycleBinModule>();
 
             builder.RegisterModule<MarketplaceModule>();
+
+            builder.RegisterModule<RealTimeNotificationModule>();
         }
     }
 }

@@ -20,6 +20,7 @@ public static class UIPathsConsts
     public static string LogoPicturesPath = $"media{Path.DirectorySeparatorChar}Custom{Path.DirectorySeparatorChar}applicationLogo";
     public static string WelcomePicturesPath = $"media{Path.DirectorySeparatorChar}Custom{Path.DirectorySeparatorChar}WelcomePicture";
     public static string WelcomePictureDefaultPath = $"media{Path.DirectorySeparatorChar}WelcomePicture";
+    public static string HomePicturesDefaultPath = $"media{Path.DirectorySeparatorChar}connectionscreen";
     /// <summary>
     /// Starts with the separator, unlike the other paths, so joining it to a base folder with
     /// Path.Combine would treat it as rooted.

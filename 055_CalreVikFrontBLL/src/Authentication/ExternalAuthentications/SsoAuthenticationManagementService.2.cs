@@ -167,7 +167,7 @@ namespace CalreVik.Front.BLL.Authentication.ExternalAuthentications
         #region OpenId authentication
 
         public bool OpenIdAuthenticationIsAvailable()
-            => _licenceManagementService.IsAuthenticationAvailable(ExternalAuthenticationTypeEnum.OpenId);
+            => _licenceManagementService.IsAuthenticationAvailable(ExternalAuthenticationTypeEnum.OpenID);
 
         public bool OpenIdAuthenticationIsActivate()
         {

@@ -54,7 +54,7 @@ namespace CalreVik.Front.BLL.DependencyInjection.DataQualityPictures
 
             switch (dataQualityState)
             {
-                case DataQualityStateEnum.GoodPlus:
+                case DataQualityStateEnum.Good_plus:
                     picName = pictureGoodplus;
                     break;
 
@@ -71,9 +71,9 @@ namespace CalreVik.Front.BLL.DependencyInjection.DataQualityPictures
                     picName = pictureBad;
                     break;
 
-                // NoDQRs maps to null, so the method returns no picture rather than a path to a
+                // Undefined (no DQRs) maps to null, so the method returns no picture rather than a path to a
                 // missing file.
-                case DataQualityStateEnum.NoDQRs:
+                case DataQualityStateEnum.Undefined:
                     picName = null;
                     break;
 

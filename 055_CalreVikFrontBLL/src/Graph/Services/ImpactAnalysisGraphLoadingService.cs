@@ -218,11 +218,11 @@ namespace CalreVik.Front.BLL.Graph.Services
 
             // A null direction loads both halves, parents first and then children.
             if (searchDirection == "TopToBottom" || searchDirection == null)
-                LoadNodesAndLinksFromHierarchy(graphModel, metadataInstance, metadataTypes, AssociationHierarchySearchDirection.Parent, user, fieldValueEvaluator, targetLanguage, fallbackLanguageId, associationDefinitions, deepness, limitChildren, isNewImpactAnalysis);
+                LoadNodesAndLinksFromHierarchy(graphModel, metadataInstance, metadataTypes, AssociationHierarchySearchDirection.TopToBottom, user, fieldValueEvaluator, targetLanguage, fallbackLanguageId, associationDefinitions, deepness, limitChildren, isNewImpactAnalysis);
 
             _yPosition = 0;
             if (searchDirection == "BottomToTop" || searchDirection == null)
-                LoadNodesAndLinksFromHierarchy(graphModel, metadataInstance, metadataTypes, AssociationHierarchySearchDirection.Child, user, fieldValueEvaluator, targetLanguage, fallbackLanguageId, associationDefinitions, deepness, limitChildren, isNewImpactAnalysis);
+                LoadNodesAndLinksFromHierarchy(graphModel, metadataInstance, metadataTypes, AssociationHierarchySearchDirection.BottomToTop, user, fieldValueEvaluator, targetLanguage, fallbackLanguageId, associationDefinitions, deepness, limitChildren, isNewImpactAnalysis);
 
 
             // The root, and any metadata reached in both directions, show up once per half. Only
@@ -275,7 +275,7 @@ namespace CalreVik.Front.BLL.Graph.Services
 
             // The neutral association type is switched off only for the child half of the new
             // impact analysis.
-            if (isNewImpactAnalysis && searchDirection == AssociationHierarchySearchDirection.Child)
+            if (isNewImpactAnalysis && searchDirection == AssociationHierarchySearchDirection.BottomToTop)
             {
                 searchCriteria.DisableNeutralAssociationType();
             }
@@ -318,7 +318,7 @@ namespace CalreVik.Front.BLL.Graph.Services
 
                     // A Parent search links parent to node, while a Child search links node to
                     // parent. Arrows therefore point the same way in both halves of the graph.
-                    if (searchDirection == AssociationHierarchySearchDirection.Parent)
+                    if (searchDirection == AssociationHierarchySearchDirection.TopToBottom)
                     {
                         fromId = node.Parent.MetadataInstance.Id.GetValueOrThrow();
                         toId = node.MetadataInstance.Id.GetValueOrThrow();
@@ -388,7 +388,7 @@ namespace CalreVik.Front.BLL.Graph.Services
                 long fromId;
                 long toId;
 
-                if (searchDirection == AssociationHierarchySearchDirection.Parent)
+                if (searchDirection == AssociationHierarchySearchDirection.TopToBottom)
                 {
                     fromId = node.Parent.MetadataInstance.Id.GetValueOrThrow();
                     toId = node.MetadataInstance.Id.GetValueOrThrow();
@@ -443,7 +443,7 @@ namespace CalreVik.Front.BLL.Graph.Services
                     // In a Parent search, the current node comes before the group and the group's
                     // onward ids come from node.MetadataAfter. In a Child search these roles are
                     // swapped.
-                    if (searchDirection == AssociationHierarchySearchDirection.Parent)
+                    if (searchDirection == AssociationHierarchySearchDirection.TopToBottom)
                     {
                         metadataPrevious.Add(metadataId);
                         metadataAfter = DefineMetadataListForGroup(splittedNodeGroup, node.MetadataAfter);

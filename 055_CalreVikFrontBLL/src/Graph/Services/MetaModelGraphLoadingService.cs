@@ -100,7 +100,7 @@ namespace CalreVik.Front.BLL.Graph.Services
             IEnumerable<AssociationDefinition> associationDefinitions =
                 _associationDefinitionSearchService.FindAssociationDefinitionsBetweenMetadataTypes(metadataTypes);
             //Find metadata categories link to metadata types
-            metadataTypes.Select(mt =>
+            var metadataCategories = metadataTypes.Select(mt =>
                 _metadataCategoryService.GetById(mt.MetadataCategoryId.GetValueOrThrow())).Distinct().ToList();
             // Only definitions with exactly two element definitions become links, since a link
             // needs one source and one target; links the mapping returns as null are dropped
@@ -110,7 +110,7 @@ namespace CalreVik.Front.BLL.Graph.Services
                 Nodes = metadataTypes.Select(mt => _metaModelNodesMapping.GetMetadataTypeNode(mt)),
                 Links = associationDefinitions.Where(ad => ad.ElementDefinitions.Count == 2)
                     .Select(ad => _metaModelLinksMapping.GetAssociationDefinitionLink(ad)).Where(l => l != null),
-                Legend = _metaModelLegendMapping.GetMetaModelLegend()
+                Legend = _metaModelLegendMapping.GetMetaModelLegend(metadataCategories)
             };
         }
     }

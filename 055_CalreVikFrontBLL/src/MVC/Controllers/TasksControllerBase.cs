@@ -6,6 +6,7 @@ using CalreVik.BLL.Core.Entities.Workflows;
 using CalreVik.BLL.Services.NavigationContext;
 using CalreVik.BLL.Services.Security.UserSecurity;
 using CalreVik.BLL.Services.Tasks;
+using CalreVik.Framework.Helpers;
 using CalreVik.Front.BLL.MVC.Models;
 using CalreVik.Front.BLL.Notification;
 
@@ -59,9 +60,9 @@ public class TasksControllerBase : CalreVikControllerBase
             MetadataTask? metadataTask = metadataTasks.FirstOrDefault(mt => mt.TaskId == task.Id);
             MetadataInstance? metadataInstance = metadataInstances.FirstOrDefault(m => m.Id == metadataTask?.MetadataId);
 
-            MetadataInstanceRightAccess metadataInstanceRightAccess = MetadataInstanceRightAccessService.UserHasRightAccess(NavigationContextManager.User, metadataInstance, domainRoleMetadataRights, allowedStateIds);
+            bool metadataInstanceRightAccess = MetadataInstanceRightAccessService.UserHasRightAccess(NavigationContextManager.User, metadataInstance, domainRoleMetadataRights, allowedStateIds, CalreVik.BLL.Services.Meta.MetadataInstances.RightAccess.MetadataInstanceRightAccessToCheckEnum.READ);
 
-            if (metadataInstanceRightAccess != null && metadataInstance != null && metadataInstance.IsDeleted == false)
+            if (metadataInstanceRightAccess && metadataInstance != null && metadataInstance.IsDeleted == false)
             {
                 vm.LoadUserTask(task, metadataInstance, AssignmentService, RoleService, StatesHistoryService, UserService, TaskStateService, UserPictureService);
                 long? domainId = metadataInstance?.GetDomainId();
@@ -73,7 +74,7 @@ public class TasksControllerBase : CalreVikControllerBase
                 
                 vm.DomainLabel = metadataDomainLabel!;
                 vm.MetadataInstanceLabel = metadataInstance?.GetMainLabel();
-                vm.MetadataRedirectUrl = MetadataUrlProvider.ComputeRedirectUrl(metadataInstance, navigationRights);
+                vm.MetadataRedirectUrl = MetadataUrlProvider.ComputeRedirectUrl(metadataInstance, navigationRights, CalreVik.BLL.Services.NavigationUrl.MetadataRedirectionModes.PortalSheet);
 
                 // Image -> utiliser le dictionnaire
                 MetadataInstancePictureService.LoadMetadataTypePictureForMetadataInstance(ref vm, ref metadataPictureLabels, allStates, metadataInstance);
@@ -119,12 +120,12 @@ public class TasksControllerBase : CalreVikControllerBase
 
         TaskManagementResult tmr = MetadataTasksManagementService.DeleteList(taskIds, navigationRights);
 
-        if (tmr.TaskManagementResultEnum == TaskManagementResultEnum.SUCCESS_CLOSING_TASKS)
+        if (tmr.TaskManagementResultEnum == TaskManagementResultEnum.DeleteListSuccess)
         {
             newNotification = new UserNotification("success", tmr.TaskManagementResultEnum.GetDescription());
             userNotifications.Add(newNotification);
         }
-        else if (tmr.TaskManagementResultEnum == TaskManagementResultEnum.ERROR_WHILE_CLOSING_TASKS || tmr.TaskManagementResultEnum == TaskManagementResultEnum.NO_RIGHT_TO_CLOSE_TASKS)
+        else if (tmr.TaskManagementResultEnum == TaskManagementResultEnum.Error || tmr.TaskManagementResultEnum == TaskManagementResultEnum.NoRightToDeleteTask)
         {
             newNotification = new UserNotification("error", tmr.TaskManagementResultEnum.GetDescription());
             userNotifications.Add(newNotification);

@@ -24,13 +24,13 @@ namespace CalreVik.Front.BLL.MVC.Models
 
         private void LoadWelcomeMessage(IWelcomeService welcomeService, IUITranslationProvider uITranslationProvider, string userFirstName, WelcomeMessageContextEnum welcomeMessageContext)
         {
-            // Every context other than MainWelcomeMessage falls back to the marketplace header and
+            // Every context other than Dashboard falls back to the marketplace header and
             // content keys.
-            var welcomeMessageHeaderKey = welcomeMessageContext == WelcomeMessageContextEnum.MainWelcomeMessage ? 
+            var welcomeMessageHeaderKey = welcomeMessageContext == WelcomeMessageContextEnum.Dashboard ? 
                 "welcomeMessageDefaultHeader" :
                 "marketplaceWelcomeMessageDefaultHeader";
 
-            var welcomeMessageContentKey = welcomeMessageContext == WelcomeMessageContextEnum.MainWelcomeMessage ?
+            var welcomeMessageContentKey = welcomeMessageContext == WelcomeMessageContextEnum.Dashboard ?
                 "welcomeMessageContent" :
                 "marketplaceWelcomeMessageContent";
 

@@ -40,7 +40,7 @@ namespace CalreVik.Front.BLL.MVC.Navigation
 
             // The advanced-sheet mode throws, so callers must pick another mode before asking for
             // a URL.
-            if (PreferredRedirectionPage == AssociationRedirectionModes.AdvancedSheet)
+            if (PreferredRedirectionPage == AssociationRedirectionModes.AdvancedModule)
             {
                 throw new NotImplementedException("The URL generation service for association sheet is not yet implemented for the advanced module.");
             }

@@ -31,7 +31,7 @@ namespace CalreVik.Front.BLL.MVC.Navigation
         /// Returns null for a null or unsaved instance, and whenever no area the user can reach
         /// fits the instance.
         /// </summary>
-        public string GetUrl(MetadataInstance metadataInstance, long? initialMetadataId = null)
+        public string GetUrl(MetadataInstance metadataInstance, long? initialMetadataId = null, bool forMarketplace = false, bool fromUserFavorites = false)
         {
             CheckContextInitialization();
 
@@ -45,17 +45,17 @@ namespace CalreVik.Front.BLL.MVC.Navigation
                 && this.HaveAdvancedModuleAccess)
             {
                 // redirect to advanced module
-                return _uriGenerator.GetUriByAction("MetadataInstanceAction", "Metadata", new { area = "AdvancedModule", id = metadataInstance.Id });
+                return _uriGenerator.GetUriByAction("MetadataInstanceAction", "Metadata", new { area = "AdvancedModule", id = metadataInstance.Id, forDataMarketplace = forMarketplace, fromUserFavorites });
             }
             else if (this.HavePortalAccess)
             {
                 // redirect to portal
                 if (metadataInstance.MetadataType.ShowInPortalMenu
-                    && this.PreferredRedirectionPage == MetadataRedirectionModes.SpecificPage)
+                    && this.PreferredRedirectionPage == MetadataRedirectionModes.PortalRecap)
                 {
                     // A type shown in the portal menu gets its own related-metadata page when the
                     // user asked for a specific page.
-                    return _uriGenerator.GetUriByAction("RelatedMetadata", "PortalMetadata", new { area = "Portal", id = metadataInstance.Id });
+                    return _uriGenerator.GetUriByAction("RelatedMetadata", "PortalMetadata", new { area = "Portal", id = metadataInstance.Id, forDataMarketplace = forMarketplace, fromUserFavorites });
                 }
                 else
                 {
@@ -64,40 +64,40 @@ namespace CalreVik.Front.BLL.MVC.Navigation
 
                     if (initialMetadataId.HasValue)
                     {
-                        return _uriGenerator.GetUriByAction("PortalMetadataInstanceAction", "PortalMetadata", new { area = "Portal", id = metadataInstance.Id, initialMetadataId });
+                        return _uriGenerator.GetUriByAction("PortalMetadataInstanceAction", "PortalMetadata", new { area = "Portal", id = metadataInstance.Id, initialMetadataId, forDataMarketplace = forMarketplace, fromUserFavorites });
                     }
                     else if (metadataInstance.MetadataType.ShowInPortalMenu)
                     {
                         // Without a parent, only types listed in the portal menu can open directly
                         // in the portal.
-                        return _uriGenerator.GetUriByAction("PortalMetadataInstanceAction", "PortalMetadata", new { area = "Portal", id = metadataInstance.Id });
+                        return _uriGenerator.GetUriByAction("PortalMetadataInstanceAction", "PortalMetadata", new { area = "Portal", id = metadataInstance.Id, forDataMarketplace = forMarketplace, fromUserFavorites });
                     }
                     else if (this.HaveAdvancedModuleAccess)
                     {
                         // Portal access alone is not enough here, so this falls through to the
                         // advanced module or to null.
-                        return _uriGenerator.GetUriByAction("MetadataInstanceAction", "Metadata", new { area = "AdvancedModule", id = metadataInstance.Id });
+                        return _uriGenerator.GetUriByAction("MetadataInstanceAction", "Metadata", new { area = "AdvancedModule", id = metadataInstance.Id, forDataMarketplace = forMarketplace, fromUserFavorites });
                     }
                 }
             }
             else if (this.HaveAdvancedModuleAccess)
             {
                 // redirect to advanced module
-                return _uriGenerator.GetUriByAction("MetadataInstanceAction", "Metadata", new { area = "AdvancedModule", id = metadataInstance.Id });
+                return _uriGenerator.GetUriByAction("MetadataInstanceAction", "Metadata", new { area = "AdvancedModule", id = metadataInstance.Id, forDataMarketplace = forMarketplace, fromUserFavorites });
             }
 
             return null;
         }
 
         /// <summary>
-        /// A redirection mode of AdvancedModule maps to the advanced consultation mode; every other
+        /// A redirection mode of AdvancedSheet maps to the advanced consultation mode; every other
         /// mode means Portal.
         /// </summary>
         public void SetContext(MetadataRedirectionModes preferredRedirectionMode, bool portalAccess, bool advancedModuleAccess)
         {
             this.IsContextSet = true;
 
-            this.PreferredConsultationMode = preferredRedirectionMode == MetadataRedirectionModes.AdvancedModule ?
+            this.PreferredConsultationMode = preferredRedirectionMode == MetadataRedirectionModes.AdvancedSheet ?
                 MetadataConsultationModes.AdvancedModule
                 : MetadataConsultationModes.Portal;
             this.HavePortalAccess = portalAccess;
@@ -109,10 +109,10 @@ namespace CalreVik.Front.BLL.MVC.Navigation
         /// Overwrites any earlier context with these rights, so the instance keeps the last
         /// caller's settings.
         /// </summary>
-        public string ComputeRedirectUrl(MetadataInstance metadataInstance, INavigationRightsCache rights, MetadataRedirectionModes preferredRedirectionMode, long? initialMetadataId = null)
+        public string ComputeRedirectUrl(MetadataInstance metadataInstance, INavigationRightsCache rights, MetadataRedirectionModes preferredRedirectionMode, long? initialMetadataId = null, bool forMarketplace = false)
         {
             SetContext(preferredRedirectionMode, rights.HavePortalAccess, rights.HaveAdvancedModuleAccess);
-            return GetUrl(metadataInstance, initialMetadataId);
+            return GetUrl(metadataInstance, initialMetadataId, forMarketplace);
         }
 
     }

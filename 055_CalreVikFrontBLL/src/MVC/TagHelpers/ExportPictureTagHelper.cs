@@ -88,7 +88,7 @@ namespace CalreVik.Front.BLL.MVC.TagHelpers
                     }
                 case ExportContextEnum.AdvancedModuleGrid:
                     {
-                        if (ExportedEntity == ExportEntityEnum.AdvancedModule)
+                        if (ExportedEntity == ExportEntityEnum.MetadataList)
                         {
                             return "fas fa-list";
                         }

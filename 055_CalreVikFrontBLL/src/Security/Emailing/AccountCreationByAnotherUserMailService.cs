@@ -22,6 +22,7 @@ namespace CalreVik.Front.BLL.Security.Emailing
         private readonly ILogoPictureService _logoPictureService;
         private readonly ILanguageService _languageService;
         private IUserInfos _user;
+        private string _body;
 
         public AccountCreationByAnotherUserMailService(IMailBuildingService mailBuildingService,
             IWebsiteUrlProvider websiteUrlHelper,
@@ -48,12 +49,12 @@ namespace CalreVik.Front.BLL.Security.Emailing
 
             var replacements = new Dictionary<string, string> { {"{{websiteRootUrl}}", websiteRootUrl}, {"{{firstName}}", _user.FirstName }, { "{{lastName}}", _user.LastName }, { "{{login}}", user.Login }, {"{{password}}", user.ClearPassword}, { "{{Logo}}", actualLogo } };
 
-            return _mailBuildingService.CreateEmailBody(mailTemplate, replacements);
+            return _body = _mailBuildingService.CreateEmailBody(mailTemplate, replacements);
         }
 
         public bool SendEmail()
         {
-            return (_mailBuildingService.SendEmail(new List<MailboxAddress> { new MailboxAddress(null, _user.Email) }));
+            return (_mailBuildingService.SendEmail(new List<MailboxAddress> { new MailboxAddress(null, _user.Email) }, _body));
         }
     }
 }

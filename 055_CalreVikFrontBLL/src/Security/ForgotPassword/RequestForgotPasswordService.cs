@@ -53,9 +53,9 @@ namespace CalreVik.Front.BLL.Security.ForgotPassword
 					var user = _userService.GetByLoginAndEmail(login, email);
 					if (user != null && user.AccountEnabled)
 					{
-						var tokenValue =_userTokenService.GenerateToken(user,Contracts.SecurityTokenUsage.ResetPassword);
-						_mailService.CreateEmail(user, MailTemplateConstants.UserAccount_ForgotResetPassword, tokenValue);
-						if (_mailService.SendEmail(user))
+						var tokenValue =_userTokenService.GenerateToken(user,Contracts.Constants.User.UserTokensUsageKeys.ResetPassword);
+						var body = _mailService.CreateEmail(user, Contracts.Constants.Mail.MailTemplateKeys.UserAccountForgotResetPassword, tokenValue);
+						if (_mailService.SendEmail(user, body))
 						{
 							resultAction = UserPasswordForgotResultEnum.Success;
 						}

@@ -124,7 +124,7 @@ namespace CalreVik.Front.BLL.Security.UserManagement
             }
             else
             {
-                userToSave = _userService.GetById(registrationInfos.Id.GetValueOrThrow("Invalid state : user.Id to update not supplied"), includeDeleted: false);
+                userToSave = _userService.GetById(registrationInfos.Id.GetValueOrThrow("Invalid state : user.Id to update not supplied"));
 
                 //Cannot afford changing the Admin login to another one
                 if (userToSave.Login == "Admin")
@@ -186,8 +186,8 @@ namespace CalreVik.Front.BLL.Security.UserManagement
                 {
                     var templateKey = _mailService.GetTemplateKey(registrationParameters.OperationDoneBy);
 
-                    _mailService.CreateEmail(registrationInfos, templateKey);
-                    _mailService.SendEmail(registrationInfos);
+                    var body = _mailService.CreateEmail(registrationInfos, templateKey);
+                    _mailService.SendEmail(registrationInfos, body);
                 }
             }
             catch (Exception ex)
@@ -197,7 +197,7 @@ namespace CalreVik.Front.BLL.Security.UserManagement
 
             // The Id is written back so the caller can see the Id of a newly created user.
             registrationInfos.Id = userToSave.Id;
-            return new UserOperationResult(isNewUser ? RegistrationResultEnum.SuccessNewUser : RegistrationResultEnum.UpdateUserAccountStateSuccess, userToSave);
+            return new UserOperationResult(isNewUser ? RegistrationResultEnum.InsertUserSuccess : RegistrationResultEnum.UpdateUserAccountStateSuccess, userToSave);
         }
 
         /// <summary>

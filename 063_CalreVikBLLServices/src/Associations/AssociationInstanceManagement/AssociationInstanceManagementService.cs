@@ -199,19 +199,15 @@ namespace CalreVik.BLL.Services.Associations.AssociationInstanceManagement
         public void LogicalDelete(Dictionary<long, List<AssociationInstance>> associationsByMetadataId, long? userId, Dictionary<long, Deletion> deletions)
         {
             // An association between two deleted metadata is marked with the first one's deletion.
-            var toDelete = new Dictionary<AssociationInstance, long?>();
+            var toDelete = new Dictionary<long, AssociationInstance>();
             foreach (var (metadataId, associations) in associationsByMetadataId)
             {
-                foreach (var association in associations)
+                foreach (var association in associations.Where(a => toDelete.TryAdd(a.Id.Value, a)))
                 {
-                    toDelete.TryAdd(association, deletions[metadataId].Id);
+                    association.MarkForDeletion(userId, deletions[metadataId].Id);
                 }
             }
-            foreach (var (association, deletionId) in toDelete)
-            {
-                association.MarkForDeletion(userId, deletionId);
-            }
-            _associationInstanceService.BulkSaveList(toDelete.Keys.ToList());
+            _associationInstanceService.BulkSaveList(toDelete.Values.ToList());
         }
 
         /// <summary>

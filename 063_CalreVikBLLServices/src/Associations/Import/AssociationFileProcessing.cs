@@ -171,7 +171,8 @@ namespace CalreVik.BLL.Services.Associations.Import
                 return;
             }
 
-            if (_associationInstances.Any(a => a.InstanceElements.Select(e => e.Metadata).SequenceEqual(metadataByElement)))
+            var metadataIds = metadataByElement.Select(m => m.Id).OrderBy(id => id).ToList();
+            if (_associationInstances.Any(a => a.InstanceElements.Select(e => e.MetadataId).OrderBy(id => id).SequenceEqual(metadataIds)))
             {
                 AddRowMessage(MessageLevelEnum.WARNING, "The association was already treated in the same import", rawLine, displayedRowId, "DuplicateLineWarn", false);
                 return;
@@ -268,6 +269,7 @@ namespace CalreVik.BLL.Services.Associations.Import
             {
                 return null;
             }
+            _importFileProcessing.SetFieldValueFactoryLanguage(targetLanguage);
             FieldValueCollection fieldValues = new FieldValueCollection(_fieldService, metadataType);
             foreach (var mapping in rule.Fields)
             {
@@ -284,7 +286,6 @@ namespace CalreVik.BLL.Services.Associations.Import
             var domainField = _fieldService.GetDomainField(metadataType);
             if (fieldValues.GetList().All(f => f.FieldId != domainField.Id))
             {
-                _importFileProcessing.SetFieldValueFactoryLanguage(targetLanguage);
                 var factory = new BLL.Core.Factories.Meta.FieldValueFactory(_fieldService);
                 factory.SetContext(targetLanguage, null);
                 fieldValues.AddOrUpdate(factory.Create(metadataType, domainField, domainId));

@@ -1,6 +1,7 @@
 using Autofac;
 using CalreVik.BLL.Services.Meta.CompositeKey;
 using CalreVik.BLL.Services.Meta.Favorite;
+using CalreVik.BLL.Services.Meta.Subscription;
 using CalreVik.BLL.Services.Meta.MetadataInstances;
 using CalreVik.BLL.Services.Meta.MetadataInstances.RightAccess;
 using CalreVik.BLL.Services.Meta.UncrossedTable;
@@ -18,6 +19,7 @@ public class MetadataInstanceManagementModule : Module
         // tables and right-access checks.
         builder.RegisterType<MetadataInstanceManagementService>().As<IMetadataInstanceManagementService>();
         builder.RegisterType<FavoriteManager>().As<IFavoriteManager>();
+        builder.RegisterType<SubscriptionManager>().As<ISubscriptionManager>();
         builder.RegisterType<CompositeKeyComputationService>().As<ICompositeKeyComputationService>();
         builder.RegisterType<CompositeKeyMassUpdateService>().As<ICompositeKeyMassUpdateService>();
         builder.RegisterType<CompositeKeyCheckService>().As<ICompositeKeyCheckService>();

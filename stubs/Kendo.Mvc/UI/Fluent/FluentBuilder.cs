@@ -116,6 +116,7 @@ namespace Kendo.Mvc.UI.Fluent
         public FluentBuilder<T> Id(params object[] args) => Set(nameof(Id), args);
 
         public FluentBuilder<T> Field<TValue>(Expression<Func<T, TValue>> expression) => NewChild(MemberPath(expression));
+        public FluentBuilder<T> Field<TValue>(Expression<Func<T, TValue>> expression, string @operator) => NewChild(MemberPath(expression));
 
         public FluentBuilder<T> Field(params object[] args) => NewChild(args.OfType<string>().FirstOrDefault());
 

@@ -12,7 +12,6 @@ using CalreVik.Front.BLL.Graph.Mapping.Common;
 using CalreVik.Front.BLL.Graph.Model.Common;
 using CalreVik.Framework.Extensions;
 using DataUsageEnum = CalreVik.BLL.Services.Abstractions.TagTransformationManager.DataUsageEnum;
-using StringExtensions = CalreVik.Framework.Extensions.StringExtensions;
 
 namespace CalreVik.Front.BLL.Graph.Mapping.ImpactAnalysis;
 
@@ -120,7 +119,7 @@ public class ImpactAnalysisLinksMapping : IImpactAnalysisLinksMapping
             else
             {
                 // Other data types are rendered as a label by the evaluator the caller passes in.
-                valueToDisplay = fieldValueEvaluator.GetFieldValue(fieldValue, DataUsageEnum.Label);
+                valueToDisplay = fieldValueEvaluator.GetFieldValue(fieldValue, DataUsageEnum.RemoveTag);
             }
         }
 
@@ -166,7 +165,7 @@ public class ImpactAnalysisLinksMapping : IImpactAnalysisLinksMapping
         string to;
 
         //If it's a down search, from = parent and to = group
-        if (searchDirection == CalreVik.BLL.Services.Associations.AssociationHierarchy.AssociationHierarchySearchDirection.Down)
+        if (searchDirection == CalreVik.BLL.Services.Associations.AssociationHierarchy.AssociationHierarchySearchDirection.TopToBottom)
         {
             from = "M" + nodeGroup.First().Parent.MetadataInstance.Id.GetValueOrThrow();
             var ids  = nodeGroup.Select(n => n.MetadataInstance.Id.GetValueOrThrow()).ToList();

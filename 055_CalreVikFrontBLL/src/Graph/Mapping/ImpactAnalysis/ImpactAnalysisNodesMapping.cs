@@ -83,7 +83,7 @@ namespace CalreVik.Front.BLL.Graph.Mapping.ImpactAnalysis
 
             gn.Id = "M" + hierarchyNode.MetadataInstance.Id;
             gn.MetadataTypeId = hierarchyNode.MetadataInstance.MetadataTypeId.ToString();
-            gn.Label = _tagTransformationManager.ToClientValue(hierarchyNode.MetadataInstance.GetMainLabel(), DataUsageEnum.Localization);
+            gn.Label = _tagTransformationManager.ToClientValue(hierarchyNode.MetadataInstance.GetMainLabel(), DataUsageEnum.RemoveTag);
 
             gn.MetadataPrevious = hierarchyNode.MetadataPrevious;
             gn.MetadataAfter = hierarchyNode.MetadataAfter;
@@ -185,11 +185,11 @@ namespace CalreVik.Front.BLL.Graph.Mapping.ImpactAnalysis
                 // With more than one node, the label joins the first and last labels with "@", for
                 // example "Orders@Invoices".
                 var metadataInstanceAfter = hierarchyNodes.Last().MetadataInstance;
-                gn.Label = _tagTransformationManager.ToClientValue(metadataInstanceOut.GetMainLabel() + "@" + metadataInstanceAfter.GetMainLabel(), DataUsageEnum.Localization);
+                gn.Label = _tagTransformationManager.ToClientValue(metadataInstanceOut.GetMainLabel() + "@" + metadataInstanceAfter.GetMainLabel(), DataUsageEnum.RemoveTag);
             }
             else
             {
-                gn.Label = _tagTransformationManager.ToClientValue(metadataInstanceOut.GetMainLabel(), DataUsageEnum.Localization);
+                gn.Label = _tagTransformationManager.ToClientValue(metadataInstanceOut.GetMainLabel(), DataUsageEnum.RemoveTag);
             }
 
             // Id
@@ -255,7 +255,7 @@ namespace CalreVik.Front.BLL.Graph.Mapping.ImpactAnalysis
             GraphNodeModel gn = new GraphNodeModel();
 
             gn.Id = "M" + metadataInstance.Id;
-            gn.Label = _tagTransformationManager.ToClientValue(metadataInstance.GetMainLabel(), DataUsageEnum.Localization);
+            gn.Label = _tagTransformationManager.ToClientValue(metadataInstance.GetMainLabel(), DataUsageEnum.RemoveTag);
 
             gn.Abbreviation = metadataInstance.MetadataType.GetAbbreviation();
 

@@ -39,6 +39,8 @@ namespace CalreVik.Front.BLL.Graph.Model.Common
     
     public string MetadataReferenceData { get; set; }
 
+    public string FieldValueDisplayed { get; set; }
+
     public GraphLinkModel()
     {
     }

@@ -76,5 +76,21 @@ namespace CalreVik.Front.BLL.Graph.Model.Common
 
     public string AttachedMetadata { get; set; }
 
+    public string Abbreviation { get; set; }
+
+    public string RankingIcon { get; set; }
+
+    public string RankingLabel { get; set; }
+
+    public int? RankingDisplayOrder { get; set; }
+
+    public bool IsTechnologyPicture { get; set; }
+
+    public long? TechnologyId { get; set; }
+
+    public string ColorBackPicture { get; set; }
+
+    public bool IsLimitChildrenReferenceDataFromAssociation { get; set; }
+
   }
 }

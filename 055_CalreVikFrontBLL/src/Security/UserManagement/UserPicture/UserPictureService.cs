@@ -97,7 +97,7 @@ namespace CalreVik.Front.BLL.Security.UserManagement.UserPicture
             var directory = GetPhysicalPathForPictures();
             // The search is not recursive, so only files directly in the picture folder are
             // considered.
-            return _directoryManager.GetFilesFromDirectory(directory, predicate: f => f.Name.Equals(GetExpectedPictureName(pictureKey, format), StringComparison.OrdinalIgnoreCase), recursive: false).ToList();
+            return _directoryManager.GetFilesFromDirectory(directory, filter: f => f.Name.Equals(GetExpectedPictureName(pictureKey, format), StringComparison.OrdinalIgnoreCase), includeSubdirectories: false).ToList();
         }
 
         public IDiskDirectory GetPhysicalPathForPictures()

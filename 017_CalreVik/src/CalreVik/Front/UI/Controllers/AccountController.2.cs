@@ -881,25 +881,25 @@ namespace CalreVik.Front.UI.Controllers
             InitPasswordChangeResult result = _initPasswordChangeService.InitPassword(token);
             viewModel.Load(result);
             InitPasswordChangeResultEnum? initPasswordChangeResult = viewModel.InitPasswordChangeResult;
-            if (initPasswordChangeResult == InitPasswordChangeResultEnum.UserNotActive)
+            if (initPasswordChangeResult == InitPasswordChangeResultEnum.AccountDisabled)
             {
                 ModelState.AddModelError("AccountDisabled", UITranslationProvider.GetLabel("Generic.Errors", "errorAccountDisabled"));
                 return View(viewModel);
             }
             initPasswordChangeResult = viewModel.InitPasswordChangeResult;
-            if (initPasswordChangeResult == InitPasswordChangeResultEnum.InvalidToken)
+            if (initPasswordChangeResult == InitPasswordChangeResultEnum.TokentIsNotValid)
             {
                 ModelState.AddModelError("tokenIsInvalid", UITranslationProvider.GetLabel("Generic.Errors", "tokenIsInvalid"));
                 return View(viewModel);
             }
             initPasswordChangeResult = viewModel.InitPasswordChangeResult;
-            if (initPasswordChangeResult == InitPasswordChangeResultEnum.RequestNotTreated)
+            if (initPasswordChangeResult == InitPasswordChangeResultEnum.Error)
             {
                 ModelState.AddModelError("ErrorInRequest", UITranslationProvider.GetLabel("Generic.Errors", "errorInRequest"));
                 return View(viewModel);
             }
             initPasswordChangeResult = viewModel.InitPasswordChangeResult;
-            if (initPasswordChangeResult == InitPasswordChangeResultEnum.UserNotExist)
+            if (initPasswordChangeResult == InitPasswordChangeResultEnum.UserDoesntExist)
             {
                 ModelState.AddModelError("UserDoesntExist", UITranslationProvider.GetLabel("Generic.Errors", "errorUserDoesntExists"));
                 return View(viewModel);
@@ -911,7 +911,7 @@ namespace CalreVik.Front.UI.Controllers
                 return View(viewModel);
             }
             initPasswordChangeResult = viewModel.InitPasswordChangeResult;
-            if (initPasswordChangeResult == InitPasswordChangeResultEnum.Valid)
+            if (initPasswordChangeResult == InitPasswordChangeResultEnum.Success)
             {
                 viewModel.FormVisible = true;
                 viewModel.IsInError = false;
@@ -927,8 +927,8 @@ namespace CalreVik.Front.UI.Controllers
             if (!ModelState.IsValid)
             {
                 // A failed model validation here is about the posted passwords, so it is reported
-                // as InvalidPassword.
-                initPasswordViewModelIn.InitPasswordChangeResult = InitPasswordChangeResultEnum.InvalidPassword;
+                // as FormIsNotValid.
+                initPasswordViewModelIn.InitPasswordChangeResult = InitPasswordChangeResultEnum.FormIsNotValid;
                 return View(initPasswordViewModelIn);
             }
             // The token and user id come back from hidden form fields. The service checks the
@@ -941,31 +941,31 @@ namespace CalreVik.Front.UI.Controllers
             result = _initPasswordChangeService.UpdatePassword(initPasswordViewModelIn.Password, initPasswordViewModelIn.ConfirmPassword, result);
             initPasswordViewModelIn.Load(result);
             InitPasswordChangeResultEnum? initPasswordChangeResult = initPasswordViewModelIn.InitPasswordChangeResult;
-            if (initPasswordChangeResult == InitPasswordChangeResultEnum.UserNotActive)
+            if (initPasswordChangeResult == InitPasswordChangeResultEnum.AccountDisabled)
             {
                 ModelState.AddModelError("AccountDisabled", UITranslationProvider.GetLabel("Generic.Errors", "errorAccountDisabled"));
                 return View(initPasswordViewModelIn);
             }
             initPasswordChangeResult = initPasswordViewModelIn.InitPasswordChangeResult;
-            if (initPasswordChangeResult == InitPasswordChangeResultEnum.InvalidToken)
+            if (initPasswordChangeResult == InitPasswordChangeResultEnum.TokentIsNotValid)
             {
                 ModelState.AddModelError("AccountDisabled", UITranslationProvider.GetLabel("Generic.Errors", "tokenIsInvalid"));
                 return View(initPasswordViewModelIn);
             }
             initPasswordChangeResult = initPasswordViewModelIn.InitPasswordChangeResult;
-            if (initPasswordChangeResult == InitPasswordChangeResultEnum.RequestNotTreated)
+            if (initPasswordChangeResult == InitPasswordChangeResultEnum.Error)
             {
                 ModelState.AddModelError("ErrorInRequest", UITranslationProvider.GetLabel("Generic.Errors", "errorInRequest"));
                 return View(initPasswordViewModelIn);
             }
             initPasswordChangeResult = initPasswordViewModelIn.InitPasswordChangeResult;
-            if (initPasswordChangeResult == InitPasswordChangeResultEnum.UserNotExist)
+            if (initPasswordChangeResult == InitPasswordChangeResultEnum.UserDoesntExist)
             {
                 ModelState.AddModelError("UserDoesntExist", UITranslationProvider.GetLabel("Generic.Errors", "errorUserDoesntExists"));
                 return View(initPasswordViewModelIn);
             }
             initPasswordChangeResult = initPasswordViewModelIn.InitPasswordChangeResult;
-            if (initPasswordChangeResult == InitPasswordChangeResultEnum.Valid)
+            if (initPasswordChangeResult == InitPasswordChangeResultEnum.Success)
             {
                 initPasswordViewModelIn.FormVisible = false;
                 initPasswordViewModelIn.IsInError = false;

@@ -6,6 +6,8 @@ using CalreVik.Front.BLL.MVC.Navigation;
 
 namespace CalreVik.Front.UI.Models.Shared.Metadata.Association
 {
+    using MetadataInstance = CalreVik.BLL.Core.Entities.Meta.MetadataInstance;
+
     /// <summary>
     /// This viewmodel correspond to the view : _AssociationSimpleViewWithLink
     /// </summary>
