@@ -15,8 +15,12 @@ namespace CalreVik.Framework.DependencyInjection
             Logger.Debug("Loading DI module " + nameof(GlobalFrameworkDependenciesModule));
             base.Load(builder);
             builder.RegisterType<CacheUtils>().As<ICacheUtils>().SingleInstance();
+            builder.RegisterType<CacheServiceIndexedList>().SingleInstance();
+            builder.RegisterType<CacheServiceList>().SingleInstance();
             builder.RegisterModule<CryptographyModule>();
             builder.RegisterModule<CommandExecutionModule>();
+            // Handed over as soon as it is built: the host creates its hosted services before Startup.Configure runs.
+            builder.RegisterBuildCallback(DependencyLocator.SetContainer);
         }
     }
 }

@@ -12,6 +12,9 @@ public class StoredProcedureModule : Module
         // The base Load registers nothing, so it can run before or after the registrations.
         base.Load(builder);
 
+        // handler
+        builder.RegisterType<CalreVik.BLL.Core.StoredProcedure.StoredProcedureExecutionHandlerService>().As<CalreVik.BLL.Core.StoredProcedure.IStoredProcedureExecutionHandlerService>();
+
         // management
         builder.RegisterType<StoredProcedureExecutionManagementService>().As<IStoredProcedureExecutionManagementService>();
     }
