@@ -186,7 +186,7 @@ WriteLiteral(Model.ActiveMenu);
                 // on this page.
                 BeginWriteAttribute("href", " href=\"", 2322, "\"", 2396, 1);
 #line 52 "D:\CondorFront\CalreVik.Front.UI\Areas\Import\Views\ResultsCsvManual\ResultsCsvManualList.cshtml"
-WriteAttributeValue("", 2329, Url.Action(action:"Import",controller:"MetadataCsvImport",routeValues:new {area =  "Import"}), 2329, 67, false);
+WriteAttributeValue("", 2329, Url.Action(action:"Import",controller:"MetadataCsvImport",values:new {area =  "Import"}), 2329, 67, false);
 
 #line default
 #line hidden
@@ -220,7 +220,7 @@ WriteAttributeValue("", 2329, Url.Action(action:"Import",controller:"MetadataCsv
                 EndContext();
                 BeginWriteAttribute("href", " href=\"", 2943, "\"", 3031, 1);
 #line 60 "D:\CondorFront\CalreVik.Front.UI\Areas\Import\Views\ResultsCsvManual\ResultsCsvManualList.cshtml"
-WriteAttributeValue("", 2950, Url.Action(action: "AssociationImport", controller: "AssociationCsvImport", routeValues: new {area = "Import"}), 2950, 81, false);
+WriteAttributeValue("", 2950, Url.Action(action: "AssociationImport", controller: "AssociationCsvImport", values: new {area = "Import"}), 2950, 81, false);
 
 #line default
 #line hidden
@@ -254,7 +254,7 @@ WriteAttributeValue("", 2950, Url.Action(action: "AssociationImport", controller
                 EndContext();
                 BeginWriteAttribute("href", " href=\"", 3582, "\"", 3666, 1);
 #line 68 "D:\CondorFront\CalreVik.Front.UI\Areas\Import\Views\ResultsCsvManual\ResultsCsvManualList.cshtml"
-WriteAttributeValue("", 3589, Url.Action(action: "DataQualityImport", controller: "DataQualityCsvImport", routeValues: new {area = "Import"}), 3589, 77, false);
+WriteAttributeValue("", 3589, Url.Action(action: "DataQualityImport", controller: "DataQualityCsvImport", values: new {area = "Import"}), 3589, 77, false);
 
 #line default
 #line hidden
@@ -288,7 +288,7 @@ WriteAttributeValue("", 3589, Url.Action(action: "DataQualityImport", controller
                 EndContext();
                 BeginWriteAttribute("href", " href=\"", 4218, "\"", 4300, 1);
 #line 76 "D:\CondorFront\CalreVik.Front.UI\Areas\Import\Views\ResultsCsvManual\ResultsCsvManualList.cshtml"
-WriteAttributeValue("", 4225, Url.Action(action:"Import",controller:"MetadataTranslationsCsvImport",routeValues:new {area =  "Import"}), 4225, 75, false);
+WriteAttributeValue("", 4225, Url.Action(action:"Import",controller:"MetadataTranslationsCsvImport",values:new {area =  "Import"}), 4225, 75, false);
 
 #line default
 #line hidden
@@ -340,7 +340,7 @@ WriteAttributeValue("", 4225, Url.Action(action:"Import",controller:"MetadataTra
             // on the client, so each eye icon links to that run's history detail.
             // isFromResultsCsvManual tells the detail page where the user came from. The column is
             // a blank-titled, 50px icon column and cannot be sorted, filtered or grouped.
-            column.Bound(c => c.Id).ClientTemplate("<a class='decoration-none fa fa-eye' href='" + Url.Action(action: "HistoryDetail", controller: "ScheduleHistoryDetail", routeValues: new { area = "Import", id = "#=Id#", isFromResultsCsvManual = "true" }) + "'></a>")
+            column.Bound(c => c.Id).ClientTemplate("<a class='decoration-none fa fa-eye' href='" + Url.Action(action: "HistoryDetail", controller: "ScheduleHistoryDetail", values: new { area = "Import", id = "#=Id#", isFromResultsCsvManual = "true" }) + "'></a>")
             .Title(" ")
             .Sortable(false)
             .Filterable(false)

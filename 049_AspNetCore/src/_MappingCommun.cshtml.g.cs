@@ -158,7 +158,7 @@ using CalreVik.Front.UI;
             EndContext();
             BeginContext(851, 29, false);
 #line 27 "/Areas/Import/Views/Import/_MappingCommun.cshtml"
-                                                     Write(CsvImportTypeEnum.Translations);
+                                                     Write(CsvImportTypeEnum.Translation);
 
 #line default
 #line hidden

@@ -3,9 +3,9 @@ using System;
 
 namespace CalreVik.BLL.Core.Utilities
 {
-    public class UserHelper
+    public static class UserHelper
     {
-        public static string GetFullName(IUserInfos user, bool includeLogin = false)
+        public static string GetFullName(this IUserInfos user, bool includeLogin = false)
         {
             if (user == null)
                 throw new ArgumentNullException(nameof(user));

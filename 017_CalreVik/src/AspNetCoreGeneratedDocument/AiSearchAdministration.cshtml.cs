@@ -18,6 +18,7 @@ namespace AspNetCoreGeneratedDocument
     using CalreVik.Front.UI;
     using CalreVik.Front.UI.Areas.Technical;
     using CalreVik.Front.UI.Areas.Technical.Controllers;
+    using CalreVik.Front.UI.Areas.Technical.Controllers.ApplicationManagement;
     using CalreVik.Front.UI.Areas.Technical.Models.AISearchManagement;
     using CalreVik.Front.UI.Models.Shared.Dialogs;
 

@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_ApplicationSettings_EditorTemplates__SettingsManagementScripts), "mvc.1.0.view", "/Areas/Administration/Views/ApplicationSettings/EditorTemplates/_SettingsManagementScr")]
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_ApplicationSettings_EditorTemplates__SettingsManagementScripts), "mvc.1.0.view", "/Areas/Administration/Views/ApplicationSettings/EditorTemplates/_SettingsManagementScripts.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using CalreVik.Front.UI;

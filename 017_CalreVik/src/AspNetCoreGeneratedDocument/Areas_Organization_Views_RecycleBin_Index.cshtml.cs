@@ -194,7 +194,7 @@ WriteLiteral("Organization_RecycleBin");
                             {
                                 var model = new RestoreMetadataModel()
                                 {
-                                    RestorationMode = MetadataRestorationMode.FromRecycleBin
+                                    RestorationMode = MetadataRestorationMode.RecycleBinPage
                                 };
 
 #line default

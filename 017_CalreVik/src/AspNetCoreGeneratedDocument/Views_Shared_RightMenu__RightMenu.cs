@@ -27,7 +27,7 @@ namespace AspNetCoreGeneratedDocument
 #line 40 "/home/runner/work/MetaPublisher/MetaPublisher/UI/CalreVik.Front.UI/Views/Shared/RightMenu/_RightMenu.cshtml"
 // Any other model type, including a null model, gives false, so the preview layout is the
 // fallback.
-bool isDashboardContext = Model is CalreVik.Front.BLL.MVC.Models.IComponentDisplayContextViewModel && ((CalreVik.Front.BLL.MVC.Models.IComponentDisplayContextViewModel)Model)!.RightMenuContext == CalreVik.Front.BLL.Enums.RightMenuContextMenu.DashBoard;
+bool isDashboardContext = Model is CalreVik.Front.BLL.MVC.Models.IComponentDisplayContextViewModel && ((CalreVik.Front.BLL.MVC.Models.IComponentDisplayContextViewModel)Model)!.RightMenuContext == CalreVik.Front.BLL.Enums.RightMenuContextMenu.Dashboard;
 
 #line default
 #line hidden

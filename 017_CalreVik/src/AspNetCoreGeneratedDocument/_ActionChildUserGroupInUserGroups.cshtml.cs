@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_UserGroupInUserGroups__ActionChildUserGroupInUserGroups), "mvc.1.0.view", "/Areas/Administration/Views/UserGroupInUserGroups/_ActionChildUserGroupInUserGroups")]
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_UserGroupInUserGroups__ActionChildUserGroupInUserGroups), "mvc.1.0.view", "/Areas/Administration/Views/UserGroupInUserGroups/_ActionChildUserGroupInUserGroups.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -10,6 +10,7 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc;
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
+    using CalreVik.Front.BLL.MVC.HtmlHelpers;
     using Microsoft.AspNetCore.Mvc.Razor.TagHelpers;
 #nullable restore
 #line 1 "D:\Users\draledor\Desktop\CalreVik\06-Développement\Code\Server\Areas\Administration\Views\_ViewImports.cshtml"

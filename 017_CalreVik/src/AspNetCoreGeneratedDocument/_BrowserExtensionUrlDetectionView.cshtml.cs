@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_ApplicationSettings__BrowserExtensionUrlDetectionView), "mvc.1.0.view", "/Areas/Administration/Views/ApplicationSettings/_BrowserExtensionUrlDetectionV")]
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_ApplicationSettings__BrowserExtensionUrlDetectionView), "mvc.1.0.view", "/Areas/Administration/Views/ApplicationSettings/_BrowserExtensionUrlDetectionView.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;

@@ -9,6 +9,7 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc;
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
+    using CalreVik.Front.BLL.MVC.HtmlHelpers;
 #nullable restore
 #line 1 "C:\_work\S55Lancelot6Refonte\AdvancedModule\CalreVik.Front.UI\Areas\ImpactAnalysis\Views\_ViewImports.cshtml"
 using Kendo.Mvc.UI;

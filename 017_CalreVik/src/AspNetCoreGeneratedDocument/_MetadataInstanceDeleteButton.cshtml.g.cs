@@ -71,7 +71,7 @@ Write(confirmDeleteMetadataIdentifier);
             WriteLiteral("\' != \'");
 #nullable restore
 #line (43,42)-(43,101) 1 "/CalreVik.Front.UI/Areas/Common/Views/Metadata/_MetadataInstanceDeleteButton.cshtml"
-      Write(MetadataDeletionMode.UnrequiredRelationMetadataRelationshipDeletion);
+      Write(MetadataDeletionMode.AdvancedModuleList);
 
 #line default
 #line hidden
@@ -95,7 +95,7 @@ Write(confirmDeleteMetadataIdentifier);
             WriteLiteral("\' == \'");
 #nullable restore
 #line (47,40)-(47,90) 1 "/CalreVik.Front.UI/Areas/Common/Views/Metadata/_MetadataInstanceDeleteButton.cshtml"
-     Write(MetadataDeletionMode.PortalMetadataRelationshipDeletion);
+     Write(MetadataDeletionMode.Portal);
 
 #line default
 #line hidden
@@ -119,7 +119,7 @@ Write(confirmDeleteMetadataIdentifier);
             WriteLiteral("\' == \'");
 #nullable restore
 #line (51,40)-(51,102) 1 "/CalreVik.Front.UI/Areas/Common/Views/Metadata/_MetadataInstanceDeleteButton.cshtml"
-     Write(MetadataDeletionMode.UnrequiredRelationMetadataRelationshipDeletion);
+     Write(MetadataDeletionMode.AdvancedModuleList);
 
 #line default
 #line hidden
@@ -152,19 +152,19 @@ Write(confirmDeleteMetadataIdentifier);
         string actionControllerArea = "";
         string actionRouteControllerArea = "";
 
-        if (Model.DeletionMode == MetadataDeletionMode.PortalMetadataRelationshipDeletion)
+        if (Model.DeletionMode == MetadataDeletionMode.Portal)
         {
             deleteUrl = "PortalMetadataInstanceDelete";
             actionControllerArea = "Portal";
             actionRouteControllerArea = "PortalMetadata";
         }
-        else if (Model.DeletionMode == MetadataDeletionMode.UnrequiredRelationMetadataRelationshipDeletion)
+        else if (Model.DeletionMode == MetadataDeletionMode.AdvancedModuleList)
         {
             deleteUrl = "MetadataInstancesDelete";
             actionControllerArea = "AdvancedModule";
             actionRouteControllerArea = "Metadata";
         }
-        else if (Model.DeletionMode == MetadataDeletionMode.ImpactAnalysisMetadataRelationshipDeletion)
+        else if (Model.DeletionMode == MetadataDeletionMode.ImpactAnalysis)
         {
             deleteUrl = "MetadataInstanceDelete";
             actionControllerArea = "ImpactAnalysis";
@@ -208,7 +208,7 @@ Write(Url.Action(deleteUrl, actionRouteControllerArea, new { area = actionContro
             WriteLiteral("\' == \'");
 #nullable restore
 #line (118,58)-(118,121) 1 "/CalreVik.Front.UI/Areas/Common/Views/Metadata/_MetadataInstanceDeleteButton.cshtml"
-  Write(MetadataDeletionMode.ImpactAnalysisMetadataRelationshipDeletion);
+  Write(MetadataDeletionMode.ImpactAnalysis);
 
 #line default
 #line hidden
@@ -229,7 +229,7 @@ Write(Url.Action(deleteUrl, actionRouteControllerArea, new { area = actionContro
             WriteLiteral("\' == \'");
 #nullable restore
 #line (123,64)-(123,123) 1 "/CalreVik.Front.UI/Areas/Common/Views/Metadata/_MetadataInstanceDeleteButton.cshtml"
-        Write(MetadataDeletionMode.UnrequiredRelationMetadataRelationshipDeletion);
+        Write(MetadataDeletionMode.AdvancedModuleList);
 
 #line default
 #line hidden
@@ -257,7 +257,7 @@ Write(Url.Action(deleteUrl, actionRouteControllerArea, new { area = actionContro
             WriteLiteral("\' == \'");
 #nullable restore
 #line (134,58)-(134,117) 1 "/CalreVik.Front.UI/Areas/Common/Views/Metadata/_MetadataInstanceDeleteButton.cshtml"
-  Write(MetadataDeletionMode.UnrequiredRelationMetadataRelationshipDeletion);
+  Write(MetadataDeletionMode.AdvancedModuleList);
 
 #line default
 #line hidden
@@ -281,7 +281,7 @@ Write(Url.Action(deleteUrl, actionRouteControllerArea, new { area = actionContro
             WriteLiteral("\' == \'");
 #nullable restore
 #line (142,58)-(142,117) 1 "/CalreVik.Front.UI/Areas/Common/Views/Metadata/_MetadataInstanceDeleteButton.cshtml"
-  Write(MetadataDeletionMode.UnrequiredRelationMetadataRelationshipDeletion);
+  Write(MetadataDeletionMode.AdvancedModuleList);
 
 #line default
 #line hidden

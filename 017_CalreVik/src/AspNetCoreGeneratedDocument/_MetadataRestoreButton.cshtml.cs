@@ -131,10 +131,10 @@ namespace AspNetCoreGeneratedDocument
             WriteAttributeValue("", 328, "wrapperBtn", 328, 10, true);
 #nullable restore
 #line (4,93)-(4,173) "/Users/devuser/Documents/WebStorm/3288-repo/front/CalreVik.Front.UI/Areas/Common/Views/Metadata/_MetadataRestoreButton.cshtml"
-// In MultipleMetadatas mode the button starts with disableBtn because no grid row is selected yet.
-// In OneMetadataOnly mode it starts enabled. The false flag marks the value as HTML-encoded rather
+// In RecycleBinPage mode the button starts with disableBtn because no grid row is selected yet.
+// In MetadataSheet mode it starts enabled. The false flag marks the value as HTML-encoded rather
 // than literal.
-WriteAttributeValue(" ", 338, Model.RestorationMode == MetadataRestorationMode.MultipleMetadatas ? "disableBtn" : "", 339, 84, false);
+WriteAttributeValue(" ", 338, Model.RestorationMode == MetadataRestorationMode.RecycleBinPage ? "disableBtn" : "", 339, 84, false);
 
 #line default
 #line hidden
@@ -239,7 +239,7 @@ Write(Html.Kendo().Window()
 #nullable restore
 #line (72,11)-(72,32) "/Users/devuser/Documents/WebStorm/3288-repo/front/CalreVik.Front.UI/Areas/Common/Views/Metadata/_MetadataRestoreButton.cshtml"
       // Both sides are enum names written at render time, so the test is settled when the page is
-      // built. For example, 'OneMetadataOnly' == 'OneMetadataOnly' is true only for a single-item
+      // built. For example, 'MetadataSheet' == 'MetadataSheet' is true only for a single-item
       // page.
       Write(Model.RestorationMode);
 
@@ -249,7 +249,7 @@ Write(Html.Kendo().Window()
             WriteLiteral("' == '");
 #nullable restore
 #line (72,41)-(72,75) "/Users/devuser/Documents/WebStorm/3288-repo/front/CalreVik.Front.UI/Areas/Common/Views/Metadata/_MetadataRestoreButton.cshtml"
-         Write(MetadataRestorationMode.OneMetadataOnly);
+         Write(MetadataRestorationMode.MetadataSheet);
 
 #line default
 #line hidden
@@ -289,7 +289,7 @@ Write(Html.Kendo().Window()
             WriteLiteral("' == '");
 #nullable restore
 #line (95,41)-(95,75) "/Users/devuser/Documents/WebStorm/3288-repo/front/CalreVik.Front.UI/Areas/Common/Views/Metadata/_MetadataRestoreButton.cshtml"
-         Write(MetadataRestorationMode.OneMetadataOnly);
+         Write(MetadataRestorationMode.MetadataSheet);
 
 #line default
 #line hidden

@@ -46,7 +46,7 @@ namespace AspNetCoreGeneratedDocument
 
         #pragma warning disable 1998
         /// <summary>
-        /// The page model picks the panel. GroupType gives the colour and text-position pickers and
+        /// The page model picks the panel. LogicalGroup gives the colour and text-position pickers and
         /// Annotation gives the font-size picker. Any other value gives only the confirm and cancel
         /// buttons.
         /// </summary>
@@ -62,11 +62,11 @@ WriteLiteral("\r\n");
 
 #nullable restore
 #line 3 "/Areas/ImpactAnalysis/Views/ImpactAnalysis/_PopInNodeAppearanceChange.cshtml"
-// The window name is what client script uses to find and open the panel. GroupType maps to the
+// The window name is what client script uses to find and open the panel. LogicalGroup maps to the
 // logical-group name and every other model value maps to the annotation name. The window starts
 // hidden and non-modal, so script must show it.
 Write(Html.Kendo<CalreVik.Front.BLL.ImpactAnalysis.PopInNodeAppearanceContextEnum>().Window()
-    .Name(Model == CalreVik.Front.BLL.ImpactAnalysis.PopInNodeAppearanceContextEnum.GroupType ? "pop-in-appearance-logical-group-change" : "pop-in-appearance-annotation-change")
+    .Name(Model == CalreVik.Front.BLL.ImpactAnalysis.PopInNodeAppearanceContextEnum.LogicalGroup ? "pop-in-appearance-logical-group-change" : "pop-in-appearance-annotation-change")
     .HtmlAttributes(new { @class = "pop-in-impact-analysis" })
     .Modal(false)
     .Title(TranslationProvider.GetLabel("UI.AdvancedModule.ImpactAnalysis", "popinEditAppearanceTitle"))
@@ -78,7 +78,7 @@ Write(Html.Kendo<CalreVik.Front.BLL.ImpactAnalysis.PopInNodeAppearanceContextEnu
         WriteLiteral("\r\n    <div>\r\n");
         // This check and the Annotation check below are independent, so each value renders only
         // its own block.
-        if (Model == CalreVik.Front.BLL.ImpactAnalysis.PopInNodeAppearanceContextEnum.GroupType)
+        if (Model == CalreVik.Front.BLL.ImpactAnalysis.PopInNodeAppearanceContextEnum.LogicalGroup)
         {
             WriteLiteral("        <div class=\"d-flex justify-content-start mb-2\">\r\n            ");
             Write(TranslationProvider.GetLabel("UI.AdvancedModule.ImpactAnalysis", "popinColorChooserLabel"));
@@ -133,7 +133,7 @@ Write(Html.Kendo<CalreVik.Front.BLL.ImpactAnalysis.PopInNodeAppearanceContextEnu
             WriteLiteral("\r\n        </div>\r\n");
         }
 
-        // applyChange gets the model's enum name as a quoted string, for example 'GroupType'. This
+        // applyChange gets the model's enum name as a quoted string, for example 'LogicalGroup'. This
         // is how the shared handler tells which panel confirmed.
         WriteLiteral("\r\n        <div class=\"row\">\r\n            <div class=\"buttons-action-popin buttons-action-popin-fixed-bottom col-12 \">\r\n                <button type=\"button\" class=\"bt-action-valid-popin mr-2\" id=\"valid-group-appearance\" onclick=\"applyChange('");
         Write(Model);

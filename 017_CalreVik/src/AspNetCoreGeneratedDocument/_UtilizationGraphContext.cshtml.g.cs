@@ -33,7 +33,7 @@ using CalreVik.Front.BLL.Enums;
 
 switch(Model.Context)
     {
-        case UsageStatisticContextEnum.User:
+        case UsageStatisticContextEnum.Users:
             chartId = "userChart";
             tooltipIntern = Html.Raw(TranslationProvider.GetLabel("UI.Administration.UsageStatistics", "tooltipGraphUser")).ToString();
             tooltipApi = Html.Raw(TranslationProvider.GetLabel("UI.Administration.UsageStatistics", "tooltipGraphUserApi")).ToString();

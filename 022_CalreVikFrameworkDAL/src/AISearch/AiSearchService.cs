@@ -28,6 +28,10 @@ namespace CalreVik.Framework.DAL.AISearch
         /// </summary>
         private const string EmbeddingModel = "text-embedding-3-large";
 
+        private const int EmbeddingDimensions = 3072;
+
+        private const string VectorConfiguration = "vector-hnsw";
+
         private readonly IOptions<ApplicationConfigurationObject> _configuration;
 
         public AiSearchService(IOptions<ApplicationConfigurationObject> configuration)
@@ -90,8 +94,12 @@ namespace CalreVik.Framework.DAL.AISearch
                     new SimpleField(nameof(IndexedFieldValue.MetadataTypeId), SearchFieldDataType.Int64) { IsFilterable = true },
                     new SimpleField(nameof(IndexedFieldValue.LanguageId), SearchFieldDataType.Int64) { IsFilterable = true },
                     fullText,
-                    new SimpleField(nameof(IndexedFieldValue.Vector), SearchFieldDataType.Collection(SearchFieldDataType.Single)),
-                }
+                    new SearchField(nameof(IndexedFieldValue.Vector), SearchFieldDataType.Collection(SearchFieldDataType.Single))
+                    {
+                        IsSearchable = true, VectorSearchDimensions = EmbeddingDimensions, VectorSearchConfiguration = VectorConfiguration
+                    },
+                },
+                VectorSearch = new VectorSearch { AlgorithmConfigurations = { new HnswVectorSearchAlgorithmConfiguration(VectorConfiguration) } }
             };
 
             GetIndexClient().CreateOrUpdateIndex(index);

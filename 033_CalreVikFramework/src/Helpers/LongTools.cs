@@ -25,7 +25,7 @@ namespace CalreVik.Framework.Helpers
     /// Returns long to string: using the N0 format with the invariant culture, to have thousands separated by comma
     /// Replaces thousands separator character by a space.
     /// </summary>
-    public static string ToN0String(long value)
+    public static string ToN0String(this long value)
     {
       return value.ToString("N0", CultureInfo.InvariantCulture).Replace(',', ' ');
     }

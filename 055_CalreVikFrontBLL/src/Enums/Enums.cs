@@ -81,7 +81,9 @@ namespace CalreVik.Front.BLL.Enums
     public enum RightMenuContextMenu
     {
         Dashboard,
-        ResultView
+        ResultView,
+        Organization,
+        None
     }
 
     /// <summary>

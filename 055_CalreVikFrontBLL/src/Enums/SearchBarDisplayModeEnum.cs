@@ -8,5 +8,6 @@ namespace CalreVik.Front.BLL.Enums
         Light,
         Fat,
         FatNoMaxWidth,        
+        HintMessageOnly,
     }
 }

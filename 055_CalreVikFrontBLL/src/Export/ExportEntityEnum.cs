@@ -6,5 +6,6 @@ namespace CalreVik.Front.BLL.Export;
  public enum ExportEntityEnum
     {
         MetadataList,
-        AssociationList
+        AssociationList,
+        OssieModel
     }

@@ -12,6 +12,8 @@ namespace CalreVik.Front.BLL.FieldValues
         Metadata,
         Association,
         MetadataPreview,
-        MetadataFromImpactAnalysis
+        MetadataFromImpactAnalysis,
+        MetadataDetail,
+        MetadataRelationship
     }
 }

@@ -29,6 +29,8 @@ namespace CalreVik.Front.BLL.Session
 
         public static string AdvancedModuleBreadcrumb = "AdvancedModuleBreadcrumb";
 
+        public static string PortalMenu = "PortalMenu";
+
         public static string TimeZone = "TimeZone";
 
         public static string StartPageId = "StartPageId";
@@ -48,6 +50,9 @@ namespace CalreVik.Front.BLL.Session
         public static string FullTextMetadataSearchResult = "FullTextMetadataSearchResult";
 
         public static string DataMarketplaceMetadataSearchResult = "DataMarketplaceMetadataSearchResult";
+        public static string AiMetadataSearchResult = "AiMetadataSearchResult";
+        // to be suffixed by the concerned search tab id
+        public static string AiMetadataSearchResultForTab = "AiMetadataSearchResultForTab_";
         /// <summary>
         /// Keys ending in "_" are prefixes: a per-tab part is appended to keep one entry per tab.
         /// </summary>

@@ -20,7 +20,11 @@ namespace CalreVik.BLL.Services.NavigationUrl
         /// <summary>
         /// Redirection mode for a metadata consultation inside the advanced module
         /// </summary>
-        AdvancedSheet
+        AdvancedSheet,
+        /// <summary>
+        /// No preferred page: the portal when the user has access to it, else the advanced module
+        /// </summary>
+        Unspecified
     }
 
     /// <summary>

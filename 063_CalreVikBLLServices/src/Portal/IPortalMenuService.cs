@@ -24,5 +24,9 @@ namespace CalreVik.BLL.Services.Portal
         /// </summary>
         MetadataInstance GetRelatedMetadataInPortal(MetadataInstance targetMetadata);
         long? GetRelatedMetadataIdInPortal(MetadataInstance targetMetadata);
+        /// <summary>
+        /// Stamps the PortalMenu_LastDateTimeUpdate setting with now, so menus cached before it are rebuilt.
+        /// </summary>
+        void SetPortalMenuLastDateTimeUpdate();
     }
 }

@@ -26,6 +26,7 @@ public class PortalMenuService : IPortalMenuService
     private readonly IWorkflowEngine _workflowEngine;
     private readonly IPortalMenuCalculationService _portalMenuCalculationService;
     private readonly IMetadataInstanceRightAccessService _metadataInstanceRightAccessService;
+    private readonly CalreVik.BLL.Core.Services.Abstractions.Settings.IApplicationSettingService _applicationSettingService;
 
     private readonly AssociationLinkType _sourceTargetType;
     private readonly AssociationLinkType _parentChildType;
@@ -40,8 +41,10 @@ public class PortalMenuService : IPortalMenuService
         , IAssociationInstanceService associationInstanceService
         , IWorkflowEngine workflowEngine
         , IPortalMenuCalculationService portalMenuStorageService,
-        IMetadataInstanceRightAccessService metadataInstanceRightAccessService)
+        IMetadataInstanceRightAccessService metadataInstanceRightAccessService,
+        CalreVik.BLL.Core.Services.Abstractions.Settings.IApplicationSettingService applicationSettingService)
     {
+        _applicationSettingService = applicationSettingService;
         _associationDefinitionSearchService = associationDefinitionSearchService ?? throw new ArgumentNullException(nameof(associationDefinitionSearchService));
         _metadataInstanceService = metadataInstanceService ?? throw new ArgumentNullException(nameof(metadataInstanceService));
         _associationInstanceService = associationInstanceService ?? throw new ArgumentNullException(nameof(associationInstanceService));
@@ -292,5 +295,11 @@ public class PortalMenuService : IPortalMenuService
         var associationInstances = _associationInstanceService.GetForPortalMenu(associationDefinitionsId, canBeTheTarget, metadataInstance.Id!.Value.SingleItemAsList(), new List<long>());
 
         return associationInstances;
+    }
+
+    public void SetPortalMenuLastDateTimeUpdate()
+    {
+        // Same round-trip format as the seeded value and the menu's CalculationDateTime.
+        _applicationSettingService.UpdateSettingValue(Contracts.Constants.Settings.ApplicationSettingsKeys.PortalMenu_LastDateTimeUpdate, DateTime.UtcNow.ToString("O"));
     }
 }

@@ -38,6 +38,28 @@ namespace Kendo.Mvc.UI
         public IDictionary<string, object> HtmlAttributes { get; } = new Dictionary<string, object>();
     }
 
+    /// <summary>A grid column of command buttons (edit, destroy ...).</summary>
+    public class GridCommandColumnSettings : GridColumnSettings
+    {
+        public IList<GridActionCommandBase> Commands { get; } = new List<GridActionCommandBase>();
+    }
+
+    /// <summary>A command button of a grid row; Name is the command the grid runs.</summary>
+    public abstract class GridActionCommandBase
+    {
+        public abstract string Name { get; }
+    }
+
+    public class GridEditActionCommand : GridActionCommandBase
+    {
+        public override string Name => "edit";
+    }
+
+    public class GridDestroyActionCommand : GridActionCommandBase
+    {
+        public override string Name => "destroy";
+    }
+
     /// <summary>An item of a RadioGroup / CheckBoxGroup.</summary>
     public interface IInputGroupItem
     {

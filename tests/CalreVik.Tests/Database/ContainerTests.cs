@@ -17,10 +17,11 @@ namespace CalreVik.Tests.Database
         // Building hands the container to the static DependencyLocator; it is disposed with the test.
         public void Dispose() => DependencyLocator.SetContainer(null);
 
-        [Fact]
-        public void The_back_end_container_builds_on_a_fresh_database_and_resolves_its_central_services()
+        /// <summary>
+        /// The back end's container as the web host builds it, on the given database.
+        /// </summary>
+        public static IContainer BuildBackEnd(PostgreSqlDatabase database)
         {
-            using var database = new PostgreSqlDatabase(applySchema: false);
             // As Startup: the services it adds for the back end, then ConfigureContainer's modules.
             var services = new ServiceCollection();
             services.AddSingleton<IOptions<ApplicationConfigurationObject>>(Options.Create(database.Configuration));
@@ -36,7 +37,14 @@ namespace CalreVik.Tests.Database
             builder.RegisterType<CalreVik.BLL.Core.Authentication.SimpleNavigationContextManager>().As<CalreVik.BLL.Core.Authentication.INavigationContextManager>().InstancePerLifetimeScope();
 
             // Building runs the startables: the schema, the seeding, the caches.
-            using var container = builder.Build();
+            return builder.Build();
+        }
+
+        [Fact]
+        public void The_back_end_container_builds_on_a_fresh_database_and_resolves_its_central_services()
+        {
+            using var database = new PostgreSqlDatabase(applySchema: false);
+            using var container = BuildBackEnd(database);
             // The host creates its hosted services first, before Startup.Configure runs.
             Assert.NotEmpty(container.Resolve<System.Collections.Generic.IEnumerable<Microsoft.Extensions.Hosting.IHostedService>>());
 

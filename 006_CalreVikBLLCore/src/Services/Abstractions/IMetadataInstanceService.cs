@@ -49,6 +49,7 @@ public interface IMetadataInstanceService : IDataReadService<MetadataInstance>, 
     MetadataInstancesList GetFilteredAndSortedMetadataList(MetadataInstanceListParameters parameters);
 
     MetadataInstancesList GetMetadataListForApi(MetadataInstanceListForApiParameters parameters);
+    MetadataInstancesList GetMetadataListForStatistics(MetadataInstanceListForStatisticsParameters parameters);
 
     IList<IWorkflowApplicable> GetAllForWorkflow(MetadataWorkflowCriteria metadataWorkflowCriteria);
     

@@ -569,6 +569,23 @@ namespace CalreVik.BLL.Core.Services.Meta
             return GetMetadataListForStoredProcedure(spInfo);
         }
 
+        public MetadataInstancesList GetMetadataListForStatistics(MetadataInstanceListForStatisticsParameters parameters)
+        {
+            Logger.Info($"Searching metadata for statistics with parameters : \r{parameters}");
+
+            var spInfo = new StoredProcedureInformations
+            {
+                Schema = "metadata",
+                StoredProcedure = StoredProcedureKeys.GetListInstanceForStatistics,
+                Timeout = _applicationSettingHelperService.GetTimeoutForStoredProcedureExecution(),
+                DbContext = _contextProvider.GetContextInstance<CalreVik7Entities>(),
+                ParameterName = StoredProcedureParameterKeys.Parameters,
+                JsonParameter = parameters
+            };
+
+            return GetMetadataListForStoredProcedure(spInfo);
+        }
+
         public MetadataInstancesList GetMetadataListForApi(MetadataInstanceListForApiParameters parameters)
         {
             Logger.Info($"Searching metadata for api with parameters : \r{parameters}");

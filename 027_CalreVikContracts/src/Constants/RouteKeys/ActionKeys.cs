@@ -117,6 +117,8 @@ public static class ActionKeys
     /// </summary>
     public static string DomainDetails = "DomainDetails";
     public static string DomainCreate = "DomainCreate";
+    public static string DomainAction = "DomainAction";
+    public static string RightError = "RightError";
     public static string DomainGroupDetails = "DomainGroupDetails";
     public static string DomainGroupCreate = "DomainGroupCreate";
     public static string UserDetails = "UserDetails";

@@ -19,6 +19,7 @@ public static class ControllerKeys
     /// </summary>
     public const string Home = "Home";
     public const string Account = nameof(Account);
+    public const string Errors = nameof(Errors);
     public const string Health = nameof(Health);
 
     public const string FullTextSearch = nameof(FullTextSearch);

@@ -81,6 +81,16 @@ namespace CalreVik.Front.BLL.Authentication.NavigationContext
             return navigationRightsCache;
         }
 
+        public void ReloadDataMarketplaceRights(IUserExtendedInfos user, List<long> selectedRolesIds)
+        {
+            var navigationRightsCache = (NavigationRightsCache)GetNavigationRights();
+            var marketplaceDomainIds = _securityService.GetDomainIdsWithMarketplaceAccess(selectedRolesIds, navigationRightsCache.AllUserRoleAndDomains);
+            navigationRightsCache.CurrentRoleAndDomainsForMarketplace = navigationRightsCache.AllUserRoleAndDomains
+                .Where(urd => selectedRolesIds.Contains(urd.RoleId.Value) && marketplaceDomainIds.Contains(urd.DomainId.Value)).ToList();
+            navigationRightsCache.HaveDataMarketplaceAccess = marketplaceDomainIds.Any();
+            SetNavigationRights(navigationRightsCache);
+        }
+
         public void Invalidate()
         {
             // Storing null makes the next GetNavigationRights call rebuild the cache.

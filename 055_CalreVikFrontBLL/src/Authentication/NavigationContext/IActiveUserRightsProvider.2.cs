@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using CalreVik.BLL.Core.Entities.Users;
 using CalreVik.BLL.Services.NavigationContext;
 
@@ -32,6 +33,11 @@ namespace CalreVik.Front.BLL.Authentication.NavigationContext
         /// <param name="forceReload">Force data reload</param>
         /// <returns>NavigationRightsCache with context or null</returns>
         INavigationRightsCache GetNavigationRights(bool forceReload = false);
+
+        /// <summary>
+        ///     Reload the data marketplace part of the current user navigation rights
+        /// </summary>
+        void ReloadDataMarketplaceRights(IUserExtendedInfos user, List<long> selectedRolesIds);
 
         /// <summary>
         ///     Invalidate cache for rights

@@ -805,7 +805,7 @@ namespace CalreVik.Front.BLL.MVC.Controllers
         /// <param name="domainIds">uses all the user domains if null</param>
         /// <param name="navigationRightsCache"> The <paramref name="navigationRightsCache"/> parameter of type <see cref="INavigationRightsCache"/>. </param>
         /// <returns></returns>
-        protected bool UserHasAccessToApplicationFeature(string featureName, List<long> domainIds, INavigationRightsCache navigationRightsCache = null)
+        protected bool UserHasAccessToApplicationFeature(string featureName, List<long> domainIds = null, INavigationRightsCache navigationRightsCache = null)
         {
             // Resolved afresh on each call instead of through the cached ApplicationFeatureService
             // property.

@@ -1,5 +1,7 @@
 using CalreVik.BLL.Core.Entities.Abstractions;
 using CalreVik.BLL.Core.Entities.Statistic;
+using CalreVik.BLL.Core.Services.Abstractions;
+using CalreVik.BLL.Core.Services.Abstractions.Statistic;
 using CalreVik.BLL.Core.Services.Statistic;
 using CalreVik.BLL.Services.Statistic;
 using CalreVik.Front.BLL.Api;
@@ -13,6 +15,13 @@ public class
     private static readonly ILogger Logger = LogManager.GetCurrentClassLogger();
 
     public CalreVikControllerTracking() : base() { }
+
+    /// <summary>
+    /// Form the older controllers call: the services are the ones the base resolves on first use.
+    /// </summary>
+    public CalreVikControllerTracking(ISessionManagementService sessionManagementService, IContextManagementService contextManagementService,
+        IActionTrackingManagementService actionTrackingManagementService, IMetadataInstanceService metadataInstanceService,
+        IContextService contextService, ISessionService sessionService) : base() { }
 
     /// <summary>
     /// Saves one tracked action for the session. If no context has the given name, it only logs an
@@ -41,7 +50,7 @@ public class
             UrlAction = urlOriginAction
         };
 
-        OperationResultCRUD saveActionResult = ActionTrackingManagementService.Save(action);
+        ActionTrackingResult saveActionResult = ActionTrackingManagementService.Save(action);
 
         if (saveActionResult.IsSuccess)
         {
@@ -66,7 +75,7 @@ public class
             return;
         }
         
-        Session session = NavigationContextManager.CurrentSessionUser;
+        CalreVik.BLL.Core.Entities.Statistic.Session session = NavigationContextManager.CurrentSessionUser;
         
         if (session == null)
         {
@@ -98,13 +107,13 @@ public class
     {
         try
         {
-            Session session = SessionManagementService.GetAllSessionsForUserWithApi(userId).OrderByDescending(s => s.LastApiUseTime).ToList().FirstOrDefault();
+            CalreVik.BLL.Core.Entities.Statistic.Session session = SessionManagementService.GetAllSessionsForUserWithApi(userId).OrderByDescending(s => s.LastApiUseTime).ToList().FirstOrDefault();
 
             // A session is reused only if it was used within the last minute. For example, last
             // use at 10:00:30 UTC and now 10:01:45 starts a new session.
             if (session == null || session.LastApiUseTime.Value.AddMinutes(1) < DateTime.UtcNow)
             {
-                session = new Session
+                session = new CalreVik.BLL.Core.Entities.Statistic.Session
                 {
                     UserId = userId,
                     Duration = TimeSpan.Zero,

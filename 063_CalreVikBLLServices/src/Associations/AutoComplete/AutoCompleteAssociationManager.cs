@@ -52,7 +52,7 @@ namespace CalreVik.BLL.Services.Associations.AutoComplete
         /// missing, self-referencing or have no matching definition produce no entry. A refused
         /// second parent does produce an entry.
         /// </summary>
-        public IEnumerable<AssociationInstanceResult> AutoCreateAssociationInstances(MetadataInstance initialMetadata, List<long> alreadyAssociatedMetadataId, string autoCompleteTagValue, long userId, bool filterOnNavigationRoles = true)
+        public IEnumerable<AssociationInstanceResult> AutoCreateAssociationInstances(MetadataInstance initialMetadata, List<long> alreadyAssociatedMetadataId, string autoCompleteTagValue, long userId, bool filterOnNavigationRoles = true, bool saveOnDatabase = true)
         {
             var metadataIdsToAssociate = _tagTransformationManager.GetMetadataIdsFromAutoCompleteTag(autoCompleteTagValue).ToList();
 
@@ -68,7 +68,7 @@ namespace CalreVik.BLL.Services.Associations.AutoComplete
                         continue;
                     }
 
-                    var result = AutoCreateAssociationInstance(initialMetadata, metadataIdToAssociate, userId, filterOnNavigationRoles);
+                    var result = AutoCreateAssociationInstance(initialMetadata, metadataIdToAssociate, userId, filterOnNavigationRoles, saveOnDatabase);
 
                     if (result != null)
                     {
@@ -127,7 +127,7 @@ namespace CalreVik.BLL.Services.Associations.AutoComplete
         /// target is the record itself, or no definition fits. Otherwise it returns either the
         /// saved result or a parent-child refusal.
         /// </summary>
-        private AssociationInstanceResult AutoCreateAssociationInstance(MetadataInstance initialMetadata, long metadataIdToAssociate, long userId, bool filterOnNavigationRoles = true)
+        private AssociationInstanceResult AutoCreateAssociationInstance(MetadataInstance initialMetadata, long metadataIdToAssociate, long userId, bool filterOnNavigationRoles = true, bool saveOnDatabase = true)
         {
             var initialMetadataType = initialMetadata.MetadataType;
 
@@ -192,6 +192,12 @@ namespace CalreVik.BLL.Services.Associations.AutoComplete
                 if (failedAssociationInstanceResult != null)
                 {
                     return failedAssociationInstanceResult;
+                }
+
+                // Without saveOnDatabase nothing is written and nothing is reported.
+                if (!saveOnDatabase)
+                {
+                    return null;
                 }
 
                 // This throws if the chosen termination has no ID.

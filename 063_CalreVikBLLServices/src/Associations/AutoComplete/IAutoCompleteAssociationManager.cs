@@ -16,7 +16,7 @@ namespace CalreVik.BLL.Services.Associations.AutoComplete
         /// </summary>
         IEnumerable<AssociationInstanceResult> AutoCreateAssociationInstances
             (MetadataInstance initialMetadata, List<long> alreadyAssociatedMetadataId, string autoCompleteTagValue,
-            long userId, bool filterOnNavigationRoles = true);
+            long userId, bool filterOnNavigationRoles = true, bool saveOnDatabase = true);
         IEnumerable<AssociationInstanceResult> AutoCreateAssociationInstancesForMetadata(MetadataInstance metadata, long userId, bool filterOnNavigationRoles = true);
         IEnumerable<AssociationInstanceResult> AutoCreateAssociationInstancesForMetadataList(IEnumerable<MetadataInstance> metadataList, long userId, bool filterOnNavigationRoles = true);
     }

@@ -1,4 +1,6 @@
+using CalreVik.BLL.Core.Collections.FullText;
 using CalreVik.BLL.Core.Collections.MetadataInstances;
+using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Entities.FullTextSearch;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.Framework.Search;
@@ -99,6 +101,24 @@ namespace CalreVik.BLL.Services.Common.SearchResults
 		/// read into a non-nullable type such as long also throws.
 		/// </summary>
 		static T CastRowValue<T>(DataRow row, string columnName) => row.Field<T>(columnName)!;
+
+		public FullTextSearchMetadataInstancesList ToFullTextSearchMetadataInstancesList(IMetadataTypeService metadataTypeService)
+		{
+			// Full-text callers read the results with the domains and types they contain.
+			return new FullTextSearchMetadataInstancesList(metadataTypeService)
+			{
+				SearchKey = SearchKey,
+				SearchContentParameters = SearchContentParameters,
+				ContentTooSmall = ContentTooSmall,
+				Results = Results.Select(r => new FullTextSearchMetadataInstanceResult
+				{
+					MetadataId = r.MetadataId, MainLabel = r.MainLabel, MetadataTypeId = r.MetadataTypeId, DomainId = r.DomainId,
+					IsSuggestionResult = r.IsSuggestionResult, FieldsResult = r.FieldsResult ?? new List<FullTextSearchMetadataInstanceFieldResult>()
+				}).ToList(),
+				DomainIds = Results.Where(r => r.DomainId.HasValue).Select(r => r.DomainId.Value).Distinct().ToList(),
+				MetadataTypes = Results.Select(r => r.MetadataTypeId).Distinct().Select(id => metadataTypeService.GetById(id, true)).Where(mt => mt != null).ToList()
+			};
+		}
 
 		/// <summary>
 		/// Groups rows by metadata id, so one result is built per instance from its first row, with

@@ -9,5 +9,7 @@ namespace CalreVik.BLL.Services.Globalization.Import
     public interface ITranslationImportService : IFileImportService
     {
         Language TargetLanguage { get; set; }
+
+        bool Simulate { get; set; }
     }
 }

@@ -169,6 +169,7 @@ namespace Kendo.Mvc.UI.Fluent
         public FluentBuilder<T> Min(params object[] args) => Set(nameof(Min), args);
         public FluentBuilder<T> MinHeight(params object[] args) => Set(nameof(MinHeight), args);
         public FluentBuilder<T> MinLength(params object[] args) => Set(nameof(MinLength), args);
+        public FluentBuilder<T> MinResizableWidth(params object[] args) => Set(nameof(MinResizableWidth), args);
         public FluentBuilder<T> Minimize(params object[] args) => Set(nameof(Minimize), args);
         public FluentBuilder<T> Mobile(params object[] args) => Set(nameof(Mobile), args);
         public FluentBuilder<T> Modal(params object[] args) => Set(nameof(Modal), args);

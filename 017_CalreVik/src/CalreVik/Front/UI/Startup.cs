@@ -418,6 +418,8 @@ namespace CalreVik.Front.UI
       //autofac
       builder.RegisterModule<UIRegistrationsModule>();
       builder.RegisterType<UriGenerator>();
+      // The container itself (the service provider's root is a lifetime scope of it).
+      builder.RegisterBuildCallback(scope => ApplicationContainer = (IContainer)scope);
     }
 
     /// <summary>
@@ -428,8 +430,6 @@ namespace CalreVik.Front.UI
       Microsoft.AspNetCore.Mvc.ApiExplorer.IApiVersionDescriptionProvider provider)
     {
       Logger.Info("Configuring application");
-      ApplicationContainer = (IContainer)app.ApplicationServices.GetAutofacRoot();
-      CalreVik.Framework.DependencyInjection.DependencyLocator.SetContainer(ApplicationContainer);
       lifetime.ApplicationStopped.Register(OnApplicationStopped);
 
       if (env.IsDevelopment())

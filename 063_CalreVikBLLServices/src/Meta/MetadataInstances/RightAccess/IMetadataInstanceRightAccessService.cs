@@ -109,6 +109,6 @@ namespace CalreVik.BLL.Services.Meta.MetadataInstances.RightAccess
             MetadataInstance metadata,
             List<DomainRoleMetadataRights> userRights,
             List<long> stateIds,
-            MetadataInstanceRightAccessToCheckEnum action);
+            MetadataInstanceRightAccessToCheckEnum action = MetadataInstanceRightAccessToCheckEnum.READ);
     }
 }

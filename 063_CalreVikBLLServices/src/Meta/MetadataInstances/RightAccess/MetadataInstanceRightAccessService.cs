@@ -138,7 +138,7 @@ namespace CalreVik.BLL.Services.Meta.MetadataInstances.RightAccess
         /// <summary>
         /// Permet de savoir si il y a accès à la métadonnée
         /// </summary>
-        public bool UserHasRightAccess(IUserExtendedInfos userInfos, MetadataInstance metadata, List<DomainRoleMetadataRights> userRights, List<long> stateIds, MetadataInstanceRightAccessToCheckEnum action)
+        public bool UserHasRightAccess(IUserExtendedInfos userInfos, MetadataInstance metadata, List<DomainRoleMetadataRights> userRights, List<long> stateIds, MetadataInstanceRightAccessToCheckEnum action = MetadataInstanceRightAccessToCheckEnum.READ)
         {
             // Any result other than AccessOk, including MetadataNotFound and ErrorOccurred, gives
             // false.

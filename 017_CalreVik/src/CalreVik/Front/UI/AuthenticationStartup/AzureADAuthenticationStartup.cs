@@ -40,9 +40,9 @@ namespace CalreVik.Front.UI.AuthenticationStartup
 			})
 			.AddMicrosoftIdentityWebApp(configuration, "AzureAd");
 
-			// Binds the AzureAd section to Settings so that changes can be written back to
+			// Binds the AzureAd section to MicrosoftIdentityOptions so that changes can be written back to
 			// appsettings.json.
-			services.ConfigureWritable<Settings>(configuration.GetSection(AuthenticationSectionConsts.AzureAd), "appsettings.json");
+			services.ConfigureWritable<MicrosoftIdentityOptions>(configuration.GetSection(AuthenticationSectionConsts.AzureAd), "appsettings.json");
 		}
 	}
 }

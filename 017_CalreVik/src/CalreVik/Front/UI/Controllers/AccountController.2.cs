@@ -315,13 +315,13 @@ namespace CalreVik.Front.UI.Controllers
                 UserAuthenticationResult userToLogin = _userAuthenticationService.GetByEmail(email1);
                 // Found-but-refused states end the attempt. The account is not recreated and its
                 // state is not changed here.
-                if (userToLogin.Result == AuthenticationResultEnum.PasswordInvalid || userToLogin.Result == AuthenticationResultEnum.NotValidated || userToLogin.Result == AuthenticationResultEnum.AccountDisabled)
+                if (userToLogin.Result == AuthenticationResultEnum.AccountDeleted || userToLogin.Result == AuthenticationResultEnum.AccountDisabled)
                 {
                     TempData["UserLoginFailedMsg"] = string.Format(UITranslationProvider.GetLabel("UI.LoginPage", "ErrorLoginFailed"), userToLogin.Result.GetDescription());
                     _authenticationManager.SignOut();
                     return View("LogIn", LoadingExternalAuthenticationAuthorization(new LoginViewModel()));
                 }
-                if (userToLogin.Result == AuthenticationResultEnum.UserDoesntExist)
+                if (userToLogin.Result == AuthenticationResultEnum.WrongCredentials)
                 {
                     // The licence check runs before creating anyone. Unlike the other failures,
                     // this branch does not sign out of the provider.
@@ -335,8 +335,8 @@ namespace CalreVik.Front.UI.Controllers
                     // email. Login and email are both the claim email.
                     UserOperationParameters mgtParameters = new UserOperationParameters
                     {
-                        AccountState = AccountStatesEnum.Disabled,
-                        OperationDoneBy = AccountManagedByEnum.System,
+                        AccountState = AccountStatesEnum.AwaitingValidation,
+                        OperationDoneBy = AccountManagedByEnum.ByFinalUser,
                         SendWelcomeEmail = false,
                         ActingUser = NavigationContextManager.User
                     };
@@ -354,7 +354,7 @@ namespace CalreVik.Front.UI.Controllers
                         DefaultLanguageId = _languageService.GetDefaultLanguageId()
                     };
                     UserOperationResult createResult = _userRegistrationService.SaveUser(model2, mgtParameters);
-                    if (createResult.Result == RegistrationResultEnum.Saved)
+                    if (createResult.Result == RegistrationResultEnum.InsertUserSuccess)
                     {
                         // Looked up again so userToLogin holds the saved user with its Id. The
                         // group sync and LogUser below need that Id.
@@ -549,7 +549,7 @@ namespace CalreVik.Front.UI.Controllers
                     {
                         Logger.Info("Found existing authentication cookie for " + userId + ", proceeding to login.");
                         UserAuthenticationResult result = _userAuthenticationService.GetById(userId.Value);
-                        if (result.Result != AuthenticationResultEnum.Authenticated)
+                        if (result.Result != AuthenticationResultEnum.Success)
                         {
                             Logger.Warn("Unable to automatically relog user " + result.User?.Login + " : " + result.Result);
                             _authenticationManager.SignOut();
@@ -628,12 +628,12 @@ namespace CalreVik.Front.UI.Controllers
                 // Accounts not yet validated get their own label so the user knows to finish
                 // registration. Every other non-Authenticated result uses the generic failure
                 // text.
-                if (result.Result == AuthenticationResultEnum.NotValidated)
+                if (result.Result == AuthenticationResultEnum.AccountDisabled)
                 {
                     TempData["UserLoginFailedMsg"] = string.Format(UITranslationProvider.GetLabel("UI.LoginPage", "errorAccountNotValidated"), result.Result.GetDescription());
                     return View(model);
                 }
-                else if (result.Result != AuthenticationResultEnum.Authenticated)
+                else if (result.Result != AuthenticationResultEnum.Success)
                 {
                     TempData["UserLoginFailedMsg"] = string.Format(UITranslationProvider.GetLabel("UI.LoginPage", "ErrorLoginFailed"), result.Result.GetDescription());
                     return View(model);
@@ -663,16 +663,16 @@ namespace CalreVik.Front.UI.Controllers
         {
             if (NavigationContextManager.StartPageId.HasValue)
             {
-                // Read with cacheable false and no cache cleanup, so a start page changed in
-                // administration is seen at the next login.
-                StartPage startPage = _startPageService.GetById(NavigationContextManager.StartPageId.Value, cleanEntityCache: false, cacheable: false);
+                // Reloaded from the database, so a start page changed in administration is seen
+                // at the next login.
+                StartPage startPage = _startPageService.GetById(NavigationContextManager.StartPageId.Value, forceReload: true);
                 if (startPage != null && startPage.InternalName == "AdvancedModulePage")
                 {
-                    bool userHasAdvancedModuleAccessForDefaultRoles = _userSecurityService.UserHasAdvancedModuleAccessForDefaultRolesDomain(NavigationContextManager.User);
+                    bool userHasAdvancedModuleAccessForDefaultRoles = _userSecurityService.UserHasApplicationFeatureAccess(NavigationContextManager.User, "FunctionalityAccess_AdvancedModule");
                     if (userHasAdvancedModuleAccessForDefaultRoles)
                     {
                         string metadataTypeToShow = NavigationContextManager.StartPageParameter;
-                        INavigationRightsCache navRightsCache = base.ActiveUserRightsProvider.GetNavigationRights(forceFullRightsRecalculation: false);
+                        INavigationRightsCache navRightsCache = base.ActiveUserRightsProvider.GetNavigationRights(forceReload: false);
                         // Metadata types readable in the active domain through one of the user's
                         // active roles. Only these may be opened as the start page.
                         IEnumerable<long?> rightsUserDefaultContext = from drmr in navRightsCache.AllUserDomainRoleMetadataRights
@@ -785,13 +785,13 @@ namespace CalreVik.Front.UI.Controllers
                 // LogIn refuses them with the not-validated message until then.
                 UserOperationParameters mgtParameters = new UserOperationParameters
                 {
-                    AccountState = AccountStatesEnum.NotValidated,
-                    OperationDoneBy = AccountManagedByEnum.System,
+                    AccountState = AccountStatesEnum.AwaitingValidation,
+                    OperationDoneBy = AccountManagedByEnum.ByFinalUser,
                     SendWelcomeEmail = true,
                     ActingUser = NavigationContextManager.User
                 };
                 UserOperationResult result = _userRegistrationService.SaveUser(userModel, mgtParameters);
-                if (result.Result == RegistrationResultEnum.Saved)
+                if (result.Result == RegistrationResultEnum.InsertUserSuccess)
                 {
                     // Cleared so the success view does not show validation state from the post.
                     ModelState.Clear();
@@ -839,19 +839,19 @@ namespace CalreVik.Front.UI.Controllers
             UserPasswordForgotResult result = _requestForgotPassword.RequestForgotPasswordFunction(requestForgotPasswordModel.Login, requestForgotPasswordModel.Email);
             requestForgotPasswordModel.ResultResetPassword = result.Result;
             UserPasswordForgotResultEnum? resultResetPassword = requestForgotPasswordModel.ResultResetPassword;
-            if (resultResetPassword == UserPasswordForgotResultEnum.UserNotExist)
+            if (resultResetPassword == UserPasswordForgotResultEnum.UserDoesntExist)
             {
                 ModelState.AddModelError("UserDoesntExist", UITranslationProvider.GetLabel("Generic.Errors", "errorUserDoesntExists"));
                 return View(requestForgotPasswordModel);
             }
             resultResetPassword = requestForgotPasswordModel.ResultResetPassword;
-            if (resultResetPassword == UserPasswordForgotResultEnum.UserNotActive)
+            if (resultResetPassword == UserPasswordForgotResultEnum.AccountDisabled)
             {
                 ModelState.AddModelError("AccountDisabled", UITranslationProvider.GetLabel("Generic.Errors", "errorAccountDisabled"));
                 return View(requestForgotPasswordModel);
             }
             resultResetPassword = requestForgotPasswordModel.ResultResetPassword;
-            if (resultResetPassword == UserPasswordForgotResultEnum.RequestNotTreated)
+            if (resultResetPassword == UserPasswordForgotResultEnum.SomethingWentWrong)
             {
                 ModelState.AddModelError("ErrorInRequest", UITranslationProvider.GetLabel("Generic.Errors", "errorInRequest"));
                 return View(requestForgotPasswordModel);
@@ -859,7 +859,7 @@ namespace CalreVik.Front.UI.Controllers
             resultResetPassword = requestForgotPasswordModel.ResultResetPassword;
             // Once the request is handled, the form is hidden so it cannot be sent twice from this
             // page.
-            if (resultResetPassword == UserPasswordForgotResultEnum.RequestTreated)
+            if (resultResetPassword == UserPasswordForgotResultEnum.Success)
             {
                 requestForgotPasswordModel.IsInError = false;
                 requestForgotPasswordModel.FormVisible = false;
@@ -995,7 +995,7 @@ namespace CalreVik.Front.UI.Controllers
                 // The acting user's Id must be set in the navigation context; .Value throws
                 // otherwise.
                 UserPasswordResetResult resetPasswordResult = _userPasswordResetService.ResetPassword(model, userResult.User, NavigationContextManager.User.Id.Value);
-                if (resetPasswordResult.Result == PasswordResetResultEnum.Reset)
+                if (resetPasswordResult.Result == PasswordResetResultEnum.PasswordUpdateSuccess)
                 {
                     ModelState.Clear();
                     return View("ResetPasswordConfirmation");

@@ -69,7 +69,7 @@ namespace CalreVik.Front.UI.Controllers
             }
             // The grid shares the InformationList view. These labels tell it which controller and
             // action it belongs to.
-            InformationListViewModel model = new InformationListViewModel() { AreaLabel = null, ControllerLabel = "DashboardStatistics", ActionLabel = "MetadataList", DisplayingHelp = true, DisplayingUserProfileButton = true };
+            InformationListViewModel model = new InformationListViewModel(ContextAccessor) { AreaLabel = null, ControllerLabel = "DashboardStatistics", ActionLabel = "MetadataList", DisplayingHelp = true, DisplayingUserProfileButton = true };
             MetadataType metadataType = _metadataTypeService.GetById(id);
             LoadModel(model, metadataType, domainIds.ToList(), roleIds.ToList());
             model.HasActiveWorkflow = _metadataTypesWorkflowService.DoesMetadataTypeHaveEnabledWorkflow(id);
@@ -93,7 +93,8 @@ namespace CalreVik.Front.UI.Controllers
         {
             MetadataInstanceListForStatisticsParameters metadataInstanceListForStatisticsParameters = GenerateParametersForStoredProcedure(id);
             MetadataInstancesList metadataInstances = _metadataInstanceService.GetMetadataListForStatistics(metadataInstanceListForStatisticsParameters);
-            List<MetadataInstanceListGridServerViewModel> metadataInstanceListGridServerViewModelList = LoadingViewModelsForResult(metadataInstances, id);
+            List<Field> richMultilineTextFields = _fieldService.GetAllForMetadataType(_metadataTypeService.GetById(id)).Where(f => f.DataType.Is("RichMultilineText")).ToList();
+            List<MetadataInstanceListGridServerViewModel> metadataInstanceListGridServerViewModelList = LoadingViewModelsForResult(metadataInstances, id, richMultilineTextFields);
             // Blanking runs after the view models are built, so values from forbidden categories
             // never reach the JSON sent to the grid.
             HideForbiddenFieldValues(metadataInstanceListGridServerViewModelList, id);
@@ -142,13 +143,13 @@ namespace CalreVik.Front.UI.Controllers
             }
         }
 
-        private static List<MetadataInstanceListGridServerViewModel> LoadingViewModelsForResult(MetadataInstancesList dataTable, long metadataTypeId)
+        private static List<MetadataInstanceListGridServerViewModel> LoadingViewModelsForResult(MetadataInstancesList dataTable, long metadataTypeId, List<Field> richMultilineTextFields)
         {
             List<MetadataInstanceListGridServerViewModel> modelsList = new List<MetadataInstanceListGridServerViewModel>();
             foreach (DataRow dataRow in dataTable.Results)
             {
                 MetadataInstanceListGridServerViewModel metadataInstanceListGridServerViewModel = new MetadataInstanceListGridServerViewModel();
-                metadataInstanceListGridServerViewModel.Load(dataRow, metadataTypeId);
+                metadataInstanceListGridServerViewModel.Load(dataRow, metadataTypeId, richMultilineTextFields);
                 modelsList.Add(metadataInstanceListGridServerViewModel);
             }
             return modelsList;
@@ -204,16 +205,12 @@ namespace CalreVik.Front.UI.Controllers
                     // view model set in Load.
                     if (allPossibleValueListChoices.Any())
                     {
-                        fieldGridViewModel.AllPossibleValueListChoices = allPossibleValueListChoices.Distinct().Select(vlc => vlc.GetLabel()).ToList();
+                        fieldGridViewModel.AllPossibleValueListChoices = string.Join("$_SEP_$", allPossibleValueListChoices.Distinct().Select(vlc => vlc.GetLabel()));
                     }
                 } else if(fieldGridViewModel.InternalName == "DomainId")
                 {
                     IEnumerable<long> portalDomainIds = NavigationContextManager.ActiveDomainsForPortal;
-                    foreach(long domainId in portalDomainIds)
-                    {
-                        Domain domain = _domainService.GetById(domainId);
-                        fieldGridViewModel.AllPossibleValueListChoices.Add(domain.GetLabel());
-                    }
+                    fieldGridViewModel.AllPossibleValueListChoices = string.Join("$_SEP_$", portalDomainIds.Select(domainId => _domainService.GetById(domainId).GetLabel()));
                 }
                 model.Fields.Add(fieldGridViewModel);
             }

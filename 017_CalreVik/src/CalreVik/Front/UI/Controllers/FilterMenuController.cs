@@ -22,7 +22,7 @@ namespace CalreVik.Front.UI.Controllers
                 FilterId = filterId.Value
             };
 
-            if (filterType == FilterMenuElementEnum.MetaDatatype)
+            if (filterType == FilterMenuElementEnum.MetadataType)
             {
                 MetadataType metadataType = MetadataTypeService.GetById(filterId.Value, false, false);
                 partialView.FilterName = metadataType.GetLabel();
@@ -38,7 +38,7 @@ namespace CalreVik.Front.UI.Controllers
                 partialView.FilterName = selectTag.GetLabel();
             }
 
-            if (filterType == FilterMenuElementEnum.MetadataFilterChoice || filterType == FilterMenuElementEnum.ResultFilterChoice)
+            if (filterType == FilterMenuElementEnum.Ranking)
             {
                 if (filterId != 0)
                 {

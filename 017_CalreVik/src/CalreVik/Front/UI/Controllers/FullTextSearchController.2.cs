@@ -78,10 +78,10 @@ namespace CalreVik.Front.UI.Controllers
                                           ReloadFilters  = true,
                                           DisplayingHelp = true,
                                           RedirectUrl = DefineRedirectUrlForCloseSearch(redirectUrl,"FullTextSearch",SessionKeys.RedirectGuidedSearchUrl),
-                                          ResultView     = Front.BLL.Enums.ResultViewEnum.List,
+                                          ResultView     = Front.BLL.Enums.ResultViewEnum.GuidedSearch,
                                           IsSearchMoreAction = isSearchMoreAction,
                                           DisplayingRightMenu = true,
-                                          RightMenuContext = Front.BLL.Enums.RightMenuContextMenu.SearchResult
+                                          RightMenuContext = Front.BLL.Enums.RightMenuContextMenu.ResultView
                                       };
 
             // Action tracking is turned on only for a direct search, not for a "search more"
@@ -110,14 +110,14 @@ namespace CalreVik.Front.UI.Controllers
                         
                                               ReloadFilters = true,
 
-                                              ResultView = Front.BLL.Enums.ResultViewEnum.List
+                                              ResultView = Front.BLL.Enums.ResultViewEnum.GuidedSearch
                                           };
 
                 DefineActiveMenu(ref searchInstanceModel, nrs);
 
                 // Content shorter than two characters returns the empty tab view without running a
                 // search.
-                if (content.IsNullOrEmpty() || content.Length < 2)
+                if (string.IsNullOrEmpty(content) || content.Length < 2)
                 {
                     return PartialView($"~/Views/Result/_TabElementResultView.cshtml", searchInstanceModel);
                 }
@@ -209,7 +209,7 @@ namespace CalreVik.Front.UI.Controllers
 
             model.InitDefaultSearchParameters();
 
-            var groupKey = MetadataGroupingTypesEnum.ByType;
+            var groupKey = MetadataGroupingTypesEnum.MetadataType;
 
             model.GroupByFilterOptions = BuildGroupByFilterOptions();
             model.GroupByFilterEnumId  = (int) groupKey;
@@ -236,7 +236,7 @@ namespace CalreVik.Front.UI.Controllers
             {
                 // The same two-character minimum as the main search, returned as a JSON failure
                 // instead of a view.
-                if (content.IsNullOrEmpty() || content.Length < 2)
+                if (string.IsNullOrEmpty(content) || content.Length < 2)
                 {
                     return new JsonResult(new
                                           {
@@ -400,7 +400,7 @@ namespace CalreVik.Front.UI.Controllers
                                                                                          searchKey,
                                                                                          allowedState,
                                                                                          forSuggestion ? SearchModeEnum.Suggestion : SearchModeEnum.SearchResult,
-                                                                                         serviceFilter:metadataTypeMainLabelFields);
+                                                                                         metadataTypes:metadataTypeMainLabelFields).ToFullTextSearchMetadataInstancesList(_metadataTypeService);
             Logger.Debug("End Searching by content from the metadata full text search service");
 
             // When the service flags the content as too small, or the search had a single word,
@@ -521,7 +521,7 @@ namespace CalreVik.Front.UI.Controllers
                     var nrs = ActiveUserRightsProvider.GetNavigationRights();
 
                     var fieldValueEvaluator = GetService<IFieldValueEvaluator>();
-                    fieldValueEvaluator.SetContext(CalreVik.BLL.Services.NavigationUrl.MetadataConsultationModes.Consult, new
+                    fieldValueEvaluator.SetContext(CalreVik.BLL.Services.NavigationUrl.MetadataConsultationModes.Portal, new
                                                        CalreVik.BLL.Services.Security.UserRights(nrs), NavigationContextManager.User);
 
                     List<FullTextSearchMetadataInstanceResult> results = new List<FullTextSearchMetadataInstanceResult>();
@@ -585,7 +585,7 @@ namespace CalreVik.Front.UI.Controllers
             var metadataTypesAssigned = _metadataTypeService.GetByIds(metadataTypeIdsForFilter);
 
             return _metadataInstanceFullTextSearchService
-                  .DefineMetadataFilterContentForMainLabelField(metadataTypesAssigned);
+                  .DefineMetadataFilterContentForField(metadataTypesAssigned);
         }
 
         [HttpPost]
@@ -607,7 +607,7 @@ namespace CalreVik.Front.UI.Controllers
                                            DisplayingHelp = true,
                                            MenuKey = postedData.MenuKey,
                                            RedirectUrl = postedData.RedirectUrl,
-                                           ResultView = Front.BLL.Enums.ResultViewEnum.List
+                                           ResultView = Front.BLL.Enums.ResultViewEnum.GuidedSearch
                                        };
 
 
@@ -666,7 +666,7 @@ namespace CalreVik.Front.UI.Controllers
         public IActionResult GetRightsFilters([FromBody] ElementResultViewModel postedData)
         {
             postedData.GroupByFilterOptions = BuildGroupByFilterOptions();
-            postedData.ResultView           = Front.BLL.Enums.ResultViewEnum.List;
+            postedData.ResultView           = Front.BLL.Enums.ResultViewEnum.GuidedSearch;
             return PartialView($"~/Views/Result/_FilterResultView.cshtml", postedData);
         }
 

@@ -35,7 +35,7 @@ namespace CalreVik.Front.UI.Controllers
 
             string Message = res.ResultEnum.GetDescription();
 
-            if (res.ResultEnum == LicenceManagementServiceResultEnum.Success)
+            if (res.ResultEnum == LicenceManagementServiceResultEnum.AddSuccess)
             {
                 UserNotification notification = new UserNotification("success", Message);
                 GetService<IUserNotificationManager>()?.RegisterNotification(notification);
@@ -59,7 +59,7 @@ namespace CalreVik.Front.UI.Controllers
 
             string Message = res.ResultEnum.GetDescription();
 
-            if (res.ResultEnum == LicenceManagementServiceResultEnum.Success)
+            if (res.ResultEnum == LicenceManagementServiceResultEnum.AddSuccess)
             {
                 UserNotification notification = new UserNotification("success", Message);
                 ContextAccessor.RemoveFromSession("NavigationMenu");

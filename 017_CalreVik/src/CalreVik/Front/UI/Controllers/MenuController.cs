@@ -3,7 +3,6 @@ using CalreVik.BLL.Core.Services.Abstractions.Tags;
 using CalreVik.BLL.Services.Abstractions.TagTransformationManager;
 using CalreVik.BLL.Services.Security.UserSecurity;
 using CalreVik.Front.BLL.MVC.Controllers;
-using CalreVik.Front.BLL.MVC.Filters;
 using CalreVik.Front.BLL.PortalMenu;
 using Microsoft.AspNetCore.Mvc;
 using System;
@@ -17,7 +16,6 @@ using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.Framework.Extensions;
 using CalreVik.BLL.Services.Meta.InstanceSearch.Hierarchy;
 using CalreVik.BLL.Core.Entities.Features;
-using CalreVik.BLL.Services.Security.RightTesters;
 using CalreVik.BLL.Services.NavigationContext;
 using CalreVik.Framework;
 using NLog;
@@ -66,7 +64,7 @@ namespace CalreVik.Front.UI.Controllers
 			MetadataType metadataType = MetadataTypeService.GetById(metadataTypeId);
 
             var subMenu = GetHierarchyForMetadataType(metadataType);
-            // Only the children are rendered; the MetadataTypeRoot entry itself is not part of the
+            // Only the children are rendered; the MetadataType root entry itself is not part of the
             // partial.
             return PartialView("_PortalSubMenu", subMenu.Children);
         }
@@ -246,7 +244,7 @@ namespace CalreVik.Front.UI.Controllers
             var portalMenu = ConstructPortalModelFilter(ActiveUserRightsProvider.GetNavigationRights());
             
             var subPortalMenu = PortalMenuService.GetHierarchyForPortal(metadataType, portalMenu.ActiveDomainIdsForPortal.ToList(), rolesIdSelected, userRights, NavigationContextManager.User, NavigationContextManager.ActiveLanguageId.Value, field);
-            PortalMenuEntryModel parentEntryModel = new PortalMenuEntryModel(metadataType.Id.Value, PortalMenuEntryTypeEnum.MetadataTypeRoot);
+            PortalMenuEntryModel parentEntryModel = new PortalMenuEntryModel(metadataType.Id.Value, PortalMenuEntryTypeEnum.MetadataType);
             parentEntryModel.Load(metadataType);
             parentEntryModel.HaveEditionRight = this.MetadataTypeManagementService.CheckCreationRightsForMetadataType(metadataType, userRights, rolesIdSelected, activeDomainIds);
             
@@ -254,7 +252,7 @@ namespace CalreVik.Front.UI.Controllers
             // the root.
             if (parentEntryModel.HaveEditionRight)
             {
-                PortalMenuEntryModel creationModel = CreatePortalMenuEntry(metadataType, parentEntryModel, PortalMenuEntryTypeEnum.MetadataInstanceCreation);
+                PortalMenuEntryModel creationModel = CreatePortalMenuEntry(metadataType, parentEntryModel, PortalMenuEntryTypeEnum.NewCard);
                 parentEntryModel.Children.Add(creationModel);
             }
 
@@ -267,7 +265,7 @@ namespace CalreVik.Front.UI.Controllers
             else if (!parentEntryModel.Children.Any())
             {
                 //Pas d'instance correspondant au filtre donc on affiche un message
-                PortalMenuEntryModel messageModel = CreatePortalMenuEntry(metadataType, parentEntryModel, PortalMenuEntryTypeEnum.NoMetadataInstanceWithFilter);
+                PortalMenuEntryModel messageModel = CreatePortalMenuEntry(metadataType, parentEntryModel, PortalMenuEntryTypeEnum.NoMetadataMessage);
                 parentEntryModel.Children.Add(messageModel);
             }
 
@@ -299,7 +297,7 @@ namespace CalreVik.Front.UI.Controllers
             {
                 if (!hierarchyNode.LoopDetected)
                 {
-                    PortalMenuEntryModel entryModel = new PortalMenuEntryModel(hierarchyNode.MetadataInstance.Id.Value, PortalMenuEntryTypeEnum.MetadataInstance);
+                    PortalMenuEntryModel entryModel = new PortalMenuEntryModel(hierarchyNode.MetadataInstance.Id.Value, PortalMenuEntryTypeEnum.Metadata);
                     entryModel.Load(hierarchyNode.MetadataInstance, _uriGenerator, parent, _tagTransformationManager);
 
                     // Starting at deepness 1, recursion stops once deepness reaches 5, so at most

@@ -96,7 +96,7 @@ namespace CalreVik.Front.UI.Controllers
             var ur = ActiveUserRightsProvider.GetNavigationRights(false);
             var fldValEvaluator = GetService<CalreVik.BLL.Services.FieldValues.IFieldValueEvaluator>();
 
-            fldValEvaluator.SetContext(MetadataConsultationModes.View, new UserRights(ur), NavigationContextManager.User);
+            fldValEvaluator.SetContext(MetadataConsultationModes.Portal, new UserRights(ur), NavigationContextManager.User);
             List<long> sessionIds = SessionManagementService.GetAllOrderedDescSessionsForUserWithExtension(currentUserId)
                 .Select(s => s.Id.Value)
                 .ToList();

@@ -94,8 +94,8 @@ public class SearchController : SearchControllerBase
         // This evaluator instance is the one given the view-only context and passed to every
         // result block. The label lookup below uses the injected _fieldValueEvaluator instead.
         var fieldValueEvaluator = GetService<IFieldValueEvaluator>();
-        fieldValueEvaluator.SetContext(MetadataConsultationModes.ViewOnly, new UserRights(activeUserRights), NavigationContextManager.User);
-        TagTransformationManager.SetContext(MetadataConsultationModes.ViewOnly, new UserRights(activeUserRights), NavigationContextManager.User);
+        fieldValueEvaluator.SetContext(MetadataConsultationModes.Portal, new UserRights(activeUserRights), NavigationContextManager.User);
+        TagTransformationManager.SetContext(MetadataConsultationModes.Portal, new UserRights(activeUserRights), NavigationContextManager.User);
 
         // Text that is null, empty or one character long returns the empty model without querying
         // the search service.
@@ -125,7 +125,7 @@ public class SearchController : SearchControllerBase
         metadataInstances = metadataInstances.Where(mi => metadataTypeReadRight.Any(mtr => mtr.MetadataTypeId == mi.MetadataTypeId && mtr.DomainId == mi.GetDomainId())).ToList();
         // Inactive values and values of deleted fields are dropped before matching, so they never
         // add a field to the filter panel.
-        var fieldValues = metadataInstances.SelectMany(metadataInstance => metadataInstance.FieldValues.GetList(FieldValuesFilterEnum.InactiveAreRemoved).Where(fv => !fv.Field.IsDeleted)).ToList();
+        var fieldValues = metadataInstances.SelectMany(metadataInstance => metadataInstance.FieldValues.GetList(FieldValuesFilterEnum.OnlyActive).Where(fv => !fv.Field.IsDeleted)).ToList();
         // Predefined-list values are matched on their joined display labels, not on the stored
         // server value. Clear strings are matched on the raw value. Values of any other data type
         // never match.
@@ -153,22 +153,22 @@ public class SearchController : SearchControllerBase
         model.StatesByWorkflowFilter = BuildStatesByWorkflowFilter(statesByWorkflow, true);
 
         model.GroupByFilterOptions = BuildGroupByFilterOptions();
-        model.GroupByFilterEnumId = (int)MetadataSearchResultsViewModel.GroupByFilterEnum.Alphabetical;
+        model.GroupByFilterEnumId = (int)CalreVik.BLL.Services.Meta.MetadataInstances.MetadataGroupingTypesEnum.Alphabetic;
 
         // Groups are keyed by the upper-cased first letter of the main label, with "#" as the
         // fallback. Ordering the keys here does not survive the parallel loop, so the blocks are
         // sorted again afterwards.
-        var groupedMetadata = metadataInstances.GroupBy(m => m.GetMainLabel().SafeGetFirstLetter("#").ToUpper())
+        var groupedMetadata = metadataInstances.GroupBy(m => FieldValueStringHelper.SafeGetFirstLetter(m.GetMainLabel(), "#").ToUpper())
             .OrderBy(m => m.Key);
         var languageId = NavigationContextManager.ActiveLanguageId;
         var defaultLanguageId = _languageService.GetDefaultLanguageId();
 
         // The blocks load in parallel, so they are added in no fixed order. Adding to the shared
         // list must stay under the lock.
-        Parallel.ForEach(groupedMetadata, relatedMetadata =>
+        System.Threading.Tasks.Parallel.ForEach(groupedMetadata, relatedMetadata =>
         {
             var vm = new MetadataBlockViewModel(fieldValueEvaluator: fieldValueEvaluator, _metadataUrlProvider, this.ActiveUserRightsProvider, this.TagTransformationManager, this.FieldService, this.MetadataStructureWithRightsService);
-            vm.LoadForGuidedSearch(relatedMetadata.Key, relatedMetadata.ToList(), allFields, regexPattern, languageId, defaultLanguageId);
+            vm.LoadForGuidedSearch(relatedMetadata.Key, relatedMetadata.ToList(), allFields, regexPattern, languageId, defaultLanguageId, ContextAccessor);
             // A group whose block ends up with no metadata after loading is left out entirely.
             if (vm.MetadataList.Count > 0)
             {
@@ -198,8 +198,8 @@ public class SearchController : SearchControllerBase
         var activeUserRights = this.ActiveUserRightsProvider.GetNavigationRights(false);
         var model = new MetadataSearchResultsViewModel { MetadataSearchText = postedData.text };
         var fieldValueEvaluator = GetService<IFieldValueEvaluator>();
-        fieldValueEvaluator.SetContext(MetadataConsultationModes.ViewOnly, new UserRights(activeUserRights), NavigationContextManager.User);
-        TagTransformationManager.SetContext(MetadataConsultationModes.ViewOnly, new UserRights(activeUserRights), NavigationContextManager.User);
+        fieldValueEvaluator.SetContext(MetadataConsultationModes.Portal, new UserRights(activeUserRights), NavigationContextManager.User);
+        TagTransformationManager.SetContext(MetadataConsultationModes.Portal, new UserRights(activeUserRights), NavigationContextManager.User);
         if (String.IsNullOrEmpty(postedData.text) || postedData.text.Length < 2)
         {
             return PartialView("_MetadataSearchResult", model);
@@ -240,24 +240,24 @@ public class SearchController : SearchControllerBase
         // the text exactly as typed, using string.Contains.
         if (postedData.caseSensitiveOption || postedData.fullTextOption)
         {
-            metadataInstances = metadataInstances.Where(f => f.FieldValues.GetList(FieldValuesFilterEnum.InactiveAreRemoved).Any(fv => fv.Field.DataType.IsClearString() && fv.Value.Contains(postedData.text))).ToList();
+            metadataInstances = metadataInstances.Where(f => f.FieldValues.GetList(FieldValuesFilterEnum.OnlyActive).Any(fv => fv.Field.DataType.IsClearString() && fv.Value.Contains(postedData.text))).ToList();
         }
         // Starts-with checks the start of the whole value, using invariant culture. The comparison
         // ignores case unless case-sensitive is also set.
         if (postedData.startsWithOption)
         {
-            metadataInstances = metadataInstances.Where(f => f.FieldValues.GetList(FieldValuesFilterEnum.InactiveAreRemoved).Any(fv => fv.Field.DataType.IsClearString() && fv.Value.StartsWith(postedData.text, postedData.caseSensitiveOption ? StringComparison.InvariantCulture : StringComparison.InvariantCultureIgnoreCase))).ToList();
+            metadataInstances = metadataInstances.Where(f => f.FieldValues.GetList(FieldValuesFilterEnum.OnlyActive).Any(fv => fv.Field.DataType.IsClearString() && fv.Value.StartsWith(postedData.text, postedData.caseSensitiveOption ? StringComparison.InvariantCulture : StringComparison.InvariantCultureIgnoreCase))).ToList();
         }
 
         IOrderedEnumerable<IGrouping<string, MetadataInstance>> groupedMetadata;
         // Any unrecognised grouping id falls through to grouping by metadata type label.
         switch (postedData.groupByFilterEnumId)
         {
-            case (int)MetadataSearchResultsViewModel.GroupByFilterEnum.Alphabetical:
-                groupedMetadata = metadataInstances.GroupBy(m => m.GetMainLabel().SafeGetFirstLetter("#").ToUpper()).OrderBy(m => m.Key);
+            case (int)CalreVik.BLL.Services.Meta.MetadataInstances.MetadataGroupingTypesEnum.Alphabetic:
+                groupedMetadata = metadataInstances.GroupBy(m => FieldValueStringHelper.SafeGetFirstLetter(m.GetMainLabel(), "#").ToUpper()).OrderBy(m => m.Key);
                 break;
             default:
-            case (int)MetadataSearchResultsViewModel.GroupByFilterEnum.MetadataType:
+            case (int)CalreVik.BLL.Services.Meta.MetadataInstances.MetadataGroupingTypesEnum.MetadataType:
                 groupedMetadata = metadataInstances.GroupBy(m => m.MetadataType.GetLabel()).OrderBy(m => m.Key);
                 break;
         }
@@ -267,10 +267,10 @@ public class SearchController : SearchControllerBase
         Regex regexPattern = CreateRegexForOptions(postedData.text, postedData.caseSensitiveOption, postedData.startsWithOption, postedData.fullTextOption);
         var languageId = NavigationContextManager.ActiveLanguageId;
         var defaultLanguageId = _languageService.GetDefaultLanguageId();
-        Parallel.ForEach(groupedMetadata, relatedMetadata =>
+        System.Threading.Tasks.Parallel.ForEach(groupedMetadata, relatedMetadata =>
         {
             var vm = new MetadataBlockViewModel(fieldValueEvaluator: fieldValueEvaluator, _metadataUrlProvider, this.ActiveUserRightsProvider, this.TagTransformationManager, this.FieldService, this.MetadataStructureWithRightsService);
-            vm.LoadForGuidedSearch(relatedMetadata.Key, relatedMetadata.ToList(), selectedFieldIds, regexPattern, languageId, defaultLanguageId);
+            vm.LoadForGuidedSearch(relatedMetadata.Key, relatedMetadata.ToList(), selectedFieldIds, regexPattern, languageId, defaultLanguageId, ContextAccessor);
             if (vm.MetadataList.Count > 0)
             {
                 lock (model.MetadataBlocks)

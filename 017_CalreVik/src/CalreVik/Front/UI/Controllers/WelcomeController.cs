@@ -14,10 +14,10 @@ namespace CalreVik.Front.UI.Controllers
         [HttpPost]
         public IActionResult LoadWelcomeMessage(Contracts.Constants.Welcome.WelcomeMessageContextEnum welcomeMessageContext)
         {
-            // Any context other than Default, not only a marketplace one, gets the marketplace
+            // Any context other than Dashboard, not only a marketplace one, gets the marketplace
             // header and message keys.
-            string header = welcomeMessageContext == Contracts.Constants.Welcome.WelcomeMessageContextEnum.Default ? "welcomeMessageDefaultHeader" : "marketplaceWelcomeMessageDefaultHeader";
-            string message = welcomeMessageContext == Contracts.Constants.Welcome.WelcomeMessageContextEnum.Default ? "welcomeMessageContent" : "marketplaceWelcomeMessageContent";
+            string header = welcomeMessageContext == Contracts.Constants.Welcome.WelcomeMessageContextEnum.Dashboard ? "welcomeMessageDefaultHeader" : "marketplaceWelcomeMessageDefaultHeader";
+            string message = welcomeMessageContext == Contracts.Constants.Welcome.WelcomeMessageContextEnum.Dashboard ? "welcomeMessageContent" : "marketplaceWelcomeMessageContent";
 
             // Only the header is formatted, with the current user's first name; the message label
             // takes no arguments.

@@ -63,6 +63,7 @@ namespace CalreVik.Front.UI.Swagger
 
                 //Add token parameters for ApiTokenControllerFilter 
                 options.OperationFilter<AuthTokenHeaderParameter>();
+                options.SchemaFilter<EnumSchemaFilter>();
 
             });
                 

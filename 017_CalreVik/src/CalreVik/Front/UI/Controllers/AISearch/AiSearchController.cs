@@ -37,7 +37,7 @@ using Framework.Extensions;
 /// session between requests, so MetadataSearchResults must run before the filter and tab actions
 /// read them back.
 /// </summary>
-[LicenceRequirement(LicenceModuleCode.MetadataInstanceAISearch)]
+[LicenceRequirement(LicenceModuleCode.AISEARCH)]
 [RequireAuthentication]
 public class AiSearchController : FilterableResultsMetadataController
 {
@@ -89,9 +89,9 @@ public class AiSearchController : FilterableResultsMetadataController
             ActiveActionTracking = true,
             ActionTrackingContext = "AiSearch",
             SearchContentActionTracking = content,
-            ResultView = ResultViewEnum.Calepin,
+            ResultView = ResultViewEnum.AiSearch,
             DisplayingRightMenu = true,
-            RightMenuContext = RightMenuContextMenu.LoadSearchResult
+            RightMenuContext = RightMenuContextMenu.ResultView
         };
         DefineActiveMenu(ref model, rights);
         return View("~/Views/Search/AISearch/MetadataAISearchResult.cshtml", model);
@@ -111,7 +111,7 @@ public class AiSearchController : FilterableResultsMetadataController
             {
                 IsNewSearch = false,
                 ReloadFilters = true,
-                ResultView = ResultViewEnum.Calepin
+                ResultView = ResultViewEnum.AiSearch
             };
             DefineActiveMenu(ref model, rights);
             // Queries shorter than two characters never reach the AI service and return the empty
@@ -185,7 +185,7 @@ public class AiSearchController : FilterableResultsMetadataController
         model.TagsFilter = BuildTagsFilter(results.Select(r => r.MetadataId.Value).Distinct().ToList());
         model.DomainFilter = BuildDomainsFilter(results.Select(r => r.DomainId.Value).Distinct().ToList());
 
-        var groupType = MetadataGroupingTypesEnum.PerLabel;
+        var groupType = MetadataGroupingTypesEnum.Alphabetic;
         model.GroupByFilterOptions = BuildGroupByFilterOptions();
         model.GroupByFilterEnumId = (int)groupType;
         // Results are always grouped by label on a fresh search, and each group key becomes one
@@ -215,7 +215,7 @@ public class AiSearchController : FilterableResultsMetadataController
         var rights = ActiveUserRightsProvider.GetNavigationRights(false);
         Logger.Debug("Start Searching by content from the metadata AI search service");
         AiSearchMetadataInstancesList results =
-            _metadataInstanceAiSearchService.GetByContent(content, languageId, rights, NavigationContextManager);
+            _metadataInstanceAiSearchService.GetByContent(content, languageId, rights, NavigationContextManager, false);
         Logger.Debug("End Searching by content from the metadata AI search service");
         return results;
     }
@@ -229,7 +229,7 @@ public class AiSearchController : FilterableResultsMetadataController
     public IActionResult GetRightsFilters([FromBody] ElementResultViewModel postedData)
     {
         postedData.GroupByFilterOptions = BuildGroupByFilterOptions();
-        postedData.ResultView = ResultViewEnum.Calepin;
+        postedData.ResultView = ResultViewEnum.AiSearch;
         return PartialView("~/Views/Result/_FilterResultView.cshtml", postedData);
     }
 
@@ -262,7 +262,7 @@ public class AiSearchController : FilterableResultsMetadataController
                 var fieldValueEvaluator = GetService<IFieldValueEvaluator>();
                 // The evaluator must have its consultation context and user rights set before
                 // BuildBlockMetadataForTab uses it to read field values.
-                fieldValueEvaluator.SetContext(MetadataConsultationModes.Consultation, new UserRights(rights),
+                fieldValueEvaluator.SetContext(MetadataConsultationModes.Portal, new UserRights(rights),
                     NavigationContextManager.User);
                 MetadataFilterParameter metadataFilterParameter = _metadataFilterService.GenerateMetadataFilterParameter(postedData.TagIds, postedData.DomainIds,
                     postedData.MetadataTypeIds);
@@ -364,7 +364,7 @@ public class AiSearchController : FilterableResultsMetadataController
                 DisplayingHelp = true,
                 MenuKey = postedData.MenuKey,
                 RedirectUrl = postedData.RedirectUrl,
-                ResultView = ResultViewEnum.Calepin
+                ResultView = ResultViewEnum.AiSearch
             };
             // The posted filter collections are turned into a single filter parameter.
             // ApplyFilterOnResults then applies it to the session results and sets the model's

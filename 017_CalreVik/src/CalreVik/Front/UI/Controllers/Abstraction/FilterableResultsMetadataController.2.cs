@@ -252,7 +252,7 @@ namespace CalreVik.Front.UI.Controllers.Abstraction
         {
             switch (groupEnum)
             {
-                case MetadataGroupingTypesEnum.Directory:
+                case MetadataGroupingTypesEnum.Alphabetic:
                     var resultsByLabel = results.OrderBy(r => r.Label).ToList();
                     // Labels without a usable first letter are grouped under "#". Letters are
                     // upper-cased, so "a" and "A" share a group. Sorting by label first keeps the

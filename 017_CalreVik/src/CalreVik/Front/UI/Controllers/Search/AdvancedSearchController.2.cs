@@ -142,7 +142,7 @@ namespace CalreVik.Front.UI.Controllers.Search
                     DisplayingHelp = true,
                     PatternExactMatch = "",
                     ReloadFilters = true,
-                    ResultView = ResultViewEnum.Grid,
+                    ResultView = ResultViewEnum.AdvancedSearch,
                 };
 
                 if (!HasAllFiltersValid(filtersPosted))
@@ -162,7 +162,7 @@ namespace CalreVik.Front.UI.Controllers.Search
                     .Select(drmr => new RoleAndDomain(RoleService, DomainService) { RoleId = drmr.RoleId, DomainId = drmr.DomainId }).ToList();
 
                 var fieldValueEvaluator = GetService<IFieldValueEvaluator>();
-                var metadataConsultationModeForPictureAndAvailableRoles = MetadataConsultationModes.Search;
+                var metadataConsultationModeForPictureAndAvailableRoles = MetadataConsultationModes.Portal;
                 var rightsUser = new UserRights(navigationRights);
                 var userInfo = NavigationContextManager.User;
                 // The evaluator must get its consultation mode, rights and user before the result
@@ -189,9 +189,9 @@ namespace CalreVik.Front.UI.Controllers.Search
                 // DomainId is read with .Value, so every merged result must carry a domain id.
                 resultViewModel.DomainFilter = BuildDomainsFilter(mergedResults.Select(r => r.DomainId.Value).Distinct().ToList());
                 resultViewModel.TagsFilter = BuildTagsFilter(mergedResults.Select(r => r.MetadataId).Distinct().ToList());
-                // A new search always starts grouped by domain in display order. The
+                // A new search always starts grouped by metadata type. The
                 // filtered-result action regroups with the option the user posts.
-                var metadataGroupingTypeEnum = MetadataGroupingTypesEnum.DomainAccordingToDisplayOrder;
+                var metadataGroupingTypeEnum = MetadataGroupingTypesEnum.MetadataType;
                 resultViewModel.GroupByFilterOptions = BuildGroupByFilterOptions();
                 resultViewModel.GroupByFilterEnumId = (int)metadataGroupingTypeEnum;
                 resultViewModel.MetadataInstances = mergedResults;
@@ -335,7 +335,7 @@ namespace CalreVik.Front.UI.Controllers.Search
             // The grouping options are not posted back, so they are rebuilt before the filter
             // panel is rendered.
             postedData.GroupByFilterOptions = BuildGroupByFilterOptions();
-            postedData.ResultView = ResultViewEnum.Grid;
+            postedData.ResultView = ResultViewEnum.AdvancedSearch;
             return PartialView("~/Views/Result/_FilterResultView.cshtml", postedData);
         }
 
@@ -423,7 +423,7 @@ namespace CalreVik.Front.UI.Controllers.Search
             var fields = new Dictionary<long, List<long>> { { filter.MetadataTypeId.Value, new List<long> { filter.FieldId.Value } } };
             var result = _metadataInstanceFullTextSearchService.GetByContent(filter.Value, languageId, rightsUserAll, string.Empty,
                 allowedStateIds, filter.SearchMode, ExactPhraseModeEnum.Exclusive, InclusiveSearchModeEnum.Inclusive, fields,
-                workflowStates, filter.CaseSensitive, exclusiveMetadataIds);
+                workflowStates, filter.CaseSensitive, exclusiveMetadataIds).ToFullTextSearchMetadataInstancesList(MetadataTypeService);
 
             Logger.Debug("End Searching by content from the metadata full text search service");
             SaveActionTracking(result.SearchContentParameters);
@@ -447,7 +447,7 @@ namespace CalreVik.Front.UI.Controllers.Search
                     resultViewModel.DisplayingHelp = true;
                     resultViewModel.IsNewSearch = false;
                     resultViewModel.PatternExactMatch = "";
-                    resultViewModel.ResultView = ResultViewEnum.Grid;
+                    resultViewModel.ResultView = ResultViewEnum.AdvancedSearch;
                     resultViewModel.MenuKey = postedData.MenuKey;
                 };
 
@@ -463,7 +463,7 @@ namespace CalreVik.Front.UI.Controllers.Search
 
                 var fieldValueEvaluator = GetService<IFieldValueEvaluator>();
                 var rights = base.ActiveUserRightsProvider.GetNavigationRights();
-                fieldValueEvaluator.SetContext(MetadataConsultationModes.Search, new UserRights(rights), NavigationContextManager.User);
+                fieldValueEvaluator.SetContext(MetadataConsultationModes.Portal, new UserRights(rights), NavigationContextManager.User);
 
                 // The posted grouping id is cast straight to the enum, so the id must match one of
                 // its members.
@@ -495,7 +495,7 @@ namespace CalreVik.Front.UI.Controllers.Search
         public IActionResult Index()
         {
             var userRights = ActiveUserRightsProvider.GetNavigationRights();
-            var viewModel = new MetadataFullTextSearchResultViewModel
+            var viewModel = new MetadataFullTextSearchResultViewModel(ContextAccessor)
             {
                 AreaLabel = string.Empty,
                 ActionLabel = "Index",
@@ -503,7 +503,7 @@ namespace CalreVik.Front.UI.Controllers.Search
                 DisplayingHelp = true,
                 IsAdvancedSearch = true,
                 DisplayingRightMenu = true,
-                RightMenuContext = RightMenuContextMenu.Advanced_Search,
+                RightMenuContext = RightMenuContextMenu.ResultView,
             };
 
             viewModel.ActiveMenuPath = GetActiveMenu(userRights);

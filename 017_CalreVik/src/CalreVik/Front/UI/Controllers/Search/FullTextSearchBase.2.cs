@@ -49,7 +49,7 @@ namespace CalreVik.Front.UI.Controllers.Search
       // SafeGetFirstLetter has no letter to return; type mode keys on the type label. Groups are
       // then ordered by key, so the order of the items inside each group comes from
       // PrepareSortByGroupEnum.
-      IOrderedEnumerable<IGrouping<string, FullTextSearchMetadataInstanceResult>> groupMetadataInstances = groupEnum == MetadataGroupingTypesEnum.LettersGroup
+      IOrderedEnumerable<IGrouping<string, FullTextSearchMetadataInstanceResult>> groupMetadataInstances = groupEnum == MetadataGroupingTypesEnum.Alphabetic
           ? sortedElements.GroupBy(r => FieldValueStringHelper.SafeGetFirstLetter(r.MainLabel, "#").ToUpper()).OrderBy(ml => ml.Key)
           : sortedElements.GroupBy(r => MetadataTypeService.GetById(r.MetadataTypeId, false, false).GetLabel()).OrderBy(ml => ml.Key);
       return groupMetadataInstances;
@@ -57,7 +57,7 @@ namespace CalreVik.Front.UI.Controllers.Search
 
     private List<FullTextSearchMetadataInstanceResult> PrepareSortByGroupEnum(List<FullTextSearchMetadataInstanceResult> fullTextSearchResult, MetadataGroupingTypesEnum groupEnum)
     {
-      if (groupEnum == MetadataGroupingTypesEnum.LettersGroup)
+      if (groupEnum == MetadataGroupingTypesEnum.Alphabetic)
         return fullTextSearchResult.OrderBy(r => r.MainLabel).ToList();
 
       // The second OrderBy replaces the first as primary key, but LINQ ordering is stable, so

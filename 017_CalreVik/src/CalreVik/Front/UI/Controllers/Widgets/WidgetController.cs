@@ -46,11 +46,11 @@ namespace CalreVik.Front.UI.Controllers.Widgets
             var userId = NavigationContextManager.UserId.GetValueOrThrow("unable to resolve current user id");
             var rights = ActiveUserRightsProvider.GetNavigationRights();
             var fieldValueEvaluator = GetService<IFieldValueEvaluator>();
-            fieldValueEvaluator.SetContext(MetadataConsultationModes.Consultation, new UserRights(rights), NavigationContextManager.User);
+            fieldValueEvaluator.SetContext(MetadataConsultationModes.Portal, new UserRights(rights), NavigationContextManager.User);
             // In the marketplace context, only types flagged for the data marketplace are allowed.
             // Other contexts allow every visible type.
             var allowedMetadataTypesIds = MetadataTypeService.GetAllVisible()
-                .Where(mt => context != LastVisualizationWidgetContextEnum.Marketplace || mt.UsedForDataMarketplace)
+                .Where(mt => context != LastVisualizationWidgetContextEnum.MarketplaceSearch || mt.UsedForDataMarketplace)
                 .Select(mt => mt.Id!.Value);
             //get the last action tracking id ordered desc for the user
             var sessionsTrackingIds = SessionManagementService.GetAllOrderedDescSessionsForUserWithoutApi(userId).Select(s => s.Id!.Value).ToList();
@@ -59,7 +59,7 @@ namespace CalreVik.Front.UI.Controllers.Widgets
             IEnumerable<long> restrictedDomainIds;
             // Outside the marketplace, the domains are those where a selected role applies. The
             // marketplace uses its own active domain list instead.
-            if (context != LastVisualizationWidgetContextEnum.Marketplace)
+            if (context != LastVisualizationWidgetContextEnum.MarketplaceSearch)
             {
                 restrictedDomainIds = rights.AllUserRoleAndDomains.Where(rd => userSelectedRoleIds.Contains(rd.RoleId!.Value))
                     .Select(rd => rd.DomainId!.Value)
@@ -124,9 +124,9 @@ namespace CalreVik.Front.UI.Controllers.Widgets
                                 // tracking met for it is shown.
                                 if (!metadataVisualized.Any(mv => mv.Id == metadataInstance.Id))
                                 {
-                                    var isMarketPlace = context == LastVisualizationWidgetContextEnum.Marketplace;
+                                    var isMarketPlace = context == LastVisualizationWidgetContextEnum.MarketplaceSearch;
                                     // isEditable is true only in the marketplace context.
-                                    var redirectUrl = MetadataUrlProvider.ComputeRedirectUrl(metadataInstance, rights, MetadataRedirectionModes.ConsultationView, isEditable: isMarketPlace);
+                                    var redirectUrl = MetadataUrlProvider.ComputeRedirectUrl(metadataInstance, rights, MetadataRedirectionModes.PortalSheet, forMarketplace: isMarketPlace);
                                     // An empty redirect URL means the user cannot be sent to the
                                     // item, so it is left out.
                                     if (!string.IsNullOrEmpty(redirectUrl))
@@ -181,7 +181,7 @@ namespace CalreVik.Front.UI.Controllers.Widgets
             {
                 dataMarketplaceContext.Id!.Value
             };
-            if (context == LastVisualizationWidgetContextEnum.Visualization)
+            if (context == LastVisualizationWidgetContextEnum.SimpleSearch)
             {
                 var portalContext = ContextManagementService.GetContextByName("Portal");
                 contextIds.Add(portalContext.Id!.Value);
@@ -232,7 +232,7 @@ namespace CalreVik.Front.UI.Controllers.Widgets
             // An empty list means no domain filter, so contexts other than My_Dashboard use every
             // domain of the selected roles.
             var domainIds = new List<long>();
-            if (context == LastFavoritesUpdatesContextEnum.My_Dashboard)
+            if (context == LastFavoritesUpdatesContextEnum.Dashboard)
             {
                 domainIds = NavigationContextManager.ActiveDomainsForPortal.ToList();
             }
@@ -247,7 +247,7 @@ namespace CalreVik.Front.UI.Controllers.Widgets
             var allowedStates = WorkflowEngine.GetAllowedState(NavigationContextManager.User).ToList();
 
             var favorites = FavoriteService.GetForUser(NavigationContextManager.UserId!.GetValueOrThrow("Unable to resolve acting user")).ToList();
-            var metadataInstancesWithEvents = MetadataInstanceSearchService.GetFavoritesMetadataInstanceForDashboard(favorites);
+            var metadataInstancesWithEvents = MetadataInstanceSearchService.GetFavoritesMetadataInstanceForDashboard(favorites, DateTime.MinValue);
             model.LastFavoritesUpdates = GetLastFavoritesUpdates(metadataInstancesWithEvents, domainRoleAndMetadataRights, allowedStates, rights);
 
             return PartialView(@"~/Views/Widgets/LastFavoritesUpdates/_WidgetLastFavoritesUpdates.cshtml", model);
@@ -256,7 +256,7 @@ namespace CalreVik.Front.UI.Controllers.Widgets
         private List<FavoriteMetadataForWidgetViewModel> GetLastFavoritesUpdates(List<FavoriteEventTime> metadataInstancesWithEvents, List<DomainRoleMetadataRights> allowedRights, List<long> allowedStateIds, INavigationRightsCache userRights)
         {
             var fieldValueEvaluator = GetService<IFieldValueEvaluator>();
-            fieldValueEvaluator.SetContext(MetadataConsultationModes.Consultation, new UserRights(userRights), NavigationContextManager.User);
+            fieldValueEvaluator.SetContext(MetadataConsultationModes.Portal, new UserRights(userRights), NavigationContextManager.User);
             // At most the 16 newest events are scanned for 4 distinct instances. Duplicates or
             // denied items can leave fewer than 4.
             var limitedMetadataInstancesWithEvents = metadataInstancesWithEvents.OrderByDescending(mie => mie.EventTime).Take(16);
@@ -281,7 +281,7 @@ namespace CalreVik.Front.UI.Controllers.Widgets
                     var userHasRightAccess = MetadataInstanceRightAccessService.UserHasRightAccess(NavigationContextManager.User, metadataInstance, allowedRights, allowedStateIds);
                     if (userHasRightAccess)
                     {
-                        var redirectUrl = MetadataUrlProvider.ComputeRedirectUrl(metadataInstance, userRights, MetadataRedirectionModes.ConsultationView);
+                        var redirectUrl = MetadataUrlProvider.ComputeRedirectUrl(metadataInstance, userRights, MetadataRedirectionModes.PortalSheet);
                         if (!string.IsNullOrEmpty(redirectUrl))
                         {
                             var widgetMetadataInstanceModel = new FavoriteMetadataForWidgetViewModel();
@@ -322,7 +322,7 @@ namespace CalreVik.Front.UI.Controllers.Widgets
             if (selectedRolesReadTask.Any())
             {
                 var fieldValueEvaluator = GetService<IFieldValueEvaluator>();
-                fieldValueEvaluator.SetContext(MetadataConsultationModes.Consultation, new UserRights(rights), NavigationContextManager.User);
+                fieldValueEvaluator.SetContext(MetadataConsultationModes.Portal, new UserRights(rights), NavigationContextManager.User);
                 var userTaskIds = AssignmentService.GetAssignedTaskIdsForUser(NavigationContextManager.UserId!.GetValueOrThrow("Unable to resolve acting user"));
                 // Role assignments are looked up only for roles holding the read-task feature, not
                 // for every selected role.
@@ -361,7 +361,7 @@ namespace CalreVik.Front.UI.Controllers.Widgets
                 var userHasRightAccess = MetadataInstanceRightAccessService.UserHasRightAccess(NavigationContextManager.User, metadata, domainRoleAndMetadataRights, allowedStates);
                 if (metadata is not null && userHasRightAccess)
                 {
-                    var redirectUrl = MetadataUrlProvider.ComputeRedirectUrl(metadata, rights, MetadataRedirectionModes.ConsultationView);
+                    var redirectUrl = MetadataUrlProvider.ComputeRedirectUrl(metadata, rights, MetadataRedirectionModes.PortalSheet);
                     if (!string.IsNullOrEmpty(redirectUrl))
                     {
                         var widgetMyTaskItemModel = new WidgetMyTasksItemModel();

@@ -15,7 +15,6 @@ using CalreVik.BLL.Core.Entities.Licence;
 using CalreVik.BLL.Services.Export;
 using Microsoft.AspNetCore.Http;
 using CalreVik.Front.BLL.Session;
-using Utilities=CalreVik.BLL.Services.Utilities;
 
 namespace CalreVik.Front.UI.Models.Menu
 {

@@ -9,7 +9,6 @@ using CalreVik.Front.BLL.MVC.Navigation;
 using CalreVik.Front.BLL.PortalMenu;
 using CalreVik.Front.BLL.Session;
 using CalreVik.Front.BLL.Pictures.MetadataPicture;
-using Utilities=CalreVik.BLL.Services.Utilities;
 using CalreVik.Front.UI.Models;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc.Rendering;

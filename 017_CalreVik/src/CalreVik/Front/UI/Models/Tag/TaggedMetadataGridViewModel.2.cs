@@ -37,7 +37,7 @@ namespace CalreVik.Front.UI.Models.Tag
             MetadataTypeLabel = metadata.MetadataType.GetLabel();
             // The link always targets the instance's main state and is computed against the given
             // navigation rights.
-            RedirectUrl = metadataUrlProvider.ComputeRedirectUrl(metadata, rights, MetadataRedirectionModes.RedirectToMainState);            
+            RedirectUrl = metadataUrlProvider.ComputeRedirectUrl(metadata, rights, MetadataRedirectionModes.PortalSheet);            
         }
     }
 }

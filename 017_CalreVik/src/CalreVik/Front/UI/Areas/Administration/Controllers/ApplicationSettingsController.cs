@@ -38,7 +38,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         private string _applicationSettingInError = "Error";
         public ApplicationSettingsController() : base() { }
 
-        [FeatureRequirement(CalreVik.Contracts.Constants.ApplicationDesignConstants.RightFeaturesConstant.Settings_MailServer)]
+        [FeatureRequirement(CalreVik.Contracts.Constants.ApplicationFeatures.ApplicationFeaturesKeys.Settings_MailServer)]
         [RequireAuthentication]
         public IActionResult SetupSmtp()
         {
@@ -53,7 +53,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             return View("DefaultView", model);
         }
 
-        [FeatureRequirement(CalreVik.Contracts.Constants.ApplicationDesignConstants.RightFeaturesConstant.Settings_Portal)]
+        [FeatureRequirement(CalreVik.Contracts.Constants.ApplicationFeatures.ApplicationFeaturesKeys.Settings_Portal)]
         [RequireAuthentication]
         public IActionResult SetupPortal()
         {
@@ -168,7 +168,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             return UITranslationProvider.GetLabelFormat(PageTranslationGroup, item, args);
         }
 
-        [FeatureRequirement(ApplicationDesignConstants.RightFeaturesConstant.Settings_Notifications)]
+        [FeatureRequirement(CalreVik.Contracts.Constants.ApplicationFeatures.ApplicationFeaturesKeys.Settings_Notifications)]
         [RequireAuthentication]
         public IActionResult SetupSubscriber()
         {

@@ -113,7 +113,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             // A save that revives a deleted definition sends the client to a different details
             // action than a fresh save.
-            var undelete = saveResult.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.UndeleteSuccess;
+            var undelete = saveResult.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.UnDeleteSuccess;
             var redirectUrl = undelete ? Url.Action("MetadataAssociationDetailsUnDeleteSuccess", "AssociationDefinitions")
                 : Url.Action("MetadataAssociationDetails", "AssociationDefinitions");
 

@@ -8,6 +8,7 @@ using CalreVik.Front.BLL.Notification;
 using CalreVik.Front.BLL.Pictures.LogoPicture;
 using CalreVik.Front.BLL.Welcome;
 using CalreVik.Front.UI.Areas.Administration.Models.CustomInterface;
+using WelcomeMessageViewModel = CalreVik.Front.UI.Areas.Administration.Models.CustomInterface.WelcomeMessageViewModel;
 using CalreVik.Framework.Helpers;
 using CalreVik.Framework.ImageProcessing;
 using CalreVik.Framework.ImageProcessing.ImageTypes;
@@ -84,7 +85,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 				DisplayEnvironmentLabel = displayEnvironmentLabel.Value,
 				DisplayVersionNumber = displayEnvironmentVersionNumber.Value,
 				Logo = logo,
-				HomePageWelcomeMessage = new WelcomeMessageViewModel() { WelcomeMessage = _welcomeService.GetActualWelcomeMessage(NavigationContextManager.ActiveLanguage, WelcomeMessageContextEnum.Home), WelcomeMessageContextEnum = WelcomeMessageContextEnum.Home },
+				HomePageWelcomeMessage = new WelcomeMessageViewModel() { WelcomeMessage = _welcomeService.GetActualWelcomeMessage(NavigationContextManager.ActiveLanguage, WelcomeMessageContextEnum.Dashboard), WelcomeMessageContextEnum = WelcomeMessageContextEnum.Dashboard },
 				MarketplaceWelcomeMessage = new WelcomeMessageViewModel() { WelcomeMessage = _welcomeService.GetActualWelcomeMessage(NavigationContextManager.ActiveLanguage, WelcomeMessageContextEnum.Marketplace), WelcomeMessageContextEnum = WelcomeMessageContextEnum.Marketplace },
 				AreaLabel = "Administration",
 				ControllerLabel = "CustomInterface",
@@ -239,7 +240,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 			{
 				// Any context other than Home writes to the marketplace file. Each context
 				// overwrites its own fixed file on every upload.
-				var destinationFileName = welcomeMessageContext.Equals(WelcomeMessageContextEnum.Home) ? "WelcomePicture.png" : "MarketplacePicture.png";
+				var destinationFileName = welcomeMessageContext.Equals(WelcomeMessageContextEnum.Dashboard) ? "WelcomePicture.png" : "MarketplacePicture.png";
 				var result = _welcomeService.CopyPicture(file, new PictureFormat(180, 180, ImageTypeDefinitions.Png), destinationFileName);
 
 				UserNotification userNotification;
@@ -283,7 +284,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 				{
 					var result = _welcomeService.SaveWelcomeMessage(message, NavigationContextManager.User, NavigationContextManager.ActiveLanguage, welcomeMessageContext);
 					// A non-success translation result registers no notification at all.
-					if (result.TranslationResultEnum == CalreVik.BLL.Services.Globalization.TranslationResultEnum.Success)
+					if (result.TranslationResultEnum == CalreVik.BLL.Services.Globalization.TranslationResultEnum.UpdateSuccess)
 					{
 						userNotification = new UserNotification("success", UITranslationProvider.GetLabelFormat("Generic.Notifications", "updateSuccess"));
 					}

@@ -1,3 +1,4 @@
+using RouteKeys = CalreVik.Contracts.Constants.RouteKeys;
 using System.Collections.Generic;
 using System.Linq;
 using Kendo.Mvc.Extensions;
@@ -115,31 +116,31 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 var result = _domainGroupManagementService.Save(domainGroupActionViewModel);
 
                 var message = result.DomainGroupManagementResultEnum.GetDescription();
-                if (result.DomainGroupManagementResultEnum == DomainGroupManagementResultEnum.DomainGroupAlreadyExists)
+                if (result.DomainGroupManagementResultEnum == DomainGroupManagementResultEnum.AlreadyExist)
                 {
                     ModelState.AddModelError("domainAlreadyExists", message);
-                    UserNotification notification = new UserNotification(nameof(NotificationType.error),message,domainGroupActionViewModel.InternalName);
+                    UserNotification notification = new UserNotification(UserNotificationTypes.Error,message,domainGroupActionViewModel.InternalName);
                     notificationsManager.RegisterNotification(notification);
 
                     return View("DomainGroupAction", domainGroupActionViewModel);
                 }
 
-                if (result.DomainGroupManagementResultEnum == DomainGroupManagementResultEnum.DomainGroupCreated ||
-                    result.DomainGroupManagementResultEnum == DomainGroupManagementResultEnum.DomainGroupModified)
+                if (result.DomainGroupManagementResultEnum == DomainGroupManagementResultEnum.AddSuccess ||
+                    result.DomainGroupManagementResultEnum == DomainGroupManagementResultEnum.UpdateSuccess)
                 {
-                    if (result.DomainGroupManagementResultEnum== DomainGroupManagementResultEnum.DomainGroupCreated)
+                    if (result.DomainGroupManagementResultEnum== DomainGroupManagementResultEnum.AddSuccess)
                     {
                         ActiveUserRightsProvider.ReloadNavigationRights();
                     }
                     
-                    UserNotification notification = new UserNotification(nameof(NotificationType.success), message,domainGroupActionViewModel.InternalName);
+                    UserNotification notification = new UserNotification(UserNotificationTypes.Success, message,domainGroupActionViewModel.InternalName);
                     notificationsManager.RegisterNotification(notification);
                     return RedirectToAction("DomainGroupDetails", new { id = result.DomainGroupId });
                 }
 
                 if (result.DomainGroupManagementResultEnum == DomainGroupManagementResultEnum.Error)
                 {
-                    UserNotification notification = new UserNotification(nameof(NotificationType.error), message,domainGroupActionViewModel.InternalName);
+                    UserNotification notification = new UserNotification(UserNotificationTypes.Error, message,domainGroupActionViewModel.InternalName);
                     notificationsManager.RegisterNotification(notification);
 
                     return RedirectToAction("DomainGroupDetails", new { id = result.DomainGroupId});
@@ -163,17 +164,17 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                     var notificationsManager = this.GetService<IUserNotificationManager>();
 
                     var deleteDomainGroupResult = _domainGroupManagementService.DomainGroupDelete(domainGroupActionViewModel.Id.GetValueOrThrow());
-                    if (deleteDomainGroupResult.DomainGroupManagementResultEnum == DomainGroupManagementResultEnum.DomainGroupDeleted)
+                    if (deleteDomainGroupResult.DomainGroupManagementResultEnum == DomainGroupManagementResultEnum.DeleteSuccess)
                     {
                         ActiveUserRightsProvider.ReloadNavigationRights();
-                        var message = DomainGroupManagementResultEnum.DomainGroupDeleted.GetDescription();
-                        var notification = new UserNotification(nameof(NotificationType.success), message,domainGroupActionViewModel.InternalName);
+                        var message = DomainGroupManagementResultEnum.DeleteSuccess.GetDescription();
+                        var notification = new UserNotification(UserNotificationTypes.Success, message,domainGroupActionViewModel.InternalName);
                         notificationsManager.RegisterNotification(notification);
                     }
                     else
                     {
                         var message = DomainGroupManagementResultEnum.Error.GetDescription();
-                        var notification = new UserNotification(nameof(NotificationType.error), message,domainGroupActionViewModel.InternalName);
+                        var notification = new UserNotification(UserNotificationTypes.Error, message,domainGroupActionViewModel.InternalName);
                         notificationsManager.RegisterNotification(notification);
                     }
                 }
@@ -196,7 +197,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 {
                     NameEntity = this.UITranslationProvider.GetLabel("UI.Administration.DomainDelete", "noSelectedDomainToDelete"),
                     Message = this.UITranslationProvider.GetLabel("UI.Administration.DomainDelete", "noSelectedDomainToDelete"),
-                    Type = nameof(NotificationType.info)
+                    Type = UserNotificationTypes.Info
                 };
 
                 notifications.Add(notification);
@@ -207,12 +208,12 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
                 foreach (var result in deleteResults)
                 {
-                    if (result.DomainGroupManagementResultEnum == DomainGroupManagementResultEnum.DomainGroupDeleted)
+                    if (result.DomainGroupManagementResultEnum == DomainGroupManagementResultEnum.DeleteSuccess)
                     {
                         ActiveUserRightsProvider.ReloadNavigationRights();
                         deletedDomainGroupsList = $"{deletedDomainGroupsList}{result.DomainGroupName},";
                     }
-                    else if (result.DomainGroupManagementResultEnum == DomainGroupManagementResultEnum.CantDeleteIfNotEmpty)
+                    else if (result.DomainGroupManagementResultEnum == DomainGroupManagementResultEnum.DeleteError)
                     {
                         notDeletedDomainGroupsList = $"{notDeletedDomainGroupsList}{result.DomainGroupName},";
                     }
@@ -220,15 +221,15 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
                 if (!string.IsNullOrEmpty(deletedDomainGroupsList))
                 {
-                    var message = DomainGroupManagementResultEnum.DomainGroupsListDeleted.GetDescription();
-                    notification = new UserNotification(nameof(NotificationType.success), message,deletedDomainGroupsList.Trim(','));
+                    var message = DomainGroupManagementResultEnum.DeleteSuccessMultiple.GetDescription();
+                    notification = new UserNotification(UserNotificationTypes.Success, message,deletedDomainGroupsList.Trim(','));
                     notifications.Add(notification);
                 }
                 
                 if (!string.IsNullOrEmpty(notDeletedDomainGroupsList))
                 {
-                    var message = DomainGroupManagementResultEnum.DomainGroupsListCantDeleteIfNotEmpty.GetDescription();
-                    notification = new UserNotification(nameof(NotificationType.error), message,notDeletedDomainGroupsList.Trim(','));
+                    var message = DomainGroupManagementResultEnum.DeleteErrorMultiple.GetDescription();
+                    notification = new UserNotification(UserNotificationTypes.Error, message,notDeletedDomainGroupsList.Trim(','));
                     notifications.Add(notification);
                 }
                 notifications = notifications.OrderByDescending(r => r.Message.Length)

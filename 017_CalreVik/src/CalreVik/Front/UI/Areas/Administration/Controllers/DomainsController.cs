@@ -1,7 +1,9 @@
+using RouteKeys = CalreVik.Contracts.Constants.RouteKeys;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Kendo.Mvc.UI;
+using Kendo.Mvc.Extensions;
 using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Entities.Security;
 using CalreVik.BLL.Core.Entities.Security.Associations;
@@ -174,7 +176,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 DomainManagementResult domainManagementResult = _domainManagementService.Save(domainActionViewModel);
                 string resultLabel = domainManagementResult.DomainManagementResultEnum.GetDescription();
 
-                if (domainManagementResult.DomainManagementResultEnum == DomainManagementResultEnum.DomainAlreadyExists)
+                if (domainManagementResult.DomainManagementResultEnum == DomainManagementResultEnum.AlreadyExist)
                 {
                     ModelState.AddModelError(FormKeys.Notifications.DomainAlreadyExists, resultLabel);
                     domainActionViewModel.InternalName = domainManagementResult.DomainName;
@@ -186,10 +188,10 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                     domainActionViewModel.InternalName = domainManagementResult.DomainName;
                     return View(RouteKeys.ActionKeys.DomainAction, domainActionViewModel);
                 }
-                else if (domainManagementResult.DomainManagementResultEnum == DomainManagementResultEnum.SuccessCreation
-                    || domainManagementResult.DomainManagementResultEnum == DomainManagementResultEnum.SuccessEdit)
+                else if (domainManagementResult.DomainManagementResultEnum == DomainManagementResultEnum.AddSuccess
+                    || domainManagementResult.DomainManagementResultEnum == DomainManagementResultEnum.UpdateSuccess)
                 {
-                    if (domainManagementResult.DomainManagementResultEnum == DomainManagementResultEnum.SuccessCreation)
+                    if (domainManagementResult.DomainManagementResultEnum == DomainManagementResultEnum.AddSuccess)
                     {
                         ActiveUserRightsProvider.ReloadNavigationRights();
                     }
@@ -197,7 +199,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                     userNotificationManager.RegisterNotification(notificationSuccess);
                     return RedirectToAction(RouteKeys.ActionKeys.DomainDetails, new { id = domainManagementResult.DomainId });
                 }
-                else if (domainManagementResult.DomainManagementResultEnum == DomainManagementResultEnum.ErrorEdit)
+                else if (domainManagementResult.DomainManagementResultEnum == DomainManagementResultEnum.Error)
                 {
                     UserNotification notificationSuccess = new UserNotification(FormKeys.Notifications.Error, resultLabel, domainActionViewModel.InternalName);
                     userNotificationManager.RegisterNotification(notificationSuccess);
@@ -244,7 +246,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         private bool CheckIfUserHasSecurityDomainRights()
         {
 
-            return _userSecurityService.RolesHaveApplicationFeature(NavigationContextManager.ActiveRoleIdsForCurrentDomain, Contracts.Constants.Features.Security_Domains);
+            return _userSecurityService.RolesHaveApplicationFeature(NavigationContextManager.ActiveRoleIdsForCurrentDomain, Contracts.Constants.ApplicationFeatures.ApplicationFeaturesKeys.Security_Domains);
         }
 
         public IActionResult ConfirmDomainDelete(long id)
@@ -448,7 +450,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 try
                 {
                     var result = _userRoleManagementService.DeleteUserRolesForDomain(userRole.Id.GetValueOrThrow());
-                    if (result.UserRoleManagementResultEnum == UserRoleManagementResultEnum.Success)
+                    if (result.UserRoleManagementResultEnum == UserRoleManagementResultEnum.DeleteListSuccess)
                     {
                         ActiveUserRightsProvider.ReloadNavigationRights();
                         roleLabelsSuccess.Add(roleLabels);

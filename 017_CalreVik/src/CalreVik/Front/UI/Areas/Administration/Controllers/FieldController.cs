@@ -122,7 +122,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
                 // Inherited fields are included, so the grid also lists fields defined on ancestor
                 // types.
-                var metadataStructureParameters = new MetadataStructureParameters(metadataType, withInheritance: true, fieldVisibilityFilter: FieldVisibilityFilter.AllVisibleFieldsInCurrentAppLayer, categoryVisibilityFilter: CategoryVisibilityFilter.AllVisibleCategoriesInCurrentAppLayer);
+                var metadataStructureParameters = new MetadataStructureParameters(metadataType, fieldVisibilityFilter: FieldVisibilityFilter.ShowOnlyVisible, categoryVisibilityFilter: CategoryVisibilityFilter.ShowOnlyVisible);
                 var metadataStructure = _metadataStructureService.GetMetadataStructure(metadataStructureParameters);
 
                 // The category must be present in the element's visible structure for the current
@@ -144,7 +144,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             {
                 var associationDefinition = _associationDefinitionService.GetById(id, throwExceptionIfNull: false);
 
-                var associationDefinitionStructureParameters = new AssociationDefinitionStructureParameters(associationDefinition, withInheritance: true, fieldVisibilityFilter: FieldVisibilityFilter.AllVisibleFieldsInCurrentAppLayer, categoryVisibilityFilter: CategoryVisibilityFilter.AllVisibleCategoriesInCurrentAppLayer);
+                var associationDefinitionStructureParameters = new AssociationDefinitionStructureParameters(associationDefinition, fieldVisibilityFilter: FieldVisibilityFilter.ShowOnlyVisible, categoryVisibilityFilter: CategoryVisibilityFilter.ShowOnlyVisible);
 
                 var associationDefinitionStructure = _associationDefinitionStructureService.GetAssociationDefinitionStructure(associationDefinitionStructureParameters);
 
@@ -873,7 +873,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             {
                 var parentMetadataType = _metadataTypeService.GetById(parentMetadataTypeId.Value, throwExceptionIfNull: false);
 
-                var criteria = new FieldCriteria(parentMetadataType, visibilityFilter: FieldVisibilityFilter.AllFieldsInCurrentAppLayerIncludingParentReference);
+                var criteria = new FieldCriteria(parentMetadataType, visibilityFilter: FieldVisibilityFilter.ShowAll);
                 var fields = _fieldService.GetByFilter(criteria).
                                           Where(f => f.DataType.Is("String") || f.DataType.IsNumeric()).
                                           OrderBy(f => f.GetLabel()).
@@ -926,9 +926,9 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 return Json(false);
             }
 
-            var metadataStructureParameters = new MetadataStructureParameters(metadataType, withInheritance: true,
-                                                                                                        fieldVisibilityFilter: FieldVisibilityFilter.AllVisibleFieldsInCurrentAppLayerIncludingParentReference,
-                                                                                                        categoryVisibilityFilter: CategoryVisibilityFilter.AllVisibleCategoriesInCurrentAppLayerIncludingParentReferenceCategory);
+            var metadataStructureParameters = new MetadataStructureParameters(metadataType,
+                                                                                                        fieldVisibilityFilter: FieldVisibilityFilter.ShowOnlyVisible,
+                                                                                                        categoryVisibilityFilter: CategoryVisibilityFilter.ShowOnlyVisible);
             var metadataStructure = _metadataStructureService.GetMetadataStructure(metadataStructureParameters);
 
             // Main labels are counted across all categories, including inherited ones and parent

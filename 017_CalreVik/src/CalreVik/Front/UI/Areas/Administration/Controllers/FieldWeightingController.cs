@@ -152,8 +152,8 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         private WeightEnum GetWeight(Weight weight)
         {
             // Maps a weight to its level purely by internal name. Any name other than the three
-            // listed, including a null one, falls through to Lowest, so a new weight row with a
-            // different name shows as Lowest rather than failing.
+            // listed, including a null one, falls through to Ignore, so a new weight row with a
+            // different name shows as Ignore rather than failing.
             if (weight.InternalName == "Important")
             {
                 return WeightEnum.Important;
@@ -167,7 +167,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 return WeightEnum.Low;
             }
 
-            return WeightEnum.Lowest;
+            return WeightEnum.Ignore;
         }
 
         /// <summary>

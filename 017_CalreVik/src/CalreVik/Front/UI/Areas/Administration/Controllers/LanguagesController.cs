@@ -1,4 +1,5 @@
 using Kendo.Mvc.UI;
+using Kendo.Mvc.Extensions;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.DynamicGrid;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
@@ -166,18 +167,18 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             var result = _languageManagementService.ActivateLanguage(languageActionViewModel.Id, languageActionViewModel.DefaultLanguage);
 
-            if (result.ResultEnum == LanguageManagementServiceResultEnum.ActiveLanguageSuccessful || result.ResultEnum == LanguageManagementServiceResultEnum.ConvertToDefaultLanguageSuccessful)
+            if (result.ResultEnum == LanguageManagementServiceResultEnum.ActivateSuccess || result.ResultEnum == LanguageManagementServiceResultEnum.ChangeDefaultLanguageSuccess)
             {
                 var languageEntity = _languageService.GetById(result.LanguageId.Value, false);
                 var notificationText = EnumTools.GetDescription(result.ResultEnum);
                 userNotification = new UserNotification("success", notificationText, languageEntity.GetLabel());
                 ContextAccessor.RemoveFromSession("NavigationMenu");
-                if (result.ResultEnum == LanguageManagementServiceResultEnum.ActiveLanguageSuccessful)
+                if (result.ResultEnum == LanguageManagementServiceResultEnum.ActivateSuccess)
                 {
                     RefreshTemporaryTableAfterUpdateLanguage(true, new List<long>() { languageActionViewModel.Id.GetValueOrThrow("Impossible to retrieve the added language ID") });
                 }
 
-                if (result.ResultEnum == LanguageManagementServiceResultEnum.ConvertToDefaultLanguageSuccessful)
+                if (result.ResultEnum == LanguageManagementServiceResultEnum.ChangeDefaultLanguageSuccess)
                 {
                     RefreshTemporaryTableAfterUpdateIsTranslatedForFields();
                 }
@@ -185,7 +186,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             else
             {
                 string notificationLevel = "error";
-                if (result.ResultEnum == LanguageManagementServiceResultEnum.MenuNotGenerated)
+                if (result.ResultEnum == LanguageManagementServiceResultEnum.NotPossibleChangeDefaultLanguageWithContent)
                 {
                     notificationLevel = "warn";
                 }
@@ -251,22 +252,22 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             {
                 var result = _languageManagementService.DisableLanguage(languageId);
 
-                if (result.ResultEnum == LanguageManagementServiceResultEnum.RemovalSuccessful)
+                if (result.ResultEnum == LanguageManagementServiceResultEnum.DisableSuccess)
                 {
                     var languageEntity = _languageService.GetById(result.LanguageId.Value, false);
                     languagesDisabled += languageEntity.GetLabel() + "; ";
                     ContextAccessor.RemoveFromSession("NavigationMenu");
                 }
-                else if (result.ResultEnum == LanguageManagementServiceResultEnum.CannotRemoveDefaultLanguage)
+                else if (result.ResultEnum == LanguageManagementServiceResultEnum.NotPossibleDisableDefaultLanguage)
                 {
                     var languageEntity = _languageService.GetById(result.LanguageId.Value, false);
-                    var notificationText = EnumTools.GetDescription(LanguageManagementServiceResultEnum.CannotRemoveDefaultLanguage);
+                    var notificationText = EnumTools.GetDescription(LanguageManagementServiceResultEnum.NotPossibleDisableDefaultLanguage);
                     UserNotification notification = new UserNotification("error", notificationText, languageEntity.GetLabel());
                     notifications.Add(notification);
                 }
                 else
                 {
-                    var notificationText = EnumTools.GetDescription(LanguageManagementServiceResultEnum.NotFound);
+                    var notificationText = EnumTools.GetDescription(LanguageManagementServiceResultEnum.DisableError);
                     UserNotification notification = new UserNotification("error", notificationText, string.Empty);
                     notifications.Add(notification);
                 }
@@ -274,7 +275,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             if (!string.IsNullOrEmpty(languagesDisabled))
             {
-                var notificationText = EnumTools.GetDescription(LanguageManagementServiceResultEnum.RemovalSuccessful);
+                var notificationText = EnumTools.GetDescription(LanguageManagementServiceResultEnum.DisableSuccess);
                 UserNotification notification = new UserNotification("success", notificationText, languagesDisabled);
                 notifications.Add(notification);
                 RefreshTemporaryTableAfterUpdateLanguage(false, languagesId);
@@ -291,25 +292,25 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             var result = _languageManagementService.DisableLanguage(id);
 
-            if (result.ResultEnum == LanguageManagementServiceResultEnum.RemovalSuccessful)
+            if (result.ResultEnum == LanguageManagementServiceResultEnum.DisableSuccess)
             {
                 string languageLabel = string.Empty;
                 var languageEntity = _languageService.GetById(result.LanguageId.Value, false);
                 languageLabel = languageLabel + languageEntity.GetLabel() + "; ";
-                var notificationText = EnumTools.GetDescription(LanguageManagementServiceResultEnum.RemovalSuccessful);
+                var notificationText = EnumTools.GetDescription(LanguageManagementServiceResultEnum.DisableSuccess);
                 notification = new UserNotification("success", notificationText, languageLabel);
                 ContextAccessor.RemoveFromSession("NavigationMenu");
                 RefreshTemporaryTableAfterUpdateLanguage(false, new List<long>() { id });
             }
-            else if (result.ResultEnum == LanguageManagementServiceResultEnum.CannotRemoveDefaultLanguage)
+            else if (result.ResultEnum == LanguageManagementServiceResultEnum.NotPossibleDisableDefaultLanguage)
             {
                 var languageEntity = _languageService.GetById(result.LanguageId.Value, false);
-                var notificationText = EnumTools.GetDescription(LanguageManagementServiceResultEnum.CannotRemoveDefaultLanguage);
+                var notificationText = EnumTools.GetDescription(LanguageManagementServiceResultEnum.NotPossibleDisableDefaultLanguage);
                 notification = new UserNotification("error", notificationText, languageEntity.GetLabel());
             }
             else
             {
-                var notificationText = EnumTools.GetDescription(LanguageManagementServiceResultEnum.NotFound);
+                var notificationText = EnumTools.GetDescription(LanguageManagementServiceResultEnum.DisableError);
                 notification = new UserNotification("error", notificationText, string.Empty);
             }
 
@@ -321,7 +322,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         [HttpPost]
         public IActionResult UploadFiles(TranslationImportModel inputModel)
         {
-            TranslationImportResultModel displayingModel = new TranslationImportResultModel(GetService<MessageModelFactory>());
+            TranslationImportResultModel displayingModel = new TranslationImportResultModel(GetService<MessageModelFactory>(), ContextAccessor);
 
             if (!ModelState.IsValid)
             {

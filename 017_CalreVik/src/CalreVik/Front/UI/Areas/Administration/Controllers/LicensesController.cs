@@ -76,7 +76,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 var result = _licenceManagementService.UpsertLicenceKey(licenseActionModel.License);
                 resultTextMessage = result.ResultEnum.GetDescription();
 
-                if (result.ResultEnum == LicenceManagementServiceResultEnum.New)
+                if (result.ResultEnum == LicenceManagementServiceResultEnum.AddSuccess)
                 {
                     userNotification = new UserNotification("success", resultTextMessage, string.Empty);
                     ReloadMenu(result);
@@ -88,7 +88,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             }
             else
             {
-                resultTextMessage = LicenceManagementServiceResultEnum.Invalid.GetDescription();
+                resultTextMessage = LicenceManagementServiceResultEnum.WrongLicenceKey.GetDescription();
                 userNotification = new UserNotification("error", resultTextMessage, string.Empty);
             }
 
@@ -170,11 +170,11 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                     {
                         var moduleLicence = _licenceModuleService.GetById(deleteResult.ModuleId.Value, false, false);
 
-                        if (deleteResult.ResultEnum == LicenceManagementServiceResultEnum.ModuleUnlinked)
+                        if (deleteResult.ResultEnum == LicenceManagementServiceResultEnum.DeleteSuccess)
                         {
                             deletedModuleToReport = deletedModuleToReport + moduleLicence.InternalName + ";";
                         }
-                        else if (deleteResult.ResultEnum == LicenceManagementServiceResultEnum.Deleted)
+                        else if (deleteResult.ResultEnum == LicenceManagementServiceResultEnum.DeleteError)
                         {
                             sharedModuleToReport = sharedModuleToReport + moduleLicence.InternalName + ";";
                         }
@@ -184,13 +184,13 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             if (!string.IsNullOrEmpty(deletedModuleToReport))
             {
-                var successTextMessage = LicenceManagementServiceResultEnum.ModuleUnlinked.GetDescription();
+                var successTextMessage = LicenceManagementServiceResultEnum.DeleteSuccess.GetDescription();
                 userNotification = new UserNotification("success", successTextMessage, deletedModuleToReport);
             }
             
             if (!string.IsNullOrEmpty(sharedModuleToReport))
             {
-                var warningTextMessage = LicenceManagementServiceResultEnum.Deleted.GetDescription();
+                var warningTextMessage = LicenceManagementServiceResultEnum.DeleteError.GetDescription();
                 userNotification = new UserNotification("error", warningTextMessage, sharedModuleToReport);
             }
             

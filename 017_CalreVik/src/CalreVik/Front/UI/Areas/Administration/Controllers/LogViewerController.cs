@@ -83,7 +83,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                     var log = _logsService.GetLog(WebUtility.UrlDecode(filepath));
                     if (log != null)
                     {
-                        var logViewModel = new LogDetailModel();
+                        var logViewModel = new LogDetailModel(ContextAccessor);
                         logViewModel.Filename = log.Name;
                         logViewModel.FullFilename = log.FullName;
                         logViewModel.ActiveActionTracking = true;
@@ -135,7 +135,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                     var log = _logsService.GetLog(WebUtility.UrlDecode(filepath));
                     if (log != null)
                     {
-                        var logViewModel = new LogContentModel();
+                        var logViewModel = new LogContentModel(ContextAccessor);
                         logViewModel.Filename = log.Name;
                         logViewModel.FullFilename = log.FullName;
                         logViewModel.Content = _logsService.ReadLog(log);

@@ -1,5 +1,6 @@
 namespace CalreVik.Front.UI.Areas.Administration.Controllers
 {
+    using RouteKeys = CalreVik.Contracts.Constants.RouteKeys;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -224,9 +225,9 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 ActionTrackingContext = "Administration"
             };
             var metadataStructureParameters = new MetadataStructureParameters(
-                metadataType: metadataType,
-                hiddenAttributeIncluded: true,
-                filterOption: FieldVisibilityFilter.ShowAll,
+                type: metadataType,
+                loadFieldDetails: true,
+                fieldVisibilityFilter: FieldVisibilityFilter.ShowAll,
                 categoryVisibilityFilter: CategoryVisibilityFilter.ShowAll);
 
             MetadataStructure metadataStructure = _metadataStructureService.GetMetadataStructure(metadataStructureParameters);

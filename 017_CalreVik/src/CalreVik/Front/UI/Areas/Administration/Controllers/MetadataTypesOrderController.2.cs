@@ -1,3 +1,4 @@
+using RouteKeys = CalreVik.Contracts.Constants.RouteKeys;
 using System.Linq;
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc;
@@ -86,7 +87,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             var list = metadatatTypes.Select(
                     m => {
-                        var model = new MetadataTypeGridOrderViewModel();
+                        var model = new MetadataTypeGridOrderViewModel(GetService<CalreVik.Front.BLL.Pictures.MetadataPicture.IMetadataTypePictureService>());
                         model.Load(m);
 
                         return model;

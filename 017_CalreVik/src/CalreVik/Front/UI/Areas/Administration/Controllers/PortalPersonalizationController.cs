@@ -38,7 +38,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         [RequireAuthentication]
         public IActionResult Index()
         {
-            var viewModel = new CustomPortalViewModel
+            var viewModel = new CustomPortalViewModel(ContextAccessor)
             {
                 AreaLabel = "Administration",
                 ControllerLabel = "PortalPersonalization",

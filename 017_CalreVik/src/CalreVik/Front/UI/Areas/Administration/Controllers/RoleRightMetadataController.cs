@@ -16,7 +16,7 @@ using System.Collections.Generic;
 namespace CalreVik.Front.UI.Areas.Administration.Controllers
 {
     [Area("Administration")]
-    [FeatureRequirement(NavigationFeature.Security_Roles)]
+    [FeatureRequirement(Contracts.Constants.ApplicationFeatures.ApplicationFeaturesKeys.Security_Roles)]
     public class RoleRightMetadataController : CalreVikControllerBase
     {
         private readonly IRoleService _roleService;
@@ -54,8 +54,8 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 // Both fields and categories are limited to active ones flagged for role
                 // management; inactive or hidden categories never produce a row.
                 var parameters = new MetadataStructureParameters(metadataType, false,
-                       FieldVisibilityFilter.VISIBILKE_FOR_ROLE_MANAGEMENT | FieldVisibilityFilter.ACTIVE_ONLY,
-                       CategoryVisibilityFilter.VISIBLE_FOR_ROLE_MANAGEMENT | CategoryVisibilityFilter.ACTIVE_ONLY
+                       FieldVisibilityFilter.ShowOnlyVisible | FieldVisibilityFilter.ShowOnlyNotDeleted,
+                       CategoryVisibilityFilter.ShowOnlyVisible | CategoryVisibilityFilter.ShowOnlyNotDeleted
                        );
 
                 // The structure is requested for this single role only, so the rights loaded on

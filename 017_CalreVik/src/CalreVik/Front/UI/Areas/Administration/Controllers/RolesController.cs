@@ -9,8 +9,8 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
     using CalreVik.BLL.Core.Services.Abstractions;
     using Common.Models.Security;
     using Contracts.Constants;
-    using Contracts.Constants.Features;
-    using Front.BLL.MVC.Enums;
+    using Contracts.Constants.ApplicationFeatures;
+    using Contracts.Constants.RouteKeys;
     using Front.BLL.MVC.Models;
     using Kendo.Mvc.Extensions;
     using Kendo.Mvc.UI;
@@ -41,8 +41,8 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
     /// <summary>
     /// Role administration. Access to every action depends on the Security_Roles feature.
     /// </summary>
-    [Area(AreasKeys.Administration.Name)]
-    [FeatureRequirement(ApplicationFeatureKeys.Security_Roles)]
+    [Area(AreaKeys.Administration)]
+    [FeatureRequirement(ApplicationFeaturesKeys.Security_Roles)]
     public class RolesController : CalreVikControllerBase
     {
         private readonly IRoleService _roleService;
@@ -473,7 +473,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             var selectedRoleIds = NavigationContextManager.SelectedRoleIds;
             // The link rights shown in the popin depend on the current user's selected roles, not
             // on the roles being checked.
-            bool currUserHasWorkflowCustomizationRights = _userSecurityService.RolesHaveApplicationFeature(selectedRoleIds, ApplicationFeatureKeys.Custom_WorkFlow);
+            bool currUserHasWorkflowCustomizationRights = _userSecurityService.RolesHaveApplicationFeature(selectedRoleIds, ApplicationFeaturesKeys.Custom_WorkFlow);
 
             foreach (KeyValuePair<long, List<long>> involvedRoleTransition in involvedRoleTransitions)
             {
@@ -506,7 +506,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             List<AttachedTaskListForRoleModel> model = new List<AttachedTaskListForRoleModel>();
 
             var selectedRoleIds = NavigationContextManager.SelectedRoleIds;
-            bool currUserHasTaskManagementRights = _userSecurityService.RolesHaveApplicationFeature(selectedRoleIds, ApplicationFeatureKeys.Management_Tasks);
+            bool currUserHasTaskManagementRights = _userSecurityService.RolesHaveApplicationFeature(selectedRoleIds, ApplicationFeaturesKeys.Management_Tasks);
 
             string taskPlannerUrl = _urlHelper.Action(ActionKeys.Index, ControllerKeys.TasksManagement, new { area = AreasKeys.Organization.Name });
 
@@ -710,7 +710,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         private bool CheckIfUserHasSecurityRoleRights()
         {
             return _userSecurityService.RolesHaveApplicationFeature(NavigationContextManager.ActiveRoleIdsForCurrentDomain,
-                ApplicationFeatureKeys.Security_Roles);
+                ApplicationFeaturesKeys.Security_Roles);
         }
 
         /// <summary>
@@ -834,14 +834,14 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
                     // Import features are licensed per scheduling technology, looked up by the
                     // feature's internal name.
-                    if (category.InternalName == ApplicationFeatureKeys.Import_BDD ||
-                        category.InternalName == ApplicationFeatureKeys.Import_CSV ||
-                        category.InternalName == ApplicationFeatureKeys.Import_ETL ||
-                        category.InternalName == ApplicationFeatureKeys.Import_Datavizualisation)
+                    if (category.InternalName == ApplicationFeaturesKeys.Import_BDD ||
+                        category.InternalName == ApplicationFeaturesKeys.Import_CSV ||
+                        category.InternalName == ApplicationFeaturesKeys.Import_ETL ||
+                        category.InternalName == ApplicationFeaturesKeys.Import_Datavizualisation)
                     {
                         var technology = _scheduleTechnologyService.GetByInternalName(applicationFeature.InternalName);
 
-                        if (applicationFeature.InternalName == ApplicationFeatureKeys.Import_CSVResults)
+                        if (applicationFeature.InternalName == ApplicationFeaturesKeys.Import_CSVResults)
                         {
                             // The CSV results feature is licensed when any CSV job connectivity is
                             // licensed.
@@ -860,21 +860,21 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                             viewModel.HaveLicencing = _licenceManagementService.GetLicenceByTechnologyConnectivity(technology.SingleItemAsEnumerable());
                         }
                     }
-                    else if (applicationFeature.InternalName == ApplicationFeatureKeys.FunctionalityAccess_ReadDataQuality ||
-                             applicationFeature.InternalName == ApplicationFeatureKeys.Management_DataQualityManagement)
+                    else if (applicationFeature.InternalName == ApplicationFeaturesKeys.FunctionalityAccess_ReadDataQuality ||
+                             applicationFeature.InternalName == ApplicationFeaturesKeys.Management_DataQualityManagement)
                     {
                         viewModel.HaveLicencing = _licenceManagementService.IsModuleAvailable(LicenceModuleCode.DataQualityModule);
                     }
-                    else if (applicationFeature.InternalName == ApplicationFeatureKeys.Settings_SsoAuthentication)
+                    else if (applicationFeature.InternalName == ApplicationFeaturesKeys.Settings_SsoAuthentication)
                     {
                         viewModel.HaveLicencing = _licenceManagementService.ExistAuthenticationModuleAvailable();
                     }
-                    else if (applicationFeature.InternalName == ApplicationFeatureKeys.Documentation_Visualization)
+                    else if (applicationFeature.InternalName == ApplicationFeaturesKeys.Documentation_Visualization)
                     {
                         viewModel.HaveLicencing = _licenceManagementService.IsModuleAvailable(LicenceModuleCode.DocumentationModule);
                     }
-                    else if (applicationFeature.InternalName == ApplicationFeatureKeys.Customization_Synonym ||
-                             applicationFeature.InternalName == ApplicationFeatureKeys.Customization_Weighting)
+                    else if (applicationFeature.InternalName == ApplicationFeaturesKeys.Customization_Synonym ||
+                             applicationFeature.InternalName == ApplicationFeaturesKeys.Customization_Weighting)
                     {
                         viewModel.HaveLicencing = _licenceManagementService.IsModuleAvailable(LicenceModuleCode.WorkflowModule);
                     }

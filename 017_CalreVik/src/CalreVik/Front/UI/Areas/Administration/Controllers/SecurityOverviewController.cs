@@ -174,7 +174,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
         public JsonResult GetNodesAndLinksDataTelerik()
         {
-            var graph = _securityOverviewGraphLoadingService.GetGraph(true, true);
+            var graph = _securityOverviewGraphLoadingService.GetGraph(true, true, false);
             TelerikGraphConverter converter = new();
             var treeGraph = converter.Get(graph, true);
             return new JsonResult(new {nodeData = treeGraph.Nodes, linkData = treeGraph.Links });

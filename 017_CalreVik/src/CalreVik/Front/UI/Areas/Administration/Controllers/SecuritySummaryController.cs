@@ -158,7 +158,7 @@ public class SecuritySummaryController : CalreVikControllerBase
                 if (feature.InternalName == "FunctionalityAccess_ReadDataQuality" ||
                     feature.InternalName == "Management_DataQualityManagement")
                 {
-                    applicationFeatureModel.HaveLicencing = _licenceManagementService.IsModuleAvailable(LicenceModuleCode.DQ);
+                    applicationFeatureModel.HaveLicencing = _licenceManagementService.IsModuleAvailable(LicenceModuleCode.QUAL);
                     applicationFeatureModel.Checked = rightFeature != null && applicationFeatureModel.HaveLicencing;
                 }
                 else

@@ -17,7 +17,7 @@ using System.Linq;
 
 namespace CalreVik.Front.UI.Areas.Administration.Controllers
 {
-    [Area(UIConstants.AreaNames.Administration)]
+    [Area(Contracts.Constants.RouteKeys.AreaKeys.Administration)]
     [RequireAuthentication]
     [FeatureRequirement("Customization_Synonym")]
 
@@ -42,9 +42,9 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         {
             var model = new SynonymsCustomizationModel()
             {
-                AreaLabel = UIConstants.AreaNames.Administration,
-                ControllerLabel = UIConstants.ControllerNames.Synonyms,
-                ActionLabel = UIConstants.ActionNames.Index,
+                AreaLabel = Contracts.Constants.RouteKeys.AreaKeys.Administration,
+                ControllerLabel = Contracts.Constants.RouteKeys.ControllerKeys.SynonymsCustomization,
+                ActionLabel = Contracts.Constants.RouteKeys.ActionKeys.Index,
                 DisplayingHelp = true,
                 DisplayingUserProfileButton = true
             };
@@ -90,12 +90,12 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 // Name is trimmed before both the save and the notification text, so " foo " and
                 // "foo" are treated as the same name.
                 var synonymName = synonymViewModel.Name.Trim();
-                synonym.SetInternalFields(name: synonymName);
+                synonym.SetInternalFields(internalName: synonymName);
                 var synonymManagementResult = _synonymManagementService.Save(synonym);
 
                 // update id if needed
-                if (synonymManagementResult.SynonymManagementResultEnum == SynonymManagementResultEnum.Created ||
-                    synonymManagementResult.SynonymManagementResultEnum == SynonymManagementResultEnum.NameExistsButDeletedExists)
+                if (synonymManagementResult.SynonymManagementResultEnum == SynonymManagementResultEnum.AddSuccess ||
+                    synonymManagementResult.SynonymManagementResultEnum == SynonymManagementResultEnum.UpdateSuccess)
                 {
                     synonymViewModel.Id = synonymManagementResult.SynonymId.Value;
                 }
@@ -108,15 +108,15 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 // Success and the two name-conflict results answer with a notification object
                 // instead of grid data; any other result falls through to the data source response
                 // below.
-                if (synonymManagementResult.SynonymManagementResultEnum == SynonymManagementResultEnum.Success)
+                if (synonymManagementResult.SynonymManagementResultEnum == SynonymManagementResultEnum.UpdateSuccess)
                 {
-                    notification = new UserNotification(UserNotification.NotificationTypeInfo, notificationMessage, null);
+                    notification = new UserNotification(UserNotificationTypes.Info, notificationMessage, null);
                     return Ok(notification);
                 }
-                if (synonymManagementResult.SynonymManagementResultEnum == SynonymManagementResultEnum.NameExistsAndDeletedNotExist ||
-                    synonymManagementResult.SynonymManagementResultEnum == SynonymManagementResultEnum.NameExistAndItIsNotTheEdited)
+                if (synonymManagementResult.SynonymManagementResultEnum == SynonymManagementResultEnum.AlreadyExist ||
+                    synonymManagementResult.SynonymManagementResultEnum == SynonymManagementResultEnum.UpdateError)
                 {
-                    notification = new UserNotification(UserNotification.NotificationTypeError, notificationMessage, null);
+                    notification = new UserNotification(UserNotificationTypes.Error, notificationMessage, null);
                     return Ok(notification);
                 }
             }
@@ -138,7 +138,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             {
                 var notification = new UserNotification()
                 {
-                    Type = UserNotification.NotificationTypeInfo,
+                    Type = UserNotificationTypes.Info,
                     Message = UITranslationProvider.GetLabel("UI.Administration.SynonymsAction", "noSynonymSelectedNotification")
                 };
                 notificationList.Add(notification);
@@ -153,11 +153,11 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 // Any delete result other than these two outcomes leaves the name out of both
                 // lists, so no notification mentions it.
                 var synonymResult = _synonymManagementService.SynonymDelete(synonymId, NavigationContextManager.UserId.Value);
-                if (synonymResult.SynonymManagementResultEnum == SynonymManagementResultEnum.SynonymAppliedToContentParsing)
+                if (synonymResult.SynonymManagementResultEnum == SynonymManagementResultEnum.DeleteError)
                 {
                     synonymsNotDeleted.Add(synonymName);
                 }
-                if (synonymResult.SynonymManagementResultEnum == SynonymManagementResultEnum.SynonymNotAppliedToContentParsing)
+                if (synonymResult.SynonymManagementResultEnum == SynonymManagementResultEnum.DeleteSuccess)
                 {
                     synonymsDeleted.Add(synonymName);
                 }
@@ -166,14 +166,14 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             // listed first; each lists its names joined by commas.
             if (synonymsNotDeleted.Any())
             {
-                var messageNotification = SynonymManagementResultEnum.SynonymAppliedToContentParsing.GetDescriptionFormat(string.Join(",", synonymsNotDeleted));
-                var notification = new UserNotification(UserNotification.NotificationTypeError, messageNotification);
+                var messageNotification = SynonymManagementResultEnum.DeleteError.GetDescriptionFormat(string.Join(",", synonymsNotDeleted));
+                var notification = new UserNotification(UserNotificationTypes.Error, messageNotification);
                 notificationList.Add(notification);
             }
             if (synonymsDeleted.Any())
             {
-                var messageNotification = SynonymManagementResultEnum.SynonymNotAppliedToContentParsing.GetDescriptionFormat(string.Join(",", synonymsDeleted));
-                var notification = new UserNotification(UserNotification.NotificationTypeSuccess, messageNotification);
+                var messageNotification = SynonymManagementResultEnum.DeleteSuccess.GetDescriptionFormat(string.Join(",", synonymsDeleted));
+                var notification = new UserNotification(UserNotificationTypes.Success, messageNotification);
                 notificationList.Add(notification);
             }
             return Json(notificationList);

@@ -1,3 +1,4 @@
+using RouteKeys = CalreVik.Contracts.Constants.RouteKeys;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -124,7 +125,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             var userGroup = GenerateUserGroupFromModel(userGroupsActionViewModel);           
             var result = _userGroupManagementService.Update(userGroup);
-            if (result.ActionStatus == UserGroupManageResultEnum.NameAlreadyExist)
+            if (result.ActionStatus == UserGroupManageResultEnum.AlreadyExist)
             {
                 ModelState.AddModelError("userGroupExist", UITranslationProvider.GetLabel("UI.Administration.UsersGroupsCreate", "userGroupExist"));
                 return View("UserGroupsAction",userGroupsActionViewModel);
@@ -168,7 +169,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             {
                 var result = _userGroupManagementService.UserGroupDelete((long)userGroupActionViewModel.Id);
 
-                if (result.ActionStatus == UserGroupManageResultEnum.Success)
+                if (result.ActionStatus == UserGroupManageResultEnum.DeleteSuccess)
                 {
                     message = result.ActionStatus.GetDescription();
                     userNotification = new UserNotification("success", message, userGroupActionViewModel.InternalName);
@@ -208,15 +209,15 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             foreach (var result in results)
             {
-                if (result.ActionStatus == UserGroupManageResultEnum.Success)
+                if (result.ActionStatus == UserGroupManageResultEnum.DeleteSuccess)
                 {
                     successUserGroups = successUserGroups + result.UserGroupName + ",";
                 }
-                else if (result.ActionStatus == UserGroupManageResultEnum.NotFound)
+                else if (result.ActionStatus == UserGroupManageResultEnum.DeleteError)
                 {
                     errorUserGroups = errorUserGroups + result.UserGroupName + ",";
                 }
-                else if (result.ActionStatus == UserGroupManageResultEnum.NotValidDelete)
+                else if (result.ActionStatus == UserGroupManageResultEnum.DefaultApplication)
                 {
                     userGroupsWithoutAnotherGroupOrUserSamePrivileges = userGroupsWithoutAnotherGroupOrUserSamePrivileges + result.UserGroupName + ",";
                 }
@@ -224,20 +225,20 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             if (!String.IsNullOrEmpty(successUserGroups))
             {
-                var message = UserGroupManageResultEnum.SuccessMultiple.GetDescription();
+                var message = UserGroupManageResultEnum.DeleteSuccessMultiple.GetDescription();
                 userNotification = new UserNotification("success", message, successUserGroups.Trim(','));
                 usernotificationList.Add(userNotification);
             }
             if (!String.IsNullOrEmpty(errorUserGroups))
             {
-                var message = UserGroupManageResultEnum.NotFoundMultiple.GetDescription();
+                var message = UserGroupManageResultEnum.DeleteErrorMultiple.GetDescription();
                 userNotification = new UserNotification("error", message, errorUserGroups.Trim(','));
                 usernotificationList.Add(userNotification);
             }
 
             if (!String.IsNullOrEmpty(userGroupsWithoutAnotherGroupOrUserSamePrivileges))
             {
-                var message = UserGroupManageResultEnum.NotValidDelete.GetDescription();
+                var message = UserGroupManageResultEnum.DefaultApplication.GetDescription();
                 userNotification = new UserNotification("info", message, userGroupsWithoutAnotherGroupOrUserSamePrivileges.Trim(','));
                 usernotificationList.Add(userNotification);
             }

@@ -1,3 +1,4 @@
+using RouteKeys = CalreVik.Contracts.Constants.RouteKeys;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -183,8 +184,8 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             {
                 UserOperationParameters operationParameters = new UserOperationParameters
                 {
-                    AccountState = (userModel.IsAdmin ? AccountStatesEnum.Validated : userModel.AccountStateEnum.GetValueOrThrow()),
-                    OperationDoneBy = AccountManagedByEnum.Self,
+                    AccountState = (userModel.IsAdmin ? AccountStatesEnum.Enabled : userModel.AccountStateEnum.GetValueOrThrow()),
+                    OperationDoneBy = AccountManagedByEnum.ByAnotherUser,
                     SendWelcomeEmail = true,
                     ActingUser = NavigationContextManager.User
                 };
@@ -193,14 +194,14 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                     return ErrorNotification(UITranslationProvider.GetLabel("Enum.EnumUserRegistrationResult", "noOtherUsersWithSameSecurityFeatures"), string.Empty, userModel);
 
                         UserOperationResult result = UserManagementService.SaveUser(userModel, operationParameters);
-                        if (result.Result == RegistrationResultEnum.ValidationEmailSent || result.Result == RegistrationResultEnum.Created)
+                        if (result.Result == RegistrationResultEnum.UpdateUserAccountStateSuccess || result.Result == RegistrationResultEnum.InsertUserSuccess)
                         {
 
                             if (userModel.UserPicture != null && userModel.UserPicture.Any())
                             {
                                 PictureUpdateResult savePictureResult = SavePicture(result.User, userModel.UserPicture.ToList(), NavigationContextManager.UserId.Value);
 
-                                if (savePictureResult == PictureUpdateResult.Updated)
+                                if (savePictureResult == PictureUpdateResult.Success)
                                     return SuccessNotification(result.Result.GetDescription(), userModel.Login, result.User.Id.GetValueOrThrow());
                                 else
                                     return ErrorNotification(savePictureResult.GetDescription(), userModel.Login, userModel);
@@ -290,7 +291,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             UserOperationParameters opParams = new UserOperationParameters
             {
                 AccountState = AccountStatesEnum.Deleted,
-                OperationDoneBy = AccountManagedByEnum.Self,
+                OperationDoneBy = AccountManagedByEnum.ByAnotherUser,
                 SendWelcomeEmail = false,
                 ActingUser = NavigationContextManager.User
             };
@@ -299,9 +300,9 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             List<CalreVik.BLL.Core.Entities.Users.User> usersToUpdate = _userService.GetAll().Where(ug => ug.Id.HasValue && sortedUsersIds.Contains(ug.Id.Value)).ToList();
 
             UserOperationResult result = UserManagementService.UpdateUsersAccountState(usersToUpdate, opParams);
-            if (result.Result == RegistrationResultEnum.ManualCreationDone)
+            if (result.Result == RegistrationResultEnum.UpdateUserAccountStateSuccess)
                 return SuccessNotification(result.Result.GetDescription(), String.Join(", ", usersToUpdate.Select(x => x.Login)), null);
-            if (result.Result == RegistrationResultEnum.InvalidAccountState || result.Result == RegistrationResultEnum.NoOtherUsersWithSameSecurityFeatures)
+            if (result.Result == RegistrationResultEnum.DeleteAdminAccountError || result.Result == RegistrationResultEnum.NoOtherUsersWithSameSecurityFeatures)
                 return ErrorNotification(result.Result.GetDescription(), null, null);
             else
                 return ErrorNotification(UITranslationProvider.GetLabel("Generic.Notifications", "errorContactSupport"), string.Empty, null);
@@ -339,8 +340,8 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             
             UserOperationParameters opParams = new UserOperationParameters
             {
-                AccountState = AccountStatesEnum.Validated,
-                OperationDoneBy = AccountManagedByEnum.Self,
+                AccountState = AccountStatesEnum.Enabled,
+                OperationDoneBy = AccountManagedByEnum.ByAnotherUser,
                 SendWelcomeEmail = false,
                 ActingUser = NavigationContextManager.User
             };
@@ -349,7 +350,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             List<CalreVik.BLL.Core.Entities.Users.User> usersToUpdate = _userService.GetAll().Where(ug => ug.Id.HasValue && sortedUsersIds.Contains(ug.Id.Value)).ToList();
 
             UserOperationResult result = UserManagementService.UpdateUsersAccountState(usersToUpdate, opParams);
-            if (result.Result == RegistrationResultEnum.ManualCreationDone)
+            if (result.Result == RegistrationResultEnum.UpdateUserAccountStateSuccess)
                 return SuccessNotification(result.Result.GetDescription(), String.Join(", ", usersToUpdate.Select(x => x.Login)), null, registerNotification: false);
             else
                 return ErrorNotification(UITranslationProvider.GetLabel("Generic.Notifications", "errorContactSupport"), string.Empty, null);
@@ -360,7 +361,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         public IActionResult UserDetail(int idUser)
         {
             List<GridColumnSettings> userDetailGridSettings = new List<GridColumnSettings>();
-            CalreVik.BLL.Core.Entities.Users.User user = _userService.GetById(idUser, productAssembly: false, hasChildrenProductAssembly: true);
+            CalreVik.BLL.Core.Entities.Users.User user = _userService.GetById(idUser);
             if (user != null)
             {
                 UserSecurityMatrix userSecMatrix = _securityService.GetMatrixForUser(user,null,null);
@@ -425,7 +426,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         private List<AllowedUserAccesViewModel> GetAllowedUserAccess(int idUser)
         {
             List<AllowedUserAccesViewModel> result = new List<AllowedUserAccesViewModel>();
-            CalreVik.BLL.Core.Entities.Users.User user = _userService.GetById(idUser, productAssembly: false, hasChildrenProductAssembly: true);
+            CalreVik.BLL.Core.Entities.Users.User user = _userService.GetById(idUser);
             UserSecurityMatrix userSecMatrix= _securityService.GetMatrixForUser(user,null,null);
             var arrayBoolUserSec = userSecMatrix.GetAllowedRightsAsBoolArray();
             for (int i = 0; i < userSecMatrix.Groups.Count; i++)

@@ -57,7 +57,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
     /// Every action requires the advanced module licence and the matching feature right; actions
     /// marked RequireAuthentication also require a signed-in user.
     /// </summary>
-    [LicenceRequirement(new[] { LicenceModuleCode.AdvancedModule })]
+    [LicenceRequirement(new[] { LicenceModuleCode.A })]
     [Area("AdvancedModule")]
     [FeatureRequirement("FunctionalityAccess_AdvancedModule")]
     public class AssociationController : AssociationControllerBase

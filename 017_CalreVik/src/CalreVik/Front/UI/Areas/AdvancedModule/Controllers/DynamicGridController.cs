@@ -146,7 +146,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
                     MetadataInstancesListGridViewModel item = new MetadataInstancesListGridViewModel();
 
                     string workflowTargetEventName = _workflowEngine.GetTargetOperationOfEventTrigger(instance.EventTriggerId);
-                    item.Load(_translationContext, instance, fields, _fieldValueEvaluator, _dataTypeConversionManager, workflowTargetEventName);
+                    item.Load(_translationContext, instance, fields, _fieldValueEvaluator, _dataTypeConversionManager, GetService<CalreVik.BLL.Core.Services.Abstractions.ValueList.IValueListChoiceService>(), workflowTargetEventName);
                     instanceList.Add(item);
                 }
             }
@@ -191,7 +191,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
                     var item = new MetadataInstancesListGridViewModel();
 
                     string workflowTargetEventName = _workflowEngine.GetTargetOperationOfEventTrigger(instance.EventTriggerId);
-                    item.Load(_translationContext, instance, fields, _fieldValueEvaluator, _dataTypeConversionManager, workflowTargetEventName);
+                    item.Load(_translationContext, instance, fields, _fieldValueEvaluator, _dataTypeConversionManager, GetService<CalreVik.BLL.Core.Services.Abstractions.ValueList.IValueListChoiceService>(), workflowTargetEventName);
                     instanceList.Add(item);
                 }
             }

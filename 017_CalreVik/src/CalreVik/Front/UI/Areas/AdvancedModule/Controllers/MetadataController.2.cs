@@ -39,7 +39,7 @@ using CalreVik.Front.BLL.PortalMenu;
 namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
 {
     [Area("AdvancedModule")]
-    [LicenceRequirement(LicenceModuleCode.Advance)]
+    [LicenceRequirement(LicenceModuleCode.A)]
     [FeatureRequirement("FunctionalityAccess_AdvancedModule")]
     public class MetadataController : MetadataInstanceActionControllerBase
     {

@@ -24,7 +24,7 @@ using CalreVik.BLL.Core.Entities.DynamicGrid;
 namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
 {
     [Area("AdvancedModule")]
-    [LicenceRequirement(LicenceModuleCode.PARELTO)]
+    [LicenceRequirement(LicenceModuleCode.A)]
     [FeatureRequirement("FunctionalityAccess_AdvancedModule")]
     public class MetadataGridController:CalreVikControllerBase
     {

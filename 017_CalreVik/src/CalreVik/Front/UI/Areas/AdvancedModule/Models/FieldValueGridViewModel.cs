@@ -1,4 +1,5 @@
 using System;
+using Autofac;
 using System.Linq;
 using System.Collections.Generic;
 using CalreVik.BLL.Core.Entities.Meta;
@@ -92,7 +93,7 @@ public class FieldValueGridViewModel
             var stringValue = dataTypeConversionManager.GetStringValue(field.DataType, fieldValue.Value);
             Value = fieldValueEvaluator.GetFieldValueForString(
                 stringValue,
-                DataUsageEnum.AdvancedModule_Client,
+                DataUsageEnum.ForRendering,
                 field.DataType);
 
 
@@ -102,14 +103,14 @@ public class FieldValueGridViewModel
             {
                 if (field.DataType.InternalName == "LongInteger")
                 {
-                    IntValue = fieldValueEvaluator.GetFieldValueForString(stringValue, DataUsageEnum.MigrationTool, null)
-                        .SafeParseStringToNullableInt();
+                    IntValue = StringTools.SafeParseStringToNullableInt(
+                        fieldValueEvaluator.GetFieldValueForString(stringValue, DataUsageEnum.RemoveTag, null));
                     Value = IntValue;
                 }
                 else if (field.DataType.InternalName == "Decimal")
                 {
-                    DecimalValue = fieldValueEvaluator.GetFieldValueForString(stringValue, DataUsageEnum.MigrationTool, null)
-                        .SafeParseStringToNullableDecimal();
+                    DecimalValue = StringTools.SafeParseStringToNullableDecimal(
+                        fieldValueEvaluator.GetFieldValueForString(stringValue, DataUsageEnum.RemoveTag, null));
                     Value = DecimalValue;
                 }
             }

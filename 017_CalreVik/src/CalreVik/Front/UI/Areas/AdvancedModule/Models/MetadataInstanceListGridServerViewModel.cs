@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using Autofac;
 using System.Collections.Generic;
 using System.Linq;
 using CalreVik.BLL.Core.Authentication;
@@ -23,7 +24,6 @@ using CalreVik.BLL.Core.Entities.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.DynamicGrid;
 using CalreVik.BLL.Core.Entities.Associations;
 using Kendo.Mvc.Extensions;
-using static CalreVik.Front.UI.Helpers.Constants.Constants;
 using CalreVik.Framework.Helpers;
 
 namespace CalreVik.Front.UI.Areas.AdvancedModule.Models;
@@ -290,7 +290,7 @@ public class MetadataInstanceListGridServerViewModel
                     if (dataRow[column.Ordinal].GetType() != typeof(DBNull))
                     {
                         var legalStatusCreationEventTriggerId = long.Parse(value);
-                        WorkflowMustBeApplied = _workflowEngine.CheckIfWorkflowMustBeApplied(legalStatusCreationEventTriggerId, MetadataTypeId, TargetWorkflowEnum.Transfert);
+                        WorkflowMustBeApplied = _workflowEngine.CheckIfWorkflowMustBeApplied(legalStatusCreationEventTriggerId, MetadataTypeId, TargetWorkflowEnum.MetadataInstance);
                         TargetOperation = _workflowEngine.GetTargetOperationOfEventTrigger(legalStatusCreationEventTriggerId);
                     }
                     else

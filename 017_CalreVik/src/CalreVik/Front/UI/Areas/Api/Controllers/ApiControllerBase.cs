@@ -70,6 +70,40 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
         }
 
         /// <summary>
+        /// Form the older API controllers call; the other services are the ones the base resolves on first use.
+        /// </summary>
+        public ApiControllerBase(IApiTokenManagementService apiTokenManagementService,
+            CalreVik.BLL.Core.Services.Globalization.Abstractions.ILanguageService languageService,
+            IMetadataTypeService metadataTypeService,
+            CalreVik.BLL.Services.Security.IUserSecurityService userSecurityService,
+            IUserRoleService userRoleService,
+            CalreVik.BLL.Services.Statistic.ISessionManagementService sessionManagementService,
+            CalreVik.BLL.Services.Statistic.IActionTrackingManagementService actionTrackingManagementService,
+            CalreVik.BLL.Services.Statistic.IContextManagementService contextManagementService,
+            IMetadataInstanceService metadataInstanceService,
+            CalreVik.BLL.Core.Services.Abstractions.Statistic.IContextService contextService,
+            CalreVik.BLL.Core.Services.Abstractions.Statistic.ISessionService sessionService,
+            IUserService userService,
+            CalreVik.BLL.Services.Workflows.WorkflowsEngine.IWorkflowEngine workflowEngine,
+            IFieldService fieldService,
+            CalreVik.BLL.Core.Services.Abstractions.Associations.IAssociationDefinitionService associationDefinitionService,
+            IDomainInDomainGroupService domainInDomainGroupService,
+            IUserSettingService userSettingService,
+            ISettingUsageService settingUsageService,
+            ISettingDefinitionService settingDefinitionService,
+            CalreVik.BLL.Core.Services.Abstractions.Associations.IAssociationInstanceService associationInstanceService,
+            IMetadataFileAttachmentUpdateService metadataFileAttachmentUpdateService,
+            CalreVik.BLL.Services.Abstractions.TagTransformationManager.ITagTransformationManager tagTransformationManager,
+            FieldValueFactory fieldValueFactory,
+            CalreVik.BLL.Services.ValueLists.Choices.IValueListChoicesManagementService valueListChoicesManagementService,
+            IFieldValueTransformation fieldValueTransformation,
+            IFieldValueEvaluator fieldValueEvaluator,
+            IFieldCategoryService fieldCategoryService)
+            : this(apiTokenManagementService, userRoleService, userSettingService, fieldValueFactory, fieldValueEvaluator)
+        {
+        }
+
+        /// <summary>
         /// Check if the access token has the correct access for an api call
         /// </summary>
         protected CheckTokenResult CheckAccessToken(ApiAction apiAction, ApiContextAction apiContextAction, long? metadataInstanceId = null, string searchContent = null, bool fromExtension = false)
@@ -569,7 +603,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
             
             var criteria = new MetadataInstanceHierarchyCriteria()
             {
-                SearchDirection = CalreVik.BLL.Services.Associations.AssociationHierarchy.AssociationHierarchySearchDirection.ParentToChild,
+                SearchDirection = CalreVik.BLL.Services.Associations.AssociationHierarchy.AssociationHierarchySearchDirection.TopToBottom,
                 DomainRoleMetadataRights = userDomainRoleMetadataRights
             };
             
@@ -752,17 +786,17 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
 
         protected ActionResult ManageNotSuccessFileUpload(FileAttachmentUpdateResult updateResult)
         {
-            if (updateResult.Result == FileAttachmentUpdateResultEnum.Failure)
+            if (updateResult.Result == FileAttachmentUpdateResultEnum.InternalError)
             {
                 return StatusCode( 500);
             }
-            if (updateResult.Result == FileAttachmentUpdateResultEnum.ProhibitedExtension)
+            if (updateResult.Result == FileAttachmentUpdateResultEnum.InvalidExtension)
             {
 
                 var textProhibited = "Prohibited File Extensions";
                 return StatusCode(415, new List<string> { textProhibited });
             }
-            if (updateResult.Result == FileAttachmentUpdateResultEnum.FileTooLarge)
+            if (updateResult.Result == FileAttachmentUpdateResultEnum.InvalidSize)
             {
                 var textTooLarge = "File too large";
                 return StatusCode(413, new List<string>{textTooLarge});
@@ -796,7 +830,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                     !string.IsNullOrEmpty(field.InitialValue) && (forCreation || (field.RefreshInitialValueOnUpdate && !field.InsertOnly)))
                 {
                     // We evaluate the initial value with context informations
-                    value = _fieldValueEvaluator.GetFieldValueForString(field.InitialValue, CalreVik.BLL.Services.Abstractions.TagTransformationManager.DataUsageEnum.FieldValueInitialization, field.DataType, language.Id);
+                    value = _fieldValueEvaluator.GetFieldValueForString(field.InitialValue, CalreVik.BLL.Services.Abstractions.TagTransformationManager.DataUsageEnum.RemoveTag, field.DataType, language.Id);
                 }
                 
                 // The value is never null from here on. The full-text value and ClientToServer

@@ -83,8 +83,8 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
             {
                 #region Check and load the input parameters
 
-                ApiAction apiActionReadRight = ApiAction.META_MODEL_READ;
-                ApiContextAction apiContextAction = ApiContextAction.ASSOCIATION_DEFINITION_LIST;
+                ApiAction apiActionReadRight = ApiAction.READ;
+                ApiContextAction apiContextAction = ApiContextAction.READ;
 
                 // Check the token validity
                 long? userId = null;
@@ -142,7 +142,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                         Id = associationDefinition.Id,
                         Label = associationDefinition.GetLabel(checkLanguageResult.Language),
                         MetadataTypes = associationDefinitionMetadataTypes,
-                        SerializePropertyModeEnum = ApiSerializePropertyModeEnum.JustFirstHierarchicalLevel_ForMetadataTypeLinkedToMetadataData,
+                        SerializePropertyModeEnum = ApiSerializePropertyModeEnum.SPECIFIC,
                         LinkTypeLabel = labelLinkType
                     };
 
@@ -177,8 +177,8 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
             {
                 #region Check and load the input parameters
 
-                ApiAction apiActionReadRight = ApiAction.META_MODEL_READ;
-                ApiContextAction apiContextAction = ApiContextAction.ASSOCIATION_DEFINITION_DETAILS;
+                ApiAction apiActionReadRight = ApiAction.READ;
+                ApiContextAction apiContextAction = ApiContextAction.READ;
 
                 // Check the token validity
                 long? userId = null;
@@ -203,7 +203,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                 var associationDefinition = checkAssociationDefinitionResult.AssociationDefinition;
 
                 var apiModel = new ApiAssociationDefinitionModel();
-                apiModel.Load(associationDefinition, checkLanguageResult.Language, ApiSerializePropertyModeEnum.AllProperties);
+                apiModel.Load(associationDefinition, checkLanguageResult.Language, ApiSerializePropertyModeEnum.COMPLETE);
 
                 return new JsonResult(apiModel);
             }
@@ -231,8 +231,8 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
             {
                 #region Check and load the input parameters
 
-                ApiAction apiActionReadRight = ApiAction.META_MODEL_READ;
-                ApiContextAction apiContextAction = ApiContextAction.ASSOCIATION_DEFINITION_FIELDS;
+                ApiAction apiActionReadRight = ApiAction.READ;
+                ApiContextAction apiContextAction = ApiContextAction.READ;
 
                 // Check the token validity
                 long? userId = null;
@@ -263,7 +263,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                 foreach (var field in fields)
                 {
                     var apiModel = new ApiFieldModel();
-                    apiModel.Load(field, checkLanguageResult.Language, ApiSerializePropertyModeEnum.AllProperties, _fieldCategoryService, _weightService);
+                    apiModel.Load(field, checkLanguageResult.Language, ApiSerializePropertyModeEnum.COMPLETE, _fieldCategoryService, _weightService);
                     listOfApiFields.Add(apiModel);
                 }
 
@@ -293,8 +293,8 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
             {
                 #region Check and load the input parameters
 
-                ApiAction apiActionReadRight = ApiAction.EXTERNAL_READ;
-                ApiContextAction apiContextAction = ApiContextAction.ASSOCIATION_LIST;
+                ApiAction apiActionReadRight = ApiAction.READ;
+                ApiContextAction apiContextAction = ApiContextAction.READ;
 
                 // Check the token validity
                 long? userId = null;
@@ -323,7 +323,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                 var associations = _associationInstanceSearchService.GetAllForDefinition(checkAssociationDefinitionResult.AssociationDefinition, true).ToList();
                 // The page number is passed through unchecked. It is validated only after paging,
                 // against the page count computed here.
-                var apiListAssociation = GetAllowedAssociationInstancesForUserFromAssociationInstances(associations, user, checkLanguageResult.Language, _fieldValueEvaluator, ApiSerializePropertyModeEnum.JustHierarchicalLevel_ForCurrentObject_And_String_And_Links, page);
+                var apiListAssociation = GetAllowedAssociationInstancesForUserFromAssociationInstances(associations, user, checkLanguageResult.Language, _fieldValueEvaluator, ApiSerializePropertyModeEnum.SPECIFIC, page);
 
                 var filteredResult = Models.AssociationDefinition.ApiAssociationDefinitionWithAssociationListModel.CopyToApiAssociationDefinitionWithAssociationListModel(apiListAssociation);
 

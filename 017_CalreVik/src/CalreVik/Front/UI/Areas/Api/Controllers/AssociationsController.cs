@@ -121,8 +121,8 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
         {
             try
             {
-                const ApiAction action = ApiAction.Read;
-                const ApiContextAction contextAction = ApiContextAction.Read;
+                const ApiAction action = ApiAction.READ;
+                const ApiContextAction contextAction = ApiContextAction.READ;
 
                 var tokenResult = CheckAccessToken(action, contextAction);
                 if (tokenResult.CodeResponse != HttpStatusCode.OK)
@@ -135,7 +135,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                 // Token, language and association access are checked in that order. Each failed
                 // check returns its own status code, so a request with a bad token never reveals
                 // whether the association exists.
-                var associationCheckResult = CheckAssociationAccess(associationId, tokenResult.UserId!.Value);
+                var associationCheckResult = CheckAssociationAccess(associationId, tokenResult.UserId!.Value, false);
                 if (associationCheckResult.CodeResponse != HttpStatusCode.OK)
                     return StatusCode((int)associationCheckResult.CodeResponse, associationCheckResult.Messages);
 
@@ -170,19 +170,19 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
         {
             try
             {
-                const ApiAction action = ApiAction.Read;
-                const ApiContextAction contextAction = ApiContextAction.Read;
+                const ApiAction action = ApiAction.READ;
+                const ApiContextAction contextAction = ApiContextAction.READ;
                 var tokenResult = CheckAccessToken(action, contextAction);
                 if (tokenResult.CodeResponse != HttpStatusCode.OK)
                     return StatusCode((int)tokenResult.CodeResponse, tokenResult.Messages);
 
-                var associationCheckResult = CheckAssociationAccess(associationId, tokenResult.UserId!.Value);
+                var associationCheckResult = CheckAssociationAccess(associationId, tokenResult.UserId!.Value, false);
                 if (associationCheckResult.CodeResponse != HttpStatusCode.OK)
                     return StatusCode((int)associationCheckResult.CodeResponse, associationCheckResult.Messages);
 
                 // The download does not stop here on a failed field check. The check result is
                 // handed to GetAttachedFile, which decides the response.
-                var fieldCheckResult = CheckFieldAccess(fieldId, associationCheckResult.AssociationInstance!.AssociationDefinitionId!.Value);
+                var fieldCheckResult = CheckFieldAccess(fieldId, associationCheckResult.AssociationInstance!.AssociationDefinitionId!.Value, false);
 
                 return GetAttachedFile(associationCheckResult.AssociationInstance.FieldValues, fieldCheckResult);
             }
@@ -212,8 +212,8 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
         {
             try
             {
-                const ApiAction action = ApiAction.Edit;
-                const ApiContextAction contextAction = ApiContextAction.Edit;
+                const ApiAction action = ApiAction.WRITE;
+                const ApiContextAction contextAction = ApiContextAction.WRITE;
                 var tokenResult = CheckAccessToken(action, contextAction);
                 if (tokenResult.CodeResponse != HttpStatusCode.OK)
                     return StatusCode((int)tokenResult.CodeResponse, tokenResult.Messages);
@@ -278,8 +278,8 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
         {
             try
             {
-                const ApiAction action = ApiAction.Edit;
-                const ApiContextAction contextAction = ApiContextAction.Edit;
+                const ApiAction action = ApiAction.WRITE;
+                const ApiContextAction contextAction = ApiContextAction.WRITE;
                 var tokenResult = CheckAccessToken(action, contextAction);
                 if (tokenResult.CodeResponse != HttpStatusCode.OK)
                     return StatusCode((int)tokenResult.CodeResponse, tokenResult.Messages);
@@ -373,8 +373,8 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
         {
             try
             {
-                const ApiAction action = ApiAction.Edit;
-                const ApiContextAction contextAction = ApiContextAction.Edit;
+                const ApiAction action = ApiAction.WRITE;
+                const ApiContextAction contextAction = ApiContextAction.WRITE;
                 var tokenResult = CheckAccessToken(action, contextAction);
                 if (tokenResult.CodeResponse != HttpStatusCode.OK)
                     return StatusCode((int)tokenResult.CodeResponse, tokenResult.Messages);
@@ -389,7 +389,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                 // For updates, checking access to the instance also gives its definition, which is
                 // used below. No metadata ids are passed, so the link-type and duplicate checks
                 // are skipped.
-                var associationDefinitionResult = CheckAssociationAccess(associationInstanceId, tokenResult.UserId!.Value);
+                var associationDefinitionResult = CheckAssociationAccess(associationInstanceId, tokenResult.UserId!.Value, true);
                 if (associationDefinitionResult.CodeResponse != HttpStatusCode.OK)
                     return StatusCode((int)associationDefinitionResult.CodeResponse, associationDefinitionResult.Messages);
 
@@ -760,8 +760,8 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
             
             var metadataInstanceElements = associationInstance.InstanceElements!.Select(ie => ie.Metadata).ToList();
             returnedAssociationInstanceModel.Load(associationInstance, metadataInstanceElements!, userId, language, defaultLanguage,
-                settingUsageService: _userSettingService, timeZoneSettingDefinition: timeZoneSettingDefinition, fieldValueEvaluator: _fieldValueEvaluator, 
-                dataTypeConversionManager:_dataTypeConversionManager, internalFieldCategoryId: internalFieldCategoryId);
+                serializePropertyMode: ApiSerializePropertyModeEnum.COMPLETE, userSettingService: _userSettingService, settingDefinitionTimeZone: timeZoneSettingDefinition, fieldValueEvaluator: _fieldValueEvaluator, 
+                dataTypeConversionManager:_dataTypeConversionManager, internalFieldCategory: internalFieldCategoryId);
 
             return returnedAssociationInstanceModel;
         }

@@ -418,7 +418,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
 
             // Every extension action is validated against the same API action,
             // GetListMetadataInstanceForExtension. Only the two search actions pass searchContent.
-            return CheckAccessToken(apiContextActions: ApiContextAction.MetadataInstance, apiAction: ApiAction.GetListMetadataInstanceForExtension, searchContent: searchContent);
+            return CheckAccessToken(apiContextAction: ApiContextAction.READ, apiAction: ApiAction.READ, searchContent: searchContent);
         }
 
         #endregion
@@ -479,7 +479,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
             #region Context
 
             // Set before the search so result evaluation uses this user's rights.
-            this._fieldValueEvaluator.SetContext(MetadataConsultationModes.Consult, actingUserRights, actingUser);
+            this._fieldValueEvaluator.SetContext(MetadataConsultationModes.Portal, actingUserRights, actingUser);
 
             #endregion
 
@@ -556,9 +556,10 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                     SearchMetadataInstancesList fullTextSearchResult = this.MetadataInstanceFullTextSearchService.GetByContent(
                     content: content,
                     languageId: language.Id.Value,
-                    domainsRolesSearch: userDomainsRoles,
+                    rolesByDomain: userDomainsRoles,
+                    searchKey: string.Empty,
                     allowedStateIds: allowedStateIds,
-                    metadataIdFilterContentForField: metadataIdFilterContentForUrlField);
+                    metadataTypes: metadataIdFilterContentForUrlField);
                     Logger.Debug("End Searching by url from the metadata full text search service from extension");
 
                     return fullTextSearchResult.Results.Select(r => r.MetadataId).ToList();
@@ -581,7 +582,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
             PrepareParametersForFullTextSearch(domainRoleMetadataRights, out List<RoleAndDomain> userDomainsRoles, out List<MetadataType> metadataTypesAllowedToReadAndDetectable);
 
             // Url and code fields are left out of the content search.
-            Dictionary<long, List<long>> metadataIdFilterContentForField = this.MetadataInstanceFullTextSearchService.DefineMetadataFilterContentForField(metadataTypesAllowedToReadAndDetectable, urlField: false, codeField: false);
+            Dictionary<long, List<long>> metadataIdFilterContentForField = this.MetadataInstanceFullTextSearchService.DefineMetadataFilterContentForField(metadataTypesAllowedToReadAndDetectable);
 
             // Do a first search 
             var contentWithoutAccent = StringTools.RemoveDiacritics(content);
@@ -597,11 +598,12 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
             SearchMetadataInstancesList fullTextSearchResult = this.MetadataInstanceFullTextSearchService.GetByContent(
                 content: firstWord,
                 languageId: language.Id.Value,
-                domainsRolesSearch: userDomainsRoles,
+                rolesByDomain: userDomainsRoles,
+                searchKey: string.Empty,
                 allowedStateIds: allowedStateIds,
                 searchMode: CalreVik.Framework.FullTextSearch.SearchModeEnum.AtLeastOne,
-                metadataIdFilterContentForField: metadataIdFilterContentForField,
-                fullContent: contentWithoutAccent);
+                metadataTypes: metadataIdFilterContentForField,
+                typedText: contentWithoutAccent);
             Logger.Debug("End Searching by content from the metadata full text search service from extension");
 
             // When the service flags the text as too small, the full-text part returns no results.
@@ -713,7 +715,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
         {
 
             var ur = this.UserSecurityService.GetUserRights(user);
-            this._fieldValueEvaluator.SetContext(MetadataConsultationModes.Consult, ur, this.NavigationContextManager.User);
+            this._fieldValueEvaluator.SetContext(MetadataConsultationModes.Portal, ur, this.NavigationContextManager.User);
 
             // Only the 16 most recent events are examined, so fewer than four items can come back
             // when those events cover fewer readable records. For example, 16 events on three
@@ -799,7 +801,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                             metadata.Load(metadataInstanceResult.MetadataInstance, language, MetadataTypePictureService);
 
                             // The time is converted to the user's time zone before display.
-                            metadata.ActionTime = action.CreationTime.ConvertToTimeZoneUser();
+                            metadata.ActionTime = DataTypeConversionManager.ConvertToTimeZoneUser(action.CreationTime);
 
                             metadataVisualized.Add(metadata);
 
@@ -1031,16 +1033,16 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
             #region Context
 
             var userRights = this.UserSecurityService.GetUserRights(user);
-            this._fieldValueEvaluator.SetContext(MetadataConsultationModes.Consult, userRights, user);
+            this._fieldValueEvaluator.SetContext(MetadataConsultationModes.Portal, userRights, user);
 
             #endregion
 
             var model = new BrowserExtensionMetadataPreviewModel(this._fieldValueEvaluator, this._dataTypeConversionManager, this._hostingHelper, this._browserExtensionService, this.UITranslationProvider, this.FieldCategoryService, this._urlProvider, this.FieldService);
 
-            model.Load(metadataInstance: metadataInstance, timeZoneValue: timeZoneValue, allDomainRoleMetadataRightsForUser: allDomainRoleMetadataRightsForUser, language: language, appDefaultLanguage: appDefaultLanguage, metadataTypePictureService: MetadataTypePictureService,
-                tagAssignmentService: TagAssignmentManagementService, valueListChoiceService: ValueListChoiceService, valueListsReadoutService: ValueListsReadoutService,
-                categoryLabelParentReferenceValues: categoryLabelParentReferenceValues, categoryFieldReferences: categoryFields
-                , currentUserRights: userRights);
+            model.Load(metadataInstance: metadataInstance, userTimeZone: timeZoneValue, domainRoleMetadataRights: allDomainRoleMetadataRightsForUser, language: language, fallbackLanguage: appDefaultLanguage, metadataTypePictureService: MetadataTypePictureService,
+                tagAssignmentManagementService: TagAssignmentManagementService, valueListChoiceService: ValueListChoiceService, valueListsReadoutService: ValueListsReadoutService,
+                parents: categoryLabelParentReferenceValues, referenceFields: categoryFields
+                , userRights: userRights);
 
             return model;
         }
@@ -1060,7 +1062,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
 
             // Set before the search tasks start, because both build their result items around this
             // shared evaluator.
-            this._fieldValueEvaluator.SetContext(MetadataConsultationModes.Consult, actingUserRights, actingUser);
+            this._fieldValueEvaluator.SetContext(MetadataConsultationModes.Portal, actingUserRights, actingUser);
 
             #endregion
 
@@ -1135,9 +1137,9 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                 var aiResult = this.MetadataInstanceAiSearchService.GetByContent(
                 content: content,
                 languageId: language.Id.Value,
-                domainsRolesSearch: domainRoleMetadataRights,
-                allowedFunctionalWorkflowStateIds: allowedStateIds,
-                checkRedirection: false);
+                allUserDomainRoleMetadataRights: domainRoleMetadataRights,
+                allowedStateIds: allowedStateIds,
+                forDataMarketplace: false);
                 Logger.Debug("End Searching by content from the metadata AI search service for extension");
 
                 // Note that aiResult.Results is a dictionary with metadataId as key

@@ -50,7 +50,7 @@ public class DomainsController : ApiControllerBase
         {
             // The token is checked before the language so that an invalid token is answered with
             // its own status, whatever the language parameter holds.
-            var checkResult = CheckAccessToken(ApiAction.View);
+            var checkResult = CheckAccessToken(ApiAction.READ, ApiContextAction.READ);
 
             if(checkResult.CodeResponse != HttpStatusCode.OK)
                 return StatusCode((int)checkResult.CodeResponse, checkResult.Messages);

@@ -1,3 +1,4 @@
+using CalreVik.BLL.Core.Factories.Meta;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Export;
 using CalreVik.BLL.Core.Services.Abstractions.Settings;
@@ -89,7 +90,7 @@ public class ExportsController : ApiControllerBase
             if(CheckModelIntegrity(model, out var statusCode))
                 return statusCode;
 
-            var checkTokenResult = CheckAccessToken(ApiAction.View, metadataId: model.OriginEntityId);
+            var checkTokenResult = CheckAccessToken(ApiAction.READ, ApiContextAction.READ, model.OriginEntityId);
 
             if(checkTokenResult.CodeResponse != HttpStatusCode.OK)
                 return StatusCode((int)checkTokenResult.CodeResponse, checkTokenResult.Messages);
@@ -136,7 +137,7 @@ public class ExportsController : ApiControllerBase
 
                 // The evaluator is switched to read-only for this user, and the same instance is
                 // handed to the export below through FieldValueEvaluator.
-                _fieldValueEvaluator.SetContext(MetadataConsultationModes.ReadOnly, new UserRights()
+                _fieldValueEvaluator.SetContext(MetadataConsultationModes.Portal, new UserRights()
                                                                                 {
                                                                                     AllUserDomainRoleMetadataRights = metadataRights,
                                                                                     SelectedRoleIds = roleIds
@@ -144,7 +145,7 @@ public class ExportsController : ApiControllerBase
 
                 var exportContextKey = "Api";
                 var exportEntityKey = model.ExportEntity.ToString();
-                // For example, ExportEntity Metadata gives "Metadata_Api".
+                // For example, ExportEntity MetadataList gives "MetadataList_Api".
                 var filename = exportEntityKey + "_" + exportContextKey;
 
                 var destinationPath = _exportFilePathService.GetFilePath(filename, userId, activeLanguage.ISOName, model.ExportType);
@@ -179,7 +180,7 @@ public class ExportsController : ApiControllerBase
 
                 // Association has its own service; Metadata and OssieModel both go through the
                 // metadata export service.
-                if(model.ExportEntity == Export.ExportEntityEnum.Association)
+                if(model.ExportEntity == Export.ExportEntityEnum.AssociationList)
                     export = _exportAssociationService.GetExportForParameter(exportParam);
                 else
                     export = _exportMetadataService.GetExportForParameter(exportParam);
@@ -221,13 +222,13 @@ public class ExportsController : ApiControllerBase
             return true;
         }
 
-        if(model.ExportEntity == Export.ExportEntityEnum.Association && model.ExportType != ExportTypeEnum.Excel)
+        if(model.ExportEntity == Export.ExportEntityEnum.AssociationList && model.ExportType != ExportTypeEnum.Excel)
         {
             statusCode = StatusCode(400, "AssociationList export only supports Excel format");
             return true;
         }
 
-        if(model.ExportEntity == Export.ExportEntityEnum.Metadata && model.ExportType == ExportTypeEnum.Yaml)
+        if(model.ExportEntity == Export.ExportEntityEnum.MetadataList && model.ExportType == ExportTypeEnum.Yaml)
         {
             statusCode = StatusCode(400, "The MetadataList export does not support the YAML format");
             return true;
@@ -347,7 +348,7 @@ public class ExportsController : ApiControllerBase
 
             // The stream is kept open for the FileResult, which writes it after this method
             // returns. Position 0 makes the response start at the first byte.
-            var file = (FileManager.GetFile(filePath) as IDiskFile).GetAsMemoryFile(keepStreamOpened: true);
+            var file = (FileManager.GetFile(filePath) as IDiskFile).GetAsMemoryFile();
             file.FileContent.Position = 0;
             return File(file.FileContent, file.FileMIMEType, file.Filename);
         }
@@ -385,7 +386,7 @@ public class ExportsController : ApiControllerBase
             if(logFile == null)
                 return StatusCode(404, "Export log file not found");
 
-            var file = logFile.GetAsMemoryFile(keepStreamOpened: true);
+            var file = logFile.GetAsMemoryFile();
             file.FileContent.Position = 0;
             return File(file.FileContent, file.FileMIMEType, file.Filename);
         }
@@ -404,7 +405,7 @@ public class ExportsController : ApiControllerBase
     /// </summary>
     private bool ValidateReadAccessToExportFile(long exportFileId, out CalreVik.BLL.Core.Entities.Export.ExportFile exportFile, out ActionResult statusCode)
     {
-        var checkResult = CheckAccessToken(ApiAction.View);
+        var checkResult = CheckAccessToken(ApiAction.READ, ApiContextAction.READ);
 
         if(checkResult.CodeResponse != HttpStatusCode.OK)
         {

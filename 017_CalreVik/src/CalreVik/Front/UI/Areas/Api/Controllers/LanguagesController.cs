@@ -72,7 +72,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
             {
                 // Read access with no context action is the only permission needed, so any valid
                 // read token sees the same list.
-                var checkToken = CheckAccessToken(ApiAction.READ, ApiContextAction.NONE);
+                var checkToken = CheckAccessToken(ApiAction.READ, ApiContextAction.READ);
                 if (checkToken.CodeResponse != System.Net.HttpStatusCode.OK)
                     return StatusCode((int)checkToken.CodeResponse, checkToken.Messages);
 

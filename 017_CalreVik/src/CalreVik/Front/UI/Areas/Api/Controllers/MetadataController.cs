@@ -11,7 +11,6 @@ using CalreVik.BLL.Core.Entities.Settings.Abstractions;
 using CalreVik.BLL.Core.Entities.Users;
 using CalreVik.BLL.Core.Factories.Meta;
 using CalreVik.BLL.Core.Services.Abstractions;
-using CalreVik.BLL.Core.Services.Abstractions.Meta;
 using CalreVik.BLL.Core.Services.Abstractions.Settings;
 using CalreVik.BLL.Core.Utilities.DataTypes;
 using CalreVik.BLL.Core.Utilities.DataTypes.Abstractions;
@@ -24,14 +23,11 @@ using CalreVik.BLL.Services.Security.UserSecurity;
 using CalreVik.Contracts.Constants.API;
 using CalreVik.Front.BLL.Api;
 using CalreVik.Front.BLL.Api.Result;
-using CalreVik.Front.BLL.Settings;
-using CalreVik.Front.BLL.Settings.ClassicTheme;
 using CalreVik.Front.UI.Areas.Api.Models;
 using CalreVik.Front.UI.Areas.Api.Models.AssociationDefinition;
 using CalreVik.Front.UI.Areas.Api.Models.Field;
 using CalreVik.Front.UI.Areas.Api.Models.Metadata;
 using CalreVik.Front.UI.Areas.Api.Models.MetadataType;
-using CalreVik.Front.UI.Attributes;
 using CalreVik.Framework.Extensions;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
@@ -96,8 +92,8 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
         {
             try
             {
-                ApiAction action = ApiAction.Read;
-                ApiContextAction context = ApiContextAction.Read;
+                ApiAction action = ApiAction.READ;
+                ApiContextAction context = ApiContextAction.READ;
                 // The token is checked first, so a missing or invalid token is reported before any
                 // parameter error.
                 CheckTokenResult checkTokenResult = CheckAccessToken(action, context);
@@ -167,8 +163,8 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
         {
             try
             {
-                ApiAction action = ApiAction.Read;
-                ApiContextAction context = ApiContextAction.Read;
+                ApiAction action = ApiAction.READ;
+                ApiContextAction context = ApiContextAction.READ;
                 // The metadata id is passed so the token check can take the targeted record into
                 // account.
                 CheckTokenResult checkTokenResult = CheckAccessToken(action, context, metadataId);
@@ -192,7 +188,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
 
                 MetadataInstance metadataInstance = checkResult.MetadataInstance;
 
-                User user = UserService.GetById(checkTokenResult.UserId.Value, loadRights: false, loadOwnedData: false) as User;
+                User user = UserService.GetById(checkTokenResult.UserId.Value) as User;
                 List<DomainRoleMetadataRights> rights = GetDomainRoleMetadataRightsForUser(user);
 
                 //we need to known if registered type is a child type to search parent items if needed
@@ -233,8 +229,8 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
         {
             try
             {
-                ApiAction action = ApiAction.Read;
-                ApiContextAction context = ApiContextAction.Read;
+                ApiAction action = ApiAction.READ;
+                ApiContextAction context = ApiContextAction.READ;
                 CheckTokenResult checkTokenResult = CheckAccessToken(action, context, metadataId);
 
                 if (checkTokenResult.CodeResponse != HttpStatusCode.OK)
@@ -279,8 +275,8 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
         {
             try
             {
-                ApiAction action = ApiAction.Read;
-                ApiContextAction context = ApiContextAction.Read;
+                ApiAction action = ApiAction.READ;
+                ApiContextAction context = ApiContextAction.READ;
                 CheckTokenResult checkTokenResult = CheckAccessToken(action, context, metadataId);
 
                 if (checkTokenResult.CodeResponse != HttpStatusCode.OK)
@@ -290,7 +286,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
 
                 // The user is loaded before the language check, so it is fetched even when the
                 // language is then rejected.
-                User user = UserService.GetById(checkTokenResult.UserId.Value, loadRights: false, loadOwnedData: false) as User;
+                User user = UserService.GetById(checkTokenResult.UserId.Value) as User;
 
                 CheckLanguageResult checkLanguageResult = CheckLanguageParameter(language);
                 if (checkLanguageResult.CodeResponse != HttpStatusCode.OK)
@@ -310,7 +306,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                 List<AssociationInstance> allowedInstances = instances.Where(a => !a.IsDeleted).ToList();
 
                 ApiAssociationListModel resultAssociationList = GetAllowedAssociationInstancesForUserFromAssociationInstances(allowedInstances, user,
-                    checkLanguageResult.Language, _fieldValueEvaluator, ApiSerializePropertyModeEnum.Item, page);
+                    checkLanguageResult.Language, _fieldValueEvaluator, ApiSerializePropertyModeEnum.COMPLETE, page);
 
                 // The paged association list is copied into the metadata-level model before the
                 // range check and the id assignment.
@@ -359,8 +355,8 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
         {
             try
             {
-                ApiAction action = ApiAction.Write;
-                ApiContextAction context = ApiContextAction.Save;
+                ApiAction action = ApiAction.WRITE;
+                ApiContextAction context = ApiContextAction.WRITE;
                 // No instance exists yet, so the token check gets no metadata id.
                 CheckTokenResult checkTokenResult = CheckAccessToken(action, context, null);
 
@@ -372,7 +368,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                 // GetValueOrThrow raises an exception when the token yields no user. The catch
                 // below turns that into a 500.
                 long userId = checkTokenResult.UserId.GetValueOrThrow("Unable to resolve acting user");
-                User user = UserService.GetById(userId, loadRights: false, loadOwnedData: false) as User;
+                User user = UserService.GetById(userId) as User;
 
                 CheckLanguageResult checkLanguageResult = CheckLanguageParameter(language);
                 if (checkLanguageResult.CodeResponse != HttpStatusCode.OK)
@@ -410,7 +406,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
 
                 List<string> errorMessages = new List<string>();
                 MetadataInstanceResult result = SaveMetadataWithFieldValues(metadataModel, metadataInstance, resultTypeCheckAccess.MetadataType, allFieldsForType, checkLanguageResult.Language, user, forceSave, errorMessages);
-                if(result.Result == MetadataInstanceResultEnum.Created)
+                if(result.Result == MetadataInstanceResultEnum.AddSuccess)
                 {
                     // Create and update responses pass no parents and no parent fields, so parent
                     // items are not resolved in them.
@@ -448,8 +444,8 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
         {
             try
             {
-                ApiAction action = ApiAction.Write;
-                ApiContextAction context = ApiContextAction.Save;
+                ApiAction action = ApiAction.WRITE;
+                ApiContextAction context = ApiContextAction.WRITE;
                 CheckTokenResult checkTokenResult = CheckAccessToken(action, context, metadataId);
 
                 if (checkTokenResult.CodeResponse != HttpStatusCode.OK)
@@ -478,7 +474,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                 MetadataInstance metadataInstance = metadataCheckResult.MetadataInstance;
 
                 ActionResult resultOfUploadFile = UploadAttachedFile(file, checkField.Field, metadataInstance.FieldValues, 
-                    metadataInstance.MetadataType as FieldAssociableElement, checkTokenResult.UserId.Value);
+                    metadataInstance.FieldAssociableElement, checkTokenResult.UserId.Value);
 
                 // A non-null result is an error response from the upload and is returned as is.
                 // Null means the file was attached to the field values and must still be saved.
@@ -493,7 +489,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                 // composite-key duplicate.
                 MetadataInstanceResult resultUpdate = MetadataInstanceManagementService.Update(metadataInstance, languageId, "API", userId, forceSave: true);
 
-                if (resultUpdate.Result == MetadataInstanceResultEnum.Success)
+                if (resultUpdate.Result == MetadataInstanceResultEnum.UpdateSuccess)
                 {
                     string msg = "File uploaded";
                     return StatusCode((int)HttpStatusCode.OK, new List<string> { msg });
@@ -532,8 +528,8 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
         {
             try
             {
-                ApiAction action = ApiAction.Write;
-                ApiContextAction context = ApiContextAction.Save;
+                ApiAction action = ApiAction.WRITE;
+                ApiContextAction context = ApiContextAction.WRITE;
                 CheckTokenResult checkTokenResult = CheckAccessToken(action, context, metadataId);
 
                 if (checkTokenResult.CodeResponse != HttpStatusCode.OK)
@@ -542,7 +538,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                 }
 
                 long userId = checkTokenResult.UserId.GetValueOrThrow("Unable to resolve acting user");
-                User user = UserService.GetById(userId, loadRights: false, loadOwnedData: false) as User;
+                User user = UserService.GetById(userId) as User;
 
                 CheckLanguageResult checkLanguageResult = CheckLanguageParameter(language);
                 if (checkLanguageResult.CodeResponse != HttpStatusCode.OK)
@@ -577,7 +573,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
 
                 List<string> errorMessages = new List<string>();
                 MetadataInstanceResult result = SaveMetadataWithFieldValues(metadataModel, metadataInstance, metadataInstance.MetadataType, allFieldsForType, checkLanguageResult.Language, user, forceSave, errorMessages);
-                if (result.Result == MetadataInstanceResultEnum.Success)
+                if (result.Result == MetadataInstanceResultEnum.UpdateSuccess)
                 {
                     ApiMetadataModel apiMetadataModel = GetMetadataModelForResult(metadataInstance, checkResult.Domain, user, checkLanguageResult.Language, 
                                                                                   new Dictionary<int, List<MetadataInstance>>(), new List<Field>());
@@ -714,7 +710,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
             List<DomainRoleMetadataRights> domainRoleMetadataRightsForUser = GetDomainRoleMetadataRightsForUser(user);
 
             ApiMetadataModel apiMetadataModel = new ApiMetadataModel();
-            apiMetadataModel.LoadComplete(metadataInstance, user.Id.Value, domain, language, defaultLanguage, ApiSerializePropertyModeEnum.Item, TagAssignmentManagementService, 
+            apiMetadataModel.LoadComplete(metadataInstance, user.Id.Value, domain, language, defaultLanguage, ApiSerializePropertyModeEnum.COMPLETE, TagAssignmentManagementService, 
                                           UserService, _userSettingService, settingDefinitionTimeZone, _fieldValueEvaluator, _dataTypeConversionManager, parents, parentfieldsForMetadataType, domainRoleMetadataRightsForUser);
 
             return apiMetadataModel;
@@ -736,7 +732,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
             // untouched when this returns 422.
             if (errorMessages.Any())
             {
-                return new MetadataInstanceResult { Result = MetadataInstanceResultEnum.InvalidFieldValue, CodeResult = HttpStatusCode.UnprocessableEntity };
+                return new MetadataInstanceResult { Result = MetadataInstanceResultEnum.Error, CodeResult = HttpStatusCode.UnprocessableEntity };
             }
 
             //Merge
@@ -745,15 +741,15 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
             //Check metadata composite key
             if (CheckMetadataDuplicated(metadataInstance, forceSave, errorMessages))
             {
-                return new MetadataInstanceResult { Result = MetadataInstanceResultEnum.DuplicatedDetected, CodeResult = HttpStatusCode.Conflict };
+                return new MetadataInstanceResult { Result = MetadataInstanceResultEnum.AlreadyExist, CodeResult = HttpStatusCode.Conflict };
             }
 
             // forceSave is also passed to the management service, together with "API" and the
             // acting user.
             MetadataInstanceResult result = MetadataInstanceManagementService.Update(metadataInstance, language.Id.Value, "API", user.Id.Value, forceSave);
 
-            // Only this method sets CodeResult. Callers compare Result to Created (create) or
-            // Success (update), and otherwise return CodeResult with errorMessages.
+            // Only this method sets CodeResult. Callers compare Result to AddSuccess (create) or
+            // UpdateSuccess (update), and otherwise return CodeResult with errorMessages.
             if (result.OnError)
             {
                 errorMessages.Add("Error occurred while saving metadata instance");
@@ -944,7 +940,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
 
             ApiMetadataTypeModel apiMetadataTypeModel = new ApiMetadataTypeModel();
             // The type is loaded in List mode, the same mode used for each instance below.
-            apiMetadataTypeModel.Load(metadataType, language, ApiSerializePropertyModeEnum.List, false);
+            apiMetadataTypeModel.Load(metadataType, language, ApiSerializePropertyModeEnum.SIMPLE, false);
 
             Dictionary<MetadataInstance, Domain> dicMetadataAndDomain = LoadMetadataAndDomainFromStoredProcedureResult(metadataInstances);
 
@@ -955,7 +951,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                 Domain domain = kv.Value;
 
                 ApiMetadataModel apiMetadataModel = new ApiMetadataModel();
-                apiMetadataModel.Load(metadataInstance, domain, language, ApiSerializePropertyModeEnum.List, TagAssignmentManagementService);
+                apiMetadataModel.Load(metadataInstance, domain, language, ApiSerializePropertyModeEnum.SIMPLE, TagAssignmentManagementService);
                 apiMetadataModels.Add(apiMetadataModel);
             }
 
@@ -1043,7 +1039,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
             List<long> metadataIds = dicMetadataIdWithDomainId.Keys.ToList();
             List<long> domainIds = dicMetadataIdWithDomainId.Values.Distinct().ToList();
 
-            List<MetadataInstance> metadataInstances = MetadataInstanceService.GetByIdsFromDataBase(metadataIds, loadFieldValue: true);
+            List<MetadataInstance> metadataInstances = MetadataInstanceService.GetByIdsFromDataBase(metadataIds);
             // All domains are loaded and then filtered in memory to the ids on this page.
             List<Domain> domains = DomainService.GetAll().Where(d => domainIds.Contains(d.Id.Value)).ToList();
 

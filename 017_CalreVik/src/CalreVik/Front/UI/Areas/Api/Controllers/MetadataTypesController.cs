@@ -1,4 +1,3 @@
-using CalreVik.BLL.Core.Common.Constants.Uri;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Factories.Meta;
 using CalreVik.BLL.Core.Services.Abstractions;
@@ -46,8 +45,8 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
         {
             try
             {
-                var action = ApiAction.GetMetadataTypes;
-                var apiContextAction = ApiContextAction.Read;
+                var action = ApiAction.READ;
+                var apiContextAction = ApiContextAction.READ;
 
                 // The token is checked before the language, so a caller with a bad token gets the
                 // token error even when the language is also invalid.
@@ -107,8 +106,8 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
         {
             try
             {
-                var action = ApiAction.GetMetadataTypeDetails;
-                var apiContextAction = ApiContextAction.Read;
+                var action = ApiAction.READ;
+                var apiContextAction = ApiContextAction.READ;
 
                 var checkAccessTokenResult = CheckAccessToken(action, apiContextAction);
                 if (checkAccessTokenResult.CodeResponse != System.Net.HttpStatusCode.OK)
@@ -138,7 +137,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                 var result = new ApiMetadataTypeModel();
                 // Only whether at least one data-quality association definition exists reaches the
                 // model, as a flag. The definitions themselves are not serialized.
-                result.Load(metadataType, checkLanguageResult.Language, ApiSerializePropertyModeEnum.Light, associationDefinitions.Any());
+                result.Load(metadataType, checkLanguageResult.Language, ApiSerializePropertyModeEnum.SIMPLE, associationDefinitions.Any());
 
                 return new JsonResult(result);
             }
@@ -164,8 +163,8 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
         {
             try
             {
-                var action = ApiAction.GetFieldsForMetadataType;
-                var apiContextAction = ApiContextAction.Read;
+                var action = ApiAction.READ;
+                var apiContextAction = ApiContextAction.READ;
 
                 var checkAccessTokenResult = CheckAccessToken(action, apiContextAction);
                 if (checkAccessTokenResult.CodeResponse != System.Net.HttpStatusCode.OK)
@@ -197,7 +196,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                 var result = new List<ApiFieldModel>();
                 foreach (var field in fields) { 
                     var item = new ApiFieldModel();
-                    item.Load(field, checkLanguageResult.Language, ApiSerializePropertyModeEnum.Light, FieldCategoryService, _weightService);
+                    item.Load(field, checkLanguageResult.Language, ApiSerializePropertyModeEnum.SIMPLE, FieldCategoryService, _weightService);
 
                     result.Add(item);
                 }

@@ -83,7 +83,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                     return StatusCode(400);
                 }
                 // Token verification
-                var checkTokenResult = CheckAccessToken(ApiAction.Get, CalreVik.Front.BLL.Api.ApiContextAction.Read);
+                var checkTokenResult = CheckAccessToken(ApiAction.READ, CalreVik.Front.BLL.Api.ApiContextAction.READ);
                
                 if (checkTokenResult.CodeResponse != HttpStatusCode.OK)
                 {
@@ -147,7 +147,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                     return StatusCode(400);
                 }
                 // Token verification
-                var checkTokenResult = CheckAccessToken(ApiAction.Get, CalreVik.Front.BLL.Api.ApiContextAction.Read);
+                var checkTokenResult = CheckAccessToken(ApiAction.READ, CalreVik.Front.BLL.Api.ApiContextAction.READ);
 
                 if (checkTokenResult.CodeResponse != HttpStatusCode.OK)
                 {
@@ -207,7 +207,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                     return StatusCode(400);
                 }
                 // Token verification
-                var checkTokenResult = CheckAccessToken(ApiAction.Get, CalreVik.Front.BLL.Api.ApiContextAction.Read);
+                var checkTokenResult = CheckAccessToken(ApiAction.READ, CalreVik.Front.BLL.Api.ApiContextAction.READ);
                
                 if (checkTokenResult.CodeResponse != HttpStatusCode.OK)
                 {
@@ -216,7 +216,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
 
                 // dieIfFails is false so a missing technology returns null and becomes a 404
                 // instead of an exception.
-                var scheduleTechnology = _scheduleTechnologyService.GetById(scheduleTechnologyId.Value, getComputedProperties: true, dieIfFails: false);
+                var scheduleTechnology = _scheduleTechnologyService.GetById(scheduleTechnologyId.Value, allowNonExisting: true);
                 // Caches the rights result per domain id. For example, ten schedules spread over
                 // two domains need only two rights checks.
                 var userHasGuids = new Dictionary<long, bool>();
@@ -301,7 +301,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
 
         private List<RoleAndDomain> UserRoleAndDomains(long userId)
         {
-            var user = UserService.GetById(userId, getComputedProperties: false, dieIfFails: true);
+            var user = UserService.GetById(userId, allowNonExisting: false);
             var userRoleAndDomains = UserSecurityService.GetOwnedRoleAndDomains(user).ToList();
             return userRoleAndDomains;
         }
@@ -310,7 +310,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
         {
             // Loads the technology again with dieIfFails true. It was already found in GetList, so
             // a missing row at this point throws.
-            var scheduleTechnologyInternalName = _scheduleTechnologyService.GetById(scheduleTechnologyId, getComputedProperties: false, dieIfFails: true).InternalName;
+            var scheduleTechnologyInternalName = _scheduleTechnologyService.GetById(scheduleTechnologyId, allowNonExisting: false).InternalName;
             // The application feature is matched by the technology's internal name, so the two
             // names must stay identical.
             var scheduleApplicationFeature = ApplicationFeatureService.GetByInternalName(scheduleTechnologyInternalName);
@@ -336,7 +336,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                 }
 
                 // Token verification
-                var checkTokenResult = CheckAccessToken(ApiAction.Get, CalreVik.Front.BLL.Api.ApiContextAction.Configure);
+                var checkTokenResult = CheckAccessToken(ApiAction.READ, CalreVik.Front.BLL.Api.ApiContextAction.ADMIN_WRITE);
               
                 if (checkTokenResult.CodeResponse != HttpStatusCode.OK)
                 {
@@ -359,7 +359,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                     var scheduleResult = SchedulingExecutorService.Run(new List<long>() { scheduleId.Value }, checkTokenResult.UserId, true, false).FirstOrDefault();
 
                     // A missing result and a non-success status are handled the same way.
-                    if (scheduleResult != null && scheduleResult.ResultStatus == CalreVik.BLL.Services.Scheduling.Execution.Executor.SchedulingExecutorServiceResultEnum.Success)
+                    if (scheduleResult != null && scheduleResult.ResultStatus == CalreVik.BLL.Services.Scheduling.Execution.Executor.SchedulingExecutorServiceResultEnum.RunSuccess)
                     {
                         // First() throws when the result has no schedules, and that exception also
                         // ends as a 500.
@@ -398,16 +398,16 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
 
             // With dieIfFails false, a missing schedule comes back null, and reading DomainId on
             // it throws.
-            var schedule = _scheduleService.GetById(scheduleId, getComputedProperties: false, dieIfFails: false);
+            var schedule = _scheduleService.GetById(scheduleId, allowNonExisting: true);
             // A null domain or technology id throws with this message, and the caller's catch
             // returns it as a 500.
             long scheduleDomainId = schedule.DomainId.GetValueOrThrow($"The domain Id for the schedule with id {scheduleId} was null");
             long scheduleTechnologyId = schedule.GetScheduleTechnologyId().GetValueOrThrow($"The schedule technology Id for the schedule with id {scheduleId} was null");
 
-            var scheduleTechnologyInternalName = _scheduleTechnologyService.GetById(scheduleTechnologyId, getComputedProperties: false, dieIfFails: true).InternalName;
+            var scheduleTechnologyInternalName = _scheduleTechnologyService.GetById(scheduleTechnologyId, allowNonExisting: false).InternalName;
             var scheduleApplicationFeature = ApplicationFeatureService.GetByInternalName(scheduleTechnologyInternalName);
 
-            var user = UserService.GetById(userId, getComputedProperties: false, dieIfFails: true);
+            var user = UserService.GetById(userId, allowNonExisting: false);
             var userRoleAndDomains = UserSecurityService.GetOwnedRoleAndDomains(user).ToList();
             // Filters before looking up features so that a role granted in one domain gives no
             // rights in another.

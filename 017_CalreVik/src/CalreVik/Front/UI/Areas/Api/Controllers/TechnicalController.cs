@@ -59,8 +59,8 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
             {
                 // Token verification
                 var checkTokenResult = CheckAccessToken(
-                    CalreVik.Contracts.Constants.API.ApiAction.Get, 
-                    CalreVik.Front.BLL.Api.ApiContextAction.Configure
+                    CalreVik.Contracts.Constants.API.ApiAction.READ, 
+                    CalreVik.Front.BLL.Api.ApiContextAction.ADMIN_WRITE
                 );
                
                 if (checkTokenResult.CodeResponse != HttpStatusCode.OK)
@@ -106,7 +106,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
             // throws and the request ends as a 500.
             var applicationFeature = ApplicationFeatureService.GetByInternalName("Administration_Advanced");
 
-            var user = UserService.GetById(userId, getComputedProperties: false, dieIfFails: true);
+            var user = UserService.GetById(userId, allowNonExisting: false);
             var userRoleAndDomains = UserSecurityService.GetOwnedRoleAndDomains(user).ToList();
             var userRoleIds = userRoleAndDomains.Select(r => r.RoleId.Value).ToList();
             var allowedApplicationFeatureIds = UserSecurityService.GetAllowedApplicationFeatures(userRoleIds).Select(af => af.Id.GetValueOrThrow(null)).Distinct().ToList();

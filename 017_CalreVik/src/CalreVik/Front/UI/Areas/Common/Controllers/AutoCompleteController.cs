@@ -85,7 +85,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             // The tag transformation context must be set before ToClientValue is called, because
             // labels are rendered for portal or back office mode and for the current user's
             // rights.
-            _tagTransformationManager.SetContext(fromPortal ? MetadataConsultationModes.Portal : MetadataConsultationModes.Back,
+            _tagTransformationManager.SetContext(fromPortal ? MetadataConsultationModes.Portal : MetadataConsultationModes.AdvancedModule,
                 new UserRights(ActiveUserRightsProvider.GetNavigationRights()), NavigationContextManager.User);
             var i = 0;
             // At most 30 suggestions are returned; with 45 matches only the first 30 in label
@@ -97,8 +97,8 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                 {
                     MetadataInstance = metadataInstance,
                     Id = metadataInstance.Id!.Value,
-                    Label = _tagTransformationManager.ToClientValue(metadataInstance.GetMainLabel(), DataUsageEnum.Csv),
-                    Value = _tagTransformationManager.ToClientValue(metadataInstance.GetMainLabel(), DataUsageEnum.Csv)
+                    Label = _tagTransformationManager.ToClientValue(metadataInstance.GetMainLabel(), DataUsageEnum.ForExport),
+                    Value = _tagTransformationManager.ToClientValue(metadataInstance.GetMainLabel(), DataUsageEnum.ForExport)
                 };
                 suggestionModels.Add(autoCompleteSuggestionModel);
                 i++;
@@ -176,7 +176,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             var suggestionModels = new List<AutoCompleteSuggestionModel>();
             // The user search goes through the columns set for batch editor and CSV import use.
             var users = _userSearchService.SearchByText(search,
-                UserSearchableColumnsEnum.BatchEditorAndCsvImportUsage, 0).ToList();
+                UserSearchableColumnsEnum.All, 0).ToList();
             int i = 0;
             // At most 10 users are suggested; Count() is evaluated again on each pass of the loop.
             while (i < Math.Min(10, users.Count()))

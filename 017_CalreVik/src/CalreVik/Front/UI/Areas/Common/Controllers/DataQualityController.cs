@@ -15,10 +15,10 @@ using CalreVik.Framework.Extensions;
 namespace CalreVik.Front.UI.Areas.Common.Controllers
 {
     /// <summary>
-    /// Access needs both the workflow licence module and the read data-quality feature right;
+    /// Access needs both the data-quality licence module and the read data-quality feature right;
     /// either missing blocks every action here.
     /// </summary>
-    [LicenceRequirement(LicenceModuleCode.TassyWorkflow)]
+    [LicenceRequirement(LicenceModuleCode.QUAL)]
     [FeatureRequirement("FunctionalityAccess_ReadDataQuality")]
     [Area("Common")]
     public class DataQualityController : CalreVikControllerBase

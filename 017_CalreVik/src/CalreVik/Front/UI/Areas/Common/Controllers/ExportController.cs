@@ -13,7 +13,6 @@ using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.Contracts.Constants.Stored_procedure;
 using CalreVik.Front.BLL.Export;
 using CalreVik.BLL.Core.Entities.DynamicGrid;
-using KendoFilterCriteriaHelpers = CalreVik.DAL.Criteria.KendoFilterCriteriaHelpers;
 using CalreVik.BLL.Services.Search;
 
 using System.Data;
@@ -39,7 +38,7 @@ using KendoFilterLogic = Kendo.Mvc.FilterCompositionLogicalOperator;
 namespace CalreVik.Front.UI.Areas.Common.Controllers
 {
 
-    [Area(nameof(CalreVik.Contracts.Constant.Area.Common))]
+    [Area(nameof(Common))]
     public class ExportController : MetadataListFromStoredProcedureControllerBase
     {
         /// <summary>

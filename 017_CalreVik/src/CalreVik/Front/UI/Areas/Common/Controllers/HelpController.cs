@@ -130,20 +130,20 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             var helpComplement = _helpComplementService.GetByHelpId(helpId);
             var helpManagementResult = _helpManagementService.Save(helpId, helpComplementText, helpComplement?.Id);
 
-            if (helpManagementResult.HelpManagementResultEnum == HelpManagementResultEnum.COMPLEMENT_HAS_BEEN_FOUND ||
-                helpManagementResult.HelpManagementResultEnum == HelpManagementResultEnum.COMPLEMENT_HAS_BEEN_SAVED)
+            if (helpManagementResult.HelpManagementResultEnum == HelpManagementResultEnum.AlreadyExists ||
+                helpManagementResult.HelpManagementResultEnum == HelpManagementResultEnum.UpdateSuccess)
             {
                 notification = new UserNotification("success", helpManagementResult.HelpManagementResultEnum.GetDescription());
                 notifications.Add(notification);
             }
 
-            if (helpManagementResult.HelpManagementResultEnum == HelpManagementResultEnum.NEW_COMPLEMENT_HAS_BEEN_SAVED)
+            if (helpManagementResult.HelpManagementResultEnum == HelpManagementResultEnum.AddSuccess)
             {
                 notification = new UserNotification("warn", helpManagementResult.HelpManagementResultEnum.GetDescription());
                 notifications.Add(notification);
             }
 
-            if (helpManagementResult.HelpManagementResultEnum == HelpManagementResultEnum.COMPLEMENT_TEXT_CANNOT_BE_EMPTY)
+            if (helpManagementResult.HelpManagementResultEnum == HelpManagementResultEnum.Error)
             {
                 notification = new UserNotification("error", helpManagementResult.HelpManagementResultEnum.GetDescription());
                 notifications.Add(notification);

@@ -7,7 +7,6 @@ using CalreVik.BLL.Services.Meta.Structure;
 using CalreVik.BLL.Services.NavigationContext;
 using CalreVik.BLL.Services.NavigationUrl;
 using CalreVik.BLL.Services.Security;
-using GenericObjectMetadataInstanceList = CalreVik.Front.BLL.FieldValues.GenericObjectMetadataInstanceList;
 using CalreVik.BLL.Core.Criteria.Meta;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Factories.Meta;

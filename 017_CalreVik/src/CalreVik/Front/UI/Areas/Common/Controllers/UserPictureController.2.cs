@@ -40,7 +40,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             catch (Exception e)
             {
                 Logger.Warn(e, @"Error while updating user picture");
-                return PictureUpdateResult.UserPictureWithNullContent;
+                return PictureUpdateResult.InternalError;
             }
         }
     }

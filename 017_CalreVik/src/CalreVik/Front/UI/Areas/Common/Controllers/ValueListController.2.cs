@@ -39,15 +39,15 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                 var result = _valueListChoicesManagementService.Save(new ListChoice { Name = choiceName, InternalName = choiceName}, valueListId.Value);
                 var notificationMessage = result.ValueListChoicesResultEnum.GetDescription();
 
-                if (result.ValueListChoicesResultEnum == ValueListChoicesResultEnum.Added)
+                if (result.ValueListChoicesResultEnum == ValueListChoicesResultEnum.AddSuccess)
                 {
                     notifications.Add(new UserNotification("success", notificationMessage, choiceName));
                 }
-                else if (result.ValueListChoicesResultEnum == ValueListChoicesResultEnum.Updated)
+                else if (result.ValueListChoicesResultEnum == ValueListChoicesResultEnum.UpdateSuccess)
                 {
                     notifications.Add(new UserNotification("error", notificationMessage, choiceName));
                 }
-                else if (result.ValueListChoicesResultEnum == ValueListChoicesResultEnum.Unchanged)
+                else if (result.ValueListChoicesResultEnum == ValueListChoicesResultEnum.AlreadyExist)
                 {
                     notifications.Add(new UserNotification("error", notificationMessage, choiceName));
                 }

@@ -51,7 +51,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             // Target operation is read from the event trigger before the transition runs; "Delete"
             // later changes which next transitions are offered.
             var targetOperation = _workflowEngine.GetTargetOperationOfEventTrigger(workflowApplicableItem.EventTriggerId);
-            var newState = _workflowEngine.ExecuteTransition(transitionId, workflowApplicableItem, this.NavigationContextManager.User);
+            var newState = _workflowEngine.ExecuteTransition(transitionId, new List<CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes.IWorkflowApplicable> { workflowApplicableItem }, this.NavigationContextManager.User);
 
             if (workflowApplicableItem.StateId is not null)
             {

@@ -117,7 +117,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models
         /// </summary>
         public void SetContext()
         {
-            _tagTransformationManager.SetContext(MetadataConsultationModes.Value, new UserRights(_activeUserRightsProvider.GetNavigationRights(false)), _activeUserRightsProvider.GetActiveUser());
+            _tagTransformationManager.SetContext(MetadataConsultationModes.Portal, new UserRights(_activeUserRightsProvider.GetNavigationRights(false)), _activeUserRightsProvider.GetActiveUser());
         }
 
         public List<UserCommentViewModel> Responses = new List<UserCommentViewModel>();
@@ -129,12 +129,12 @@ namespace CalreVik.Front.UI.Areas.Common.Models
         public void Load(UserComment userComment, UserCommentsRight userCommentsRight, MetadataInstance metadataInstance, DataUsageEnum usageForReading)
         {
             this.Id = userComment.Id;
-            // Only HTML reading looks up the RichMultilineText data type. Every other usage passes
+            // Only rendering looks up the RichMultilineText data type. Every other usage passes
             // null.
-            DataType richMultilineText = usageForReading == DataUsageEnum.HTML ? _dataTypeService.GetByName("RichMultilineText") : null;
+            DataType richMultilineText = usageForReading == DataUsageEnum.ForRendering ? _dataTypeService.GetByName("RichMultilineText") : null;
             this.Content = _tagTransformationManager.ToClientValue(userComment.Content, usageForReading, richMultilineText);
-            // The editable text is always converted for Form use, whatever usageForReading is.
-            this.ContentForEditing = _tagTransformationManager.ToClientValue(userComment.Content, DataUsageEnum.Form);
+            // The editable text is always converted for editor use, whatever usageForReading is.
+            this.ContentForEditing = _tagTransformationManager.ToClientValue(userComment.Content, DataUsageEnum.ForEditor);
 
             this.MetadataCommentParentId = userComment.MetadataCommentParentId;
             this.CreationInformation = new UserCommentOperationViewModel();

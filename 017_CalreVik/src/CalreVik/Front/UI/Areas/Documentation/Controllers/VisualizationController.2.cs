@@ -23,7 +23,7 @@ namespace CalreVik.Front.UI.Areas.Documentation.Controllers
     /// Documentation_Visualization feature, checked before any action runs.
     /// </summary>
     [Area("Documentation")]
-    [LicenceRequirement(LicenceModuleCode.CalreVikDataValorization)]
+    [LicenceRequirement(LicenceModuleCode.DOC)]
     [FeatureRequirement("Documentation_Visualization")]
     public class VisualizationController : CalreVikControllerBase
     {
@@ -65,7 +65,7 @@ namespace CalreVik.Front.UI.Areas.Documentation.Controllers
         {
             // Username is set before any remote call, but the view is only returned once every
             // call has succeeded.
-            var result = new PowerBiEmbedConfigViewModel
+            var result = new PowerBiEmbedConfigViewModel(ContextAccessor)
             {
                 Username = powerBISettings.UserName
             };
@@ -149,7 +149,7 @@ namespace CalreVik.Front.UI.Areas.Documentation.Controllers
         [RequireAuthentication]
         public async Task<ActionResult> ReportDetail(string reportId, string workspaceId, [FromServices] PowerBISettings powerBiSettings)
         {
-            var model = new PowerBiEmbedConfigViewModel
+            var model = new PowerBiEmbedConfigViewModel(ContextAccessor)
             {
                 Username = powerBiSettings.UserName,
                 AreaLabel = "Documentation",

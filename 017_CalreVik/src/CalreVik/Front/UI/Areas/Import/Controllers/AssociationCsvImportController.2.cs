@@ -62,7 +62,7 @@ using FileInfo = System.IO.FileInfo;
 
 [Area("Import")]
 [FeatureRequirement("Csv_Association")]
-[LicenceRequirement(LicenceModuleCode.CONNECT)]
+[LicenceRequirement(LicenceModuleCode.CONN)]
 public class AssociationCsvImportController : ImportController
 {
     private static readonly NLog.ILogger Logger = LogManager.GetCurrentClassLogger();
@@ -164,7 +164,7 @@ public class AssociationCsvImportController : ImportController
     [HttpPost]
     public IActionResult ReadFiles(ImportFileViewModel inputModel)
     {
-        MetadataImportResultModel metadataImportResultModel = new MetadataImportResultModel(GetService<MessageModelFactory>());
+        MetadataImportResultModel metadataImportResultModel = new MetadataImportResultModel(GetService<MessageModelFactory>(), ContextAccessor);
 
         //check validity
         if (!ModelState.IsValid)
@@ -282,7 +282,7 @@ public class AssociationCsvImportController : ImportController
     [HttpPost]
     public IActionResult UploadFiles(ImportFileViewModel inputModel)
     {
-        AssociationImportResultModel metadataTypeImportResultModel = new AssociationImportResultModel(GetService<MessageModelFactory>())
+        AssociationImportResultModel metadataTypeImportResultModel = new AssociationImportResultModel(GetService<MessageModelFactory>(), ContextAccessor)
         {
             DisplayingUserProfileButton = true
         };
@@ -378,7 +378,7 @@ public class AssociationCsvImportController : ImportController
         List<FieldMissingModel> errorMandatoryFields  = new();
         var                     associationDefinition = AssociationDefinitionService.GetById(inputModel.AssociationDefinitionId!.Value);
 
-        AssociationDefinitionStructure associationStructure = AssociationDefinitionStructureService.GetAssociationDefinitionStructure(new AssociationDefinitionStructureParameters(associationDefinition, true, FieldVisibilityFilter.Common, CategoryVisibilityFilter.Readonly));
+        AssociationDefinitionStructure associationStructure = AssociationDefinitionStructureService.GetAssociationDefinitionStructure(new AssociationDefinitionStructureParameters(associationDefinition, true, FieldVisibilityFilter.ShowOnlyNotDeleted, CategoryVisibilityFilter.ShowOnlyNotDeleted));
 
         foreach (var categroy in associationStructure.FieldCategories)
         {
@@ -390,7 +390,7 @@ public class AssociationCsvImportController : ImportController
 
         foreach (MetadataType metadataType in metadataTypes)
         {
-            MetadataStructure metadataStructure = MetadataStructureWithRightsService.GetMetadataStructureForRights(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.Common, CategoryVisibilityFilter.Readonly), NavigationContextManager.ActiveRoleIdsForCurrentDomain);
+            MetadataStructure metadataStructure = MetadataStructureWithRightsService.GetMetadataStructureForRights(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.ShowOnlyNotDeleted, CategoryVisibilityFilter.ShowOnlyNotDeleted), NavigationContextManager.ActiveRoleIdsForCurrentDomain);
 
             StructureControl(inputModel, metadataStructure, errorMandatoryFields, true);
         }
@@ -557,7 +557,7 @@ public class AssociationCsvImportController : ImportController
             GenerateScheduleSettingsForImportCsvManual(fileParsingSettings,scheduleTechnology,jobHistoryHeaderId.Value, _associationCsvImportService.TargetLanguage.Id.Value, inputModel.MetadataTypeId,_associationCsvImportService.AssociationDefinition.Id);
 
             scheduleExecutionId = _scheduleExecutionHistoriesManagementService.Save(
-                jobHistoryHeaderId, user.Id, "BeingProcessed", executionLog:null, beginDate:DateTime.UtcNow, endDate:null, null);
+                jobHistoryHeaderId, user.Id, "BeingProcessed", connectivityFollowUpProcessingId:null, startTime:DateTime.UtcNow, endTime:null, null);
 
             _associationCsvImportService.ScheduleExecutionId = scheduleExecutionId;
             
@@ -569,13 +569,13 @@ public class AssociationCsvImportController : ImportController
             
             //Save the result of the import
             
-            _csvMappingEngineService.SaveResult(result.Statistical,scheduleExecutionId.Value);
+            _csvMappingEngineService.SaveResult((CalreVik.BLL.Services.ImportExportCommon.StatisticalImportResult)result.Statistical,scheduleExecutionId.Value);
         }
         catch (Exception e)
         {
             Logger.Error(e, "Error during CSV import");
             _scheduleExecutionHistoriesManagementService.Save(
-                jobHistoryHeaderId, user.Id, "InError", executionLog: null, beginDate: importBeginDate, endDate: DateTime.UtcNow, scheduleExecutionId);
+                jobHistoryHeaderId, user.Id, "InError", connectivityFollowUpProcessingId: null, startTime: importBeginDate, endTime: DateTime.UtcNow, scheduleExecutionId);
         }
         finally
         {

@@ -427,11 +427,11 @@ public class ConnectivityConnectionController : CalreVikControllerBase
         foreach (long conId in listConnectionIds)
         {
             ScheduleConnectorManagementResult result = ScheduleConnectorsManagementService.Delete(conId);
-            if (result.Result == ScheduleConnectorManagementResultEnum.Deleted)
+            if (result.Result == ScheduleConnectorManagementResultEnum.DeleteSuccess)
             {
                 successDelete.Add(result.ConnectionLabel);
             }
-            else if (result.Result == ScheduleConnectorManagementResultEnum.Used)
+            else if (result.Result == ScheduleConnectorManagementResultEnum.DeleteFailedConnectorUsed)
             {
                 deleteErrorBecauseUsed.Add(result.ConnectionLabel);
             }

@@ -1,3 +1,5 @@
+using Autofac;
+using CalreVik.BLL.Services.Connectivity.EngineMapping.Common;
 using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Criteria.Meta;
 using CalreVik.BLL.Core.Entities.Globalization;
@@ -58,7 +60,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
 {
     [Area("Import")]
     [FeatureRequirement("Csv_DataQuality")]
-    [LicenceRequirement(LicenceModuleCode.Connectivity)]
+    [LicenceRequirement(LicenceModuleCode.CONN)]
     public class DataQualityCsvImportController : ImportController
     {
         /// <summary>
@@ -138,7 +140,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
         [HttpPost]
         public IActionResult ReadFiles(ImportFileViewModel inputModel)
         {
-            var importResultModel = new MetadataImportResultModel(GetService<MessageModelFactory>());
+            var importResultModel = new MetadataImportResultModel(GetService<MessageModelFactory>(), ContextAccessor);
 
             if (!ModelState.IsValid)
             {
@@ -245,7 +247,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
         [HttpPost]
         public IActionResult UploadFiles(ImportFileViewModel inputModel)
         {
-            var importResultModel = new AssociationImportResultModel(GetService<MessageModelFactory>())
+            var importResultModel = new AssociationImportResultModel(GetService<MessageModelFactory>(), ContextAccessor)
             {
                 DisplayingUserProfileButton = true,
             };
@@ -353,7 +355,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             var associationDefinition = associationDefinitions.First();
             var associationDefinitionStructure = AssociationDefinitionStructureService.GetAssociationDefinitionStructure(
                     new AssociationDefinitionStructureParameters(associationDefinition, true,
-                        FieldVisibilityFilter.MandatoryImport, CategoryVisibilityFilter.MandatoryImport));
+                        FieldVisibilityFilter.ShowOnlyNotDeleted, CategoryVisibilityFilter.ShowOnlyNotDeleted));
 
             // Each element definition's own metadata type is checked, and StructureControl adds
             // any unmapped mandatory field to resultModels. An empty list means the import may go
@@ -365,8 +367,8 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 var element = associationDefinition.ElementDefinitions.ElementAt(i);
                 md = MetadataTypeService.GetById(element.MetadataTypeId.Value);
                 var structure = MetadataStructureWithRightsService.GetMetadataStructureForRights(
-                    new MetadataStructureParameters(md, true, FieldVisibilityFilter.MandatoryImport,
-                        CategoryVisibilityFilter.MandatoryImport), NavigationContextManager.ActiveRoleIdsForCurrentDomain, true);
+                    new MetadataStructureParameters(md, true, FieldVisibilityFilter.ShowOnlyNotDeleted,
+                        CategoryVisibilityFilter.ShowOnlyNotDeleted), NavigationContextManager.ActiveRoleIdsForCurrentDomain, true);
 
                 StructureControl(inputModel, structure, resultModels, true);
             }
@@ -482,9 +484,9 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 //Starting the task
                 executionId = _scheduleExecutionHistoriesManagementService.Save(
                     scheduleId: scheduleId,
-                    triggerTypeContextId: user.Id,
-                    status: "BeingProcessed",
-                    beginDate: DateTime.UtcNow);
+                    userId: user.Id,
+                    executionStatusInternalName: "BeingProcessed",
+                    startTime: DateTime.UtcNow);
 
                 // start an execution in ExecutionHistory
                 _associationCsvImportService.ScheduleExecutionId = executionId;
@@ -505,11 +507,11 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 Logger.Error(ex, "Error during CSV import");
                 _scheduleExecutionHistoriesManagementService.Save(
                     scheduleId: scheduleId,
-                    triggerTypeContextId: user.Id,
-                    status: "InError",
-                    beginDate: startDate,
-                    endDate: DateTime.UtcNow,
-                    executionId: executionId);
+                    userId: user.Id,
+                    executionStatusInternalName: "InError",
+                    startTime: startDate,
+                    endTime: DateTime.UtcNow,
+                    scheduleExecutionId: executionId);
             }
             finally
             {

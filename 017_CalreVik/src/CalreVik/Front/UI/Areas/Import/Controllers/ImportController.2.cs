@@ -38,7 +38,7 @@ using NLog;
 namespace CalreVik.Front.UI.Areas.Import.Controllers
 {
     [Area("Import")]
-    [LicenceRequirement(LicenceModuleCode.Import)]
+    [LicenceRequirement(LicenceModuleCode.CONN)]
     public class ImportController : CalreVikControllerBase
     {
         public readonly IAssociationDefinitionSearchService AssociationDefinitionSearchService;
@@ -152,7 +152,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             else
             {
                 // First throws if the selected name is not a key of the known separator table.
-                separator = CsvSeparator.CsvSeparators.Separator.First(pair => pair.Key == inputModel.SeparatorSelected).Value;
+                separator = CsvSeparators.Separator.First(pair => pair.Key == inputModel.SeparatorSelected).Value;
             }
             var fileParsing = new FileParsingSettings(inputModel.ColumnHeader, separator, stringDelimiter, importFile, autoMapping, inputModel.CreateParentMetadataOption, inputModel.MetadataTypeAncestrySelected);
             foreach (ImportAssociationElementViewModel elementAncestry in inputModel.AssociationElements)
@@ -206,7 +206,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 MetadataType metadataType = MetadataTypeService.GetById(metadataTypeId);
                 string typeColor = metadataType.Color ?? mainColor;
                 string iconPath = MetadataTypePictureService.GetPictureFor(metadataType);
-                var structure = MetadataStructureWithRightsService.GetMetadataStructureForRights(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.EditionFields, CategoryVisibilityFilter.EditionCategory), allRolesOfUser, true);
+                var structure = MetadataStructureWithRightsService.GetMetadataStructureForRights(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.ShowOnlyNotDeleted, CategoryVisibilityFilter.ShowOnlyNotDeleted), allRolesOfUser, true);
                 string labelPrefix = metadataType.GetLabel() + "->";
                 Field domainField = structure.FindDomainField();
                 // The domain field is always offered and never flagged mandatory, whatever the
@@ -292,7 +292,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 MetadataType childMetadataType = MetadataTypeService.GetById(currentMetadataTypeId);
                 AssociationLinkType parentChildLinkType = _associationLinkTypeService.GetByName("ParentChild");
                 AssociationDefinition associationDefinition = AssociationDefinitionSearchService.FindAssociationDefinitionByMetadataTypesAndLinkType(parentMetadataType, childMetadataType, parentChildLinkType);
-                AssociationDefinitionStructure structure = AssociationDefinitionStructureService.GetAssociationDefinitionStructure(new AssociationDefinitionStructureParameters(associationDefinition, true, FieldVisibilityFilter.EditionFields, CategoryVisibilityFilter.EditionCategory));
+                AssociationDefinitionStructure structure = AssociationDefinitionStructureService.GetAssociationDefinitionStructure(new AssociationDefinitionStructureParameters(associationDefinition, true, FieldVisibilityFilter.ShowOnlyNotDeleted, CategoryVisibilityFilter.ShowOnlyNotDeleted));
                 string prefix = associationDefinition.GetLabel() + "->";
                 foreach (AssociationDefinitionFieldCategoryStructure fieldCategoryStructure in structure.FieldCategories)
                 {
@@ -322,7 +322,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 // Compared once per type because parent types only supply identification columns.
                 bool isTranslationsImportedForMetadataType = metadataTypeId == importedMetadataTypeId;
                 MetadataType metadataType = MetadataTypeService.GetById(metadataTypeId);
-                var structure = MetadataStructureWithRightsService.GetMetadataStructureForRights(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.EditionFields, CategoryVisibilityFilter.EditionCategory), allRolesOfUser, true);
+                var structure = MetadataStructureWithRightsService.GetMetadataStructureForRights(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.ShowOnlyNotDeleted, CategoryVisibilityFilter.ShowOnlyNotDeleted), allRolesOfUser, true);
                 string typeColor = metadataType.Color ?? mainColor;
                 string iconPath = MetadataTypePictureService.GetPictureFor(metadataType);
                 string labelPrefix = metadataType.GetLabel() + "->";
@@ -383,7 +383,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
         private void LoadFieldsForAssociationImport(long associationDefinitionId, List<FieldImportCsvSelectListItem> fields, Dictionary<long, string> associationAncestries, List<long> allRolesOfUser)
         {
             AssociationDefinition associationDefinition = AssociationDefinitionService.GetById(associationDefinitionId);
-            AssociationDefinitionStructure structure = AssociationDefinitionStructureService.GetAssociationDefinitionStructure(new AssociationDefinitionStructureParameters(associationDefinition, true, FieldVisibilityFilter.EditionFields, CategoryVisibilityFilter.EditionCategory));
+            AssociationDefinitionStructure structure = AssociationDefinitionStructureService.GetAssociationDefinitionStructure(new AssociationDefinitionStructureParameters(associationDefinition, true, FieldVisibilityFilter.ShowOnlyNotDeleted, CategoryVisibilityFilter.ShowOnlyNotDeleted));
             foreach (AssociationDefinitionFieldCategoryStructure fieldCategoryStructure in structure.FieldCategories)
             {
                 IEnumerable<FieldImportCsvSelectListItem> newFields = fieldCategoryStructure.Fields.Select(f => new FieldImportCsvSelectListItem(UITranslationProvider.GetLabel("UI.Administration.MetadataTypeAction", "dataSpyAssociation") + "->" + f.GetLabel(), f.Id.ToString(), f.IsMandatory, true));
@@ -407,7 +407,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 {
                     string typeColor = metadataType.Color ?? mainColor;
                     string iconPath = MetadataTypePictureService.GetPictureFor(metadataType);
-                    MetadataStructure metadataTypeStructure = MetadataStructureWithRightsService.GetMetadataStructureForRights(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.EditionFields, CategoryVisibilityFilter.EditionCategory), allRolesOfUser, true);
+                    MetadataStructure metadataTypeStructure = MetadataStructureWithRightsService.GetMetadataStructureForRights(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.ShowOnlyNotDeleted, CategoryVisibilityFilter.ShowOnlyNotDeleted), allRolesOfUser, true);
                     string labelPrefix = $"{metadataType.GetLabel()}->{currentElementDefinition.AssociationLinkTermination.GetLabel()}{suffixIndex}->";
                     Field domainField = metadataTypeStructure.FindDomainField();
                     fields.Add(new FieldImportCsvSelectListItem(labelPrefix + domainField.GetLabel(), $"{domainField.Id}-{currentElementDefinition.Id}", false, iconPath, typeColor));
@@ -453,7 +453,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             IEnumerable<long> ancestryMetadataTypeIds = metadataTypeAncestry.Split('-').Select(id => Convert.ToInt64(id));
             MetadataType metadataType = MetadataTypeService.GetById(metadataTypeId);
             AssociationDefinition dataQualityAssociationDefinition = AssociationDefinitionSearchService.FindDataQualityAssociationDefinitionForMetadataType(metadataType).First();
-            AssociationDefinitionStructure structure = AssociationDefinitionStructureService.GetAssociationDefinitionStructure(new AssociationDefinitionStructureParameters(dataQualityAssociationDefinition, true, FieldVisibilityFilter.EditionFields, CategoryVisibilityFilter.EditionCategory));
+            AssociationDefinitionStructure structure = AssociationDefinitionStructureService.GetAssociationDefinitionStructure(new AssociationDefinitionStructureParameters(dataQualityAssociationDefinition, true, FieldVisibilityFilter.ShowOnlyNotDeleted, CategoryVisibilityFilter.ShowOnlyNotDeleted));
             foreach (AssociationDefinitionFieldCategoryStructure fieldCategoryStructure in structure.FieldCategories)
             {
                 IEnumerable<FieldImportCsvSelectListItem> newFields = fieldCategoryStructure.Fields.Select(f => new FieldImportCsvSelectListItem(UITranslationProvider.GetLabel("UI.Administration.MetadataTypeAction", "dataSpyAssociation") + "->" + f.GetLabel(), f.Id.Value.ToString(), f.IsMandatory, true)).Where(f => f != null);
@@ -483,7 +483,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                     metadataType = MetadataTypeService.GetById(metaId);
                     string typeColor = metadataType.Color ?? mainColor;
                     string iconPath = MetadataTypePictureService.GetPictureFor(metadataType);
-                    MetadataStructure metadataTypeStructure = MetadataStructureWithRightsService.GetMetadataStructureForRights(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.EditionFields, CategoryVisibilityFilter.EditionCategory), allRolesOfUser, true);
+                    MetadataStructure metadataTypeStructure = MetadataStructureWithRightsService.GetMetadataStructureForRights(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.ShowOnlyNotDeleted, CategoryVisibilityFilter.ShowOnlyNotDeleted), allRolesOfUser, true);
                     Field domainField = metadataTypeStructure.FindDomainField();
                     fields.Add(new FieldImportCsvSelectListItem(metadataType.GetLabel() + "->" + domainField.GetLabel(), $"{domainField.Id}-{elementDefinition.Id}", false, iconPath, typeColor));
                     foreach (MetadataFieldCategoryStructure fieldCategoryStructure in metadataTypeStructure.FieldCategories)
@@ -609,7 +609,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             SettingCategory settingCategory = _settingCategoryService.GetByName(technology.InternalName);
             // A known separator is stored by its table name. Any other separator is stored as the
             // raw character, so the reader has to accept either form.
-            KeyValuePair<string, char> separator = CsvSeparator.CsvSeparators.Separator.FirstOrDefault(pair => pair.Value == Convert.ToChar(fileParsingSettings.Separator.ToString()));
+            KeyValuePair<string, char> separator = CsvSeparators.Separator.FirstOrDefault(pair => pair.Value == Convert.ToChar(fileParsingSettings.Separator.ToString()));
             string separatorValue = separator.Key;
             if (string.IsNullOrEmpty(separator.Key))
             {

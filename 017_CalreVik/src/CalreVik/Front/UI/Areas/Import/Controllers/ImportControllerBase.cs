@@ -1,7 +1,7 @@
 namespace CalreVik.Front.UI.Areas.Import.Controllers
 {
-    using BLL.Core.Services.Scheduler;
-    using Contracts.IoC;
+    using CalreVik.BLL.Core.Services.Scheduler;
+    using Framework.IoC;
     using Front.BLL.MVC;
     using Front.BLL.MVC.Controllers;
     using Framework.FileSystem;

@@ -52,7 +52,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
 {
     [Area("Import")]
     [FeatureRequirement("Csv_Metadata")]
-    [LicenceRequirement(Csv)]
+    [LicenceRequirement(CONN)]
     public class MetadataCsvImportController : MetadataImportController
     {
         private static readonly ILogger Logger = LogManager.GetCurrentClassLogger();
@@ -131,7 +131,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                                                            "Schedule",
                                                            new { Area = "Csv", Action = "Import" });
 
-                return RedirectToAction(nameof(LicenceController.MissingModuleLicence),
+                return RedirectToAction(nameof(CalreVik.Front.UI.Controllers.LicenceController.MissingModuleLicence),
                                         "Licence",
                                         new { Area = importcsvMetadataKey, UrlRedirect = missingLicenceUrlRedirect });
             }
@@ -156,7 +156,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
         [HttpPost]
         public IActionResult ReadFiles(ImportFileViewModel inputModel)
         {
-            var resultModel = new MetadataImportResultModel(GetService<MessageModelFactory>());
+            var resultModel = new MetadataImportResultModel(GetService<MessageModelFactory>(), ContextAccessor);
 
             if (!ModelState.IsValid)
             {
@@ -187,7 +187,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                         FileManager.SaveToDisk(file, fullPath);
                         inputModel.PathFileTemp = fullPath;
 
-                        var parsingSettings = GenerateFileParsing(inputModel, ignoreRequiredField: false);
+                        var parsingSettings = GenerateFileParsing(inputModel, importFile: false, autoMapping: false);
 
                         var fileReadReel = _metadataImportService.ReadFile(file, parsingSettings);
 
@@ -238,7 +238,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
         [HttpPost]
         public IActionResult UploadFiles(ImportFileViewModel inputModel)
         {
-            var resultModel = new MetadataImportResultModel(GetService<MessageModelFactory>()) { DisplayingUserProfileButton = true };
+            var resultModel = new MetadataImportResultModel(GetService<MessageModelFactory>(), ContextAccessor) { DisplayingUserProfileButton = true };
 
             if (!ModelState.IsValid)
             {
@@ -342,13 +342,13 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
 
                     var file = new MemoryFile(fileName, MimeHelper.GuessMimeType(fileName), ms);
                     Logger.Info("Retrieving the CSV import settings");
-                    var parsingSettings = GenerateFileParsing(inputModel, ignoreRequiredField: true, inputModel.AutoMapping);
+                    var parsingSettings = GenerateFileParsing(inputModel, importFile: true, inputModel.AutoMapping);
 
                     var scheduleTechnology = _scheduleTechnologyService.GetByInternalName("Csv_Metadata");
                     scheduleExecutionId = GenerateScheduleForImportCsvManual(scheduleTechnology, fileName, user.Id.Value, _metadataImportService.Domain.Id.Value);
                     GenerateScheduleSettingsForImportCsvManual(parsingSettings, scheduleTechnology, scheduleExecutionId.Value, _metadataImportService.TargetLanguage.Id.Value, _metadataImportService.MetadataType.Id.Value, null);
 
-                    csvImportScheduleExecHistoryId = _scheduleExecutionHistoriesManagementService.Save(scheduleExecutionId, user.Id, "BeingProcessed", beginDate: started, endDate: null);
+                    csvImportScheduleExecHistoryId = _scheduleExecutionHistoriesManagementService.Save(scheduleExecutionId, user.Id, "BeingProcessed", startTime: started, endTime: null);
                     _metadataImportService.ScheduleExecutionId = csvImportScheduleExecHistoryId;
 
                     Logger.Info("Start of CSV file processing");
@@ -363,7 +363,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             {
                 Logger.Error(ex, "Error during CSV import");
                 //saving the failure event
-                _scheduleExecutionHistoriesManagementService.Save(scheduleExecutionId, user.Id, "InError", beginDate: started, endDate: DateTime.UtcNow, id: csvImportScheduleExecHistoryId);
+                _scheduleExecutionHistoriesManagementService.Save(scheduleExecutionId, user.Id, "InError", startTime: started, endTime: DateTime.UtcNow, scheduleExecutionId: csvImportScheduleExecHistoryId);
             }
             finally
             {

@@ -54,7 +54,7 @@ using NLog;
 namespace CalreVik.Front.UI.Areas.Import.Controllers
 {
     [Area("Import")]
-    [LicenceRequirement(LicenceModuleCode.Csv)]
+    [LicenceRequirement(LicenceModuleCode.CONN)]
     [FeatureRequirement("Csv_MetadataTranslations")]
     public class MetadataTranslationsCsvImportController : MetadataImportController
     {
@@ -159,11 +159,11 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
         [HttpPost]
         public IActionResult ReadFiles(ImportFileViewModel inputModel)
         {
-            MetadataImportResultModel resultModel = new(GetService<MessageModelFactory>());
+            MetadataImportResultModel resultModel = new(GetService<MessageModelFactory>(), ContextAccessor);
 
             if (!ModelState.IsValid)
             {
-                ImportCsvModelService.LoadModel(inputModel, CsvImportTypeEnum.MetadataTranslations, false, true);
+                ImportCsvModelService.LoadModel(inputModel, CsvImportTypeEnum.Translation, false, true);
 
                 return View("~/Areas/Import/Views/MetadataTranslationsCsvImport/MetadataTranslationsCsvImport.cshtml", inputModel);
             }
@@ -171,7 +171,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             if (inputModel.File == null)
             {
                 ModelState.AddModelError("FileIsMandatory", UITranslationProvider.GetLabel("Translations.Import.Errors", "fileMandatory"));
-                ImportCsvModelService.LoadModel(inputModel, CsvImportTypeEnum.MetadataTranslations, false, true);
+                ImportCsvModelService.LoadModel(inputModel, CsvImportTypeEnum.Translation, false, true);
 
                 return View("~/Areas/Import/Views/MetadataTranslationsCsvImport/MetadataTranslationsCsvImport.cshtml", inputModel);
             }
@@ -220,11 +220,11 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                         });
                         // The view model is reloaded after the columns are added, so the mapping
                         // step has both the file columns and the target fields.
-                        ImportCsvModelService.LoadModel(inputModel, CsvImportTypeEnum.MetadataTranslations, false, true);
+                        ImportCsvModelService.LoadModel(inputModel, CsvImportTypeEnum.Translation, false, true);
 
                         // A missing language or metadata type throws here. The catch below turns
                         // that into the generic critical error page.
-                        inputModel.LabelLanguageSelected = LanguageService.GetById(inputModel.LanguageId.GetValueOrThrow($"Impossible to retrieve the languageId selected"), secured: false).GetLabel();
+                        inputModel.LabelLanguageSelected = LanguageService.GetById(inputModel.LanguageId.GetValueOrThrow($"Impossible to retrieve the languageId selected")).GetLabel();
                         inputModel.LabelMetadataTypeSelected = MetadataTypeService.GetById(inputModel.MetadataTypeId.GetValueOrThrow()).GetLabel();
                         inputModel.MetadataTypeAncestryLabelSelected = ImportCsvModelService.LoadingSelectedAncestryLabel(inputModel);
 
@@ -252,7 +252,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
         [HttpPost]
         public IActionResult UploadFiles(ImportFileViewModel inputModel)
         {
-            MetadataImportResultModel resultModel = new(GetService<MessageModelFactory>())
+            MetadataImportResultModel resultModel = new(GetService<MessageModelFactory>(), ContextAccessor)
             {
                 DisplayingUserProfileButton = true
             };
@@ -274,7 +274,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                     IEnumerable<FieldMissingModel> fieldMandatoryMissing = FieldMandatoryMissingMetadata(inputModel);
                     if (fieldMandatoryMissing.Any())
                     {
-                        ImportCsvModelService.LoadModel(inputModel, CsvImportTypeEnum.MetadataTranslations, false, true);
+                        ImportCsvModelService.LoadModel(inputModel, CsvImportTypeEnum.Translation, false, true);
 
                         string fieldN = string.Join(";", fieldMandatoryMissing.Select(f => f.GetLabel()));
 
@@ -294,7 +294,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                     if (inputModel.File == null)
                     {
                         ModelState.AddModelError("FileIsMandatory", UITranslationProvider.GetLabel("Translations.Import.Errors", "fileMandatory"));
-                        ImportCsvModelService.LoadModel(inputModel, CsvImportTypeEnum.MetadataTranslations, false, true);
+                        ImportCsvModelService.LoadModel(inputModel, CsvImportTypeEnum.Translation, false, true);
 
                         return View("~/Areas/Import/Views/MetadataTranslationsCsvImport/MetadataTranslationsCsvImport.cshtml", inputModel);
                     }
@@ -402,12 +402,12 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                     Logger.Info("Start of translations CSV file processing");
                     var scheduleTechnology = _scheduleTechnologyService.GetByInternalName("Csv_MetadataTranslations");
                     scheduleSettings = GenerateScheduleForImportCsvManual(scheduleTechnology, fileName, user.Id.Value, domain.Id.Value);
-                    GenerateScheduleSettingsForImportCsvManual(fileParsingSettings, scheduleTechnology, scheduleSettings.Value, _metadataTranslationCsvImportService.TargetLanguage.Id.Value, _metadataTranslationCsvImportService.MetadataType.Id.Value);
+                    GenerateScheduleSettingsForImportCsvManual(fileParsingSettings, scheduleTechnology, scheduleSettings.Value, _metadataTranslationCsvImportService.TargetLanguage.Id.Value, _metadataTranslationCsvImportService.MetadataType.Id.Value, null);
 
                     // The history row is created as "BeingProcessed" before ImportFile runs. Its
                     // id is handed to the service next, so the import can attach to this
                     // execution. The same id is updated to "Ok" or "InError" later.
-                    scheduleExecutionId = _scheduleExecutionHistoriesManagementService.Save(scheduleId: scheduleSettings, executor: user.Id, message: "BeingProcessed", beginDate: DateTime.UtcNow);
+                    scheduleExecutionId = _scheduleExecutionHistoriesManagementService.Save(scheduleId: scheduleSettings, userId: user.Id, executionStatusInternalName: "BeingProcessed", startTime: DateTime.UtcNow);
                     _metadataTranslationCsvImportService.ScheduleExecutionId = scheduleExecutionId;
 
                     Logger.Info("Start of CSV file processing");
@@ -417,9 +417,9 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                     // ImportFile.
                     importFileResult.Statistical.BeginDate = beginDate;
                     importFileResult.Statistical.EndDate = DateTime.UtcNow;
-                    _csvMappingEngineService.SaveResult(importFileResult.Statistical, scheduleExecutionId.Value);
+                    _csvMappingEngineService.SaveResult((StatisticalImportResult)importFileResult.Statistical, scheduleExecutionId.Value);
 
-                    _scheduleExecutionHistoriesManagementService.Save(scheduleId: scheduleSettings, executor: user.Id, message: "Ok", beginDate: null, endDate: importFileResult.Statistical.EndDate, scheduleExecutionHistoryId: scheduleExecutionId);
+                    _scheduleExecutionHistoriesManagementService.Save(scheduleId: scheduleSettings, userId: user.Id, executionStatusInternalName: "Ok", startTime: null, endTime: importFileResult.Statistical.EndDate, scheduleExecutionId: scheduleExecutionId);
                 }
             }
             catch (Exception ex)
@@ -428,7 +428,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 // If the failure happens before the schedule or the history row exists,
                 // scheduleSettings and scheduleExecutionId are still null when they are passed
                 // here.
-                _scheduleExecutionHistoriesManagementService.Save(scheduleId: scheduleSettings, executor: user.Id, message: "InError", beginDate: beginDate, endDate: DateTime.UtcNow, scheduleExecutionHistoryId: scheduleExecutionId);
+                _scheduleExecutionHistoriesManagementService.Save(scheduleId: scheduleSettings, userId: user.Id, executionStatusInternalName: "InError", startTime: beginDate, endTime: DateTime.UtcNow, scheduleExecutionId: scheduleExecutionId);
             }
             finally
             {
@@ -439,8 +439,8 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                     _csvMappingEngineService.SendEmailAfterImport(
                         importFileResult.Statistical.BeginDate,
                         importFileResult,
-                        user,
-                        user);
+                        (User)user,
+                        (User)user);
                 }
             }
         }

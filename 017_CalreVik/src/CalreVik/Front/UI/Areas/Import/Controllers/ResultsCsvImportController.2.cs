@@ -26,7 +26,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
 {
     [Area("Import")]
     [FeatureRequirement("Import_CSVResults")]
-    [LicenceRequirement(LicenceModuleCode.Import)]
+    [LicenceRequirement(LicenceModuleCode.CONN)]
     public class ResultsCsvImportController : ImportController
     {
         private readonly IScheduleExecutionService _scheduleExecutionService;
@@ -80,7 +80,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
         [RequireAuthentication]
         public IActionResult Index()
         {
-            ResultsCsvManualViewModel resultsCsvManualViewModel = new ResultsCsvManualViewModel()
+            ResultsCsvManualViewModel resultsCsvManualViewModel = new ResultsCsvManualViewModel(ContextAccessor)
             {
                 AreaLabel = "Import",
                 ControllerLabel = "ResultsCsvImport",

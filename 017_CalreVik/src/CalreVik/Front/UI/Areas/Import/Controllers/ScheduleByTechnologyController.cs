@@ -174,7 +174,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             {
 
                 if (schedulingResult.ResultStatus
-                    != SchedulingExecutorServiceResultEnum.Success)
+                    != SchedulingExecutorServiceResultEnum.UpdatePrioritySuccess)
                 {
                     // On met la priorité dans la vue
                     foreach (var scheduleInError in schedulingResult.Schedules)
@@ -265,12 +265,11 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                     var resultForScheduleService = SchedulesManagementService
                             .DeleteLogical(schedule.Id.Value, NavigationContextManager.User.Id);
 
-                    if (resultForScheduleService.ScheduleManagementResultEnum == ScheduleManagementResultEnum.Success)
+                    if (resultForScheduleService.ScheduleManagementResultEnum == ScheduleManagementResultEnum.DeleteSuccess)
                     {
                         successMessage += $"{resultForScheduleService.Alias} ;";
                     }
-                    else if (resultForScheduleService.ScheduleManagementResultEnum == ScheduleManagementResultEnum.AbortedScheduleForDeletion
-                        || resultForScheduleService.ScheduleManagementResultEnum == ScheduleManagementResultEnum.DeletedScheduleForAbortion)
+                    else if (resultForScheduleService.ScheduleManagementResultEnum == ScheduleManagementResultEnum.Error)
                     {
                         erroMessage += $"{resultForScheduleService.Alias} ;";
                     }
@@ -282,7 +281,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 userNotifications.Add(new UserNotification
                 {
                     Type = "success",
-                    Message = ScheduleManagementResultEnum.Success.GetDescription(),
+                    Message = ScheduleManagementResultEnum.DeleteSuccess.GetDescription(),
                     NameEntity = successMessage.TrimEnd(';', ' ')
                 });
             }
@@ -292,7 +291,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 userNotifications.Add(new UserNotification
                 {
                     Type = "error",
-                    Message = ScheduleManagementResultEnum.DeletedScheduleForAbortion.GetDescription(),
+                    Message = ScheduleManagementResultEnum.DeleteError.GetDescription(),
                     NameEntity = erroMessage.TrimEnd(';', ' ')
                 });
             }

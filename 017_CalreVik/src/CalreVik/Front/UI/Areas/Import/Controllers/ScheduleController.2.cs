@@ -83,11 +83,11 @@ public partial class ScheduleController : CalreVikControllerBase
             // Show Error In page
             if (scheduleImportActionModel.IsNew)
             {
-                userNotificationManager.RegisterNotification(new UserNotification("error", ScheduleManagementResultEnum.CodeScheduleInvalidError.GetDescription(), nameEntityNotificationScheduleUpdateError.TrimEnd(';', ' ')));
+                userNotificationManager.RegisterNotification(new UserNotification("error", ScheduleManagementResultEnum.AddError.GetDescription(), nameEntityNotificationScheduleUpdateError.TrimEnd(';', ' ')));
             }
             else
             {
-                userNotificationManager.RegisterNotification(new UserNotification("error", ScheduleManagementResultEnum.CodeScheduleInvalidUpdateError.GetDescription(), nameEntityNotificationScheduleUpdateError.TrimEnd(';', ' ')));
+                userNotificationManager.RegisterNotification(new UserNotification("error", ScheduleManagementResultEnum.UpdateError.GetDescription(), nameEntityNotificationScheduleUpdateError.TrimEnd(';', ' ')));
             }
 
             // This path requires ScheduleTechnologySelected even when the technology came from a
@@ -164,22 +164,22 @@ public partial class ScheduleController : CalreVikControllerBase
 
         if (!string.IsNullOrEmpty(nameEntityNotificationScheduleAddSuccess))
         {
-            userNotificationManager.RegisterNotification(new UserNotification("success", ScheduleManagementResultEnum.CodeScheduleValid.GetDescription(), nameEntityNotificationScheduleAddSuccess.TrimEnd(';', ' ')));
+            userNotificationManager.RegisterNotification(new UserNotification("success", ScheduleManagementResultEnum.AddSuccess.GetDescription(), nameEntityNotificationScheduleAddSuccess.TrimEnd(';', ' ')));
         }
 
         if (!string.IsNullOrEmpty(nameEntityNotificationScheduleUpdateSuccess))
         {
-            userNotificationManager.RegisterNotification(new UserNotification("error", ScheduleManagementResultEnum.CodeScheduleInvalidError.GetDescription(), nameEntityNotificationScheduleUpdateSuccess.TrimEnd(';', ' ')));
+            userNotificationManager.RegisterNotification(new UserNotification("error", ScheduleManagementResultEnum.AddError.GetDescription(), nameEntityNotificationScheduleUpdateSuccess.TrimEnd(';', ' ')));
         }
 
         if (!string.IsNullOrEmpty(nameEntityNotificationScheduleUpdateError))
         {
-            userNotificationManager.RegisterNotification(new UserNotification("error", ScheduleManagementResultEnum.CodeScheduleInvalidUpdateError.GetDescription(), nameEntityNotificationScheduleUpdateError.TrimEnd(';', ' ')));
+            userNotificationManager.RegisterNotification(new UserNotification("error", ScheduleManagementResultEnum.UpdateError.GetDescription(), nameEntityNotificationScheduleUpdateError.TrimEnd(';', ' ')));
         }
 
         if (!string.IsNullOrEmpty(nameEntityNotificationScheduleAddError))
         {
-            userNotificationManager.RegisterNotification(new UserNotification("success", ScheduleManagementResultEnum.CodeScheduleValidUpdate.GetDescription(), nameEntityNotificationScheduleAddError.TrimEnd(';', ' ')));
+            userNotificationManager.RegisterNotification(new UserNotification("success", ScheduleManagementResultEnum.UpdateSuccess.GetDescription(), nameEntityNotificationScheduleAddError.TrimEnd(';', ' ')));
         }
 
         #endregion
@@ -271,8 +271,8 @@ public partial class ScheduleController : CalreVikControllerBase
         var result = ScheduleGenerator(scheduleImportActionModel, scheduleImportActionModel.PathFileTemp, scheduleTechnology);
 
         // Save
-        if (result.ScheduleManagementResultEnum == ScheduleManagementResultEnum.CodeScheduleValid ||
-             result.ScheduleManagementResultEnum == ScheduleManagementResultEnum.CodeScheduleValidUpdate)
+        if (result.ScheduleManagementResultEnum == ScheduleManagementResultEnum.AddSuccess ||
+             result.ScheduleManagementResultEnum == ScheduleManagementResultEnum.UpdateSuccess)
         {
             // Setting
             var scheduleSettings = SettingGeneratorForCsv(scheduleImportActionModel, scheduleTechnology, result.Id!.Value);
@@ -316,22 +316,22 @@ public partial class ScheduleController : CalreVikControllerBase
         // so "A; B; " is shown as "A; B".
         if (!string.IsNullOrEmpty(nameEntityNotificationScheduleAddSuccess))
         {
-            userNotificationManager.RegisterNotification(new UserNotification("success", ScheduleManagementResultEnum.CodeScheduleValid.GetDescription(), nameEntityNotificationScheduleAddSuccess.TrimEnd(';', ' ')));
+            userNotificationManager.RegisterNotification(new UserNotification("success", ScheduleManagementResultEnum.AddSuccess.GetDescription(), nameEntityNotificationScheduleAddSuccess.TrimEnd(';', ' ')));
         }
 
         if (!string.IsNullOrEmpty(nameEntityNotificationScheduleUpdateSuccess))
         {
-            userNotificationManager.RegisterNotification(new UserNotification("success", ScheduleManagementResultEnum.CodeScheduleValidUpdate.GetDescription(), nameEntityNotificationScheduleUpdateSuccess.TrimEnd(';', ' ')));
+            userNotificationManager.RegisterNotification(new UserNotification("success", ScheduleManagementResultEnum.UpdateSuccess.GetDescription(), nameEntityNotificationScheduleUpdateSuccess.TrimEnd(';', ' ')));
         }
 
         if (!string.IsNullOrEmpty(nameEntityNotificationScheduleUpdateError))
         {
-            userNotificationManager.RegisterNotification(new UserNotification("error", ScheduleManagementResultEnum.CodeScheduleInvalidUpdateError.GetDescription(), nameEntityNotificationScheduleUpdateError.TrimEnd(';', ' ')));
+            userNotificationManager.RegisterNotification(new UserNotification("error", ScheduleManagementResultEnum.UpdateError.GetDescription(), nameEntityNotificationScheduleUpdateError.TrimEnd(';', ' ')));
         }
 
         if (!string.IsNullOrEmpty(nameEntityNotificationScheduleAddError))
         {
-            userNotificationManager.RegisterNotification(new UserNotification("error", ScheduleManagementResultEnum.CodeScheduleInvalidError.GetDescription(), nameEntityNotificationScheduleAddError.TrimEnd(';', ' ')));
+            userNotificationManager.RegisterNotification(new UserNotification("error", ScheduleManagementResultEnum.AddError.GetDescription(), nameEntityNotificationScheduleAddError.TrimEnd(';', ' ')));
         }
 
         #endregion

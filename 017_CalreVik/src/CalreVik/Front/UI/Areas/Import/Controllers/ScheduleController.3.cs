@@ -185,10 +185,10 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 //On lance la génération de la planification ETL
 
                 var result = ScheduleGenerator(scheduleImportActionModel, discoverElement.InternalName, scheduleTechnology);
-                if (result.ScheduleManagementResultEnum == ScheduleManagementResultEnum.Added ||
-                    result.ScheduleManagementResultEnum == ScheduleManagementResultEnum.Updated)
+                if (result.ScheduleManagementResultEnum == ScheduleManagementResultEnum.AddSuccess ||
+                    result.ScheduleManagementResultEnum == ScheduleManagementResultEnum.UpdateSuccess)
                 {
-                    if (result.ScheduleManagementResultEnum == ScheduleManagementResultEnum.Added)
+                    if (result.ScheduleManagementResultEnum == ScheduleManagementResultEnum.AddSuccess)
                     {
                         // Aliases accumulate as "A; B; ". GenerateNotification trims the trailing
                         // "; " so that the user sees "A; B".
@@ -245,7 +245,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             // Run and Refresh are called only when their list is non-empty.
             if (scheduleToAddListIds.Any())
             {
-                SchedulingExecutorService.Run(scheduleToAddListIds, NavigationContextManager.UserId, isNew: scheduleImportActionModel.IsNew);
+                SchedulingExecutorService.Run(scheduleToAddListIds, NavigationContextManager.UserId, fromScheduleCreation: scheduleImportActionModel.IsNew);
             }
 
             if (scheduleToUpdateListIds.Any())
@@ -281,10 +281,10 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             var sourceToLoad = scheduleImportActionModel.ImportFlowColumns.DatabaseFlow + "." + scheduleImportActionModel.ImportFlowColumns.SourceFlow;
 
             var result = ScheduleGenerator(scheduleImportActionModel, sourceToLoad, scheduleTechnology);
-            if (result.ScheduleManagementResultEnum == ScheduleManagementResultEnum.Added ||
-                result.ScheduleManagementResultEnum == ScheduleManagementResultEnum.Updated)
+            if (result.ScheduleManagementResultEnum == ScheduleManagementResultEnum.AddSuccess ||
+                result.ScheduleManagementResultEnum == ScheduleManagementResultEnum.UpdateSuccess)
             {
-                if (result.ScheduleManagementResultEnum == ScheduleManagementResultEnum.Added)
+                if (result.ScheduleManagementResultEnum == ScheduleManagementResultEnum.AddSuccess)
                 {
                     nameEntityNotificationScheduleAddSuccess += result.Alias + "; ";
                 }
@@ -310,7 +310,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             if (scheduleAddedListIds.Any())
             {
                 // This path always uses Run and never Refresh, even when the result is Updated.
-                SchedulingExecutorService.Run(scheduleAddedListIds, NavigationContextManager.UserId, isNew: scheduleImportActionModel.IsNew);
+                SchedulingExecutorService.Run(scheduleAddedListIds, NavigationContextManager.UserId, fromScheduleCreation: scheduleImportActionModel.IsNew);
             }
 
             GenerateNotification(nameEntityNotificationScheduleAddSuccess, nameEntityNotificationScheduleUpdateSuccess, nameEntityNotificationScheduleAddError, nameEntityNotificationScheduleUpdateError);
@@ -327,22 +327,22 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
         {
             if (!string.IsNullOrEmpty(nameEntityNotificationScheduleAddSuccess))
             {
-                UserNotificationManager.RegisterNotification(new UserNotification("success", EnumTools.GetDescription(ScheduleManagementResultEnum.Added), nameEntityNotificationScheduleAddSuccess.TrimEnd(';', ' ')));
+                UserNotificationManager.RegisterNotification(new UserNotification("success", EnumTools.GetDescription(ScheduleManagementResultEnum.AddSuccess), nameEntityNotificationScheduleAddSuccess.TrimEnd(';', ' ')));
             }
 
             if (!string.IsNullOrEmpty(nameEntityNotificationScheduleAddError))
             {
-                UserNotificationManager.RegisterNotification(new UserNotification("error", EnumTools.GetDescription(ScheduleManagementResultEnum.AddFailed), nameEntityNotificationScheduleAddError.TrimEnd(';', ' ')));
+                UserNotificationManager.RegisterNotification(new UserNotification("error", EnumTools.GetDescription(ScheduleManagementResultEnum.AddError), nameEntityNotificationScheduleAddError.TrimEnd(';', ' ')));
             }
 
             if (!string.IsNullOrEmpty(nameEntityNotificationScheduleUpdateError))
             {
-                UserNotificationManager.RegisterNotification(new UserNotification("error", EnumTools.GetDescription(ScheduleManagementResultEnum.UpdateFailed), nameEntityNotificationScheduleUpdateError.TrimEnd(';', ' ')));
+                UserNotificationManager.RegisterNotification(new UserNotification("error", EnumTools.GetDescription(ScheduleManagementResultEnum.UpdateError), nameEntityNotificationScheduleUpdateError.TrimEnd(';', ' ')));
             }
 
             if (!string.IsNullOrEmpty(nameEntityNotificationScheduleUpdateSuccess))
             {
-                UserNotificationManager.RegisterNotification(new UserNotification("success", EnumTools.GetDescription(ScheduleManagementResultEnum.Updated), nameEntityNotificationScheduleUpdateSuccess.TrimEnd(';', ' ')));
+                UserNotificationManager.RegisterNotification(new UserNotification("success", EnumTools.GetDescription(ScheduleManagementResultEnum.UpdateSuccess), nameEntityNotificationScheduleUpdateSuccess.TrimEnd(';', ' ')));
             }
         }
     }

@@ -293,7 +293,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 }
                 else if (scheduleTechnology.InternalName == "Csv_MetadataTranslations_Automatic")
                 {
-                    csvImportType = CsvImportTypeEnum.MetadataTranslations;
+                    csvImportType = CsvImportTypeEnum.Translation;
                 }
 
                 // An existing schedule loads its saved CSV settings. A new one loads the model for

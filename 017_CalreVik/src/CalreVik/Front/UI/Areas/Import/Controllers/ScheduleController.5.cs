@@ -14,6 +14,7 @@ using CalreVik.Front.UI.Areas.Import.Models.Import;
 using CalreVik.Front.UI.Areas.Import.Models.Schedule;
 
 using Microsoft.AspNetCore.Mvc;
+using System.Threading.Tasks;
 
 namespace CalreVik.Front.UI.Areas.Import.Controllers
 {

@@ -11,10 +11,6 @@ using CalreVik.Front.UI.Areas.Import.Models.Schedule;
 
 using Microsoft.AspNetCore.Mvc;
 
-using TechnicalTools.BLL.Core.Search;
-using TechnicalTools.BLL.Core.Search.Operators.Logical;
-using TechnicalTools.BLL.Core.Search.Operators.Comparisons;
-using KendoMvcResults.Extensions;
 
 using CalreVik.Connectivity.Models.Cartography.Elements;
 using Quartz;
@@ -22,7 +18,6 @@ using CalreVik.Connectivity.Models.Cartography.Elements.ETL;
 using System.Data;
 
 using static Quartz.Logging.OperationName;
-using TechnicalTools.Framework.Core.ApplicationDependencies;
 using Newtonsoft.Json;
 using CalreVik.Front.UI.Areas.Common.Models;
 using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
@@ -82,16 +77,15 @@ public partial class ScheduleController : CalreVikControllerBase
 
                 settingsValueBySettingDefinitionIdDictionary = GetsettingsValueBySettingDefinitionIdKeyAndAgentId(
                         scheduleImportActionModel.ScheduleConnectionSelected.Value)
-                    .ToDictionary(i => i.setting.Id!.Value, i => i.value);
+                    .ToDictionary(i => i.SettingDefinition.Id!.Value, i => i.settingValue);
 
                 agentId = scheduleConnector.AgentId;
             }
             else
             {
-                // A setting with no definition id is keyed as 0. Two such settings, or any
-                // repeated id, make ToDictionary throw ArgumentException.
+                // A repeated definition id makes ToDictionary throw ArgumentException.
                 settingsValueBySettingDefinitionIdDictionary = scheduleImportActionModel.Parameter.Settings
-                    .ToDictionary(i => i.SettingDefinitionId ?? 0, i => i.Value);
+                    .ToDictionary(i => i.SettingDefinitionId, i => GetTrimmedSettingValue(i));
                 agentId = scheduleImportActionModel.ScheduleAgentSelected;
             }
 
@@ -335,7 +329,7 @@ public partial class ScheduleController : CalreVikControllerBase
 
                             SettingCategory settingCategory =
                                 SettingCategoryService.GetByName("Stambia");
-                            SettingDefinition settingDefinition = SettingDefinitionService
+                            ISettingDefinition settingDefinition = SettingDefinitionService
                                 .GetByKey("Path", settingCategory!);
                             // Throws KeyNotFoundException when the chosen settings have no value
                             // for the Stambia Path definition. Blank values are already filtered
@@ -475,7 +469,7 @@ public partial class ScheduleController : CalreVikControllerBase
     /// Settings whose value is null, empty or whitespace are dropped. The sequence is lazy, so each
     /// enumeration queries the definitions again.
     /// </summary>
-    private IEnumerable<(ISettingDefinition setting, string? value)>
+    private IEnumerable<(ISettingDefinition SettingDefinition, string? settingValue)>
         GetsettingsValueBySettingDefinitionIdKeyAndAgentId(
             long scheduleConnectionSelected)
     {

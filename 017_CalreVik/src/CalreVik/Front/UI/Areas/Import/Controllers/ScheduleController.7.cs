@@ -138,7 +138,7 @@ public partial class ScheduleController : CalreVikControllerBase
                 }
             }
 
-            this.AddToDiscoverElementIfNoExist(scheduleImportActionModel.DiscoverElements, discoverElementsRepository);
+            AddToDiscoverElementIfNoExist(scheduleImportActionModel.DiscoverElements, discoverElementsRepository);
         }
     }
     #endregion
@@ -228,7 +228,7 @@ public partial class ScheduleController : CalreVikControllerBase
             discoverElementsNode.ChildElement.Add(discoverElementsRepository);
         }
 
-        this.AddToDiscoverElementIfNoExist(scheduleImportActionModel.DiscoverElements, discoverElementsNode);
+        AddToDiscoverElementIfNoExist(scheduleImportActionModel.DiscoverElements, discoverElementsNode);
     }
     #endregion
 

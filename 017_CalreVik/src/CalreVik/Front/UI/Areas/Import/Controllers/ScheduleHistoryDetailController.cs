@@ -152,7 +152,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
         {
             var gridModels = new List<ScheduleHistoryDetailMetadataGridViewModel>();
             object lockList = new object();
-            var results = ScheduleExecutionResultService.GetAllMetadataResults(scheduleExecutionId, ScheduleExecutionResultStatusEnum.NotSpecified).ToList();
+            var results = ScheduleExecutionResultService.GetAllMetadataResults(scheduleExecutionId, ScheduleExecutionResultStatusEnum.All).ToList();
             var userRights = ActiveUserRightsProvider.GetNavigationRights();
             var metadataIds = results.Select(r => r.MetadataId.Value).Distinct().ToList();
 
@@ -194,7 +194,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 {
                     var jsonArgument = new
                     {
-                        Content = File.ReadAllText(logFilePath),
+                        Content = System.IO.File.ReadAllText(logFilePath),
                         Type = "application/octet-stream",
                         Filename = logFileName
                     };
@@ -274,7 +274,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
 
             var userRights = ActiveUserRightsProvider.GetNavigationRights(false);
 
-            var results = ScheduleExecutionResultService.GetAllAssociationsResults(scheduleExecutionId, ScheduleExecutionResultStatusEnum.NotSpecified).ToList();
+            var results = ScheduleExecutionResultService.GetAllAssociationsResults(scheduleExecutionId, ScheduleExecutionResultStatusEnum.All).ToList();
 
             var associationIds = results.Select(r => r.AssociationId.Value).Distinct().ToList();
             var associationInstanceList = AssociationInstanceService.GetByIdsFromDataBaseWithDeletedInstances(associationIds);
@@ -340,7 +340,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 return null;
             }
 
-            return MetadataUrlProvider.ComputeRedirectUrl(metadataInstance, userRights, MetadataRedirectionModes.ModeView);
+            return MetadataUrlProvider.ComputeRedirectUrl(metadataInstance, userRights, MetadataRedirectionModes.AdvancedSheet);
         }
 
         private ScheduleHistoryDetailAssociationsGridViewModel CreateAssociationResultModel(ScheduleExecutionResult result, AssociationInstance association,
@@ -437,7 +437,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
         {
             if (_loadedDefinitionId != associationDefinition.Id)
             {
-                var structure = AssociationDefinitionStructureService.GetAssociationDefinitionStructure(new AssociationDefinitionStructureParameters(associationDefinition, true, FieldVisibilityFilter.Dto, CategoryVisibilityFilter.Dto));
+                var structure = AssociationDefinitionStructureService.GetAssociationDefinitionStructure(new AssociationDefinitionStructureParameters(associationDefinition, true, FieldVisibilityFilter.ShowAll, CategoryVisibilityFilter.ShowAll));
                 _qualityValueField = structure.FindField("QualityValue");
                 _qualityDateField = structure.FindField("QualityDate");
 

@@ -26,7 +26,7 @@ namespace CalreVik.Front.UI.Areas.Organization.Controllers
 {
     [Area("Organization")]
     [FeatureRequirement("Management_DataQualityManagement")]
-    [LicenceRequirement(LicenceModuleCode.SystemGovernance)]
+    [LicenceRequirement(LicenceModuleCode.QUAL)]
     public class DataQualityManagementController : CalreVikControllerBase
     {
         private readonly IDataQualityReadoutService _dataQualityReadoutService;
@@ -180,7 +180,7 @@ namespace CalreVik.Front.UI.Areas.Organization.Controllers
                 {
                     if (value.HasValue)
                     {
-                        _dataQualityManagementService.UpdateQualityValue(existingEntryId.Value, value, NavigationContextManager.UserId);
+                        _dataQualityManagementService.UpdateQualityValue(existingEntryId.Value, value, NavigationContextManager.User, NavigationContextManager.ActiveLanguage);
                     }
                     else
                     {

@@ -211,14 +211,14 @@ namespace CalreVik.Front.UI.Areas.Organization.Controllers
             var rights = ActiveUserRightsProvider.GetNavigationRights();
             // The current navigation rights go to DeleteList together with the selected ids.
             var tasksDeletionResult = _metadataTasksManagementService.DeleteList(taskIds, rights);
-            // Only Succes and NotAllowedTask produce a notification. Any other result returns an
+            // Only DeleteListSuccess and NoRightToDeleteTask produce a notification. Any other result returns an
             // empty list.
-            if (tasksDeletionResult.TaskManagementResultEnum == TaskManagementResultEnum.Succes)
+            if (tasksDeletionResult.TaskManagementResultEnum == TaskManagementResultEnum.DeleteListSuccess)
             {
                 userNotification = new UserNotification("success", tasksDeletionResult.TaskManagementResultEnum.GetDescription(), null);
                 userNotificationsList.Add(userNotification);
             }
-            if (tasksDeletionResult.TaskManagementResultEnum == TaskManagementResultEnum.NotAllowedTask)
+            if (tasksDeletionResult.TaskManagementResultEnum == TaskManagementResultEnum.NoRightToDeleteTask)
             {
                 userNotification = new UserNotification("error", tasksDeletionResult.TaskManagementResultEnum.GetDescription(), null);
                 userNotificationsList.Add(userNotification);

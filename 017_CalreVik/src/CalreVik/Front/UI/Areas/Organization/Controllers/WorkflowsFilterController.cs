@@ -93,7 +93,7 @@ namespace CalreVik.Front.UI.Areas.Organization.Controllers
             // These are the states where the current user has a transition they can execute. They
             // go into every per-type search below, along with the domain ids.
             var allowedStateIds = WorkflowEngine.GetAllowedStatesWithExecutableTransition(NavigationContextManager.User); //All allowed state for current user
-            Workflow wf = _workflowService.GetById(workflowId, includeMetadataTypesWorkflow: true, includeStates: true);
+            Workflow wf = _workflowService.GetById(workflowId, withRelatedEntities: true);
             if (wf != null)
             {
                 // Every type link of the workflow must carry a MetadataTypeId, or .Value throws.
@@ -225,7 +225,7 @@ namespace CalreVik.Front.UI.Areas.Organization.Controllers
                 .ToList();
             foreach (long id in workflowsId)
             {
-                Workflow workflow = _workflowService.GetById(id, includeMetadataTypesWorkflow: true, includeStates: true);
+                Workflow workflow = _workflowService.GetById(id, withRelatedEntities: true);
                 if (workflow != null)
                 {
                     IEnumerable<MetadataTypesWorkflow> metadataTypesWorkflows = _metadataTypesWorkflowService.GetByWorkflowId(workflow.Id.Value);

@@ -243,7 +243,7 @@ namespace CalreVik.Front.UI.Areas.PersonalSpace.Controllers
                 metadataInstance,
                 userMetadataRights,
                 stateIds,
-                MetadataInstanceRightAccessToCheckEnum.Read);
+                MetadataInstanceRightAccessToCheckEnum.READ);
         }
 
         private UserFavoriteGridViewModel BuildFavoriteItem(

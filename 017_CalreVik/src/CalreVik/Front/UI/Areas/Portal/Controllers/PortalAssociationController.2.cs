@@ -31,7 +31,7 @@ namespace CalreVik.Front.UI.Areas.Portal.Controllers
     /// Needs the portal licence module. Portal users view, edit and delete links between entries
     /// here, and the shared logic comes from AssociationControllerBase.
     /// </summary>
-    [CalreVik.Front.BLL.MVC.RightManagement.LicenceRequirement(LicenceModuleCode.PORTAL)]
+    [CalreVik.Front.BLL.MVC.RightManagement.LicenceRequirement(LicenceModuleCode.P)]
     [Area("Portal")]
     public class PortalAssociationController : AssociationControllerBase
     {

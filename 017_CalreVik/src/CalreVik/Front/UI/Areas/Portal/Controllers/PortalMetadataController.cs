@@ -38,7 +38,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Security.Claims;
 using System.Threading.Tasks;
-using Telerik.Web.Spreadsheet;
+using CalreVik.Front.UI.Areas.Common.Controllers;
 using CalreVik.Contracts.Constants.Licences;
 using UserRights = CalreVik.BLL.Services.Security.UserRights;
 using CalreVik.Framework;
@@ -46,14 +46,14 @@ using CalreVik.Contracts.Constants.Meta;
 using CalreVik.Framework.CustomType;
 using CalreVik.Front.UI.Areas.Common.Models.Metadata;
 using CalreVik.Front.UI.Models.Shared.Metadata.MetadataInstance;
-using GridColumnSettings = CalreVik.Front.UI.Areas.Common.Models.Kendo.GridColumnSettings;
+using GridColumnSettings = Kendo.Mvc.UI.GridColumnSettings;
 using FieldVisibilityFilter = CalreVik.BLL.Core.Criteria.Meta.FieldVisibilityFilter;
 using CategoryVisibilityFilter = CalreVik.BLL.Core.Criteria.Meta.CategoryVisibilityFilter;
 using DataUsageEnum = CalreVik.BLL.Services.Abstractions.TagTransformationManager.DataUsageEnum;
 
 namespace CalreVik.Front.UI.Areas.Portal.Controllers
 {
-    [LicenceRequirement(LicenceModuleCode.FullPortal)]
+    [LicenceRequirement(LicenceModuleCode.P)]
     [Area("Portal")]
     public class PortalMetadataController : MetadataInstanceActionControllerBase
     {

@@ -40,7 +40,7 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers
         /// </summary>
         private int _currentX;
         private List<UserGroup> _userGroups;
-        private List<BLL.Core.Entities.Users.User> _users;
+        private List<CalreVik.BLL.Core.Entities.Users.User> _users;
 
         #endregion
 

@@ -21,7 +21,7 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers
         private readonly IUserService _userService;
         private readonly IUserGroupService _userGroupService;
         private List<UserGroup> _userGroups;
-        private List<BLL.Core.Entities.Users.User> _users;
+        private List<CalreVik.BLL.Core.Entities.Users.User> _users;
 
         public VegaGraphController(IUserService userService, IUserGroupService userGroupService)
         {

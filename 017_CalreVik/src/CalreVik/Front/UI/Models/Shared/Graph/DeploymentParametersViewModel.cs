@@ -1,3 +1,5 @@
+using CalreVik.Contracts.Constants.Graph;
+
 namespace CalreVik.Front.UI.Models.Shared.Graph
 {
 
@@ -12,8 +14,8 @@ namespace CalreVik.Front.UI.Models.Shared.Graph
 		/// </summary>
 		public void Load()
 		{
-			DefaultDeployment = (int)DeploymentStatus.HalfAndChildren;
-			DeploymentOnClick = (int)DeploymentStatus.Expand;
+			DefaultDeployment = GraphConsts.DefaultDeployment;
+			DeploymentOnClick = GraphConsts.DeploymentOnClick;
 			LimitChildren = 20;
 		}
 	}

@@ -128,7 +128,7 @@ namespace CalreVik.Front.UI.Models.Shared.Metadata
       this.InsertOnly = field.InsertOnly;
       // The stored initial value is passed through the tag transformation before it reaches the
       // client, so InitialValue holds the client form, not the raw stored text.
-      this.InitialValue = this._tagTransformationManager.ToClientValue(field.InitialValue, TagTransformationManager.DataUsageEnum.ClientSide);
+      this.InitialValue = this._tagTransformationManager.ToClientValue(field.InitialValue, DataUsageEnum.ForEditor);
       this.DataTypeId = field.DataTypeId.Value;
       this.IsEditable = field.IsEditable;
       this.EnableInitialValueUsage = field.EnableInitialValueUsage;

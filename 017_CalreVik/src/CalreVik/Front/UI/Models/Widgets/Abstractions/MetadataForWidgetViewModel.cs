@@ -20,9 +20,9 @@ namespace CalreVik.Front.UI.Models.Widgets.Abstractions
 		{
 			MetadataInstance = metadataInstance;
 			DomainId = metadataInstance.GetDomainId();
-			// The main label goes through the field evaluator with GridAndEdit usage, rather than
+			// The main label goes through the field evaluator with ForEditor usage, rather than
 			// being shown as stored.
-			MainLabel = fieldValueEvaluator.GetFieldValueForString(metadataInstance.GetMainLabel(), DataUsageEnum.GridAndEdit);
+			MainLabel = fieldValueEvaluator.GetFieldValueForString(metadataInstance.GetMainLabel(), DataUsageEnum.ForEditor);
 
 		}
 	}

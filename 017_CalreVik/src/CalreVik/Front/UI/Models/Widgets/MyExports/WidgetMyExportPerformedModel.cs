@@ -6,7 +6,6 @@ using CalreVik.BLL.Core.Utilities.DataTypes;
 using CalreVik.BLL.Services.Export;
 using CalreVik.Framework.Extensions;
 using CalreVik.Framework.Helpers;
-using CalreVik.Framework.Sessions;
 using CalreVik.Front.BLL.Export;
 using System;
 
@@ -75,25 +74,22 @@ namespace CalreVik.Front.UI.Models.Widgets.MyExports
 			// leave it null.
 			switch (Context)
 			{
-				case ExportContextEnum.SearchMetadataResults:
-				case ExportContextEnum.SearchTrackingResults:
-				case ExportContextEnum.MyFavorites:
+				case ExportContextEnum.SimpleSearch:
+				case ExportContextEnum.AdvancedSearch:
+				case ExportContextEnum.DataMarketplaceSearch:
 					{
 						// Search-based exports have no single origin entity, so the stored search
 						// text is shown instead.
 						Complement = exportFile.SearchContent;
 						break;
 					}
-				case ExportContextEnum.SelectionResults:
+				case ExportContextEnum.DataMarketplaceFilter:
 					{
 						Complement = exportServiceBase.GetOriginComplementForExportFile(exportFile);
 						break;
 					}
-				case ExportContextEnum.Metadata:
-				case ExportContextEnum.Tracking:
-				case ExportContextEnum.WidgetLastUpdate:
-				case ExportContextEnum.WidgetLastFavorites:
-				case ExportContextEnum.WidgetLastView:
+				case ExportContextEnum.PortalSheet:
+				case ExportContextEnum.AdvancedModuleSheet:
 					{
 						// These contexts rely on OriginEntityId. If no instance is found,
 						// Complement stays null.
@@ -104,8 +100,8 @@ namespace CalreVik.Front.UI.Models.Widgets.MyExports
 						}
 						break;
 					}
-				case ExportContextEnum.MetadataType:
-				case ExportContextEnum.MetadataTypeTracking:
+				case ExportContextEnum.AdvancedModuleGrid:
+				case ExportContextEnum.DashboardStatisticsGrid:
 					{
 						// Same rule as above, applied to metadata types.
 						MetadataType? metadataType = metadataTypeService.GetById(exportFile.OriginEntityId.Value);
@@ -115,7 +111,7 @@ namespace CalreVik.Front.UI.Models.Widgets.MyExports
 						}
 						break;
 					}
-				case ExportContextEnum.Tag:
+				case ExportContextEnum.TagGrid:
 
 					{
 						// Written out in full because, inside CalreVik.Front.UI.Models, Tag

@@ -134,8 +134,8 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Associations
                 new AssociationDefinitionStructureParameters(
                     associationDefinition,
                     true,
-                    FieldVisibilityFilter.DisplayForGrid,
-                    CategoryVisibilityFilter.DisplayForGrid
+                    FieldVisibilityFilter.ShowOnlyVisibleInList,
+                    CategoryVisibilityFilter.ShowOnlyVisible
                 ));
 
             foreach (var ed in associationDefinitionStructure.ElementDefinitions)
@@ -200,8 +200,8 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Associations
                 new AssociationDefinitionStructureParameters(
                     associationDefinition, 
                     true, 
-                    FieldVisibilityFilter.DisplayForGrid | FieldVisibilityFilter.System, 
-                    CategoryVisibilityFilter.DisplayForGrid | CategoryVisibilityFilter.Protected
+                    FieldVisibilityFilter.ShowAll, 
+                    CategoryVisibilityFilter.ShowAll
                 ));
 
             viewModel.Load(associationDefinitionStructure, navigationRights);
@@ -270,8 +270,8 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Associations
             var message = EnumTools.GetDescription(savedAssociationDefinitionResult.AssociationDefinitionResultEnum);
 
             // Sucess - redirect to the full view
-            if (savedAssociationDefinitionResult.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.Inserted ||
-                savedAssociationDefinitionResult.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.Updated)
+            if (savedAssociationDefinitionResult.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.AddSuccess ||
+                savedAssociationDefinitionResult.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.UpdateSuccess)
             {
                 ActiveUserRightsProvider.ReloadNavigationRights();
                 var writeSuccessUserNotification = new UserNotification("success", message, viewModel.AssociationDefinition.LabelName);
@@ -344,16 +344,16 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Associations
 
             foreach (var assoDef in result)
             {
-                if (assoDef.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.Success)
+                if (assoDef.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.DeleteSuccess)
                 {
                     deleted = deleted + assoDef.LabelName + ",";
                 }
-                else if (assoDef.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.HasProcessTemplateConstraint ||
-                         assoDef.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.HasAssignedRights)
+                else if (assoDef.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.DeleteError ||
+                         assoDef.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.DeleteError)
                 {
                     assignedToProcessTemplate = assignedToProcessTemplate + assoDef.LabelName + ",";
                 }
-                else if (assoDef.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.IsBuiltInReferenceData)
+                else if (assoDef.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.Undeletable)
                 {
                     isReferenceData = isReferenceData + assoDef.LabelName + ",";
                 }
@@ -368,21 +368,21 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Associations
                     // that was setup as menu. We need to do this only if the user is not in administration area
                     portalRefresh = true;
                 }
-                var message = EnumTools.GetDescription(AssociationDefinitionResultEnum.ListDeleted);
+                var message = EnumTools.GetDescription(AssociationDefinitionResultEnum.DeleteSuccessMultiple);
                 userNotification = new UserNotification("success", message, deleted.Trim(','));
                 notifications.Add(userNotification);
             }
 
             if (!string.IsNullOrEmpty(assignedToProcessTemplate))
             {
-                var message = EnumTools.GetDescription(AssociationDefinitionResultEnum.ListHasConstraints);
+                var message = EnumTools.GetDescription(AssociationDefinitionResultEnum.DeleteErrorMultiple);
                 userNotification = new UserNotification("error", message, assignedToProcessTemplate.Trim(','));
                 notifications.Add(userNotification);
             }
 
             if (!string.IsNullOrEmpty(isReferenceData))
             {
-                var message = EnumTools.GetDescription(AssociationDefinitionResultEnum.IsBuiltInReferenceData);
+                var message = EnumTools.GetDescription(AssociationDefinitionResultEnum.Undeletable);
                 userNotification = new UserNotification("info", message, isReferenceData.Trim(','));
                 notifications.Add(userNotification);
             }
@@ -430,11 +430,11 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Associations
 
             foreach (var assoDef in result)
             {
-                if (assoDef.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.Hidden)
+                if (assoDef.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.HideSuccess)
                 {
                     hidden = hidden + assoDef.LabelName + ",";
                 }
-                else if (assoDef.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.NotBuiltIn ||
+                else if (assoDef.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.HideError ||
                          assoDef.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.HideError)
                 {
                     notHidden = notHidden + assoDef.LabelName + ",";
@@ -452,14 +452,14 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Associations
                     // that was setup as menu. We need to do this only if the user is not in administration area
                     portalRefresh = true;
                 }
-                var message = EnumTools.GetDescription(AssociationDefinitionResultEnum.ListHidden);
+                var message = EnumTools.GetDescription(AssociationDefinitionResultEnum.HideSuccessMultiple);
                 userNotification = new UserNotification("success", message, hidden.Trim(','));
                 notifications.Add(userNotification);
             }
 
             if (!string.IsNullOrEmpty(notHidden))
             {
-                var message = EnumTools.GetDescription(AssociationDefinitionResultEnum.ListNotHidden);
+                var message = EnumTools.GetDescription(AssociationDefinitionResultEnum.HideErrorMultiple);
                 userNotification = new UserNotification("error", message, notHidden.Trim(','));
                 notifications.Add(userNotification);
             }
@@ -488,12 +488,12 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Associations
             {
                 string message;
                 var userNotificationManager = GetService<IUserNotificationManager>();
-                var deletResult = _associationDefinitionManagementService.AssociationDefinitionDelete(viewModel.AssociationDefinition.Id.GetValueOrThrow(), false, true);
+                var deletResult = _associationDefinitionManagementService.AssociationDefinitionDelete(viewModel.AssociationDefinition.Id.GetValueOrThrow(), false);
 
-                if (deletResult.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.Success)
+                if (deletResult.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.DeleteSuccess)
                 {
                     ActiveUserRightsProvider.ReloadNavigationRights();
-                    message = EnumTools.GetDescription(AssociationDefinitionResultEnum.Success);
+                    message = EnumTools.GetDescription(AssociationDefinitionResultEnum.DeleteSuccess);
                     var deleteSuccessUserNotification = new UserNotification("success", message, viewModel.AssociationDefinition.LabelName);
                     if (deletResult.AssociationDefinition.IsSelfAssociation)
                     {
@@ -502,15 +502,15 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Associations
                     }
                     userNotificationManager.RegisterNotification(deleteSuccessUserNotification);
                 }
-                else if (deletResult.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.HasAssignedRights)
+                else if (deletResult.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.DeleteError)
                 {
-                    message = EnumTools.GetDescription(AssociationDefinitionResultEnum.HasAssignedRights);
+                    message = EnumTools.GetDescription(AssociationDefinitionResultEnum.DeleteError);
                     var deleteNotBuiltInUserNotification = new UserNotification("info", message, viewModel.AssociationDefinition.LabelName);
                     userNotificationManager.RegisterNotification(deleteNotBuiltInUserNotification);
                 }
-                else if (deletResult.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.IsBuiltInReferenceData)
+                else if (deletResult.AssociationDefinitionResultEnum == AssociationDefinitionResultEnum.Undeletable)
                 {
-                    message = EnumTools.GetDescription(AssociationDefinitionResultEnum.IsBuiltInReferenceData);
+                    message = EnumTools.GetDescription(AssociationDefinitionResultEnum.Undeletable);
                     var hasRightUserNotification = new UserNotification("error", message, viewModel.AssociationDefinition.LabelName);
                     userNotificationManager.RegisterNotification(hasRightUserNotification);
                 }

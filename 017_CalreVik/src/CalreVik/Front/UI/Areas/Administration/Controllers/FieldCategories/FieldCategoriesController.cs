@@ -1,3 +1,4 @@
+using RouteKeys = CalreVik.Contracts.Constants.RouteKeys;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -148,28 +149,28 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.FieldCategories
                 }
                 // After a successful create, the view model takes the id from the service. This
                 // way it refers to the stored category from here on.
-                if (fieldCategoryManagementResult.FieldManagementResultEnum == FieldCategoryManagementResultEnum.CreationSuccessful || fieldCategoryManagementResult.FieldManagementResultEnum == FieldCategoryManagementResultEnum.UpdateSuccessful)
+                if (fieldCategoryManagementResult.FieldManagementResultEnum == FieldCategoryManagementResultEnum.AddSuccess || fieldCategoryManagementResult.FieldManagementResultEnum == FieldCategoryManagementResultEnum.UpdateSuccess)
                 {
                     fieldCategoryViewModel.Id = fieldCategoryManagementResult.FieldCategoryId.Value;
                 }
                 // Each result maps to a notification level. A duplicate name is reported as info,
                 // a non-updatable category or a failed save as error, and any other result as
                 // success.
-                if (fieldCategoryManagementResult.FieldManagementResultEnum == FieldCategoryManagementResultEnum.NameAlreadyExists)
+                if (fieldCategoryManagementResult.FieldManagementResultEnum == FieldCategoryManagementResultEnum.AlreadyExist)
                 {
                     var userNotification = new UserNotification("info",
                         EnumTools.GetDescriptionFormat(fieldCategoryManagementResult.FieldManagementResultEnum,
                             fieldCategoryViewModel.Label));
                     return Ok(userNotification);
                 }
-                if (fieldCategoryManagementResult.FieldManagementResultEnum == FieldCategoryManagementResultEnum.FieldCategoryNonUpdatable)
+                if (fieldCategoryManagementResult.FieldManagementResultEnum == FieldCategoryManagementResultEnum.NonUpdatable)
                 {
                     var userNotification = new UserNotification("error",
                         EnumTools.GetDescriptionFormat(fieldCategoryManagementResult.FieldManagementResultEnum,
                             fieldCategoryViewModel.Label));
                     return Ok(userNotification);
                 }
-                if (fieldCategoryManagementResult.FieldManagementResultEnum == FieldCategoryManagementResultEnum.CreationFailed || fieldCategoryManagementResult.FieldManagementResultEnum == FieldCategoryManagementResultEnum.UpdateFailed)
+                if (fieldCategoryManagementResult.FieldManagementResultEnum == FieldCategoryManagementResultEnum.AddError || fieldCategoryManagementResult.FieldManagementResultEnum == FieldCategoryManagementResultEnum.UpdateError)
                 {
                     var userNotification = new UserNotification("error",
                         EnumTools.GetDescriptionFormat(fieldCategoryManagementResult.FieldManagementResultEnum,
@@ -189,7 +190,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.FieldCategories
             // This is reached when the model binding failed or ModelState is invalid. Nothing is
             // saved in that case.
             var result = new UserNotification("error",
-                EnumTools.GetDescriptionFormat(FieldCategoryManagementResultEnum.InternalErrorDuringSave));
+                EnumTools.GetDescriptionFormat(FieldCategoryManagementResultEnum.Error));
             return Ok(result);
         }
         
@@ -226,13 +227,13 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.FieldCategories
             {
                 switch (fieldCategoryManagementResult.FieldManagementResultEnum)
                 {
-                    case FieldCategoryManagementResultEnum.FieldCategoryDeleted:
+                    case FieldCategoryManagementResultEnum.DeleteSuccess:
                         fieldCategoriesDeleted.Add(fieldCategoryManagementResult.FieldCategoryName);
                         break;
-                    case FieldCategoryManagementResultEnum.FieldCategoryNonDeletable:
+                    case FieldCategoryManagementResultEnum.NonDeletable:
                         fieldCategoriesNonDeletable.Add(fieldCategoryManagementResult.FieldCategoryName);
                         break;
-                    case FieldCategoryManagementResultEnum.InternalErrorDuringDelete:
+                    case FieldCategoryManagementResultEnum.DeleteError:
                         erroneousDeletions.Add(fieldCategoryManagementResult.FieldCategoryName);
                         break;
                 }
@@ -251,11 +252,11 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.FieldCategories
                 // singular message.
                 if (fieldCategoriesDeleted.Count>1)
                 {
-                    message = EnumTools.GetDescriptionFormat(FieldCategoryManagementResultEnum.FieldCategoriesDeleted, listFieldCategoriesDeleted);
+                    message = EnumTools.GetDescriptionFormat(FieldCategoryManagementResultEnum.MultipleDeleteSuccess, listFieldCategoriesDeleted);
                 }
                 else
                 {
-                    message = EnumTools.GetDescriptionFormat(FieldCategoryManagementResultEnum.FieldCategoryDeleted, listFieldCategoriesDeleted);
+                    message = EnumTools.GetDescriptionFormat(FieldCategoryManagementResultEnum.DeleteSuccess, listFieldCategoriesDeleted);
                 }
                 var result = new UserNotification("success",
                     message);
@@ -267,12 +268,12 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.FieldCategories
                 var listFieldCategoriesType = String.Join(',', fieldCategoriesNonDeletable);
                 if (fieldCategoriesNonDeletable.Count>1)
                 {
-                    message = EnumTools.GetDescriptionFormat(FieldCategoryManagementResultEnum.FieldCategoriesNonDeletable,
+                    message = EnumTools.GetDescriptionFormat(FieldCategoryManagementResultEnum.MultipleDeleteError,
                         listFieldCategoriesType);
                 }
                 else
                 {
-                    message = EnumTools.GetDescriptionFormat(FieldCategoryManagementResultEnum.FieldCategoryNonDeletable,
+                    message = EnumTools.GetDescriptionFormat(FieldCategoryManagementResultEnum.NonDeletable,
                         listFieldCategoriesType);
                 }
                 var result = new UserNotification("success",
@@ -283,7 +284,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.FieldCategories
             if (erroneousDeletions.Any())
             {
                 var listName = String.Join(',', erroneousDeletions);
-                var message = EnumTools.GetDescriptionFormat(FieldCategoryManagementResultEnum.InternalErrorDuringDelete, listName);
+                var message = EnumTools.GetDescriptionFormat(FieldCategoryManagementResultEnum.DeleteError, listName);
                 var result = new UserNotification("error",
                     message);
                 notifications.Add(result);
@@ -575,13 +576,13 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.FieldCategories
             {
                 switch (fieldCategoryManagementResult.FieldManagementResultEnum)
                 {
-                    case FieldCategoryManagementResultEnum.UpdateSuccessful:
+                    case FieldCategoryManagementResultEnum.UpdateSuccess:
                         var updateSuccess = UITranslationProvider.GetLabel("UI.Administration.FieldCategoriesList",
                             "updateFieldCategoriesOrderSuccess");
                         result = new UserNotification("success", updateSuccess);
                         notifications.Add(result);
                         break;
-                    case FieldCategoryManagementResultEnum.UpdateFailed:
+                    case FieldCategoryManagementResultEnum.UpdateError:
                         var updateFail = UITranslationProvider.GetLabel("UI.Administration.FieldCategoriesList",
                             "updateFieldCategoriesOrderError");
                         result = new UserNotification("error", updateFail);

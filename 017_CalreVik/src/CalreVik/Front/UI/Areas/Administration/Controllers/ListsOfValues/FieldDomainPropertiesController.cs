@@ -195,7 +195,7 @@ public class FieldDomainPropertiesController(
             // unchanged, so the client sees no notification for them.
             switch (result.FieldDomainPropertiesResultEnum)
             {
-                case FieldDomainPropertiesResultEnum.Created:
+                case FieldDomainPropertiesResultEnum.AddSuccess:
                     // The new id and labels are copied back so the grid row shows the saved record
                     // without a reload.
                     fieldDomainPropertiesViewModel.Id = result.FieldDomainProperty.Id.Value;
@@ -214,17 +214,17 @@ public class FieldDomainPropertiesController(
                         fieldDomainPropertiesViewModel.DomainLabelName = result.FieldDomainProperty.Domain.GetLabel();
                     }
                     break;
-                case FieldDomainPropertiesResultEnum.Exists:
-                case FieldDomainPropertiesResultEnum.GeographicDomainNotAvailableForTargetField:
-                case FieldDomainPropertiesResultEnum.UserDomainNotAvailableForTargetField:
+                case FieldDomainPropertiesResultEnum.AlreadyExist:
+                case FieldDomainPropertiesResultEnum.AlreadyExistAllDomains:
+                case FieldDomainPropertiesResultEnum.OtherListAlreadyAssociatedForFieldForDomain:
                     // Informational outcomes and missing data both return 200 with a notification
                     // instead of a grid result, letting the client tell them apart by payload
                     // shape.
                     nfc = new UserNotification("info", result.FieldDomainPropertiesResultEnum.GetDescription());
                     return Ok(nfc);
 
-                case FieldDomainPropertiesResultEnum.MissingValueListIdOrFieldId:
-                case FieldDomainPropertiesResultEnum.MissingData:
+                case FieldDomainPropertiesResultEnum.Error:
+                case FieldDomainPropertiesResultEnum.NeedDefaultValueForList:
                     nfc = new UserNotification("error", result.FieldDomainPropertiesResultEnum.GetDescription());
                     return Ok(nfc);
             }
@@ -251,19 +251,19 @@ public class FieldDomainPropertiesController(
             UserNotification nfc = null;
             string message = result.FieldDomainPropertiesResultEnum.GetDescription();
 
-            if (result.FieldDomainPropertiesResultEnum == FieldDomainPropertiesResultEnum.Deleted)
+            if (result.FieldDomainPropertiesResultEnum == FieldDomainPropertiesResultEnum.DeleteSuccess)
             {
                 nfc = new UserNotification("success", message);
             }
-            else if (result.FieldDomainPropertiesResultEnum == FieldDomainPropertiesResultEnum.MissingFieldDomainPropertyId)
+            else if (result.FieldDomainPropertiesResultEnum == FieldDomainPropertiesResultEnum.Error)
             {
                 nfc = new UserNotification("error", message);
             }
-            else if (result.FieldDomainPropertiesResultEnum == FieldDomainPropertiesResultEnum.NotFound)
+            else if (result.FieldDomainPropertiesResultEnum == FieldDomainPropertiesResultEnum.NonDeletable)
             {
                 nfc = new UserNotification("info", message);
             }
-            // A result other than Deleted, MissingFieldDomainPropertyId or NotFound leaves nfc
+            // A result other than DeleteSuccess, Error or NonDeletable leaves nfc
             // null, and that null entry is still added, so the client always gets one element per
             // submitted id, in request order.
             userNotifications.Add(nfc);

@@ -161,14 +161,14 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.ListsOfValues
                 var resultState = _valueListsManagementService.Save(vlEntry);
                 var resultMessage = resultState.ValueListsResultEnum.GetDescription();
 
-                if (resultState.ValueListsResultEnum == ValueListsResultEnum.AlreadyExists)
+                if (resultState.ValueListsResultEnum == ValueListsResultEnum.AlreadyExist)
                 {
                     ModelState.AddModelError("domainAlreadyExists", resultMessage);
                     return View("ListsOfValuesAction", listsOfValuesActionViewModel);
                 }
 
-                if (resultState.ValueListsResultEnum == ValueListsResultEnum.Added ||
-                    resultState.ValueListsResultEnum == ValueListsResultEnum.Updated)
+                if (resultState.ValueListsResultEnum == ValueListsResultEnum.AddSuccess ||
+                    resultState.ValueListsResultEnum == ValueListsResultEnum.UpdateSuccess)
                 {
                     var notification = new UserNotification("success", resultMessage, listsOfValuesActionViewModel.LabelName);
                     notificationManager.RegisterNotification(notification);
@@ -200,9 +200,9 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.ListsOfValues
                 var notificationManager = GetService<IUserNotificationManager>();
                 var result = _valueListsManagementService.DeleteLogical(listsOfValuesActionViewModel.Id.GetValueOrThrow(), NavigationContextManager.User, NavigationContextManager.ActiveLanguageId.Value, true);
 
-                if (result.ValueListsResultEnum == ValueListsResultEnum.Deleted)
+                if (result.ValueListsResultEnum == ValueListsResultEnum.DeleteSuccess)
                 {
-                    notificationMessage = ValueListsResultEnum.Deleted.GetDescription();
+                    notificationMessage = ValueListsResultEnum.DeleteSuccess.GetDescription();
                     notification = new UserNotification("success", notificationMessage, listsOfValuesActionViewModel.LabelName);
                 }
                 else
@@ -243,7 +243,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.ListsOfValues
 
             foreach (var result in results)
             {
-                if (result.ValueListsResultEnum == ValueListsResultEnum.Deleted)
+                if (result.ValueListsResultEnum == ValueListsResultEnum.DeleteSuccess)
                 {
                     deletedValueLists += result.LabelName + ",";
                 }
@@ -251,7 +251,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.ListsOfValues
                 {
                     nonDeletedValueLists += result.LabelName + ",";
                 }
-                else if (result.ValueListsResultEnum == ValueListsResultEnum.NotDeletedLogicDelete)
+                else if (result.ValueListsResultEnum == ValueListsResultEnum.NonDeletable)
                 {
                     onlyLogicallyDeletedValueLists += result.LabelName + ",";
                 }
@@ -259,7 +259,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.ListsOfValues
 
             if (!string.IsNullOrEmpty(deletedValueLists))
             {
-                var deletedRecordsMessage = ValueListsResultEnum.NotDeleted.GetDescription();
+                var deletedRecordsMessage = ValueListsResultEnum.DeleteSuccessMultiple.GetDescription();
                 notification = new UserNotification("success", deletedRecordsMessage, deletedValueLists.Trim(','));
                 resultNotifications.Add(notification);
             }
@@ -274,7 +274,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.ListsOfValues
 
             if (!string.IsNullOrEmpty(onlyLogicallyDeletedValueLists))
             {
-                var onlyLogicallyDeletedRecordsMessage = ValueListsResultEnum.NotDeletedLogicDelete.GetDescription();
+                var onlyLogicallyDeletedRecordsMessage = ValueListsResultEnum.NonDeletable.GetDescription();
 
                 notification = new UserNotification("info", onlyLogicallyDeletedRecordsMessage, onlyLogicallyDeletedValueLists.Trim(','));
                 resultNotifications.Add(notification);

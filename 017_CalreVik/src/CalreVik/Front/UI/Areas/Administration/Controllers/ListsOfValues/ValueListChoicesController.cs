@@ -85,19 +85,19 @@ public class ValueListChoicesController : CalreVikControllerBase
 
             UserNotification notification = null;
 
-            if (resultSaveVLC.ValueListChoicesResultEnum == ValueListChoicesResultEnum.Created)
+            if (resultSaveVLC.ValueListChoicesResultEnum == ValueListChoicesResultEnum.AddSuccess)
             {
                 valueListChoicesViewModel.Id = resultSaveVLC.ValueListChoice.Id.Value;
                 notification = new UserNotification("success", resultSaveVLC.ValueListChoicesResultEnum.GetDescription());
                 result.Add(valueListChoicesViewModel);
                 result.Reverse();
             }
-            if (resultSaveVLC.ValueListChoicesResultEnum == ValueListChoicesResultEnum.AlreadyExists)
+            if (resultSaveVLC.ValueListChoicesResultEnum == ValueListChoicesResultEnum.AlreadyExist)
             {
                 notification = new UserNotification("warn", resultSaveVLC.ValueListChoicesResultEnum.GetDescription());
                 return Json(notification);
             }
-            if (resultSaveVLC.ValueListChoicesResultEnum == ValueListChoicesResultEnum.CreateOrUpdateError)
+            if (resultSaveVLC.ValueListChoicesResultEnum == ValueListChoicesResultEnum.Error)
             {
                 notification = new UserNotification("error", resultSaveVLC.ValueListChoicesResultEnum.GetDescription());
                 return Ok(notification);
@@ -137,17 +137,17 @@ public class ValueListChoicesController : CalreVikControllerBase
 
             resultSaveVLC = _valueListChoicesManagementService.Save(updatedvalueListChoice, valueListId);
 
-            if (resultSaveVLC.ValueListChoicesResultEnum == ValueListChoicesResultEnum.Updated)
+            if (resultSaveVLC.ValueListChoicesResultEnum == ValueListChoicesResultEnum.UpdateSuccess)
             {
                 result.Add(valueListChoicesViewModel);
                 result.Reverse();
             }
-            else if (resultSaveVLC.ValueListChoicesResultEnum == ValueListChoicesResultEnum.AlreadyExists)
+            else if (resultSaveVLC.ValueListChoicesResultEnum == ValueListChoicesResultEnum.AlreadyExist)
             {
                 notification = new UserNotification("warn", resultSaveVLC.ValueListChoicesResultEnum.GetDescription());
                 return Ok(notification);
             }
-            else if (resultSaveVLC.ValueListChoicesResultEnum == ValueListChoicesResultEnum.CreateOrUpdateError)
+            else if (resultSaveVLC.ValueListChoicesResultEnum == ValueListChoicesResultEnum.Error)
             {
                 notification = new UserNotification("error", resultSaveVLC.ValueListChoicesResultEnum.GetDescription());
                 return Ok(notification);
@@ -169,16 +169,16 @@ public class ValueListChoicesController : CalreVikControllerBase
         {
             var resultDeleteVLC = _valueListChoicesManagementService.ValueListChoiceDelete(id, NavigationContextManager.User);
 
-            if (resultDeleteVLC.ValueListChoicesResultEnum == ValueListChoicesResultEnum.Deleted)
+            if (resultDeleteVLC.ValueListChoicesResultEnum == ValueListChoicesResultEnum.DeleteSuccess)
             {
                 deletedLabelNameList.Add(resultDeleteVLC.LabelName);
                 deletedValueListChoiceIds.Add(resultDeleteVLC.ValueListChoiceIdDeleted);
             }
-            else if (resultDeleteVLC.ValueListChoicesResultEnum == ValueListChoicesResultEnum.CreateOrUpdateError)
+            else if (resultDeleteVLC.ValueListChoicesResultEnum == ValueListChoicesResultEnum.Error)
             {
                 notDeletedLabelNameList.Add(resultDeleteVLC.LabelName);
             }
-            else if (resultDeleteVLC.ValueListChoicesResultEnum == ValueListChoicesResultEnum.CanNotDelete)
+            else if (resultDeleteVLC.ValueListChoicesResultEnum == ValueListChoicesResultEnum.NonDeletableDefaultValue)
             {
                 couldNotDeletedLabelNameList.Add(resultDeleteVLC.LabelName);
             }
@@ -193,7 +193,7 @@ public class ValueListChoicesController : CalreVikControllerBase
 
         if (deletedLabelNameList.Any())
         {
-            var deleteMessage = ValueListChoicesResultEnum.Deleted.GetDescription();
+            var deleteMessage = ValueListChoicesResultEnum.DeleteSuccess.GetDescription();
             var userNotification = new UserNotification("success", deleteMessage, string.Join(", ", deletedLabelNameList));
             result.Add(userNotification);
 
@@ -203,14 +203,14 @@ public class ValueListChoicesController : CalreVikControllerBase
 
         if (notDeletedLabelNameList.Any())
         {
-            var areNotDeleteLabel = ValueListChoicesResultEnum.CreateOrUpdateError.GetDescription();
+            var areNotDeleteLabel = ValueListChoicesResultEnum.Error.GetDescription();
             var userNotification = new UserNotification("error", areNotDeleteLabel, string.Join(", ", notDeletedLabelNameList));
             result.Add(userNotification);
         }
 
         if (couldNotDeletedLabelNameList.Any())
         {
-            var areNotDeleteLabel = ValueListChoicesResultEnum.CanNotDelete.GetDescription();
+            var areNotDeleteLabel = ValueListChoicesResultEnum.NonDeletableDefaultValue.GetDescription();
             var userNotification = new UserNotification("warn", areNotDeleteLabel, string.Join(", ", couldNotDeletedLabelNameList));
             result.Add(userNotification);
         }

@@ -33,7 +33,7 @@ public class ValueListChoicesOrderController : Controller
     [RequireAuthentication]
     public IActionResult ValueListChoicesOrder(long valueListId)
     {
-        var valueListChoicesOrderModel = new ValueListChoicesOrderModel
+        var valueListChoicesOrderModel = new ValueListChoicesOrderModel(HttpContext.RequestServices.GetService(typeof(Microsoft.AspNetCore.Http.IHttpContextAccessor)) as Microsoft.AspNetCore.Http.IHttpContextAccessor)
         {
             ValueListId = valueListId,
             AreaLabel = "Administration",

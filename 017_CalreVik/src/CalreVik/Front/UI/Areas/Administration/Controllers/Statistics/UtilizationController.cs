@@ -91,7 +91,7 @@ public class UtilizationController : CalreVikControllerBase
     [HttpGet]
     public IActionResult LoadUsersGraph(UsageStatisticDisplayModeEnum displayMode, long? userId = null)
     {
-        var model = new UtilizationGraphViewModel(UsageStatisticContextEnum.UserServed, displayMode);
+        var model = new UtilizationGraphViewModel(UsageStatisticContextEnum.Users, displayMode);
         BuildGraph(model, userId);
         return PartialView("~/Areas/Administration/Views/Utilization/_UtilizationGraphContext.cshtml", model);
     }
@@ -107,7 +107,7 @@ public class UtilizationController : CalreVikControllerBase
     [HttpGet]
     public IActionResult LoadSessionGraph(UsageStatisticDisplayModeEnum displayMode, long? userId = null)
     {
-        var model = new UtilizationGraphViewModel(UsageStatisticContextEnum.SessionsServed, displayMode);
+        var model = new UtilizationGraphViewModel(UsageStatisticContextEnum.Session, displayMode);
         BuildGraph(model, userId);
         return PartialView("~/Areas/Administration/Views/Utilization/_UtilizationGraphContext.cshtml", model);
     }
@@ -202,7 +202,7 @@ public class UtilizationController : CalreVikControllerBase
         if (sessionForRange.Any())
         {
             // on calcule la donnée en fonction du context
-            if (model.Context == UsageStatisticContextEnum.UserServed)
+            if (model.Context == UsageStatisticContextEnum.Users)
             {
                 // Counts distinct users, so one user with five sessions in the range counts once.
                 result = sessionForRange
@@ -219,7 +219,7 @@ public class UtilizationController : CalreVikControllerBase
                     .Aggregate((accumulatedTime, current) => accumulatedTime.Add(current))
                     .TotalMinutes;
             }
-            else if (model.Context == UsageStatisticContextEnum.SessionsServed)
+            else if (model.Context == UsageStatisticContextEnum.Session)
             {
                 result = sessionForRange
                     .Count();

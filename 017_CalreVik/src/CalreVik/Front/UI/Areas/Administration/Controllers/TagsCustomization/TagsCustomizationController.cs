@@ -130,13 +130,13 @@ public class TagsCustomizationController : CalreVikControllerBase
         {
             var tagLabel = tag.GetLabel();
             // Each tag is deleted on its own, so one assigned tag does not block the others;
-            // results other than TagAssigned or TagDeleted add no notice at all.
+            // results other than DeleteError or DeleteSuccess add no notice at all.
             var result = _tagManagementService.LogicalDelete(tag, _navigationContextManager.UserId);
-            if (result.Result == TagResultEnum.TagAssigned)
+            if (result.Result == TagResultEnum.DeleteError)
             {
                 invalid.Add(tagLabel);
             }
-            if (result.Result == TagResultEnum.TagDeleted)
+            if (result.Result == TagResultEnum.DeleteSuccess)
             {
                 valid.Add(tagLabel);
             }
@@ -148,7 +148,7 @@ public class TagsCustomizationController : CalreVikControllerBase
             var userNotification =
                 new Notification.UserNotification(
                     "error",
-                    TagResultEnum.TagAssigned.GetDescriptionFormat(),
+                    TagResultEnum.DeleteError.GetDescriptionFormat(),
                     string.Join(";", invalid)
                 );
             userNotificationList.Add(userNotification);
@@ -165,7 +165,7 @@ public class TagsCustomizationController : CalreVikControllerBase
             var userNotification =
                 new Notification.UserNotification(
                     "success",
-                    TagResultEnum.TagDeleted.GetDescription(),
+                    TagResultEnum.DeleteSuccess.GetDescription(),
                     string.Join(";", valid)
                 );
             userNotificationList.Add(userNotification);
@@ -194,13 +194,13 @@ public class TagsCustomizationController : CalreVikControllerBase
             var result = _tagManagementService.SaveOrUpdate(tag, _navigationContextManager.UserId);
             // Only a successful create or update writes the new Id back and clears the cached
             // menu; refused saves leave both as they were.
-            if (result.Result is TagResultEnum.TagCreated or TagResultEnum.TagUpdated)
+            if (result.Result is TagResultEnum.AddSuccess or TagResultEnum.UpdateSuccess)
             {
                 tagViewModel.Id = result.TagId!.Value;
                 ContextAccessor.RemoveFromSession(SessionKeys.PortalMenu);
             }
             Notification.UserNotification? userNotification = null;
-            if (result.Result == TagResultEnum.TagExist)
+            if (result.Result == TagResultEnum.AlreadyExist)
             {
                 userNotification = new Notification.UserNotification(
                     "info",
@@ -211,7 +211,7 @@ public class TagsCustomizationController : CalreVikControllerBase
                 // tell the two response shapes apart.
                 return Ok(userNotification);
             }
-            if (result.Result is TagResultEnum.FeedbackAssociated or TagResultEnum.MetadataAssociated or TagResultEnum.NoTagCategory)
+            if (result.Result is TagResultEnum.AddError or TagResultEnum.UpdateError or TagResultEnum.Error)
             {
                 userNotification = new Notification.UserNotification(
                     "error",

@@ -4,8 +4,8 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
 
     using System.Collections.Generic;
     using System.Linq;
-    using BLL.Core.Entities.Workflows;
-    using BLL.Core.Services.Abstractions.Workflows;
+    using CalreVik.BLL.Core.Entities.Workflows;
+    using CalreVik.BLL.Core.Services.Abstractions.Workflows;
     using Front.BLL.MVC.Controllers;
     using Kendo.Mvc.Extensions;
     using Kendo.Mvc.UI;

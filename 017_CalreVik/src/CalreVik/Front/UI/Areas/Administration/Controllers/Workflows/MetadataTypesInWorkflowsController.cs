@@ -7,10 +7,10 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
     using Front.BLL.MVC.Controllers;
     using Front.BLL.MVC.RightManagement;
     using Newtonsoft.Json;
-    using BLL.Core.Entities.Meta;
-    using BLL.Core.Services.Abstractions;
-    using BLL.Core.Services.Abstractions.Workflows;
-    using BLL.Services.Meta.MetadataTypes;
+    using CalreVik.BLL.Core.Entities.Meta;
+    using CalreVik.BLL.Core.Services.Abstractions;
+    using CalreVik.BLL.Core.Services.Abstractions.Workflows;
+    using CalreVik.BLL.Services.Meta.MetadataTypes;
     using Kendo.Mvc.Extensions;
     using Kendo.Mvc.UI;
     using Microsoft.AspNetCore.Mvc;

@@ -4,10 +4,10 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
 
     using System.Collections.Generic;
     using System.Linq;
-    using BLL.Core.Entities.Security;
-    using BLL.Core.Entities.Workflows;
-    using BLL.Core.Services.Abstractions;
-    using BLL.Core.Services.Abstractions.Workflows;
+    using CalreVik.BLL.Core.Entities.Security;
+    using CalreVik.BLL.Core.Entities.Workflows;
+    using CalreVik.BLL.Core.Services.Abstractions;
+    using CalreVik.BLL.Core.Services.Abstractions.Workflows;
     using Front.BLL.MVC.Controllers;
     using Newtonsoft.Json;
     using Kendo.Mvc.Extensions;

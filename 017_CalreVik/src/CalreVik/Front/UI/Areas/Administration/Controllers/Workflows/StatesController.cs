@@ -159,8 +159,8 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
             // below for failing results.
             string resultDescription = result.StatesManagementServiceResultEnum.GetDescription();
 
-            if(result.StatesManagementServiceResultEnum == StatesManagementServiceResultEnum.StateSuccessfullyAdded ||
-               result.StatesManagementServiceResultEnum == StatesManagementServiceResultEnum.StateSuccessfullyMod)
+            if(result.StatesManagementServiceResultEnum == StatesManagementServiceResultEnum.AddSuccess ||
+               result.StatesManagementServiceResultEnum == StatesManagementServiceResultEnum.UpdateSuccess)
             {
                 userNotification = new UserNotification("success", resultDescription);
 
@@ -178,9 +178,9 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
 
                 this.RefreshPortalIfNeeded(stateModel);
             }
-            else if(result.StatesManagementServiceResultEnum == StatesManagementServiceResultEnum.StateDuplicated ||
-                    result.StatesManagementServiceResultEnum == StatesManagementServiceResultEnum.StateDataNotValid ||
-                    result.StatesManagementServiceResultEnum == StatesManagementServiceResultEnum.SetOptionsDataNotValid)
+            else if(result.StatesManagementServiceResultEnum == StatesManagementServiceResultEnum.AlreadyExist ||
+                    result.StatesManagementServiceResultEnum == StatesManagementServiceResultEnum.AddError ||
+                    result.StatesManagementServiceResultEnum == StatesManagementServiceResultEnum.UpdateError)
             {
                 // Error details are appended as an HTML list after " : ", so the notification text
                 // may contain markup.
@@ -206,7 +206,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
         /// </summary>
         private void RefreshPortalIfNeeded(StateActionViewModel stateModel)
         {
-            var workflow = _workflowService.GetById(stateModel.WorkflowId, loadMetadataTypesWorkfow: true);
+            var workflow = _workflowService.GetById(stateModel.WorkflowId, withRelatedEntities: true);
             var metadataTypes = new List<MetadataType>();
 
             if(workflow != null)
@@ -257,12 +257,12 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
                 UserNotification userNotification = null;
                 string resultDescription = result.StatesManagementServiceResultEnum.GetDescription();
 
-                if(result.StatesManagementServiceResultEnum == StatesManagementServiceResultEnum.StateSuccessfullyDeleted)
+                if(result.StatesManagementServiceResultEnum == StatesManagementServiceResultEnum.DeleteSuccess)
                 {
                     userNotification = new UserNotification("success", resultDescription);
                 }
-                else if(result.StatesManagementServiceResultEnum == StatesManagementServiceResultEnum.StateHasInvariants ||
-                        result.StatesManagementServiceResultEnum == StatesManagementServiceResultEnum.StateIsReferencedByTransitions)
+                else if(result.StatesManagementServiceResultEnum == StatesManagementServiceResultEnum.AssignedToMetadata ||
+                        result.StatesManagementServiceResultEnum == StatesManagementServiceResultEnum.DeleteError)
                 {
                     if(result.ErrorsDetails != null && result.ErrorsDetails.Any())
                     {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes;
 using CalreVik.BLL.Core.Entities.Workflows;
+using Action = CalreVik.BLL.Core.Entities.Workflows.Action;
 using CalreVik.BLL.Core.Services.Abstractions.Workflows;
 using CalreVik.BLL.Services.Workflows.TransitionsManagement;
 using CalreVik.Framework.Helpers;
@@ -218,19 +219,19 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
             UserNotification userNotification = null;
             var message = serviceResult.TransitionsManagementServiceResultEnum.GetDescription();
             
-            // Ok and Modified both count as success, for a new or an updated transition
+            // AddSuccess and UpdateSuccess both count as success, for a new or an updated transition
             // respectively.
-            if (serviceResult.TransitionsManagementServiceResultEnum == TransitionsManagementServiceResultEnum.Ok
-                || serviceResult.TransitionsManagementServiceResultEnum == TransitionsManagementServiceResultEnum.Modified)
+            if (serviceResult.TransitionsManagementServiceResultEnum == TransitionsManagementServiceResultEnum.AddSuccess
+                || serviceResult.TransitionsManagementServiceResultEnum == TransitionsManagementServiceResultEnum.UpdateSuccess)
             {
                 userNotification = new UserNotification("success", message);
             }
 
             // These three outcomes are reported as errors. Any detail lines are appended to the
             // enum description as an HTML list.
-            if (serviceResult.TransitionsManagementServiceResultEnum == TransitionsManagementServiceResultEnum.Error ||
-                serviceResult.TransitionsManagementServiceResultEnum == TransitionsManagementServiceResultEnum.BadFormData ||
-                serviceResult.TransitionsManagementServiceResultEnum == TransitionsManagementServiceResultEnum.Inconsistency)
+            if (serviceResult.TransitionsManagementServiceResultEnum == TransitionsManagementServiceResultEnum.AddError ||
+                serviceResult.TransitionsManagementServiceResultEnum == TransitionsManagementServiceResultEnum.UpdateError ||
+                serviceResult.TransitionsManagementServiceResultEnum == TransitionsManagementServiceResultEnum.AlreadyExist)
             {
                 if (serviceResult.ErrorsDetails != null && serviceResult.ErrorsDetails.Any())
                 {
@@ -261,14 +262,14 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
 
                 UserNotification userNotification = null;
                 var message = serviceResult.TransitionsManagementServiceResultEnum.GetDescription();
-                if (serviceResult.TransitionsManagementServiceResultEnum == TransitionsManagementServiceResultEnum.Deleted)
+                if (serviceResult.TransitionsManagementServiceResultEnum == TransitionsManagementServiceResultEnum.DeleteSuccess)
                 {
                     userNotification = new UserNotification("success", message);
                 }
 
                 // CantDelete is the only outcome reported as an error, with the service's detail
                 // lines appended when there are any.
-                if (serviceResult.TransitionsManagementServiceResultEnum == TransitionsManagementServiceResultEnum.CantDelete)
+                if (serviceResult.TransitionsManagementServiceResultEnum == TransitionsManagementServiceResultEnum.DeleteError)
                 {
                     if (serviceResult.ErrorsDetails != null && serviceResult.ErrorsDetails.Any())
                     {
@@ -290,12 +291,12 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
             UserNotification userNotification = null;
             var message = serviceResult.TransitionsManagementServiceResultEnum.GetDescription();
 
-            if (serviceResult.TransitionsManagementServiceResultEnum == TransitionsManagementServiceResultEnum.Deleted)
+            if (serviceResult.TransitionsManagementServiceResultEnum == TransitionsManagementServiceResultEnum.DeleteSuccess)
             {
                 userNotification = new UserNotification("success", message);
             }
 
-            if (serviceResult.TransitionsManagementServiceResultEnum == TransitionsManagementServiceResultEnum.CantDelete)
+            if (serviceResult.TransitionsManagementServiceResultEnum == TransitionsManagementServiceResultEnum.DeleteError)
             {
                 if (serviceResult.ErrorsDetails != null && serviceResult.ErrorsDetails.Any())
                 {

@@ -280,7 +280,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
                 }
 
                 result = _workflowManagementService.UpsertWorkflow(workflowModel,
-                TargetWorkflowEnum.Globals,
+                TargetWorkflowEnum.MetadataInstance,
                 workflowModel.Enabled,
                 eventTriggers.Select(e => e.Id.Value).ToList(),
                 metadataTypes.Select(t => t.Id.Value).ToList(),
@@ -292,15 +292,15 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
 
                 IUserNotificationManager userNotificationManager = GetService<IUserNotificationManager>();
 
-                if (result.WorkflowManagementResultEnum == WorkflowManagementResultEnum.OK ||
-                    result.WorkflowManagementResultEnum == WorkflowManagementResultEnum.Update)
+                if (result.WorkflowManagementResultEnum == WorkflowManagementResultEnum.AddSuccess ||
+                    result.WorkflowManagementResultEnum == WorkflowManagementResultEnum.UpdateSuccess)
                 {
                     notification = new UserNotification("success", message);
                 }
                 else
                 {
                     // Duplication des métadonnées sur l'action
-                    if (result.WorkflowManagementResultEnum == WorkflowManagementResultEnum.DuplicateMetadataTypesWorkflows)
+                    if (result.WorkflowManagementResultEnum == WorkflowManagementResultEnum.DuplicateEventTriggersMetadataTypes)
                     {
                         // Paramètrage du message d'erreur
                         foreach (string duplicateMessage in result.DuplicateMetadataTypesWorkflowMessages)
@@ -398,12 +398,12 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
 
                 string message = result.WorkflowManagementResultEnum.GetDescription();
 
-                if (result.WorkflowManagementResultEnum == WorkflowManagementResultEnum.Delete)
+                if (result.WorkflowManagementResultEnum == WorkflowManagementResultEnum.DeleteSuccess)
                 {
                     notification = new UserNotification("success", message);
                 }
-                else if (result.WorkflowManagementResultEnum == WorkflowManagementResultEnum.Error ||
-                         result.WorkflowManagementResultEnum == WorkflowManagementResultEnum.NotFound)
+                else if (result.WorkflowManagementResultEnum == WorkflowManagementResultEnum.DeleteError ||
+                         result.WorkflowManagementResultEnum == WorkflowManagementResultEnum.DeleteError)
                 {
                     notification = new UserNotification("error", message);
                 }
@@ -427,12 +427,12 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
 
             string message = result.WorkflowManagementResultEnum.GetDescription();
 
-            if (result.WorkflowManagementResultEnum == WorkflowManagementResultEnum.Delete)
+            if (result.WorkflowManagementResultEnum == WorkflowManagementResultEnum.DeleteSuccess)
             {
                 notification = new UserNotification("success", message);
             }
-            else if (result.WorkflowManagementResultEnum == WorkflowManagementResultEnum.Error ||
-                     result.WorkflowManagementResultEnum == WorkflowManagementResultEnum.NotFound)
+            else if (result.WorkflowManagementResultEnum == WorkflowManagementResultEnum.DeleteError ||
+                     result.WorkflowManagementResultEnum == WorkflowManagementResultEnum.DeleteError)
             {
                 notification = new UserNotification("error", message);
             }

@@ -13,7 +13,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Models.AssociationCsvImport
 
         #region Constructor
 
-        public AssociationImportResultModel(MessageModelFactory messageModelFactory) : base(messageModelFactory)
+        public AssociationImportResultModel(MessageModelFactory messageModelFactory, Microsoft.AspNetCore.Http.IHttpContextAccessor httpContextAccessor) : base(messageModelFactory, httpContextAccessor)
         {
 
         }

@@ -1,3 +1,4 @@
+using RouteKeys = CalreVik.Contracts.Constants.RouteKeys;
 using System.Collections.Generic;
 using CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes;
 using CalreVik.BLL.Core.Entities.Associations;

@@ -43,7 +43,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Models.UserGroupRole
         /// Loads all items for user group.
         /// </summary>
         /// <param name="userGroupRole"></param>
-        public void LoadForUserGroup(UserGroupRole userGroupRole)
+        public void LoadForUserGroup(CalreVik.BLL.Core.Entities.Security.Associations.UserGroupRole userGroupRole)
         {
             // Fills the role and domain columns only; UserGroupId and UserGroupName keep their
             // defaults because the grid is already scoped to one group.
@@ -62,7 +62,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Models.UserGroupRole
         /// Loads all items for a domain.
         /// </summary>
         /// <param name="userGroupRole"></param>
-        public void LoadForDomain(UserGroupRole userGroupRole)
+        public void LoadForDomain(CalreVik.BLL.Core.Entities.Security.Associations.UserGroupRole userGroupRole)
         {
             // Fills the role and user group columns only; DomainName stays unset because the grid
             // is already scoped to one domain.

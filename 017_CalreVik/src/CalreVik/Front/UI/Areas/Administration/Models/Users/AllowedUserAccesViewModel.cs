@@ -10,8 +10,8 @@ namespace CalreVik.Front.UI.Areas.Administration.Models.Users
         public UserGroup Group { get; set; }
 
         /// <summary>
-        /// Key -> Area , Value -> Controller
+        /// Key -> domain internal name, Value -> the HTML cell showing the access
         /// </summary>
-        public Dictionary<string, string> Access { get; set; } = new();
+        public Dictionary<string, object> Access { get; set; } = new();
     }
 }

@@ -126,7 +126,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Models.Users
 
             if (!user.AccountEnabled)
             {
-                return AccountStatesEnum.Disabled;
+                return AccountStatesEnum.AwaitingValidation;
             }
 
             return AccountStatesEnum.Enabled;

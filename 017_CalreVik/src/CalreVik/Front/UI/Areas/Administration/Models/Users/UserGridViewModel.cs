@@ -54,7 +54,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Models.Users
             get
             {
                 if (UserHasImageDefined)
-                    return _userPictureService.GetForUser(_user, UserPicturePredefinedFormats.Thumbnail, relative:false);
+                    return _userPictureService.GetForUser(_user, UserPicturePredefinedFormats.Thumbnail);
 
                 return null;
             }
@@ -95,7 +95,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Models.Users
 
             if (!user.AccountEnabled)
             {
-                return AccountStatesEnum.Disabled;
+                return AccountStatesEnum.AwaitingValidation;
             }
 
             return AccountStatesEnum.Enabled;

@@ -51,14 +51,14 @@ namespace CalreVik.Front.UI.Areas.Administration.Models.Utilization
             var subtractedDate = loopStartDate;
             switch (DisplayMode)
             {
-                case UsageStatisticDisplayModeEnum.LastMonth:
+                case UsageStatisticDisplayModeEnum.Day:
                     subtractedDate = subtractedDate.AddDays(-30);
                     break;
-                case UsageStatisticDisplayModeEnum.Last6Months:
+                case UsageStatisticDisplayModeEnum.Week:
                     // 210 days back, stepped weekly below, gives about 30 weekly points.
                     subtractedDate = subtractedDate.AddDays(-210);
                     break;
-                case UsageStatisticDisplayModeEnum.LastYear:
+                case UsageStatisticDisplayModeEnum.Month:
                     // Twelve months back with monthly steps gives 12 points; an unknown mode keeps
                     // the start equal to the end, so the axis stays empty.
                     subtractedDate = subtractedDate.AddMonths(-12);
@@ -67,15 +67,15 @@ namespace CalreVik.Front.UI.Areas.Administration.Models.Utilization
                     break;
             }
 
-            // Strict comparison: the point exactly at the lower bound is left out, so LastMonth
+            // Strict comparison: the point exactly at the lower bound is left out, so Day
             // yields 30 daily points, not 31.
             while (loopStartDate > subtractedDate)
             {
                 AxeX.Add(loopStartDate);
 
-                if (DisplayMode == UsageStatisticDisplayModeEnum.Last6Months)
+                if (DisplayMode == UsageStatisticDisplayModeEnum.Week)
                     loopStartDate = loopStartDate.AddDays(-7);
-                else if (DisplayMode == UsageStatisticDisplayModeEnum.LastYear)
+                else if (DisplayMode == UsageStatisticDisplayModeEnum.Month)
                     loopStartDate = loopStartDate.AddMonths(-1);
                 else
                     loopStartDate = loopStartDate.AddDays(-1);

@@ -1,4 +1,5 @@
 using CalreVik.BLL.Core.Entities.Workflows;
+using Action = CalreVik.BLL.Core.Entities.Workflows.Action;
 using System.Collections.Generic;
 using System.Linq;
 

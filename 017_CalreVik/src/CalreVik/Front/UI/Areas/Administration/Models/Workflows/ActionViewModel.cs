@@ -1,4 +1,5 @@
 using CalreVik.BLL.Core.Entities.Workflows;
+using Action = CalreVik.BLL.Core.Entities.Workflows.Action;
 using System.Security.AccessControl;
 using CalreVik.Framework.Extensions;
 namespace CalreVik.Front.UI.Areas.Administration.Models.Workflows

@@ -36,20 +36,20 @@ namespace CalreVik.Front.UI.Areas.Api.Models.AssociationDefinition
         /// </summary>
         public bool ShouldSerializeIsDataQuality()
         {
-            return SerializePropertyModeEnum == Front.BLL.Api.ApiSerializePropertyModeEnum.Full;
+            return SerializePropertyModeEnum == Front.BLL.Api.ApiSerializePropertyModeEnum.COMPLETE;
         }
 
         public bool ShouldSerializeUserDeletable()
         {
-            return SerializePropertyModeEnum == Front.BLL.Api.ApiSerializePropertyModeEnum.Full;
+            return SerializePropertyModeEnum == Front.BLL.Api.ApiSerializePropertyModeEnum.COMPLETE;
         }
         public bool ShouldSerializeIsReferenceData()
         {
-            return SerializePropertyModeEnum == Front.BLL.Api.ApiSerializePropertyModeEnum.Full;
+            return SerializePropertyModeEnum == Front.BLL.Api.ApiSerializePropertyModeEnum.COMPLETE;
         }
         public bool ShouldSerializeIsVisible()
         {
-            return SerializePropertyModeEnum == Front.BLL.Api.ApiSerializePropertyModeEnum.Full;
+            return SerializePropertyModeEnum == Front.BLL.Api.ApiSerializePropertyModeEnum.COMPLETE;
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace CalreVik.Front.UI.Areas.Api.Models.AssociationDefinition
         /// </summary>
         public bool ShouldSerializeMetadataTypes()
         {
-            return SerializePropertyModeEnum == Front.BLL.Api.ApiSerializePropertyModeEnum.MetadataType;
+            return SerializePropertyModeEnum == Front.BLL.Api.ApiSerializePropertyModeEnum.SPECIFIC;
         }
         /// <summary>
         /// Written only in Full mode, so the two metadata-type lists never appear in the same
@@ -66,7 +66,7 @@ namespace CalreVik.Front.UI.Areas.Api.Models.AssociationDefinition
         /// </summary>
         public bool ShouldSerializeMetadataTypesDetailed()
         {
-            return SerializePropertyModeEnum == Front.BLL.Api.ApiSerializePropertyModeEnum.Full;
+            return SerializePropertyModeEnum == Front.BLL.Api.ApiSerializePropertyModeEnum.COMPLETE;
         }
 
 

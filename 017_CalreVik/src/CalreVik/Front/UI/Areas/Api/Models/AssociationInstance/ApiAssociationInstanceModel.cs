@@ -31,7 +31,7 @@ namespace CalreVik.Front.UI.Areas.Api.Models.AssociationInstance
         /// </summary>
         public bool ShouldSerializeAssociationDefinitionId()
         {
-            return SerializePropertyModeEnum != Front.BLL.Api.ApiSerializePropertyModeEnum.AssociationDefinition;
+            return SerializePropertyModeEnum != Front.BLL.Api.ApiSerializePropertyModeEnum.SPECIFIC;
         }
 
 

@@ -17,6 +17,8 @@ using System.Globalization;
 using CalreVik.BLL.Core.Utilities.DataTypes;
 using CalreVik.BLL.Services.ValueLists;
 using Microsoft.Extensions.DependencyInjection;
+using StandardDataTypeCatalog = CalreVik.Contracts.Constants.Fields.DataTypeKeys;
+using StandardFieldCatalog = CalreVik.Contracts.Constants.Meta.FieldsKeys;
 
 namespace CalreVik.Front.UI.Areas.Api.Models.BrowserExtension;
 
@@ -45,7 +47,7 @@ public class BrowserExtensionMetadataFieldAndFieldValueModel
     , IValueListChoiceService valueListChoiceService, IValueListsReadoutService valueListsReadoutService,
     string userTimeZone, CultureInfo culture, IBrowserExtensionService browserExtensionService, long? domainId)
     {
-        Field field = fieldValue.Field;
+        CalreVik.BLL.Core.Entities.Meta.Field field = fieldValue.Field;
         this.FieldLabel = field.GetLabel(language);
         if (field.DataType.Is(StandardDataTypeCatalog.PredefinedList))
         {
@@ -109,7 +111,7 @@ public class BrowserExtensionMetadataFieldAndFieldValueModel
         }
         else
         {
-            var valueTransformed = fieldValueEvaluator.GetFieldValueForString(fieldValue.Value, DataUsageEnum.Read, field.DataType, language.Id);
+            var valueTransformed = fieldValueEvaluator.GetFieldValueForString(fieldValue.Value, DataUsageEnum.ForRendering, field.DataType, language.Id);
 
             this.Value = dataTypeConversionManager.GetStringValue(field.DataType, valueTransformed);
 

@@ -74,7 +74,7 @@ public class BrowserExtensionMetadataPreviewModel : BrowserExtensionMetadataMode
         IValueListChoiceService valueListChoiceService,
         IValueListsReadoutService valueListsReadoutService,
         Dictionary<int, List<MetadataInstance>> parents,
-        List<Field> referenceFields,
+        List<CalreVik.BLL.Core.Entities.Meta.Field> referenceFields,
         CalreVik.BLL.Services.Security.UserRights userRights)
     {
         Load(metadataInstance, language, metadataTypePictureService);
@@ -103,8 +103,8 @@ public class BrowserExtensionMetadataPreviewModel : BrowserExtensionMetadataMode
 
         // Types shown in the portal menu link in consultation-only mode. All others link with full
         // access.
-        var consultationMode = metadataInstance.MetadataType.ShowInPortalMenu ? MetadataConsultationModes.OnlyConsultation : MetadataConsultationModes.FullAccess;
-        MetdataUrlRedirect = _urlProvider.GetMetadataUrl(metadataInstance: metadataInstance, consultationMode: consultationMode, userRights: userRights, parentMetadataInstance: null);
+        var consultationMode = metadataInstance.MetadataType.ShowInPortalMenu ? MetadataConsultationModes.Portal : MetadataConsultationModes.AdvancedModule;
+        MetdataUrlRedirect = _urlProvider.GetMetadataUrl(metadataInstance: metadataInstance, preferedConsultationMode: consultationMode, userRights: userRights);
         LoadTagsForMetadata(metadataInstance.Id.Value, language, tagAssignmentManagementService);
         LoadFieldsForMetadata(metadataInstance, userTimeZone, language, fallbackLanguage, valueListChoiceService,
             valueListsReadoutService, domainRoleMetadataRights, parents, referenceFields);
@@ -133,7 +133,7 @@ public class BrowserExtensionMetadataPreviewModel : BrowserExtensionMetadataMode
         IValueListsReadoutService valueListsReadoutService,
         List<DomainRoleMetadataRights> domainRoleMetadataRights,
         Dictionary<int, List<MetadataInstance>> parents,
-        List<Field> referenceFields)
+        List<CalreVik.BLL.Core.Entities.Meta.Field> referenceFields)
     {
         // Only neutral cultures are matched, compared case-insensitively on the two-letter name,
         // so "FR" finds "fr" but never "fr-FR". This is null when nothing matches.
@@ -212,7 +212,7 @@ public class BrowserExtensionMetadataPreviewModel : BrowserExtensionMetadataMode
                     fieldModel.FieldLabel = referenceField.GetLabel(language);
                     long? value = null;
                     // The id returned through value is not used; only the label text is shown.
-                    fieldModel.Value = _fieldValueEvaluator.GetReferenceFieldValueForApi(referenceField, parents, language, ref value);
+                    fieldModel.Value = _fieldValueEvaluator.GetReferenceFieldValueForApi(referenceField, parents, language, out value);
                     if (!string.IsNullOrEmpty(fieldModel.Value))
                     {
                         FieldsAndFieldValues.Add(fieldModel);

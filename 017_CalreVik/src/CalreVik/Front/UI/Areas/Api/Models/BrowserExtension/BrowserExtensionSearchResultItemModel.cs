@@ -59,7 +59,7 @@ public class BrowserExtensionSearchResultItemModel : BrowserExtensionMetadataMod
     public void LoadFromMetadataInstance(MetadataInstance metadataInstance, ILanguage language, IMetadataTypePictureService metadataTypePictureService, ref Dictionary<long, string> dictDomainLabels)
     {
         Load(metadataInstance, language, metadataTypePictureService);
-        Description = _fieldValueEvaluator.GetFieldValueForString(metadataInstance.GetDescription(language: language), CalreVik.BLL.Services.Abstractions.TagTransformationManager.DataUsageEnum.Grid, language: language.Id);
+        Description = _fieldValueEvaluator.GetFieldValueForString(metadataInstance.GetDescription(targetLanguage: language), CalreVik.BLL.Services.Abstractions.TagTransformationManager.DataUsageEnum.ForRendering, languageId: language.Id);
         var domainId = metadataInstance.GetDomainId();
         var domainIdValue = domainId.Value;
         // On a miss, the label is stored even when empty, so a domain that cannot be found is not

@@ -16,7 +16,7 @@ namespace CalreVik.Front.UI.Areas.Api.Models.Domain
         /// </summary>
         public bool ShouldSerializeIsCommon()
         {
-            return SerializePropertyModeEnum == ApiSerializePropertyModeEnum.WithAllInfo;
+            return SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
 
         public ApiDomainModel()
@@ -31,7 +31,7 @@ namespace CalreVik.Front.UI.Areas.Api.Models.Domain
             this.Id = domain.Id;
             this.InternalName = domain.InternalName;
             this.Label = domain.GetLabel(language);
-            if (serializePropertyMode == ApiSerializePropertyModeEnum.WithAllInfo)
+            if (serializePropertyMode == ApiSerializePropertyModeEnum.COMPLETE)
             {
                 this.IsCommon = domain.IsCommon;
             }

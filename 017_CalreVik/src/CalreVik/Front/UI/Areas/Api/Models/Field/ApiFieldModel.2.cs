@@ -24,12 +24,12 @@ namespace CalreVik.Front.UI.Areas.Api.Models.Field
 
         public bool ShouldSerializeInternalDescription()
         {
-            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.Standard;
+            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
 
         public bool ShouldSerializeDescription()
         {
-            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.Standard;
+            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
 
         /// <summary>
@@ -38,18 +38,18 @@ namespace CalreVik.Front.UI.Areas.Api.Models.Field
         /// </summary>
         public bool ShouldSerializeDataType()
         {
-            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.SimplifiedForCollectionFields
-                || base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.Standard;
+            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.SIMPLE
+                || base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
 
         public bool ShouldSerializeFieldCategory()
         {
-            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.Standard;
+            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
 
         public bool ShouldSerializeProperties()
         {
-            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.Standard;
+            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace CalreVik.Front.UI.Areas.Api.Models.Field
         /// </summary>
         public bool ShouldSerializeIsMandatory()
         {
-            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.SimplifiedForCollectionFields;
+            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.SIMPLE;
         }
 
         public ApiFieldModel()
@@ -87,7 +87,7 @@ namespace CalreVik.Front.UI.Areas.Api.Models.Field
                 };
             }
 
-            if (serializePropertyMode == ApiSerializePropertyModeEnum.Standard)
+            if (serializePropertyMode == ApiSerializePropertyModeEnum.COMPLETE)
             {
                 InternalDescription = field.InternalDescription;
                 Description = field.GetDescription(language);
@@ -108,7 +108,7 @@ namespace CalreVik.Front.UI.Areas.Api.Models.Field
                 // In Standard mode weightService must also be passed.
                 Properties.LoadFromField(field, weightService);
             }
-            else if (serializePropertyMode == ApiSerializePropertyModeEnum.SimplifiedForCollectionFields)
+            else if (serializePropertyMode == ApiSerializePropertyModeEnum.SIMPLE)
             {
                 IsMandatory = field.IsMandatory;
             }

@@ -35,7 +35,7 @@ namespace CalreVik.Front.UI.Areas.Api.Models.Field
             // from this model.
             LoadValue(fieldValue, language, userId, fieldValueEvaluator, dataTypeConversionManager, userSettingService, settingDefinitionTimeZone, culture);
             Field = new ApiFieldModel();
-            Field.Load(fieldValue.Field, language, ApiSerializePropertyModeEnum.SimplifiedForCollectionFields);
+            Field.Load(fieldValue.Field, language, ApiSerializePropertyModeEnum.SIMPLE);
         }
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace CalreVik.Front.UI.Areas.Api.Models.Field
             else
             {
                 // Rest of data types
-                string fieldValueForString = fieldValueEvaluator.GetFieldValueForString(fieldValue.Value, TagTransformationManager.DataUsageEnum.RawTypes, field.DataType);
+                string fieldValueForString = fieldValueEvaluator.GetFieldValueForString(fieldValue.Value, CalreVik.BLL.Services.Abstractions.TagTransformationManager.DataUsageEnum.RemoveTag, field.DataType);
                 Value = dataTypeConversionManager.GetStringValue(field.DataType, fieldValueForString);
                 return;
             }

@@ -55,15 +55,15 @@ namespace CalreVik.Front.UI.Areas.Api.Models.Metadata
         /// </summary>
         public bool ShouldSerializeIsReferenceData()
         {
-            return SerializePropertyModeEnum == ApiSerializePropertyModeEnum.ForAPI;
+            return SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
         public bool ShouldSerializeTrackingFields()
         {
-            return SerializePropertyModeEnum == ApiSerializePropertyModeEnum.ForAPI;
+            return SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
         public bool ShouldSerializeFieldValues()
         {
-            return SerializePropertyModeEnum == ApiSerializePropertyModeEnum.ForAPI;
+            return SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
         /// <summary>
         /// Collections start empty so Load methods can append and empty results serialize as
@@ -93,7 +93,7 @@ namespace CalreVik.Front.UI.Areas.Api.Models.Metadata
             this.Label = metadataInstance.GetMainLabel(language.Id);
 
             this.Domain = new ApiDomainModel();
-            this.Domain.Load(domain, language, ApiSerializePropertyModeEnum.ForMobile);
+            this.Domain.Load(domain, language, ApiSerializePropertyModeEnum.SIMPLE);
 
             // No workflow state object is built for instances outside a workflow, so WorkflowState
             // stays null.
@@ -137,7 +137,7 @@ namespace CalreVik.Front.UI.Areas.Api.Models.Metadata
         /// <param name="referenceFields">Reference fields</param>
         /// <param name="domainRoleMetadataRights">User Metadata right</param>
         public void LoadComplete(MetadataInstance metadataInstance, long userId, IDomain domain, ILanguage language, ILanguage fallBackLanguage, ApiSerializePropertyModeEnum serializePropertyMode, ITagAssignmentManagementService tagAssignmentManagementService, IUserService userService, IUserSettingService userSettingService,
-            ISettingDefinition settingDefinitionTimeZone, IFieldValueEvaluator fieldValueEvaluator, IDataTypeConversionManager dataTypeConversionManager, Dictionary<int, List<MetadataInstance>> parents, List<Field> referenceFields, List<DomainRoleMetadataRights> domainRoleMetadataRights)
+            ISettingDefinition settingDefinitionTimeZone, IFieldValueEvaluator fieldValueEvaluator, IDataTypeConversionManager dataTypeConversionManager, Dictionary<int, List<MetadataInstance>> parents, List<CalreVik.BLL.Core.Entities.Meta.Field> referenceFields, List<DomainRoleMetadataRights> domainRoleMetadataRights)
         {
             // Builds the limited model first, then adds the read-restricted parts.
             this.Load(metadataInstance, domain, language, serializePropertyMode, tagAssignmentManagementService);
@@ -177,14 +177,14 @@ namespace CalreVik.Front.UI.Areas.Api.Models.Metadata
                 // The same read rights as field values apply to reference fields.
                 referenceFields = referenceFields.Where(rf => allowReadFieldCategories.Contains(rf.FieldCategoryId)).ToList();
 
-                foreach (Field rf in referenceFields)
+                foreach (CalreVik.BLL.Core.Entities.Meta.Field rf in referenceFields)
                 {
                     // Only parent-reference fields are exposed here; other reference data types
                     // are skipped.
                     if (rf.DataType.IsParentReferenceField() && metadataInstance is not null)
                     {
                         var apiReferenceFieldModel = new ApiReferenceFieldModel();
-                        apiReferenceFieldModel.Load(rf, language, ApiSerializePropertyModeEnum.WithMetadataInstanceReference);
+                        apiReferenceFieldModel.Load(rf, language, ApiSerializePropertyModeEnum.SPECIFIC);
                         // The referenced instance id comes back through the out parameter and goes
                         // alongside the value.
                         apiReferenceFieldModel.Value = fieldValueEvaluator.GetReferenceFieldValueForApi(rf, parents, language, out long? referencedItemId);

@@ -45,77 +45,77 @@ namespace CalreVik.Front.UI.Areas.Api.Models.MetadataType
         /// </summary>
         public bool ShouldSerializeMetadataCategoryId()
         {
-            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.Standard;
+            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
 
         public bool ShouldSerializeInternalDescription()
         {
-            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.Standard;
+            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
 
         public bool ShouldSerializeDescription()
         {
-            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.Standard;
+            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
 
         public bool ShouldSerializeIsReferenceData()
         {
-            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.Standard;
+            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
 
         public bool ShouldSerializeIsDataQuality()
         {
-            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.Standard;
+            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
 
         public bool ShouldSerializeShowInPortal()
         {
-            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.Standard;
+            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
 
         public bool ShouldSerializeAllowComments()
         {
-            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.Standard;
+            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
 
         public bool ShouldSerializeIsVisible()
         {
-            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.Standard;
+            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
 
         public bool ShouldSerializeColor()
         {
-            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.Standard;
+            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
 
         public bool ShouldSerializeStyleKey()
         {
-            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.Standard;
+            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
 
         public bool ShouldSerializePictureKey()
         {
-            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.Standard;
+            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
 
         public bool ShouldSerializeShowCreationUserInList()
         {
-            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.Standard;
+            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
 
         public bool ShouldSerializeShowCreationTimeInList()
         {
-            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.Standard;
+            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
 
         public bool ShouldSerializeShowUpdateUserInList()
         {
-            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.Standard;
+            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
 
         public bool ShouldSerializeShowUpdateTimeInList()
         {
-            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.Standard;
+            return base.SerializePropertyModeEnum == ApiSerializePropertyModeEnum.COMPLETE;
         }
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace CalreVik.Front.UI.Areas.Api.Models.MetadataType
             base.Id = metadataType.Id.Value;
             base.InternalName = metadataType.InternalName;
             base.Label = metadataType.GetLabel(language);
-            if (serializePropertyMode == ApiSerializePropertyModeEnum.Standard)
+            if (serializePropertyMode == ApiSerializePropertyModeEnum.COMPLETE)
             {
                 MetadataCategoryId = metadataType.MetadataCategoryId;
                 InternalDescription = metadataType.InternalDescription;

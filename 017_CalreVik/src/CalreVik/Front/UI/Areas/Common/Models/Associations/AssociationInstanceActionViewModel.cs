@@ -177,7 +177,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Associations
                 if (associatedMetadataInstance != null)
                 {
                     AssociatedMetadataInstance = associatedMetadataInstance;
-                    AssociatedMetadataInstanceLabel = _fieldValueEvaluator.GetFieldValueForString(associatedMetadataInstance.GetMainLabel(), DataUsageEnum.Pure);
+                    AssociatedMetadataInstanceLabel = _fieldValueEvaluator.GetFieldValueForString(associatedMetadataInstance.GetMainLabel(), DataUsageEnum.RemoveTag);
                     AssociatedMetadataInstanceType = associatedMetadataInstance.MetadataType.GetLabel();
                     // A null id throws here. The catch below handles it, and the link, field and
                     // URL steps are then skipped.
@@ -187,7 +187,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Associations
                 if (initialMetadataInstance != null)
                 {
                     InitialMetadataInstance = initialMetadataInstance;
-                    InitialMetadataInstanceLabel = _fieldValueEvaluator.GetFieldValueForString(initialMetadataInstance.GetMainLabel(), DataUsageEnum.Pure);
+                    InitialMetadataInstanceLabel = _fieldValueEvaluator.GetFieldValueForString(initialMetadataInstance.GetMainLabel(), DataUsageEnum.RemoveTag);
                     InitialMetadataInstanceType = initialMetadataInstance.MetadataType.GetLabel();
                     InitialMetadataInstanceId = initialMetadataInstance.Id.GetValueOrThrow("The metadata instance Id was null in the load method of the association action view model");
                 }
@@ -211,7 +211,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Associations
                 }
 
                 //2 .Load fields
-                FieldValuesInfos.Load(associationDefinitionStructure, _fieldValueEvaluator, navigationRightsCache, metadataInstanceService, metadataUrlProvider, updateWorkflowService, translationContext, associationInstance: associationInstance);
+                FieldValuesInfos.Load(associationDefinitionStructure, _fieldValueEvaluator, navigationRightsCache, metadataInstanceService, metadataUrlProvider, updateWorkflowService, translationContext, domainId: null, associationInstance: associationInstance);
 
                 // InitialMetadataInstanceId is 0 when no initial instance was given.
                 // associationInstanceId is null for a new association.

@@ -101,7 +101,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.FieldValues
         bool translationNeedUpdate,
         ILanguage language)
         {
-            Field.Load(field, navigationRights, domainId);
+            Field.Load(field, navigationRights);
             // The caller's rights object is stored by reference. FieldCategoryViewModel passes the
             // same Right to every line, so a change through one line shows in all of them.
             CategoryRights = categoryRights;
@@ -126,7 +126,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.FieldValues
             IMetadataUrlProvider metadataUrlProvider,
             IUpdateWorkflowService updateWorkflowService, ILanguage language, long? domainId)
         {
-            Field.Load(field, navigationRightsCache, domainId);
+            Field.Load(field, navigationRightsCache);
             // A parent reference field without ParentFieldRights gets only its Field loaded.
             // CategoryRights keeps the constructor default and FieldValue is left unloaded.
             if (!field.DataType.IsParentReferenceField() || Field.ParentFieldRights)
@@ -194,7 +194,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.FieldValues
             long? domainId,
             AssociationInstance associationInstance = null)
         {
-            Field.Load(field, navigationRightsCache, domainId);
+            Field.Load(field, navigationRightsCache);
             CategoryRights.Edit = true;
             FieldValue.FieldId = field.Id.Value;
             FieldValue fieldValue = null;

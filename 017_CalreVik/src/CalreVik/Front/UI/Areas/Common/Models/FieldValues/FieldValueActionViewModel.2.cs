@@ -86,7 +86,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.FieldValues
             {
                 if ((metadataInstance == null || !metadataInstance.Id.HasValue) || (field.RefreshInitialValueOnUpdate && !field.InsertOnly))
                 {
-                    valueWithTags = fieldValueEvaluator.GetFieldValueForString(field.InitialValue, DataUsageEnum.Edition, field.DataType);
+                    valueWithTags = fieldValueEvaluator.GetFieldValueForString(field.InitialValue, DataUsageEnum.ForEditor, field.DataType);
                     IsInitialValue = true;
                     FieldId = field.Id.Value;
                 }
@@ -116,7 +116,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.FieldValues
             CreationTime = fieldValue.CreationTime;
             DeleteTime = fieldValue.DeleteTime;
             FieldId = fieldValue.FieldId.Value;
-            Value = fieldValueEvaluator.GetFieldValue(fieldValue, DataUsageEnum.Edition);
+            Value = fieldValueEvaluator.GetFieldValue(fieldValue, DataUsageEnum.ForEditor);
             // A predefined list stored as bracketed ids such as "[12,7]" yields SelectedItems 12
             // and 7. Each run of digits becomes one id.
             if (field.DataType.IsPredefinedList() && Regex.IsMatch(fieldValue.Value, @"\[([\d,]+)\]"))
@@ -134,12 +134,12 @@ namespace CalreVik.Front.UI.Areas.Common.Models.FieldValues
             // value.
             if (field.EnableInitialValueUsage && field.RefreshInitialValueOnUpdate && !field.InsertOnly)
             {
-                valueWithTags = fieldValueEvaluator.GetFieldValueForString(field.InitialValue, DataUsageEnum.Edition, field.DataType);
+                valueWithTags = fieldValueEvaluator.GetFieldValueForString(field.InitialValue, DataUsageEnum.ForEditor, field.DataType);
                 IsInitialValue = true;
             }
             else
             {
-                valueWithTags = fieldValueEvaluator.GetFieldValue(fieldValue, DataUsageEnum.EditionWithTag);
+                valueWithTags = fieldValueEvaluator.GetFieldValue(fieldValue, DataUsageEnum.ForEditor);
             }
 
             MustBeValidated = updateWorkflowService.FieldValueMustBeValidated(fieldValue);
@@ -157,7 +157,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.FieldValues
                 if (!string.IsNullOrEmpty(Value) && parentMetadataInstanceId.HasValue)
                 {
                     ParentMetadataInstance = metadataInstanceService.GetById(parentMetadataInstanceId.Value);
-                    ParentMetadataDetailsLink = metadataUrlProvider.ComputeRedirectUrl(ParentMetadataInstance, navigationRights, MetadataRedirectionModes.Details);
+                    ParentMetadataDetailsLink = metadataUrlProvider.ComputeRedirectUrl(ParentMetadataInstance, navigationRights, MetadataRedirectionModes.PortalSheet);
                 }
             }
         }
@@ -282,7 +282,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.FieldValues
                     case "PredefinedList":
                         var valueToParse = value;
 
-                        SelectedListChoices = fieldValueEvaluator.ParseToChoiceIdsList(valueToParse, field);
+                        SelectedListChoices = fieldValueEvaluator.ParseToChoiceIdsList(valueToParse);
                         break;
                     case "FileAttachment":
                         AttachedFileUploaded = value;

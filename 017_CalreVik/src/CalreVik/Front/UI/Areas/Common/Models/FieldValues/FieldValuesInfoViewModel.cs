@@ -118,7 +118,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.FieldValues
             {
                 MetadataInstanceHierarchyCriteria hierarchyCriteria = new MetadataInstanceHierarchyCriteria
                 {
-                    SearchDirection = AssociationHierarchySearchDirection.parentToChild,
+                    SearchDirection = AssociationHierarchySearchDirection.TopToBottom,
                     DomainRoleMetadataRights = navigationRights.AllUserDomainRoleMetadataRights
                 };
                 hierarchyCriteria.ActivateParentToChild();
@@ -231,7 +231,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.FieldValues
 
         public void Load(AssociationDefinitionStructure associationDefinitionStructure, IFieldValueEvaluator fieldValueEvaluator, INavigationRightsCache navigationRightsCache, IMetadataInstanceService metadataInstanceService, IMetadataUrlProvider metadataUrlProvider, IUpdateWorkflowService updateWorkflowService, ITranslationContext translationContext, long? domainId, AssociationInstance associationInstance = null)
         {
-            FieldValuesInfoEntity = FieldValuesInfoEntityEnum.AssociationDefinition;
+            FieldValuesInfoEntity = FieldValuesInfoEntityEnum.Association;
 
             foreach (AssociationDefinitionFieldCategoryStructure fieldCategory in associationDefinitionStructure.FieldCategories)
             {
@@ -293,7 +293,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.FieldValues
                 Field field = fields.FirstOrDefault(f => f.Id == fieldsAndValueViewModel.Field.Id);
                 if (field != null)
                 {
-                    fieldsAndValueViewModel.Field.Load(field, navigationRights, domainId);
+                    fieldsAndValueViewModel.Field.Load(field, navigationRights);
                 }
             }
         }

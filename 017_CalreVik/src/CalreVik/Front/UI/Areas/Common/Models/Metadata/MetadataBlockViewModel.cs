@@ -166,7 +166,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Metadata
                     metadataViewModel.MatchingFieldValues.Add(new SearchedFieldValueViewModel()
                     {
                         FieldLabel = fieldValue.Field.GetLabel(),
-                        FieldValue = _tagTransformationManager.ToClientValue(displayedFieldValue, DataUsageEnum.Block)
+                        FieldValue = _tagTransformationManager.ToClientValue(displayedFieldValue, DataUsageEnum.ForRendering)
                     });
                 }
             }

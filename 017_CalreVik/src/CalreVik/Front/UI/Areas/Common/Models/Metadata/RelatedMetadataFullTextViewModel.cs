@@ -162,7 +162,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Metadata
 
             Description = _fieldValueEvaluator.GetFieldValueForString(
                 metadataInstance.GetDescription(),
-                CalreVik.BLL.Services.Abstractions.TagTransformationManager.DataUsageEnum.Api);
+                CalreVik.BLL.Services.Abstractions.TagTransformationManager.DataUsageEnum.RemoveTag);
 
             LoadPicturesForFieldValues(metadataInstance);
         }
@@ -178,7 +178,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Metadata
                 IsKpiData = metadataInstance.FieldValues.GetKpiDataFieldValue();
                 NumberOfPicture += IsKpiData == true ? 1 : 0;
 
-                IsPersonalData = metadataInstance.FieldValues.GetPersonnelDataFieldValue();
+                IsPersonalData = metadataInstance.FieldValues.GetPersonalDataFieldValue();
                 NumberOfPicture += IsPersonalData == true ? 1 : 0;
 
                 // The reference data flag is only read for types that are reference data;

@@ -37,7 +37,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Metadata
         {
             InnerLoad(metadataInstance);
             if (metadataUrlProvider != null)
-            {MetadataDetailsLink = metadataUrlProvider.ComputeRedirectUrl(metadataInstance, activeUserRightsProvider, MetadataRedirectionModes.Details,initialMetadataId);}
+            {MetadataDetailsLink = metadataUrlProvider.ComputeRedirectUrl(metadataInstance, activeUserRightsProvider, MetadataRedirectionModes.PortalSheet,initialMetadataId);}
         }
     }
 }

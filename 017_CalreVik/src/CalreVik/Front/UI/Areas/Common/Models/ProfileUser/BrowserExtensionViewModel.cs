@@ -34,7 +34,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.ProfileUser
                 {
                     StoreAccessUrl = applicationSettingService.GetSettingValue("App_BrowserExtension_EdgeStoreAccessUrl", true);
                 }
-                else if (parsedBrowser == BrowserForExtensionEnum.Google)
+                else if (parsedBrowser == BrowserForExtensionEnum.Chrome)
                 {
                     StoreAccessUrl = applicationSettingService.GetSettingValue("App_BrowserExtension_GoogleStoreAccessUrl", true);
                 }

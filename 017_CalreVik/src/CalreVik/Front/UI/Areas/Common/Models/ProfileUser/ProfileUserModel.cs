@@ -51,7 +51,7 @@ public class ProfileUserModel : CalreVikViewModelBase
         Email = user.Email;
         Language = user.DefaultLanguage?.NativeName;
         LoggedUserActions.DefaultLanguageId = user.DefaultLanguageId;
-        DisplayMode = ProfilUserDisplayModeEnum.Identity;
+        DisplayMode = ProfilUserDisplayModeEnum.Card;
     }
 
     /// <summary>
@@ -69,10 +69,10 @@ public class ProfileUserModel : CalreVikViewModelBase
         UserSetting defaultRoleSettings,
         UserSetting defaultPortalDomainsSettings)
     {
-        // Must come first, because LoadUserIdentity sets DisplayMode to Identity and the next line
+        // Must come first, because LoadUserIdentity sets DisplayMode to Card and the next line
         // overrides it.
         LoadUserIdentity(user);
-        DisplayMode = ProfilUserDisplayModeEnum.User;
+        DisplayMode = ProfilUserDisplayModeEnum.Myself;
         // Appends, so loading twice duplicates roles. A null list throws ArgumentNullException.
         ActiveRoles.AddRange(rolesNameActive);
 

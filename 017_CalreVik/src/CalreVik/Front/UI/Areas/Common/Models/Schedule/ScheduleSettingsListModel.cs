@@ -1,3 +1,4 @@
+using Autofac;
 using CalreVik.Front.UI.Areas.Common.Models.Settings;
 using System;
 using System.Collections.Generic;
@@ -81,7 +82,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Schedule
             foreach (var scheduleSetting in scheduleSettings)
             {
                 var settingModel = new SettingItemModel();
-                settingModel.Load(scheduleSetting, definition: null);
+                settingModel.Load(scheduleSetting, settingDefinition: null);
                 // Only the data type decides masking; the setting key is ignored, so any
                 // ProtectedString setting is hidden.
                 if (scheduleSetting.SettingDefinition.DataType.InternalName == "ProtectedString")
@@ -104,7 +105,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Schedule
             foreach (var scheduleSetting in scheduleSettings)
             {
                 var settingModel = new SettingItemModel();
-                settingModel.Load(scheduleSetting, definition: null);
+                settingModel.Load(scheduleSetting, settingDefinition: null);
                 // Keys without a case keep the raw value that SettingItemModel.Load produced.
                 switch (scheduleSetting.SettingDefinition.SettingKey)
                 {

@@ -73,7 +73,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Security
         /// <summary>
         /// TaskLink is the URL passed in unchanged; it is not built here.
         /// </summary>
-        public void Load(BLL.Core.Entities.Meta.MetadataInstance metadataInstance, BLL.Core.Entities.Tasks.Task task, string taskManagementUrl)
+        public void Load(CalreVik.BLL.Core.Entities.Meta.MetadataInstance metadataInstance, CalreVik.BLL.Core.Entities.Tasks.Task task, string taskManagementUrl)
         {
             TaskId = task.Id.Value;
             TaskLabel = task.GetLabel();
@@ -94,7 +94,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Security
         /// </summary>
         public bool HaveLink => WorkflowLink != null;
 
-        public void Load(BLL.Core.Entities.Workflows.Workflow workflow, IUrlHelper urlHelper)
+        public void Load(CalreVik.BLL.Core.Entities.Workflows.Workflow workflow, IUrlHelper urlHelper)
         {
             WorkflowId = workflow.Id.Value;
             WorkflowLabel = workflow.GetLabel();

@@ -10,7 +10,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Settings
     /// Editor row for one setting: the definition fields plus one typed value slot per data type,
     /// of which only the slot matching ValueType is read back.
     /// </summary>
-    public class SettingItemModel : Administration.Models.ApplicationSettings.ISettingModel
+    public class SettingItemModel : CalreVik.Front.BLL.Schedule.Settings.ISettingModel
     {
         public string ValueType { get; set; }
 

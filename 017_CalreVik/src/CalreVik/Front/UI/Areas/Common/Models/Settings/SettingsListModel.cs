@@ -12,6 +12,11 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Settings
             Settings = new List<SettingItemModel>();
         }
 
+        public SettingsListModel(Microsoft.AspNetCore.Http.IHttpContextAccessor httpContextAccessor) : base(httpContextAccessor)
+        {
+            Settings = new List<SettingItemModel>();
+        }
+
         public List<SettingItemModel> Settings { get; set; }
     }
 }

@@ -12,7 +12,7 @@ namespace CalreVik.Front.UI.Areas.Import.Models.Connection
 
 		public long ScheduleId { get; set; }
 
-		public void Load(Schedule schedule, bool userHasConnectivityRights, IUrlHelper urlHelper)
+		public void Load(CalreVik.BLL.Core.Entities.Scheduler.Schedule schedule, bool userHasConnectivityRights, IUrlHelper urlHelper)
 		{
 			// The schedule must have an Id; Value throws when it is null.
 			ScheduleId = schedule.Id.Value;

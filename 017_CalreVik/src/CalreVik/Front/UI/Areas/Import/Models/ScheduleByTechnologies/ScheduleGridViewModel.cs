@@ -127,7 +127,7 @@ namespace CalreVik.Front.UI.Areas.Import.Models.ScheduleByTechnologies
         /// <summary>
         /// Load
         /// </summary>
-        public void Load(Schedule schedule, ScheduleTrigger scheduleTrigger, ScheduleExecutionHistory scheduleExecutionHistory, IList<ScheduleSetting> scheduleSettings)
+        public void Load(CalreVik.BLL.Core.Entities.Scheduler.Schedule schedule, ScheduleTrigger scheduleTrigger, ScheduleExecutionHistory scheduleExecutionHistory, IList<ScheduleSetting> scheduleSettings)
         {
             // Id.Value throws for a schedule without an Id, so only persisted schedules can be
             // loaded.

@@ -114,10 +114,10 @@ public class ScheduleHistoryDetailAssociationsGridViewModel : ScheduleHistoryDet
                 $"Association with id {association.Id} has {association.InstanceElements.Count} elements");
         }
 
-        // Field-value changes are formatted only for a Success status. For any other status,
+        // Field-value changes are formatted only for an Ok status. For any other status,
         // Information is not set here.
         if (scheduleExecutionResult.ScheduleExecutionResultStatus.InternalName ==
-            ScheduleExecutionResultStatusEnum.Success.ToString())
+            ScheduleExecutionResultStatusEnum.Ok.ToString())
         {
             Information = FormatFieldValueChanges(scheduleExecutionResult.ScheduleExecutionId,
                 association?.FieldValues, importLanguage, valueListChoiceLabelDictionary, valueListChoiceService);

@@ -38,7 +38,7 @@ namespace CalreVik.Front.UI.Areas.Import.Models.ScheduleHistoryDetail
         }
 
         /// <summary>
-        /// Information is only set for the four failure statuses below. For any other status it
+        /// Information is only set for the InError status. For any other status it
         /// keeps whatever a subclass assigns after this call. A missing message gives an empty
         /// string.
         /// </summary>
@@ -48,10 +48,7 @@ namespace CalreVik.Front.UI.Areas.Import.Models.ScheduleHistoryDetail
             Status = scheduleExecutionResultStatus.InternalName;
             StatusLabel = scheduleExecutionResultStatus.GetLabel();
 
-            if (scheduleExecutionResultStatus.InternalName == ScheduleExecutionResultStatusEnum.ParsingFailed.ToString()
-                || scheduleExecutionResultStatus.InternalName == ScheduleExecutionResultStatusEnum.MetadataFieldsAssignationFailed.ToString()
-                || scheduleExecutionResultStatus.InternalName == ScheduleExecutionResultStatusEnum.MetadataInternalFailed.ToString()
-                || scheduleExecutionResultStatus.InternalName == ScheduleExecutionResultStatusEnum.AssociationFailed.ToString())
+            if (scheduleExecutionResultStatus.InternalName == ScheduleExecutionResultStatusEnum.InError.ToString())
             {
                 var message = scheduleExecutionResult.ScheduleExecutionResultMessage?.GetLabel();
                 Information = FormatErrorOrWarningResultMessage(message, scheduleExecutionResult.MessageComplement);

@@ -53,13 +53,13 @@ namespace CalreVik.Front.UI.Areas.Import.Models.ScheduleHistoryDetail
             if (!metadata.IsDeleted || (recycleBinRight == true && metadata.CanBeRecovered))
             {
                 RedirectUrl = MetadataUrlProvider.ComputeRedirectUrl(metadata, userRights,
-                    MetadataRedirectionModes.ConsultationFromScheduleHistorical);
+                    MetadataRedirectionModes.AdvancedSheet);
             }
 
             // Si on est sur une UPDATE de métadonnées, afficher les champs modifiés
-            if (scheduleExecutionResult.ScheduleExecutionResultStatus.InternalName == ScheduleExecutionResultStatusEnum.MetadataUpdate.ToString())
+            if (scheduleExecutionResult.ScheduleExecutionResultStatus.InternalName == ScheduleExecutionResultStatusEnum.Updated.ToString())
             {
-                // MetadataUpdate is not one of the failure statuses handled in InnerLoad, so this
+                // Updated is not the failure status handled in InnerLoad, so this
                 // never replaces an error message.
                 Information = FormatFieldValueChanges(scheduleExecutionId, metadata?.FieldValues, importLanguage, valueListChoiceLabelDictionary, valueListChoiceService);
             }

@@ -38,7 +38,7 @@ namespace CalreVik.Front.UI.Areas.Import.Models.ScheduleHistoryDetail
             _userService = userService;
         }
 
-        public void Load(ScheduleExecutionHistory scheduleExecution, Schedule schedule, bool manualImportCsv,
+        public void Load(ScheduleExecutionHistory scheduleExecution, CalreVik.BLL.Core.Entities.Scheduler.Schedule schedule, bool manualImportCsv,
             ScheduleBaseInfosViewModel scheduleBaseInfos)
         {
             ManualImportCsv = manualImportCsv;

@@ -144,7 +144,7 @@ namespace CalreVik.Front.UI.Areas.Organization.Models.TasksManagement
                 var metadataInstance = allMetadataInstancesWithTasks.FirstOrDefault(m => m.Id == metadataId);
                 MetadataInstanceLabel = metadataInstance?.GetMainLabel();
                 MetadataTypeLabel = metadataInstance?.MetadataType.GetLabel();
-                MetadataRedirectUrl = metadataUrlProvider.ComputeRedirectUrl(metadataInstance, rightsCache);
+                MetadataRedirectUrl = metadataUrlProvider.ComputeRedirectUrl(metadataInstance, rightsCache, MetadataRedirectionModes.PortalSheet);
 
                 // TimeSpan.Days truncates toward zero, so a deadline passed by under a day, such
                 // as -0.5 days, gives 0 and does not count as expired.

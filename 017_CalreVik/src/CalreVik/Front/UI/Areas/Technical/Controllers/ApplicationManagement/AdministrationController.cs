@@ -213,7 +213,7 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers.ApplicationManagement
 
             model.AddEmptyLine();
 
-            model.Add("Connected user", NavigationContextManager.User.GetFullName());
+            model.Add("Connected user", NavigationContextManager.User.FullName);
             // The entries embed "<br/>" tags so each sub-item sits on its own line when rendered
             // as HTML.
             string loggedUserInfos = "<br/>- Active roles : " + string.Join(", ", NavigationContextManager.ActiveRoleIdsForCurrentDomain) + "<br/>- Active domain : " + NavigationContextManager.ActiveDomain.PrintableIdentifier;

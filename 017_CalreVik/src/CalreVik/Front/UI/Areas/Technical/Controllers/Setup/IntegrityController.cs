@@ -28,7 +28,7 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers.Setup
             var messages = _dbModelConsistencyChecker.CheckModelIntegrity();
             // The model needs the message factory to turn the checker's messages into display
             // entries. Load is called after the labels are set.
-            var model = new DBSchemaCheckResultModel(GetService<MessageModelFactory>())
+            var model = new DBSchemaCheckResultModel(GetService<MessageModelFactory>(), ContextAccessor)
             {
                 ActionLabel = "VerifyModel",
                 ControllerLabel = "Integrity",

@@ -34,13 +34,13 @@ public class DataQualityGaugeSetViewModel : DataQualitySetViewModelBase
         // The colour follows from the state. UnMeasurable and any other state fall to orange.
         switch (QualityState)
         {
-            case DataQualityStateEnum.Optimum:
+            case DataQualityStateEnum.Good:
                 GaugeColor = "#00FF00"; //Green
                 break;
-            case DataQualityStateEnum.Threshold:
+            case DataQualityStateEnum.Warning:
                 GaugeColor = "#FFA500"; //Orange
                 break;
-            case DataQualityStateEnum.Low:
+            case DataQualityStateEnum.Bad:
                 GaugeColor = "#FF0000"; //Red
                 break;
             default:
@@ -59,7 +59,7 @@ public class DataQualityGaugeSetViewModel : DataQualitySetViewModelBase
 
         switch (thresholdEntry.ThresholdType)
         {
-            case DataQualityThresholdTypeEnum.GreaterThan:
+            case DataQualityThresholdTypeEnum.Ascending:
             {
                 // Three bands apply only when both values are set and optimum is above threshold.
                 // For example, threshold 60 and optimum 80 give Optimum for 85, Threshold for 70
@@ -68,15 +68,15 @@ public class DataQualityGaugeSetViewModel : DataQualitySetViewModelBase
                 {
                     if (entry.QualityValue >= OptimumThresholdValue)
                     {
-                        QualityState = DataQualityStateEnum.Optimum;
+                        QualityState = DataQualityStateEnum.Good;
                     }
                     else if (OptimumThresholdValue > entry.QualityValue && entry.QualityValue >= ThresholdValue)
                     {
-                        QualityState = DataQualityStateEnum.Threshold;
+                        QualityState = DataQualityStateEnum.Warning;
                     }
                     else
                     {
-                        QualityState = DataQualityStateEnum.Low;
+                        QualityState = DataQualityStateEnum.Bad;
                     }
 
                     OptimumThresholdMessage = string.Format(messageOptimumThresholdFormat, ">", OptimumThresholdValue);
@@ -85,14 +85,14 @@ public class DataQualityGaugeSetViewModel : DataQualitySetViewModelBase
                 {
                     // Two bands otherwise, and OptimumThresholdMessage stays unset. A null
                     // threshold makes the lifted comparison false, so the state is Low.
-                    QualityState = entry.QualityValue >= ThresholdValue ? DataQualityStateEnum.Optimum : DataQualityStateEnum.Low;
+                    QualityState = entry.QualityValue >= ThresholdValue ? DataQualityStateEnum.Good : DataQualityStateEnum.Bad;
                 }
 
                 ThresholdMessage = string.Format(messageThresholdFormat, ">", ThresholdValue);
             }
 
                 break;
-            case DataQualityThresholdTypeEnum.LowerThan:
+            case DataQualityThresholdTypeEnum.Descending:
             {
                 // Mirror of GreaterThan, where lower values are better. Optimum must be below
                 // threshold for the middle band to exist.
@@ -100,22 +100,22 @@ public class DataQualityGaugeSetViewModel : DataQualitySetViewModelBase
                 {
                     if (entry.QualityValue <= OptimumThresholdValue)
                     {
-                        QualityState = DataQualityStateEnum.Optimum;
+                        QualityState = DataQualityStateEnum.Good;
                     }
                     else if (OptimumThresholdValue < entry.QualityValue && entry.QualityValue <= ThresholdValue)
                     {
-                        QualityState = DataQualityStateEnum.Threshold;
+                        QualityState = DataQualityStateEnum.Warning;
                     }
                     else
                     {
-                        QualityState = DataQualityStateEnum.Low;
+                        QualityState = DataQualityStateEnum.Bad;
                     }
 
                     OptimumThresholdMessage = string.Format(messageOptimumThresholdFormat, "<", OptimumThresholdValue);
                 }
                 else
                 {
-                    QualityState = entry.QualityValue <= ThresholdValue ? DataQualityStateEnum.Optimum : DataQualityStateEnum.Low;
+                    QualityState = entry.QualityValue <= ThresholdValue ? DataQualityStateEnum.Good : DataQualityStateEnum.Bad;
                 }
 
                 ThresholdMessage = string.Format(messageThresholdFormat, "<", ThresholdValue);
@@ -124,7 +124,7 @@ public class DataQualityGaugeSetViewModel : DataQualitySetViewModelBase
                 break;
             default:
                 // Unknown threshold type: no message is set and the gauge turns orange.
-                QualityState = DataQualityStateEnum.UnMeasurable;
+                QualityState = DataQualityStateEnum.Undefined;
                 break;
         }
     }

@@ -20,7 +20,7 @@ namespace CalreVik.Front.UI.Models.Shared.Metadata.DataQuality
       string description = data.Control.GetDescription();
       // The control description is passed through the same client-side tag transformation as field
       // initial values.
-      this.ControlDescription = tagTransformationManager.ToClientValue(description, TagTransformationManager.DataUsageEnum.ClientSide);
+      this.ControlDescription = tagTransformationManager.ToClientValue(description, DataUsageEnum.ForRendering);
     }
 
     public DateTime Date { get; set; }

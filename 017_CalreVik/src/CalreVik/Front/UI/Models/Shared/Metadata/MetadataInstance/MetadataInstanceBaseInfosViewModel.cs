@@ -68,11 +68,11 @@ public abstract class MetadataInstanceBaseInfosViewModel : FieldAndTrackingViewM
         DomainLabelName = metadataInstance.GetDomain()?.GetLabel();
         MainLabel =
             _fieldValueEvaluator.GetFieldValueForString(metadataInstance.GetMainLabel(),
-                DataUsageEnum.MainLabel);
+                DataUsageEnum.RemoveTag);
         // The description is evaluated with a different data usage than the main label.
         var fullDescription =
             _fieldValueEvaluator.GetFieldValueForString(metadataInstance.GetDescription(),
-                DataUsageEnum.TagToStyle);
+                DataUsageEnum.ForRendering);
         // Only the text cut to 200 is kept; the full evaluated description is dropped.
         Description = fullDescription.SafeCutAndEllipsis(200);
     }

@@ -1,0 +1,54 @@
+using System;
+using Autofac;
+using CalreVik.Framework.Cache;
+using CalreVik.Framework.DependencyInjection;
+using Xunit;
+
+namespace CalreVik.Tests.Database
+{
+    /// <summary>
+    /// One seeded database and one back-end container for the tests of the "BackEnd" collection:
+    /// seeding a fresh database takes over a minute, so they share it.
+    /// </summary>
+    public sealed class BackEndFixture : IDisposable
+    {
+        private readonly PostgreSqlDatabase _database = new PostgreSqlDatabase(applySchema: false);
+        private readonly IContainer _container;
+
+        public BackEndFixture()
+        {
+            _container = ContainerTests.BuildBackEnd(_database);
+        }
+
+        /// <summary>
+        /// The container, handed again to the static DependencyLocator that other tests reset; the
+        /// process-wide cache is emptied then, as it may hold entities of another test's container.
+        /// </summary>
+        public IContainer Container
+        {
+            get
+            {
+                if (DependencyLocator.Container != _container)
+                {
+                    new CacheUtils().CleanupAll();
+                    DependencyLocator.SetContainer(_container);
+                }
+                return _container;
+            }
+        }
+
+        public PostgreSqlDatabase Database => _database;
+
+        public void Dispose()
+        {
+            DependencyLocator.SetContainer(null);
+            _container.Dispose();
+            _database.Dispose();
+        }
+    }
+
+    [CollectionDefinition("BackEnd")]
+    public class BackEndCollection : ICollectionFixture<BackEndFixture>
+    {
+    }
+}

@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Autofac;
+using CalreVik.BLL.Core.Services.Abstractions.ValueList;
+using CalreVik.BLL.Services.ValueLists.Choices;
+using CalreVik.Front.BLL.Notification;
+using CalreVik.Front.UI.Areas.Common.Controllers;
+using CalreVik.Front.UI.Areas.Common.Models.AutoComplete;
+using CalreVik.Tests.Database;
+using Microsoft.AspNetCore.Mvc;
+using Xunit;
+
+namespace CalreVik.Tests.FrontUI.Common
+{
+    /// <summary>
+    /// Common-area controllers called in-process on the seeded back end (they sit behind the licence filter).
+    /// </summary>
+    [Collection("BackEnd")]
+    public class CommonControllersTests
+    {
+        private readonly BackEndFixture _backEnd;
+
+        public CommonControllersTests(BackEndFixture backEnd)
+        {
+            _backEnd = backEnd;
+        }
+
+        private ValueListController NewValueListController()
+        {
+            var container = _backEnd.Container;
+            return new ValueListController(container.Resolve<IValueListChoicesManagementService>(),
+                container.Resolve<IFieldDomainPropertiesService>(), container.Resolve<IValueListChoiceService>());
+        }
+
+        private static T Member<T>(object value, string name) => (T)value.GetType().GetProperty(name).GetValue(value);
+
+        [Fact]
+        public void Adding_a_choice_to_a_value_list_saves_it_and_a_second_time_reports_the_clash()
+        {
+            var valueList = _backEnd.Container.Resolve<IValueListService>().GetAll().First(v => !v.IsProtected);
+            var name = "h5 choice " + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+            var added = Assert.IsType<JsonResult>(NewValueListController().AddNewValueListChoice(valueList.Id, name)).Value;
+            var again = Assert.IsType<JsonResult>(NewValueListController().AddNewValueListChoice(valueList.Id, name)).Value;
+
+            var choiceId = Member<long?>(added, "valueListChoiceId");
+            Assert.NotNull(choiceId);
+            Assert.Equal("success", Assert.Single(Member<List<UserNotification>>(added, "notifications")).Type);
+            Assert.Contains(_backEnd.Container.Resolve<IValueListChoiceService>().GetAllByValueListId(valueList.Id.Value), c => c.Id == choiceId);
+            Assert.Null(Member<long?>(again, "valueListChoiceId"));
+            Assert.Equal("error", Assert.Single(Member<List<UserNotification>>(again, "notifications")).Type);
+        }
+
+        [Fact]
+        public void Adding_a_choice_without_a_value_list_saves_nothing()
+        {
+            var json = Assert.IsType<JsonResult>(NewValueListController().AddNewValueListChoice(null, "h5 orphan choice"));
+
+            Assert.Null(json.Value);
+        }
+
+        [Fact]
+        public void A_search_of_only_brackets_and_spaces_suggests_no_metadata_without_searching()
+        {
+            // No service is given: the text is emptied before any search.
+            var controller = new AutoCompleteController(null, null, null, null, null, null, null, null, null, null, null, null);
+
+            var json = Assert.IsType<JsonResult>(controller.AutoCompleteMetadata("[  ]"));
+
+            Assert.Empty(Assert.IsType<List<AutoCompleteSuggestionModel>>(json.Value));
+        }
+    }
+}

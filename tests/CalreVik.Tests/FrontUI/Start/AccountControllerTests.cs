@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using Autofac;
+using Autofac.Extensions.DependencyInjection;
+using CalreVik.BLL.Core.DependencyInjection;
+using CalreVik.BLL.Services.DependencyInjection;
+using CalreVik.Framework.DependencyInjection;
+using CalreVik.Framework.SettingsFile;
+using CalreVik.Front.BLL.DependencyInjection;
+using CalreVik.Front.BLL.MVC.Navigation;
+using CalreVik.Front.UI.Controllers;
+using CalreVik.Front.UI.Models.Account;
+using CalreVik.Tests.Database;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Http.Features;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.ViewFeatures;
+using Microsoft.AspNetCore.Session;
+using Microsoft.Extensions.Caching.Distributed;
+using Microsoft.Extensions.Caching.Memory;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.FileProviders;
+using Microsoft.Extensions.Logging.Abstractions;
+using Microsoft.Extensions.Options;
+using Xunit;
+
+namespace CalreVik.Tests.FrontUI.Start
+{
+    /// <summary>
+    /// The sign-in form posted to AccountController, in the web app's container (the modules of UIRegistrationsModule
+    /// and the services Startup adds) on a freshly seeded database.
+    /// </summary>
+    public class AccountControllerTests : IDisposable
+    {
+        private readonly PostgreSqlDatabase _database = new PostgreSqlDatabase(applySchema: false);
+
+        public void Dispose()
+        {
+            DependencyLocator.SetContainer(null);
+            _database.Dispose();
+        }
+
+        private IContainer BuildWebContainer()
+        {
+            var services = new ServiceCollection();
+            services.AddSingleton<IOptions<ApplicationConfigurationObject>>(Options.Create(_database.Configuration));
+            services.AddSingleton<CalreVik.Framework.Net.GenericHttpClient.IHttpClientProvider, CalreVik.Framework.Net.GenericHttpClient.DefaultHttpClientProvider>();
+            services.AddSingleton<IConfiguration>(new ConfigurationBuilder().Build());
+            services.AddSingleton<IWebHostEnvironment>(new WebRoot());
+            services.AddMemoryCache();
+            services.AddLogging();
+            services.AddRouting();
+            services.AddHttpContextAccessor();
+            var builder = new ContainerBuilder();
+            builder.Populate(services);
+            builder.RegisterModule<GlobalBLLCoreModule>();
+            builder.RegisterModule<GlobalBLLServicesModule>();
+            builder.RegisterModule<GlobalBLLFrontModule>();
+            builder.RegisterModule<WebAuthenticationModule>();
+            builder.RegisterModule<WebResourcesModule>();
+            builder.RegisterType<JsonConfigurationProvider>().As<IAppConfigurationProvider>();
+            builder.RegisterType<UriGenerator>();
+            return builder.Build();
+        }
+
+        [Fact]
+        public void Signing_in_the_seeded_admin_with_a_wrong_password_shows_the_form_again_with_the_failure_message()
+        {
+            using var container = BuildWebContainer();
+            var services = new AutofacServiceProvider(container.BeginLifetimeScope());
+            var httpContext = new DefaultHttpContext { RequestServices = services };
+            // The controller keeps navigation state in the session, as the app's UseSession provides it.
+            httpContext.Features.Set<ISessionFeature>(new SessionFeature
+            {
+                Session = new DistributedSession(new MemoryDistributedCache(Options.Create(new MemoryDistributedCacheOptions())),
+                    "session", TimeSpan.FromMinutes(1), TimeSpan.FromMinutes(1), () => true, NullLoggerFactory.Instance, true)
+            });
+            services.GetRequiredService<IHttpContextAccessor>().HttpContext = httpContext;
+            var controller = ActivatorUtilities.CreateInstance<AccountController>(services);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext };
+            controller.TempData = new TempDataDictionary(httpContext, new NoTempDataStore());
+            var form = new LoginViewModel { Login = "Admin", Password = "not-the-password" };
+
+            var result = Assert.IsType<ViewResult>(controller.LogIn(form));
+
+            Assert.Same(form, result.Model);
+            Assert.False(string.IsNullOrEmpty(controller.TempData["UserLoginFailedMsg"] as string));
+            Assert.False(httpContext.User.Identity?.IsAuthenticated ?? false);
+        }
+
+        private sealed class WebRoot : IWebHostEnvironment
+        {
+            public string ApplicationName { get; set; } = "CalreVik.Front.UI";
+            public IFileProvider ContentRootFileProvider { get; set; } = new NullFileProvider();
+            public string ContentRootPath { get; set; } = AppContext.BaseDirectory;
+            public string EnvironmentName { get; set; } = "Production";
+            public IFileProvider WebRootFileProvider { get; set; } = new NullFileProvider();
+            public string WebRootPath { get; set; } = AppContext.BaseDirectory;
+        }
+
+        private sealed class NoTempDataStore : ITempDataProvider
+        {
+            public IDictionary<string, object> LoadTempData(HttpContext context) => new Dictionary<string, object>();
+
+            public void SaveTempData(HttpContext context, IDictionary<string, object> values)
+            {
+            }
+        }
+    }
+}
