@@ -30,6 +30,8 @@ namespace CalreVik.Tests.Database
             {
                 if (DependencyLocator.Container != _container)
                 {
+                    // The settings service keeps its own lookup, dropped only by its own clean-up.
+                    _container.Resolve<CalreVik.BLL.Core.Services.Abstractions.Settings.IApplicationSettingService>().ClearCache();
                     new CacheUtils().CleanupAll();
                     DependencyLocator.SetContainer(_container);
                 }

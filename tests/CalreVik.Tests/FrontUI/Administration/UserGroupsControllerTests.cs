@@ -90,15 +90,15 @@ namespace CalreVik.Tests.FrontUI.Administration
             var notification = Assert.Single(Assert.IsAssignableFrom<IEnumerable<UserNotification>>(ok.Value));
             Assert.Equal("info", notification.Type);
         }
+    }
 
-        // The views' TempData is not under test; the web host keeps it in the session.
-        private sealed class NoTempDataStore : ITempDataProvider
+    // The views' TempData is not under test; the web host keeps it in the session.
+    internal sealed class NoTempDataStore : ITempDataProvider
+    {
+        public IDictionary<string, object> LoadTempData(HttpContext context) => new Dictionary<string, object>();
+
+        public void SaveTempData(HttpContext context, IDictionary<string, object> values)
         {
-            public IDictionary<string, object> LoadTempData(HttpContext context) => new Dictionary<string, object>();
-
-            public void SaveTempData(HttpContext context, IDictionary<string, object> values)
-            {
-            }
         }
     }
 }
