@@ -22,19 +22,18 @@ namespace CalreVik.Tests.Database
 
         /// <summary>
         /// The container, handed again to the static DependencyLocator that other tests reset; the
-        /// process-wide cache is emptied then, as it may hold entities of another test's container.
+        /// process-wide cache is emptied each time, as it may hold entities of another test's container.
         /// </summary>
         public IContainer Container
         {
             get
             {
-                if (DependencyLocator.Container != _container)
-                {
-                    // The settings service keeps its own lookup, dropped only by its own clean-up.
-                    _container.Resolve<CalreVik.BLL.Core.Services.Abstractions.Settings.IApplicationSettingService>().ClearCache();
-                    new CacheUtils().CleanupAll();
-                    DependencyLocator.SetContainer(_container);
-                }
+                // The settings service keeps its own lookup, dropped only when its own cached list is.
+                var settings = _container.Resolve<CalreVik.BLL.Core.Services.Abstractions.Settings.IApplicationSettingService>();
+                settings.GetAll();
+                settings.ClearCache();
+                new CacheUtils().CleanupAll();
+                DependencyLocator.SetContainer(_container);
                 return _container;
             }
         }

@@ -90,7 +90,7 @@ namespace CalreVik.Tests.FrontUI.Start
             Assert.False(httpContext.User.Identity?.IsAuthenticated ?? false);
         }
 
-        private sealed class WebRoot : IWebHostEnvironment
+        internal sealed class WebRoot : IWebHostEnvironment
         {
             public string ApplicationName { get; set; } = "CalreVik.Front.UI";
             public IFileProvider ContentRootFileProvider { get; set; } = new NullFileProvider();
