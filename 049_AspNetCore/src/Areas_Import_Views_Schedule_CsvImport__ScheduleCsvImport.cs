@@ -86,10 +86,9 @@ Write(Html.HiddenFor(m => m.ColumnHeader, Model.ColumnHeader));
 #line hidden
                 EndContext();
 #line 8 "/Areas/Import/Views/Schedule/CsvImport/_ScheduleCsvImport.cshtml"
-                 // Only the SingleValue and MultiValue import types carry the ancestry and
+                 // Only the metadata import type (single and multi value) carries the ancestry and
                  // create-parent option.
-                 if (Model.CsvImportType == CalreVik.Front.BLL.ImportCsvModelService.CsvImportTypeEnum.SingleValue ||
-                    Model.CsvImportType == CalreVik.Front.BLL.ImportCsvModelService.CsvImportTypeEnum.MultiValue)
+                 if (Model.CsvImportType == CalreVik.Front.BLL.ImportCsvModelService.CsvImportTypeEnum.Metadata)
                 {
                     BeginContext(695, 88, false);
 #line 10 "/Areas/Import/Views/Schedule/CsvImport/_ScheduleCsvImport.cshtml"

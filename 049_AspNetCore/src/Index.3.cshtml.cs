@@ -217,7 +217,6 @@ namespace AspNetCore
                                         new DialogActionViewModel(TranslationProvider.GetLabel("Generic.Labels", "confirmButton"),"confirmDeletePublishedImpactAnalysisInstances")
                                     },
                                     "confirmDeleteDialog",
-                                    popIn: true,
                                     width: 550, height: 300);
                                 BeginContext(3958, 90, false);
                                 Write(await Html.PartialAsync("~/Views/Shared/_ConfirmPopin.cshtml", deletePublishedDialogModel));
@@ -344,7 +343,6 @@ namespace AspNetCore
                             new DialogActionViewModel(TranslationProvider.GetLabel("Generic.Labels", "confirmButton"),"confirmDeleteImpactAnalysisInstancesForUser")
                         },
                         "confirmDeleteDialog",
-                        popIn: true,
                         width: 550, height: 300);
                     BeginContext(14431, 81, false);
                     Write(await Html.PartialAsync("~/Views/Shared/_ConfirmPopin.cshtml",deleteDialogModel));

@@ -97,6 +97,7 @@ using CalreVik.Front.UI.Models.Result;
 #line hidden
 #line 13 "/Views/_ViewImports.cshtml"
 using CalreVik.Front.BLL.Enums;
+using Kendo.Mvc.UI;
 
 #line default
 #line hidden
@@ -144,7 +145,7 @@ using CalreVik.Front.BLL.Enums;
             EndContext();
             BeginContext(607, 40, false);
 #line 30 "/Views/Result/_FilterResultView.cshtml"
-                                               Write(ResultViewEnum.METADATAINSTANCE.ToString());
+                                               Write(ResultViewEnum.AdvancedSearch.ToString());
 
 #line default
 #line hidden
@@ -184,7 +185,7 @@ using CalreVik.Front.BLL.Enums;
             EndContext();
             BeginContext(923, 38, false);
 #line 35 "/Views/Result/_FilterResultView.cshtml"
-                                           Write(ResultViewEnum.FULLTEXT.ToString());
+                                           Write(ResultViewEnum.GuidedSearch.ToString());
 
 #line default
 #line hidden
@@ -254,7 +255,7 @@ using CalreVik.Front.BLL.Enums;
             EndContext();
             BeginContext(1420, 40, false);
 #line 46 "/Views/Result/_FilterResultView.cshtml"
-                                               Write(ResultViewEnum.ANALYSISREPORT.ToString());
+                                               Write(ResultViewEnum.AnalysisReport.ToString());
 
 #line default
 #line hidden

@@ -240,8 +240,8 @@ WriteAttributeValue("", 3283, Html.Translation("Generic.Labels", " descriptionPl
 #line 85 "E:\Projects\MetadataPoc\Backend\CalreVik.Front.UI\Areas\Common\Views\Tasks\_TaskCreation.cshtml"
                        Write(Html.Kendo().DropDownList().Name("usersAndRoles")
                     .HtmlAttributes(new { @class = "mr-2" })
-                    .DataTextField(nameof(DataSourceItem.ItemName))
-                    .DataValueField(nameof(DataSourceItem.ItemId))
+                    .DataTextField(nameof(UsersAndRolesMultiSelectViewModel.ItemName))
+                    .DataValueField(nameof(UsersAndRolesMultiSelectViewModel.ItemId))
                     .Filter(FilterType.Contains)
                     .OptionLabel(Html.TranslationString("TasksFeatureLabels", "multiSelectPlaceHolderLabel"))
                     .HtmlAttributes(new { required = "border: 2px solid red; width: 350px;" })

@@ -11,6 +11,9 @@ namespace AspNetCore
     using System.Threading.Tasks;
     using Microsoft.AspNetCore.Mvc;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
+    using Microsoft.AspNetCore.Mvc.Rendering;
+    using Kendo.Mvc.UI;
+    using CalreVik.Framework.Helpers;
 #nullable restore
 #line 1 "F:\CalreVik\New_Verison\CalreVik_V3\CalreVik.Front.UI\Areas\Common\Views\_ViewImports.cshtml"
 using CalreVik.Front.UI.Areas.Common.Models;
@@ -115,7 +118,7 @@ WriteAttributeValue("", 431, Model.ImagePath, 431, 16, false);
             BeginContext(1352, 130, false);
 #nullable restore
 #line 33 "F:\CalreVik\New_Verison\CalreVik_V3\CalreVik.Front.UI\Areas\Common\Views\ProfileUser\_UpdateUserPicture.cshtml"
-Write(TranslationProvider.GetLabel("Enum.PictureUpdateResult", ((CalreVik.Front.BLL.Enums.PictureUpdateResult)CalreVik.Front.BLL.Enums.PictureUpdateResult.Updated).ToString()));
+Write(TranslationProvider.GetLabel("Enum.PictureUpdateResult", ((CalreVik.Front.BLL.Enums.PictureUpdateResult)CalreVik.Front.BLL.Enums.PictureUpdateResult.Success).ToString()));
 
 #line default
 #line hidden
@@ -225,7 +228,7 @@ Write(Html.Kendo().Upload()
      .Messages(m => m
          .ClearSelectedFiles(TranslationProvider.GetLabel("UIUserProfile", "clearButtonLabel"))
          .UploadSelectedFiles(TranslationProvider.GetLabel("UIUserProfile", "applyButtonLabel"))
-         .InvalidFileExtension(((CalreVik.Front.BLL.Enums.PictureUpdateResult)CalreVik.Front.BLL.Enums.PictureUpdateResult.Invalid_Extension).GetDescription()))
+         .InvalidFileExtension(((CalreVik.Front.BLL.Enums.PictureUpdateResult)CalreVik.Front.BLL.Enums.PictureUpdateResult.InvalidExtension).GetDescription()))
 
 );
 

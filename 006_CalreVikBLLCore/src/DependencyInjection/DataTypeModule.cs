@@ -43,6 +43,10 @@ namespace CalreVik.BLL.Core.DependencyInjection
             builder.RegisterType<DataTypeService>()
                 .As<Services.Abstractions.IDataTypeService>()
                 .SingleInstance();
+
+            builder.RegisterType<Utilities.DataTypes.DataTypeProtectedStringManager>()
+                .As<Utilities.DataTypes.Abstractions.IDataTypeProtectedStringManager>()
+                .SingleInstance();
         }
     }
 }

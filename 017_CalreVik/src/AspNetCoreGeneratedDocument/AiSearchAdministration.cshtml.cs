@@ -250,13 +250,13 @@ namespace AspNetCoreGeneratedDocument
                             // means renaming the other. popInName is reused in the delete button's
                             // onclick, which makes it the link between the button and this dialog.
                             var deleteDialogModel = new DialogViewModel(
-                                header: TranslationProvider.GetLabel("UITechnicalAiSearchAdministration", "headerDeleteDialog"),
-                                content: TranslationProvider.GetLabel("UITechnicalAiSearchAdministration", "confirmationMessageForSynonymMapDeletion"),
+                                headerDialog: TranslationProvider.GetLabel("UITechnicalAiSearchAdministration", "headerDeleteDialog"),
+                                messageDialog: TranslationProvider.GetLabel("UITechnicalAiSearchAdministration", "confirmationMessageForSynonymMapDeletion"),
                                 actions: new List<DialogActionViewModel>
                                 {
                                     new DialogActionViewModel(TranslationProvider.GetLabel("Generic.Labels", "confirmButton"), "confirmDeleteSynonymsMap")
                                 },
-                                popInName: "confirmDeleteDialog"
+                                htmlTag: null, overridePopInName: "confirmDeleteDialog"
                             );
                             WriteLiteral("                                            ");
                             // The confirmation popin is rendered inside the synonyms tab, before

@@ -1,6 +1,5 @@
 #pragma warning disable 1591
 
-[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_ApplicationSettings_EditorTemplates__SettingEditor), "mvc.1.0.view", "/Areas/Administration/Views/ApplicationSettings/EditorTemplates/_SettingEditor.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using CalreVik.Front.UI;

@@ -20,6 +20,7 @@ namespace AspNetCoreGeneratedDocument
     using Kendo.Mvc.UI.Fluent;
     using CalreVik.BLL.Core.Entities.Globalization;
     using CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes;
+    using CalreVik.Contracts.Constants.Weights;
     
     #line default
     #line hidden

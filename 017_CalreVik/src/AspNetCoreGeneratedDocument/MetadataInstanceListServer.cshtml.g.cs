@@ -439,7 +439,7 @@ __CalreVik_Front_BLL_MVC_TagHelpers_MetadataTypePictureTagHelper.MetadataTypeId 
             WriteLiteral("\r\n");
 #nullable restore
 #line 47 "D:\Dev\CalreVik\CalreVik.UI\Areas\AdvancedModule\Views\Metadata\MetadataInstanceListServer.cshtml"
-                            if (Model.HaveDeleteRight)
+                            if (Model.AbleToDelete)
                             {
                                 DialogViewModel deleteDialogModel = new DialogViewModel(TranslationProvider.GetLabel("Generic.Labels", "headerConfirmDelete"), TranslationProvider.GetLabel("UI.AdvancedModule.MetadataInstanceAction", "contentConfirmDeleteMetadataInstances"), new List<DialogActionViewModel>()
                                 {
@@ -644,7 +644,7 @@ __CalreVik_Front_BLL_MVC_TagHelpers_MetadataTypePictureTagHelper.MetadataTypeId 
 ");
 #nullable restore
 #line 135 "D:\Dev\CalreVik\CalreVik.UI\Areas\AdvancedModule\Views\Metadata\MetadataInstanceListServer.cshtml"
-                    if (Model.HaveDeleteRight)
+                    if (Model.AbleToDelete)
                     {
 
 #line default

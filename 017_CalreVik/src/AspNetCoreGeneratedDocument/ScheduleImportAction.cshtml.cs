@@ -13,6 +13,7 @@ namespace AspNetCoreGeneratedDocument
     using System.Runtime.CompilerServices;
     using System.Threading.Tasks;
     using Microsoft.AspNetCore.Mvc;
+    using Microsoft.AspNetCore.Mvc.Rendering;
     using CalreVik.Front.BLL.MVC.HtmlHelpers;
     using CalreVik.Front.UI.Areas.Import.Models.Schedule;
     

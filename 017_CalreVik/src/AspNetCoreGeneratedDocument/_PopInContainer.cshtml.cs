@@ -276,7 +276,7 @@ WriteLiteral(@"';
 WriteLiteral("\') {\r\n                    suffixTitle = \"");
 #nullable restore
 #line 100 "D:\Publies\Zenvatra v12\front\CalreVik.Front.UI\Areas\Common\Views\Export\_PopInContainer.cshtml"
-                              Write(Html.Raw(CalreVik.Framework.Helpers.EnumTools.GetDescription(CalreVik.Front.BLL.Export.ExportEntityEnum.Association)));
+                              Write(Html.Raw(CalreVik.Framework.Helpers.EnumTools.GetDescription(CalreVik.Front.BLL.Export.ExportEntityEnum.AssociationList)));
 
 #line default
 #line hidden
@@ -292,7 +292,7 @@ WriteLiteral("\";\r\n                }\r\n                else if (entityToExpor
 WriteLiteral("\') {\r\n                    suffixTitle = \"");
 #nullable restore
 #line 103 "D:\Publies\Zenvatra v12\front\CalreVik.Front.UI\Areas\Common\Views\Export\_PopInContainer.cshtml"
-                              Write(Html.Raw(CalreVik.Framework.Helpers.EnumTools.GetDescription(CalreVik.Front.BLL.Export.ExportEntityEnum.Metadata)));
+                              Write(Html.Raw(CalreVik.Framework.Helpers.EnumTools.GetDescription(CalreVik.Front.BLL.Export.ExportEntityEnum.MetadataList)));
 
 #line default
 #line hidden

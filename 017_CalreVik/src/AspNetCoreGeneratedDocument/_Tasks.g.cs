@@ -110,7 +110,7 @@ DialogViewModel deleteTaskDialogModel = new DialogViewModel(TranslationProvider.
       "ConfirmDeleteTask",
       false
   )
-}, dialogId: "deleteTaskDialogModel", deleteData: true, width: 550, height: 300, areaId: "DTPN");
+}, htmlTag: null, overridePopInName: "deleteTaskDialogModel", width: 550, height: 300);
 
 #line default
 #line hidden

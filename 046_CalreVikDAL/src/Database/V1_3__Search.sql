@@ -252,3 +252,14 @@ BEGIN
     RETURN NEXT c;
 END
 $f$;
+
+-- MetadataInstanceListForStatisticsParameters {"MetadataTypeId","LanguageId","DomainIds":[...],"Skip",
+-- "Take","Where","OrderBy","RequestMode"} -> the type's list (as report."proc_get_instance_meta"
+-- gives it) among the instances of the given domains.
+CREATE OR REPLACE FUNCTION metadata."proc_get_instance_for_statistics"("Parameters" text)
+RETURNS SETOF refcursor LANGUAGE sql AS $f$
+    SELECT report."proc_get_instance_meta"(CAST(jsonb_set(CAST("Parameters" AS jsonb), '{SecurityFilters}',
+        (SELECT COALESCE(jsonb_agg(jsonb_build_object('DomainId', d)), '[]')
+         FROM jsonb_array_elements(CASE WHEN jsonb_typeof(CAST("Parameters" AS jsonb) -> 'DomainIds') = 'array'
+                                        THEN CAST("Parameters" AS jsonb) -> 'DomainIds' ELSE '[]' END) d)) AS text))
+$f$;

@@ -32,6 +32,7 @@ namespace CalreVik.Front.BLL.DependencyInjection
             builder.RegisterType<LogoPictureService>().As<ILogoPictureService>();
             builder.RegisterType<WelcomeService>().As<IWelcomeService>();
             builder.RegisterType<MetadataTypePictureService>().As<IMetadataTypePictureService>();
+            builder.RegisterType<MetadataInstancePictureService>().As<IMetadataInstancePictureService>();
             builder.RegisterType<MetadataTypeColorService>().As<IMetadataTypeColorService>();
 
             builder.RegisterType<DataQualityPictureService>().As<IDataQualityPictureService>();

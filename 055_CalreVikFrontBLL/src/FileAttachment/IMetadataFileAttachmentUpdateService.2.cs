@@ -7,6 +7,8 @@ namespace CalreVik.Front.BLL.FileAttachment
     /// </summary>
     public interface IMetadataFileAttachmentUpdateService
     {
+        FileAttachmentUpdateResult DuplicateMetadataFileAttachment(string physicalFileName);
+
         /// <summary>
         ///     Update the attachment file uploaded by the user
         /// </summary>

@@ -16,6 +16,12 @@ namespace CalreVik.BLL.Services.ImpactAnalysis
         /// </summary>
         List<ImpactAnalysisInstance> GetAllImpactAnalysisInstancesForMetadata(long metadataId, long userIdOfCreation);
         List<ImpactAnalysisInstance> GetAllImpactAnalysisInstancesForUser(long userIdOfCreation);
+        List<ImpactAnalysisInstance> GetAllImpactAnalysisInstancesPublished();
+        List<ImpactAnalysisInstance> GetImpactAnalysisInstancesPublishedForMetadata(long metadataId);
+        /// <summary>
+        /// Lists the user's own analyses of one metadata item that are not published.
+        /// </summary>
+        List<ImpactAnalysisInstance> GetImpactAnalysisInstancesForUserMetadata(long metadataId, long userIdOfCreation);
         /// <summary>
         /// Logical delete marks the record as deleted and keeps the row; userId may be null.
         /// </summary>

@@ -42,6 +42,24 @@ namespace CalreVik.BLL.Services.ImpactAnalysis
             return GetImpactAnalysisInstanceForUserMetadataPublishCondition(null, null, ImpactAnalysisCriteriaPublishEnum.ALL).Where(ia => ia.IsPublished || ia.CreationUserId == userIdCreation).ToList();
         }
 
+        public List<ImpactAnalysisInstance> GetAllImpactAnalysisInstancesPublished()
+        {
+            return GetImpactAnalysisInstanceForUserMetadataPublishCondition(null, null, ImpactAnalysisCriteriaPublishEnum.OnlyPublished);
+        }
+
+        public List<ImpactAnalysisInstance> GetImpactAnalysisInstancesPublishedForMetadata(long metadataId)
+        {
+            return GetImpactAnalysisInstanceForUserMetadataPublishCondition(metadataId, null, ImpactAnalysisCriteriaPublishEnum.OnlyPublished);
+        }
+
+        /// <summary>
+        /// The user's published analyses are left to the published list, so none is listed twice.
+        /// </summary>
+        public List<ImpactAnalysisInstance> GetImpactAnalysisInstancesForUserMetadata(long metadataId, long userIdOfCreation)
+        {
+            return GetImpactAnalysisInstanceForUserMetadataPublishCondition(metadataId, userIdOfCreation, ImpactAnalysisCriteriaPublishEnum.OnlyNotPublished);
+        }
+
 
         private List<ImpactAnalysisInstance> GetImpactAnalysisInstanceForUserMetadataPublishCondition(long? metadataId, long? userIdOfCreation, ImpactAnalysisCriteriaPublishEnum impactAnalysisCriteriaPublishEnum)
         {

@@ -80,6 +80,21 @@ namespace CalreVik.BLL.Core.Entities.Scheduler
         public bool IsPaused { get; set; }
 
         /// <summary>
+        /// Date of the next execution, set when the schedule is built (not stored).
+        /// </summary>
+        public DateTime? NextExecutionDate { get; set; }
+
+        /// <summary>
+        /// Settings built with the schedule, to be saved with it.
+        /// </summary>
+        public IEnumerable<ScheduleSetting> ScheduleSettings { get; set; }
+
+        /// <summary>
+        /// The date an execution started now really runs at, in UTC.
+        /// </summary>
+        public DateTime GetCurrentRealExecutionDate() => DateTime.UtcNow;
+
+        /// <summary>
         /// Applies validations rules of this record. The sink is a factory method for creating output validation item
         /// </summary>
         /// <param name="modelAnomalyFactory"></param>

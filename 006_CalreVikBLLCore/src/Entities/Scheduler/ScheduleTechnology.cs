@@ -41,6 +41,11 @@ namespace CalreVik.BLL.Core.Entities.Scheduler
         public long? DefaultScheduleAgentId { get; set; }
 
         /// <summary>
+        /// Base URI of the technology's API, as its API client reports it (not stored).
+        /// </summary>
+        public string Url { get; set; }
+
+        /// <summary>
         /// The translation group that ParameterElementBase uses to look up labels for this entity.
         /// </summary>
         public override string TranslationGroupKey => "Entities.ScheduleTechnologies";

@@ -18,6 +18,10 @@ public interface IScheduleService
     Schedule? GetById(long id, bool allowNonExisting = false, bool forceReload = false);
     void ClearCache();
     void Save(Schedule schedule);
+    /// <summary>
+    /// Saves a new schedule, then the settings built with it, attached to its id.
+    /// </summary>
+    void Create(Schedule schedule);
     void SaveList(IList<Schedule> schedules);
     void DeletePhysical(Schedule schedule);
     IEnumerable<Schedule> GetAllByTechnologyAndDomain(long scheduleTechnologyId, long domainId);

@@ -32,8 +32,9 @@ namespace CalreVik.BLL.Core.Services.Scheduler
         private readonly IScheduleTriggerService _scheduleTriggerService;
         private readonly IScheduleFrequencyService _scheduleFrequency;
         private readonly IScheduleConnectorService _scheduleConnectorService;
+        private readonly Lazy<IScheduleSettingService> _scheduleSettingService;
 
-        public ScheduleService(CacheServiceIndexedList cacheService, IEntityModelErrorFactory modelAnomalyFactory, ISchedulesRecordRepository repository, SchedulesDALToBLLMapper mapper, IScheduleTechnologyService scheduleTechnologyService, IScheduleTriggerService scheduleTriggerService, IScheduleConnectorService scheduleConnectorService, IScheduleFrequencyService scheduleFrequency)
+        public ScheduleService(CacheServiceIndexedList cacheService, IEntityModelErrorFactory modelAnomalyFactory, ISchedulesRecordRepository repository, SchedulesDALToBLLMapper mapper, IScheduleTechnologyService scheduleTechnologyService, IScheduleTriggerService scheduleTriggerService, IScheduleConnectorService scheduleConnectorService, IScheduleFrequencyService scheduleFrequency, Lazy<IScheduleSettingService> scheduleSettingService)
         {
             _cacheService = cacheService;
             _repository = repository;
@@ -43,6 +44,7 @@ namespace CalreVik.BLL.Core.Services.Scheduler
             _scheduleFrequency = scheduleFrequency;
             _modelAnomalyFactory = modelAnomalyFactory;
             _scheduleConnectorService = scheduleConnectorService;
+            _scheduleSettingService = scheduleSettingService;
         }
 
         #region Menu Methods
@@ -132,6 +134,17 @@ namespace CalreVik.BLL.Core.Services.Scheduler
             schedule.Id = record.ScheduleId;
 
             _cacheService.AddOrUpdateItem(CacheableItemKey, schedule.Id, schedule);
+        }
+
+        public void Create(Schedule schedule)
+        {
+            Save(schedule);
+
+            foreach (var scheduleSetting in schedule.ScheduleSettings ?? Enumerable.Empty<CalreVik.BLL.Core.Entities.Scheduler.ScheduleSetting>())
+            {
+                scheduleSetting.ScheduleId = schedule.Id;
+                _scheduleSettingService.Value.Save(scheduleSetting);
+            }
         }
 
         public void SaveList(IList<Schedule> schedules)

@@ -131,6 +131,7 @@ public static class ActionKeys
     public static string UserGroupsCreate = "UserGroupsCreate";
     public static string RoleDetails = "RoleDetails";
     public static string RoleCreate = "RoleCreate";
+    public static string RoleAction = "RoleAction";
     public static string MetadataDetails = "MetadataDetails";
     public static string MetadataTypesOrderList = "MetadataTypesOrderList";
     public static string MetadataCreate = "MetadataCreate";

@@ -149,6 +149,11 @@ namespace CalreVik.Front.BLL.Authentication.NavigationContext
             // selected role.
             rightsCache.HaveAdvancedModuleAccess = _securityService.RolesHaveApplicationFeature(activeUserRoles, "FunctionalityAccess_AdvancedModule");
             rightsCache.HavePortalAccess = _securityService.RolesHaveApplicationFeature(selectedRolesIds, "FunctionalityAccess_Portal");
+            // The marketplace pairs, as ReloadDataMarketplaceRights sets them when the marketplace filter is saved.
+            var marketplaceDomainIds = _securityService.GetDomainIdsWithMarketplaceAccess(selectedRolesIds, allUserRoleAndDomains);
+            rightsCache.CurrentRoleAndDomainsForMarketplace = allUserRoleAndDomains
+                .Where(urd => selectedRolesIds.Contains(urd.RoleId.Value) && marketplaceDomainIds.Contains(urd.DomainId.Value)).ToList();
+            rightsCache.HaveDataMarketplaceAccess = marketplaceDomainIds.Any();
 
             rightsCache.HaveAssociationCustomizationAccess = _securityService.RolesHaveApplicationFeature(selectedRolesIds, "Custom_Association");
             rightsCache.HaveHelpComplementCustomization = _securityService.RolesHaveApplicationFeature(selectedRolesIds, "Customization_HelpComplement");

@@ -267,6 +267,7 @@ namespace CalreVik.Front.BLL.MVC.Controllers
         private IScheduleExecutionHistoriesManagementService _scheduleExecutionHistoriesManagementService;
 
         private IConnectivityApiClient _connectivityApiClient;
+        private IApiClientFactory _apiClientFactory;
 
         private IImportCsvModelService _importCsvModelService;
 
@@ -601,6 +602,8 @@ namespace CalreVik.Front.BLL.MVC.Controllers
 
 
         protected IConnectivityApiClient ConnectivityApiClient => _connectivityApiClient ?? (_connectivityApiClient = GetService<IConnectivityApiClient>());
+
+        protected IApiClientFactory ApiClientFactory => _apiClientFactory ?? (_apiClientFactory = GetService<IApiClientFactory>());
 
         protected IImportCsvModelService ImportCsvModelService => _importCsvModelService ?? (_importCsvModelService = GetService<IImportCsvModelService>());
 

@@ -31,6 +31,7 @@ public class ConnectivityModule : Module
         base.Load(builder);
 
         builder.RegisterType<ConnectivityApiClient>().As<IConnectivityApiClient>();
+        builder.RegisterType<ApiClientFactory>().As<IApiClientFactory>();
         // ConnectivityTasks below is registered under its concrete type, and consumers resolve it
         // directly.
         builder.RegisterType<ConnectivityTaskQueueManager>().As<IConnectivityTaskQueueManager>();

@@ -243,6 +243,7 @@ namespace CalreVik.BLL.Services.Security.RoleManagement
                 _roleService.Save(roleToDelete);
 
                 rolesManageResult.ActionStatus = RoleManageResultEnum.DeleteSuccess;
+                rolesManageResult.RefreshPortal = true;
             }
             return rolesManageResult;
         }

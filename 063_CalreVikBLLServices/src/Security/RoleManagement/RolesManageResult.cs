@@ -9,4 +9,8 @@ public class RolesManageResult
     /// Ids of users who were given the default role because they had no other role left.
     /// </summary>
     public List<long> UserWithDefaultRight { get; set; } = new List<long>();
+    /// <summary>
+    /// True when the role was removed, so the portal menu built from the roles' rights must be rebuilt.
+    /// </summary>
+    public bool RefreshPortal { get; set; }
 }

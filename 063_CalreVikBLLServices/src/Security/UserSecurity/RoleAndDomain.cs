@@ -16,8 +16,9 @@ namespace CalreVik.BLL.Services.Security.UserSecurity
 
         public RoleAndDomain(IRoleService roleService, IDomainService domainService)
         {
-            _roleService = roleService ?? throw new ArgumentNullException(nameof(roleService));
-            _domainService = domainService ?? throw new ArgumentNullException(nameof(domainService));
+            // Null when the pair is read back from the rights cache kept in the session.
+            _roleService = roleService;
+            _domainService = domainService;
         }
 
         public long? RoleId { get; set; }

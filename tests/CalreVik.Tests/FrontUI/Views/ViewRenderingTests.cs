@@ -1,4 +1,9 @@
+using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
+using System.Text.Encodings.Web;
+using System.Text.RegularExpressions;
 using System.IO;
 using System.Threading.Tasks;
 using Autofac;
@@ -11,6 +16,17 @@ using CalreVik.Front.BLL.DependencyInjection;
 using CalreVik.Front.UI.Areas.Administration.Controllers;
 using CalreVik.Front.UI.Models.Account;
 using CalreVik.Tests.Database;
+using CalreVik.BLL.Services.Security;
+using CalreVik.BLL.Core.Authentication;
+using CalreVik.BLL.Core.Services.Globalization.Abstractions;
+using CalreVik.Front.BLL.Authentication.NavigationContext;
+using CalreVik.Front.UI.Areas.Organization.Controllers;
+using CalreVik.Front.UI.Areas.Organization.Models.RecycleBin;
+using Microsoft.AspNetCore.Session;
+using Microsoft.Extensions.Caching.Distributed;
+using Microsoft.Extensions.Caching.Memory;
+using Microsoft.Extensions.Logging.Abstractions;
+using Microsoft.Extensions.Options;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Features;
@@ -41,7 +57,7 @@ namespace CalreVik.Tests.FrontUI.Views
         }
 
         // A request whose services are MVC's (with the web app's compiled views) over the back end's container.
-        private HttpContext NewHttpContext()
+        private HttpContext NewHttpContext(Action<ContainerBuilder> register = null)
         {
             var mvc = new ServiceCollection();
             var environment = new TestWebHostEnvironment();
@@ -53,6 +69,7 @@ namespace CalreVik.Tests.FrontUI.Views
             {
                 builder.Populate(mvc);
                 builder.RegisterModule<HtmlHelperModule>();
+                register?.Invoke(builder);
             });
             var services = new AutofacServiceProvider(scope);
 
@@ -109,6 +126,88 @@ namespace CalreVik.Tests.FrontUI.Views
 
             Assert.Contains("<main>", html);
             Assert.Contains("k-grid", html);
+        }
+
+        // Invokes a view component by name as a view does (Component.InvokeAsync), and returns what it wrote.
+        private static async Task<string> InvokeComponent(HttpContext httpContext, string name)
+        {
+            var services = httpContext.RequestServices;
+            using var writer = new StringWriter();
+            var viewContext = new ViewContext(new ActionContext(httpContext, new RouteData(), new ActionDescriptor()), new NoView(),
+                new ViewDataDictionary(new EmptyModelMetadataProvider(), new ModelStateDictionary()),
+                services.GetRequiredService<ITempDataDictionaryFactory>().GetTempData(httpContext), writer, new HtmlHelperOptions());
+            var components = services.GetRequiredService<IViewComponentHelper>();
+            ((IViewContextAware)components).Contextualize(viewContext);
+            (await components.InvokeAsync(name)).WriteTo(writer, HtmlEncoder.Default);
+            return writer.ToString();
+        }
+
+        // A request of the seeded administrator, signed in (in a domain where he holds roles), with a session.
+        private HttpContext SignedInAdminHttpContext(out SimpleNavigationContextManager navigation)
+        {
+            var container = _backEnd.Container;
+            var admin = container.Resolve<IUserService>().GetByLogin("Admin");
+            var owned = container.Resolve<IUserSecurityService>().GetOwnedRoleAndDomains(admin).ToList();
+            var roleIds = owned.Where(rd => rd.DomainId == owned.First().DomainId).Select(rd => rd.RoleId.Value).ToList();
+            var signedIn = new SimpleNavigationContextManager();
+            signedIn.Set(admin, container.Resolve<ILanguageService>().GetById(admin.DefaultLanguageId.Value),
+                container.Resolve<IDomainService>().GetById(owned.First().DomainId.Value), roleIds, roleIds,
+                new List<long>(), new List<long>(), TimeZoneInfo.Utc.Id, null, null);
+            var accessor = new HttpContextAccessor();
+            var httpContext = NewHttpContext(builder =>
+            {
+                builder.RegisterModule<GlobalBLLFrontModule>();
+                builder.RegisterModule<WebResourcesModule>();
+                builder.RegisterInstance(signedIn).As<INavigationContextManager>();
+                builder.RegisterType<SimpleUserRightsProvider>().As<IActiveUserRightsProvider>().InstancePerLifetimeScope();
+                builder.RegisterInstance<IHttpContextAccessor>(accessor);
+            });
+            httpContext.Features.Set<ISessionFeature>(new SessionFeature
+            {
+                Session = new DistributedSession(new MemoryDistributedCache(Options.Create(new MemoryDistributedCacheOptions())),
+                    "view-test", TimeSpan.FromMinutes(5), TimeSpan.FromMinutes(1), () => true, NullLoggerFactory.Instance, true)
+            });
+            accessor.HttpContext = httpContext;
+            navigation = signedIn;
+            return httpContext;
+        }
+
+        [Fact]
+        public async Task The_topbar_and_language_components_render_the_signed_in_users_domains_and_the_visible_languages()
+        {
+            var httpContext = SignedInAdminHttpContext(out var navigation);
+
+            var topbar = await InvokeComponent(httpContext, "Topbar");
+            var languages = await InvokeComponent(httpContext, "LanguageSelectComponent");
+
+            Assert.Contains($"<option value=\"{navigation.ActiveDomain.Id}\" selected=\"selected\">", topbar);
+            Assert.All(navigation.ActiveRoleIdsForCurrentDomain, roleId => Assert.Contains($"name=\"SelectedRoles\" value=\"{roleId}\"", topbar));
+            var visible = _backEnd.Container.Resolve<ILanguageService>().GetAllVisible().ToList();
+            Assert.Equal(visible.Count, Regex.Matches(languages, "<li").Count);
+            Assert.All(visible, language => Assert.Contains(">" + HtmlEncoder.Default.Encode(language.NativeName) + "</a>", languages));
+            Assert.Equal(visible.Count(l => l.Id == navigation.ActiveLanguage.Id), Regex.Matches(languages, "class=\"active\"").Count);
+        }
+
+        [Fact]
+        public async Task The_recycle_bin_action_returns_its_compiled_view_that_renders_the_restore_right_of_the_signed_in_user()
+        {
+            var httpContext = SignedInAdminHttpContext(out _);
+            var controller = ActivatorUtilities.CreateInstance<RecycleBinController>(httpContext.RequestServices);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext };
+            var result = Assert.IsType<ViewResult>(controller.Index());
+
+            var html = await Render(httpContext, "Organization", "RecycleBin", result.ViewName ?? "Index", result.Model);
+
+            Assert.Contains("<main>", html);
+            Assert.Contains("recycle-bin-grid", html);
+            Assert.Equal(((RecycleBinViewModel)result.Model).UserHasRestoreMetadataRight, html.Contains("id=\"restore-metadata-btn\""));
+        }
+
+        private sealed class NoView : IView
+        {
+            public string Path => string.Empty;
+
+            public Task RenderAsync(ViewContext context) => Task.CompletedTask;
         }
 
         private sealed class TestWebHostEnvironment : IWebHostEnvironment

@@ -28,6 +28,9 @@ namespace CalreVik.Front.UI.Models.Tag
 
         public string TagDescription { get; set; }
 
+
+        public string CloseRedirectUrl { get; set; }
+
         public long TagId { get; set; }
 
         public string Breadcrumb { get; set; }

@@ -88,7 +88,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             {
                 case "AzureAd_Authentication":
                 case "App_ExternalConnections_AzureAdAuthenticationNeedClaimGroup":
-                    return ExternalAuthenticationTypeEnum.AzureAd;
+                    return ExternalAuthenticationTypeEnum.AzureAD;
                 case "App_ExternalConnections_WindowsAuthentication":
                 case "App_ExternalConnections_WindowsDomainNames":
                     return ExternalAuthenticationTypeEnum.Windows;
@@ -97,7 +97,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                     return ExternalAuthenticationTypeEnum.ADFS;
                 case "App_ExternalConnections_OpenIdAuthentication":
                 case "App_ExternalConnections_OpenIdAuthenticationNeedClaimGroup":
-                    return ExternalAuthenticationTypeEnum.Oidc;
+                    return ExternalAuthenticationTypeEnum.OpenID;
                 default:
                     Logger.Warn("Unknown parameter for the external connection parameter category : " + settingKey);
                     throw new ApplicationException("Unknown parameter for the external connection parameter category : " + settingKey);
@@ -190,7 +190,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 ActionTrackingContext = "Administration"
             };
 
-            var technology = ScheduleTechnologyService.GetByInternalName(technologyName: "FavoriteMail");
+            var technology = ScheduleTechnologyService.GetByInternalName("FavoriteMail");
 
             List<string> excludeFrequencies = new List<string> { "Monthly", "Immediate" };
             var schedules = ScheduleService.GetAllByTechnology(technology.Id!.Value);
@@ -217,7 +217,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         [HttpPost]
         public IActionResult SaveScheduleNotification(ScheduleNotificationsModel scheduleNotificationsModel)
         {
-            var technology = ScheduleTechnologyService.GetByInternalName(technologyName: "FavoriteMail");
+            var technology = ScheduleTechnologyService.GetByInternalName("FavoriteMail");
             List<DayOfWeek> daysOfWeekSelected = new List<DayOfWeek>();
             for (var day = DayOfWeek.Sunday; day <= DayOfWeek.Saturday; day++)
             {
@@ -247,8 +247,8 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             var dictionaryForNotifications = SaveSettingsModel(scheduleNotificationsModel.Settings);
 
             string notifText = managementResult.ScheduleManagementResultEnum.GetDescription();
-            if ((managementResult.ScheduleManagementResultEnum == ScheduleManagementResultEnum.Created
-                || managementResult.ScheduleManagementResultEnum == ScheduleManagementResultEnum.Updated)
+            if ((managementResult.ScheduleManagementResultEnum == ScheduleManagementResultEnum.AddSuccess
+                || managementResult.ScheduleManagementResultEnum == ScheduleManagementResultEnum.UpdateSuccess)
                 && !dictionaryForNotifications[_applicationSettingInError].Any())
                 userNotification = new UserNotification("success",notifText, string.Empty);
             else
@@ -256,10 +256,10 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 notifText = UITranslationProvider.GetLabel(PageTranslationGroup, "saveError");
                 userNotification = new UserNotification("error", notifText, string.Empty);
             }
-            UserNotificationManager.RegisterNotification(userNotification: userNotification);
+            UserNotificationManager.RegisterNotification(userNotification);
 
             var idNotNull = managementResult.Id.GetValueOrThrow("Impossible to retrieve Id of schedule : " + managementResult.Alias);
-            SchedulingExecutorService.Run(idNotNull.SingleItemAsList());
+            SchedulingExecutorService.Run(idNotNull.SingleItemAsList(), NavigationContextManager.UserId);
 
             return RedirectToAction("SetupSubscriber",
                 controllerName: nameof(ApplicationSettingsController).Replace("Controller", ""),
@@ -441,7 +441,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
         private void AddOrUpdateApplicationSettingUrlDetection(List<BrowserExtensionUrlDetection> urls)
         {
-            var applicationSettingBrowserExtensionUrlDetection = ApplicationSettingService.GetByKey("App_BrowserExtension_UrlDetection");
+            var applicationSettingBrowserExtensionUrlDetection = ApplicationSettingService.GetByKey("App_BrowserExtension_UrlDetection", true);
 
 
             if (applicationSettingBrowserExtensionUrlDetection == null)

@@ -1,5 +1,6 @@
 using System.Globalization;
 using System.Linq.Expressions;
+using System.Threading.Tasks;
 using CalreVik.BLL.Core.Criteria.Meta;
 using CalreVik.BLL.Core.Entities.Associations;
 using CalreVik.BLL.Core.Entities.DynamicGrid;
@@ -118,7 +119,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             if (elementType == "MetadataType")
             {
-                var metadataType = _metadataTypeService.GetById(id, throwExceptionIfNull: false);
+                var metadataType = _metadataTypeService.GetById(id, allowNonExisting: true);
 
                 // Inherited fields are included, so the grid also lists fields defined on ancestor
                 // types.
@@ -142,7 +143,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             if (elementType == "AssociationDefinition")
             {
-                var associationDefinition = _associationDefinitionService.GetById(id, throwExceptionIfNull: false);
+                var associationDefinition = _associationDefinitionService.GetById(id, allowNonExisting: true);
 
                 var associationDefinitionStructureParameters = new AssociationDefinitionStructureParameters(associationDefinition, fieldVisibilityFilter: FieldVisibilityFilter.ShowOnlyVisible, categoryVisibilityFilter: CategoryVisibilityFilter.ShowOnlyVisible);
 
@@ -209,7 +210,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             if (ModelState.IsValid && fieldActionViewModel != null)
             {
-                var field = new Field(_dataTypeService, _weightService, entityTranslationProvider);
+                var field = new Field(_dataTypeService, _weightService, _fieldCategoryService, entityTranslationProvider);
 
                 ApplyModelToFieldEntity(fieldActionViewModel, ref field);
 
@@ -224,7 +225,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                     // The post-create steps run only for fields of a metadata type whose creation
                     // fully succeeded. Association definition fields skip the key recompute and
                     // the cache refresh.
-                    if (fieldActionViewModel.MetadataTypeId.HasValue && fieldManagementResult.FieldManagementResultEnum == FieldManagementResultEnum.Success)
+                    if (fieldActionViewModel.MetadataTypeId.HasValue && fieldManagementResult.FieldManagementResultEnum == FieldManagementResultEnum.AddSuccess)
                     {
                         if (fieldManagementResult.ReloadPortalMenu)
                         {
@@ -241,7 +242,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                         RefreshTemporaryTableAfterFieldCreate(field); 
                     }
 
-                    if (fieldManagementResult.FieldManagementResultEnum == FieldManagementResultEnum.Info)
+                    if (fieldManagementResult.FieldManagementResultEnum == FieldManagementResultEnum.AnyPredefinedListSelect)
                     {
                         notification = new UserNotification("info", EnumTools.GetDescription(fieldManagementResult.FieldManagementResultEnum));
 
@@ -250,9 +251,9 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
                     // These warnings end the request with an error and send back no model, so the
                     // client keeps its form as it was.
-                    if (fieldManagementResult.FieldManagementResultEnum == FieldManagementResultEnum.WarningDuplicateValue ||
-                        fieldManagementResult.FieldManagementResultEnum == FieldManagementResultEnum.WarningLastMandatoryField ||
-                        fieldManagementResult.FieldManagementResultEnum == FieldManagementResultEnum.WarningCreateFailed)
+                    if (fieldManagementResult.FieldManagementResultEnum == FieldManagementResultEnum.AlreadyExist ||
+                        fieldManagementResult.FieldManagementResultEnum == FieldManagementResultEnum.NeedPredefinedListWithDefaultValue ||
+                        fieldManagementResult.FieldManagementResultEnum == FieldManagementResultEnum.AddError)
                     {
                         notification = new UserNotification("error", EnumTools.GetDescription((FieldManagementResultEnum)fieldManagementResult.FieldManagementResultEnum));
 
@@ -267,7 +268,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             // This is also the reply when the model is invalid. In that case it still reports
             // success, and the notification is null.
-            return Json(new { fieldActionViewModel = fieldActionViewModel, message = FieldManagementResultEnum.Success.ToString(), notification = notification });
+            return Json(new { fieldActionViewModel = fieldActionViewModel, message = FieldManagementResultEnum.AddSuccess.ToString(), notification = notification });
         }
 
         [HttpGet]
@@ -277,7 +278,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             if (type == "MetadataType")
             {
-                var metadataType = _metadataTypeService.GetById(entityId, throwExceptionIfNull: false);
+                var metadataType = _metadataTypeService.GetById(entityId, allowNonExisting: true);
 
                 // Only the owning element's id is preset. Every other property of the popup starts
                 // at its default.
@@ -285,7 +286,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             }
             else if (type == "AssociationDefinition")
             {
-                var associationDefinition = _associationDefinitionService.GetById(entityId, throwExceptionIfNull: false);
+                var associationDefinition = _associationDefinitionService.GetById(entityId, allowNonExisting: true);
 
                 fieldActionViewModel.AssociationDefinitionId = associationDefinition.Id;
             }
@@ -298,7 +299,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         {
             var fieldActionViewModel = new FieldActionViewModel();
 
-            var field = _fieldService.GetById(id, throwExceptionIfNull: false);
+            var field = _fieldService.GetById(id, allowNonExisting: true);
 
             // The popup is loaded with the user's navigation rights, which decide what the user
             // may do with the field.
@@ -313,13 +314,13 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             if (field.MetadataTypeId.HasValue)
             {
-                var metadataType = _metadataTypeService.GetById(field.MetadataTypeId.GetValueOrThrow("Impossible to retrieve the metadata type of the field"), throwExceptionIfNull: false);
+                var metadataType = _metadataTypeService.GetById(field.MetadataTypeId.GetValueOrThrow("Impossible to retrieve the metadata type of the field"), allowNonExisting: true);
 
                 messageResults = _compositeKeyMassUpdateService.RecomputeCompositeKeyForMetadataType(metadataType);
             }
             else
             {
-                var associationDefinition = _associationDefinitionService.GetById(field.AssociationDefinitionId.GetValueOrThrow("Impossible to retrieve the association definition of the field"), throwExceptionIfNull: false);
+                var associationDefinition = _associationDefinitionService.GetById(field.AssociationDefinitionId.GetValueOrThrow("Impossible to retrieve the association definition of the field"), allowNonExisting: true);
 
                 messageResults = _compositeKeyMassUpdateService.RecomputeCompositeKeyForAssociationDefinition(associationDefinition);
             }
@@ -365,7 +366,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             foreach (var fieldAction in fieldActionViewModels)
             {
-                var field = _fieldService.GetById(fieldAction.Id!.Value, throwExceptionIfNull: false);
+                var field = _fieldService.GetById(fieldAction.Id!.Value, allowNonExisting: true);
 
                 // The field's zero-based position in the posted list becomes its display order, so
                 // the third entry gets order 2. The client's order is the only source of the new
@@ -379,7 +380,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                     field.DisplayOrder = currentdisplayOrder;
 
                     var fieldManagementResult = _fieldsManagementService.Update(field, fieldAction.Label, fieldAction.InternalDescription, categoryHasChanged: false,
-                                                 translatabilityHasChanged: false, selectedValueListId: null);
+                                                 updateTranslatability: false, valueListId: null);
                     if (fieldManagementResult != null)
                     {
                         ListFieldManagementResult.Add(fieldManagementResult);
@@ -410,7 +411,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                         notifications.Add(notification);
                         break;
 
-                    case FieldManagementResultEnum.WarningLabelUpdateFailed:
+                    case FieldManagementResultEnum.AlreadyExist:
 
                         notification = new UserNotification("error", EnumTools.GetDescription(fieldManagementResult.FieldManagementResultEnum));
 
@@ -433,7 +434,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             if (ModelState.IsValid && fieldActionViewModel != null)
             {
-                var field = _fieldService.GetById(fieldActionViewModel.Id!.Value, throwExceptionIfNull: false);
+                var field = _fieldService.GetById(fieldActionViewModel.Id!.Value, allowNonExisting: true);
 
                 var fieldModificationDetected = DetectModificationBetweenFieldToUpdateWithModel(field, fieldActionViewModel);
 
@@ -467,7 +468,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
                     notifications.Add(new UserNotification("error", errorMessage, fieldActionViewModel.Label));
 
-                    return Json(new { notifications = notifications, message = FieldManagementResultEnum.WarningLabelUpdateFailed.ToString() });
+                    return Json(new { notifications = notifications, message = FieldManagementResultEnum.AlreadyExist.ToString() });
                 }
 
                 ApplyModelToFieldEntity(fieldActionViewModel, ref field);
@@ -475,7 +476,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 fieldManagementResult = _fieldsManagementService.Update(field, fieldActionViewModel.Label, fieldActionViewModel.InternalDescription, fieldModificationDetected.CategoryHasChanged,
                                 fieldModificationDetected.TranslatabilityHasChanged, fieldActionViewModel.SelectedValueListId);
 
-                if (fieldManagementResult.FieldManagementResultEnum == FieldManagementResultEnum.WarningLastMandatoryField)
+                if (fieldManagementResult.FieldManagementResultEnum == FieldManagementResultEnum.NeedPredefinedListWithDefaultValue)
                 {
                     notifications.Add(new UserNotification("error", EnumTools.GetDescription(fieldManagementResult.FieldManagementResultEnum)));
                 }
@@ -535,21 +536,21 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                     }
                 }
 
-                if (fieldManagementResult.FieldManagementResultEnum == FieldManagementResultEnum.WarningFieldIsOfTypeParentReference)
+                if (fieldManagementResult.FieldManagementResultEnum == FieldManagementResultEnum.CompositeKeyMandatory)
                 {
                     notifications.Add(new UserNotification("error", EnumTools.GetDescription(fieldManagementResult.FieldManagementResultEnum)));
 
                     return Json(new { notifications = notifications, message = fieldManagementResult.FieldManagementResultEnum.ToString() });
                 }
 
-                if (fieldManagementResult.FieldManagementResultEnum == FieldManagementResultEnum.Info)
+                if (fieldManagementResult.FieldManagementResultEnum == FieldManagementResultEnum.AlreadyExist)
                 {
                     notifications.Add(new UserNotification("info", EnumTools.GetDescription(fieldManagementResult.FieldManagementResultEnum)));
 
                     return Json(new { notifications = notifications, message = fieldManagementResult.FieldManagementResultEnum.ToString() });
                 }
 
-                if (fieldManagementResult.FieldManagementResultEnum == FieldManagementResultEnum.WarningLabelUpdateFailed)
+                if (fieldManagementResult.FieldManagementResultEnum == FieldManagementResultEnum.UpdateError)
                 {
                     notifications.Add(new UserNotification("error", EnumTools.GetDescription(fieldManagementResult.FieldManagementResultEnum)));
 
@@ -679,19 +680,19 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
                     notification = new UserNotification("success", messageResult);
                 }
-                else if (managementResult.FieldManagementResultEnum == FieldManagementResultEnum.WarningDeleteFailed)
+                else if (managementResult.FieldManagementResultEnum == FieldManagementResultEnum.DeleteError)
                 {
                     // A failed deletion cancels the composite key recompute and its info message,
                     // even if an earlier field in the batch was a key member.
                     recomputeCompositeKeyMessage = false;
                     notification = new UserNotification("error", messageResult);
                 }
-                else if (managementResult.FieldManagementResultEnum == FieldManagementResultEnum.WarningFieldIsReferenced)
+                else if (managementResult.FieldManagementResultEnum == FieldManagementResultEnum.UndeletableField)
                 {
                     recomputeCompositeKeyMessage = false;
                     notification = new UserNotification("error", messageResult);
                 }
-                else if (managementResult.FieldManagementResultEnum == FieldManagementResultEnum.WarningFieldIsOfTypeParentReference)
+                else if (managementResult.FieldManagementResultEnum == FieldManagementResultEnum.CompositeKeyMandatory)
                 {
                     recomputeCompositeKeyMessage = false;
                     notification = new UserNotification("error", messageResult);
@@ -845,7 +846,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             if (metadataType != null)
             {
-                var children = _metadataTypeHierarchyService.GetParentAncestry(childMetadataTypeId.Value, userSecurities, false, false);
+                var children = _metadataTypeHierarchyService.GetParentAncestry(childMetadataTypeId.Value, userSecurities.Where(r => r.AllowRead).Select(r => r.MetadataTypeId.Value).Distinct().ToList(), false);
 
                 // The ancestry tree is flattened into every node below the root. The same type can
                 // appear in several branches, so duplicates are removed by id.
@@ -861,7 +862,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
         public IActionResult GetAllParentField(long? parentMetadataTypeId, long? currentMetadataTypeId, long? currentFieldId)
         {
-            var metadataType = _metadataTypeService.GetById(currentMetadataTypeId!.Value, throwExceptionIfNull: false);
+            var metadataType = _metadataTypeService.GetById(currentMetadataTypeId!.Value, allowNonExisting: true);
 
             // These are the parent fields already used by this metadata type's parent reference
             // fields.
@@ -871,9 +872,9 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             if (parentMetadataTypeId.HasValue)
             {
-                var parentMetadataType = _metadataTypeService.GetById(parentMetadataTypeId.Value, throwExceptionIfNull: false);
+                var parentMetadataType = _metadataTypeService.GetById(parentMetadataTypeId.Value, allowNonExisting: true);
 
-                var criteria = new FieldCriteria(parentMetadataType, visibilityFilter: FieldVisibilityFilter.ShowAll);
+                var criteria = new FieldCriteria(parentMetadataType, fieldVisibilityFilter: FieldVisibilityFilter.ShowAll);
                 var fields = _fieldService.GetByFilter(criteria).
                                           Where(f => f.DataType.Is("String") || f.DataType.IsNumeric()).
                                           OrderBy(f => f.GetLabel()).
@@ -892,7 +893,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 // existing selection in the list even though the filter above removed it.
                 if (currentFieldId.HasValue)
                 {
-                    var field = _fieldService.GetById(currentFieldId.Value, throwExceptionIfNull: false);
+                    var field = _fieldService.GetById(currentFieldId.Value, allowNonExisting: true);
 
                     var parentField = _referenceFieldTransformationManager.GetParentFieldByReferenceField(field.ReferenceField);
 

@@ -20,6 +20,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
     using CalreVik.Framework.Extensions;
     using CalreVik.Framework.Helpers;
     using CalreVik.Framework.ImageProcessing;
+    using ImageTypes = CalreVik.Framework.ImageProcessing.ImageTypes;
     using CalreVik.Front.BLL.Authentication;
     using CalreVik.Front.BLL.Authentication.NavigationContext;
     using CalreVik.Front.BLL.Enums;
@@ -341,6 +342,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             MetadataTypeManagementResult saveResult = _metadataTypeManagementService.Save(
                 metadataStructureViewModel.MetadataType,
                 metadataStructureViewModel.MetadataType.MetadataCategoryId,
+                NavigationContextManager.UserId.Value,
                 metadataStructureViewModel.MetadataType.PortalMenuAssociationLinkTypeId,
                 metadataStructureViewModel.Color,
                 metadataStructureViewModel.MetadataType.ShowInPortal,
@@ -354,7 +356,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 metadataStructureViewModel.MetadataType.ShowUpdateTimeInList,
                 metadataStructureViewModel.MetadataType.IsReferenceData);
 
-            if (saveResult.MetadataTypeManagementResultEnum == MetadataTypeManagementResultEnum.NameAlreadyUsed)
+            if (saveResult.MetadataTypeManagementResultEnum == MetadataTypeManagementResultEnum.AlreadyExist)
             {
                 string errorMessage = UITranslationProvider.GetLabelFormat("Enum.MetadataTypeManagementResult", "alreadyExist", saveResult.MetadataTypeName);
 
@@ -366,8 +368,8 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             }
 
             // create or update
-            if ((saveResult.MetadataTypeManagementResultEnum == MetadataTypeManagementResultEnum.Updated) ||
-                (saveResult.MetadataTypeManagementResultEnum == MetadataTypeManagementResultEnum.Created))
+            if ((saveResult.MetadataTypeManagementResultEnum == MetadataTypeManagementResultEnum.UpdateSuccess) ||
+                (saveResult.MetadataTypeManagementResultEnum == MetadataTypeManagementResultEnum.AddSuccess))
             {
                 ActiveUserRightsProvider.ReloadNavigationRights();
                 string message = string.Format(saveResult.MetadataTypeManagementResultEnum.GetDescription(), saveResult.MetadataTypeName);
@@ -378,7 +380,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             }
 
             bool refreshIcon = false;
-            if (saveResult.MetadataTypeManagementResultEnum != MetadataTypeManagementResultEnum.CreationError)
+            if (saveResult.MetadataTypeManagementResultEnum != MetadataTypeManagementResultEnum.AddError)
             {
                 if (saveResult.MetadataTypeManagementResultEnum != MetadataTypeManagementResultEnum.UpdateError)
                 {
@@ -447,12 +449,12 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             foreach (MetadataTypeManagementResult metadata in metadataTypeManagementResult)
             {
-                if (metadata.MetadataTypeManagementResultEnum == MetadataTypeManagementResultEnum.Hidden)
+                if (metadata.MetadataTypeManagementResultEnum == MetadataTypeManagementResultEnum.DeleteError)
                 {
                     stringBuilder = stringBuilder + metadata.MetadataTypeName + ";";
                 }
 
-                if (metadata.MetadataTypeManagementResultEnum == MetadataTypeManagementResultEnum.Deleted)
+                if (metadata.MetadataTypeManagementResultEnum == MetadataTypeManagementResultEnum.DeleteSuccess)
                 {
                     stringbuilderBis = stringbuilderBis + metadata.MetadataTypeName + ";";
                 }
@@ -460,14 +462,14 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             if (!string.IsNullOrEmpty(stringBuilder))
             {
-                var userNotification = new UserNotification("error", MetadataTypeManagementResultEnum.Hidden.GetDescription(), stringBuilder.Trim(';'));
+                var userNotification = new UserNotification("error", MetadataTypeManagementResultEnum.DeleteError.GetDescription(), stringBuilder.Trim(';'));
                 listUserNotification.Add(userNotification);
             }
 
             if (!string.IsNullOrEmpty(stringbuilderBis))
             {
                 ActiveUserRightsProvider.ReloadNavigationRights();
-                var userNotification = new UserNotification("success", MetadataTypeManagementResultEnum.Deleted.GetDescription(), stringbuilderBis.Trim(';'));
+                var userNotification = new UserNotification("success", MetadataTypeManagementResultEnum.DeleteSuccess.GetDescription(), stringbuilderBis.Trim(';'));
                 listUserNotification.Add(userNotification);
             }
 
@@ -487,7 +489,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             UserNotification userNotification = null;
             MetadataTypeManagementResult result = _metadataTypeManagementService.MetadataTypeDelete(metadataStructure.MetadataType.Id.GetValueOrThrow());
 
-            if (result.MetadataTypeManagementResultEnum == MetadataTypeManagementResultEnum.Hidden)
+            if (result.MetadataTypeManagementResultEnum == MetadataTypeManagementResultEnum.DeleteError)
             {
                 string message = UITranslationProvider.GetLabelFormat("Enum.MetadataTypeManagementResult", "hideError", result.MetadataTypeName);
                 userNotification = new UserNotification("error", message);
@@ -498,7 +500,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 }
             }
 
-            if (result.MetadataTypeManagementResultEnum == MetadataTypeManagementResultEnum.Deleted)
+            if (result.MetadataTypeManagementResultEnum == MetadataTypeManagementResultEnum.DeleteSuccess)
             {
                 ActiveUserRightsProvider.ReloadNavigationRights();
                 string message = UITranslationProvider.GetLabelFormat("Enum.MetadataTypeManagementResult", "hideSuccess", result.MetadataTypeName);
@@ -528,7 +530,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 userNotification = new UserNotification("error", message);
             }
 
-            if (result.MetadataTypeManagementResultEnum == MetadataTypeManagementResultEnum.Updated)
+            if (result.MetadataTypeManagementResultEnum == MetadataTypeManagementResultEnum.UpdateSuccess)
             {
                 ActiveUserRightsProvider.ReloadNavigationRights();
                 string message = UITranslationProvider.GetLabelFormat("Enum.MetadataTypeManagementResult", "visibleSuccess", result.MetadataTypeName);
@@ -601,7 +603,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             MetadataType metadataType = _metadataTypeService.GetById(metadataTypeId);
             if (metadataType != null)
             {
-                IEnumerable<AssociationDefinition> listAssociationDefinition = _portalMenuService.GetPortalMenuAutoAssociationsForMetadataType(metadataType);
+                IEnumerable<AssociationDefinition> listAssociationDefinition = _associationDefinitionSearchService.GetPortalMenuAutoAssociationsForMetadataType(metadataType);
                 IEnumerable<AssociationLinkType> listAssociationLinkType = listAssociationDefinition.Select(ad => ad.AssociationLinkType);
                 foreach (AssociationLinkType alt in listAssociationLinkType)
                 {

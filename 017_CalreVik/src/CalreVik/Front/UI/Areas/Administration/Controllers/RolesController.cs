@@ -37,6 +37,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
     using CalreVik.BLL.Core.Entities.Security.Associations;
     using CalreVik.BLL.Core.Entities.Tasks;
     using Models.ApplicationFeature;
+    using Contracts.Constants.Scheduler;
 
     /// <summary>
     /// Role administration. Access to every action depends on the Security_Roles feature.
@@ -121,13 +122,13 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         {
             var calreVikViewModelBase = new CalreVikViewModelBase
             {
-                AreaLabel = AreasKeys.Administration.Name,
+                AreaLabel = AreaKeys.Administration,
                 ControllerLabel = ControllerKeys.Roles,
                 ActionLabel = ActionKeys.RolesList,
                 DisplayingHelp = true,
                 DisplayingUserProfileButton = true,
                 ActiveActionTracking = true,
-                ActionTrackingContext = MenuCodes.Administration.Self,
+                ActionTrackingContext = AreaKeys.Administration,
             };
             // The view model is passed as route values for the list action.
             return RedirectToAction(ActionKeys.RolesList, calreVikViewModelBase);
@@ -138,13 +139,13 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         {
             var model = new CalreVikViewModelBase
             {
-                AreaLabel = AreasKeys.Administration.Name,
+                AreaLabel = AreaKeys.Administration,
                 ControllerLabel = ControllerKeys.Roles,
                 ActionLabel = ActionKeys.RolesList,
                 DisplayingHelp = true,
                 DisplayingUserProfileButton = true,
                 ActiveActionTracking = true,
-                ActionTrackingContext = MenuCodes.Administration.Self,
+                ActionTrackingContext = AreaKeys.Administration,
             };
 
             return View(model);
@@ -173,13 +174,13 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         {
             var viewModel = new RoleActionViewModel
             {
-                AreaLabel = AreasKeys.Administration.Name,
+                AreaLabel = AreaKeys.Administration,
                 ControllerLabel = ControllerKeys.Roles,
                 ActionLabel = ActionKeys.RoleCreate,
                 DisplayingHelp = true,
                 DisplayingUserProfileButton = true,
                 ActiveActionTracking = true,
-                ActionTrackingContext = MenuCodes.Administration.Self
+                ActionTrackingContext = AreaKeys.Administration
             };
 
             return View(ActionKeys.RoleAction, viewModel);
@@ -196,12 +197,12 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             var result = _roleManagementService.Update(roleActionViewModel);
 
-            // A blank label is reported as an error on the form and nothing else is saved.
-            if (result.ActionStatus == RoleManageResultEnum.EmptyLabel)
+            // A label already used by another role is reported as an error on the form and nothing else is saved.
+            if (result.ActionStatus == RoleManageResultEnum.AlreadyExist)
             {
                 ModelState.AddModelError(
                     "roleExist",
-                    RoleManageResultEnum.EmptyLabel
+                    RoleManageResultEnum.AlreadyExist
                     .GetDescription());
                 return View(ActionKeys.RoleAction, roleActionViewModel);
             }
@@ -251,13 +252,13 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             var viewModel = new RoleActionViewModel
             {
-                AreaLabel = AreasKeys.Administration.Name,
+                AreaLabel = AreaKeys.Administration,
                 ControllerLabel = ControllerKeys.Roles,
                 ActionLabel = ActionKeys.RoleDetails,
                 DisplayingHelp = true,
                 DisplayingUserProfileButton = true,
                 ActiveActionTracking = true,
-                ActionTrackingContext = MenuCodes.Administration.Self
+                ActionTrackingContext = AreaKeys.Administration
             };
 
             // Each feature section below is filled from its own category query and then summarised
@@ -320,7 +321,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             var currentUserId = NavigationContextManager.UserId.Value;
             // The navigation update below runs only when the delete actually succeeds. The current
             // roles are captured before the call because they are compared against the deleted id.
-            var result = _roleManagementService.RoleDelete(roleActionViewModel.Id.Value, currentUserId, true);
+            var result = _roleManagementService.RoleDelete(roleActionViewModel.Id.Value, currentUserId);
             // This is reported whether or not the delete itself succeeded, because users who fall
             // back to default rights are returned separately from the status.
             if (result.UserWithDefaultRight.Any())
@@ -332,7 +333,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 };
                 userNotificationManager.RegisterNotification(notification);
             }
-            if (result.ActionStatus == RoleManageResultEnum.Deleted)
+            if (result.ActionStatus == RoleManageResultEnum.DeleteSuccess)
             {
                 ManageNavigationRightsOnRolesDelete(new List<long> { roleActionViewModel.Id.Value }, hasCurrentRolesChange, shouldRefreshContext);
 
@@ -343,7 +344,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             else
             {
                 var infoMessage = "";
-                if (result.ActionStatus == RoleManageResultEnum.ReferenceData)
+                if (result.ActionStatus == RoleManageResultEnum.DeleteErrorNonDeletable)
                 {
                     infoMessage = result.ActionStatus.GetDescription();
                     var notification = new UserNotification("info", infoMessage, roleActionViewModel.InternalName);
@@ -378,7 +379,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             {
                 // Removing the cached menus forces them to be rebuilt on the next request from the
                 // reloaded rights.
-                ContextAccessor.RemoveFromSession(SessionKeys.NavigationMenu);
+                ContextAccessor.RemoveFromSession(SessionKeys.MainNavigationMenu);
                 ContextAccessor.RemoveFromSession(SessionKeys.PortalMenu);
                 //Force Reload of security rights
                 ActiveUserRightsProvider.ReloadNavigationRights();
@@ -422,6 +423,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                        newSelectedRoleIds,
                        newSelectedActiveRoleIdsForCurrentDomain,
                        newSelectedActiveDomainIdsForCurrentPortal,
+                       NavigationContextManager.ActiveDomainsForMarketplace,
                        NavigationContextManager.UserTimeZone,
                        NavigationContextManager.StartPageId,
                        NavigationContextManager.StartPageParameter
@@ -473,7 +475,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             var selectedRoleIds = NavigationContextManager.SelectedRoleIds;
             // The link rights shown in the popin depend on the current user's selected roles, not
             // on the roles being checked.
-            bool currUserHasWorkflowCustomizationRights = _userSecurityService.RolesHaveApplicationFeature(selectedRoleIds, ApplicationFeaturesKeys.Custom_WorkFlow);
+            bool currUserHasWorkflowCustomizationRights = _userSecurityService.RolesHaveApplicationFeature(selectedRoleIds, ApplicationFeaturesKeys.Customization_WorkFlow);
 
             foreach (KeyValuePair<long, List<long>> involvedRoleTransition in involvedRoleTransitions)
             {
@@ -508,7 +510,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             var selectedRoleIds = NavigationContextManager.SelectedRoleIds;
             bool currUserHasTaskManagementRights = _userSecurityService.RolesHaveApplicationFeature(selectedRoleIds, ApplicationFeaturesKeys.Management_Tasks);
 
-            string taskPlannerUrl = _urlHelper.Action(ActionKeys.Index, ControllerKeys.TasksManagement, new { area = AreasKeys.Organization.Name });
+            string taskPlannerUrl = _urlHelper.Action(ActionKeys.Index, ControllerKeys.TasksManagement, new { area = AreaKeys.Organization });
 
             var tasksByRoles = _taskService.GetTasksForRoleIds(roleIds);
             // All metadata and state lookups are batched over every task id once, rather than done
@@ -523,7 +525,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             var taskMetadataDictionary = tasksMetadatas.ToDictionary(x => x.Key, x => x.Value.Where(m => metadataDictionary.ContainsKey(m)).Select(m => metadataDictionary[m]).ToList());
             var currentTaskStates = _statesHistoryService.GetCurrentStateHistoriesForTasks(taskIds);
 
-            var closedTaskState = _taskStateService.GetByName(TaskStatics.Status_Types.Closed);
+            var closedTaskState = _taskStateService.GetByName("Closed");
 
             foreach (var taskByRole in tasksByRoles)
             {
@@ -645,22 +647,20 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             {
                 switch (result.ActionStatus)
                 {
-                    case RoleManageResultEnum.Deleted:
+                    case RoleManageResultEnum.DeleteSuccess:
                         deleteSuccess += result.RoleName + ",";
                         break;
-                    case RoleManageResultEnum.DefaultRole:
-                    case RoleManageResultEnum.ReferenceData:
+                    case RoleManageResultEnum.DeleteErrorNonDeletable:
                         deleteForbidden += result.RoleName + ",";
                         break;
-                    case RoleManageResultEnum.AssignedToUser:
+                    case RoleManageResultEnum.DeleteErrorFeature:
                         deleteCloudTechnologyError = deleteCloudTechnologyError + result.RoleName + ",";
                         break;
                     case RoleManageResultEnum.Error:
                         deleteError += result.RoleName + ",";
                         break;
                     // Label statuses are not expected from a delete and produce no message.
-                    case RoleManageResultEnum.EmptyLabel:
-                    case RoleManageResultEnum.ExistLabel:
+                    case RoleManageResultEnum.AlreadyExist:
                     default: continue;
                 }
             }
@@ -669,28 +669,28 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             {
                 // Rights are reloaded only when at least one role was really removed.
                 ActiveUserRightsProvider.ReloadNavigationRights();
-                var roleMessages = RoleManageResultEnum.MultipleDeleted.GetDescription();
+                var roleMessages = RoleManageResultEnum.DeleteSuccessMultiple.GetDescription();
                 notification = new UserNotification("success", roleMessages, deleteSuccess.Trim(','));
                 notifications.Add(notification);
             }
 
             if (!string.IsNullOrEmpty(deleteForbidden))
             {
-                var roleMessages = RoleManageResultEnum.DeleteForbidden.GetDescription();
+                var roleMessages = RoleManageResultEnum.DeleteErrorNonDeletable.GetDescription();
                 notification = new UserNotification("error", roleMessages, deleteForbidden.Trim(','));
                 notifications.Add(notification);
             }
 
             if (!string.IsNullOrEmpty(deleteCloudTechnologyError))
             {
-                var roleMessages = RoleManageResultEnum.Error.GetDescription();
+                var roleMessages = RoleManageResultEnum.DeleteErrorFeature.GetDescription();
                 notification = new UserNotification("error", roleMessages, deleteCloudTechnologyError.Trim(','));
                 notifications.Add(notification);
             }
 
             if (!string.IsNullOrEmpty(deleteError))
             {
-                var roleMessages = RoleManageResultEnum.AssignedToUser.GetDescription();
+                var roleMessages = RoleManageResultEnum.DeleteError.GetDescription();
                 notification = new UserNotification("error", roleMessages, deleteError.Trim(','));
                 notifications.Add(notification);
             }
@@ -834,10 +834,10 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
                     // Import features are licensed per scheduling technology, looked up by the
                     // feature's internal name.
-                    if (category.InternalName == ApplicationFeaturesKeys.Import_BDD ||
-                        category.InternalName == ApplicationFeaturesKeys.Import_CSV ||
-                        category.InternalName == ApplicationFeaturesKeys.Import_ETL ||
-                        category.InternalName == ApplicationFeaturesKeys.Import_Datavizualisation)
+                    if (category.InternalName == ApplicationFeatureCategoriesKeys.Import_BDD ||
+                        category.InternalName == ApplicationFeatureCategoriesKeys.Import_CSV ||
+                        category.InternalName == ApplicationFeatureCategoriesKeys.Import_ETL ||
+                        category.InternalName == ApplicationFeatureCategoriesKeys.Import_Datavizualisation)
                     {
                         var technology = _scheduleTechnologyService.GetByInternalName(applicationFeature.InternalName);
 
@@ -845,14 +845,14 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                         {
                             // The CSV results feature is licensed when any CSV job connectivity is
                             // licensed.
-                            var importCsvResultConnectivities = _scheduleTechnologyService.GetByCategory(ScheduleTechnologyJobKeys.Csv).Where(t => t.JobInternalName == ScheduleTechnologyJobKeys.Csv);
+                            var importCsvResultConnectivities = _scheduleTechnologyService.GetByCategory(ScheduleTechnologyCategoryKeys.Csv).Where(t => t.JobInternalName == ScheduleJobKeys.Csv);
 
                             viewModel.HaveLicencing = _licenceManagementService.GetLicenceByTechnologyConnectivity(importCsvResultConnectivities);
                         }
-                        else if (technology.InternalName == ScheduleTechnologyJobKeys.Csv_DataQuality_Automatic || technology.InternalName == ScheduleTechnologyJobKeys.Csv_DataQuality)
+                        else if (technology.InternalName == ScheduleTechnologyKeys.Csv_DataQuality_Automatic || technology.InternalName == ScheduleTechnologyKeys.Csv_DataQuality)
                         {
                             // The data quality CSV technologies also need the data quality module.
-                            viewModel.HaveLicencing = _licenceManagementService.IsModuleAvailable(LicenceModuleCode.DataQualityModule)
+                            viewModel.HaveLicencing = _licenceManagementService.IsModuleAvailable(LicenceModuleCode.QUAL)
                                                       && _licenceManagementService.GetLicenceByTechnologyConnectivity(technology.SingleItemAsEnumerable());
                         }
                         else
@@ -860,10 +860,10 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                             viewModel.HaveLicencing = _licenceManagementService.GetLicenceByTechnologyConnectivity(technology.SingleItemAsEnumerable());
                         }
                     }
-                    else if (applicationFeature.InternalName == ApplicationFeaturesKeys.FunctionalityAccess_ReadDataQuality ||
+                    else if (applicationFeature.InternalName == ApplicationFeaturesKeys.FunctionalityAccess_ReadUserDataQuality ||
                              applicationFeature.InternalName == ApplicationFeaturesKeys.Management_DataQualityManagement)
                     {
-                        viewModel.HaveLicencing = _licenceManagementService.IsModuleAvailable(LicenceModuleCode.DataQualityModule);
+                        viewModel.HaveLicencing = _licenceManagementService.IsModuleAvailable(LicenceModuleCode.QUAL);
                     }
                     else if (applicationFeature.InternalName == ApplicationFeaturesKeys.Settings_SsoAuthentication)
                     {
@@ -871,12 +871,12 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                     }
                     else if (applicationFeature.InternalName == ApplicationFeaturesKeys.Documentation_Visualization)
                     {
-                        viewModel.HaveLicencing = _licenceManagementService.IsModuleAvailable(LicenceModuleCode.DocumentationModule);
+                        viewModel.HaveLicencing = _licenceManagementService.IsModuleAvailable(LicenceModuleCode.DOC);
                     }
                     else if (applicationFeature.InternalName == ApplicationFeaturesKeys.Customization_Synonym ||
                              applicationFeature.InternalName == ApplicationFeaturesKeys.Customization_Weighting)
                     {
-                        viewModel.HaveLicencing = _licenceManagementService.IsModuleAvailable(LicenceModuleCode.WorkflowModule);
+                        viewModel.HaveLicencing = _licenceManagementService.IsModuleAvailable(LicenceModuleCode.AISEARCH);
                     }
                     else
                     {

@@ -198,9 +198,9 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
 
             // Both contexts are set once before the loops. Every GetUrl and field value load below
             // runs under the advanced module consultation mode.
-            MetadataUrlProvider.SetContext(MetadataRedirectionModes.AdvancedModuleConsultation, navigationRights.HavePortalAccess, navigationRights.HaveAdvancedModuleAccess);
+            MetadataUrlProvider.SetContext(MetadataRedirectionModes.AdvancedSheet, navigationRights.HavePortalAccess, navigationRights.HaveAdvancedModuleAccess);
             var associationsDefinitions = _associationDefinitionService.GetAll().ToDictionary(ad => ad.Id);
-            FieldValueEvaluator.SetContext(MetadataConsultationModes.AdvancedModuleConsultation, new UserRights(navigationRights), NavigationContextManager.User);
+            FieldValueEvaluator.SetContext(MetadataConsultationModes.AdvancedModule, new UserRights(navigationRights), NavigationContextManager.User);
             
             foreach (var amt in model.AssociatedMetadataTypes)
             {
@@ -293,7 +293,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
                         var parameters = new AssociationDefinitionStructureParameters(
                             associationAssociated.AssociationDefinition,
                             true,
-                            FieldVisibilityFilter.Unrestricted, categoryVisibilityFilter: CategoryVisibilityFilter.NotDeletedOrOnlyRightType);
+                            FieldVisibilityFilter.ShowAll, categoryVisibilityFilter: CategoryVisibilityFilter.ShowOnlyNotDeleted);
                         var associationStructure =
                             AssociationDefinitionStructureService.GetAssociationDefinitionStructure(parameters);
                         // The association's own fields are appended after the record's fields to
@@ -321,7 +321,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
         {
             // The evaluator context is set before the model is built, because the model receives
             // that evaluator.
-            FieldValueEvaluator.SetContext(MetadataConsultationModes.AdvancedModuleConsultation, new UserRights(ActiveUserRightsProvider.GetNavigationRights()), NavigationContextManager.User);
+            FieldValueEvaluator.SetContext(MetadataConsultationModes.AdvancedModule, new UserRights(ActiveUserRightsProvider.GetNavigationRights()), NavigationContextManager.User);
             Logger.Info($"Trying to get association instance for the association with id : {associationInstanceId} ");
             var model = new AssociationInstanceActionViewModel(FieldValueEvaluator, UriGenerator, ContextAccessor)
             {
@@ -345,7 +345,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
                 return RedirectToAction("Error", "Errors", new { message = "" });
             }
 
-            PrepareModelForDetails(ref model, associationInstance, metadataInstanceId, MetadataConsultationModes.AdvancedModuleConsultation);
+            PrepareModelForDetails(ref model, associationInstance, metadataInstanceId, MetadataConsultationModes.AdvancedModule);
 
             var metadataInstance =
                 MetadataInstanceService.GetById(metadataInstanceId, false,
@@ -464,7 +464,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
             long metadataTypeId, long linkTerminationId)
         {
             var fieldValueEvaluator = GetService<IFieldValueEvaluator>();
-            fieldValueEvaluator.SetContext(MetadataConsultationModes.AdvancedModuleConsultation,
+            fieldValueEvaluator.SetContext(MetadataConsultationModes.AdvancedModule,
                 new UserRights(ActiveUserRightsProvider.GetNavigationRights()),
                 NavigationContextManager.User);
             var uriGenerator = GetService<UriGenerator>();
@@ -489,7 +489,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
             model.MenuKey = _menuService.GetById(metadataTypeMenu.MenuId, false, false).InternalName;
 
             var associationStructure = AssociationDefinitionStructureService.GetAssociationDefinitionStructure(new AssociationDefinitionStructureParameters(
-                associationDefinition, true, FieldVisibilityFilter.Unrestricted, categoryVisibilityFilter: CategoryVisibilityFilter.NotDeletedOrOnlyRightType));
+                associationDefinition, true, FieldVisibilityFilter.ShowAll, categoryVisibilityFilter: CategoryVisibilityFilter.ShowOnlyNotDeleted));
 
             var associationLinkTermination = AssociationLinkTerminationService.GetById(linkTerminationId, false, false);
             var metadataType = _metadataTypeService.GetById(metadataTypeId, false, false);
@@ -516,7 +516,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
                 domainCrossPlatform, rights, NavigationContextManager, false);
 
             model.Load(null, associationStructure, TranslationContext, UserService, null,
-                MetadataInstanceService, MetadataUrlProvider, UpdateWorkflowService, MetadataConsultationModes.AdvancedModuleConsultation, null, metadataInstance, 
+                MetadataInstanceService, MetadataUrlProvider, UpdateWorkflowService, MetadataConsultationModes.AdvancedModule, null, metadataInstance, 
                 metadataTypeHierarchy.Nodes.Any());
 
             return View("~/Areas/Common/Views/Associations/AssociationInstanceAction.cshtml", model);
@@ -599,7 +599,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
             var associationDefinition = _associationDefinitionService.GetById(associationInstanceActionViewModel.AssociationDefinitionId.GetValueOrThrow("The value of the association definition:Id was not set to get the structure"), false, false);
 
             var associationStructure = AssociationDefinitionStructureService.GetAssociationDefinitionStructure(new AssociationDefinitionStructureParameters(
-                associationDefinition, true, FieldVisibilityFilter.Unrestricted, categoryVisibilityFilter: CategoryVisibilityFilter.NotDeletedOrOnlyRightType));
+                associationDefinition, true, FieldVisibilityFilter.ShowAll, categoryVisibilityFilter: CategoryVisibilityFilter.ShowOnlyNotDeleted));
             
             // A missing or deleted definition ends in an error notification and the usual
             // redirect; nothing is saved.
@@ -617,7 +617,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
                 {
                     Logger.Info("Model state is invalid, Merge structures with values and return the view");
                     associationInstanceActionViewModel.FieldValuesInfos.MergeStructureWithUserValues(
-                        associationStructure, rights);
+                        associationStructure, rights, null);
 
                     if (fromMetadataCreation)
                         return null;
@@ -644,7 +644,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
                     }
 
                     associationInstanceActionViewModel.FieldValuesInfos.MergeStructureWithUserValues(
-                        associationStructure, rights);
+                        associationStructure, rights, null);
 
                     if (fromMetadataCreation)
                         return null;
@@ -784,7 +784,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
             foreach (var newAssociation in newAssociations)
             {
                 associationInstanceActionViewModel.FieldValuesInfos.MergeStructureWithUserValues(
-                    associationDefinitionStructure, navigationRights);
+                    associationDefinitionStructure, navigationRights, null);
                 FieldValueOperations(associationInstanceActionViewModel, newAssociation.AssociationDefinition,
                     newAssociation.FieldValues, true);
                 savedAssociations.Add(newAssociation);

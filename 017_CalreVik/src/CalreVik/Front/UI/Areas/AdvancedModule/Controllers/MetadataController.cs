@@ -33,12 +33,14 @@ using CalreVik.Front.UI.Areas.Common.Models.FieldValues;
 using CalreVik.Front.UI.Areas.Common.Models.Metadata;
 using CalreVik.Front.UI.Models.Shared.Metadata.MetadataInstance;
 using CalreVik.Contracts.Constants.Licences;
+using CalreVik.Contracts.Constants.RecycleBin;
+using UserMetadataRights = CalreVik.Front.BLL.Security.UserMetadataRights;
 using NLog;
 
 namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
 {
     [Area("AdvancedModule")]
-    [LicenceRequirement(LicenceModuleCode.AdvancedModule)]
+    [LicenceRequirement(LicenceModuleCode.A)]
     [FeatureRequirement("FunctionalityAccess_AdvancedModule")]
     public class MetadataController : MetadataInstanceActionControllerBase
     {
@@ -61,7 +63,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
         public IActionResult MetadataInstanceAction(long id, string portalBreadcrumb, long initialMetadataId, long previousMetadata, bool closeAssociationInstance, long breadCrumbPosition, bool fromDuplication = false, bool forDataMarketplace = false, bool fromUserFavorites = false)
         {
             var navigationRights = ActiveUserRightsProvider.GetNavigationRights();
-            FieldValueEvaluator.SetContext(MetadataConsultationModes.Default, new CalreVik.BLL.Services.Security.UserRights(navigationRights), NavigationContextManager.User);
+            FieldValueEvaluator.SetContext(MetadataConsultationModes.AdvancedModule, new CalreVik.BLL.Services.Security.UserRights(navigationRights), NavigationContextManager.User);
 
             var metadataInstance = MetadataInstanceService.GetById(id, true, true);
 
@@ -74,13 +76,13 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
 
             if (!CheckNavigationRights(navigationRights, metadataInstance, true, out UserMetadataRights.CheckNavigationRightAccessResultEnum checkResult))
             {
-                return RedirectAfterErrorRight(id, CalreVikEntitiesEnum.InstanceMetadata);
+                return RedirectAfterErrorRight(id, CalreVikEntitiesEnum.MetadataInstance);
             }
 
             var initialInstanceMetadata = MetadataInstanceService.GetById(initialMetadataId, true) ??
                                           PortalMenuService.GetRelatedMetadataInPortal(metadataInstance);
 
-            var model = CreateModel(metadataInstance, metadataType, navigationRights, consultationMode: MetadataConsultationModes.Default, actingUser: NavigationContextManager.User, relatedMetadataInstance: initialInstanceMetadata, forDataMarketplace: forDataMarketplace, fromUserFavorites: fromUserFavorites);
+            var model = CreateModel(metadataInstance, metadataType, navigationRights, metadataConsultationMode: MetadataConsultationModes.AdvancedModule, userInfos: NavigationContextManager.User, initialMetadataInstance: initialInstanceMetadata, forMarketplace: forDataMarketplace, fromUserFavorites: fromUserFavorites);
             SetAdvancedModuleBreadcrumb(previousMetadata, model, closeAssociationInstance, breadCrumbPosition);
 
             model.Rights.AllowHistory = UserHasAccessToApplicationFeature("FunctionalityAccess_ShowHistory", new List<long> { model.DomainId.Value }, navigationRights);
@@ -111,18 +113,18 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
             var navigationRights = ActiveUserRightsProvider.GetNavigationRights();
 
             var FieldValueEvaluator = GetService<IFieldValueEvaluator>();
-            FieldValueEvaluator.SetContext(MetadataConsultationModes.Default, new CalreVik.BLL.Services.Security.UserRights(navigationRights), NavigationContextManager.User);
+            FieldValueEvaluator.SetContext(MetadataConsultationModes.AdvancedModule, new CalreVik.BLL.Services.Security.UserRights(navigationRights), NavigationContextManager.User);
 
             var metadataInstance = MetadataInstanceService.GetById(metadataId);
             var metadataType = metadataInstance.MetadataType;
 
             if (!navigationRights.CurrentMetadataTypeRights.Contains(metadataInstance.MetadataTypeId.Value))
             {
-                return RedirectAfterErrorRight(metadataId, CalreVikEntitiesEnum.InstanceMetadata);
+                return RedirectAfterErrorRight(metadataId, CalreVikEntitiesEnum.MetadataInstance);
             }
 
             var activeRoleIds = NavigationContextManager.ActiveRoleIdsForCurrentDomain.ToList();
-            var metadataStructure = MetadataStructureWithRightsService.GetMetadataStructureForRights(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.Creation, CategoryVisibilityFilter.Creation), activeRoleIds);
+            var metadataStructure = MetadataStructureWithRightsService.GetMetadataStructureForRights(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.ShowOnlyVisible, CategoryVisibilityFilter.ShowOnlyVisible), activeRoleIds);
 
             var domainId = metadataInstance.GetDomainId().Value;
             MetadataInstanceActionViewModel model = DefineModelForCreation(
@@ -178,7 +180,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
             var model = base.DefineGenericModelForCreation(
                 fieldValueEvaluator,
                 metadataType,
-                MetadataConsultationModes.Default,
+                MetadataConsultationModes.AdvancedModule,
                 domainId,
                 isMetadataTypeInContext);
 
@@ -359,11 +361,11 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
             }
 
             var msgResult = resultManagementService.Result.GetDescription();
-            var successState = resultManagementService.Result == MetadataInstanceResultEnum.Success || resultManagementService.Result == MetadataInstanceResultEnum.SuccessButWithOtherRights;
-            FieldValueEvaluator.SetContext(MetadataConsultationModes.Default, new CalreVik.BLL.Services.Security.UserRights(navigationRights), NavigationContextManager.User);
-            notifications.Add(new UserNotification(successState ? "success" : "error", msgResult, FieldValueEvaluator.GetFieldValueForString(resultManagementService.MetadataInstanceName, CalreVik.BLL.Services.Abstractions.TagTransformationManager.DataUsageEnum.HtmlDisplayGrid)));
+            var successState = resultManagementService.Result == MetadataInstanceResultEnum.AddSuccess || resultManagementService.Result == MetadataInstanceResultEnum.UpdateSuccess;
+            FieldValueEvaluator.SetContext(MetadataConsultationModes.AdvancedModule, new CalreVik.BLL.Services.Security.UserRights(navigationRights), NavigationContextManager.User);
+            notifications.Add(new UserNotification(successState ? "success" : "error", msgResult, FieldValueEvaluator.GetFieldValueForString(resultManagementService.MetadataInstanceName, CalreVik.BLL.Services.Abstractions.TagTransformationManager.DataUsageEnum.ForRendering)));
 
-            if (metadataInstanceModel.ToDuplicate && metadataInstanceModel.AssociationsShouldBeDuplicate && resultManagementService.Result == MetadataInstanceResultEnum.Success)
+            if (metadataInstanceModel.ToDuplicate && metadataInstanceModel.AssociationsShouldBeDuplicate && resultManagementService.Result == MetadataInstanceResultEnum.AddSuccess)
             {
                 try
                 {
@@ -385,7 +387,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
                 {
                     area = "AdvancedModule",
                     id = resultManagementService.MetadataInstanceId,
-                    initialMetadataId = resultManagementService.Result == MetadataInstanceResultEnum.Success ? 0 : metadataInstanceModel.Id,
+                    initialMetadataId = resultManagementService.Result == MetadataInstanceResultEnum.AddSuccess ? 0 : metadataInstanceModel.Id,
                     fromDuplication = metadataInstanceModel.ToDuplicate
                 }),
                 Notifications = notifications
@@ -492,7 +494,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
                                 LanguageService)
                         { ControllerContext = this.ControllerContext };
 
-                        associationController.AssociationInstanceActionFromModel(metadataInstanceModel.AssociationInstanceViewModel);
+                        associationController.AssociationInstanceActionFromModel(metadataInstanceModel.AssociationInstanceViewModel, true);
                     }
                 }
             }
@@ -506,11 +508,11 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
             var navigationRights = ActiveUserRightsProvider.GetNavigationRights();
 
             var FieldValueEvaluator = GetService<IFieldValueEvaluator>();
-            FieldValueEvaluator.SetContext(MetadataConsultationModes.Default, new CalreVik.BLL.Services.Security.UserRights(navigationRights), NavigationContextManager.User);
+            FieldValueEvaluator.SetContext(MetadataConsultationModes.AdvancedModule, new CalreVik.BLL.Services.Security.UserRights(navigationRights), NavigationContextManager.User);
 
             if (!navigationRights.CurrentMetadataTypeRights.Contains(id))
             {
-                return RedirectAfterErrorRight(id, CalreVikEntitiesEnum.InstanceMetadata);
+                return RedirectAfterErrorRight(id, CalreVikEntitiesEnum.MetadataInstance);
             }
 
             MetadataType metadataType = MetadataTypeService.GetById(id);
@@ -594,9 +596,10 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
                                                  .ToList();
                     if (instancesToDelete.Any())
                     {
-                        var deletion = deletionManagementService.GenerateDeletion();
+                        var deletion = deletionManagementService.GenerateDeletion(DeleteTypeKeys.Manual);
                         metadataInstanceManagementService.LogicalDelete(instancesToDelete.ToList(),
                                                                         triggerUser.Id,
+                                                                        DeleteTypeKeys.Manual,
                                                                         deletion: deletion);
                         alreadyDeletedMetadataIds.AddRange(instancesToDelete.Select(m => m.Id.Value));
                     }

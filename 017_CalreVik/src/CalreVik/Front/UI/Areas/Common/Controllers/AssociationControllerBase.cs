@@ -20,23 +20,14 @@ using CalreVik.BLL.Services.Meta.Fields;
 using CalreVik.BLL.Services.Meta.Structure;
 using CalreVik.BLL.Services.NavigationContext;
 using CalreVik.BLL.Services.NavigationUrl;
-using CalreVik.BLL.Services.Notification;
 using CalreVik.BLL.Services.Security.UserSecurity;
 using CalreVik.BLL.Services.Workflows.UpdateWorkflow;
-using CalreVik.Contracts.Dtos.AppModel.AssociationDefinition;
-using CalreVik.Contracts.Dtos.AppModel.AssociationInstanceManagement;
-using CalreVik.Contracts.Dtos.AppModel.AssociationInstanceSearch;
-using CalreVik.Contracts.Dtos.AppModel.UserNotification;
-using CalreVik.Contracts.Dtos.Meta.Field;
-using CalreVik.Contracts.Dtos.Meta.FieldValue;
-using CalreVik.Contracts.Dtos.Meta.MetadataInstanceSearch;
 using CalreVik.Front.BLL.FileAttachment;
 using CalreVik.Front.BLL.Notification;
 using CalreVik.Front.UI.Areas.AdvancedModule.Models;
 using CalreVik.Front.UI.Areas.Common.Models.Associations;
 using CalreVik.Front.UI.Areas.Common.Models.FieldValues;
 using CalreVik.Front.UI.Areas.ImpactAnalysis.Models;
-using CalreVik.Framework.Core.Tracking.Performance.Common;
 using CalreVik.Framework.Extensions;
 using CalreVik.Framework.Helpers;
 using Microsoft.AspNetCore.Mvc;
@@ -216,7 +207,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                             return fieldViewModel;
                         }).ToList();
 
-                        var parameters = new AssociationDefinitionStructureParameters(associationDefinition, showOnlyMandatoryFields: true, FieldVisibilityFilter.DisplayVisible | FieldVisibilityFilter.NotOrphan, CategoryVisibilityFilter.HideCopyFields | CategoryVisibilityFilter.OnlyAccessibleForCurrentRoles);
+                        var parameters = new AssociationDefinitionStructureParameters(associationDefinition, loadFieldDetails: true, FieldVisibilityFilter.ShowOnlyVisible | FieldVisibilityFilter.ShowOnlyNotDeleted, CategoryVisibilityFilter.HideInternal | CategoryVisibilityFilter.ShowOnlyVisible);
 
                         var itemFieldsStructure = AssociationDefinitionStructureService.GetAssociationDefinitionStructure(parameters);
 
@@ -244,7 +235,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             {
                 return new List<Field> { };
             }
-            var parameters = new MetadataStructureParameters(associatedMetadataType, showOnlyMandatoryFields: true, FieldVisibilityFilter.DisplayVisible | FieldVisibilityFilter.NotOrphan, CategoryVisibilityFilter.HideCopyFields | CategoryVisibilityFilter.OnlyAccessibleForCurrentRoles);
+            var parameters = new MetadataStructureParameters(associatedMetadataType, loadFieldDetails: true, FieldVisibilityFilter.ShowOnlyVisible | FieldVisibilityFilter.ShowOnlyNotDeleted, CategoryVisibilityFilter.HideInternal | CategoryVisibilityFilter.ShowOnlyVisible);
             var itemFieldsStructure = MetadataStructureWithRightsService.GetMetadataStructureForRights(parameters, NavigationContextManager.ActiveRoleIdsForCurrentDomain, true);
             var fieldCategoryWithRightIds = itemFieldsStructure.FieldCategories.Where(fc => fc.MetadataRights.AllowRead || fc.FieldCategory.IsInternalCategory).Select(fc => fc.FieldCategory.Id);
             var fieldsWithRights = itemFieldsStructure.AllFields()
@@ -321,7 +312,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
         {
             var navigationRights = ActiveUserRightsProvider.GetNavigationRights();
             var userExtendedInfos = ActiveUserRightsProvider.GetActiveUser();
-            associationInstanceActionViewModel.FieldValuesInfos.MergeStructureWithUserValues(associationDefinitionStructure, navigationRights);
+            associationInstanceActionViewModel.FieldValuesInfos.MergeStructureWithUserValues(associationDefinitionStructure, navigationRights, null);
             var associationInstance = AssociationInstanceService.GetById(associationInstanceActionViewModel.Id.GetValueOrThrow(), false, true);
 
             var isNew = associationInstanceActionViewModel.IsNew;
@@ -338,7 +329,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                 MetadataInstanceService,
                 MetadataUrlProvider,
                 UpdateWorkflowService,
-                MetadataConsultationModes.Normal);
+                MetadataConsultationModes.Portal);
         }
         protected void FieldValueOperations(AssociationInstanceActionViewModel associationInstanceActionViewModel, AssociationDefinition associationDefinition, FieldValueCollection fieldValueCollection, bool forEntityCreation)
         {
@@ -397,14 +388,14 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             foreach (var result in results)
             {
                 var messageTemplate = string.Empty;
-                if (result.AssociationInstanceResultEnum == AssociationInstanceResultEnum.Success)
+                if (result.AssociationInstanceResultEnum == AssociationInstanceResultEnum.DeleteSuccess)
                 {
-                    messageTemplate = AssociationInstanceResultEnum.Success.GetDescription();
+                    messageTemplate = AssociationInstanceResultEnum.DeleteSuccess.GetDescription();
                     messageState = "success";
                 }
-                else if (result.AssociationInstanceResultEnum == AssociationInstanceResultEnum.Error)
+                else if (result.AssociationInstanceResultEnum == AssociationInstanceResultEnum.DeleteError)
                 {
-                    messageTemplate = AssociationInstanceResultEnum.Error.GetDescription();
+                    messageTemplate = AssociationInstanceResultEnum.DeleteError.GetDescription();
                     messageState = "error";
                 }
 
@@ -422,7 +413,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
             var entity = MetadataInstanceService.GetById(metadataInstanceId, false, true);
             var associationDefinition = _associationDefinitionService.GetById(associationInstance.AssociationDefinition.Id.GetValueOrThrow("Association Id was null"), true, true);
-            var parameters = new AssociationDefinitionStructureParameters(associationDefinition, showOnlyMandatoryFields: true, FieldVisibilityFilter.DisplayVisible | FieldVisibilityFilter.NotOrphan, CategoryVisibilityFilter.HideCopyFields | CategoryVisibilityFilter.OnlyAccessibleForCurrentRoles);
+            var parameters = new AssociationDefinitionStructureParameters(associationDefinition, loadFieldDetails: true, FieldVisibilityFilter.ShowOnlyVisible | FieldVisibilityFilter.ShowOnlyNotDeleted, CategoryVisibilityFilter.HideInternal | CategoryVisibilityFilter.ShowOnlyVisible);
             var itemFieldsStructure = AssociationDefinitionStructureService.GetAssociationDefinitionStructure(parameters);
             var otherMetadata = associationInstance.InstanceElements.Find(x => x.MetadataId != metadataInstanceId).Metadata;
             model.Load(associationInstance, itemFieldsStructure, TranslationContext, UserService, rights, MetadataInstanceService, MetadataUrlProvider, UpdateWorkflowService, consultationMode, otherMetadata, entity);

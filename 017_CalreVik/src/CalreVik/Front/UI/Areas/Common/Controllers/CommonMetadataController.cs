@@ -126,11 +126,11 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
                 //For edition mode
                 var metadataType = MetadataTypeService.GetById(metadataTypeId.GetValueOrThrow("Unable to resolve metadata type Id"));
-                var metadataStructure = MetadataStructureService.GetMetadataStructure(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.VisibleFieldsOnly, CategoryVisibilityFilter.VisibleCategoriesOnly));
+                var metadataStructure = MetadataStructureService.GetMetadataStructure(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.ShowOnlyVisible, CategoryVisibilityFilter.ShowOnlyVisible));
                 // Only visible, non-internal categories holding at least one mandatory field are
                 // passed on to decide which domains are selectable.
                 var mandatoryCategoryIds = metadataStructure.FieldCategories.Where(x => x.FieldCategory.IsVisible && !x.FieldCategory.IsInternalCategory && x.Fields.Any(f => f.IsMandatory)).Select(fc => fc.FieldCategory.Id.Value).ToList();
-                domains = LoadDomainSelectable(metadataTypeId.Value, mandatoryCategoryIds, rights).Where(d => visibleDomains.Contains(d.Id.Value)).ToList();
+                domains = LoadDomainSelectableForTransferOrCreation(metadataStructure, rights).Where(d => visibleDomains.Contains(d.Id.Value)).ToList();
             }
 
             foreach (var domain in domains)
@@ -166,14 +166,14 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             // rights-filtered structure.
             var roleIds = rights.AllUserRoleAndDomains.Where(rd => rd.DomainId == domainId && selectedRoleIds.Contains(rd.RoleId.Value)).Select(rd => rd.RoleId.Value).ToList();
 
-            var structureParameters = new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.EditionFields, CategoryVisibilityFilter.EditionCategories);
+            var structureParameters = new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.ShowOnlyVisible, CategoryVisibilityFilter.ShowOnlyVisible);
             var metadataStructure = MetadataStructureWithRightsService.GetMetadataStructureForRights(structureParameters, roleIds, true);
 
-            var viewModel = new MetadataInstanceActionViewModel(MetadataTypeColorService, WorkflowService, PortalMenuService, fieldValueEvaluator, UriGenerator, MetadataTypePictureService, MetadataTypeManagementService, UserCommentsRightService, DataQualityRightService, DataQualityService, TaskRightService);
+            var viewModel = new MetadataInstanceActionViewModel(MetadataTypeColorService, WorkflowService, PortalMenuService, fieldValueEvaluator, UriGenerator, MetadataTypePictureService, MetadataTypeManagementService, DataQualityRightService, DataQualityService, TaskRightService, UserSecurityService, ContextAccessor, MetadataInstancePictureService);
             
             if (metadataInstance is not null)
             {
-                viewModel.InnerLoad(metadataInstance, metadataStructure, roleIds, TranslationContext, UserService, rights, NavigationContextManager, DataQualityService, DataQualityPictureService, consultationMode, MetadataInstanceService, MetadataUrlProvider, UpdateWorkflowService, MetadataInstanceHierarchyService, WorkflowEngine, false, null, domainId);
+                viewModel.InnerLoad(metadataInstance, metadataStructure, roleIds, TranslationContext, UserService, rights, NavigationContextManager, consultationMode, MetadataInstanceService, MetadataUrlProvider, UpdateWorkflowService, MetadataInstanceHierarchyService, WorkflowEngine, ValueListChoiceService, MetadataInstanceRightAccessService, false, null, domainId);
             }
             else
             {
@@ -181,17 +181,17 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                 var domainsRoles = rights.AllUserDomainRoleMetadataRights;
                 // The ancestry is used only to tell whether the type has a parent that is
                 // reachable with the user's domain-role rights.
-                var ancestry = MetadataTypeHierarchyService.GetParentAncestry(metadataType.Id.Value, domainsRoles, true, true);
+                var ancestry = MetadataTypeHierarchyService.GetParentAncestry(metadataType.Id.Value, domainsRoles.Where(r => r.AllowRead).Select(r => r.MetadataTypeId.Value).Distinct().ToList(), true);
 
                 var hasParent = ancestry.Nodes.Any();
-                viewModel.InnerLoad(metadataStructure, rights, consultationMode, MetadataInstanceService, MetadataUrlProvider, UpdateWorkflowService, NavigationContextManager.ActiveLanguage, hasParent);
+                viewModel.InnerLoad(metadataStructure, rights, consultationMode, MetadataInstanceService, MetadataUrlProvider, UpdateWorkflowService, ValueListChoiceService, NavigationContextManager.ActiveLanguage, domainId, hasParent);
             }
 
             // In edition mode, the field value info is bound to the metadata type and workflow
             // step.
-            if (consultationMode == MetadataConsultationModes.Edition)
+            if (consultationMode == MetadataConsultationModes.AdvancedModule)
             {
-                viewModel.FieldValuesInfos.FieldValuesInfoEntity = Front.BLL.FieldValues.FieldValuesInfoEntityEnum.MetadataTypeAndWorkflowStep;
+                viewModel.FieldValuesInfos.FieldValuesInfoEntity = Front.BLL.FieldValues.FieldValuesInfoEntityEnum.Metadata;
             }
 
             // A domainId of 0 means no domain was chosen, so the active navigation domain is used

@@ -68,14 +68,14 @@ public abstract class EntityWithFieldValueController : CalreVikControllerBase
                 if (field.DataType.Is("FileAttachment"))
                 {
                     var attachedFileUpdateResult = SaveFile(fieldAndValue.FieldValue, duplicateAction);
-                    // Unchanged leaves the stored value as it is, so nothing is added or updated.
-                    if (attachedFileUpdateResult.Result == FileAttachmentUpdateResultEnum.Unchanged)
+                    // NoChange leaves the stored value as it is, so nothing is added or updated.
+                    if (attachedFileUpdateResult.Result == FileAttachmentUpdateResultEnum.NoChange)
                     {
                         return;
                     }
-                    else if (attachedFileUpdateResult.Result != FileAttachmentUpdateResultEnum.NotApplicable)
+                    else if (attachedFileUpdateResult.Result != FileAttachmentUpdateResultEnum.Success)
                     {
-                        // Only NotApplicable falls through. Any other result is shown to the user
+                        // Only Success falls through. Any other result is shown to the user
                         // with its description and the logical file name, and nothing is stored.
                         var n = new UserNotification("error", attachedFileUpdateResult.Result.GetDescription(), attachedFileUpdateResult.LogicalName);
                         userNotificationManager.RegisterNotification(n);
@@ -158,10 +158,10 @@ public abstract class EntityWithFieldValueController : CalreVikControllerBase
 
 
    /// <summary>
-   /// Returns NotApplicable when no new file is posted and there is either no previous upload or it
-   /// was deleted. Returns Unchanged when only a previous upload exists, unless duplicating, in
+   /// Returns Success when no new file is posted and there is either no previous upload or it
+   /// was deleted. Returns NoChange when only a previous upload exists, unless duplicating, in
    /// which case that file is copied. Otherwise the posted file is compared with the previous
-   /// upload. Any exception is logged as a warning and becomes Error.
+   /// upload. Any exception is logged as a warning and becomes InternalError.
    /// </summary>
    private FileAttachmentUpdateResult SaveFile(FieldValueActionViewModel fieldValue, bool toDuplicate)
     {
@@ -171,7 +171,7 @@ public abstract class EntityWithFieldValueController : CalreVikControllerBase
             if ((fieldValue.AttachedFileIsDeleted && !fieldValue.AttachedFile.Any())
                 || (!fieldValue.AttachedFile.Any() && (fieldValue.AttachedFileUploaded == null)))
             {
-                fileAttachmentUpdateResult.Result = FileAttachmentUpdateResultEnum.NotApplicable;
+                fileAttachmentUpdateResult.Result = FileAttachmentUpdateResultEnum.Success;
                 return fileAttachmentUpdateResult;
             }
             else if (!fieldValue.AttachedFile.Any() && fieldValue.AttachedFileUploaded != null)
@@ -184,7 +184,7 @@ public abstract class EntityWithFieldValueController : CalreVikControllerBase
                 }
                 else
                 {
-                    fileAttachmentUpdateResult.Result = FileAttachmentUpdateResultEnum.Unchanged;
+                    fileAttachmentUpdateResult.Result = FileAttachmentUpdateResultEnum.NoChange;
                     return fileAttachmentUpdateResult;
                 }
             }
@@ -198,11 +198,11 @@ public abstract class EntityWithFieldValueController : CalreVikControllerBase
             {
                 formFile.CopyTo(ms);
                 var fileInfo = new FileInfo(formFile.FileName);
-                IMemoryFile memoryFile = new MemoryFile(fileInfo.Name, MimeHelper.GuessMimeType(formFile.FileName), ms);
+                var memoryFile = new MemoryFile(fileInfo.Name, MimeHelper.GuessMimeType(formFile.FileName), ms);
                 var isSameFile = MetadataFileAttachmentUpdateService.IsSameFile(fieldValue.AttachedFileUploaded, memoryFile);
                 if (isSameFile)
                 {
-                    fileAttachmentUpdateResult.Result = FileAttachmentUpdateResultEnum.Unchanged;
+                    fileAttachmentUpdateResult.Result = FileAttachmentUpdateResultEnum.NoChange;
                     return fileAttachmentUpdateResult;
                 }
                 return MetadataFileAttachmentUpdateService.UpdateMetadataFileAttachment(memoryFile);
@@ -211,7 +211,7 @@ public abstract class EntityWithFieldValueController : CalreVikControllerBase
         catch (Exception ex)
         {
             Logger.Warn(ex, "Error while updating attached file");
-            fileAttachmentUpdateResult.Result = FileAttachmentUpdateResultEnum.Error;
+            fileAttachmentUpdateResult.Result = FileAttachmentUpdateResultEnum.InternalError;
             return fileAttachmentUpdateResult;
         }
     }

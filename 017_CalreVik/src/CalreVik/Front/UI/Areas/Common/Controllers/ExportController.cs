@@ -109,7 +109,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                     // GetValueOrThrow throws when the stored export file has no creation user. The
                     // path is resolved per user, the same way it was built in LoadExportParameter.
                     string filePath = ExportFilePathService.GetFilePathFromFilename(exportFile.Filename, exportFile.CreationUserId.GetValueOrThrow("Unable to resolve acting user"));
-                    string downloadLink = Url.Action("DownloadExportFile", "Export", new { area = nameof(Contracts.Constant.Area.Common), filePath = filePath });
+                    string downloadLink = Url.Action("DownloadExportFile", "Export", new { area = "Common", filePath = filePath });
                     var notification = new UserNotification(typeNotification, messageResult, null);
                     return new JsonResult(new { notification = notification, typeNotification = typeNotification, isAsyncExport = false, downloadLink = downloadLink });
                 }
@@ -245,7 +245,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
             // The evaluator is bound to the details consultation mode and the current user's
             // rights. It travels inside the export parameter.
-            _fieldValueEvaluator.SetContext(MetadataConsultationModes.Details, new UserRights(rights), user);
+            _fieldValueEvaluator.SetContext(MetadataConsultationModes.Portal, new UserRights(rights), user);
 
             //on crée un repertoire que pour l'user
 
@@ -558,7 +558,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             var idsFilteredOnType = ApplyStringFilter(parameter, metadataFiltrables, nameof(MetadataFiltrable.MetadataTypeLabel), mf => mf.MetadataTypeLabel);
             // The grid filters on the field named MetadataLabel, but the value compared is the
             // main label in the active language.
-            var idsFilteredOnMainLabel = ApplyStringFilter(parameter, metadataFiltrables, nameof(MetadataFiltrable.MetadataLabel), mf => mf.MetadataMainLabel);
+            var idsFilteredOnMainLabel = ApplyStringFilter(parameter, metadataFiltrables, "MetadataLabel", mf => mf.MetadataMainLabel);
 
             // Both filters found: keep ids matching both. Only the label filter found: use it
             // alone.
@@ -655,7 +655,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             // The last argument is true only for the advanced module grid.
             Dictionary<long, List<long>> domainIdsAndRoleIdsForMetadataType = GetDomainIdsAndRoleIdsForMetadataType(domainIdsSelected, originEntityId, parameter.ExportContextKey == "AdvancedModuleGrid");
 
-            MetadataInstanceListParameters metadataInstanceListParameters = GenerateParametersForStoredProcedure(originEntityId, domainIdsAndRoleIdsForMetadataType, StoredProcedureRequestModeEnum.Interactive);
+            MetadataInstanceListParameters metadataInstanceListParameters = GenerateParametersForStoredProcedure(originEntityId, domainIdsAndRoleIdsForMetadataType, StoredProcedureRequestModeEnum.ALL);
 
             if (parameter.FilterDTO != null)
             {

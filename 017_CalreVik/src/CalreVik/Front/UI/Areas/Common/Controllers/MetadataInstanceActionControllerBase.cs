@@ -134,7 +134,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                         {
                             Logger.Info("Metadata with same composite key detected : " + result.StringSummary(UITranslationProvider));
                             INavigationRightsCache cache = ActiveUserRightsProvider.GetNavigationRights(false);
-                            FieldValueEvaluator.SetContext(consultationMode, new UserRights(cache));
+                            FieldValueEvaluator.SetContext(consultationMode, new UserRights(cache), NavigationContextManager.User);
                             model.Load(duplicatesWithSameAncestors, metadataUrlProvider, cache, NavigationContextManager, ContextAccessor);
                         }
                     }
@@ -176,7 +176,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
         {
             if (metadataInstance.State != null)
             {
-                model.WorkflowTransitionAction.Load(metadataInstance.Id.GetValueOrThrow(), metadataInstance.State);
+                model.WorkflowTransitionAction.Load(metadataInstance.Id.GetValueOrThrow(), metadataInstance.State, CalreVik.Contracts.Constants.Workflows.TargetWorkflowEnum.MetadataInstance);
             }
         }
 
@@ -199,7 +199,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             }
             else
             {
-                result = MetadataInstanceService.GetById(metadataInstanceModel.Id.GetValueOrThrow(), loadForEdition: true);
+                result = MetadataInstanceService.GetById(metadataInstanceModel.Id.GetValueOrThrow(), forceReload: true);
             }
             result.FieldValues.MergeFromCollection(fieldValueCollection);
             result.CompositeKey = CompositeKeyComputationService.ComputeKey(result.FieldValues).HashedKey;
@@ -234,7 +234,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                                                           : category.FieldsAndValues.Where(x => x.Field.RequireExtendedEdition == false && (onlyForCompositeKey == false || x.Field.IsPartOfCompositeKey)).ToList();
                 foreach (FieldAndFieldValueActionViewModel f in fieldValues)
                 {
-                    FormatFieldValueForRegistration(metadataType, fieldValueCollection, f, userNotificationManager, fieldValueTransformation, tagTransformationManager, MetadataInstanceService, roles, isCreation:metadataInstanceModel.IsNew, toDuplicate: metadataInstanceModel.ToDuplicate);
+                    FormatFieldValueForRegistration(metadataType, fieldValueCollection, f, userNotificationManager, fieldValueTransformation, tagTransformationManager, MetadataInstanceService, roles, forEntityCreation:metadataInstanceModel.IsNew, duplicateAction: metadataInstanceModel.ToDuplicate);
                 }
             }
 
@@ -305,8 +305,8 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                             associationsResults.AddRange(AutoCompleteAssociationManager.AutoCreateAssociationInstances(metadataInstanceModel.MetadataInstance,
                                                                                                                        associatedMetadataIds,
                                                                                                                        value.Value,
-                                                                                                                       actingUserId: NavigationContextManager.UserId.GetValueOrThrow("Unable to resolve acting user"),
-                                                                                                                       fromUI: true)
+                                                                                                                       userId: NavigationContextManager.UserId.GetValueOrThrow("Unable to resolve acting user"),
+                                                                                                                       filterOnNavigationRoles: true)
                                                                         );
                         }
 
@@ -367,7 +367,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             List<UserNotification> notifications = new List<UserNotification>();
 
             List<AssociationInstanceResult> associationInstanceResults = AutoCreateAssociationInstances(metadataInstanceModel, fieldValueCollection).ToList();
-            if (associationInstanceResults.Any() && metadataInstanceModel.ConsultationMode != MetadataConsultationModes.SUMMARY)
+            if (associationInstanceResults.Any() && metadataInstanceModel.ConsultationMode != MetadataConsultationModes.ImpactAnalysis)
             {
                 foreach (AssociationInstanceResult associationInstanceResult in associationInstanceResults)
                 {
@@ -388,26 +388,25 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             List<UserNotification> notifications = new List<UserNotification>();
             string message = associationInstanceResult.AssociationInstanceResultEnum.GetDescription();
 
-            if (associationInstanceResult.AssociationInstanceResultEnum == AssociationInstanceResultEnum.ASSOCIATION_CREATED)
+            if (associationInstanceResult.AssociationInstanceResultEnum == AssociationInstanceResultEnum.AddSuccess)
             {
                 message = this.GetFormattedResultMessage(associationInstanceResult);
-                var notification = new UserNotification("success", message, FieldValueEvaluator.GetFieldValueForString(associationInstanceResult.AssociationInstanceMainLabel, DataUsageEnum.USER_INTERFACE, null));
+                var notification = new UserNotification("success", message, FieldValueEvaluator.GetFieldValueForString(associationInstanceResult.AssociationInstanceMainLabel, DataUsageEnum.ForRendering, null));
                 notifications.Add(notification);
             }
-            else if (associationInstanceResult.AssociationInstanceResultEnum == AssociationInstanceResultEnum.METADATA_INSTANCES_ALREADY_LINKED_TO_ANOTHER_ASSOCIATION)
+            else if (associationInstanceResult.AssociationInstanceResultEnum == AssociationInstanceResultEnum.AddErrorMultipleParent)
             {
                 string alreadyLinkedMessage = string.Format(message, associationInstanceResult.LinkTypeLabel, associationInstanceResult.FirstMetadataNames, associationInstanceResult.LastMetadataName);
                 var notification = new UserNotification("error", alreadyLinkedMessage);
                 notifications.Add(notification);
             }
-            else if (associationInstanceResult.AssociationInstanceResultEnum == AssociationInstanceResultEnum.UPDATE_TERMINATION_ACTIVE_CHILDREN)
+            else if (associationInstanceResult.AssociationInstanceResultEnum == AssociationInstanceResultEnum.UpdateError)
             {
                 var notification = new UserNotification("error", message);
                 notifications.Add(notification);
             }
-            else if (associationInstanceResult.AssociationInstanceResultEnum == AssociationInstanceResultEnum.ASSOCIATION_INSTANCE_ALREADY_UP_TO_DATE ||
-                     associationInstanceResult.AssociationInstanceResultEnum == AssociationInstanceResultEnum.UPDATE_TERMINATION
-                     || associationInstanceResult.AssociationInstanceResultEnum == AssociationInstanceResultEnum.EXISTING_ASSOCIATION_MINOR_CHANGE
+            else if (associationInstanceResult.AssociationInstanceResultEnum == AssociationInstanceResultEnum.AlreadyExist ||
+                     associationInstanceResult.AssociationInstanceResultEnum == AssociationInstanceResultEnum.UpdateSuccess
             )
             {
                 message = this.GetFormattedResultMessage(associationInstanceResult);
@@ -420,7 +419,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
         private string GetFormattedResultMessage(AssociationInstanceResult associationInstanceResult)
         {
             string message = associationInstanceResult.AssociationInstanceResultEnum.GetDescription();
-            return string.Format(message, associationInstanceResult.LinkTypeLabel, FieldValueEvaluator.GetFieldValueForString(associationInstanceResult.FirstMetadataNames, DataUsageEnum.USER_INTERFACE, null), FieldValueEvaluator.GetFieldValueForString(associationInstanceResult.LastMetadataName, DataUsageEnum.USER_INTERFACE, null));
+            return string.Format(message, associationInstanceResult.LinkTypeLabel, FieldValueEvaluator.GetFieldValueForString(associationInstanceResult.FirstMetadataNames, DataUsageEnum.ForRendering, null), FieldValueEvaluator.GetFieldValueForString(associationInstanceResult.LastMetadataName, DataUsageEnum.ForRendering, null));
         }
 
         /// <summary>
@@ -439,7 +438,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
             var file = MetadataFileAttachmentUpdateService.GetAttachedFile(filepath);
 
-            IMemoryFile mem = file.GetAsMemoryFile("application/octet-stream", clear: false);
+            IMemoryFile mem = file.GetAsMemoryFile("application/octet-stream");
             mem.FileContent.Position = 0;
 
             mem.Filename = mem.Filename.Split("_", 2)[1];
@@ -479,7 +478,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
             if (!haveRight)
             {
-                accessResult = CheckNavigationRightAccessResultEnum.MetadataTypeNotAccessible;
+                accessResult = CheckNavigationRightAccessResultEnum.AccessDeniedFromMetadataType;
                 return false;
             }
 
@@ -489,7 +488,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             {
                 if (!allowedStates.Contains(metadataInstance.StateId.Value))
                 {
-                    accessResult = CheckNavigationRightAccessResultEnum.StateNotAccessible;
+                    accessResult = CheckNavigationRightAccessResultEnum.AccessDeniedFromWorkflowState;
                     return false;
                 }
             }
@@ -500,7 +499,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             }
             ContextAccessor.RemoveFromSession("NavigationMenu");
 
-            accessResult = CheckNavigationRightAccessResultEnum.OK;
+            accessResult = CheckNavigationRightAccessResultEnum.AccessOk;
             return true;
         }
 
@@ -700,7 +699,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
         /// <returns></returns>
         protected IActionResult RedirectInvalidForm(MetadataInstanceActionViewModel metadataInstanceModel, MetadataStructure structure, INavigationRightsCache navigationRights)
         {
-            if (metadataInstanceModel.ConsultationMode == MetadataConsultationModes.SUMMARY)
+            if (metadataInstanceModel.ConsultationMode == MetadataConsultationModes.ImpactAnalysis)
             {
                 return new JsonResult(new
                 {
@@ -723,7 +722,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
         protected IActionResult RedirectGenericFailure(MetadataInstanceActionViewModel metadataInstanceModel, MetadataStructure structure, INavigationRightsCache navigationRights)
         {
             metadataInstanceModel.FieldValuesInfos.MergeStructureWithUserValues(structure, navigationRights, metadataInstanceModel.DomainId);
-            if (metadataInstanceModel.ConsultationMode == CalreVik.BLL.Services.NavigationUrl.MetadataConsultationModes.ROOT)
+            if (metadataInstanceModel.ConsultationMode == CalreVik.BLL.Services.NavigationUrl.MetadataConsultationModes.Portal)
             {
                 SetContextFailureForPortal(metadataInstanceModel, structure, navigationRights);
             }
@@ -790,19 +789,19 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
         protected MetadataInstanceActionViewModel CreateModel(MetadataInstance metadataInstance, MetadataType metadataType, INavigationRightsCache navigationRightsCache, MetadataConsultationModes metadataConsultationMode, IUserInfos userInfos, MetadataInstance initialMetadataInstance = null, bool forMarketplace = false, bool fromUserFavorites = false)
         {
             List<long> roles = NavigationContextManager.ActiveRoleIdsForCurrentDomain.ToList();
-            MetadataStructure structure = MetadataStructureWithRightsService.GetMetadataStructureForRights(new CalreVik.BLL.Services.Meta.Structure.MetadataStructureParameters(metadataType, true, fieldFilter: CalreVik.BLL.Core.Criteria.Meta.FieldVisibilityFilter.Extended, categoryFilter: CalreVik.BLL.Core.Criteria.Meta.CategoryVisibilityFilter.Basic), roles);
+            MetadataStructure structure = MetadataStructureWithRightsService.GetMetadataStructureForRights(new CalreVik.BLL.Services.Meta.Structure.MetadataStructureParameters(metadataType, true, fieldVisibilityFilter: CalreVik.BLL.Core.Criteria.Meta.FieldVisibilityFilter.ShowOnlyVisible, categoryVisibilityFilter: CalreVik.BLL.Core.Criteria.Meta.CategoryVisibilityFilter.ShowOnlyVisible), roles);
 
             FieldValueEvaluator.SetContext(metadataConsultationMode, new UserRights(navigationRightsCache), userInfos);
             var model = new MetadataInstanceActionViewModel(MetadataTypeColorService, WorkflowService, PortalMenuService, FieldValueEvaluator, UriGenerator,
                                                             MetadataTypePictureService, MetadataTypeManagementService, DataQualityRightService, DataQualityService, TaskRightService, UserSecurityService, ContextAccessor, MetadataInstancePictureService);
             model.InnerLoad(metadataInstance, structure, NavigationContextManager.ActiveRoleIdsForCurrentDomain.ToList(), TranslationContext, UserService,
                             navigationRightsCache, NavigationContextManager, metadataConsultationMode,
-                            MetadataInstanceService, MetadataUrlProvider, UpdateWorkflowService, MetadataInstanceHierarchyService, WorkflowEngine, ValueListChoiceService, MetadataInstanceRightAccessService, false, initialMetadataInstance, metadataInstance.GetDomainId(), forMarketplace: forMarketplace, fromUserFavorites: fromUserFavorites);
+                            MetadataInstanceService, MetadataUrlProvider, UpdateWorkflowService, MetadataInstanceHierarchyService, WorkflowEngine, ValueListChoiceService, MetadataInstanceRightAccessService, false, initialMetadataInstance, metadataInstance.GetDomainId(), fromMarketplace: forMarketplace, fromUserFavorites: fromUserFavorites);
 
             //Load the tags only if the metadata isn't deleted or can be recovered
             if (!metadataInstance.IsDeleted || (metadataInstance.IsDeleted && metadataInstance.CanBeRecovered))
             {
-                LoadTagsModel(model.TagsModel, metadataInstance, metadataConsultationMode == MetadataConsultationModes.SUMMARY);
+                LoadTagsModel(model.TagsModel, metadataInstance, metadataConsultationMode == MetadataConsultationModes.ImpactAnalysis);
             }
 
             model.FavoriteActionViewModel.Load(BuildFavorite(metadataInstance.Id.Value), false);
@@ -810,7 +809,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             if (metadataInstance.State != null)
             {
                 model.WorkflowTransitionAction = new WorkflowTransitionActionModel();
-                model.WorkflowTransitionAction.Load(metadataInstance.Id.Value, metadataInstance.State);
+                model.WorkflowTransitionAction.Load(metadataInstance.Id.Value, metadataInstance.State, CalreVik.Contracts.Constants.Workflows.TargetWorkflowEnum.MetadataInstance);
             }
             model.FieldValuesInfos.HideEmptyFieldValues = true;
             return model;
@@ -866,7 +865,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
             MetadataInstanceActionViewModel model = new MetadataInstanceActionViewModel(MetadataTypeColorService, WorkflowService, PortalMenuService, fieldValueEvaluator, UriGenerator, MetadataTypePictureService, MetadataTypeManagementService, DataQualityRightService, DataQualityService, TaskRightService, UserSecurityService, ContextAccessor, MetadataInstancePictureService);
 
-            MetadataStructureParameters metadataStructureParam = new MetadataStructureParameters(metadataType, true, fieldFilter: CalreVik.BLL.Core.Criteria.Meta.FieldVisibilityFilter.IncludingExtended, categoryFilter: CalreVik.BLL.Core.Criteria.Meta.CategoryVisibilityFilter.Basic);
+            MetadataStructureParameters metadataStructureParam = new MetadataStructureParameters(metadataType, true, fieldVisibilityFilter: CalreVik.BLL.Core.Criteria.Meta.FieldVisibilityFilter.ShowOnlyVisible, categoryVisibilityFilter: CalreVik.BLL.Core.Criteria.Meta.CategoryVisibilityFilter.ShowOnlyVisible);
             CalreVik.BLL.Services.Meta.Structure.MetadataStructure metadataStructure = MetadataStructureWithRightsService.GetMetadataStructureForRights(metadataStructureParam, roleIds);
             model.InnerLoad(metadataStructure, navigationRights, metadataConsultation, MetadataInstanceService, MetadataUrlProvider, UpdateWorkflowService, ValueListChoiceService, NavigationContextManager.ActiveLanguage, domainId, haveMetadataTypeAncestry);
             model.DomainId = currentDomainId;

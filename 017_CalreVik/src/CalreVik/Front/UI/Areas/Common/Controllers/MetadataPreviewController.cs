@@ -31,7 +31,7 @@ public class MetadataPreviewController : MetadataInstanceActionControllerBase
         var navigationRights = this.ActiveUserRightsProvider.GetNavigationRights();
         // The evaluator context must be set before the instance is loaded and displayed, so field
         // values are computed in consultation mode with this user's rights.
-        this.FieldValueEvaluator.SetContext(MetadataConsultationModes.Consultation,
+        this.FieldValueEvaluator.SetContext(MetadataConsultationModes.Preview,
             new UserRights(navigationRights), this.NavigationContextManager.User);
 
         // Retrieve the metadata instance
@@ -58,7 +58,7 @@ public class MetadataPreviewController : MetadataInstanceActionControllerBase
         // Only valid fields and categories are kept, filtered for the selected roles, while the
         // view model below receives the active roles of the current domain.
         var metadataStructure = this.MetadataStructureWithRightsService.GetMetadataStructureForRights(
-            new(metadataType, true, FieldVisibilityFilter.ValidOnly, CategoryVisibilityFilter.ValidOnly),
+            new(metadataType, true, FieldVisibilityFilter.ShowOnlyVisible, CategoryVisibilityFilter.ShowOnlyVisible),
             userRoleIds);
 
         var viewModel = new MetadataInstanceActionViewModel(MetadataTypeColorService, WorkflowService,
@@ -79,7 +79,7 @@ public class MetadataPreviewController : MetadataInstanceActionControllerBase
         /** Set the tag object **/
         LoadTagsModelForPreview(viewModel.TagsModel, metadataInstance);
 
-        viewModel.FieldValuesInfos.FieldValuesInfoEntity = FieldValuesInfoEntityEnum.MetadataInstance;
+        viewModel.FieldValuesInfos.FieldValuesInfoEntity = FieldValuesInfoEntityEnum.MetadataPreview;
 
         return View(@"~/Areas/Common/Views/Metadata/_MetadataPreview.cshtml", viewModel);
     }

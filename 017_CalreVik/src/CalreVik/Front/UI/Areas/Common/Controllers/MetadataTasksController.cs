@@ -121,8 +121,8 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
             var canEditTask = _roleRightFeatureService.GetForApplicationFeatureId(ownerFeature.Id.Value).Select(r => r.RoleId).ToList();
 
-            if (taskManagementResult.TaskManagementResultEnum == TaskManagementResultEnum.Created ||
-                taskManagementResult.TaskManagementResultEnum == TaskManagementResultEnum.Updated)
+            if (taskManagementResult.TaskManagementResultEnum == TaskManagementResultEnum.AddSuccess ||
+                taskManagementResult.TaskManagementResultEnum == TaskManagementResultEnum.UpdateSuccess)
             {
                 notification =
                     new UserNotification("success", taskManagementResult.TaskManagementResultEnum.GetDescription(), null);
@@ -132,8 +132,8 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                 notifications.Add(notification);
             }
 
-            if (taskManagementResult.TaskManagementResultEnum == TaskManagementResultEnum.NoUpdatedMustHaveRight ||
-                taskManagementResult.TaskManagementResultEnum == TaskManagementResultEnum.NotUpdatedMustHaveUser)
+            if (taskManagementResult.TaskManagementResultEnum == TaskManagementResultEnum.Error ||
+                taskManagementResult.TaskManagementResultEnum == TaskManagementResultEnum.RoleOrUserNotFound)
             {
                 notification =
                     new UserNotification("error", taskManagementResult.TaskManagementResultEnum.GetDescription(), null);
@@ -183,7 +183,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             TaskManagementResult taskManagementResult =
                 _metadataTasksManagementService.MoveToChosenSate(taskId, selectedState, comment, navigationContext);
 
-            if (taskManagementResult.TaskManagementResultEnum == TaskManagementResultEnum.MovedToNextState)
+            if (taskManagementResult.TaskManagementResultEnum == TaskManagementResultEnum.TransitionSuccess)
             {
                 notification =
                     new UserNotification("success", taskManagementResult.TaskManagementResultEnum.GetDescription(), null);
@@ -208,7 +208,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                 return Json(result);
             }
 
-            if (taskManagementResult.TaskManagementResultEnum == TaskManagementResultEnum.NoUpdatedMustHaveRight)
+            if (taskManagementResult.TaskManagementResultEnum == TaskManagementResultEnum.Error)
             {
                 notification =
                     new UserNotification("error", taskManagementResult.TaskManagementResultEnum.GetDescription(), null);
@@ -227,14 +227,14 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             TaskManagementResult taskManagementResult =
                 _metadataTasksManagementService.DeleteLogical(taskId.FirstOrDefault(), navigationContext);
 
-            if (taskManagementResult.TaskManagementResultEnum == TaskManagementResultEnum.TaskClosed)
+            if (taskManagementResult.TaskManagementResultEnum == TaskManagementResultEnum.DeleteSuccess)
             {
                 notification =
                     new UserNotification("success", taskManagementResult.TaskManagementResultEnum.GetDescription(), null);
                 notifications.Add(notification);
             }
 
-            if (taskManagementResult.TaskManagementResultEnum == TaskManagementResultEnum.NoUpdatedMustHaveRight)
+            if (taskManagementResult.TaskManagementResultEnum == TaskManagementResultEnum.NoRightToDeleteTask)
             {
                 notification =
                     new UserNotification("error", taskManagementResult.TaskManagementResultEnum.GetDescription(), null);

@@ -68,7 +68,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             // service is told read-only when none does.
             bool editAllowed = domainRoleMetadataRightsForMetadataType.Any(drmr => drmr.AllowEdition);
 
-            MetadataTypeHierarchy metadataTypeHierarchy = _metadataTypeHierarchyService.GetParentAncestry(metadataTypeId, userDomainRoleMetadaRights, creationMetadata, !editAllowed);
+            MetadataTypeHierarchy metadataTypeHierarchy = _metadataTypeHierarchyService.GetParentAncestry(metadataTypeId, userDomainRoleMetadaRights.Where(r => r.AllowRead).Select(r => r.MetadataTypeId.Value).Distinct().ToList(), creationMetadata);
 
             LoadHierarchyItems(metadataTypeHierarchy, metadataTypeIds, metadataTypeLabels, items, selection, creationMetadata);
 

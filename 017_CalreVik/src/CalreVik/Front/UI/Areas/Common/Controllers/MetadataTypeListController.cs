@@ -65,7 +65,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                                                 .Where(rd => selectedRoles.Contains(rd.RoleId.Value) && rd.DomainId == domainId)
                                                 .Select(rd => rd.RoleId.Value).ToList();
 
-                userMetadataRights = mdts.Where(mt => _metadataTypeManagementService.CheckEditionRightsForMetadataType(mt, navigationRights, activeRoleIds, new List<long>() {domainId.Value }))
+                userMetadataRights = mdts.Where(mt => _metadataTypeManagementService.CheckCreationRightsForMetadataType(mt, navigationRights, activeRoleIds, new List<long>() {domainId.Value }))
                                          .Select(mt => mt.Id).ToList();
             }
             else

@@ -261,7 +261,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                     ModelState.AddModelError("OldPassword", this.UITranslationProvider.GetLabel("UI.LoginPage", "ErrorPasswordMandatory"));
                     return Json(new
                     {
-                        status = RequestStatusEnum.KO.ToString(),
+                        status = RequestStatusEnum.Error.ToString(),
                         ModelState = this.ModelState
                     });
                 }
@@ -271,25 +271,25 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                 // reported as success.
                 var result = _userPasswordResetService.ResetPassword(model, user, this.NavigationContextManager.UserId.Value);
 
-                if (result.Result == PasswordResetResultEnum.PasswordsNotSimilar)
+                if (result.Result == PasswordResetResultEnum.WrongPassword)
                 {
                     this.ModelState.AddModelError("OldPassword", result.Result.GetDescription());
                     return Json(new
                     {
-                        status = RequestStatusEnum.KO.ToString(),
+                        status = RequestStatusEnum.Error.ToString(),
                         ModelState = this.ModelState
                     });
                 }
-                else if (result.Result == PasswordResetResultEnum.PasswordUsed)
+                else if (result.Result == PasswordResetResultEnum.InvalidConfirmation)
                 {
                     ModelState.AddModelError("ConfirmPassword", result.Result.GetDescription());
                     return Json(new
                     {
-                        status = RequestStatusEnum.KO.ToString(),
+                        status = RequestStatusEnum.Error.ToString(),
                         ModelState = this.ModelState
                     });
                 }
-                else if (result.Result == PasswordResetResultEnum.PasswordNotCorrespondingToRules)
+                else if (result.Result == PasswordResetResultEnum.PasswordUpdateError)
                 {
                     userNotification = new UserNotification
                     {
@@ -299,7 +299,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
                     return new JsonResult(new
                     {
-                        Status = RequestStatusEnum.KO,
+                        Status = RequestStatusEnum.Error,
                         Notification = userNotification
                     });
                 }
@@ -313,7 +313,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
                     return new JsonResult(new
                     {
-                        Status = RequestStatusEnum.OK,
+                        Status = RequestStatusEnum.Success,
                         Notification = userNotification
                     });
                 }
@@ -327,7 +327,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                     ModelState.AddModelError("OldPassword", this.UITranslationProvider.GetLabel("UI.LoginPage", "ErrorPasswordMandatory"));
                     return Json(new
                     {
-                        status = RequestStatusEnum.KO.ToString(),
+                        status = RequestStatusEnum.Error.ToString(),
                         ModelState = this.ModelState
                     });
                 }
@@ -335,7 +335,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
             return Json(new
             {
-                status = RequestStatusEnum.KO.ToString(),
+                status = RequestStatusEnum.Error.ToString(),
                 ModelState = this.ModelState
             });
         }
@@ -383,7 +383,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
                 string resultLabel = result.ResultEnum.GetDescription();
 
-                if (result.ResultEnum == UserSettingServiceManagementResultEnum.OK || result.ResultEnum == UserSettingServiceManagementResultEnum.Updated)
+                if (result.ResultEnum == UserSettingServiceManagementResultEnum.CreateSuccess || result.ResultEnum == UserSettingServiceManagementResultEnum.UpdateSuccess)
                 {
                     userNotification = new UserNotification("success",
                             resultLabel,
@@ -458,7 +458,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             UserNotification usernotification;
             try
             {
-                saveResult = _userGridOptionManagementService.Save(metadataTypeId, this.NavigationContextManager.UserId.Value, userGridOption);
+                saveResult = _userGridOptionManagementService.Save(metadataTypeId, this.NavigationContextManager.UserId.Value, userGridOption, this.NavigationContextManager.ActiveLanguageId.Value);
             }
             catch (Exception ex)
             {
@@ -488,10 +488,10 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             {
                 if (this.NavigationContextManager.UserId.HasValue)
                 {
-                    var userGridOption = _userGridOptionService.GetByMetadataTypeIdAndUserId(metadataType.Id.Value, this.NavigationContextManager.UserId.Value);
+                    var userGridOption = _userGridOptionService.GetByMetadataTypeIdUserIdAndDomainId(metadataType.Id.Value, this.NavigationContextManager.UserId.Value, null, true);
                     if (userGridOption != null)
                     {
-                        return Json(userGridOption.Option);
+                        return Json(userGridOption.Parameters);
                     }
                 }
             }
@@ -590,7 +590,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             {
                 updatedEntities.Add(userSettingServiceResultRolesDefault.SettingDefinition.GetLabel());
             }
-            else if (userSettingServiceResultRolesDefault.ResultEnum != UserSettingServiceManagementResultEnum.NoChange)
+            else if (userSettingServiceResultRolesDefault.ResultEnum != UserSettingServiceManagementResultEnum.NotExist)
             {
                 entitiesInError.Add(userSettingServiceResultRolesDefault.SettingDefinition.GetLabel());
             }
@@ -643,7 +643,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                 // returned.
                 if (model.DefaultLanguageId == null)
                 {
-                    messageRetour = RegistrationResultEnum.UserLanguageNotDefined.GetDescription();
+                    messageRetour = RegistrationResultEnum.ErrorUpdateLangage.GetDescription();
                     userNotification = new UserNotification("error", messageRetour);
                     userNotifications.Add(userNotification);
                     return Json(userNotifications);
@@ -656,7 +656,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                 var result = UserManagementService.UpdateDefaultLanguage((User)user);
                 messageRetour = result.Result.GetDescription();
 
-                if (result.Result == RegistrationResultEnum.OK)
+                if (result.Result == RegistrationResultEnum.SuccessUpdateLanguage)
                 {
                     userNotification = new UserNotification("success", messageRetour);
                 }
@@ -692,7 +692,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
         {
             var user = this.NavigationContextManager.User;
 
-            bool userHaveAccessToAdvandedModulePage = _securityService.UserHasAdvancedModuleAccessForDefaultRolesDomain(user);
+            bool userHaveAccessToAdvandedModulePage = _securityService.UserHasApplicationFeatureAccess(user, "FunctionalityAccess_AdvancedModule");
 
             var startPages = _startPageService.GetAllOrdered();
 
@@ -736,7 +736,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
                     string resultLabel = result.ResultEnum.GetDescription();
 
-                    if (result.ResultEnum == UserSettingServiceManagementResultEnum.OK || result.ResultEnum == UserSettingServiceManagementResultEnum.Updated)
+                    if (result.ResultEnum == UserSettingServiceManagementResultEnum.CreateSuccess || result.ResultEnum == UserSettingServiceManagementResultEnum.UpdateSuccess)
                     {
                         //recuper le UserSetting default user StartupPageParameter
                         var settingDefinitionDefaultUserStartPageParameter = _settingDefinitionService.GetByKey("Usr_SelectedStartPageParameter", settingUsageForUserSetting);
@@ -762,7 +762,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                         //mise a jour du user context 
                         this.NavigationContextManager.StartPageId = startPageSelected.Id;
 
-                        if (result.ResultEnum == UserSettingServiceManagementResultEnum.OK || result.ResultEnum == UserSettingServiceManagementResultEnum.Updated)
+                        if (result.ResultEnum == UserSettingServiceManagementResultEnum.CreateSuccess || result.ResultEnum == UserSettingServiceManagementResultEnum.UpdateSuccess)
                         {
                             userNotification = new UserNotification("success", resultLabel, settingDefinitionDefaultUserStartPage.GetLabel());
                             // For a page other than the advanced module, a null parameter gives an

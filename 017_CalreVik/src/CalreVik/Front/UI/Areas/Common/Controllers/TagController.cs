@@ -118,7 +118,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                 TagResult tagResult = _tagManagementService.SaveOrUpdate(newTag, _navigationContextManager.UserId);
 
                 var msg = EnumTools.GetDescriptionFormat(tagResult.Result, newTag.InternalName);
-                if (tagResult.Result == TagResultEnum.Success)
+                if (tagResult.Result == TagResultEnum.AddSuccess)
                 {
                     newNotifications.Add(new UserNotification("success", msg, tagName));
                 }
@@ -126,7 +126,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                 {
                     newNotifications.Add(new UserNotification("error", msg, tagName));
                 }
-                else if (tagResult.Result == TagResultEnum.NameNotAllowed)
+                else if (tagResult.Result == TagResultEnum.AlreadyExist)
                 {
                     newNotifications.Add(new UserNotification("error", msg, tagName));
                 }

@@ -104,14 +104,14 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
                 ApiTokenManagementServiceResult apiTokenResult = ApiTokenManagementService.GenerateApiToken(model);
 
-                if (apiTokenResult.Result == ApiTokenManagementResultEnum.TokenNameForbidden ||
-                    apiTokenResult.Result == ApiTokenManagementResultEnum.InvalidTokenName ||
-                    apiTokenResult.Result == ApiTokenManagementResultEnum.UnableToGenerateApiToken)
+                if (apiTokenResult.Result == ApiTokenManagementResultEnum.TokenNameInvalidChar ||
+                    apiTokenResult.Result == ApiTokenManagementResultEnum.TokenNameInvalidLength ||
+                    apiTokenResult.Result == ApiTokenManagementResultEnum.AddError)
                 {
                     notificationLevel = "error";
                     success = false;
                 }
-                else if (apiTokenResult.Result == ApiTokenManagementResultEnum.MaximumApiTokenAlreadyGenerated)
+                else if (apiTokenResult.Result == ApiTokenManagementResultEnum.AlreadyExists)
                 {
                     notificationLevel = "warn";
                     success = false;
@@ -149,7 +149,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
         {
             if (forBrowserExtension)
             {
-                if (result.Result == ApiTokenManagementResultEnum.Success)
+                if (result.Result == ApiTokenManagementResultEnum.AddSuccess)
                 {
                     return UITranslationProvider.GetLabel("Enum.ApiTokenManagementResult", "messageAddApiTokenSuccessGeneric");
                 }
@@ -157,12 +157,12 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                 return UITranslationProvider.GetLabel("Enum.ApiTokenManagementResult", "messageAddApiTokenErrorGeneric");
             }
 
-            if (result.Result == ApiTokenManagementResultEnum.InvalidTokenName)
+            if (result.Result == ApiTokenManagementResultEnum.TokenNameInvalidLength)
             {
                 return string.Format(EnumTools.GetDescription(result.Result), 1, 20);
             }
 
-            if (result.Result == ApiTokenManagementResultEnum.TokenNameForbidden)
+            if (result.Result == ApiTokenManagementResultEnum.TokenNameInvalidChar)
             {
                 return string.Format(EnumTools.GetDescription(result.Result), "$£€$/*+=@,?;.:!§<>|\"'");
             }
@@ -215,7 +215,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             return new JsonResult(new
             {
                 Message = UITranslationProvider.GetLabel("UIUserContextualApiToken", result.Result.ToString(), null),
-                Level = result.Result != ApiTokenManagementResultEnum.Error ? "success" : "error"
+                Level = result.Result != ApiTokenManagementResultEnum.RevokeError ? "success" : "error"
             });
         }
 
@@ -233,7 +233,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                     {
                         urlStore = ApplicationSettingService.GetSettingValue("App_BrowserExtension_EdgeStoreAccessUrl", true);
                     }
-                    else if (userBrowser == BrowserForExtensionEnum.Google)
+                    else if (userBrowser == BrowserForExtensionEnum.Chrome)
                     {
                         urlStore = ApplicationSettingService.GetSettingValue("App_BrowserExtension_GoogleStoreAccessUrl", true);
                     }
@@ -294,20 +294,20 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                     TokenName = apiTokenNameForExtension,
                     UserId = userId,
                     CreationDate = DateTime.UtcNow,
-                    Type = ApiAction.GetMetadataById,
+                    Type = ApiAction.READ,
                     ExtensionUsage = true
                 };
 
                 ApiTokenManagementServiceResult apiTokenResult = ApiTokenManagementService.GenerateApiToken(model);
 
-                if (apiTokenResult.Result == ApiTokenManagementResultEnum.TokenNameForbidden ||
-                    apiTokenResult.Result == ApiTokenManagementResultEnum.InvalidTokenName ||
-                    apiTokenResult.Result == ApiTokenManagementResultEnum.UnableToGenerateApiToken)
+                if (apiTokenResult.Result == ApiTokenManagementResultEnum.TokenNameInvalidChar ||
+                    apiTokenResult.Result == ApiTokenManagementResultEnum.TokenNameInvalidLength ||
+                    apiTokenResult.Result == ApiTokenManagementResultEnum.AddError)
                 {
                     notificationLevel = "error";
                     success = false;
                 }
-                else if (apiTokenResult.Result == ApiTokenManagementResultEnum.MaximumApiTokenAlreadyGenerated)
+                else if (apiTokenResult.Result == ApiTokenManagementResultEnum.AlreadyExists)
                 {
                     notificationLevel = "warn";
                     success = false;

@@ -53,7 +53,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
         public IActionResult GetResponse(long? metadataId, int start, int count, long? filterByCommentId)
         {
             
-            _userCommentsManagementService.SetContext(MetadataConsultationModes.Consultation, ActiveUserRightsProvider.GetNavigationRights());
+            _userCommentsManagementService.SetContext(MetadataConsultationModes.Portal, ActiveUserRightsProvider.GetNavigationRights());
             var response = _userCommentService.GetAnswers(metadataId.Value, new Framework.Criteria.Criteria.PaginationCriteria(start, count + 1));
             var model = GenerateListUserCommentsModel(response, count, filterByCommentId);
             model.Parent = metadataId;
@@ -65,16 +65,16 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
         public IActionResult GetComments(long? metadataId, long? associationId, int start, int count, long? filterByCommentId, bool forPortal)
         {
             var navRight = ActiveUserRightsProvider.GetNavigationRights();
-            _userCommentsManagementService.SetContext(MetadataConsultationModes.Consultation, navRight);
+            _userCommentsManagementService.SetContext(MetadataConsultationModes.Portal, navRight);
             UserComment? filterByComment = null;
             if (filterByCommentId.HasValue)
             {
                 filterByComment = _userCommentService.GetById(filterByCommentId.Value);
             }
-            var comments = _userCommentService.GetForMetadataOrAssociation(metadataId: metadataId, associationId: associationId, after: filterByComment?.CreationTime, paginationCriteria: new Framework.Criteria.Criteria.PaginationCriteria(start, count + 1));
+            var comments = _userCommentService.GetForMetadataOrAssociation(metadataId: metadataId, associationId: associationId, minimalCreationDate: filterByComment?.CreationTime, maximalCreationTime: null, onlyTopLevel: true, paginationCriteria: new Framework.Criteria.Criteria.PaginationCriteria(start, count + 1));
             foreach (var comment in comments)
             {
-                _userCommentsManagementService.SetContext(MetadataConsultationModes.Consultation, ActiveUserRightsProvider.GetNavigationRights());
+                _userCommentsManagementService.SetContext(MetadataConsultationModes.Portal, ActiveUserRightsProvider.GetNavigationRights());
                 comment.Responses.AddRange(_userCommentService.GetAnswers((long)comment.Id!, new Framework.Criteria.Criteria.PaginationCriteria(start, count + 1)));
             }
             var model = GenerateListUserCommentsModel(comments, count, filterByCommentId);
@@ -91,7 +91,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
         public IActionResult GetComment(long userCommentId)
         {
-            _userCommentsManagementService.SetContext(MetadataConsultationModes.Consultation, ActiveUserRightsProvider.GetNavigationRights());
+            _userCommentsManagementService.SetContext(MetadataConsultationModes.Portal, ActiveUserRightsProvider.GetNavigationRights());
             var comments = new List<UserComment>();
             var model = new UserCommentsListViewModel();
             var comment = _userCommentService.GetById(userCommentId);
@@ -108,22 +108,22 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             List<UserNotification>? userNotifications = new List<UserNotification>();
             UserNotification? userNotification = null;
 
-            _userCommentsManagementService.SetContext(MetadataConsultationModes.Consultation, ActiveUserRightsProvider.GetNavigationRights());
+            _userCommentsManagementService.SetContext(MetadataConsultationModes.Portal, ActiveUserRightsProvider.GetNavigationRights());
 
 
             var result = _userCommentsManagementService.Update(userCommentPost, NavigationContextManager.User, NavigationContextManager); 
 
             var message = EnumTools.GetDescription(result.Result);
             var entityName = result.MetadataInstanceName ?? "";
-            if (result.Result == UserCommentsResultEnum.Create || result.Result == UserCommentsResultEnum.Edit)
+            if (result.Result == UserCommentsResultEnum.AddSuccess || result.Result == UserCommentsResultEnum.UpdateSuccess)
             {
                 userNotification = new UserNotification() { NameEntity = entityName, Message = message, Type = "success" };
             }
-            else if (result.Result == UserCommentsResultEnum.MissingContent || result.Result == UserCommentsResultEnum.MissingAssociation || result.Result == UserCommentsResultEnum.NoRightToEdit)
+            else if (result.Result == UserCommentsResultEnum.Error || result.Result == UserCommentsResultEnum.AddError || result.Result == UserCommentsResultEnum.UpdateError)
             {
                 userNotification = new UserNotification() { NameEntity = entityName, Message = message, Type = "error" };
             }
-            else if (result.Result == UserCommentsResultEnum.RightAccess)
+            else if (result.Result == UserCommentsResultEnum.NotRight)
             {
                 userNotification = new UserNotification() { NameEntity = "Error Right Access", Message = "Error Right Access", Type = "error" };
             }
@@ -138,7 +138,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             string deleteFailedMessage = string.Empty;
             string deleteSucceededMessage = string.Empty;
 
-            _userCommentsManagementService.SetContext(MetadataConsultationModes.Consultation, ActiveUserRightsProvider.GetNavigationRights());
+            _userCommentsManagementService.SetContext(MetadataConsultationModes.Portal, ActiveUserRightsProvider.GetNavigationRights());
 
             var results = _userCommentsManagementService.Delete(userCommentsId, NavigationContextManager.UserId.GetValueOrThrow("Unable to resolve acting user"), NavigationContextManager);
 
@@ -146,11 +146,11 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             {
                 if (!string.IsNullOrEmpty(result.MetadataInstanceName))
                 {
-                    if (result.Result == UserCommentsResultEnum.DeleteFailed)
+                    if (result.Result == UserCommentsResultEnum.DeleteError)
                     {
                         deleteFailedMessage += result.MetadataInstanceName + "; ";
                     }
-                    else if (result.Result == UserCommentsResultEnum.DeleteSucceeded)
+                    else if (result.Result == UserCommentsResultEnum.DeleteSuccess)
                     {
                         deleteSucceededMessage += result.MetadataInstanceName + "; ";
                     }
@@ -159,14 +159,14 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
             if (!string.IsNullOrEmpty(deleteFailedMessage))
             {
-                var message = EnumTools.GetDescription(UserCommentsResultEnum.DeleteFailed);
+                var message = EnumTools.GetDescription(UserCommentsResultEnum.DeleteError);
                 userNotification = new UserNotification() { NameEntity = string.Empty, Message = message, Type = "error" };
                 userNotifications.Add(userNotification);
             }
 
             if (!string.IsNullOrEmpty(deleteSucceededMessage))
             {
-                var message = EnumTools.GetDescription(UserCommentsResultEnum.DeleteSucceeded);
+                var message = EnumTools.GetDescription(UserCommentsResultEnum.DeleteSuccess);
                 userNotification = new UserNotification() { NameEntity = string.Empty, Message = message, Type = "success" };
                 userNotifications.Add(userNotification);
             }
@@ -203,7 +203,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             var model = new UserCommentViewModel(UITranslationProvider, _userService, _tagTransformationManager, ActiveUserRightsProvider, _dataTypeService);
             model.SetContext();
          
-            model.Load(userComment: comment, userCommentRight: userCommentRight, listFieldToDisplay: null, usage: DataUsageEnum.Consultation);
+            model.Load(userComment: comment, userCommentsRight: userCommentRight, metadataInstance: null, usageForReading: DataUsageEnum.ForRendering);
             model.HideActionButtons = fromOrganization;
             var userId = comment.CreationUserId;
             if (userId.HasValue)

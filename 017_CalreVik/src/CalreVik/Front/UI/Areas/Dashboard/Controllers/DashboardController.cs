@@ -15,8 +15,8 @@ using CalreVik.BLL.Services.NavigationUrl;
 using CalreVik.BLL.Services.Security;
 using CalreVik.BLL.Services.Security.UserSecurity;
 using CalreVik.BLL.Services.UserComments;
+using CalreVik.BLL.Services.Abstractions.TagTransformationManager;
 using CalreVik.Contracts.Constants.Stored_procedure;
-using CalreVik.Contracts.Constants.UserComments;
 using CalreVik.Framework.Extensions;
 using CalreVik.Front.BLL.MVC.Models;
 using CalreVik.Front.BLL.MVC.RightManagement;
@@ -62,7 +62,7 @@ namespace CalreVik.Front.UI.Areas.Dashboard.Controllers
                                                DisplayingWelcomeMessage = true,
                                                DisplayingTagsBelowSearchBar = true,
                                                DisplayingRightMenu = true,
-                                               RightMenuContext = RightMenuContextMenu.Hierarchy,
+                                               RightMenuContext = RightMenuContextMenu.Dashboard,
                                                UseChartJsLibrary = true,
                                            };
 
@@ -116,7 +116,7 @@ namespace CalreVik.Front.UI.Areas.Dashboard.Controllers
 
                 if (domainsAndRoles.Any())
                 {
-                    MetadataInstanceListParameters parameters = GenerateParametersForStoredProcedure(informationType.Id.Value, domainsAndRoles, StoredProcedureRequestModeEnum.CountOnly);
+                    MetadataInstanceListParameters parameters = GenerateParametersForStoredProcedure(informationType.Id.Value, domainsAndRoles, StoredProcedureRequestModeEnum.ONLY_COUNT);
                     MetadataInstancesList metadataInstancesList = MetadataInstanceService.GetFilteredAndSortedMetadataList(parameters);
 
                     model = GetStatisticsForDashboard(metadataInstancesList.NumberOfResults, informationType, domainIds);
@@ -201,11 +201,11 @@ namespace CalreVik.Front.UI.Areas.Dashboard.Controllers
                 var metadataInstancesList = new List<StoredProcedureResultMappedForWidget>();
                 if (domainsAndRoles.Any())
                 {
-                    MetadataInstanceListParameters parameters = GenerateParametersForStoredProcedure(informationType.Id.Value, domainsAndRoles, StoredProcedureRequestModeEnum.ResultsWithCount);
+                    MetadataInstanceListParameters parameters = GenerateParametersForStoredProcedure(informationType.Id.Value, domainsAndRoles, StoredProcedureRequestModeEnum.ALL);
                     // Must match the Take(13) in GetLatestCreatedAndUpdatedMetadataInstances. Rows
                     // without a redirect URL are dropped later, so fewer than 13 may be shown.
                     parameters.Take = 13;
-                    parameters.GenerateOrderByClause(new Dictionary<string, StoredProcedureRequestOrderByEnum> { { "LastActionTime_Calculated", StoredProcedureRequestOrderByEnum.Descending } });
+                    parameters.GenerateOrderByClause(new Dictionary<string, StoredProcedureRequestOrderByEnum> { { "LastActionTime_Calculated", StoredProcedureRequestOrderByEnum.DESC } });
 
                     MetadataInstancesList metadataInstancesResultsList = MetadataInstanceService.GetFilteredAndSortedMetadataList(parameters);
                     metadataInstancesList = LoadingResultMapped(metadataInstancesResultsList);
@@ -298,7 +298,7 @@ namespace CalreVik.Front.UI.Areas.Dashboard.Controllers
                                                                                            metadata);
                             // Comments whose record gives no redirect URL are skipped and do not
                             // count toward the six.
-                            if (userCommentViewModel.RedirectUrl.HasValue())
+                            if (!string.IsNullOrEmpty(userCommentViewModel.RedirectUrl))
                                 result.Comments.Add(userCommentViewModel);
 
                             // Stops at six visible comments.
@@ -362,11 +362,11 @@ namespace CalreVik.Front.UI.Areas.Dashboard.Controllers
             DashboardLiveMetadataInstancesViewModel result = new DashboardLiveMetadataInstancesViewModel();
             INavigationRightsCache rights = ActiveUserRightsProvider.GetNavigationRights();
             IFieldValueEvaluator fieldValueEvaluator = GetService<IFieldValueEvaluator>();
-            fieldValueEvaluator.SetContext(MetadataConsultationModes.Simple, new UserRights(rights),
+            fieldValueEvaluator.SetContext(MetadataConsultationModes.Portal, new UserRights(rights),
                                             NavigationContextManager.User);
             foreach (MetadataInstance metadataInstance in allMetadataInstances)
             {
-                string redirectUrl = MetadataUrlProvider.ComputeRedirectUrl(metadataInstance, rights, MetadataRedirectionModes.Hierarchy);
+                string redirectUrl = MetadataUrlProvider.ComputeRedirectUrl(metadataInstance, rights, MetadataRedirectionModes.PortalRecap);
 
                 if (!string.IsNullOrEmpty(redirectUrl))
                 {
@@ -406,8 +406,8 @@ namespace CalreVik.Front.UI.Areas.Dashboard.Controllers
 
             model.SetContext();
 
-            model.Load(userComment, null, metadataInstance,TagTransformationManager.DataUsageEnum.Portal);
-            model.RedirectUrl = MetadataUrlProvider.ComputeRedirectUrl(metadataInstance, rights, MetadataRedirectionModes.Hierarchy);
+            model.Load(userComment, null, metadataInstance,DataUsageEnum.ForRendering);
+            model.RedirectUrl = MetadataUrlProvider.ComputeRedirectUrl(metadataInstance, rights, MetadataRedirectionModes.PortalRecap);
             model.RedirectMetadata = true;
 
             if (userComment.CreationUserId.HasValue)
@@ -523,7 +523,7 @@ namespace CalreVik.Front.UI.Areas.Dashboard.Controllers
             foreach (MetadataInstance metadataInstance in metadataInstances)
             {
                 // chaque métadonnée n'est comptée qu'une fois par série de 7 jours
-                IEnumerable<FieldValue> fieldValuesList = metadataInstance.FieldValues.GetList(FieldValuesFilterEnum.NoRepetableSection);
+                IEnumerable<FieldValue> fieldValuesList = metadataInstance.FieldValues.GetList(FieldValuesFilterEnum.All);
                 if (fieldValuesList.Any(fv => fv.CreationTime <= dateTimeEnd
                                               && fv.CreationTime >= dateTimeStart))
                 {

@@ -1,6 +1,5 @@
 using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Collections.Fields;
-using CalreVik.BLL.Core.Constants;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.ValueList;

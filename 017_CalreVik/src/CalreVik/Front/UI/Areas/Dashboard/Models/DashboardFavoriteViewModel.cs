@@ -56,10 +56,10 @@ namespace CalreVik.Front.UI.Areas.Dashboard.Models
 
             // The flags are independent, so several can be true. For example, an item both updated
             // and commented shows both markers.
-            AddedEvent = events.Any(e => e.Event == MetadataEventType.Add);
-            UpdatedEvent = events.Any(e => e.Event == MetadataEventType.Update);
-            CommentsAdded = events.Any(e => e.Event == MetadataEventType.Comment);
-            CardsAdded = events.Any(e => e.Event == MetadataEventType.Card);
+            AddedEvent = events.Any(e => e.Event == MetadataEventType.MetadataAdded);
+            UpdatedEvent = events.Any(e => e.Event == MetadataEventType.MetadataUpdated);
+            CommentsAdded = events.Any(e => e.Event == MetadataEventType.MetadataCommentsAdded);
+            CardsAdded = events.Any(e => e.Event == MetadataEventType.MetadataCardsAdded);
 
             // The newest event of any kind sets the displayed time.
             var oneEvent = events.OrderByDescending(e => e.EventTime).FirstOrDefault();

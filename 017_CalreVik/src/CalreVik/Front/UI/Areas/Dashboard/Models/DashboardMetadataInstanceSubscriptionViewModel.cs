@@ -1,6 +1,8 @@
 using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Services.Abstractions;
+using CalreVik.BLL.Core.Services.Abstractions.ValueList;
+using Microsoft.AspNetCore.Http;
 using CalreVik.BLL.Core.Utilities.DataTypes;
 using CalreVik.BLL.Services.Meta.InstanceSearch.Hierarchy;
 using CalreVik.BLL.Services.FieldValues;
@@ -22,8 +24,8 @@ namespace CalreVik.Front.UI.Areas.Dashboard.Models
         /// Initializes a new instance of the <see cref="DashboardMetadataInstanceSubscriptionViewModel" /> class.
         /// </summary>
         /// <param name="fieldValueEvaluator">The field value evaluator.</param>
-        public DashboardMetadataInstanceSubscriptionViewModel(IFieldValueEvaluator fieldValueEvaluator)
-            : base(fieldValueEvaluator)
+        public DashboardMetadataInstanceSubscriptionViewModel(IFieldValueEvaluator fieldValueEvaluator, IHttpContextAccessor httpContextAccessor)
+            : base(fieldValueEvaluator, httpContextAccessor)
         {
         }
 
@@ -48,13 +50,14 @@ namespace CalreVik.Front.UI.Areas.Dashboard.Models
             IUpdateWorkflowService updateWorkflowService,
             IMetadataInstanceHierarchyService metadataInstanceHierarchyService,
             IWorkflowEngine workflowEngine,
+            IValueListChoiceService valueListChoiceService,
             List<SubscriptionMetadataEventTime> events)
         {
-            this.InnerLoad(metadataInstance, translationContext, userService, navigationRights, navigationContext, metadataInstanceService, metadataUrlProvider, updateWorkflowService, metadataInstanceHierarchyService, workflowEngine);
-            this.AddedEvent = events.Any(e => e.Event == MetadataEventType.Added);
-            this.UpdatedEvent = events.Any(e => e.Event == MetadataEventType.Updated);
-            this.CommentsAdded = events.Any(e => e.Event == MetadataEventType.CommentAdded);
-            this.CardsAdded = events.Any(e => e.Event == MetadataEventType.CardAdded);
+            this.InnerLoad(metadataInstance, translationContext, userService, navigationRights, navigationContext, metadataInstanceService, metadataUrlProvider, updateWorkflowService, metadataInstanceHierarchyService, workflowEngine, valueListChoiceService);
+            this.AddedEvent = events.Any(e => e.Event == MetadataEventType.MetadataAdded);
+            this.UpdatedEvent = events.Any(e => e.Event == MetadataEventType.MetadataUpdated);
+            this.CommentsAdded = events.Any(e => e.Event == MetadataEventType.MetadataCommentsAdded);
+            this.CardsAdded = events.Any(e => e.Event == MetadataEventType.MetadataCardsAdded);
             // The list must hold at least one event: on an empty list latestEvent is null and the
             // next line throws.
             SubscriptionMetadataEventTime latestEvent = events.OrderByDescending(e => e.EventTime).FirstOrDefault();

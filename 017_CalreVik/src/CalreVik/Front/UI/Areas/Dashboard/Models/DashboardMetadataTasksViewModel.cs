@@ -2,6 +2,8 @@ using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Tasks;
 using CalreVik.BLL.Core.Services.Abstractions;
+using CalreVik.BLL.Core.Services.Abstractions.ValueList;
+using Microsoft.AspNetCore.Http;
 using CalreVik.BLL.Core.Utilities.DataTypes;
 using CalreVik.BLL.Services.Meta.InstanceSearch.Hierarchy;
 using CalreVik.BLL.Services.FieldValues;
@@ -11,6 +13,7 @@ using CalreVik.BLL.Services.Workflows.UpdateWorkflow;
 using CalreVik.BLL.Services.Workflows.WorkflowsEngine;
 using CalreVik.Front.UI.Models.Shared.Metadata.MetadataInstance;
 using System;
+using CalreVik.Framework.Helpers;
 
 namespace CalreVik.Front.UI.Areas.Dashboard.Models
 {
@@ -23,8 +26,8 @@ namespace CalreVik.Front.UI.Areas.Dashboard.Models
         /// Initializes a new instance of the <see cref="DashboardMetadataTasksViewModel" /> class.
         /// </summary>
         /// <param name="fieldValueEvaluator">The field value evaluator.</param>
-        public DashboardMetadataTasksViewModel(IFieldValueEvaluator fieldValueEvaluator)
-            : base(fieldValueEvaluator)
+        public DashboardMetadataTasksViewModel(IFieldValueEvaluator fieldValueEvaluator, IHttpContextAccessor httpContextAccessor)
+            : base(fieldValueEvaluator, httpContextAccessor)
         {
         }
 
@@ -44,15 +47,16 @@ namespace CalreVik.Front.UI.Areas.Dashboard.Models
             IMetadataUrlProvider metadataUrlProvider,
             IUpdateWorkflowService updateWorkflowService,
             IMetadataInstanceHierarchyService metadataInstanceHierarchyService,
-            IWorkflowEngine workflowEngine)
+            IWorkflowEngine workflowEngine,
+            IValueListChoiceService valueListChoiceService)
         {
-            this.InnerLoad(metadataInstance, translationContext, userService, navigationRights, navigationContext, metadataInstanceService, metadataUrlProvider, updateWorkflowService, metadataInstanceHierarchyService, workflowEngine);
+            this.InnerLoad(metadataInstance, translationContext, userService, navigationRights, navigationContext, metadataInstanceService, metadataUrlProvider, updateWorkflowService, metadataInstanceHierarchyService, workflowEngine, valueListChoiceService);
             this.TaskLabel = task.GetLabel();
             // Converted before formatting, so StringDeadLine shows the deadline in the user's time
             // zone.
             this.DeadLine = DataTypeConversionManager.ConvertToTimeZoneUser(task.DeadLine);
             // Stored as a snapshot; changing DeadLine afterwards leaves this string unchanged.
-            this.StringDeadLine = DataTypeConversionManager.FormatToLightDisplay(this.DeadLine);
+            this.StringDeadLine = DateTimeTools.FormatToLightDisplay(this.DeadLine);
         }
     }
 }

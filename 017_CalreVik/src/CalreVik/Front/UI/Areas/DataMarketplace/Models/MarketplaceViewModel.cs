@@ -8,7 +8,7 @@ namespace CalreVik.Front.UI.Areas.DataMarketplace.Models
     {
         #region Constructors
         public MarketplaceViewModel(IHttpContextAccessor httpContextAccessor, IWelcomeService welcomeService, CalreVik.BLL.Core.Services.Globalization.Abstractions.IUITranslationProvider uITranslationProvider, string userFirstName)
-            : base(httpContextAccessor, welcomeService, uITranslationProvider, userFirstName, Contracts.Constants.Welcome.WelcomeMessageContextEnum.ProfileWelcomeMessage)
+            : base(httpContextAccessor, welcomeService, uITranslationProvider, userFirstName, Contracts.Constants.Welcome.WelcomeMessageContextEnum.Marketplace)
         {
             DisplayingHelp = true;
             AreaLabel = "DataMarketplace";
@@ -17,7 +17,7 @@ namespace CalreVik.Front.UI.Areas.DataMarketplace.Models
             ActiveMenuPath = "DataMarketplace";
             DisplayingAdvancedSearchButton = false;
             DisplayingTopBar = false;
-            SearchBarDisplayMode = BLL.Enums.SearchBarDisplayModeEnum.SearchBarExpand;
+            SearchBarDisplayMode = BLL.Enums.SearchBarDisplayModeEnum.Fat;
         }
         #endregion
 

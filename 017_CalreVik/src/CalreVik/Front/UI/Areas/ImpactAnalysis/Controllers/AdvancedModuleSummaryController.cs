@@ -40,8 +40,8 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
 
             MetadataInstance metadataInstance = MetadataInstanceService.GetById(
                 metadataInstanceId.GetValueOrThrow(),
-                flatRelationAndTranslation: false,
-                loadAttributesOptimized: true);
+                false,
+                true);
 
             // Unknown ids and instances that cannot be loaded both surface as an exception rather
             // than an empty view.
@@ -52,8 +52,8 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
 
             var structureParameters = new MetadataStructureParameters(
                 metadataInstance.MetadataType, true,
-                FieldVisibilityFilter.Detail,
-                CategoryVisibilityFilter.Detail)
+                FieldVisibilityFilter.ShowOnlyVisible,
+                CategoryVisibilityFilter.ShowOnlyVisible)
             ;
 
             // The structure is restricted to the active roles for the current domain, so the
@@ -68,9 +68,9 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
 
             var fieldValueEvaluator = GetService<IFieldValueEvaluator>();
 
-            // The evaluator is put in detail mode with the current user's navigation rights before
+            // The evaluator is put in advanced module mode with the current user's navigation rights before
             // the view model uses it to render values.
-            fieldValueEvaluator.SetContext(MetadataConsultationModes.Detail,
+            fieldValueEvaluator.SetContext(MetadataConsultationModes.AdvancedModule,
                 new UserRights(ActiveUserRightsProvider.GetNavigationRights()),
                 NavigationContextManager.User);
 

@@ -233,7 +233,7 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
                 ActionTrackingContext = "Analysis Report",
                 MetadataIdActionTracking = id,
                 DisplayingRightMenu = true,
-                RightMenuContext = RightMenuContextMenu.Text
+                RightMenuContext = RightMenuContextMenu.ResultView
             };
 
             // id is required; a missing value throws through Value before any lookup.
@@ -245,7 +245,7 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
             analysisReportViewModel.MetadataInstance = metadataInstance;
             analysisReportViewModel.Id = metadataInstance.Id;
             analysisReportViewModel.RedirectUrl =  _metadataUrlProvider.ComputeRedirectUrl(analysisReportViewModel.MetadataInstance
-                , navigationRightsCache, MetadataRedirectionModes.Read);
+                , navigationRightsCache, MetadataRedirectionModes.PortalSheet);
             analysisReportViewModel.Breadcrumb = breadcrumb;
 
             // With no breadcrumb the page was reached directly, so the menu key is taken from the
@@ -256,9 +256,9 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
                 analysisReportViewModel.MenuKey = _menuService.GetById(metadataTypeMenu.MenuId).InternalName;
             }
 
-            // Grouping by domain is the default the page opens with, and GetAnalysisReportResult
+            // Grouping by metadata type is the default the page opens with, and GetAnalysisReportResult
             // uses the same default.
-            MetadataGroupingTypesEnum metadataGroupingTypesEnum = MetadataGroupingTypesEnum.ByDomain;
+            MetadataGroupingTypesEnum metadataGroupingTypesEnum = MetadataGroupingTypesEnum.MetadataType;
             analysisReportViewModel.AnalysisReportResultViewModel.GroupByFilterOptions = BuildGroupByFilterOptions();
             analysisReportViewModel.AnalysisReportResultViewModel.GroupByFilterEnumId = (int)metadataGroupingTypesEnum;
             return View("AnalysisReport", analysisReportViewModel);
@@ -368,10 +368,10 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
             // throws.
             resultView.TagsFilter = BuildTagsFilter(analysisReports.Select(r => r.MetadataId.Value).Distinct().ToList());
 
-            MetadataGroupingTypesEnum metadataGroupingTypesEnum = MetadataGroupingTypesEnum.ByDomain;
+            MetadataGroupingTypesEnum metadataGroupingTypesEnum = MetadataGroupingTypesEnum.MetadataType;
             resultView.GroupByFilterOptions = BuildGroupByFilterOptions();
             resultView.GroupByFilterEnumId = (int)metadataGroupingTypesEnum;
-            // The first display is always grouped by domain, matching the default grouping sent to
+            // The first display is always grouped by metadata type, matching the default grouping sent to
             // the page.
             var glm = PrepareSort(resultsToBeReturned, metadataGroupingTypesEnum);
             resultView.GroupsOfMetadatas = glm.Select(glm => glm.Key).ToList();
@@ -389,7 +389,7 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
             // TotalResultCount is the granted count before thresholding, while
             // TotalResultDisplayedCount is what the list actually shows.
             resultView.TotalResultCount = analysisReportGrants.Count;
-            resultView.ResultView = ResultViewEnum.ListView;
+            resultView.ResultView = ResultViewEnum.AnalysisReport;
             resultView.ReloadFilters = true;
 
             // Only an explicit refresh is tracked; plain loads that reuse or build the report are
@@ -480,7 +480,7 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
             }
 
             resultViewmodel.MenuKey = postedData.MenuKey;
-            resultViewmodel.ResultView = ResultViewEnum.ListView;
+            resultViewmodel.ResultView = ResultViewEnum.AnalysisReport;
 
             // The tab caches are keyed by header, so any filter change must clear them or tabs
             // would show results from the previous filter.
@@ -504,7 +504,7 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
             postedData.GroupByFilterOptions = BuildGroupByFilterOptions();
             // The value is assigned to itself and has no effect.
             postedData.CreationTimeAnalysisReport = postedData.CreationTimeAnalysisReport;
-            postedData.ResultView = ResultViewEnum.ListView;
+            postedData.ResultView = ResultViewEnum.AnalysisReport;
             return PartialView(@"~/Views/Result/_FilterResultView.cshtml", postedData);
         }
         #endregion
@@ -542,7 +542,7 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
 				{
 					var navigationRightsCache = ActiveUserRightsProvider.GetNavigationRights(false);
 					IFieldValueEvaluator fieldValueEvaluator = GetService<IFieldValueEvaluator>();
-					fieldValueEvaluator.SetContext(MetadataConsultationModes.Read, new UserRights(navigationRightsCache), NavigationContextManager.User);
+					fieldValueEvaluator.SetContext(MetadataConsultationModes.Portal, new UserRights(navigationRightsCache), NavigationContextManager.User);
 
 					List<MetadataCardViewModel> analysisReportResults = ContextAccessor
 						.GetElementInSession<List<MetadataCardViewModel>>(SessionKeys.AnalysisReportResult);

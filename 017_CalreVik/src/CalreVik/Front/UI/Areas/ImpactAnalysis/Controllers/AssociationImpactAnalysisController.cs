@@ -1,13 +1,10 @@
 using System.Data;
-using CalreVik.Front.BLL.Exceptions;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.Framework.DAL;
-using CalreVik.Framework.DAL.QueryBuilders;
 using CalreVik.Framework.Extensions;
 using CalreVik.BLL.Services.Meta.MetadataInstances;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using CalreVik.Front.UI.AppStart.Filters;
 using CalreVik.Front.UI.Areas.Common.Controllers;
 using System.Collections.Generic;
 using NLog;
@@ -24,7 +21,6 @@ using CalreVik.BLL.Core.Services.Abstractions.Associations;
 using CalreVik.BLL.Services.Associations.InstanceSearch;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
-using CalreVik.Front.BLL.Front.CallApi;
 using CalreVik.BLL.Services.NavigationContext;
 using CalreVik.Front.BLL.Graph.Mapping.ImpactAnalysis;
 
@@ -77,14 +73,14 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
 					continue;
 				}
 
-				var metaTerm = AssociationLinkTerminationService.GetById(assoMdtModel.AssociationLinkTerminationId, useCache: false, includeUserReadRightsChecking: false);
+				var metaTerm = AssociationLinkTerminationService.GetById(assoMdtModel.AssociationLinkTerminationId, forceReload: true);
 
 				if(metaTerm.InternalName != "Neutral" && metaTerm.InternalName != "Child" && metaTerm.InternalName != "Target") {
 					continue;
 				}
 
 				AssociationDefinition associationDefinition;
-				associationDefinition = _associationDefinitionService.GetById(assoMdtModel.AssociationDefinitionId, useCache: false, includeUserReadRightsChecking: false);
+				associationDefinition = _associationDefinitionService.GetById(assoMdtModel.AssociationDefinitionId, forceReload: true);
 
 				if(metaTerm.InternalName == "Child" && _metadataInstanceManagementService.MetadataAlreadyHasParent(metadataInstanceTo, associationDefinition)) {
 					continue;
@@ -101,7 +97,7 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
 
 		public IActionResult AssociationInstanceAction(long associationInstanceId, bool forEdition = true, bool requiredPortalRefresh = false)
 		{
-			FieldValueEvaluator.SetContext(CalreVik.BLL.Services.NavigationUrl.MetadataConsultationModes.Consultation, new CalreVik.BLL.Services.Security.UserRights(_userRightsProvider.GetNavigationRights()), NavigationContextManager.User);
+			FieldValueEvaluator.SetContext(CalreVik.BLL.Services.NavigationUrl.MetadataConsultationModes.ImpactAnalysis, new CalreVik.BLL.Services.Security.UserRights(_userRightsProvider.GetNavigationRights()), NavigationContextManager.User);
 			var model = new AssociationInstanceActionViewModel(FieldValueEvaluator, _uriGenerator, ContextAccessor);
 			Logger.Info($"Trying to get association instance for the association with id : {associationInstanceId} ");
 			var associationImpact = AssociationInstanceService.GetById(associationInstanceId, false, true);
@@ -111,10 +107,10 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
 			}
 
 			var metadataInstance = associationImpact.InstanceElements[0].Metadata;
-			PrepareModelForDetails(ref model, associationImpact, metadataInstance.Id.GetValueOrThrow(), CalreVik.BLL.Services.NavigationUrl.MetadataConsultationModes.Edition);
+			PrepareModelForDetails(ref model, associationImpact, metadataInstance.Id.GetValueOrThrow(), CalreVik.BLL.Services.NavigationUrl.MetadataConsultationModes.ImpactAnalysis);
 			model.ForImpactAnalysis = true;
 
-			var association = _associationDefinitionService.GetById(associationImpact.AssociationDefinitionId.GetValueOrThrow(), useCache: false, includeUserReadRightsChecking: false);
+			var association = _associationDefinitionService.GetById(associationImpact.AssociationDefinitionId.GetValueOrThrow(), forceReload: true);
 			if(forEdition) {
 				return PartialView("~/Areas/Common/Views/Associations/AssociationInstanceAction.cshtml", model);
 			}
@@ -142,8 +138,8 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
 
 		public IActionResult AssociationInstanceCreate(long metadataInstanceFromId, long metadataInstanceToId)
 		{
-			var metadataInstanceFrom = MetadataInstanceService.GetById(metadataInstanceFromId, useCache: false, includeUserReadRightsChecking: false);
-			var metadataInstanceTo = MetadataInstanceService.GetById(metadataInstanceToId, useCache: false, includeUserReadRightsChecking: false);
+			var metadataInstanceFrom = MetadataInstanceService.GetById(metadataInstanceFromId, forceReload: true);
+			var metadataInstanceTo = MetadataInstanceService.GetById(metadataInstanceToId, forceReload: true);
 
 			var associationsForMetadataFrom = _associationInstanceSearchService.GetAssociationsFromMetadataAndLinkTerminationNames(new List<long>() { metadataInstanceFromId }, new List<string>() { "Parent", "Source", "Neutral" });
 			var associationCreatedForMetadataFrom = associationsForMetadataFrom.Select(a => a.Id.Value).ToList();
@@ -157,7 +153,7 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
 
 			var model = new AssociationInstanceImpactAnalysesViewModel(ContextAccessor);
 			model.Load(metadataInstanceFrom, metadataInstanceTo, associationsAlreadyUsed, metadatasBelongsToDomainGroups);
-			model.ConsultationMode = CalreVik.BLL.Services.NavigationUrl.MetadataConsultationModes.Edition;
+			model.ConsultationMode = CalreVik.BLL.Services.NavigationUrl.MetadataConsultationModes.ImpactAnalysis;
 			return PartialView("~/Areas/ImpactAnalysis/Views/ImpactAnalysis/_AssociationInstanceCreate.cshtml", model);
 		}
 
@@ -165,20 +161,20 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
 		public IActionResult DisplayFieldsAssociation(long metadataInstanceIdFrom, long metadataInstanceIdTo, long associationId)
 		{
 			var fieldValueEvaluator = GetService<CalreVik.BLL.Services.FieldValues.IFieldValueEvaluator>();
-			fieldValueEvaluator.SetContext(CalreVik.BLL.Services.NavigationUrl.MetadataConsultationModes.Consultation, new CalreVik.BLL.Services.Security.UserRights(ActiveUserRightsProvider.GetNavigationRights()), NavigationContextManager.User);
+			fieldValueEvaluator.SetContext(CalreVik.BLL.Services.NavigationUrl.MetadataConsultationModes.ImpactAnalysis, new CalreVik.BLL.Services.Security.UserRights(ActiveUserRightsProvider.GetNavigationRights()), NavigationContextManager.User);
 			var uriGenerator = GetService<Front.BLL.MVC.Navigation.UriGenerator>();
 			var model = new AssociationInstanceActionViewModel(fieldValueEvaluator, uriGenerator, ContextAccessor);
 
-			var association = _associationDefinitionService.GetById(associationId, useCache: false);
+			var association = _associationDefinitionService.GetById(associationId, forceReload: true);
 			var associationStructure = AssociationDefinitionStructureService.GetAssociationDefinitionStructure(new AssociationDefinitionStructureParameters(association, true,
-				CalreVik.BLL.Core.Criteria.Meta.FieldVisibilityFilter.IsDisplayedInDetailsView, CalreVik.BLL.Core.Criteria.Meta.CategoryVisibilityFilter.IsDisplayedInDetailsView));
-			var metadataInstance = MetadataInstanceService.GetById(metadataInstanceIdFrom, useCache: false);
+				CalreVik.BLL.Core.Criteria.Meta.FieldVisibilityFilter.ShowOnlyVisible, CalreVik.BLL.Core.Criteria.Meta.CategoryVisibilityFilter.ShowOnlyVisible));
+			var metadataInstance = MetadataInstanceService.GetById(metadataInstanceIdFrom, forceReload: true);
 			model.InitialMetadataLinkTerminationType = association.ElementDefinitions.Where(ed => ed.IsParentOrSource && ed.MetadataTypeId == metadataInstance.MetadataTypeId).Select(ed => ed.AssociationLinkTermination.InternalName).FirstOrDefault();
 			model.AssociationDefinitionId = associationId;
 			model.FieldValuesInfos.IsReferenceDataAvailable = association.IsReferenceData;
 			model.InitialMetadataInstanceId = metadataInstanceIdFrom;
 			model.AssociatedMetadataInstanceId = metadataInstanceIdTo;
-			model.Load(null, associationStructure, TranslationContext, UserService, null, MetadataInstanceService, MetadataUrlProvider, UpdateWorkflowService, CalreVik.BLL.Services.NavigationUrl.MetadataConsultationModes.Edition, null, null, false);
+			model.Load(null, associationStructure, TranslationContext, UserService, null, MetadataInstanceService, MetadataUrlProvider, UpdateWorkflowService, CalreVik.BLL.Services.NavigationUrl.MetadataConsultationModes.ImpactAnalysis, null, null, false);
 
 			return View("~/Areas/Common/Views/Associations/AssociationInstanceAction.cshtml", model);
 		}
@@ -186,7 +182,7 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
 		[HttpPost]
 		public IActionResult AssociationInstanceAction(AssociationInstanceActionViewModel associationInstanceActionModel)
 		{
-			var associationDefinition = _associationDefinitionService.GetById(associationInstanceActionModel.AssociationDefinitionId.GetValueOrThrow(), useCache: false);
+			var associationDefinition = _associationDefinitionService.GetById(associationInstanceActionModel.AssociationDefinitionId.GetValueOrThrow(), forceReload: true);
 
 			if(!this.ModelState.IsValid) {
 				return new JsonResult(new
@@ -210,7 +206,7 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
 				}
 			}
 			else {
-				association = AssociationInstanceService.GetById(associationInstanceActionModel.Id.Value, useCache: false, includeUserReadRightsChecking: false);
+				association = AssociationInstanceService.GetById(associationInstanceActionModel.Id.Value, forceReload: true);
 			}
 			FieldValueOperations(associationInstanceActionModel, association.AssociationDefinition, association.FieldValues, associationInstanceActionModel.IsNew);
 			_associationInstanceManagementService.Save(association, NavigationContextManager.UserId);

@@ -222,7 +222,7 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
 
             IFieldValueEvaluator fieldValueEvaluator = GetService<IFieldValueEvaluator>();
 
-            fieldValueEvaluator.SetContext(MetadataConsultationModes.Readonly,
+            fieldValueEvaluator.SetContext(MetadataConsultationModes.ImpactAnalysis,
                                            new CalreVik.BLL.Services.Security.UserRights(_activeUserRightsProvider.GetNavigationRights(false)),
                                            NavigationContextManager.User);
 
@@ -240,7 +240,7 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
                 metadataTypeIdsWithAccess.Add(metadataInstance.MetadataTypeId.GetValueOrThrow());
             }
 
-            var valueMetadataInstanceLabel = fieldValueEvaluator.GetFieldValueForString(metadataInstance.GetMainLabel());
+            var valueMetadataInstanceLabel = fieldValueEvaluator.GetFieldValueForString(metadataInstance.GetMainLabel(), CalreVik.BLL.Services.Abstractions.TagTransformationManager.DataUsageEnum.RemoveTag);
 
             var impactAnalysisViewModel = new ImpactAnalysisViewModel
             {
@@ -262,7 +262,7 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
 
             var headereReferer = Request.Headers.Referer.FirstOrDefault();
             impactAnalysisViewModel.RedirectUrl = fromMetadataSheet && !string.IsNullOrEmpty(headereReferer) ? headereReferer
-                                                                      : _metadataUrlProvider.ComputeRedirectUrl(metadataInstance, navigationRights, navigationRedirectionMode: MetadataRedirectionModes.View);
+                                                                      : _metadataUrlProvider.ComputeRedirectUrl(metadataInstance, navigationRights, preferredRedirectionMode: MetadataRedirectionModes.PortalSheet);
             impactAnalysisViewModel.AreaLabel = "ImpactAnalysis";
             impactAnalysisViewModel.ControllerLabel = "ImpactAnalysis";
             impactAnalysisViewModel.ActionLabel = "ImpactAnalysis";
@@ -694,6 +694,7 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
 
             var allowedStateIds = _workflowEngine.GetAllowedState(NavigationContextManager.User);
             List<GraphNodeModel> nodesResult = new List<GraphNodeModel>();
+            var fieldValueEvaluator = GetImpactAnalysisFieldValueEvaluator(navigationRights);
 
             // get metadata
             var metadadaInstances = _metadataInstanceService.GetByIdsFromDataBaseWithDeletedInstances(metadataIdsWithData.Keys.ToList());
@@ -729,16 +730,23 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
                     continue;
                 }
 
-                var graph = _impactAnalysisGraphLoadingService.GetGraph(metadataId, metadataTypeIds.ToList(), NavigationContextManager.User, null, 0, true, null, isForImpactAnalysis: true);
+                var graph = _impactAnalysisGraphLoadingService.GetGraph(metadata, metadataTypeIds.ToList(), NavigationContextManager.User, fieldValueEvaluator, NavigationContextManager.ActiveLanguage, LanguageService.GetDefaultLanguageId(), null, 0, true, null, isNewImpactAnalysis: true);
                 var nodeInGraph = graph.Nodes.Where(n => n.Id == nodeData.Key).FirstOrDefault();
                 if (nodeInGraph != null)
                 {
-                    nodeInGraph.UrlProvider = _metadataUrlProvider.ComputeRedirectUrl(metadata, _activeUserRightsProvider.GetNavigationRights(false), navigationRedirectionMode: MetadataRedirectionModes.View);
+                    nodeInGraph.UrlProvider = _metadataUrlProvider.ComputeRedirectUrl(metadata, _activeUserRightsProvider.GetNavigationRights(false), preferredRedirectionMode: MetadataRedirectionModes.PortalSheet);
                     nodesResult.Add(nodeInGraph);
                 }
             }
 
             return nodesResult;
+        }
+
+        private IFieldValueEvaluator GetImpactAnalysisFieldValueEvaluator(CalreVik.BLL.Services.NavigationContext.INavigationRightsCache navigationRights)
+        {
+            var fieldValueEvaluator = GetService<IFieldValueEvaluator>();
+            fieldValueEvaluator.SetContext(MetadataConsultationModes.ImpactAnalysis, new CalreVik.BLL.Services.Security.UserRights(navigationRights), NavigationContextManager.User);
+            return fieldValueEvaluator;
         }
 
         private bool CheckNavigationRights(CalreVik.BLL.Services.NavigationContext.INavigationRightsCache navigationRights, MetadataInstance metadata)
@@ -793,7 +801,7 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
                     });
                 }
 
-                var graph = _impactAnalysisGraphLoadingService.GetGraph(metadataId, metadataTypeIds.ToList(), NavigationContextManager.User, searchDirection, deepness, displayLegend, limitChildren, true);
+                var graph = _impactAnalysisGraphLoadingService.GetGraph(metadataInstance, metadataTypeIds.ToList(), NavigationContextManager.User, GetImpactAnalysisFieldValueEvaluator(navigationRightData), NavigationContextManager.ActiveLanguage, LanguageService.GetDefaultLanguageId(), searchDirection, deepness, displayLegend, limitChildren, true);
 
                 DefineUrlProvider(graph);
 
@@ -829,7 +837,8 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
                 var blocIdSplitted = blocId.Split('|');
                 List<long> blocIdParts = blocIdSplitted.Select(long.Parse).ToList();
 
-                var graph = _impactAnalysisGraphLoadingService.GetNodeAndLinksForMetadataGroupNode(blocIdParts, metadataTypeIds.ToList(), linkType, attachedMetadataId, searchDirection, true, NavigationContextManager.User);
+                var graph = _impactAnalysisGraphLoadingService.GetNodeAndLinksForMetadataGroupNode(blocIdParts, metadataTypeIds.ToList(), linkType, attachedMetadataId, searchDirection, true, NavigationContextManager.User,
+                    GetImpactAnalysisFieldValueEvaluator(ActiveUserRightsProvider.GetNavigationRights(false)), NavigationContextManager.ActiveLanguage, LanguageService.GetDefaultLanguageId());
 
                 DefineUrlProvider(graph);
 
@@ -1042,7 +1051,7 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
                     var metadata = _metadataInstanceService.GetById(metadataId, false, false);
                     if (metadata != null)
                     {
-                        node.UrlProvider = _metadataUrlProvider.ComputeRedirectUrl(metadata, _activeUserRightsProvider.GetNavigationRights(false), navigationRedirectionMode: MetadataRedirectionModes.View);
+                        node.UrlProvider = _metadataUrlProvider.ComputeRedirectUrl(metadata, _activeUserRightsProvider.GetNavigationRights(false), preferredRedirectionMode: MetadataRedirectionModes.PortalSheet);
                     }
                     else
                     {

@@ -34,7 +34,7 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
         public IActionResult MetadataInstanceAction(long id, bool forEditFromImpactAnalysis = false, bool requirePortalRefresh = false)
         {
             var activeRoleRights = ActiveUserRightsProvider.GetNavigationRights();
-            FieldValueEvaluator.SetContext(MetadataConsultationModes.NewConsultation, new UserRights(activeRoleRights), NavigationContextManager.User);
+            FieldValueEvaluator.SetContext(MetadataConsultationModes.ImpactAnalysis, new UserRights(activeRoleRights), NavigationContextManager.User);
             var metadataInstance = MetadataInstanceService.GetById(id, true, true);
             if (metadataInstance == null || metadataInstance.IsDeleted)
             {
@@ -43,15 +43,15 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
 
             var metadataType = MetadataTypeService.GetById(metadataInstance.MetadataTypeId.Value, true, false);
             CalreVik.Front.BLL.Security.UserMetadataRights.CheckNavigationRightAccessResultEnum rightError;
-            if (!CheckNavigationRights(activeRoleRights, metadataInstance, onNextScreen: false, rightsAccessError: out rightError))
+            if (!CheckNavigationRights(activeRoleRights, metadataInstance, applyDomainNavigation: false, accessResult: out rightError))
             {
                 return new JsonResult(new {AccessError = Enum.GetName(typeof(CalreVik.Front.BLL.Security.UserMetadataRights.CheckNavigationRightAccessResultEnum), rightError)});
             }
 
-            var model = CreateModel(metadataInstance, metadataType, activeRoleRights, MetadataConsultationModes.ModificationConsultation, NavigationContextManager.User);
+            var model = CreateModel(metadataInstance, metadataType, activeRoleRights, MetadataConsultationModes.ImpactAnalysis, NavigationContextManager.User);
             model.ForEditionOnImpactAnalysis = forEditFromImpactAnalysis;
             model.Description = null;
-            model.FieldValuesInfos.FieldValuesInfoEntity = CalreVik.Front.BLL.FieldValues.FieldValuesInfoEntityEnum.MetadataInstance;
+            model.FieldValuesInfos.FieldValuesInfoEntity = CalreVik.Front.BLL.FieldValues.FieldValuesInfoEntityEnum.MetadataFromImpactAnalysis;
             model.RequirePortalRefresh = requirePortalRefresh;
             if (model.ForEditionOnImpactAnalysis)
             {
@@ -72,8 +72,8 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
             var metadataStructure = MetadataStructureWithRightsService.GetMetadataStructureForRights(
                 new CalreVik.BLL.Services.Meta.Structure.MetadataStructureParameters(
                     metadataType, true,
-                    CalreVik.BLL.Core.Criteria.Meta.FieldVisibilityFilter.ReadOrWriteOrValidate,
-                    CalreVik.BLL.Core.Criteria.Meta.CategoryVisibilityFilter.ReadOrWriteOrValidate),
+                    CalreVik.BLL.Core.Criteria.Meta.FieldVisibilityFilter.ShowOnlyVisible,
+                    CalreVik.BLL.Core.Criteria.Meta.CategoryVisibilityFilter.ShowOnlyVisible),
                 activeRoleIds, true);
 
             metadataInstanceModel.LoadServices(MetadataTypeManagementService, TaskRightService, DataQualityRightService, DataQualityService, UserSecurityService);
@@ -144,11 +144,11 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
         {
             var activeRoleRights = ActiveUserRightsProvider.GetNavigationRights();
             var fieldValueEvaluator = GetService<IFieldValueEvaluator>();
-            fieldValueEvaluator.SetContext(MetadataConsultationModes.NewConsultation, new UserRights(activeRoleRights), NavigationContextManager.User);
+            fieldValueEvaluator.SetContext(MetadataConsultationModes.ImpactAnalysis, new UserRights(activeRoleRights), NavigationContextManager.User);
 
             var metadataType = MetadataTypeService.GetById(id);
-            var model = DefineGenericModelForCreation(fieldValueEvaluator, metadataType, MetadataConsultationModes.ModificationConsultation, domainId);
-            model.FieldValuesInfos.FieldValuesInfoEntity = CalreVik.Front.BLL.FieldValues.FieldValuesInfoEntityEnum.MetadataInstance;
+            var model = DefineGenericModelForCreation(fieldValueEvaluator, metadataType, MetadataConsultationModes.ImpactAnalysis, domainId);
+            model.FieldValuesInfos.FieldValuesInfoEntity = CalreVik.Front.BLL.FieldValues.FieldValuesInfoEntityEnum.MetadataFromImpactAnalysis;
 
             return View("~/Areas/Common/Views/Metadata/MetadataInstanceAction.cshtml", model);
         }

@@ -235,7 +235,7 @@ public class ConnectivityConnectionController : CalreVikControllerBase
             }
         }
 
-        return RedirectToAction("History", "ScheduleHistory", new { ScheduleId = model.ScheduleIdTolink });
+        return RedirectToAction("History", "ScheduleHistory", new { id = model.ScheduleIdTolink });
     }
 
     /// <summary>

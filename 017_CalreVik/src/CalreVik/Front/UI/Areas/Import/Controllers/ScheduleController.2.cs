@@ -109,7 +109,7 @@ public partial class ScheduleController : CalreVikControllerBase
             scheduleImportActionModel.ScheduleTechnologiesChoices = technologiesChoices;
             scheduleImportActionModel.ActiveMenuPath = menu.Menu.InternalName;
             // The Back link leads to the schedule list of the posted technology.
-            scheduleImportActionModel.RollBack = Url.Action("ScheduleByTechnology", "Schedule", new { Area = "Import", id = technologyIdRollback });
+            scheduleImportActionModel.RollBack = Url.Action("Schedule", "ScheduleByTechnology", new { Area = "Import", id = technologyIdRollback });
 
             return View("~/Areas/Import/Views/Schedule/ScheduleImportAction.cshtml", scheduleImportActionModel);
         }
@@ -185,16 +185,16 @@ public partial class ScheduleController : CalreVikControllerBase
         #endregion
 
         // The CSV form posts normally and gets a redirect. Other technologies get JSON carrying
-        // redirectTo, which the client navigates to.
+        // UrlToRedirect, which the client navigates to.
         if (scheduleTechnology.CategoryInternalName == "Csv")
         {
             var scheduleSetting = SettingCategoryService.GetById(scheduleTechnology.Id!.Value, true);
             // The redirect id is the Id of the setting category found for the technology id, which
             // can differ from the technology id used in the JSON branch.
-            return RedirectToAction("ScheduleByTechnology", "Schedule", new { Area = "Import", id = scheduleSetting.Id!.Value });
+            return RedirectToAction("Schedule", "ScheduleByTechnology", new { Area = "Import", id = scheduleSetting.Id!.Value });
         }
 
-        return new JsonResult(new { redirectTo = UriGenerator.GetUriByAction("ScheduleByTechnology", "Schedule", new { Area = "Import", id = scheduleTechnology.Id!.Value }) });
+        return new JsonResult(new { UrlToRedirect = UriGenerator.GetUriByAction("Schedule", "ScheduleByTechnology", new { Area = "Import", id = scheduleTechnology.Id!.Value }) });
     }
     #endregion Public Methods
 

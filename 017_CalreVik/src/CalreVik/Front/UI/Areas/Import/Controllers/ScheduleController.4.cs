@@ -359,7 +359,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
         {
             SaveFilterForSchedule(scheduleFiltersImportViewModel);
             // After saving, the user is sent to the history page of the same schedule.
-            return RedirectToAction("History", "ScheduleHistory", new { scheduleId = scheduleFiltersImportViewModel.ScheduleId });
+            return RedirectToAction("History", "ScheduleHistory", new { id = scheduleFiltersImportViewModel.ScheduleId });
         }
 
         private void SaveFilterForSchedule(ScheduleFiltersImportViewModel scheduleFiltersImportViewModel)

@@ -5,6 +5,7 @@ using CalreVik.Front.BLL.Notification;
 using CalreVik.Front.BLL.Schedule;
 using CalreVik.Front.BLL.Schedule.Settings;
 using CalreVik.Front.UI.Areas.Common.Models.Settings;
+using SettingItemModel = CalreVik.Front.BLL.Schedule.Settings.SettingItemModel;
 using CalreVik.Front.UI.Areas.Common.Models.Schedule;
 using Microsoft.AspNetCore.Mvc;
 using NLog;

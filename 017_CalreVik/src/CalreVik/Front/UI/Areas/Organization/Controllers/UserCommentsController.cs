@@ -50,7 +50,7 @@ namespace CalreVik.Front.UI.Areas.Organization.Controllers
         [RequireAuthentication]
         public IActionResult UserCommentsList()
         {
-            _userCommentsManagementService.SetContext(MetadataConsultationModes.Default, ActiveUserRightsProvider.GetNavigationRights());
+            _userCommentsManagementService.SetContext(MetadataConsultationModes.Portal, ActiveUserRightsProvider.GetNavigationRights());
 
             var model = new CalreVikViewModelBase(ContextAccessor)
             {
@@ -68,7 +68,7 @@ namespace CalreVik.Front.UI.Areas.Organization.Controllers
 
         public IActionResult UserCommentsHistory(long userCommentId)
         {
-            _userCommentsManagementService.SetContext(MetadataConsultationModes.Default, ActiveUserRightsProvider.GetNavigationRights());
+            _userCommentsManagementService.SetContext(MetadataConsultationModes.Portal, ActiveUserRightsProvider.GetNavigationRights());
 
             UserComment userComment = _userCommentService.GetById(userCommentId);
             if (userComment == null)
@@ -85,7 +85,7 @@ namespace CalreVik.Front.UI.Areas.Organization.Controllers
         {
             INavigationRightsCache navigationRightsCache = ActiveUserRightsProvider.GetNavigationRights();
 
-            _userCommentsManagementService.SetContext(MetadataConsultationModes.Default, navigationRightsCache);
+            _userCommentsManagementService.SetContext(MetadataConsultationModes.Portal, navigationRightsCache);
 
             List<UserCommentsGridViewModel> userCommentsGridViewModels = new List<UserCommentsGridViewModel>();
 
@@ -131,7 +131,7 @@ namespace CalreVik.Front.UI.Areas.Organization.Controllers
         [HttpGet]
         public IActionResult AnswerComments(long userCommentId)
         {
-            _userCommentsManagementService.SetContext(MetadataConsultationModes.Default, ActiveUserRightsProvider.GetNavigationRights());
+            _userCommentsManagementService.SetContext(MetadataConsultationModes.Portal, ActiveUserRightsProvider.GetNavigationRights());
 
             UserComment userComment = _userCommentService.GetById(userCommentId);
             if (userComment == null)
@@ -148,7 +148,7 @@ namespace CalreVik.Front.UI.Areas.Organization.Controllers
         [HttpGet]
         public IActionResult UserCommentEditInPopin(long userCommentId)
         {
-            _userCommentsManagementService.SetContext(MetadataConsultationModes.Default, ActiveUserRightsProvider.GetNavigationRights());
+            _userCommentsManagementService.SetContext(MetadataConsultationModes.Portal, ActiveUserRightsProvider.GetNavigationRights());
 
             UserComment userComment = _userCommentService.GetById(userCommentId);
 
@@ -162,7 +162,7 @@ namespace CalreVik.Front.UI.Areas.Organization.Controllers
         public IActionResult UserCommentEditInPopin(UserCommentEditInPopinViewModel userCommentEditInPopinViewModel)
         {
             // Mettre à jour le commentaire
-            _userCommentsManagementService.SetContext(MetadataConsultationModes.Default, ActiveUserRightsProvider.GetNavigationRights());
+            _userCommentsManagementService.SetContext(MetadataConsultationModes.Portal, ActiveUserRightsProvider.GetNavigationRights());
 
             List<UserNotification> userNotifications = new List<UserNotification>();
             UserNotification userNotification = null;
@@ -184,7 +184,7 @@ namespace CalreVik.Front.UI.Areas.Organization.Controllers
             {
                 userNotification = new UserNotification() { NameEntity = nameEntity, Message = messageResultEnum, Type = "error" };
             }
-            else if (updateResult.Result == UserCommentsResultEnum.Ok)
+            else if (updateResult.Result == UserCommentsResultEnum.UpdateSuccess)
             {
                 userNotification = new UserNotification() { NameEntity = nameEntity, Message = messageResultEnum, Type = "success" };
             }

@@ -82,7 +82,7 @@ namespace CalreVik.Front.UI.Areas.PersonalSpace.Controllers
             {
                 var userId = NavigationContextManager.UserId.GetValueOrThrow("Unable to resolve acting user");
                 // Only the signed-in user's tokens are listed.
-                var tokens = _apiTokenManagementService.GetApiTokenForUser(userId, false, filterUtcDate: true);
+                var tokens = _apiTokenManagementService.GetApiTokenForUser(userId, false);
 
                 var userApiTokenGridViewModels = new List<UserApiTokenGridViewModel>();
 
@@ -157,13 +157,13 @@ namespace CalreVik.Front.UI.Areas.PersonalSpace.Controllers
                 switch (apiTokenResult.Result)
                 {
 
-                    case ApiTokenManagementResultEnum.InvalidTokenName:
-                    case ApiTokenManagementResultEnum.ExistingTokenName:
-                    case ApiTokenManagementResultEnum.InvalidTokenNameMaxLength:
+                    case ApiTokenManagementResultEnum.TokenNameInvalidChar:
+                    case ApiTokenManagementResultEnum.AlreadyExists:
+                    case ApiTokenManagementResultEnum.TokenNameInvalidLength:
                         resultType = "error";
                         succes = false;
                         break;
-                    case ApiTokenManagementResultEnum.MaximunTokenActiveReached:
+                    case ApiTokenManagementResultEnum.AddError:
                         resultType = "warn";
                         succes = false;
                         break;
@@ -193,12 +193,12 @@ namespace CalreVik.Front.UI.Areas.PersonalSpace.Controllers
 
         private string GetMessageForResult(ApiTokenManagementServiceResult result)
         {
-            if (result.Result == ApiTokenManagementResultEnum.InvalidTokenNameMaxLength)
+            if (result.Result == ApiTokenManagementResultEnum.TokenNameInvalidLength)
             {
                 // The description gets the allowed name length range, 1 to 20 characters.
                 return String.Format(result.Result.GetDescription(), 1, 20);
             }
-            else if (result.Result == ApiTokenManagementResultEnum.InvalidTokenName)
+            else if (result.Result == ApiTokenManagementResultEnum.TokenNameInvalidChar)
             {
                 // The description gets the list of characters refused in token names.
                 return String.Format(result.Result.GetDescription(), "$£€$/*+=@,?;.:!§<>|\"'");
@@ -245,7 +245,7 @@ namespace CalreVik.Front.UI.Areas.PersonalSpace.Controllers
         public IActionResult RevokeToken(List<long> ids)
         {
             var userId = NavigationContextManager.UserId.GetValueOrThrow("Unable to resolve acting user");
-            var userTokenIds = _apiTokenManagementService.GetApiTokenForUser(userId, false, filterUtcDate: true)
+            var userTokenIds = _apiTokenManagementService.GetApiTokenForUser(userId, false)
                 .Where(t => t.TokenId.HasValue)
                 .Select(t => t.TokenId.Value)
                 .ToHashSet();
@@ -257,7 +257,7 @@ namespace CalreVik.Front.UI.Areas.PersonalSpace.Controllers
                     
             return new JsonResult(new {
                 Result = base.UITranslationProvider.GetLabel("UIPersonalSpaceUserApiToken", result.Result.ToString()),
-                State = result.Result == ApiTokenManagementResultEnum.Error ? "error" : "success" 
+                State = result.Result == ApiTokenManagementResultEnum.RevokeError ? "error" : "success" 
             });
         }
     }

@@ -4,6 +4,7 @@ using CalreVik.BLL.Core.Entities.ImpactAnalysis;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Utilities;
 using CalreVik.Contracts.Constants;
+using CalreVik.Contracts.Constants.Globalization;
 using CalreVik.Front.BLL.MVC.Controllers;
 using CalreVik.Front.BLL.MVC.RightManagement;
 using CalreVik.Front.UI.Areas.PersonalSpace.Models.UserImpactAnalysis;
@@ -120,7 +121,7 @@ namespace CalreVik.Front.UI.Areas.PersonalSpace.Controllers
             return new JsonResult(new
             {
                 ImpactAnalysisInstanceId = deleteResult.ImpactAnalysisInstanceId,
-                Result = UITranslationProvider.GetLabel(nameof(PageNameConstants.UIPersonalSpaceUserImpactAnalysis), deleteResult.Result.ToString(), default),
+                Result = UITranslationProvider.GetLabel(nameof(TranslationsKeys.KeyedElementsGroups.UIPersonalSpaceUserImpactAnalysis), deleteResult.Result.ToString(), default),
                 Type = deleteResult.IsError ? "error" : "success"
             });
         }

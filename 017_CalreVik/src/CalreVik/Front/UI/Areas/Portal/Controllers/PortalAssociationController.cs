@@ -1,25 +1,20 @@
 using CalreVik.Contracts.Constants.Licences;
-using CalreVik.BLL.Core.Criteria.Associations;
 using CalreVik.BLL.Core.Criteria.Meta;
 using CalreVik.BLL.Core.Entities.Associations;
 using CalreVik.BLL.Core.Entities.Meta;
-using CalreVik.BLL.Core.Exceptions;
 using CalreVik.BLL.Core.Factories.Meta;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Associations;
 using CalreVik.BLL.Core.Services.Meta;
-using CalreVik.BLL.FilteredSearch;
 using CalreVik.BLL.Services.Associations.AssociationInstanceManagement;
 using CalreVik.BLL.Services.Associations.DefinitionSearch;
 using CalreVik.BLL.Services.Associations.InstanceSearch;
 using CalreVik.BLL.Services.Associations.Security;
 using CalreVik.BLL.Services.Workflows.UpdateWorkflow;
 using CalreVik.BLL.Services.Associations.Structure;
-using CalreVik.BLL.Services.Auditing.Actions;
 using CalreVik.BLL.Services.Meta.Fields;
 using CalreVik.BLL.Services.Meta.Structure;
 using CalreVik.BLL.Services.FieldValues;
-using CalreVik.BLL.Services.Notification;
 using CalreVik.BLL.Services.NavigationContext;
 using CalreVik.BLL.Services.Portal;
 using CalreVik.BLL.Services.Security;
@@ -37,7 +32,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CalreVik.BLL.Core.Services.Abstractions.Associations;
 using CalreVik.BLL.Core.Entities.Globalization;
-using CalreVik.BLL.Services.StructureParameters;
 using CalreVik.BLL.Core.Services.Meta;
 using CalreVik.Front.BLL.MVC.Navigation;
 using CalreVik.Front.BLL.MVC.RightManagement;
@@ -46,7 +40,7 @@ using CalreVik.BLL.Services.NavigationUrl;
 namespace CalreVik.Front.UI.Areas.Portal.Controllers
 {
     [Area("Portal")]
-    [LicenceRequirement(LicenceModuleCode.Portal)]
+    [LicenceRequirement(LicenceModuleCode.P)]
     public class PortalAssociationController : AssociationControllerBase
     {
         private static readonly ILogger Logger = LogManager.GetCurrentClassLogger();
@@ -97,7 +91,7 @@ namespace CalreVik.Front.UI.Areas.Portal.Controllers
         public IActionResult PortalAssociationInstanceAction(long initialMetadataInstanceId, long associationInstanceId, long metadataTypeId, string portalBreadCrumb)
         {
             var fieldValueEvaluator = GetService<IFieldValueEvaluator>();
-            fieldValueEvaluator.SetContext(MetadataConsultationModes.Edition, new UserRights(), NavigationContextManager.User);
+            fieldValueEvaluator.SetContext(MetadataConsultationModes.Portal, new UserRights(), NavigationContextManager.User);
 
             Logger.Info($"Trying to get association instance for the association with id : {associationInstanceId} ");
 
@@ -123,7 +117,7 @@ namespace CalreVik.Front.UI.Areas.Portal.Controllers
                 return RedirectToAction("Error", "Errors", new { returnOn404 = "" });
             }
 
-            PrepareModelForDetails(ref vm, associationInstance, initialMetadataInstanceId, MetadataConsultationModes.Edition);
+            PrepareModelForDetails(ref vm, associationInstance, initialMetadataInstanceId, MetadataConsultationModes.Portal);
 
             var metadataTypeMenu = _metadataTypeMenuService.GetByMetadataTypeId(metadataTypeId);
             vm.MenuKey = _menuService.GetById(metadataTypeMenu.MenuId).InternalName;
@@ -158,8 +152,8 @@ namespace CalreVik.Front.UI.Areas.Portal.Controllers
             );
             var structure = AssociationDefinitionStructureService.GetAssociationDefinitionStructure(
                 new AssociationDefinitionStructureParameters(associationDefinition, true,
-                    fieldVisibilityFilter: FieldVisibilityFilter.SearchedMetadataType | FieldVisibilityFilter.ActiveField,
-                    categoryVisibilityFilter: CategoryVisibilityFilter.ActiveCategory
+                    fieldVisibilityFilter: FieldVisibilityFilter.ShowOnlyVisible | FieldVisibilityFilter.ShowOnlyNotDeleted,
+                    categoryVisibilityFilter: CategoryVisibilityFilter.ShowOnlyVisible | CategoryVisibilityFilter.ShowOnlyNotDeleted
                 ));
 
 

@@ -137,10 +137,10 @@ namespace CalreVik.Front.UI.Areas.Portal.Controllers
 
             INavigationRightsCache rightsCache = ActiveUserRightsProvider.GetNavigationRights();
             var metadataGroups = associationList
-                .GroupBy(m => m.MetadataInstance.GetMainLabel().SafeGetFirstLetter("#").ToUpper()).ToList();
+                .GroupBy(m => CalreVik.BLL.Core.Utilities.FieldValueStringHelper.SafeGetFirstLetter(m.MetadataInstance.GetMainLabel(), "#").ToUpper()).ToList();
             
-            FieldValueEvaluator.SetContext(MetadataConsultationModes.Read, new UserRights(rightsCache) , NavigationContextManager.User);
-            TagTransformationManager.SetContext(MetadataConsultationModes.Read, new UserRights(rightsCache), NavigationContextManager.User);
+            FieldValueEvaluator.SetContext(MetadataConsultationModes.Portal, new UserRights(rightsCache) , NavigationContextManager.User);
+            TagTransformationManager.SetContext(MetadataConsultationModes.Portal, new UserRights(rightsCache), NavigationContextManager.User);
             
             Parallel.ForEach(metadataGroups, blocAssociations =>
             {
@@ -198,7 +198,7 @@ namespace CalreVik.Front.UI.Areas.Portal.Controllers
             INavigationRightsCache rightsCache = ActiveUserRightsProvider.GetNavigationRights();
             
             IEnumerable<AssociatedMetadata> relatedAssociations = GetAssociatedMetadataForUserRights(metadataInstance, rightsCache);
-            AssociationUrlProvider.SetContext(AssociationRedirectionModes.Read, metadataId, breadcrumb);
+            AssociationUrlProvider.SetContext(AssociationRedirectionModes.Portal, metadataId, breadcrumb);
             List<MetadataBlockViewModel> relatedMetadataBlocks = LoadRelatedMetadataBlocks(relatedAssociations, metadataId);
 
             return PartialView("~/Areas/Portal/Views/PortalMetadata/_MetadataAssociation.cshtml", relatedMetadataBlocks);
@@ -223,7 +223,7 @@ namespace CalreVik.Front.UI.Areas.Portal.Controllers
             //Chargement du metadatatype avec filtre sur les rôles sélectionnés et les domaines accessibles
             MetadataType metadataType = MetadataTypeService.GetById(metadataInstanceModel.MetadataTypeId.Value);
             metadataInstanceModel.LoadServices(MetadataTypeManagementService, TaskRightService, DataQualityRightService, DataQualityService, UserSecurityService);
-            MetadataStructure metadataStructure = MetadataStructureWithRightsService.GetMetadataStructureForRights(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.All, CategoryVisibilityFilter.All) , allUserRoles, true);
+            MetadataStructure metadataStructure = MetadataStructureWithRightsService.GetMetadataStructureForRights(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.ShowAll, CategoryVisibilityFilter.ShowAll) , allUserRoles, true);
             PrepareModelForSave(metadataInstanceModel, metadataStructure, NavigationContextManager.SelectedRoleIds.ToList(), rightsCache);
             bool validForm = CheckValidationForm(metadataInstanceModel);
 
@@ -262,7 +262,7 @@ namespace CalreVik.Front.UI.Areas.Portal.Controllers
             MetadataInstance metadataInstance = BuildMetadataInstance(metadataInstanceModel, metadataType, fieldValueCollection);
             MetadataInstanceResult result = MetadataInstanceManagementService.Update(metadataInstance, NavigationContextManager.ActiveLanguageId.Value, "Portal", NavigationContextManager.UserId.GetValueOrThrow("Unable to resolve acting user"));
 
-            if (result.Result == MetadataInstanceResultEnum.Error || result.Result == MetadataInstanceResultEnum.TechnicalError)
+            if (result.Result == MetadataInstanceResultEnum.Error || result.Result == MetadataInstanceResultEnum.AddError || result.Result == MetadataInstanceResultEnum.UpdateError)
             {
                 return RedirectGenericFailure(metadataInstanceModel, metadataStructure, rightsCache);
             }
@@ -270,7 +270,7 @@ namespace CalreVik.Front.UI.Areas.Portal.Controllers
             metadataInstanceModel.Id = result.MetadataInstanceId;
             metadataInstanceModel.MetadataInstance = MetadataInstanceService.GetById(metadataInstanceModel.Id.Value);
 
-            if (result.Result == MetadataInstanceResultEnum.Saved || result.Result == MetadataInstanceResultEnum.AutoSaved)
+            if (result.Result == MetadataInstanceResultEnum.AddSuccess || result.Result == MetadataInstanceResultEnum.UpdateSuccess)
             {
                 if (result.MetadataInstanceId is not null)
                 {
@@ -296,15 +296,15 @@ namespace CalreVik.Front.UI.Areas.Portal.Controllers
             userNotifications.AddRange(autoCreateAssociationsAndNotifications);
 
 
-            if (metadataInstanceModel.ConsultationMode != MetadataConsultationModes.AdvancedModuleEdit)
+            if (metadataInstanceModel.ConsultationMode != MetadataConsultationModes.AdvancedModule)
             {
                 string messageLabel = result.Result.GetDescription();
 
-                if (result.Result == MetadataInstanceResultEnum.Saved || result.Result == MetadataInstanceResultEnum.AutoSaved)
+                if (result.Result == MetadataInstanceResultEnum.AddSuccess || result.Result == MetadataInstanceResultEnum.UpdateSuccess)
                 {
-                    FieldValueEvaluator.SetContext(MetadataConsultationModes.Read, new UserRights(rightsCache), NavigationContextManager.User);
+                    FieldValueEvaluator.SetContext(MetadataConsultationModes.Portal, new UserRights(rightsCache), NavigationContextManager.User);
 
-                    var notification = new UserNotification("success", messageLabel, FieldValueEvaluator.GetFieldValueForString(result.MetadataInstanceName, DataUsageEnum.Label, null, null));
+                    var notification = new UserNotification("success", messageLabel, FieldValueEvaluator.GetFieldValueForString(result.MetadataInstanceName, DataUsageEnum.RemoveTag, null, null));
                     userNotifications.Add(notification);
                 }
                 else
@@ -314,9 +314,9 @@ namespace CalreVik.Front.UI.Areas.Portal.Controllers
                 }
             }
 
-            if (metadataInstanceModel.ConsultationMode != MetadataConsultationModes.AdvancedModuleEdit)
+            if (metadataInstanceModel.ConsultationMode != MetadataConsultationModes.AdvancedModule)
             {
-                if (result.Result == MetadataInstanceResultEnum.Saved || result.Result == MetadataInstanceResultEnum.AutoSaved)
+                if (result.Result == MetadataInstanceResultEnum.AddSuccess || result.Result == MetadataInstanceResultEnum.UpdateSuccess)
                 {
                     if (metadataInstanceModel.ForRelatedContext && metadataInstanceModel.InitialMetadataId == result.MetadataInstanceId)
                     {
@@ -360,7 +360,7 @@ namespace CalreVik.Front.UI.Areas.Portal.Controllers
                     id = result.MetadataInstanceId,
                     initialMetadataId = metadataInstanceModel.InitialMetadataId ?? result.MetadataInstanceId,
                     initialMetadataBreadcrumb = metadataInstanceModel.InitialMetadataBreadcrumb,
-                    fullDisplay = metadataInstanceModel.ConsultationMode == MetadataConsultationModes.AdvancedModuleEdit
+                    fullDisplay = metadataInstanceModel.ConsultationMode == MetadataConsultationModes.AdvancedModule
                 })
                 , notification = userNotifications
             });
@@ -479,7 +479,7 @@ namespace CalreVik.Front.UI.Areas.Portal.Controllers
             }
 
 
-            MetadataStructure metadataStructure = MetadataStructureService.GetMetadataStructure(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.All, CategoryVisibilityFilter.All));
+            MetadataStructure metadataStructure = MetadataStructureService.GetMetadataStructure(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.ShowAll, CategoryVisibilityFilter.ShowAll));
 
             //On filtre la liste des domaines disponibles à la création avec ceux accessible depuis le portail
             List<Domain> domainsAvailable = LoadDomainSelectableForTransferOrCreation(metadataStructure);
@@ -494,7 +494,7 @@ namespace CalreVik.Front.UI.Areas.Portal.Controllers
             var selectedRoles = rightsCache.AllUserDomainRoleMetadataRights.Where(drmr => drmr.DomainId == domainId && drmr.MetadataTypeId == metadataTypeId).Select(drmr => drmr.RoleId.Value).Distinct().ToList() ;
             var rolesIntersect = selectedRoles.Intersect(NavigationContextManager.SelectedRoleIds).ToList();
             // On recharge avec le nouveau nav context
-            metadataStructure = MetadataStructureWithRightsService.GetMetadataStructureForRights(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.SelectionCriterions | FieldVisibilityFilter.AllowedValues, CategoryVisibilityFilter.Title | CategoryVisibilityFilter.DataQualityAlerts), rolesIntersect, true);
+            metadataStructure = MetadataStructureWithRightsService.GetMetadataStructureForRights(new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.ShowOnlyVisible, CategoryVisibilityFilter.ShowOnlyVisible), rolesIntersect, true);
 
             var menuKey = !forDataMarketplace ? "Portal" : "Data Marketplace";
             var metadataActionViewModel = new MetadataInstanceActionViewModel(MetadataTypeColorService, WorkflowService, PortalMenuService, FieldValueEvaluator, UriGenerator, MetadataTypePictureService, MetadataTypeManagementService, DataQualityRightService, DataQualityService, TaskRightService, UserSecurityService, ContextAccessor, MetadataInstancePictureService)
@@ -517,7 +517,7 @@ namespace CalreVik.Front.UI.Areas.Portal.Controllers
                 MetadataIdActionTracking = metadataInstance?.Id
             };
 
-            FieldValueEvaluator.SetContext(MetadataConsultationModes.Read, new UserRights(rightsCache), NavigationContextManager.User);
+            FieldValueEvaluator.SetContext(MetadataConsultationModes.Portal, new UserRights(rightsCache), NavigationContextManager.User);
             metadataActionViewModel.Rights.AllowHistory = UserHasAccessToApplicationFeature("FunctionalityAccess_ShowHistory", new List<long>() { domainId.Value }, rightsCache);
 
             if (metadataInstance != null)
@@ -527,14 +527,14 @@ namespace CalreVik.Front.UI.Areas.Portal.Controllers
                     LoadTagsModel(metadataActionViewModel.TagsModel, metadataInstance, false);
                 }
                
-                metadataActionViewModel.InnerLoad(metadataInstance, metadataStructure, NavigationContextManager.ActiveRoleIdsForCurrentDomain.ToList(), TranslationContext, UserService, rightsCache, NavigationContextManager, MetadataConsultationModes.Read, MetadataInstanceService, MetadataUrlProvider, UpdateWorkflowService, MetadataInstanceHierarchyService, WorkflowEngine, ValueListChoiceService, MetadataInstanceRightAccessService, false, null, domainId, forDataMarketplace, fromUserFavorites);
+                metadataActionViewModel.InnerLoad(metadataInstance, metadataStructure, NavigationContextManager.ActiveRoleIdsForCurrentDomain.ToList(), TranslationContext, UserService, rightsCache, NavigationContextManager, MetadataConsultationModes.Portal, MetadataInstanceService, MetadataUrlProvider, UpdateWorkflowService, MetadataInstanceHierarchyService, WorkflowEngine, ValueListChoiceService, MetadataInstanceRightAccessService, false, null, domainId, forDataMarketplace, fromUserFavorites);
                 metadataActionViewModel.FavoriteActionViewModel.Load(BuildFavorite(metadataInstance.Id.Value), actionLabel == "RelatedMetadata");
                 BuildWorkflowTransition(ref metadataActionViewModel, metadataInstance);
             }
             else
             {
                 metadataActionViewModel.DomainId = domainId;
-                metadataActionViewModel.InnerLoad(metadataStructure, rightsCache, MetadataConsultationModes.Read, MetadataInstanceService, MetadataUrlProvider, UpdateWorkflowService, ValueListChoiceService, NavigationContextManager.ActiveLanguage, domainId);
+                metadataActionViewModel.InnerLoad(metadataStructure, rightsCache, MetadataConsultationModes.Portal, MetadataInstanceService, MetadataUrlProvider, UpdateWorkflowService, ValueListChoiceService, NavigationContextManager.ActiveLanguage, domainId);
             }
 
             metadataActionViewModel.LoadDomains(domainsAvailable);

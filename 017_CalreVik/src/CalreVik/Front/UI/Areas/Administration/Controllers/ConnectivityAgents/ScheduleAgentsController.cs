@@ -268,15 +268,15 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.ConnectivityAgents
             // they produce no notification.
             foreach (var result in managementResults)
             {
-                if (result.ScheduleAgentManagementResultEnum == ScheduleAgentManagementResultEnum.Success)
+                if (result.ScheduleAgentManagementResultEnum == ScheduleAgentManagementResultEnum.DeleteSuccess)
                 {
                     scheduleAgentsWithSuccessfulDelete.Add(result.ScheduleAgentLabelName);
                 }
-                else if (result.ScheduleAgentManagementResultEnum == ScheduleAgentManagementResultEnum.Error)
+                else if (result.ScheduleAgentManagementResultEnum == ScheduleAgentManagementResultEnum.DeleteError)
                 {
                     scheduleAgentsWithErrorDelete.Add(result.ScheduleAgentLabelName);
                 }
-                else if (result.ScheduleAgentManagementResultEnum == ScheduleAgentManagementResultEnum.DestructionFailedBecauseItOrOneOfItsDependentEntitiesIsUsed)
+                else if (result.ScheduleAgentManagementResultEnum == ScheduleAgentManagementResultEnum.DeleteFailedSheduleAgentUsed)
                 {
                     scheduleAgentsWithBusyDelete.Add(result.ScheduleAgentLabelName);
                 }
@@ -284,7 +284,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.ConnectivityAgents
 
             if (scheduleAgentsWithSuccessfulDelete.Count > 0)
             {
-                var message = ScheduleAgentManagementResultEnum.SuccessDeleteList.GetDescription();
+                var message = ScheduleAgentManagementResultEnum.DeleteSuccessMultiple.GetDescription();
                 // One notification per outcome, with labels joined by a bare comma. For example,
                 // agents "A" and "B" give "A,B". Notifications are always ordered success, error,
                 // in use.
@@ -294,14 +294,14 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.ConnectivityAgents
 
             if (scheduleAgentsWithErrorDelete.Count > 0)
             {
-                var message = ScheduleAgentManagementResultEnum.ErrorDeleteList.GetDescription();
+                var message = ScheduleAgentManagementResultEnum.DeleteErrorMultiple.GetDescription();
                 userNotification = new UserNotification("error", message, string.Join(',', scheduleAgentsWithErrorDelete));
                 notificationsList.Add(userNotification);
             }
 
             if (scheduleAgentsWithBusyDelete.Count > 0)
             {
-                var message = ScheduleAgentManagementResultEnum.DestructionFailedBecauseItOrOneOfItsDependentEntitiesIsUsed.GetDescription();
+                var message = ScheduleAgentManagementResultEnum.DeleteFailedSheduleAgentUsed.GetDescription();
                 userNotification = new UserNotification("error", message, string.Join(',', scheduleAgentsWithBusyDelete));
                 notificationsList.Add(userNotification);
             }
@@ -413,7 +413,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.ConnectivityAgents
             {
                 AreaLabel = "Administration",
                 ControllerLabel = "ScheduleAgents",
-                ActionLabel = RouteKeys.ActionKeys.ScheduleAgentDetails,
+                ActionLabel = CalreVik.Contracts.Constants.RouteKeys.ActionKeys.ScheduleAgentDetails,
                 DisplayingHelp = true,
                 DisplayingUserProfileButton = true,
                 ActiveActionTracking = true,
@@ -444,7 +444,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.ConnectivityAgents
             {
                 AreaLabel = "Administration",
                 ControllerLabel = "ScheduleAgents",
-                ActionLabel = RouteKeys.ActionKeys.ScheduleAgentCreate,
+                ActionLabel = CalreVik.Contracts.Constants.RouteKeys.ActionKeys.ScheduleAgentCreate,
                 DisplayingHelp = true,
                 DisplayingUserProfileButton = true,
                 ActiveActionTracking = true,
@@ -469,16 +469,16 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.ConnectivityAgents
                 string message;
                 UserNotification userNotification;
 
-                if (managementResult.ScheduleAgentManagementResultEnum == ScheduleAgentManagementResultEnum.Success)
+                if (managementResult.ScheduleAgentManagementResultEnum == ScheduleAgentManagementResultEnum.DeleteSuccess)
                 {
-                    message = ScheduleAgentManagementResultEnum.Success.GetDescription();
+                    message = ScheduleAgentManagementResultEnum.DeleteSuccess.GetDescription();
                     userNotification = new UserNotification("success", message, model.InternalName);
                 }
                 else
                 {
                     // Every result other than Success is shown as the generic error, including an
                     // agent that is still in use.
-                    message = ScheduleAgentManagementResultEnum.Error.GetDescription();
+                    message = ScheduleAgentManagementResultEnum.DeleteError.GetDescription();
                     userNotification = new UserNotification("error", message, model.InternalName);
                 }
 
@@ -508,7 +508,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.ConnectivityAgents
 
                 // On a duplicate, the form is shown again with the error under the "AlreadyExists"
                 // key. The entered values are kept and nothing is redirected.
-                if (managementResult.ScheduleAgentManagementResultEnum is ScheduleAgentManagementResultEnum.AlreadyExists)
+                if (managementResult.ScheduleAgentManagementResultEnum is ScheduleAgentManagementResultEnum.AlreadyExist)
                 {
                     ModelState.AddModelError("AlreadyExists", message);
                     return View("~/Areas/Administration/Views/ConnectivityAgents/ScheduleAgentAction.cshtml", model);
@@ -516,14 +516,14 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.ConnectivityAgents
 
                 // After a successful save, the user is redirected to the details of the id
                 // returned by the service. On create, that id only exists after the save.
-                if (managementResult.ScheduleAgentManagementResultEnum is ScheduleAgentManagementResultEnum.SuccessEdit or ScheduleAgentManagementResultEnum.SuccessCreate)
+                if (managementResult.ScheduleAgentManagementResultEnum is ScheduleAgentManagementResultEnum.UpdateSuccess or ScheduleAgentManagementResultEnum.AddSuccess)
                 {
                     userNotification = new UserNotification("success", message, model.InternalName);
                     notificationManager.RegisterNotification(userNotification);
                     return RedirectToAction("ScheduleAgentDetails", new { id = managementResult.ScheduleAgentId });
                 }
 
-                if (managementResult.ScheduleAgentManagementResultEnum is ScheduleAgentManagementResultEnum.ErrorSave)
+                if (managementResult.ScheduleAgentManagementResultEnum is ScheduleAgentManagementResultEnum.Error)
                 {
                     //problem on the save
                     userNotification = new UserNotification("error", message, model.InternalName);

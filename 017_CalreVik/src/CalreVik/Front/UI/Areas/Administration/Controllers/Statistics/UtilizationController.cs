@@ -175,6 +175,8 @@ public class UtilizationController : CalreVikControllerBase
             var valueApi = BuildGraphValues(model, sessionsApi, dateAxeX, dateTimeEnd);
             model.ApiNumbersForDate.Add(dateAxeX, valueApi);
 
+            var sessionsExtension = sessionsForDate.Where(s => s.ExtensionUsage).ToList();
+            model.ExtensionNumbersForDate.Add(dateAxeX, BuildGraphValues(model, sessionsExtension, dateAxeX, dateTimeEnd));
             
             // Carries this point forward as the start of the next point's range, so consecutive
             // points share their boundary instant.

@@ -44,10 +44,10 @@ namespace CalreVik.Front.UI.Areas.Administration.Models.ApplicationSettings
 
         public void Load(List<string> excludeFrequencies = null)
         {
-            // The day list and the two frequency ids are passed by ref. That is why they use
-            // backing fields, since C# cannot pass properties by ref.
+            // The day list is passed by ref and the two frequency ids by out. That is why they use
+            // backing fields, since C# cannot pass properties by ref or out.
             _scheduleTriggerModelService.LoadDayOfTheWeek(ref _daysOfWeek);
-            _scheduleTriggerModelService.LoadPeriodicity(Frequencies, ref _frequencyImmediateId, ref _frequencyDailyId, excludeFrequencies);
+            _scheduleTriggerModelService.LoadPeriodicity(Frequencies, out _frequencyImmediateId, out _frequencyDailyId, excludeFrequencies);
         }
 
         public void Load(ScheduleTrigger scheduleTrigger, INavigationContextManager navigationContextManager, List<string> excludeFrequencies = null)

@@ -6,6 +6,7 @@ using CalreVik.Front.UI.Areas.Common.Models.Settings;
 using Microsoft.AspNetCore.Http;
 using System.Linq;
 using System.Net.Mail;
+using SettingItemModel = CalreVik.Front.BLL.Schedule.Settings.SettingItemModel;
 
 namespace CalreVik.Front.UI.Areas.Administration.Models.ApplicationSettings
 {

@@ -14,6 +14,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Models.Utilization
             Context = context;
             NumbersForDate = new();
             ApiNumbersForDate = new();
+            ExtensionNumbersForDate = new();
             AxeX = new();
             DisplayMode = displayMode;
 
@@ -43,6 +44,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Models.Utilization
         }
         public Dictionary<DateTime, long> NumbersForDate { get; set; }
         public Dictionary<DateTime, long> ApiNumbersForDate { get; set; }
+        public Dictionary<DateTime, long> ExtensionNumbersForDate { get; set; }
 
         public void DefineAxeXValues()
         {

@@ -31,6 +31,7 @@ using CalreVik.Front.UI.Areas.Common.Models.FieldValues;
 using CalreVik.Front.UI.Areas.Common.Models.Tags;
 using CalreVik.Front.UI.Areas.Common.Models.Workflows;
 using CalreVik.Framework.Extensions;
+using CalreVik.Contracts.Constants.ApplicationFeatures;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Newtonsoft.Json;
@@ -78,7 +79,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Metadata
             FavoriteActionViewModel = new FavoriteActionViewModel();
             Rights = new MetadataInstanceRightsViewModel();
             WorkflowTransitionAction = new WorkflowTransitionActionModel();
-            SearchBarDisplayMode = SearchBarDisplayModeEnum.Hide;
+            SearchBarDisplayMode = SearchBarDisplayModeEnum.HintMessageOnly;
         }
 
         public MetadataInstanceActionViewModel(IMetadataTypeColorService metadataTypeColorService,
@@ -270,28 +271,28 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Metadata
             bool forMarketplace = false)
         {
             // Read only by the impact analysis and solution branch.
-            var defaultRedirectionMode = MetadataRedirectionModes.Portal;
+            var defaultRedirectionMode = MetadataRedirectionModes.PortalSheet;
             switch (ConsultationMode)
             {
-                case MetadataConsultationModes.AdministrationMode:
+                case MetadataConsultationModes.AdvancedModule:
                     Domains = new List<SelectListItem>();
                     MetadataUrl = DefineUrlForPortal(metadataInstance);
                     // MetadataUrl stays the portal link. Only users with advanced module access
                     // get a redirect; otherwise redirect URL and mode keep their defaults.
                     if (navigationRightsCache.HaveAdvancedModuleAccess)
                     {
-                        MetadataRedirectUrl = _uriGenerator.GetUriByAction("MetadataInstanceAction", "Metadata", new { area = AreaNames.AdvancedModule, id = metadataInstance.Id });
-                        RedirectionMode = MetadataRedirectionModes.AdvancedModule;
+                        MetadataRedirectUrl = _uriGenerator.GetUriByAction("MetadataInstanceAction", "Metadata", new { area = ModuleKeys.AdvancedModule, id = metadataInstance.Id });
+                        RedirectionMode = MetadataRedirectionModes.AdvancedSheet;
                         return;
                     }
                     
                     break;
-                case MetadataConsultationModes.PortalMode:
+                case MetadataConsultationModes.Portal:
                     BreadCrumbElementViewModel = new List<BreadCrumbElementViewModel>();
                     // In portal mode the two links are swapped compared with administration mode:
                     // MetadataUrl goes to the advanced module, and the redirect goes to the
                     // portal.
-                    MetadataUrl = _uriGenerator.GetUriByAction("MetadataInstanceAction", "Metadata", new { area = AreaNames.AdvancedModule, id = metadataInstance.Id });
+                    MetadataUrl = _uriGenerator.GetUriByAction("MetadataInstanceAction", "Metadata", new { area = ModuleKeys.AdvancedModule, id = metadataInstance.Id });
 
                     // Redirect to the portal when the user has portal access and either the type
                     // is in the portal menu or a non-deleted initial item is given.
@@ -309,26 +310,26 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Metadata
                                 .Where(drmr => selectedRoleIds.Contains(drmr.RoleId!.Value)).ToList();
                             var user = (User)navigationContextManager.User;
                             var workflow = workflowEngine.GetAllowedState(user).ToList();
-                            var metadataInstanceRightAccessResult = metadataInstanceRightAccessService.CheckRightAccessForUser(user, initialMetadataInstance, framework, workflow);
+                            var metadataInstanceRightAccessResult = metadataInstanceRightAccessService.CheckRightAccessForUser(user, initialMetadataInstance, framework, workflow, MetadataInstanceRightAccessToCheckEnum.READ);
                             // When the type is hidden from the portal menu, the initial instance's
                             // access check alone decides. On failure the break leaves
                             // MetadataRedirectUrl and RedirectionMode unset.
-                            if (!metadataInstanceRightAccessResult.Result.Equals(MetadataInstanceRightAccessResultEnum.HaveRightAccess))
+                            if (!metadataInstanceRightAccessResult.Result.Equals(MetadataInstanceRightAccessResultEnum.AccessOk))
                             {
                                 break;
                             }
                         }
 
                         MetadataRedirectUrl = DefineUrlForPortal(metadataInstance);
-                        RedirectionMode = MetadataRedirectionModes.Portal;
+                        RedirectionMode = MetadataRedirectionModes.PortalSheet;
                         return;
                     }
                     break;
-                case MetadataConsultationModes.ImpactAnalysisMode:
-                case MetadataConsultationModes.SolutionMode:
-                    defaultRedirectionMode = MetadataRedirectionModes.Portal;
+                case MetadataConsultationModes.ImpactAnalysis:
+                case MetadataConsultationModes.Preview:
+                    defaultRedirectionMode = MetadataRedirectionModes.PortalSheet;
                     
-                    if (ConsultationMode == MetadataConsultationModes.ImpactAnalysisMode)
+                    if (ConsultationMode == MetadataConsultationModes.ImpactAnalysis)
                     {
                         InnerLoadForImpactAnalysis(metadataInstance);
                     }
@@ -339,7 +340,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Metadata
                         if (forMarketplace)
                         {
                             ToolUrl = metadataInstance.FieldValues.GetUrlToolFieldValue();
-                            defaultRedirectionMode = MetadataRedirectionModes.AdvancedModule;
+                            defaultRedirectionMode = MetadataRedirectionModes.AdvancedSheet;
                         }
                     }
 
@@ -364,10 +365,10 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Metadata
             // initialMetadataId. Both links throw if the item has no Id.
             if (ForRelatedContext)
             {
-                return _uriGenerator.GetUriByAction("RelatedMetadata", "PortalMetadata", new { area = AreaNames.Portal, parentInstanceId = metadataInstance.Id.GetValueOrThrow("metadata instance not found in database"), breadCrumbParam = InitialMetadataBreadcrumb });
+                return _uriGenerator.GetUriByAction("RelatedMetadata", "PortalMetadata", new { area = ModuleKeys.Portal, parentInstanceId = metadataInstance.Id.GetValueOrThrow("metadata instance not found in database"), breadCrumbParam = InitialMetadataBreadcrumb });
             }
 
-            return _uriGenerator.GetUriByAction("PortalMetadataInstanceAction", "PortalMetadata", new { area = AreaNames.Portal, metadataInstId = metadataInstance.Id.GetValueOrThrow("metadata instance not found in database"), breadCrumbParam = InitialMetadataBreadcrumb, initialMetadataId = InitialRelatedMetadataInstance?.Id });
+            return _uriGenerator.GetUriByAction("PortalMetadataInstanceAction", "PortalMetadata", new { area = ModuleKeys.Portal, metadataInstId = metadataInstance.Id.GetValueOrThrow("metadata instance not found in database"), breadCrumbParam = InitialMetadataBreadcrumb, initialMetadataId = InitialRelatedMetadataInstance?.Id });
         }
 
         public void LoadDomains(List<Domain> domains)

@@ -1,5 +1,6 @@
 using Autofac;
 using CalreVik.Front.UI.Areas.Common.Models.Settings;
+using SettingItemModel = CalreVik.Front.BLL.Schedule.Settings.SettingItemModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;

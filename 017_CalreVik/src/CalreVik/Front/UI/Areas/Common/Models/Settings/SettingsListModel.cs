@@ -9,14 +9,14 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Settings
     {
         public SettingsListModel()
         {
-            Settings = new List<SettingItemModel>();
+            Settings = new List<CalreVik.Front.BLL.Schedule.Settings.SettingItemModel>();
         }
 
         public SettingsListModel(Microsoft.AspNetCore.Http.IHttpContextAccessor httpContextAccessor) : base(httpContextAccessor)
         {
-            Settings = new List<SettingItemModel>();
+            Settings = new List<CalreVik.Front.BLL.Schedule.Settings.SettingItemModel>();
         }
 
-        public List<SettingItemModel> Settings { get; set; }
+        public List<CalreVik.Front.BLL.Schedule.Settings.SettingItemModel> Settings { get; set; }
     }
 }

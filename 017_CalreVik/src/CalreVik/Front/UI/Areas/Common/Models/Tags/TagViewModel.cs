@@ -34,6 +34,8 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Tags
 
         public bool IsVisible { get; set; }
 
+        public bool RequirePortalRefresh { get; set; }
+
         public DateTime? CreationTime { get; set; }
 
         public long? CreationUserId { get; set; }

@@ -1,5 +1,6 @@
 using Kendo.Mvc;
 using CalreVik.BLL.Core.Entities.Tasks;
+using CalreVik.BLL.Core.Entities.Users;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Task;
 using CalreVik.BLL.Core.Utilities;
@@ -8,6 +9,7 @@ using CalreVik.BLL.Services.Globalization.DataAnnotations;
 using CalreVik.Front.BLL.Security.UserManagement.UserPicture;
 using CalreVik.Front.UI.Areas.Common.Models;
 using CalreVik.Framework.Extensions;
+using CalreVik.Framework.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -89,6 +91,8 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Tasks
 
         public string UserCreatorAvatar { get; set; }
 
+        public User TaskCreator { get; set; }
+
         public string AssignmentType { get; set; }
 
         public long MetadataId { get; set; }
@@ -114,16 +118,16 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Tasks
             Description            = task.GetDescription();
 
             CreationDateTime       = task.CreationTime.GetValueOrThrow($"Creation time of the task with id {task.Id} is null");
-            StringCreationDateTime = DataTypeConversionManager.FormatToLightDisplay(CreationDateTime);
+            StringCreationDateTime = DateTimeTools.FormatToLightDisplay(CreationDateTime);
             CreationUser           = userService.GetById(task.CreationUserId.GetValueOrThrow($"Creation user Id of the task with id {task.Id} is null")).GetFullName();
 
             UpdateDateTime         = task.UpdateTime;
-            StringUpdateDateTime   = DataTypeConversionManager.FormatToLightDisplay(UpdateDateTime);
+            StringUpdateDateTime   = DateTimeTools.FormatToLightDisplay(UpdateDateTime);
             // UpdateUser stays null when the task has never been updated.
             UpdateUser             = task.UpdateUserId != null ? userService.GetById(task.UpdateUserId.GetValueOrThrow($"Creation user Id of the task with id {task.Id} is null")).GetFullName() : null;
 
             DeadLine               = task.DeadLine.GetValueOrThrow($"Unable to retrieve the deadline entity for the task having the {task.Id}");
-            StringDeadLine         = DataTypeConversionManager.FormatToLightDisplay(DeadLine);
+            StringDeadLine         = DateTimeTools.FormatToLightDisplay(DeadLine);
 
             AssignmentEntity = assignmentService.GetCurrentByTaskId(task.Id.GetValueOrThrow($"Unable to retrieve the assignment entity for the task having the {task.Id}"));
 
@@ -156,12 +160,12 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Tasks
             photoPath =
                 userPictureService.GetForUser(
                     CreatorUser,
-                    UserPicturePredefinedFormats.Medium,
-                    true);
+                    UserPicturePredefinedFormats.Medium);
 
             
 
             UserCreatorAvatar = photoPath;
+            TaskCreator = CreatorUser;
 
             List<StatesHistory> statesHistories = statesHistoryService.GetStatesHistoriesForTask(task.Id.GetValueOrThrow($"Unable to retrieve the state histories for the task having the {task.Id}"));
 

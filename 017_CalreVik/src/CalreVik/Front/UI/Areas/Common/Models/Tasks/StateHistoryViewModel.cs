@@ -6,6 +6,7 @@ using CalreVik.BLL.Core.Utilities;
 using CalreVik.BLL.Core.Utilities.DataTypes;
 using CalreVik.Front.BLL.Security.UserManagement.UserPicture;
 using CalreVik.Framework.Extensions;
+using CalreVik.Framework.Helpers;
 using System;
 
 namespace CalreVik.Front.UI.Areas.Common.Models.Tasks
@@ -65,15 +66,14 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Tasks
             UpdateUserId = stateHistory.UpdateUserId;
             TaskStateLabel  = taskStateService.GetById(TaskStateId.Value, true).GetLabel();
             // The shown date is the creation time of the row, despite the property name.
-            StringUpdateDate = DataTypeConversionManager.FormatToLightDisplay(CreationTime);
+            StringUpdateDate = DateTimeTools.FormatToLightDisplay(CreationTime);
 
             User CreatorUser = userService.GetById((long)stateHistory.CreationUserId);
 
             string photoPath =
                 userPictureService.GetForUser(
                     CreatorUser,
-                    UserPicturePredefinedFormats.Medium,
-                    true);
+                    UserPicturePredefinedFormats.Medium);
             UpdateCreatorPicture = photoPath;
 
             UpdateCreatorName = userService.GetById((long)stateHistory.CreationUserId).GetFullName();

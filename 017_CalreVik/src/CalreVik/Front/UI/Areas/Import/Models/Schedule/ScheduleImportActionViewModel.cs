@@ -227,5 +227,15 @@ public class ScheduleImportActionViewModel : SchedulesTriggerModel, IParameterFi
 
     public ImportFlowColumnsViewModel ImportFlowColumns { get; set; }
 
+    /// <summary>
+    /// Technology of an import through its API client.
+    /// </summary>
+    public ScheduleImportTechnologyViewModel ScheduleTechnology { get; set; }
+
+    /// <summary>
+    /// Settings sent to the technology's API client, each with its definition.
+    /// </summary>
+    public List<(CalreVik.BLL.Core.Entities.Settings.Abstractions.ISettingDefinition SettingDefinition, object Value)> DiscoverSettings { get; set; } = new();
+
     #endregion
 }

@@ -4,6 +4,7 @@ using CalreVik.BLL.Core.Services.Scheduler;
 using CalreVik.BLL.Core.Utilities.DataTypes;
 using CalreVik.Front.BLL.Schedule.Settings;
 using CalreVik.Front.UI.Areas.Common.Models.Settings;
+using SettingItemModel = CalreVik.Front.BLL.Schedule.Settings.SettingItemModel;
 using CalreVik.Framework.DependencyInjection;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc.Rendering;

@@ -2,7 +2,6 @@ using CalreVik.BLL.Services.Abstractions.TagTransformationManager;
 using CalreVik.BLL.Services.Abstractions.UserComments;
 using System.ComponentModel.DataAnnotations;
 using CalreVik.BLL.Core.Entities.UserComments;
-using CalreVik.Front.BLL.Resources;
 
 namespace CalreVik.Front.UI.Areas.Organization.Models.UserComments
 {
@@ -19,7 +18,7 @@ namespace CalreVik.Front.UI.Areas.Organization.Models.UserComments
             _tagTransformationManager = tagTransformationManager;
             // The comment must have an Id, because reading Value on an empty nullable throws.
             Id = userComment.Id!.Value;
-            Content = _tagTransformationManager.ToClientValue(userComment.Content!, DataUsageEnum.AdministrationInterface)!;
+            Content = _tagTransformationManager.ToClientValue(userComment.Content!, DataUsageEnum.ForEditor)!;
             MetadataInstanceId = userComment.MetadataId;
             ParentId = userComment.MetadataCommentParentId;
             AssociationId = userComment.AssociationId;

@@ -52,7 +52,7 @@ namespace CalreVik.Front.UI.Areas.Organization.Models.UserComments
             _tagTransformationManager = tagTransformationManager;
             // The context is set once, in Basic consultation mode with the current user's rights,
             // so every Load on this instance converts content under it.
-            _tagTransformationManager.SetContext(CalreVik.BLL.Services.NavigationUrl.MetadataConsultationModes.Basic, new UserRights(navigationRightsCache), navigationContextManager.User);
+            _tagTransformationManager.SetContext(CalreVik.BLL.Services.NavigationUrl.MetadataConsultationModes.Portal, new UserRights(navigationRightsCache), navigationContextManager.User);
         }
 
         public void Load(UserComment userComment, INavigationContextManager navigationContext)
@@ -63,7 +63,7 @@ namespace CalreVik.Front.UI.Areas.Organization.Models.UserComments
             ParentId = userComment.MetadataCommentParentId;
             // List content is converted, stripped of HTML tags and cut at 200 characters with an
             // ellipsis, so a long comment shows only its start in the grid.
-            Content = _tagTransformationManager.ToClientValue(userComment.Content!, DataUsageEnum.List).CleanHTMLTags().SafeCutAndEllipsis(200, true)!;
+            Content = _tagTransformationManager.ToClientValue(userComment.Content!, DataUsageEnum.ForRendering).CleanHTMLTags().SafeCutAndEllipsis(200, true)!;
             // Only the comment's creator gets the edit option.
             AllowEdition = userComment.CreationUserId == navigationContext.UserId;
 

@@ -1,6 +1,7 @@
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Tags;
 using CalreVik.BLL.Core.Services.Abstractions;
+using CalreVik.BLL.Core.Utilities.DataTypes;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.Front.BLL.Export;
 using CalreVik.Framework.Export;
@@ -152,7 +153,7 @@ namespace CalreVik.Front.UI.Areas.PersonalSpace.Models.UserExport
             this.ExportFileId = exportFile.Id.Value;
             this.Format = exportFile.ExportType;
             // Stored in the user's time zone, so FormattedCreationime needs no further conversion.
-            this.CreationTime = exportFile.CreationTime.ConvertToTimeZoneUser().Value;
+            this.CreationTime = DataTypeConversionManager.ConvertToTimeZoneUser(exportFile.CreationTime).Value;
             this.State = exportFile.ExportState.ToString();
 
             // Throws when the entity or context key is not a known enum name; the caller catches
@@ -241,14 +242,14 @@ namespace CalreVik.Front.UI.Areas.PersonalSpace.Models.UserExport
             // Contexts not listed here leave OriginContext null.
             switch (exportContextEnum)
             {
-                case ExportContextEnum.QuickSearch:
-                case ExportContextEnum.QuickSearchGrid:
+                case ExportContextEnum.SimpleSearch:
+                case ExportContextEnum.AdvancedSearch:
                     this.OriginContext = exportFile.SearchContent;
                     break;
-                case ExportContextEnum.ListGrid:
-                case ExportContextEnum.PivotGrid:
-                case ExportContextEnum.EntityFile:
-                case ExportContextEnum.Thesaurus:
+                case ExportContextEnum.AdvancedModuleSheet:
+                case ExportContextEnum.PortalSheet:
+                case ExportContextEnum.ImpactAnalysis:
+                case ExportContextEnum.AnalysisReport:
                     // These contexts require OriginEntityId; a null value throws and drops the
                     // row. A missing instance just leaves OriginContext empty.
                     var instance = metadataInstanceService.GetById(exportFile.OriginEntityId.Value);
@@ -257,15 +258,15 @@ namespace CalreVik.Front.UI.Areas.PersonalSpace.Models.UserExport
                         this.OriginContext = instance.GetMainLabel();
                     }
                     break;
-                case ExportContextEnum.TypeEntityFile:
-                case ExportContextEnum.TypeListGrid:
+                case ExportContextEnum.AdvancedModuleGrid:
+                case ExportContextEnum.DashboardStatisticsGrid:
                     var type = metadataTypeService.GetById(exportFile.OriginEntityId.Value);
                     if (type != null)
                     {
                         this.OriginContext = type.GetLabel();
                     }
                     break;
-                case ExportContextEnum.TagThesaurus:
+                case ExportContextEnum.TagGrid:
                     var tag = tagService.GetById(exportFile.OriginEntityId.Value);
                     if (tag != null)
                     {

@@ -46,7 +46,7 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers.ApplicationManagement
 
 		public IActionResult AiSearchAdministration()
 		{
-			var viewModel = new AiSearchAdministrationViewModel
+			var viewModel = new AiSearchAdministrationViewModel(ContextAccessor)
 			{
 				ActionLabel = "AiSearchAdministration",
 				ControllerLabel = "AiSearchManagement",
@@ -73,7 +73,7 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers.ApplicationManagement
 				// Blocks on the async scheduler lookup because this action is synchronous.
 				var quartzScheduler = _schedulerFactory.GetScheduler().Result;
 
-				var schedules = _scheduleService.GetByAlias(aliases: new[] { "AiSearchIndexer" });
+				var schedules = _scheduleService.GetByAlias("AiSearchIndexer");
 				var indexerSchedule = schedules.FirstOrDefault();
 
 				// No "AiSearchIndexer" schedule in the database is reported as an indexer error,
@@ -202,12 +202,12 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers.ApplicationManagement
 			{
 				// First throws when no schedule has this alias; the general catch turns that into
 				// an error notification.
-				var indexerSchedule = _scheduleService.GetByAlias(aliases: new[] { "AiSearchIndexer" }).First();
+				var indexerSchedule = _scheduleService.GetByAlias("AiSearchIndexer").First();
 
 				// Id must be non-null here; a missing result from Run makes FirstOrDefault return
 				// null and the status read throws, ending in the general catch.
-				var result = _schedulingExecutorService.Run(indexerSchedule.Id!.Value.SingleItemAsList()).FirstOrDefault();
-				if (result.ResultStatus == SchedulingExecutorServiceResultEnum.ok)
+				var result = _schedulingExecutorService.Run(indexerSchedule.Id!.Value.SingleItemAsList(), NavigationContextManager.UserId).FirstOrDefault();
+				if (result.ResultStatus == SchedulingExecutorServiceResultEnum.RunSuccess)
 				{
 					var message = UITranslationProvider.GetLabel("UITechnicalAiSearchAdministration", "runIndexerSuccessNotification");
 					var notification = new BLL.Notification.UserNotification("success", message);

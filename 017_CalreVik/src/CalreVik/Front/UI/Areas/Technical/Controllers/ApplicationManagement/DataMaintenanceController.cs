@@ -83,7 +83,7 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers.ApplicationManagement
             // recomputes without problems. The null first argument puts no restriction on the
             // elements in scope, and the type limits the run to metadata.
             var recomputeAllExecutionMessages = compositeKeyMassUpdateService
-                .RecomputeAll(new(null, FieldAssociableElementTypes.METADATA), model.ForceRecomputeAll)
+                .RecomputeAll(new(null, FieldAssociableElementTypes.MetadataType, null), model.ForceRecomputeAll)
                 .Where(m => m.IsWarningOrError);
             
             // A new list is built on each call, so messages from an earlier run are not carried
@@ -113,7 +113,7 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers.ApplicationManagement
             // This does the same as the metadata recompute but for associations. ForceRecomputeAll
             // is passed through from the posted form.
             var recomputeAllExecutionMessages = compositeKeyMassUpdateService
-                .RecomputeAll(new(null, FieldAssociableElementTypes.ASSOCIATION), model.ForceRecomputeAll)
+                .RecomputeAll(new(null, FieldAssociableElementTypes.AssociationDefinition, null), model.ForceRecomputeAll)
                 .Where(m => m.IsWarningOrError);
             
             model.ExecutionMessages = new ExecutionMessagesListModel(_messageModelFactory);
@@ -137,7 +137,7 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers.ApplicationManagement
             var compositeKeyCheckService = GetService<ICompositeKeyCheckService>();
             // Unlike the recompute actions, every statistics message is shown here, with no filter
             // on severity.
-            var getStatisticsExecutionMessages = compositeKeyCheckService.GetStatistics(new(null, FieldAssociableElementTypes.ASSOCIATION));
+            var getStatisticsExecutionMessages = compositeKeyCheckService.GetStatistics(new(null, FieldAssociableElementTypes.AssociationDefinition, null));
             
             // Only Statistics is replaced. Any ExecutionMessages that came back in the posted
             // model stay on the page as they were.
@@ -155,7 +155,7 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers.ApplicationManagement
         public IActionResult GetStatisticsMetadata(CompositeKeyStatisticsViewModel model)
         {
             var compositeKeyCheckService = GetService<ICompositeKeyCheckService>();
-            var getStatisticsExecutionMessages = compositeKeyCheckService.GetStatistics(new(null, FieldAssociableElementTypes.METADATA));
+            var getStatisticsExecutionMessages = compositeKeyCheckService.GetStatistics(new(null, FieldAssociableElementTypes.MetadataType, null));
 
             model.Statistics = new ExecutionMessagesListModel(_messageModelFactory);
             model.Statistics.Load(getStatisticsExecutionMessages);

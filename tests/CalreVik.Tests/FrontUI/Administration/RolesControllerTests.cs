@@ -1,0 +1,97 @@
+using System.Collections.Generic;
+using System.Linq;
+using Autofac;
+using CalreVik.BLL.Core.Authentication;
+using CalreVik.BLL.Core.Services.Abstractions;
+using CalreVik.BLL.Services.Security.RoleManagement;
+using CalreVik.Framework.Helpers;
+using CalreVik.Front.BLL.Notification;
+using CalreVik.Front.UI.Areas.Administration.Controllers;
+using CalreVik.Front.UI.Areas.Administration.Models.Roles;
+using CalreVik.Tests.Database;
+using Microsoft.AspNetCore.Mvc;
+using Xunit;
+
+namespace CalreVik.Tests.FrontUI.Administration
+{
+    /// <summary>
+    /// Role administration called in-process on the seeded back end by the signed-in admin (behind the licence filter).
+    /// </summary>
+    [Collection("BackEnd")]
+    public class RolesControllerTests
+    {
+        private readonly BackEndFixture _backEnd;
+
+        public RolesControllerTests(BackEndFixture backEnd)
+        {
+            _backEnd = backEnd;
+        }
+
+        private RolesController NewRolesController() =>
+            AdministrationRequest.NewController<RolesController>(_backEnd, AdministrationRequest.UrlHelper());
+
+        // Saved in a request of the admin, as the role events reach the signed-in user's session.
+        private long SaveRole(string name) =>
+            ((IRoleManagementService)NewRolesController().HttpContext.RequestServices.GetService(typeof(IRoleManagementService)))
+            .Update(new RoleActionViewModel { InternalName = name, InternalDescription = name }).RoleId;
+
+        [Fact]
+        public void A_right_checked_on_the_role_form_is_saved_and_shown_checked_on_the_role_details()
+        {
+            var roleId = SaveRole("h25 rights role");
+            var form = (RoleActionViewModel)Assert.IsType<ViewResult>(NewRolesController().RoleDetails((int)roleId)).Model;
+            var feature = form.ApplicationFeatureAdministrationCategories.ApplicationFeatureCategories
+                .SelectMany(c => c.ApplicationFeatures).First(f => f.HaveLicencing && !f.Checked);
+            feature.Checked = true;
+
+            var redirect = Assert.IsType<RedirectToActionResult>(NewRolesController().RoleAction(form));
+
+            Assert.Equal("RoleDetails", redirect.ActionName);
+            Assert.NotNull(_backEnd.Container.Resolve<IRoleRightFeatureService>().GetByRoleAndApplicationFeature(roleId, feature.Id));
+            var details = Assert.IsType<ViewResult>(NewRolesController().RoleDetails((int)roleId));
+            Assert.Equal("RoleAction", details.ViewName);
+            Assert.Contains(((RoleActionViewModel)details.Model).ApplicationFeatureAdministrationCategories.ApplicationFeatureCategories
+                .SelectMany(c => c.ApplicationFeatures), f => f.Id == feature.Id && f.Checked);
+        }
+
+        [Fact]
+        public void Saving_a_role_under_the_name_of_another_returns_the_form_with_the_error()
+        {
+            SaveRole("h25 taken role");
+
+            var view = Assert.IsType<ViewResult>(NewRolesController().RoleAction(new RoleActionViewModel { InternalName = "h25 taken role" }));
+
+            Assert.Equal("RoleAction", view.ViewName);
+            Assert.Contains("roleExist", view.ViewData.ModelState.Keys);
+        }
+
+        [Fact]
+        public void Deleting_roles_reports_the_removed_ones_and_the_protected_ones_apart()
+        {
+            var container = _backEnd.Container;
+            var removable = SaveRole("h25 removable role");
+            var controller = NewRolesController();
+            // A role of the admin's own selection would also rebuild the admin's navigation context.
+            var selected = ((INavigationContextManager)controller.HttpContext.RequestServices.GetService(typeof(INavigationContextManager))).SelectedRoleIds.ToList();
+            var protectedRole = container.Resolve<IRoleService>().GetAll().First(r => !r.UserDeletable && !selected.Contains(r.Id.Value));
+
+            var ok = Assert.IsType<OkObjectResult>(controller.RolesDelete(new List<long> { removable, protectedRole.Id.Value }));
+
+            var notifications = (List<UserNotification>)ok.Value.GetType().GetProperty("notifications").GetValue(ok.Value);
+            Assert.Contains(notifications, n => n.Type == "success" && n.NameEntity == "h25 removable role"
+                && n.Message == RoleManageResultEnum.DeleteSuccessMultiple.GetDescription());
+            Assert.Contains(notifications, n => n.Type == "error" && n.NameEntity == protectedRole.GetLabel()
+                && n.Message == RoleManageResultEnum.DeleteErrorNonDeletable.GetDescription());
+            Assert.True(container.Resolve<IRoleService>().GetById(removable, true, true)?.IsDeleted ?? true);
+        }
+
+        [Fact]
+        public void Deleting_no_role_answers_a_single_info_notification()
+        {
+            var ok = Assert.IsType<OkObjectResult>(NewRolesController().RolesDelete(new List<long>()));
+
+            var notification = Assert.Single(Assert.IsAssignableFrom<IEnumerable<UserNotification>>(ok.Value));
+            Assert.Equal("info", notification.Type);
+        }
+    }
+}

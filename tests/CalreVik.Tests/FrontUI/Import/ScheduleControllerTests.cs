@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Autofac;
+using CalreVik.BLL.Core.Services.Abstractions;
+using CalreVik.BLL.Core.Services.Abstractions.Settings;
+using CalreVik.BLL.Core.Services.Scheduler;
+using CalreVik.BLL.Services.Scheduling.Management.ScheduleExecutionHistories;
+using CalreVik.BLL.Services.Scheduling.Management.Schedules;
+using CalreVik.Front.BLL.Notification;
+using CalreVik.Front.UI.Areas.Import.Controllers;
+using CalreVik.Front.BLL.Schedule.Settings;
+using CalreVik.Front.UI.Areas.Import.Models.Schedule;
+using CalreVik.Front.UI.Areas.Import.Models.ScheduleByTechnologies;
+using CalreVik.Front.UI.Areas.Import.Models.ScheduleHistorical;
+using CalreVik.Tests.Database;
+using Kendo.Mvc.UI;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Routing;
+using Microsoft.AspNetCore.Routing;
+using Xunit;
+
+namespace CalreVik.Tests.FrontUI.Import
+{
+    /// <summary>
+    /// The schedule controllers of the Import area, called in-process on the seeded back end
+    /// (they sit behind the licence filter), with a signed-in user on the first domain.
+    /// </summary>
+    [Collection("BackEnd")]
+    public class ScheduleControllerTests
+    {
+        private readonly BackEndFixture _backEnd;
+
+        public ScheduleControllerTests(BackEndFixture backEnd)
+        {
+            _backEnd = backEnd;
+        }
+
+        /// <summary>The controller in a request of the signed-in seeded admin; no route matches its links.</summary>
+        private T NewController<T>() where T : Controller
+        {
+            var controller = Administration.AdministrationRequest.NewController<T>(_backEnd);
+            controller.ControllerContext.RouteData = new RouteData();
+            controller.Url = new NoRouteUrlHelper();
+            return controller;
+        }
+
+        private sealed class NoRouteUrlHelper : IUrlHelper
+        {
+            public ActionContext ActionContext { get; } = new ActionContext();
+            public string Action(UrlActionContext actionContext) => null;
+            public string Content(string contentPath) => contentPath;
+            public bool IsLocalUrl(string url) => true;
+            public string Link(string routeName, object values) => null;
+            public string RouteUrl(UrlRouteContext routeContext) => null;
+        }
+
+        /// <summary>A schedule of a CSV technology on the first domain, saved as the import pages save it.</summary>
+        private long NewSchedule(string alias)
+        {
+            var container = _backEnd.Container;
+            var technology = container.Resolve<IScheduleTechnologyService>().GetByCategory("Csv").First(t => t.JobInternalName == "Csv");
+            return container.Resolve<ISchedulesManagementService>().Save(new SchedulesEntry
+            {
+                ScheduleFrequencyId = container.Resolve<IScheduleFrequencyService>().GetByName("Immediate").Id,
+                UserId = container.Resolve<IUserService>().GetAll().First().Id,
+                ScheduleTechnologyId = technology.Id,
+                DomainId = container.Resolve<IDomainService>().GetAllOrdered().First().Id,
+                Alias = alias,
+                Description = "read back",
+                SelectedDays = new List<DayOfWeek>()
+            }).Id.Value;
+        }
+
+        [Fact]
+        public void The_filters_saved_for_a_schedule_are_read_back_with_its_settings_and_lead_to_its_history()
+        {
+            var scheduleId = NewSchedule("filters-" + Guid.NewGuid().ToString("N"));
+            var definition = _backEnd.Container.Resolve<ISettingDefinitionService>().GetAll().First(d => d.DataType.Is("String"));
+            var filters = new ScheduleFiltersImportViewModel { ScheduleId = scheduleId };
+            filters.ScheduleFilters.Settings.Add(new SettingItemModel { SettingDefinitionId = definition.Id.Value, StringValue = "dbo.*" });
+
+            var redirect = Assert.IsType<RedirectToActionResult>(NewController<ScheduleController>().EditFilterScheduleImportAction(filters));
+
+            Assert.Equal(("History", "ScheduleHistory", (object)scheduleId), (redirect.ActionName, redirect.ControllerName, redirect.RouteValues["id"]));
+            var stored = _backEnd.Container.Resolve<IScheduleSettingService>().GetBySchedule(scheduleId);
+            Assert.Contains(stored, s => s.SettingDefinitionId == definition.Id && s.SettingValue == "dbo.*");
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task An_import_through_a_technology_without_api_client_answers_its_error_and_saves_nothing()
+        {
+            var container = _backEnd.Container;
+            var technology = container.Resolve<IScheduleTechnologyService>().GetByCategory("Csv").First(t => t.JobInternalName == "Csv");
+            var before = container.Resolve<IScheduleService>().GetAll().Count();
+            var model = new ScheduleImportActionViewModel { ScheduleTechnology = new ScheduleImportTechnologyViewModel { Id = technology.Id.Value } };
+
+            var json = Assert.IsType<JsonResult>(await NewController<ScheduleController>().ScheduleImportAction(model));
+
+            var answer = Newtonsoft.Json.Linq.JObject.FromObject(json.Value);
+            Assert.False((bool)answer["success"]);
+            Assert.Contains(technology.InternalName + "ApiService", (string)answer["errorMessage"]);
+            Assert.Equal(before, container.Resolve<IScheduleService>().GetAll().Count());
+        }
+
+        [Fact]
+        public void Creating_a_schedule_of_an_unlicensed_category_redirects_to_the_missing_licence_page()
+        {
+            var redirect = Assert.IsType<RedirectToActionResult>(NewController<ScheduleController>().CreateScheduleImportByCategory("Bdd"));
+
+            Assert.Equal(("MissingModuleLicence", "Licence", (object)"Import_BDD"), (redirect.ActionName, redirect.ControllerName, redirect.RouteValues["activeMenuName"]));
+        }
+
+        [Fact]
+        public void The_history_lists_the_executions_of_a_schedule_latest_first()
+        {
+            var alias = "history-" + Guid.NewGuid().ToString("N");
+            var scheduleId = NewSchedule(alias);
+            var userId = _backEnd.Container.Resolve<IUserService>().GetAll().First().Id;
+            var histories = _backEnd.Container.Resolve<IScheduleExecutionHistoriesManagementService>();
+            histories.Save(scheduleId, userId, "Ok", startTime: DateTime.UtcNow.AddHours(-2), endTime: DateTime.UtcNow.AddHours(-2).AddMinutes(1));
+            histories.Save(scheduleId, userId, "InError", startTime: DateTime.UtcNow.AddMinutes(-5), endTime: DateTime.UtcNow);
+
+            var result = Assert.IsType<JsonResult>(NewController<ScheduleHistoryController>().GetHistorical(scheduleId, new DataSourceRequest()));
+
+            var rows = ((DataSourceResult)result.Value).Data.Cast<ScheduleHistoryGridViewModel>().ToList();
+            Assert.Equal(new[] { "InError", "Ok" }, rows.Select(r => r.Status));
+        }
+
+        [Fact]
+        public void The_history_page_reads_the_schedule_back()
+        {
+            var alias = "page-" + Guid.NewGuid().ToString("N");
+            var scheduleId = NewSchedule(alias);
+
+            var view = Assert.IsType<ViewResult>(NewController<ScheduleHistoryController>().History(scheduleId));
+
+            Assert.Equal("~/Areas/Import/Views/ScheduleHistory/ScheduleHistory.cshtml", view.ViewName);
+            var model = Assert.IsType<ScheduleHistoryViewModel>(view.Model);
+            Assert.Equal(alias, model.ScheduleBaseInfos.Alias);
+            Assert.Equal("read back", model.ScheduleBaseInfos.Description);
+        }
+
+        [Fact]
+        public void An_unknown_schedule_sends_the_history_page_home()
+        {
+            var redirect = Assert.IsType<RedirectToActionResult>(NewController<ScheduleHistoryController>().History(long.MaxValue));
+
+            Assert.Equal(("Index", "Home"), (redirect.ActionName, redirect.ControllerName));
+        }
+
+        [Fact]
+        public void The_schedule_list_of_an_unlicensed_technology_redirects_to_the_missing_licence_page()
+        {
+            var menus = _backEnd.Container.Resolve<IScheduleTechnologyMenuService>();
+            var technology = _backEnd.Container.Resolve<IScheduleTechnologyService>().GetByCategory("Bdd")
+                .First(t => menus.GetByScheduleTechnology(t.Id.Value)?.Menu != null);
+
+            var redirect = Assert.IsType<RedirectToActionResult>(NewController<ScheduleByTechnologyController>()
+                .GetSchedule(technology.Id.Value, new DataSourceRequest()));
+
+            Assert.Equal(("MissingModuleLicence", "Licence"), (redirect.ActionName, redirect.ControllerName));
+        }
+
+        [Fact]
+        public void Deleting_schedules_reports_their_aliases_and_leaves_them_out_of_the_technology_list()
+        {
+            var alias = "delete-" + Guid.NewGuid().ToString("N");
+            var scheduleId = NewSchedule(alias);
+
+            var result = Assert.IsType<JsonResult>(NewController<ScheduleByTechnologyController>().DeleteSchedule(new List<long> { scheduleId }));
+
+            var notification = Assert.Single((List<UserNotification>)result.Value);
+            Assert.Equal(("success", alias), (notification.Type, notification.NameEntity));
+            var schedules = _backEnd.Container.Resolve<IScheduleService>();
+            Assert.True(schedules.GetById(scheduleId, true, true)?.IsDeleted ?? true);
+        }
+    }
+}
