@@ -1,4 +1,5 @@
 #pragma warning disable 1591
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Common_Views_Metadata_MetadataInstanceAction), "mvc.1.0.view", "/Areas/Common/Views/Metadata/MetadataInstanceAction.cshtml")]
 
 namespace AspNetCoreGeneratedDocument
 {

@@ -379,8 +379,9 @@ BEGIN
         SELECT array_agg(x) INTO v_columns FROM unnest(v_columns) x WHERE x = ANY(v_fixed);
     END IF;
     SELECT string_agg(format('%I', x), ', ') INTO v_select FROM unnest(v_columns) x;
-    v_where := report."fn_TranslateClause"(COALESCE(v_json ->> 'Where', ''), v_columns);
-    v_order := report."fn_TranslateClause"(COALESCE(NULLIF(v_json ->> 'OrderBy', ''), 'ORDER BY MetadataId'), v_columns);
+    -- LastActionTime_Calculated (the last update, else the creation) can be filtered and sorted on
+    v_where := report."fn_TranslateClause"(COALESCE(v_json ->> 'Where', ''), array_append(v_columns, 'LastActionTime_Calculated'));
+    v_order := report."fn_TranslateClause"(COALESCE(NULLIF(v_json ->> 'OrderBy', ''), 'ORDER BY MetadataId'), array_append(v_columns, 'LastActionTime_Calculated'));
     IF v_take > 0 THEN
         v_page := format(' OFFSET %s LIMIT %s', v_skip, v_take);
     END IF;
@@ -390,13 +391,13 @@ BEGIN
     END IF;
     IF v_mode = 2 THEN
         OPEN c FOR EXECUTE format(
-            'SELECT count(*) AS "TotalRows_Internal" FROM (SELECT * FROM report.%I WHERE "LanguageId" = $1) t %s%s',
+            'SELECT count(*) AS "TotalRows_Internal" FROM (SELECT *, COALESCE("UpdateTime_Internal", "CreationTime_Internal") AS "LastActionTime_Calculated" FROM report.%I WHERE "LanguageId" = $1) t %s%s',
             v_table, CASE WHEN v_where ~* '^\s*WHERE' THEN v_where || ' AND ' ELSE 'WHERE ' END,
             CASE WHEN 'DomainId' = ANY(v_columns) THEN '"DomainId" = ANY($2)' ELSE 'false' END)
             USING v_language, COALESCE(v_domains, '{}');
     ELSE
         OPEN c FOR EXECUTE format(
-            'SELECT %s, count(*) OVER () AS "TotalRows_Internal" FROM (SELECT * FROM report.%I WHERE "LanguageId" = $1) t %s%s %s%s',
+            'SELECT %s, count(*) OVER () AS "TotalRows_Internal" FROM (SELECT *, COALESCE("UpdateTime_Internal", "CreationTime_Internal") AS "LastActionTime_Calculated" FROM report.%I WHERE "LanguageId" = $1) t %s%s %s%s',
             v_select, v_table, CASE WHEN v_where ~* '^\s*WHERE' THEN v_where || ' AND ' ELSE 'WHERE ' END,
             CASE WHEN 'DomainId' = ANY(v_columns) THEN '"DomainId" = ANY($2)' ELSE 'false' END,
             v_order, v_page)

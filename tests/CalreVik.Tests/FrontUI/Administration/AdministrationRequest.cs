@@ -45,6 +45,9 @@ namespace CalreVik.Tests.FrontUI.Administration
                 builder.RegisterInstance(new HttpContextAccessor { HttpContext = httpContext }).As<IHttpContextAccessor>();
                 builder.RegisterInstance(webRoot);
                 builder.RegisterInstance<ITempDataDictionaryFactory>(new TempDataDictionaryFactory(new NoTempDataStore()));
+                // The web app's Startup registers UriGenerator over ASP.NET Core's link generator.
+                builder.RegisterInstance(new ServiceCollection().AddLogging().AddRouting().BuildServiceProvider().GetRequiredService<LinkGenerator>());
+                builder.RegisterType<CalreVik.Front.BLL.MVC.Navigation.UriGenerator>();
             });
             var services = new AutofacServiceProvider(scope);
             httpContext.RequestServices = services;

@@ -73,6 +73,19 @@ namespace CalreVik.Tests.FrontUI.Dashboard
         }
 
         [Fact]
+        public void The_live_widget_lists_the_latest_informations_of_the_given_domains()
+        {
+            var controller = AdministrationRequest.NewController<DashboardController>(_backEnd);
+
+            // The routine sorts on LastActionTime_Calculated, which the list table does not hold.
+            var result = Assert.IsType<PartialViewResult>(controller.LoadLiveMetadataInstance(AllDomainIds()));
+
+            // The seeded types have no portal menu entry, so no row has a page to link to and the list stays empty.
+            Assert.Equal("~/Areas/Dashboard/Views/_LiveMetadataInstances.cshtml", result.ViewName);
+            Assert.IsType<DashboardLiveMetadataInstancesViewModel>(result.Model);
+        }
+
+        [Fact]
         public void The_statistics_grid_lists_the_informations_through_the_statistics_routine()
         {
             var container = _backEnd.Container;

@@ -22,6 +22,7 @@ using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.Front.BLL.Authentication.NavigationContext;
 using CalreVik.Front.UI.Areas.Organization.Controllers;
 using CalreVik.Front.UI.Areas.Organization.Models.RecycleBin;
+using CalreVik.Front.UI.Areas.Portal.Controllers;
 using Microsoft.AspNetCore.Session;
 using Microsoft.Extensions.Caching.Distributed;
 using Microsoft.Extensions.Caching.Memory;
@@ -87,7 +88,13 @@ namespace CalreVik.Tests.FrontUI.Views
             routeData.Values["controller"] = controller;
             var actionContext = new ActionContext(httpContext, routeData, new ActionDescriptor { RouteValues = { ["area"] = area, ["controller"] = controller } });
 
-            var viewResult = services.GetRequiredService<ICompositeViewEngine>().FindView(actionContext, viewName, isMainPage: true);
+            // As MVC's ViewResultExecutor: a view path first, else a view name.
+            var viewEngine = services.GetRequiredService<ICompositeViewEngine>();
+            var viewResult = viewEngine.GetView(null, viewName, isMainPage: true);
+            if (!viewResult.Success)
+            {
+                viewResult = viewEngine.FindView(actionContext, viewName, isMainPage: true);
+            }
             Assert.True(viewResult.Success, string.Join(", ", viewResult.SearchedLocations ?? new string[0]));
 
             using var writer = new StringWriter();
@@ -143,7 +150,7 @@ namespace CalreVik.Tests.FrontUI.Views
         }
 
         // A request of the seeded administrator, signed in (in a domain where he holds roles), with a session.
-        private HttpContext SignedInAdminHttpContext(out SimpleNavigationContextManager navigation)
+        private HttpContext SignedInAdminHttpContext(out SimpleNavigationContextManager navigation, Action<ContainerBuilder> register = null)
         {
             var container = _backEnd.Container;
             var admin = container.Resolve<IUserService>().GetByLogin("Admin");
@@ -161,6 +168,7 @@ namespace CalreVik.Tests.FrontUI.Views
                 builder.RegisterInstance(signedIn).As<INavigationContextManager>();
                 builder.RegisterType<SimpleUserRightsProvider>().As<IActiveUserRightsProvider>().InstancePerLifetimeScope();
                 builder.RegisterInstance<IHttpContextAccessor>(accessor);
+                register?.Invoke(builder);
             });
             httpContext.Features.Set<ISessionFeature>(new SessionFeature
             {
@@ -201,6 +209,29 @@ namespace CalreVik.Tests.FrontUI.Views
             Assert.Contains("<main>", html);
             Assert.Contains("recycle-bin-grid", html);
             Assert.Equal(((RecycleBinViewModel)result.Model).UserHasRestoreMetadataRight, html.Contains("id=\"restore-metadata-btn\""));
+        }
+
+        [Fact]
+        public async Task The_portal_metadata_page_renders_the_field_values_of_the_metadata_in_its_edit_form()
+        {
+            var httpContext = SignedInAdminHttpContext(out var navigation, builder => builder.RegisterType<CalreVik.Front.BLL.MVC.Navigation.UriGenerator>());
+            var metadataInstances = _backEnd.Container.Resolve<IMetadataInstanceService>();
+            // A seeded example metadata (an end of a seeded association) of the admin's domain.
+            var metadata = _backEnd.Container.Resolve<CalreVik.BLL.Core.Services.Abstractions.Associations.IAssociationInstanceService>().GetAll()
+                .Where(a => !a.IsDeleted)
+                .SelectMany(a => a.InstanceElements)
+                .Select(e => metadataInstances.GetById(e.MetadataId.Value, true))
+                .First(m => m != null && !m.IsDeleted && m.GetDomainId() == navigation.ActiveDomain.Id && !string.IsNullOrEmpty(m.GetMainLabel()));
+            var controller = ActivatorUtilities.CreateInstance<PortalMetadataController>(httpContext.RequestServices);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext, RouteData = new RouteData() };
+            controller.Url = new Microsoft.AspNetCore.Mvc.Routing.UrlHelper(new ActionContext(httpContext, new RouteData(), new ActionDescriptor()));
+            var result = Assert.IsType<ViewResult>(controller.PortalMetadataInstanceAction(metadata.Id.Value, null, "breadcrumb"));
+
+            var html = await Render(httpContext, "Portal", "PortalMetadata", result.ViewName, result.Model);
+
+            var form = html.Substring(html.IndexOf("id=\"save-metadata-instance\"", StringComparison.Ordinal));
+            Assert.Contains("name=\"FieldValuesInfos.FieldCategories[", form);
+            Assert.Contains(HtmlEncoder.Default.Encode(metadata.GetMainLabel()), form);
         }
 
         private sealed class NoView : IView

@@ -70,6 +70,11 @@ namespace CalreVik.Front.UI.Areas.Common.Models.FieldValues
         /// </value>
         public bool TranslationNeedUpdate { get; set; }
 
+        /// <summary>
+        /// The line warns when its value must be validated or its translation needs updating.
+        /// </summary>
+        public bool HasWarningIndicator => FieldValue.MustBeValidated || TranslationNeedUpdate;
+
         public bool HaveEditionFieldValueRight
         {
             // && binds tighter than ||, so this means Edit, or EditExtended on a field that

@@ -138,6 +138,14 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Metadata
         public MetadataInstanceRightsViewModel Rights { get; set; }
 
         /// <summary>
+        /// True when a file attachment field of the item carries a warning (value to validate or
+        /// translation to update).
+        /// </summary>
+        public bool HasFilesWarningIndicator => FieldValuesInfos.FieldCategories
+            .SelectMany(fc => fc.FieldsAndValues)
+            .Any(fv => fv.Field.DataType?.InternalName == "FileAttachment" && fv.HasWarningIndicator);
+
+        /// <summary>
         /// Order matters: field values first, then rights, then links, which may overwrite
         /// properties set by the earlier steps.
         /// </summary>
