@@ -9,6 +9,20 @@
         return Array.isArray(result) ? result : (result && (result.Data || result.data)) || [];
     }
 
+    // Nested objects and arrays are sent with MVC's form names (key.Property, key[0]), as the model binder reads them.
+    function append(body, key, item) {
+        if (item === null || item === undefined) {
+            return;
+        }
+
+        if (typeof item === 'object') {
+            Object.keys(item).forEach(function (name) { append(body, Array.isArray(item) ? key + '[' + name + ']' : key + '.' + name, item[name]); });
+            return;
+        }
+
+        body.append(key, item);
+    }
+
     function load(element) {
         if (element.getAttribute('data-loaded')) {
             return;
@@ -25,7 +39,7 @@
         var extra = window[element.getAttribute('data-read-data')];
         if (typeof extra === 'function') {
             var values = extra() || {};
-            Object.keys(values).forEach(function (key) { body.append(key, values[key]); });
+            Object.keys(values).forEach(function (key) { append(body, key, values[key]); });
         }
 
         fetch(element.getAttribute('data-read-url'), { method: 'POST', body: body, credentials: 'same-origin' })

@@ -3,6 +3,7 @@
 [assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Views_Result__ListViewElementResultView), "mvc.1.0.view", "/Views/Result/_ListViewElementResultView.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
+    using Kendo.Mvc.UI;
     #line default
 
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Result/_ListViewElementResultView.cshtml")]

@@ -14,6 +14,12 @@ namespace CalreVik.Front.BLL.FieldValues
         MetadataPreview,
         MetadataFromImpactAnalysis,
         MetadataDetail,
-        MetadataRelationship
+        MetadataRelationship,
+        /// <summary>
+        /// Modes of the field values editor (Areas/Common/Views/FieldValues/_FieldValuesEditor).
+        /// </summary>
+        Read,
+        Edit,
+        EditReferenceData
     }
 }

@@ -1,3 +1,4 @@
+using CalreVik.Contracts.Constants.ApplicationFeatures;
 using CalreVik.Contracts.Constants.Meta;
 using CalreVik.DAL.Migrations.Seeding.Base;
 using CalreVik.DAL.Migrations.Seeding.Shared.Abstractions;
@@ -13,16 +14,25 @@ namespace CalreVik.DAL.Migrations.Seeding
     {
         private readonly IMetadataCategorizationSeedingOperations _metadataCategorizationSeedingOperations;
         private readonly ITranslationSeedingOperations _translationSeedingOperations;
+        private readonly IMenuSeedingOperations _menuSeedingOperations;
+        private readonly IMenuRightsAssociationsSeedingOperations _menuRightsAssociationsSeedingOperations;
+        private MenusRecord _advancedModuleMenu;
 
         public MetadataCategorizationSeeding(CalreVikContextProvider contextProvider, IMetadataCategorizationSeedingOperations metadataCategorizationSeedingOperations,
-            ITranslationSeedingOperations translationSeedingOperations) : base(contextProvider)
+            ITranslationSeedingOperations translationSeedingOperations, IMenuSeedingOperations menuSeedingOperations,
+            IMenuRightsAssociationsSeedingOperations menuRightsAssociationsSeedingOperations) : base(contextProvider)
         {
             _metadataCategorizationSeedingOperations = metadataCategorizationSeedingOperations;
             _translationSeedingOperations = translationSeedingOperations;
+            _menuSeedingOperations = menuSeedingOperations;
+            _menuRightsAssociationsSeedingOperations = menuRightsAssociationsSeedingOperations;
         }
 
         protected override void InnerExecute()
         {
+            // Each category has its advanced module menu, and each type its grid page under it, as MenuManagementService
+            // makes them for the types made later. The root is the one MenuSeeding gets, later, with the same arguments.
+            _advancedModuleMenu = _menuSeedingOperations.GetOrCreateMenu("Advanced module", null, null, "fas fa-list", 20, "AdvancedModule", "Home", "Index", null, false);
             var functional = CreateFamily(MetadataFamiliesKeys.Functional, "Fonctionnel", 1);
             // Functional types are shown in the portal menu; technical ones are not.
             CreateCategory(functional, MetadataCategoriesKeys.Organizational, "Organisationnel", 1, true,
@@ -62,6 +72,8 @@ namespace CalreVik.DAL.Migrations.Seeding
         {
             var category = _metadataCategorizationSeedingOperations.GetOrCreateCategory(internalName, internalName, family.MetadataFamilyId, displayOrder).MetadataCategory;
             _translationSeedingOperations.CreateTranslationForEntity(category, category.InternalName, french, internalName);
+            var categoryMenu = _menuSeedingOperations.GetOrCreateMenu(string.Format(MenuEntriesTemplates.MetadataCategoryMenu, internalName), null, _advancedModuleMenu.EntityId, null, displayOrder);
+            _translationSeedingOperations.CreateTranslationForEntity(categoryMenu, categoryMenu.InternalName, french, internalName);
 
             for (var i = 0; i < metadataTypes.Length; i++)
             {
@@ -73,6 +85,10 @@ namespace CalreVik.DAL.Migrations.Seeding
                 _translationSeedingOperations.CreateTranslationForEntity(metadataType, metadataType.InternalName, name, name,
                     isGovernanceProject ? MetadataTypeDescriptionKeys.GovernanceProject_French : null,
                     isGovernanceProject ? MetadataTypeDescriptionKeys.GovernanceProject_English : null);
+                var typeMenu = _menuSeedingOperations.GetOrCreateMenu(string.Format(MenuEntriesTemplates.MetadataTypeMenu, internalName, name), null, categoryMenu.EntityId, null,
+                    (i + 1) * 10, "AdvancedModule", "MetadataGrid", "ShowTypeServer", "/" + metadataType.MetadataTypeId, true);
+                _menuRightsAssociationsSeedingOperations.GetOrCreateMetadataTypeMenuAssociation(metadataType, typeMenu);
+                _translationSeedingOperations.CreateTranslationForEntity(typeMenu, typeMenu.InternalName, name, name);
             }
         }
 

@@ -23,6 +23,8 @@ using CalreVik.Front.BLL.Authentication.NavigationContext;
 using CalreVik.Front.UI.Areas.Organization.Controllers;
 using CalreVik.Front.UI.Areas.Organization.Models.RecycleBin;
 using CalreVik.Front.UI.Areas.Portal.Controllers;
+using CalreVik.Front.UI.Areas.Common.Controllers;
+using CalreVik.BLL.Services.NavigationUrl;
 using Microsoft.AspNetCore.Session;
 using Microsoft.Extensions.Caching.Distributed;
 using Microsoft.Extensions.Caching.Memory;
@@ -58,7 +60,7 @@ namespace CalreVik.Tests.FrontUI.Views
         }
 
         // A request whose services are MVC's (with the web app's compiled views) over the back end's container.
-        private HttpContext NewHttpContext(Action<ContainerBuilder> register = null)
+        internal static HttpContext NewHttpContext(BackEndFixture backEnd, Action<ContainerBuilder> register = null)
         {
             var mvc = new ServiceCollection();
             var environment = new TestWebHostEnvironment();
@@ -66,7 +68,7 @@ namespace CalreVik.Tests.FrontUI.Views
             mvc.AddSingleton(new DiagnosticListener("CalreVik.Tests"));
             mvc.AddSingleton<DiagnosticSource>(sp => sp.GetRequiredService<DiagnosticListener>());
             mvc.AddControllersWithViews().AddApplicationPart(typeof(Startup).Assembly);
-            var scope = _backEnd.Container.BeginLifetimeScope(builder =>
+            var scope = backEnd.Container.BeginLifetimeScope(builder =>
             {
                 builder.Populate(mvc);
                 builder.RegisterModule<HtmlHelperModule>();
@@ -80,7 +82,7 @@ namespace CalreVik.Tests.FrontUI.Views
         }
 
         // Finds the view as MVC does for an action of the controller (and area) given, and renders it with its layout.
-        private static async Task<string> Render(HttpContext httpContext, string area, string controller, string viewName, object model)
+        internal static async Task<string> Render(HttpContext httpContext, string area, string controller, string viewName, object model, bool isMainPage = true)
         {
             var services = httpContext.RequestServices;
             var routeData = new RouteData();
@@ -90,10 +92,10 @@ namespace CalreVik.Tests.FrontUI.Views
 
             // As MVC's ViewResultExecutor: a view path first, else a view name.
             var viewEngine = services.GetRequiredService<ICompositeViewEngine>();
-            var viewResult = viewEngine.GetView(null, viewName, isMainPage: true);
+            var viewResult = viewEngine.GetView(null, viewName, isMainPage);
             if (!viewResult.Success)
             {
-                viewResult = viewEngine.FindView(actionContext, viewName, isMainPage: true);
+                viewResult = viewEngine.FindView(actionContext, viewName, isMainPage);
             }
             Assert.True(viewResult.Success, string.Join(", ", viewResult.SearchedLocations ?? new string[0]));
 
@@ -108,7 +110,7 @@ namespace CalreVik.Tests.FrontUI.Views
         [Fact]
         public async Task The_login_page_renders_its_form_in_the_technical_layout()
         {
-            var html = await Render(NewHttpContext(), null, "Account", "LogIn", new LoginViewModel { Login = "jdoe", AzureAdAuthentificationEnabled = true });
+            var html = await Render(NewHttpContext(_backEnd), null, "Account", "LogIn", new LoginViewModel { Login = "jdoe", AzureAdAuthentificationEnabled = true });
 
             Assert.Contains("<html>", html);
             Assert.Contains("name=\"Password\"", html);
@@ -121,7 +123,7 @@ namespace CalreVik.Tests.FrontUI.Views
         public async Task The_user_groups_list_action_returns_a_view_that_renders_its_grid_in_the_authenticated_layout()
         {
             var container = _backEnd.Container;
-            var httpContext = NewHttpContext();
+            var httpContext = NewHttpContext(_backEnd);
             var controller = new UserGroupsController(container.Resolve<IUserGroupService>(),
                 container.Resolve<IUserGroupManagementService>(), container.Resolve<IUserGroupRoleManagementService>())
             {
@@ -150,9 +152,9 @@ namespace CalreVik.Tests.FrontUI.Views
         }
 
         // A request of the seeded administrator, signed in (in a domain where he holds roles), with a session.
-        private HttpContext SignedInAdminHttpContext(out SimpleNavigationContextManager navigation, Action<ContainerBuilder> register = null)
+        internal static HttpContext SignedInAdminHttpContext(BackEndFixture backEnd, out SimpleNavigationContextManager navigation, Action<ContainerBuilder> register = null)
         {
-            var container = _backEnd.Container;
+            var container = backEnd.Container;
             var admin = container.Resolve<IUserService>().GetByLogin("Admin");
             var owned = container.Resolve<IUserSecurityService>().GetOwnedRoleAndDomains(admin).ToList();
             var roleIds = owned.Where(rd => rd.DomainId == owned.First().DomainId).Select(rd => rd.RoleId.Value).ToList();
@@ -161,7 +163,7 @@ namespace CalreVik.Tests.FrontUI.Views
                 container.Resolve<IDomainService>().GetById(owned.First().DomainId.Value), roleIds, roleIds,
                 new List<long>(), new List<long>(), TimeZoneInfo.Utc.Id, null, null);
             var accessor = new HttpContextAccessor();
-            var httpContext = NewHttpContext(builder =>
+            var httpContext = NewHttpContext(backEnd, builder =>
             {
                 builder.RegisterModule<GlobalBLLFrontModule>();
                 builder.RegisterModule<WebResourcesModule>();
@@ -183,7 +185,7 @@ namespace CalreVik.Tests.FrontUI.Views
         [Fact]
         public async Task The_topbar_and_language_components_render_the_signed_in_users_domains_and_the_visible_languages()
         {
-            var httpContext = SignedInAdminHttpContext(out var navigation);
+            var httpContext = SignedInAdminHttpContext(_backEnd, out var navigation);
 
             var topbar = await InvokeComponent(httpContext, "Topbar");
             var languages = await InvokeComponent(httpContext, "LanguageSelectComponent");
@@ -199,7 +201,7 @@ namespace CalreVik.Tests.FrontUI.Views
         [Fact]
         public async Task The_recycle_bin_action_returns_its_compiled_view_that_renders_the_restore_right_of_the_signed_in_user()
         {
-            var httpContext = SignedInAdminHttpContext(out _);
+            var httpContext = SignedInAdminHttpContext(_backEnd, out _);
             var controller = ActivatorUtilities.CreateInstance<RecycleBinController>(httpContext.RequestServices);
             controller.ControllerContext = new ControllerContext { HttpContext = httpContext };
             var result = Assert.IsType<ViewResult>(controller.Index());
@@ -214,7 +216,7 @@ namespace CalreVik.Tests.FrontUI.Views
         [Fact]
         public async Task The_portal_metadata_page_renders_the_field_values_of_the_metadata_in_its_edit_form()
         {
-            var httpContext = SignedInAdminHttpContext(out var navigation, builder => builder.RegisterType<CalreVik.Front.BLL.MVC.Navigation.UriGenerator>());
+            var httpContext = SignedInAdminHttpContext(_backEnd, out var navigation, builder => builder.RegisterType<CalreVik.Front.BLL.MVC.Navigation.UriGenerator>());
             var metadataInstances = _backEnd.Container.Resolve<IMetadataInstanceService>();
             // A seeded example metadata (an end of a seeded association) of the admin's domain.
             var metadata = _backEnd.Container.Resolve<CalreVik.BLL.Core.Services.Abstractions.Associations.IAssociationInstanceService>().GetAll()
@@ -232,6 +234,59 @@ namespace CalreVik.Tests.FrontUI.Views
             var form = html.Substring(html.IndexOf("id=\"save-metadata-instance\"", StringComparison.Ordinal));
             Assert.Contains("name=\"FieldValuesInfos.FieldCategories[", form);
             Assert.Contains(HtmlEncoder.Default.Encode(metadata.GetMainLabel()), form);
+        }
+
+        [Fact]
+        public async Task The_portal_metadata_page_of_a_metadata_without_a_value_for_a_field_shows_the_field()
+        {
+            var httpContext = SignedInAdminHttpContext(_backEnd, out var navigation, builder => builder.RegisterType<CalreVik.Front.BLL.MVC.Navigation.UriGenerator>());
+            var container = _backEnd.Container;
+            var type = container.Resolve<IMetadataTypeService>().GetByName("ApplicationInformation");
+            var referenceData = container.Resolve<IFieldService>().GetAllForMetadataType(type).Single(f => f.InternalName == "ReferenceData");
+            var metadataInstances = container.Resolve<IMetadataInstanceService>();
+            var metadata = metadataInstances.GetAllForMetadataType(type.Id.Value).Select(m => metadataInstances.GetById(m.Id.Value, true))
+                .First(m => !m.IsDeleted && m.GetDomainId() == navigation.ActiveDomain.Id && m.FieldValues.GetActiveFieldValue(referenceData, null, true) == null);
+            var controller = ActivatorUtilities.CreateInstance<PortalMetadataController>(httpContext.RequestServices);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext, RouteData = new RouteData() };
+            controller.Url = new Microsoft.AspNetCore.Mvc.Routing.UrlHelper(new ActionContext(httpContext, new RouteData(), new ActionDescriptor()));
+            var result = Assert.IsType<ViewResult>(controller.PortalMetadataInstanceAction(metadata.Id.Value, null, "breadcrumb"));
+
+            var html = await Render(httpContext, "Portal", "PortalMetadata", result.ViewName, result.Model);
+
+            Assert.Contains("<label>" + HtmlEncoder.Default.Encode(referenceData.GetLabel()) + "</label>", html);
+        }
+
+        [Fact]
+        public async Task The_field_values_editor_refreshed_for_a_metadata_renders_its_categories()
+        {
+            var httpContext = SignedInAdminHttpContext(_backEnd, out var navigation, builder => builder.RegisterType<CalreVik.Front.BLL.MVC.Navigation.UriGenerator>());
+            var container = _backEnd.Container;
+            var type = container.Resolve<IMetadataTypeService>().GetByName("Subjects");
+            var metadata = container.Resolve<IMetadataInstanceService>().GetAllForMetadataType(type.Id.Value).First(m => !m.IsDeleted && m.GetDomainId() == navigation.ActiveDomain.Id);
+            var controller = ActivatorUtilities.CreateInstance<CommonMetadataController>(httpContext.RequestServices);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext, RouteData = new RouteData() };
+            var result = Assert.IsType<PartialViewResult>(controller.MetadataInstanceRefreshForm(metadata.Id, type.Id, navigation.ActiveDomain.Id.Value, (long)MetadataConsultationModes.AdvancedModule));
+
+            var html = await Render(httpContext, "Common", "CommonMetadata", result.ViewName, result.Model, isMainPage: false);
+
+            Assert.Contains("id=\"fieldValuesEditorId\"", html);
+            Assert.Contains("name=\"FieldValuesInfos.FieldCategories[0].Id\"", html);
+        }
+
+        [Fact]
+        public async Task The_grid_page_of_a_metadata_type_renders_its_domain_selector_and_grid()
+        {
+            var httpContext = SignedInAdminHttpContext(_backEnd, out var navigation);
+            var container = _backEnd.Container;
+            var type = container.Resolve<IMetadataTypeService>().GetByName("Informations");
+            var controller = ActivatorUtilities.CreateInstance<CalreVik.Front.UI.Areas.AdvancedModule.Controllers.MetadataGridController>(httpContext.RequestServices);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext, RouteData = new RouteData() };
+            var result = Assert.IsType<ViewResult>(controller.ShowTypeServer(type.Id.Value));
+
+            var html = await Render(httpContext, "AdvancedModule", "MetadataGrid", result.ViewName, result.Model);
+
+            Assert.Contains("<main>", html);
+            Assert.Contains(navigation.ActiveDomain.Id.ToString(), html);
         }
 
         private sealed class NoView : IView

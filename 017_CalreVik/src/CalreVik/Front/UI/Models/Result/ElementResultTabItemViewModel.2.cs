@@ -26,6 +26,13 @@ namespace CalreVik.Front.UI.Models.Result
         /// </summary>
         public EndLessScrollingControllerListViewEnum EndLessScrollingControllerEnum { get; set; }
 
+        public ResultViewEnum ResultView { get; set; }
+
+        /// <summary>
+        /// If set at true, enable the impact analysis mode from the result display
+        /// </summary>
+        public bool AISearchEnabled { get; set; }
+
         /// <summary>
         /// Tab header
         /// </summary>
@@ -60,6 +67,14 @@ namespace CalreVik.Front.UI.Models.Result
         /// List of metadata type ids
         /// </summary>
         public List<long> MetadataTypeIds { get; set; }
+
+        /// <summary>
+        /// Holds nullable ids, so an entry may be null. Keep this type in step with
+        /// FilterResultViewModel.TechnologiesFilter.
+        /// </summary>
+        public List<long?> TechnologyIds { get; set; }
+
+        public List<long?> RankingIds { get; set; }
 
         /// <summary>
         /// Tab index

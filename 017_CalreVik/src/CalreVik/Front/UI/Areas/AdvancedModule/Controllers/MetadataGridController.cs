@@ -17,9 +17,11 @@ using System.Linq;
 using CalreVik.Front.UI.CustomModelBinder;
 using CalreVik.Framework.Extensions;
 using CalreVik.Front.UI.Areas.AdvancedModule.Models;
+using CalreVik.Front.UI.Areas.AdvancedModule.Models.Metadata;
 using CalreVik.DAL.Criteria;
 using CalreVik.Framework;
 using CalreVik.BLL.Core.Entities.DynamicGrid;
+using CalreVik.BLL.Core.Entities.Security;
 
 namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
 {
@@ -56,7 +58,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
             {
                 return LocalRedirect("/Errors/RightError");
             }
-            MetadataListViewModel viewModel = new MetadataListViewModel
+            MetadataListViewModel viewModel = new MetadataListViewModel(ContextAccessor)
             {
                 AreaLabel = "AdvancedModule",
                 ControllerLabel = "MetadataGrid",
@@ -79,10 +81,16 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
             List<State> possibleStates = StateService.GetAllPossibleStateForMetadataType(id);
 
             viewModel.States = possibleStates.Where(s => allowedStates.Contains(s.Id.GetValueOrThrow())).Select(s => new SelectListItem() { Text = s.GetLabel(), Value = s.Id.ToString() }).ToList();
+            // The type's rights per domain give the domains shown in the selector, the transfer targets and the deletion rights.
+            var typeRights = navigationRightsCache.AllUserDomainRoleMetadataRights.Where(r => r.MetadataTypeId == id).ToList();
+            viewModel.DomainSelector = new DomainSelectorViewModel();
+            viewModel.DomainSelector.LoadDomains(DomainService.GetByIds(typeRights.Where(r => r.AllowRead).Select(r => r.DomainId.Value).Distinct().ToList()), NavigationContextManager.ActiveDomain.Id.Value);
             viewModel.Load(metadataStructure,
                 workflowEnabled,
                 NavigationContextManager.ActiveDomain,
                 navigationRightsCache,
+                typeRights.Where(r => r.AllowEdition).Select(r => r.DomainId.Value).Distinct().ToList(),
+                typeRights.Where(r => r.AllowDelete).Select(r => r.DomainId.Value).Distinct().ToList(),
                 FieldRightsService,
                 ValueListChoicesManagementService,
                 MetadataTypeManagementService);
@@ -91,8 +99,9 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
         }
 
         #region All Json Return Action
-        public IActionResult GetMetadataInstancesListServer(long id, [ModelBinder(typeof(LongArrayModelBinder))] List<long> domainIds, FilterDTO filterDTO)
+        public IActionResult GetMetadataInstancesListServer(long metadataTypeId, [ModelBinder(typeof(LongArrayModelBinder))] List<long> domainIds, FilterDTO filterDTO)
         {
+            long id = metadataTypeId;
             MetadataInstanceListParameters parameters= GenerateParametersForStoredProcedure(id, filterDTO);
 
             MetadataInstancesList MetadataInstancesList =
@@ -116,10 +125,11 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
         private List<MetadataInstanceListGridServerViewModel> LoadingViewModelsForResult(MetadataInstancesList dataTable, long metadataTypeId)
         {
             List<MetadataInstanceListGridServerViewModel> viewModels = new();
+            List<Field> richMultilineTextFields = FieldService.GetAllForMetadataType(MetadataTypeService.GetById(metadataTypeId)).Where(f => f.DataType.Is("RichMultilineText")).ToList();
             foreach (DataRow row in dataTable.Results)
             {
                 MetadataInstanceListGridServerViewModel viewModel = new MetadataInstanceListGridServerViewModel();
-                viewModel.Load(row, metadataTypeId);
+                viewModel.Load(row, metadataTypeId, richMultilineTextFields);
                 viewModels.Add(viewModel);
             }
             return viewModels;
@@ -168,8 +178,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
                     MetadataTypeId = id,
                     LanguageId = NavigationContextManager.ActiveLanguageId.GetValueOrThrow(
                     $"Unable to retrieve the ID of the navigation language"),
-                    DomainId = domainId,
-                    RoleIds = roleIds
+                    SecurityFilters = new List<SecurityFilter> { new SecurityFilter { DomainId = domainId, RoleIds = roleIds } }
                 };
             parameters.LoadGridParameters( filterDTO);
             return parameters;

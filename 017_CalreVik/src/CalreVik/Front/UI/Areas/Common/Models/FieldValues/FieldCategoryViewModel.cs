@@ -117,7 +117,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.FieldValues
                     // IsDeleted therefore requires DeletionId to be set, or .Value throws.
                     FieldValue fieldValue = metadataInstance.IsDeleted
                         ? metadataInstance.FieldValues.GetActiveFieldValueBeforeDeletionWithFallbackLanguage(field, metadataInstance.DeletionId.Value, language.Id, fallbackLanguageId)
-                        : metadataInstance.FieldValues.GetActiveFieldValueWithFallbackLanguage(field, language.Id, fallbackLanguageId);
+                        : metadataInstance.FieldValues.GetActiveFieldValueWithFallbackLanguage(field, language.Id, fallbackLanguageId, true);
                     // A value is flagged stale only when it is really in the translation language,
                     // not a fallback, and that language differs from the default. Example: a
                     // translation created at 10:00 with the default-language value created at
