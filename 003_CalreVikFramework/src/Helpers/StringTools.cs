@@ -65,13 +65,13 @@ namespace CalreVik.Framework.Helpers
         }
 
         /// <summary>
-        /// Removes the characters that have a meaning in search patterns, keeping letters, digits,
-        /// white spaces and the - _ . @ ' characters.
+        /// Removes the control characters (as a value pasted from Word can hold) that a JSON reading refuses,
+        /// keeping tabs and line breaks.
         /// </summary>
         public static string RemoveForbiddenCharacter(this string value)
         {
             if (string.IsNullOrEmpty(value)) return value;
-            return new string(value.Where(c => char.IsLetterOrDigit(c) || char.IsWhiteSpace(c) || "-_.@'".IndexOf(c) >= 0).ToArray());
+            return new string(value.Where(c => !char.IsControl(c) || c == '\t' || c == '\r' || c == '\n').ToArray());
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(global::AspNetCoreGeneratedDocument.Areas_Administration_Views_Users_UsersList), "mvc.1.0.view", "/Areas/Administration/Views/Users/UsersList.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using global::System.Collections.Generic;

@@ -27,8 +27,8 @@ public class DatabaseConnectorTests
 
     public DatabaseConnectorTests()
     {
-        if (DependencyLocator.Container == null)
-            DependencyLocator.SetContainer(new ContainerBuilder().Build());
+        // A container of its own: the one another test left may have been disposed with that test.
+        DependencyLocator.SetContainer(new ContainerBuilder().Build());
     }
 
     private static ConnectivityParameters Parameters(params (string Key, string Value)[] values)

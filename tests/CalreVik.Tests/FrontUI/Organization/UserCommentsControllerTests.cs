@@ -41,7 +41,7 @@ namespace CalreVik.Tests.FrontUI.Organization
             var container = _backEnd.Container;
             var metadataId = UserCommentsTestData.AnyMetadataInstance(container);
             var navigation = PersonalSpaceControllersTests.SignedInAdmin(container, container.Resolve<IMetadataInstanceService>().GetById(metadataId).GetDomainId());
-            var text = "Is this still fed nightly " + System.Guid.NewGuid().ToString("N");
+            var text = "Is this, still, fed nightly " + System.Guid.NewGuid().ToString("N");
 
             var posted = Posted(PersonalSpaceControllersTests.NewController<CommonUserCommentsController>(container, navigation)
                 .SaveComment(new UserCommentPostViewModel { MetadataInstanceId = metadataId, Content = text }));

@@ -137,6 +137,20 @@ namespace CalreVik.Tests.FrontUI.Views
             Assert.Contains("k-grid", html);
         }
 
+        [Fact]
+        public async Task The_users_list_action_returns_its_compiled_view_that_renders_the_users_grid()
+        {
+            var httpContext = SignedInAdminHttpContext(_backEnd, out _, builder => builder.RegisterType<CalreVik.Front.BLL.MVC.Navigation.UriGenerator>());
+            var controller = ActivatorUtilities.CreateInstance<UsersController>(httpContext.RequestServices);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext };
+            var result = Assert.IsType<ViewResult>(controller.UsersList());
+
+            var html = await Render(httpContext, "Administration", "Users", result.ViewName, result.Model);
+
+            Assert.Contains("<main>", html);
+            Assert.Contains("k-grid", html);
+        }
+
         // Invokes a view component by name as a view does (Component.InvokeAsync), and returns what it wrote.
         private static async Task<string> InvokeComponent(HttpContext httpContext, string name)
         {
