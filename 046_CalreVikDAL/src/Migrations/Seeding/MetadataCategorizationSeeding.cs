@@ -16,16 +16,20 @@ namespace CalreVik.DAL.Migrations.Seeding
         private readonly ITranslationSeedingOperations _translationSeedingOperations;
         private readonly IMenuSeedingOperations _menuSeedingOperations;
         private readonly IMenuRightsAssociationsSeedingOperations _menuRightsAssociationsSeedingOperations;
+        private readonly IApplicationFeatureSeedingOperations _applicationFeatureSeedingOperations;
         private MenusRecord _advancedModuleMenu;
+        private ApplicationFeaturesRecord _advancedModuleFeature;
 
         public MetadataCategorizationSeeding(CalreVikContextProvider contextProvider, IMetadataCategorizationSeedingOperations metadataCategorizationSeedingOperations,
             ITranslationSeedingOperations translationSeedingOperations, IMenuSeedingOperations menuSeedingOperations,
-            IMenuRightsAssociationsSeedingOperations menuRightsAssociationsSeedingOperations) : base(contextProvider)
+            IMenuRightsAssociationsSeedingOperations menuRightsAssociationsSeedingOperations, IApplicationFeatureSeedingOperations applicationFeatureSeedingOperations)
+            : base(contextProvider)
         {
             _metadataCategorizationSeedingOperations = metadataCategorizationSeedingOperations;
             _translationSeedingOperations = translationSeedingOperations;
             _menuSeedingOperations = menuSeedingOperations;
             _menuRightsAssociationsSeedingOperations = menuRightsAssociationsSeedingOperations;
+            _applicationFeatureSeedingOperations = applicationFeatureSeedingOperations;
         }
 
         protected override void InnerExecute()
@@ -33,6 +37,7 @@ namespace CalreVik.DAL.Migrations.Seeding
             // Each category has its advanced module menu, and each type its grid page under it, as MenuManagementService
             // makes them for the types made later. The root is the one MenuSeeding gets, later, with the same arguments.
             _advancedModuleMenu = _menuSeedingOperations.GetOrCreateMenu("Advanced module", null, null, "fas fa-list", 20, "AdvancedModule", "Home", "Index", null, false);
+            _advancedModuleFeature = _applicationFeatureSeedingOperations.GetApplicationFeature(ApplicationFeaturesKeys.FunctionalityAccess_AdvancedModule);
             var functional = CreateFamily(MetadataFamiliesKeys.Functional, "Fonctionnel", 1);
             // Functional types are shown in the portal menu; technical ones are not.
             CreateCategory(functional, MetadataCategoriesKeys.Organizational, "Organisationnel", 1, true,
@@ -88,6 +93,7 @@ namespace CalreVik.DAL.Migrations.Seeding
                 var typeMenu = _menuSeedingOperations.GetOrCreateMenu(string.Format(MenuEntriesTemplates.MetadataTypeMenu, internalName, name), null, categoryMenu.EntityId, null,
                     (i + 1) * 10, "AdvancedModule", "MetadataGrid", "ShowTypeServer", "/" + metadataType.MetadataTypeId, true);
                 _menuRightsAssociationsSeedingOperations.GetOrCreateMetadataTypeMenuAssociation(metadataType, typeMenu);
+                _menuRightsAssociationsSeedingOperations.GetOrCreateApplicationFeatureMenuAssociation(_advancedModuleFeature, typeMenu);
                 _translationSeedingOperations.CreateTranslationForEntity(typeMenu, typeMenu.InternalName, name, name);
             }
         }
