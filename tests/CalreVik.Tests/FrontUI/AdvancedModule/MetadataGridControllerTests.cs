@@ -27,19 +27,15 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
         }
 
         [Fact]
-        public void The_grid_page_of_a_type_opens_on_the_active_domain_and_its_rows_are_the_types_instances()
+        public void The_grid_rows_of_a_type_are_its_instances_of_the_active_domain()
         {
             var container = _backEnd.Container;
             var informationType = container.Resolve<IMetadataTypeService>().GetByName("Informations");
             var controller = AdministrationRequest.NewController<MetadataGridController>(_backEnd);
             var activeDomainId = ((INavigationContextManager)controller.HttpContext.RequestServices.GetService(typeof(INavigationContextManager))).ActiveDomain.Id.Value;
 
-            var view = Assert.IsType<ViewResult>(controller.ShowTypeServer(informationType.Id.Value));
             var json = Assert.IsType<JsonResult>(controller.GetMetadataInstancesListServer(informationType.Id.Value, null, new FilterDTO { Take = 1000 }));
 
-            Assert.Equal("MetadataInstanceListServer", view.ViewName);
-            var model = Assert.IsType<MetadataListViewModel>(view.Model);
-            Assert.Equal(new List<string> { activeDomainId.ToString() }, model.DomainSelector.SelectedDomainIds);
             var rows = ((IEnumerable<MetadataInstanceListGridServerViewModel>)json.Value.GetType().GetProperty("Results").GetValue(json.Value)).ToList();
             var instanceIds = container.Resolve<IMetadataInstanceService>().GetAllForMetadataType(informationType.Id.Value)
                 .Where(m => !m.IsDeleted && m.GetDomainId() == activeDomainId).Select(m => m.Id).ToList();

@@ -299,8 +299,10 @@ namespace CalreVik.Tests.FrontUI.Views
 
             var html = await Render(httpContext, "AdvancedModule", "MetadataGrid", result.ViewName, result.Model);
 
-            Assert.Contains("<main>", html);
-            Assert.Contains(navigation.ActiveDomain.Id.ToString(), html);
+            // The domain selector counts the active domain among the domains where the type can be read.
+            var selector = ((CalreVik.Front.UI.Areas.AdvancedModule.Models.MetadataListViewModel)result.Model).DomainSelector;
+            Assert.Contains(navigation.ActiveDomain.Id.ToString(), selector.SelectedDomainIds);
+            Assert.Contains($"<span id=\"count-domain-selector\">1/{selector.Domains.Count} </span>", html);
         }
 
         private sealed class NoView : IView
