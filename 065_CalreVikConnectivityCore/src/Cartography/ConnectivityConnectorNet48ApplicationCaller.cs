@@ -106,9 +106,9 @@ namespace CalreVik.Connectivity.Core.Cartography
             // disk to inspect.
             File.Delete(pathFile);
 
-            // A result with zero cartography elements is treated as a failure, the same as
-            // unparsable JSON.
-            if (result == null || result.CartographyElements.Count == 0)
+            // A result with neither cartography elements nor messages is treated as a failure, the
+            // same as unparsable JSON; the application's own error comes back as a message.
+            if (result == null || result.CartographyElements.Count == 0 && result.GlobalConnectivityMessages.Count == 0)
             {
                 Logger.Error("The file \"" + pathFile + "\" is empty or not valid");
                 throw new TechnicalException("Not Found result");
