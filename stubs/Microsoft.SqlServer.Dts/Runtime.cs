@@ -39,17 +39,47 @@ namespace Microsoft.SqlServer.Dts.Runtime
         public DTSPipelineComponentType ComponentType { get; set; }
     }
 
+    /// <summary>
+    /// The data flow components installed with SQL Server that the code classifies. A package
+    /// names its component by class id: the component's name since SQL Server 2016
+    /// ("Microsoft.OLEDBSource"), a GUID before; each id gets an entry. Creation names are those
+    /// of SQL Server 2012/2014.
+    /// </summary>
     public class PipelineComponentInfos : DTSReadOnlyCollectionBase
     {
+        internal PipelineComponentInfos()
+        {
+            Add("OLE DB Source", DTSPipelineComponentType.SourceAdapter, "DTSAdapter.OLEDBSource.3",
+                "Microsoft.OLEDBSource", "{B1E5F848-DF04-4E9B-83EA-1D7D9FAFEF4C}", "{D1AA3237-CE07-40F9-AA7D-DB75A2552BAC}");
+            Add("OLE DB Destination", DTSPipelineComponentType.DestinationAdapter, "DTSAdapter.OLEDBDestination.3",
+                "Microsoft.OLEDBDestination", "{FF6D802E-67E2-439D-9CBC-695EB22CDA4A}", "{63F60893-F24D-421A-A481-86C53A0ADBA8}");
+            Add("SQL Server Destination", DTSPipelineComponentType.DestinationAdapter, "DTSAdapter.SQLServerDestination.3", "Microsoft.SQLServerDestination");
+            Add("Excel Source", DTSPipelineComponentType.SourceAdapter, "DTSAdapter.ExcelSource.2", "Microsoft.ExcelSource");
+            Add("Excel Destination", DTSPipelineComponentType.DestinationAdapter, "DTSAdapter.ExcelDestination.2", "Microsoft.ExcelDestination");
+            Add("Flat File Source", DTSPipelineComponentType.SourceAdapter, "DTSAdapter.FlatFileSource.2", "Microsoft.FlatFileSource");
+            Add("Flat File Destination", DTSPipelineComponentType.DestinationAdapter, "DTSAdapter.FlatFileDestination.2", "Microsoft.FlatFileDestination");
+            Add("Raw File Source", DTSPipelineComponentType.SourceAdapter, "DTSAdapter.RawSource.2", "Microsoft.RawSource");
+            Add("Raw File Destination", DTSPipelineComponentType.DestinationAdapter, "DTSAdapter.RawDestination.2", "Microsoft.RawDestination");
+            Add("Derived Column", DTSPipelineComponentType.Transform, "DTSTransform.DerivedColumn.3",
+                "Microsoft.DerivedColumn", "{692A88CF-7641-45B7-8E01-7BEE602D40EE}");
+            Add("Row Count", DTSPipelineComponentType.Transform, "DTSTransform.RowCount.3",
+                "Microsoft.RowCount", "{F6EFD0CD-58AF-4FEA-A90E-79E409B06BE1}");
+            Add("Script Component", DTSPipelineComponentType.Transform, "Microsoft.ManagedComponentHost",
+                "Microsoft.ManagedComponentHost", "{8DC69D45-2AD5-40C6-AAEC-25722F92D6FC}");
+        }
+
+        private void Add(string name, DTSPipelineComponentType type, string creationName, params string[] ids)
+        {
+            foreach (var id in ids)
+            {
+                Items.Add(new PipelineComponentInfo { ID = id, Name = name, CreationName = creationName, ComponentType = type });
+            }
+        }
     }
 
     public class Application
     {
-        /// <summary>
-        /// The components installed with SQL Server; there is no installation here, so none is
-        /// known and callers fall back on the component class ids.
-        /// </summary>
-        public PipelineComponentInfos PipelineComponentInfos => null;
+        public PipelineComponentInfos PipelineComponentInfos { get; } = new PipelineComponentInfos();
 
         public Package LoadPackage(string fileName, IDTSEvents events)
         {

@@ -220,6 +220,31 @@ public class EtlConnectorTests
     }
 
     [Fact]
+    public void Ssis_traverse_of_a_package_saved_with_creation_names_gives_the_ole_db_tables()
+    {
+        var folder = NewFolder();
+        try
+        {
+            var package = Path.Combine(folder, "LoadOrders.dtsx");
+            File.WriteAllText(package, PackageXml.Replace("{B1E5F848-DF04-4E9B-83EA-1D7D9FAFEF4C}", "Microsoft.OLEDBSource")
+                .Replace("{FF6D802E-67E2-439D-9CBC-695EB22CDA4A}", "Microsoft.OLEDBDestination"));
+
+            var provider = new CalreVik.Connectivity.SSIS.Net48Application.SSISPathProvider(folder, string.Empty, Logger);
+            var connector = new CalreVik.Connectivity.SSIS.Net48Application.SSISConnectivityConnector(
+                new CalreVik.Connectivity.SSIS.Net48Application.SSISDiscoveryService(provider, Logger), Logger);
+            var project = Assert.IsType<ProjectElement>(Assert.Single(connector.EtlTraverse(package).CartographyElements));
+
+            var dataFlow = Assert.Single(Assert.Single(project.Treatments).TargetTransformations);
+            Assert.Equal("Orders", Assert.Single(dataFlow.ChildTransformations.Single(t => t.Name == "Read").SourceTables).Name);
+            Assert.Equal("OrdersCopy", Assert.Single(dataFlow.ChildTransformations.Single(t => t.Name == "Write").TargetTables).Name);
+        }
+        finally
+        {
+            Directory.Delete(folder, true);
+        }
+    }
+
+    [Fact]
     public void Ssis_connector_of_the_api_traverses_a_package_into_its_treatment_and_data_flow()
     {
         var folder = NewFolder();
