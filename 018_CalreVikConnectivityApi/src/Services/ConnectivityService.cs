@@ -315,10 +315,12 @@ namespace CalreVik.Connectivity.Api.Services
             var connectivityStatusResponses = new List<ConnectivityStatusResponse>();
 
             // With no status given, every follow-up is returned. Otherwise only those with that
-            // status are returned.
+            // status are returned. The status is taken as its number before the query: LiteDB
+            // would write the captured enum in the query as its name.
+            var status = (int?)processingStatus;
             var list = !processingStatus.HasValue
                 ? _processingService.GetAllProcessingFollowup()
-                : _processingService.FindProcessingFollowup(p => p.ProcessingStatus == (int)processingStatus);
+                : _processingService.FindProcessingFollowup(p => p.ProcessingStatus == status);
 
             foreach (var followup in list)
             {

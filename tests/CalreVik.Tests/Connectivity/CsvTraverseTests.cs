@@ -64,6 +64,19 @@ namespace CalreVik.Tests.Connectivity
         }
 
         [Fact]
+        public void Statuses_filtered_by_status_list_the_runs_of_that_status()
+        {
+            var csv = Path.Combine(_folder, "a.csv");
+            File.WriteAllText(csv, "A\n1\n");
+            var service = _container.Resolve<IConnectivityService>();
+            var id = service.ExecuteConnectivity(ConnectorTypeEnum.CSV, "A", new Dictionary<string, string> { { "Path", csv } }, null, false);
+            SpinWait.SpinUntil(() => service.GetStatus(id).ProcessingStatus == ProcessingStatus.Success, 10000);
+
+            Assert.Equal(id, Assert.Single(service.GetStatuses(ProcessingStatus.Success)).Id);
+            Assert.Empty(service.GetStatuses(ProcessingStatus.Error));
+        }
+
+        [Fact]
         public void Clean_result_removes_the_result_and_the_status()
         {
             var csv = Path.Combine(_folder, "a.csv");
