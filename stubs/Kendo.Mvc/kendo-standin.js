@@ -5,6 +5,37 @@
         return path.split('.').reduce(function (item, key) { return item == null ? item : item[key]; }, row);
     }
 
+    // A Kendo client template ("#= expr #" raw, "#: expr #" encoded, "# code #" statements, "\\#" a literal #)
+    // made into a function of the row.
+    function template(text) {
+        var parts = text.replace(/\\#/g, '\u0000').split('#');
+        var code = "var o='';with(data){";
+        parts.forEach(function (part, index) {
+            part = part.replace(/\u0000/g, '#');
+            if (index % 2 === 0) {
+                code += 'o+=' + JSON.stringify(part) + ';';
+            } else if (part.charAt(0) === '=') {
+                code += 'o+=(' + part.substring(1) + ');';
+            } else if (part.charAt(0) === ':') {
+                code += 'o+=encode(' + part.substring(1) + ');';
+            } else {
+                code += part;
+            }
+        });
+        return function (row) {
+            try {
+                var render = new Function('data', 'encode', code + '}return o;');
+                return render(row, function (value) {
+                    var span = document.createElement('span');
+                    span.textContent = value == null ? '' : value;
+                    return span.innerHTML;
+                });
+            } catch (e) {
+                return '';
+            }
+        };
+    }
+
     function rows(result) {
         return Array.isArray(result) ? result : (result && (result.Data || result.data)) || [];
     }
@@ -60,14 +91,20 @@
                 }
 
                 var body = element.querySelector('tbody');
-                var fields = [].map.call(element.querySelectorAll('thead th'), function (th) { return th.getAttribute('data-field'); });
+                var headers = element.querySelectorAll('thead th');
+                var fields = [].map.call(headers, function (th) { return th.getAttribute('data-field'); });
+                var templates = [].map.call(headers, function (th) { return th.hasAttribute('data-template') ? template(th.getAttribute('data-template')) : null; });
                 body.innerHTML = '';
                 data.forEach(function (item) {
                     var row = document.createElement('tr');
-                    (fields.length ? fields : Object.keys(item)).forEach(function (field) {
+                    (fields.length ? fields : Object.keys(item)).forEach(function (field, index) {
                         var cell = document.createElement('td');
                         var content = field ? value(item, field) : '';
-                        cell.textContent = content == null ? '' : content;
+                        if (templates[index]) {
+                            cell.innerHTML = templates[index](item);
+                        } else {
+                            cell.textContent = content == null ? '' : content;
+                        }
                         row.appendChild(cell);
                     });
                     body.appendChild(row);

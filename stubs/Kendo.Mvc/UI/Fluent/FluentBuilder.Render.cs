@@ -257,6 +257,12 @@ namespace Kendo.Mvc.UI.Fluent
                     html.Append(" data-field=\"").Append(encoder.Encode(column.Member)).Append('"');
                 }
 
+                // As Kendo's column templates, URL-decoded: a route value "#=Id#" given to Url.Action comes back whole.
+                if ((column.Option("ClientTemplate") ?? column.Option("Template")) is string template)
+                {
+                    html.Append(" data-template=\"").Append(encoder.Encode(Uri.UnescapeDataString(template))).Append('"');
+                }
+
                 html.Append('>').Append(column.Options.ContainsKey("Select") ? "<input type=\"checkbox\" />" : encoder.Encode(title)).Append("</th>");
             }
 
