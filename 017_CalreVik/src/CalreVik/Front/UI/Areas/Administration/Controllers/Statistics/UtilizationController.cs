@@ -43,7 +43,8 @@ public class UtilizationController : CalreVikControllerBase
     [RequireAuthentication]
     public IActionResult Index()
     {
-        var model = new UtilizationViewModel();
+        // The graphs are drawn with Chart.js, which the layout loads for the pages that ask for it.
+        var model = new UtilizationViewModel { UseChartJsLibrary = true };
         // Opening the page always reloads every session into the user session; the graph actions
         // that follow reuse that snapshot and see no newer sessions until the page is opened
         // again.

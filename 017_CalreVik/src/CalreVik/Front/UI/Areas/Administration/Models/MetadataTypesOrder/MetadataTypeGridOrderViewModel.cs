@@ -9,6 +9,13 @@ namespace CalreVik.Front.UI.Areas.Administration.Models.MetadataTypesOrder;
 
 public class MetadataTypeGridOrderViewModel
 {
+    /// <summary>
+    /// For the rows that the order list's Update action binds.
+    /// </summary>
+    public MetadataTypeGridOrderViewModel()
+    {
+    }
+
     public MetadataTypeGridOrderViewModel(IMetadataTypePictureService metadataTypePictureService)
     {
         _metadataTypePictureService = metadataTypePictureService;

@@ -1,0 +1,70 @@
+using System.Linq;
+using System.Threading.Tasks;
+using Autofac;
+using CalreVik.BLL.Core.Authentication;
+using CalreVik.Front.BLL.Authentication;
+using CalreVik.Front.UI.Areas.Administration.Controllers;
+using CalreVik.Front.UI.Areas.Administration.Models.Domains;
+using CalreVik.Tests.Database;
+using Kendo.Mvc.UI;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Routing;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace CalreVik.Tests.FrontUI.Views
+{
+    /// <summary>
+    /// The administration views written as plain .cshtml: a list page (a grid read from its controller's action) and a
+    /// form (the inputs its POST action binds, with the antiforgery token).
+    /// </summary>
+    [Collection("BackEnd")]
+    public class AdministrationViewsTests
+    {
+        private readonly BackEndFixture _backEnd;
+
+        public AdministrationViewsTests(BackEndFixture backEnd)
+        {
+            _backEnd = backEnd;
+        }
+
+        [Fact]
+        public async Task The_domains_list_renders_a_grid_whose_columns_are_fields_of_the_rows_its_read_action_returns()
+        {
+            var httpContext = ViewRenderingTests.SignedInAdminHttpContext(_backEnd, out _,
+                builder => builder.RegisterType<UserContextManager>().As<IUserContextManager>());
+            var controller = ActivatorUtilities.CreateInstance<DomainsController>(httpContext.RequestServices);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext, RouteData = new RouteData() };
+            var result = Assert.IsType<ViewResult>(controller.DomainsList());
+
+            var html = await ViewRenderingTests.Render(httpContext, "Administration", "Domains", result.ViewName, result.Model);
+
+            Assert.Contains("id=\"DomainsGrid\"", html);
+            Assert.Contains("data-template=", html);
+            var rows = ((DataSourceResult)Assert.IsType<JsonResult>(controller.GetAllDomains(new DataSourceRequest())).Value).Data.Cast<DomainGridViewModel>().ToList();
+            Assert.NotEmpty(rows);
+            foreach (var field in new[] { nameof(DomainGridViewModel.InternalName), nameof(DomainGridViewModel.Description), nameof(DomainGridViewModel.NumberOfUsers), nameof(DomainGridViewModel.DomainGroups) })
+            {
+                Assert.Contains($"data-field=\"{field}\"", html);
+            }
+        }
+
+        [Fact]
+        public async Task The_licences_page_renders_the_key_form_that_its_add_action_binds()
+        {
+            var httpContext = ViewRenderingTests.SignedInAdminHttpContext(_backEnd, out _);
+            var controller = ActivatorUtilities.CreateInstance<LicensesController>(httpContext.RequestServices);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext, RouteData = new RouteData() };
+            var result = Assert.IsType<ViewResult>(controller.Index());
+
+            var html = await ViewRenderingTests.Render(httpContext, "Administration", "Licenses", result.ViewName, result.Model);
+
+            var form = html.Substring(html.IndexOf("id=\"license-form\"", System.StringComparison.Ordinal));
+            form = form.Substring(0, form.IndexOf("</form>", System.StringComparison.Ordinal));
+            Assert.Contains("name=\"License\"", form);
+            Assert.Contains("name=\"__RequestVerificationToken\"", form);
+            Assert.Contains("type=\"submit\"", form);
+            Assert.Contains("id=\"LicensesGrid\"", html);
+        }
+    }
+}
