@@ -31,10 +31,10 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers.Tests
             return View("Index", model);
         }
 
-        public IActionResult AddItems(long groupId)
+        public IActionResult AddItems(long id)
         {
             var res = new AddItemsToGroupModel();
-            var group = _userGroupService.GetById(groupId);
+            var group = _userGroupService.GetById(id);
             res.GroupId = group.Id.Value;
             res.GroupLabel = group.GetLabel();
             return PartialView("_AddItemsPopin", res);
