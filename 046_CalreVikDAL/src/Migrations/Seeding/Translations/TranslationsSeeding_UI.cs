@@ -91,6 +91,7 @@ public partial class TranslationsSeeding
         UIDocumentationVisualization();
         UIUserProfile();
         UIUserContextualMenu();
+        GenericViewLabels();
         UITechnicalDataMaintenance();
         UITechnicalStoredProcedure();
         UIMenu();
