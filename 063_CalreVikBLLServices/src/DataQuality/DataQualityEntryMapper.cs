@@ -206,9 +206,9 @@ namespace CalreVik.BLL.Services.DataQuality
             var qualityThresholdField = structure.FindField("ThresholdValue");
             var optimumQualityThresholdField = structure.FindField("OptimumThresholdValue");
             var qualityThresholdTypeField = structure.FindField("ThresholdType");
-            var qualityThresholdFieldValue = associationInstance.FieldValues.GetActiveFieldValue(qualityThresholdField);
-            var optimumQualityThresholdValue = associationInstance.FieldValues.GetActiveFieldValue(optimumQualityThresholdField);
-            var qualityThresholdTypeFieldValue = associationInstance.FieldValues.GetActiveFieldValue(qualityThresholdTypeField)?.Value;
+            var qualityThresholdFieldValue = associationInstance.FieldValues.GetActiveFieldValue(qualityThresholdField, allowMissing: true);
+            var optimumQualityThresholdValue = associationInstance.FieldValues.GetActiveFieldValue(optimumQualityThresholdField, allowMissing: true);
+            var qualityThresholdTypeFieldValue = associationInstance.FieldValues.GetActiveFieldValue(qualityThresholdTypeField, allowMissing: true)?.Value;
             var lovForQualityThresholdField = _fieldValueEvaluator.GetListChoicesForServerValue(qualityThresholdTypeField, qualityThresholdTypeFieldValue)?.FirstOrDefault();
 
             // Only the two known list-choice names give a direction; a missing type value or any
