@@ -147,7 +147,7 @@ namespace CalreVik.Front.UI.Areas.Documentation.Controllers
         /// <param name="powerBiSettings">The power bi settings.</param>
         /// <returns>An ActionResult.</returns>
         [RequireAuthentication]
-        public async Task<ActionResult> ReportDetail(string reportId, string workspaceId, [FromServices] PowerBISettings powerBiSettings)
+        public async Task<ActionResult> ReportDetail([Bind(Prefix = "id")] string reportId, string workspaceId, [FromServices] PowerBISettings powerBiSettings)
         {
             var model = new PowerBiEmbedConfigViewModel(ContextAccessor)
             {
