@@ -1,13 +1,17 @@
+using Autofac;
 using CalreVik.BLL.Core.Entities.Domains;
 using CalreVik.BLL.Core.Entities.Security;
 using CalreVik.BLL.Core.Entities.Security.Associations;
 using CalreVik.BLL.Core.Services.Abstractions;
+using CalreVik.Framework.DependencyInjection;
+using Newtonsoft.Json;
 
 namespace CalreVik.BLL.Services.Security.UserSecurity
 {
     /// <summary>
     /// One role held by a user in one domain, granted directly or through a user group.
-    /// Role and Domain are resolved through the services on each read.
+    /// Role and Domain are resolved through the services on each read; a pair read back from the
+    /// rights cache kept in the session holds only its ids, and takes the services from the container.
     /// </summary>
     public class RoleAndDomain : IRoleDomainAssociation
     {
@@ -16,7 +20,6 @@ namespace CalreVik.BLL.Services.Security.UserSecurity
 
         public RoleAndDomain(IRoleService roleService, IDomainService domainService)
         {
-            // Null when the pair is read back from the rights cache kept in the session.
             _roleService = roleService;
             _domainService = domainService;
         }
@@ -25,9 +28,11 @@ namespace CalreVik.BLL.Services.Security.UserSecurity
 
         public long? DomainId { get; set; }
 
-        public Role Role => RoleId.HasValue ? _roleService.GetById(RoleId.Value) : null;
+        [JsonIgnore]
+        public Role Role => RoleId.HasValue ? (_roleService ?? DependencyLocator.Container.Resolve<IRoleService>()).GetById(RoleId.Value) : null;
 
-        public Domain Domain => DomainId.HasValue ? _domainService.GetById(DomainId.Value) : null;
+        [JsonIgnore]
+        public Domain Domain => DomainId.HasValue ? (_domainService ?? DependencyLocator.Container.Resolve<IDomainService>()).GetById(DomainId.Value) : null;
 
         /// <summary>
         /// A pair is usable only when both the role and the domain are set.

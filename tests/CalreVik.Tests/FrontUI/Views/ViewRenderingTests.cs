@@ -183,6 +183,7 @@ namespace CalreVik.Tests.FrontUI.Views
                 builder.RegisterModule<WebResourcesModule>();
                 builder.RegisterInstance(signedIn).As<INavigationContextManager>();
                 builder.RegisterType<SimpleUserRightsProvider>().As<IActiveUserRightsProvider>().InstancePerLifetimeScope();
+                builder.RegisterType<CalreVik.Front.BLL.MVC.Navigation.UriGenerator>();
                 builder.RegisterInstance<IHttpContextAccessor>(accessor);
                 register?.Invoke(builder);
             });
