@@ -97,6 +97,7 @@ private void UIAdvancedModuleImpactAnalysis()
     TranslationItemsRecord translationItemImpactAnalysisLegendKpiData = GetOrCreateItem(translationGroupAdvancedModuleImpactAnalysis, "legendKpiData", "Kpi data item in legend", true);
     TranslationItemsRecord translationItemImpactAnalysisLegendReferenceData = GetOrCreateItem(translationGroupAdvancedModuleImpactAnalysis, "legendReferenceData", "Reference data item in legend", true);
     TranslationItemsRecord translationItemImpactAnalysisLegendCategoryRanking = GetOrCreateItem(translationGroupAdvancedModuleImpactAnalysis, "legendCategoryRanking", "Ranking category in legend", true);
+    TranslationItemsRecord translationItemImpactAnalysisLegendRanking = GetOrCreateItem(translationGroupAdvancedModuleImpactAnalysis, "legendRanking", "Ranking item in legend", true);
     TranslationItemsRecord translationItemImpactAnalysisLegendGoldRanking = GetOrCreateItem(translationGroupAdvancedModuleImpactAnalysis, "legendGoldRanking", "Gold ranking item in legend", true);
     TranslationItemsRecord translationItemImpactAnalysisLegendSilverRanking = GetOrCreateItem(translationGroupAdvancedModuleImpactAnalysis, "legendSilverRanking", "Silver ranking item in legend", true);
     TranslationItemsRecord translationItemImpactAnalysisLegendBronzeRanking = GetOrCreateItem(translationGroupAdvancedModuleImpactAnalysis, "legendBronzeRanking", "Bronze ranking item in legend", true);
@@ -237,6 +238,7 @@ private void UIAdvancedModuleImpactAnalysis()
     GetOrCreateLabel(translationItemImpactAnalysisLegendReferenceData, _french, "Donnée de référence", false);
     GetOrCreateLabel(translationItemImpactAnalysisLegendCategoryRanking, _french, "Classification", false);
     GetOrCreateLabel(translationItemImpactAnalysisLegendGoldRanking, _french, "Or", false);
+    GetOrCreateLabel(translationItemImpactAnalysisLegendRanking, _french, "Classification", false);
     GetOrCreateLabel(translationItemImpactAnalysisLegendSilverRanking, _french, "Argent", false);
     GetOrCreateLabel(translationItemImpactAnalysisLegendBronzeRanking, _french, "Bronze", false);
     GetOrCreateLabel(translationItemImpactAnalysisLegendAssociationToDisplay, _french, "Existence d'association", false);
@@ -374,6 +376,7 @@ private void UIAdvancedModuleImpactAnalysis()
     GetOrCreateLabel(translationItemImpactAnalysisLegendReferenceData, _english, "Reference data", false);
     GetOrCreateLabel(translationItemImpactAnalysisLegendCategoryRanking, _english, "Ranking", false);
     GetOrCreateLabel(translationItemImpactAnalysisLegendGoldRanking, _english, "Gold", false);
+    GetOrCreateLabel(translationItemImpactAnalysisLegendRanking, _english, "Ranking", false);
     GetOrCreateLabel(translationItemImpactAnalysisLegendSilverRanking, _english, "Silver", false);
     GetOrCreateLabel(translationItemImpactAnalysisLegendBronzeRanking, _english, "Bronze", false);
     GetOrCreateLabel(translationItemImpactAnalysisLegendAssociationToDisplay, _english, "existence of association", false);

@@ -23,7 +23,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
 			// Renaming a key here creates a new item instead of changing the existing one. The
 			// last argument is only a description.
 			var contentConfirmDeleteTag = GetOrCreateItem(group, "contentConfirmDeleteTag", "Popin content for tag deletion");
-			var tagIntroductionTooltip = GetOrCreateItem(group, "tagIntroductionTooltip", "The tags introduction icon tooltip");	
+			var tagIntroductionTooltip = GetOrCreateItem(group, "tagsIntroductionLabel", "The tags introduction label");	
 			var addTagButtonLabel = GetOrCreateItem(group, "addTagButtonLabel", "The label for add tag button label");	
 			var tagSearchNotFoundMessage = GetOrCreateItem(group, "tagSearchNotFoundMessage", "Tag search not found message");	
 			var tagSearchAddMessage = GetOrCreateItem(group, "tagSearchAddMessage", "Tag search add message");	

@@ -219,6 +219,40 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
         }
 
         /// <summary>
+        /// ui personal space for user api token: the page's labels, the same texts as the contextual menu's
+        /// </summary>
+        private void UIPersonalSpaceUserApiToken()
+        {
+            TranslationGroupsRecord group = GetOrCreateGroup(
+                "UIPersonalSpaceUserApiToken",
+                "Ui personal space for user api token",
+                _keyedElementsType);
+
+            // Key, description, French, English.
+            var items = new[]
+            {
+                ("headerPage", "header page", "Mes jetons API", "My Api tokens"),
+                ("headerTitleGridName", "header Title Grid Token Name", "Nom", "Name"),
+                ("headerTitleGridType", "header title grid Token Type", "Type", "Type"),
+                ("headerTitleGridCreationTime", "header title grid Token creation time", "Date de création", "Creation time"),
+                ("headerTitleGridExpirationTime", "header title grid Token expiration time", "Date d'expiration", "Expiration time"),
+                ("headerTitleGridActive", "header title grid Token active", "Actif", "Active"),
+                ("tokenNamePlaceHolder", "placeHolder for new token name", "Nom du jeton", "Token name"),
+                ("generateApiTokenButtonLabel", "The label of the button to generate API token", "Générer un jeton API", "Generate an API token"),
+                ("swaggerDocButtonLabel", "The label of the button to get the swagger documentation", "Documentation", "Documentation"),
+                ("revokeBtnLabel", "The label of the button to revoke token", "Révoquer", "Revoke"),
+                ("headerConfirmRevoke", "Popin header label to confirm the revocation", "Confirmation de la révocation", "Revocation confirmation"),
+                ("contentConfirmRevokeToken", "Popin content to confirm the revocation", "Voulez-vous vraiment révoquer le(s) jeton(s) selectionné(s)?", "Are you sure you want to revoke the token(s) selected ?"),
+            };
+            foreach (var (key, description, french, english) in items)
+            {
+                TranslationItemsRecord item = GetOrCreateItem(group, key, description);
+                GetOrCreateLabel(item, _french, french);
+                GetOrCreateLabel(item, _english, english);
+            }
+        }
+
+        /// <summary>
         /// Ui user space for user favorites
         /// </summary>
         private void UIPersonalSpaceUserFavorites()

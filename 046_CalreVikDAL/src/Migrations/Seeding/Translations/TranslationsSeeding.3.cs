@@ -62,6 +62,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
 
             //Metadata Creation
             var itemMetadata = GetOrCreateItem(group, "metadata", "metadata", true);
+            var itemSingleMetadata = GetOrCreateItem(group, "singleMetadata", "The label for one metadata, as a grid column header", true);
             var itemAssociation = GetOrCreateItem(group, "association", "association", true);
             // The key "sourceMetadata" is displayed as "Source", which is why the description
             // names its use as a task grid column header.
@@ -373,6 +374,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             GetOrCreateLabel(itemUsers, _french, "Utilisateurs");
 
             GetOrCreateLabel(itemMetadata, _french, "Métadonnées");
+            GetOrCreateLabel(itemSingleMetadata, _french, "Métadonnée");
             GetOrCreateLabel(itemAssociation, _french, "Association");
             GetOrCreateLabel(itemSource, _french, "Source");
             GetOrCreateLabel(itemSelection, _french, "Sélection");
@@ -575,6 +577,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             GetOrCreateLabel(itemUsers, _english, "Users");
 
             GetOrCreateLabel(itemMetadata, _english, "Metadata");
+            GetOrCreateLabel(itemSingleMetadata, _english, "Metadata");
             GetOrCreateLabel(itemAssociation, _english, "Association");
             GetOrCreateLabel(itemSource, _english, "Source");
             GetOrCreateLabel(itemSelection, _english, "Selection");

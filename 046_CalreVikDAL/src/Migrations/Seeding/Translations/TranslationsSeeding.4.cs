@@ -15,7 +15,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
 	public partial class TranslationsSeeding : TranslationSeedingBase
 	{
 		/// <summary>
-		/// Group "Generic.Status" holds three items: "Failed", "Success" and "Warning". All three
+		/// Group "Generic.Status" holds three items: "Failure", "Success" and "Warning". All three
 		/// share the same description text, so the key is what tells them apart.
 		/// </summary>
 		private void GenericStatus()
@@ -23,7 +23,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
 			// The group name string is the identifier callers resolve. Renaming it detaches every
 			// item and label below from code that still asks for the old name.
 			TranslationGroupsRecord group = GetOrCreateGroup("Generic.Status", "All common statuses", _keyedElementsType);
-			TranslationItemsRecord failedItem = GetOrCreateItem(group, "Failed", "Non specified");
+			TranslationItemsRecord failedItem = GetOrCreateItem(group, "Failure", "Non specified");
 			TranslationItemsRecord succeededItem = GetOrCreateItem(group, "Success", "Non specified");
 			TranslationItemsRecord warningItem = GetOrCreateItem(group, "Warning", "Non specified");
 
@@ -97,6 +97,18 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
 			TranslationItemsRecord portalMetadataInstanceDeleteWithDescendingInProgressItem = GetOrCreateItem(group, "portalMetadataInstanceDeleteWithDescendingInProgress", "Notification for metadata deletion with associations and descending for portal");
 			TranslationItemsRecord successDuplicateAssociationItem = GetOrCreateItem(group, "successDuplicateAssociation", "success duplicate association");
 			TranslationItemsRecord errorDuplicateAssociationItem = GetOrCreateItem(group, "errorDuplicateAssociation", "error duplicate association");
+			TranslationItemsRecord subscriptionSuccessItem = GetOrCreateItem(group, "subscriptionSuccess", "Success notification label when a user subscribes to a metadata");
+			TranslationItemsRecord subscriptionErrorItem = GetOrCreateItem(group, "subscriptionError", "Error notification label when a user subscribes to a metadata");
+			TranslationItemsRecord unsubscriptionSuccessItem = GetOrCreateItem(group, "unsubscriptionSuccess", "Success notification label when a user unsubscribes from a metadata");
+			TranslationItemsRecord unsubscriptionErrorItem = GetOrCreateItem(group, "unsubscriptionError", "Error notification label when a user unsubscribes from a metadata");
+			GetOrCreateLabel(subscriptionSuccessItem, _french, "Vous êtes abonné aux modifications de cette métadonnée.");
+			GetOrCreateLabel(subscriptionErrorItem, _french, "L'abonnement à cette métadonnée n'a pas pu être enregistré.");
+			GetOrCreateLabel(unsubscriptionSuccessItem, _french, "Vous êtes désabonné des modifications de cette métadonnée.");
+			GetOrCreateLabel(unsubscriptionErrorItem, _french, "Le désabonnement de cette métadonnée n'a pas pu être enregistré.");
+			GetOrCreateLabel(subscriptionSuccessItem, _english, "You are subscribed to the changes of this metadata.");
+			GetOrCreateLabel(subscriptionErrorItem, _english, "The subscription to this metadata could not be saved.");
+			GetOrCreateLabel(unsubscriptionSuccessItem, _english, "You are unsubscribed from the changes of this metadata.");
+			GetOrCreateLabel(unsubscriptionErrorItem, _english, "The unsubscription from this metadata could not be saved.");
 
 			GetOrCreateLabel(licenceMaxUsersReachedItem, _french, "Nombre maximum d'utilisateurs atteint pour votre licence.");
 

@@ -24,7 +24,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
                 GetOrCreateItem(sourceWithoutSourceRegistryGroup, "addTitleSchedule", "add title schedule");
 
             var editTitleForm =
-                GetOrCreateItem(sourceWithoutSourceRegistryGroup, "editTitleConnection", "add title schedule");
+                GetOrCreateItem(sourceWithoutSourceRegistryGroup, "editTitleSchedule", "edit title schedule");
 
             var connectionLabel = GetOrCreateItem(sourceWithoutSourceRegistryGroup,
                 "connectionLabel", "connection Label");

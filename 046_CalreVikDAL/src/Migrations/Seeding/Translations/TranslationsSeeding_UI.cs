@@ -100,6 +100,7 @@ public partial class TranslationsSeeding
         UIHelpWindow();
         UIPersonalSpaceUserExport();
         UIUserContextualApiToken();
+        UIPersonalSpaceUserApiToken();
         UIPersonalSpaceUserFavorites();
         UIPersonalSpaceUserImpactAnalysis();
         UITechnicalAiSearchAdministration();

@@ -334,5 +334,13 @@ public class UIPageTitlesTranslationsSeeding : TranslationSeedingBase
         GetOrCreateLabel(item122, _french, "Data Marketplace");
         GetOrCreateLabel(item122, _english, "Data Marketplace");
 
+        TranslationItemsRecord item123 = GetOrCreateItem(group, "UserApiToken", "user area API tokens list page in the navigator");
+        GetOrCreateLabel(item123, _french, "Jetons API");
+        GetOrCreateLabel(item123, _english, "API tokens");
+
+        TranslationItemsRecord item124 = GetOrCreateItem(group, "OrganizationImpactAnalysis", "organization area impact analysis list page in the navigator");
+        GetOrCreateLabel(item124, _french, "Analyses d'impact");
+        GetOrCreateLabel(item124, _english, "Impact analyses");
+
     }
 }
