@@ -157,7 +157,7 @@ public class NavigationController : CalreVikControllerTracking
             NavigationContextManager.SetSessionForStatistics();
         }
 
-        return RedirectToAction("Index", "Dashboard",new {controllerName = "Dashboard" });
+        return RedirectToAction("Index", "Dashboard",new { area = "Dashboard" });
     }
 
     [HttpPost]
@@ -354,32 +354,32 @@ public class NavigationController : CalreVikControllerTracking
 
         if (!UserCanAccessAdvancedModuleUrl(currentUrl, selectedDomainId))
         {
-            var urlHome = UrlHelper.Action("Index", "Dashboard", new { controllerName = "Dashboard" });
+            var urlHome = UrlHelper.Action("Index", "Dashboard", new { area = "Dashboard" });
             return new JsonResult(urlHome);
         }
         else
         {
             if(currentUrl.Contains("/Import/MetadataCsvImport/UploadFiles"))
             {
-                var urlMetadataCsvImport = UrlHelper.Action("Import", "MetadataCsvImport", new { controllerName = "Import" });
+                var urlMetadataCsvImport = UrlHelper.Action("Import", "MetadataCsvImport", new { area = "Import" });
                 return new JsonResult(urlMetadataCsvImport);
             }
 
             if (currentUrl.Contains("/Import/AssociationCsvImport/UploadFiles"))
             {
-                var urlAssociationCsvImport = UrlHelper.Action("AssociationImport", "AssociationCsvImport", new { controllerName = "Import" });
+                var urlAssociationCsvImport = UrlHelper.Action("AssociationImport", "AssociationCsvImport", new { area = "Import" });
                 return new JsonResult(urlAssociationCsvImport);
             }
 
             if (currentUrl.Contains("/Import/DataQualityCsvImport/UploadFiles"))
             {
-                var urlDataQualityCsvImport = UrlHelper.Action("DataQualityImport", "DataQualityCsvImport", new { controllerName = "Import" });
+                var urlDataQualityCsvImport = UrlHelper.Action("DataQualityImport", "DataQualityCsvImport", new { area = "Import" });
                 return new JsonResult(urlDataQualityCsvImport);
             }
 
             if (currentUrl.Contains("/Import/MetadataTranslationsCsvImport/UploadFiles"))
             {
-                var urlMetadataTranslationsCsvImport = UrlHelper.Action("Import", "MetadataTranslationsCsvImport", new { controllerName = "Import" });
+                var urlMetadataTranslationsCsvImport = UrlHelper.Action("Import", "MetadataTranslationsCsvImport", new { area = "Import" });
                 return new JsonResult(urlMetadataTranslationsCsvImport);
             }
 
