@@ -101,6 +101,7 @@ public partial class TranslationsSeeding
         UIHelpWindow();
         UIPersonalSpaceUserExport();
         UIUserContextualApiToken();
+        UIPersonalSpaceUserApiToken();
         UIPersonalSpaceUserFavorites();
         UIPersonalSpaceUserImpactAnalysis();
         UITechnicalAiSearchAdministration();
