@@ -70,7 +70,8 @@ END
 $f$;
 
 -- FullTextSearchListParameters -> one row per matching field value with its instance:
--- SearchMode 0 whole words, 1 word starts, 2 substrings, other modes word starts; ExactPhrase 1
+-- SearchMode 0 and 105 (SearchResult) whole words, 1 word starts, 2 substrings, other modes (106
+-- Suggestion among them) word starts; ExactPhrase 1
 -- keeps the text as one phrase; Inclusive 1 (OR) or SearchMode 102 (Any) match any word, else all.
 CREATE OR REPLACE FUNCTION metadata."proc_FullText_Search"("Parameters" text)
 RETURNS SETOF refcursor LANGUAGE plpgsql AS $f$
@@ -94,9 +95,8 @@ DECLARE
 BEGIN
     v_any := v_inclusive = 1 OR v_mode = 102;
     v_words := CASE WHEN v_exact = 1 THEN ARRAY[v_text] ELSE regexp_split_to_array(v_text, '\s+') END;
-    SELECT array_agg(CASE v_mode
-               WHEN 0 THEN '\m' || w || '\M'
-               WHEN 2 THEN w
+    SELECT array_agg(CASE WHEN v_mode IN (0, 105) THEN '\m' || w || '\M'
+               WHEN v_mode = 2 THEN w
                ELSE '\m' || w END)
     INTO v_patterns
     FROM (SELECT regexp_replace(x, '([.^$*+?()\[\]{}|\\])', '\\\1', 'g') AS w FROM unnest(v_words) x WHERE x <> '') t;

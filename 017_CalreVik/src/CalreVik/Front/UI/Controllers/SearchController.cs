@@ -74,12 +74,13 @@ public class SearchController : SearchControllerBase
     }
 
 
-    [HttpPost]
+    [HttpGet, HttpPost]
 
     public IActionResult MetadataSearchByContent(string content)
     {
-        // Redirecting the posted text to a GET action puts the search in the URL, so a refresh
-        // re-runs the search instead of re-posting the form.
+        // Reached by the search action's redirect (a GET) or a posted form. Redirecting to a GET
+        // action puts the search in the URL, so a refresh re-runs the search instead of
+        // re-posting the form.
         return RedirectToAction("MetadataSearchResults", new { content });
     }
 
