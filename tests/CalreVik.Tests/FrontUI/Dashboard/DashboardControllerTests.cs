@@ -73,16 +73,20 @@ namespace CalreVik.Tests.FrontUI.Dashboard
         }
 
         [Fact]
-        public void The_live_widget_lists_the_latest_informations_of_the_given_domains()
+        public async System.Threading.Tasks.Task The_live_widget_lists_the_latest_informations_of_the_given_domains()
         {
-            var controller = AdministrationRequest.NewController<DashboardController>(_backEnd);
+            var controller = CalreVik.Tests.FrontUI.Views.SearchResultViewsTests.NewController<DashboardController>(_backEnd, out var httpContext, out _);
+            var informationType = _backEnd.Container.Resolve<IMetadataTypeService>().GetByName("Informations");
 
             // The routine sorts on LastActionTime_Calculated, which the list table does not hold.
             var result = Assert.IsType<PartialViewResult>(controller.LoadLiveMetadataInstance(AllDomainIds()));
 
-            // The seeded types have no portal menu entry, so no row has a page to link to and the list stays empty.
-            Assert.Equal("~/Areas/Dashboard/Views/_LiveMetadataInstances.cshtml", result.ViewName);
-            Assert.IsType<DashboardLiveMetadataInstancesViewModel>(result.Model);
+            var rows = Assert.IsType<DashboardLiveMetadataInstancesViewModel>(result.Model).DashboardCreatedAndUpdatedMetadataInstancesViewModels;
+            var informations = _backEnd.Container.Resolve<IMetadataInstanceService>().GetAllForMetadataType(informationType.Id.Value).Count;
+            Assert.Equal(System.Math.Min(13, informations), rows.Count);
+            Assert.Equal(rows.OrderByDescending(row => row.ActionTime).Select(row => row.Id), rows.Select(row => row.Id));
+            var html = await CalreVik.Tests.FrontUI.Views.ViewRenderingTests.Render(httpContext, "Dashboard", "Dashboard", result.ViewName, result.Model, isMainPage: false);
+            Assert.All(rows, row => Assert.Contains($"<a href=\"{System.Text.Encodings.Web.HtmlEncoder.Default.Encode(row.RedirectUrl)}\">{System.Text.Encodings.Web.HtmlEncoder.Default.Encode(row.MainLabel)}</a>", html));
         }
 
         [Fact]

@@ -9,10 +9,16 @@ using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.Front.BLL.Enums;
 using CalreVik.Front.UI.Controllers;
 using CalreVik.Front.UI.Models.Result;
+using CalreVik.Front.UI.Models.Search;
 using CalreVik.Tests.Database;
-using CalreVik.Tests.FrontUI.Administration;
+using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Abstractions;
+using Microsoft.AspNetCore.Mvc.ActionConstraints;
+using Microsoft.AspNetCore.Mvc.Controllers;
+using Microsoft.AspNetCore.Mvc.Infrastructure;
+using Microsoft.AspNetCore.Mvc.Routing;
 using Microsoft.AspNetCore.Routing;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
@@ -20,7 +26,8 @@ using Xunit;
 namespace CalreVik.Tests.FrontUI.Views
 {
     /// <summary>
-    /// The partial views of the search results: the tabs of a full-text search, and the list view of one tab.
+    /// The search pages and the partial views of their results: the simple search's results page, the tabs of a
+    /// full-text search and the list view of one tab; the search bar's action and the full-text suggestions.
     /// </summary>
     [Collection("BackEnd")]
     public class SearchResultViewsTests
@@ -32,11 +39,27 @@ namespace CalreVik.Tests.FrontUI.Views
             _backEnd = backEnd;
         }
 
-        private FullTextSearchController NewController(out HttpContext httpContext, out SimpleNavigationContextManager navigation)
+        private T NewController<T>(out HttpContext httpContext, out SimpleNavigationContextManager navigation) where T : Controller =>
+            NewController<T>(_backEnd, out httpContext, out navigation);
+
+        // A controller of a request of the signed-in seeded admin, as MVC makes it, with the web app's routes (Startup)
+        // so that links to its actions are generated.
+        internal static T NewController<T>(BackEndFixture backEnd, out HttpContext httpContext, out SimpleNavigationContextManager navigation) where T : Controller
         {
-            httpContext = ViewRenderingTests.SignedInAdminHttpContext(_backEnd, out navigation,
-                builder => builder.RegisterInstance(AdministrationRequest.UrlHelper()).As<IUrlHelper>());
-            var controller = ActivatorUtilities.CreateInstance<FullTextSearchController>(httpContext.RequestServices);
+            httpContext = ViewRenderingTests.SignedInAdminHttpContext(backEnd, out navigation,
+                builder =>
+                {
+                    builder.Register(c => c.Resolve<IUrlHelperFactory>().GetUrlHelper(new ActionContext(c.Resolve<IHttpContextAccessor>().HttpContext, new RouteData(), new ActionDescriptor()))).As<IUrlHelper>();
+                    builder.RegisterType<CalreVik.Front.BLL.MVC.Navigation.UriGenerator>();
+                    builder.Register(c =>
+                    {
+                        var routes = new AppRoutes(c.Resolve<System.IServiceProvider>());
+                        routes.MapControllerRoute("areas", "{area:exists}/{controller=Home}/{action=Index}/{id?}");
+                        routes.MapControllerRoute("default", "{controller=Home}/{action=Index}/{id?}");
+                        return new CompositeEndpointDataSource(routes.DataSources);
+                    }).As<EndpointDataSource>().SingleInstance();
+                });
+            var controller = ActivatorUtilities.CreateInstance<T>(httpContext.RequestServices);
             controller.ControllerContext = new ControllerContext { HttpContext = httpContext, RouteData = new RouteData() };
             return controller;
         }
@@ -44,7 +67,7 @@ namespace CalreVik.Tests.FrontUI.Views
         [Fact]
         public async Task A_full_text_search_of_a_seeded_label_renders_a_tab_per_group_and_the_result_count()
         {
-            var controller = NewController(out var httpContext, out var navigation);
+            var controller = NewController<FullTextSearchController>(out var httpContext, out var navigation);
             var metadataInstances = _backEnd.Container.Resolve<IMetadataInstanceService>();
             // A seeded example metadata (an end of a seeded association) of the admin's domain.
             var metadata = _backEnd.Container.Resolve<CalreVik.BLL.Core.Services.Abstractions.Associations.IAssociationInstanceService>().GetAll()
@@ -68,7 +91,7 @@ namespace CalreVik.Tests.FrontUI.Views
         [Fact]
         public async Task Loading_a_tab_renders_its_list_view()
         {
-            var controller = NewController(out var httpContext, out _);
+            var controller = NewController<FullTextSearchController>(out var httpContext, out _);
             var tab = new ElementResultTabItemViewModel
             {
                 Header = "Tables", IndexHeader = 2, MenuKey = "menu", GroupByFilterEnumId = 1,
@@ -81,5 +104,61 @@ namespace CalreVik.Tests.FrontUI.Views
             Assert.Contains("id=\"listView_2\"", html);
             Assert.Contains("IndexHeader: 2,", html);
         }
+    
+
+        [Fact]
+        public void The_search_bars_action_redirects_to_a_search_by_content_that_answers_the_get_of_the_redirect()
+        {
+            var controller = NewController<SearchActionController>(out var httpContext, out _);
+
+            var redirect = Assert.IsType<RedirectToActionResult>(controller.MetadataSearchByContent(false, "Cotisation"));
+
+            var actions = httpContext.RequestServices.GetRequiredService<IActionDescriptorCollectionProvider>().ActionDescriptors.Items
+                .OfType<ControllerActionDescriptor>()
+                .Where(a => a.ControllerName == redirect.ControllerName && a.ActionName == redirect.ActionName).ToList();
+            Assert.NotEmpty(actions);
+            Assert.Contains(actions, a => a.ActionConstraints?.OfType<HttpMethodActionConstraint>().All(c => c.HttpMethods.Contains("GET")) ?? true);
+        }
+
+        [Fact]
+        public async Task A_simple_search_of_a_seeded_label_renders_its_results_under_the_search_box()
+        {
+            var controller = NewController<SearchController>(out var httpContext, out _);
+
+            var result = Assert.IsType<ViewResult>(controller.MetadataSearchResults("Cotisation"));
+
+            var model = Assert.IsType<MetadataSearchResultsViewModel>(result.Model);
+            var found = Assert.Single(model.MetadataBlocks.SelectMany(b => b.MetadataList), m => m.MainLabel == "Cotisation");
+            var html = await ViewRenderingTests.Render(httpContext, null, "Search", result.ViewName ?? "MetadataSearchResults", model);
+            Assert.Contains("action=\"/SearchAction/MetadataSearchByContent\"", html);
+            Assert.Contains("name=\"content\" value=\"Cotisation\"", html);
+            Assert.Contains($"<a href=\"{HtmlEncoder.Default.Encode(found.MetadataDetailsLink)}\">Cotisation</a>", html);
+        }
+
+        [Fact]
+        public void A_full_text_search_of_the_start_of_a_word_finds_no_item_and_suggests_the_items_with_a_word_that_starts_so()
+        {
+            var controller = NewController<FullTextSearchController>(out _, out _);
+
+            var results = Assert.IsType<ElementResultViewModel>(Assert.IsType<PartialViewResult>(controller.MetadataSearchResults("Cotisati", false)).Model);
+            var suggestions = Assert.IsType<JsonResult>(controller.MetadataSearchSuggestionResults("Cotisati", false)).Value;
+            var displayed = Assert.IsType<PartialViewResult>(controller.DisplayMetadataSearchSuggestionResults());
+
+            Assert.Equal(0, results.TotalResultCount);
+            Assert.NotEqual(0, (int)suggestions.GetType().GetProperty("TotalSuggestions").GetValue(suggestions));
+            var model = Assert.IsType<ElementResultViewModel>(displayed.Model);
+            Assert.Contains(model.MetadataInstances, r => r.MainLabel == "Cotisation" && r.IsSuggestionResult);
+        }
+    }
+
+    internal sealed class AppRoutes : IEndpointRouteBuilder
+    {
+        public AppRoutes(System.IServiceProvider serviceProvider) => ServiceProvider = serviceProvider;
+
+        public System.IServiceProvider ServiceProvider { get; }
+
+        public System.Collections.Generic.ICollection<EndpointDataSource> DataSources { get; } = new System.Collections.Generic.List<EndpointDataSource>();
+
+        public IApplicationBuilder CreateApplicationBuilder() => new ApplicationBuilder(ServiceProvider);
     }
 }
