@@ -47,6 +47,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             var mswSearchModeItem = GetOrCreateItem(metadataAdvancedSearchGroup, "wholeWordSearchMode", "The label of the search mode whole word", true);
             var mswStartWithModeItem = GetOrCreateItem(metadataAdvancedSearchGroup, "startWithSearchMode", "The label of the search mode word start with", true);
             var mswCaseOptionItem = GetOrCreateItem(metadataAdvancedSearchGroup, "caseSensitiveOption", "The label of the case sensitive option", true);
+            var mswSubstringModeItem = GetOrCreateItem(metadataAdvancedSearchGroup, "substringSearchMode", "The label of the search mode substring", true);
 
             // Labels
             // Advanced search label
@@ -78,6 +79,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             GetOrCreateLabel(mswSearchModeItem, _french, "Mot entier", false);
             GetOrCreateLabel(mswStartWithModeItem, _french, "Commence par", false);
             GetOrCreateLabel(mswCaseOptionItem, _french, "Respecter la casse", false);
+            GetOrCreateLabel(mswSubstringModeItem, _french, "Contient", false);
 
             // English
             GetOrCreateLabel(advancedSearchLabelItem, _english, "CalreVik - Advanced search", false);
@@ -104,6 +106,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             GetOrCreateLabel(mswSearchModeItem, _english, "Whole word", false);
             GetOrCreateLabel(mswStartWithModeItem, _english, "Start with", false);
             GetOrCreateLabel(mswCaseOptionItem, _english, "Case sensitive", false);
+            GetOrCreateLabel(mswSubstringModeItem, _english, "Contains", false);
         }
     }
 }
