@@ -191,10 +191,8 @@ WriteLiteral("\r\n                        ");
                                                         var tabTranslationKey = "createNewMetadata";
                                                         SelectList metadataTypesSelectList = ValueListTools.SelectListFromValueList(ViewBag.MetadataTypesValueList, ref tabTranslationKey, TranslationProvider);
 
-                                                        // The record tab is added only for existing records.
-                                                        // For a new record the tab strip is rendered with no
-                                                        // items.
-                                                        if (!Model.IsNew)
+                                                        // The record tab holds the edit form, for a new record
+                                                        // as for an existing one.
                                                         {
                                                             //Main tab Id (MetadataInstance)
                                                             var alertIconId = "tabMetadataInstance";
@@ -217,6 +215,19 @@ WriteLiteral("\r\n                        ");
                                                                 // icon is replaced by the warning triangle.
                                                                 metadataInstanceTab.ImageUrl(Url.Content("~/Content/img/triangle-warning.png"));
                                                             }
+                                                        }
+
+                                                        // Comments and history need a saved record, as in the page's other
+                                                        // copy (MetadataInstanceAction.2.cshtml.cs).
+                                                        if (!Model.IsNew && Model.Rights.AllowComments)
+                                                        {
+                                                            tabstrip.Add().Text(TranslationProvider.GetLabel("Generic.Labels", "Comments")).HtmlAttributes(new { name = "tabstripComments" }).Content(
+                                                                item => new HtmlContentBuilder().AppendHtml(Html.Partial("~/Areas/Common/Views/Metadata/_MetadataInstanceComments.cshtml", Model)));
+                                                        }
+                                                        if (!Model.IsNew && Model.Rights.AllowHistory)
+                                                        {
+                                                            tabstrip.Add().Text(TranslationProvider.GetLabel("Generic.Labels", "Historical")).HtmlAttributes(new { name = "tabstripHistory" }).Content(
+                                                                item => new HtmlContentBuilder().AppendHtml(Html.Partial("~/Areas/Common/Views/MetadataHistories/_MetadataHistory.cshtml", Model)));
                                                         }
                                                    }));
 WriteLiteral("\r\n\r\n\r\n\r\n                    </div>\r\n");
@@ -258,8 +269,9 @@ WriteLiteral("\'){\r\n            var editMode = (\'");
 WriteLiteral("\' == \"true\");\r\n            saveMetadataInstanceImpactAnalysis(editMode);\r\n        }else{\r\n            showSpinner();\r\n            var validator = $(\"#save-metadata-instance\").data(\"kendoValidator\");\r\n            if (validator.validate()) {\r\n                var form = $(\'#save-metadata-instance\')[0];\r\n                var formData = new FormData(form)\r\n                $(\"#save-instance\").css(\"pointer-events\", \"none\");\r\n                $.ajax({\r\n                    url: \'");
                      Write(Url.Action(editMetadataInstanceUrlElements, editMetadataInstanceUrlController, new { area = editMetadataInstanceUrlArea }));
 // The reply's content type decides the outcome. An HTML reply is loaded into the #duplicateItems
-// window and that window is opened; any other reply is read for Notifications and RedirectUrl, and
-// the page navigates to that URL.
+// window and that window is opened; any other reply is read for its notifications and next URL (the
+// advanced module answers Notifications and NextUrl, the portal notification and url), and the page
+// navigates to that URL.
 WriteLiteral(@"',
                     type: 'POST',
                     data: formData,
@@ -274,8 +286,8 @@ WriteLiteral(@"',
                             duplicateMetadataWindow.open();
                         }
                         else{
-                            loadNotification(data.Notifications)
-                            window.location.href = addTabIdToUrl(data.RedirectUrl);
+                            loadNotification(data.Notifications || data.notification)
+                            window.location.href = addTabIdToUrl(data.NextUrl || data.url);
                         }
                         lockSaveImpactAnalysis = false;
                         $(""#save-instance"").css(""pointer-events"", ""auto"");

@@ -202,8 +202,7 @@ namespace CalreVik.BLL.Core.Factories.Meta
             if (fieldAssociableElement == null)
                 throw new InvalidOperationException("Unable to attach field if fieldAssociableElement is undefined.");
 
-            // This is a reference comparison, so the field must belong to this exact element
-            // instance, not just an equal one.
+            // The field must belong to this element: same id and kind.
             if (fieldAssociableElement != field.AsFieldAssociable())
                 throw new FieldOperationException(field.Id.Value, "The field is intended for a different fieldAssociableElement than the current one");
         }

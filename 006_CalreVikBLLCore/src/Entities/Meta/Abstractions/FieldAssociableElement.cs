@@ -38,5 +38,18 @@ namespace CalreVik.BLL.Core.Entities.Meta.Abstractions
         {
             return ElementType == elementType;
         }
+
+        // Two elements are the same owner when they name the same id and kind: each type and field hands out a new
+        // element, which the callers compare with == and !=.
+        public override bool Equals(object obj)
+        {
+            return obj is FieldAssociableElement other && ElementId == other.ElementId && ElementType == other.ElementType;
+        }
+
+        public override int GetHashCode() => System.HashCode.Combine(ElementId, ElementType);
+
+        public static bool operator ==(FieldAssociableElement left, FieldAssociableElement right) => Equals(left, right);
+
+        public static bool operator !=(FieldAssociableElement left, FieldAssociableElement right) => !Equals(left, right);
     }
 }

@@ -69,6 +69,7 @@ public partial class TranslationsSeeding
         UIWidgetLabels();
         UIDashboardLabels();
         UIMetadataDuplicateListPopin();
+        UIMetadataInstanceActionPage();
         UIAssociationDuplicateReferenceDataPopin();
         UIAdministrationMetadataTypesOrderList();
         UIAdministrationListsOfValuesList();

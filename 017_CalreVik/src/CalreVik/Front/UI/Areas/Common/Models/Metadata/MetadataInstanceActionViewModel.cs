@@ -283,6 +283,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Metadata
             switch (ConsultationMode)
             {
                 case MetadataConsultationModes.AdvancedModule:
+                    BreadCrumbElementViewModel = new List<BreadCrumbElementViewModel>();
                     Domains = new List<SelectListItem>();
                     MetadataUrl = DefineUrlForPortal(metadataInstance);
                     // MetadataUrl stays the portal link. Only users with advanced module access
@@ -296,7 +297,6 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Metadata
                     
                     break;
                 case MetadataConsultationModes.Portal:
-                    BreadCrumbElementViewModel = new List<BreadCrumbElementViewModel>();
                     // In portal mode the two links are swapped compared with administration mode:
                     // MetadataUrl goes to the advanced module, and the redirect goes to the
                     // portal.

@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Autofac;
+using Autofac.Extensions.DependencyInjection;
+using CalreVik.Framework.DependencyInjection;
+using CalreVik.BLL.Core.Services.Abstractions;
+using CalreVik.BLL.Services.NavigationUrl;
+using CalreVik.Front.BLL.Notification;
+using CalreVik.Front.UI.Areas.AdvancedModule.Controllers;
+using CalreVik.Front.UI.Areas.Common.Controllers;
+using CalreVik.Front.UI.Areas.Common.Models.Metadata;
+using CalreVik.Front.UI.Models.Shared.Metadata.MetadataInstance;
+using CalreVik.Tests.Database;
+using CalreVik.Tests.FrontUI.Views;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Abstractions;
+using Microsoft.AspNetCore.Routing;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace CalreVik.Tests.FrontUI.AdvancedModule
+{
+    /// <summary>
+    /// A metadata item of a seeded type made, opened, duplicated, deleted, put in the favourites and looked at in its
+    /// history through the advanced module's controllers, as the signed-in admin of the program's container.
+    /// </summary>
+    [Collection("BackEnd")]
+    public class MetadataControllerTests
+    {
+        private readonly BackEndFixture _backEnd;
+        private readonly HttpContext _httpContext;
+        private readonly long _typeId;
+        private readonly IMetadataInstanceService _metadataInstances;
+
+        public MetadataControllerTests(BackEndFixture backEnd)
+        {
+            _backEnd = backEnd;
+            _httpContext = ViewRenderingTests.SignedInAdminHttpContext(backEnd, out _, builder => builder.RegisterType<CalreVik.Front.BLL.MVC.Navigation.UriGenerator>());
+            _typeId = backEnd.Container.Resolve<IMetadataTypeService>().GetByName("Informations").Id.Value;
+            _metadataInstances = backEnd.Container.Resolve<IMetadataInstanceService>();
+        }
+
+        private T NewController<T>() where T : Controller
+        {
+            // As in the program, the view models resolve their services from the request's container.
+            DependencyLocator.SetContainer(((AutofacServiceProvider)_httpContext.RequestServices).LifetimeScope);
+            var routeData = new RouteData();
+            routeData.Routers.Add(new RouteCollection());
+            var controller = ActivatorUtilities.CreateInstance<T>(_httpContext.RequestServices);
+            controller.ControllerContext = new ControllerContext { HttpContext = _httpContext, RouteData = routeData };
+            controller.Url = new Microsoft.AspNetCore.Mvc.Routing.UrlHelper(new ActionContext(_httpContext, routeData, new ActionDescriptor()));
+            return controller;
+        }
+
+        private static CalreVik.Front.UI.Areas.Common.Models.FieldValues.FieldAndFieldValueActionViewModel Name(MetadataInstanceActionViewModel model) =>
+            model.FieldValuesInfos.FieldCategories.SelectMany(c => c.FieldsAndValues).Single(f => f.Field.InternalName == "Name");
+
+        // The create page's model with a name, saved as its form posts it; the model carries the new item's id.
+        private MetadataInstanceActionViewModel Create(string name)
+        {
+            var model = (MetadataInstanceActionViewModel)Assert.IsType<ViewResult>(NewController<MetadataController>().MetadataInstanceCreate(_typeId)).Model;
+            Name(model).FieldValue.StringValue = name;
+            // The test data makes the type's text field Responsible mandatory.
+            model.FieldValuesInfos.FieldCategories.SelectMany(c => c.FieldsAndValues).Single(f => f.Field.InternalName == "Responsible").FieldValue.StringValue = "Admin";
+            var saved = Assert.IsType<JsonResult>(NewController<MetadataController>().MetadataInstanceAction(model)).Value;
+            Assert.Equal("success", PersonalSpace.PersonalSpaceControllersTests.Member<List<UserNotification>>(saved, "Notifications").Last().Type);
+            return model;
+        }
+
+        [Fact]
+        public async Task An_item_made_on_the_create_page_opens_with_its_value()
+        {
+            var create = Assert.IsType<ViewResult>(NewController<MetadataController>().MetadataInstanceCreate(_typeId));
+            var html = await ViewRenderingTests.Render(_httpContext, "AdvancedModule", "Metadata", create.ViewName, create.Model);
+            var form = html.Substring(html.IndexOf("id=\"save-metadata-instance\"", StringComparison.Ordinal));
+            Assert.Contains("<input type=\"hidden\" name=\"Id\" />", form);
+            Assert.Contains($"name=\"DomainId\" type=\"hidden\" value=\"{((MetadataInstanceActionViewModel)create.Model).DomainId}\"", form);
+            Assert.Contains("name=\"FieldValuesInfos.FieldCategories[0].FieldsAndValues[0].FieldValue.StringValue\"", form);
+
+            var name = "Customer " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var created = Create(name);
+
+            var page = Assert.IsType<ViewResult>(NewController<MetadataController>().MetadataInstanceAction(created.Id.Value, null, 0, 0, false, 0));
+            var opened = (MetadataInstanceActionViewModel)page.Model;
+            Assert.Equal(name, Name(opened).FieldValue.StringValue);
+            Assert.Equal(name, opened.MainLabel);
+        }
+
+        [Fact]
+        public void A_duplicated_item_is_saved_as_a_copy_and_the_copy_can_be_deleted()
+        {
+            var original = Create("Orders " + Guid.NewGuid().ToString("N").Substring(0, 6));
+
+            var duplicate = (MetadataInstanceActionViewModel)Assert.IsType<ViewResult>(NewController<MetadataController>().DuplicateMetadata(original.Id.Value)).Model;
+            Assert.True(duplicate.ToDuplicate);
+            NewController<MetadataController>().MetadataInstanceAction(duplicate);
+            Assert.NotEqual(original.Id, duplicate.Id);
+            Assert.StartsWith(Name(original).FieldValue.StringValue, _metadataInstances.GetById(duplicate.Id.Value, true).GetMainLabel());
+
+            NewController<MetadataController>().MetadataInstanceDelete(duplicate.Id.Value, false);
+
+            Assert.True(_metadataInstances.GetByIdFromDataBase(duplicate.Id.Value).IsDeleted);
+            Assert.False(_metadataInstances.GetByIdFromDataBase(original.Id.Value).IsDeleted);
+        }
+
+        [Fact]
+        public void Saving_a_second_item_of_the_same_name_answers_the_first_one_with_its_name()
+        {
+            var first = Create("Products " + Guid.NewGuid().ToString("N").Substring(0, 6));
+            var second = (MetadataInstanceActionViewModel)Assert.IsType<ViewResult>(NewController<MetadataController>().MetadataInstanceCreate(_typeId)).Model;
+            Name(second).FieldValue.StringValue = Name(first).FieldValue.StringValue;
+            second.FieldValuesInfos.FieldCategories.SelectMany(c => c.FieldsAndValues).Single(f => f.Field.InternalName == "Responsible").FieldValue.StringValue = "Admin";
+
+            var answer = Assert.IsType<PartialViewResult>(NewController<MetadataController>().MetadataInstanceAction(second));
+
+            var duplicate = Assert.Single(((DuplicateMetadataListModel)answer.Model).Duplicates);
+            Assert.Equal(first.Id, duplicate.Id);
+            Assert.Equal(Name(first).FieldValue.StringValue, duplicate.MainLabel);
+        }
+
+        [Fact]
+        public void A_favourite_is_announced_with_the_items_name_and_an_edit_is_in_its_history()
+        {
+            var item = Create("Accounts " + Guid.NewGuid().ToString("N").Substring(0, 6));
+            var name = Name(item).FieldValue.StringValue;
+
+            var added = Assert.IsType<JsonResult>(NewController<FavoriteController>().AddMetadataToFavorites(item.Id.Value)).Value;
+            Assert.Contains($"\"{name}\"", Assert.Single((IList<UserNotification>)added).Message);
+
+            var opened = (MetadataInstanceActionViewModel)Assert.IsType<ViewResult>(NewController<MetadataController>().MetadataInstanceAction(item.Id.Value, null, 0, 0, false, 0)).Model;
+            Name(opened).FieldValue.StringValue = name + " (renamed)";
+            NewController<MetadataController>().MetadataInstanceAction(opened);
+
+            var history = (CalreVik.Front.UI.Areas.Common.Models.MetaHistories.HistoryModel)Assert.IsType<JsonResult>(NewController<HistoryController>().History(item.Id.Value)).Value;
+            Assert.Contains(history.MetadataHistories.SelectMany(h => h.AuthorHistories).SelectMany(a => a.FieldsAndFieldValuesHistoriesModels), f => f.FieldValue == name);
+        }
+    }
+}
