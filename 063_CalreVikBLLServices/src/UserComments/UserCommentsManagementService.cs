@@ -224,9 +224,9 @@ namespace CalreVik.BLL.Services.UserComments
 
                 Logger.Debug($"End of create or update of user comment");
             }
-            catch
+            catch (Exception e)
             {
-                Logger.Error($"Not possible add or update user comment");
+                Logger.Error(e, $"Not possible add or update user comment");
 
                 if (userCommentElementModel != null && userCommentElementModel.IsNew)
                 {
