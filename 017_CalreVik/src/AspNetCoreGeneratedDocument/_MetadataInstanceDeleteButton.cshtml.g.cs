@@ -242,7 +242,8 @@ Write(Url.Action(deleteUrl, actionRouteControllerArea, new { area = actionContro
                                 setTimeout(function () { menu.LoadPortalMenu(); }, 1000);
                             }
                         } else {
-                            window.location.href = result.redirectUrl;
+                            // The advanced module answers NextURL, the portal redirectToUrl.
+                            window.location.href = result.NextURL || result.redirectToUrl;
                         }
                     },
                     error: function (result, status, error) {

@@ -282,7 +282,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
                     {
                         ElementMainLabel = UITranslationProvider.GetLabel("Generic.Labels", "listOfSentence") + metadataInstanceModel.MetadataTypeLabel,
                         ElementId = metadataInstanceModel.Id.Value,
-                        ElementUrl = Url.Action("ShowTypeServer", "MetadataGrid", new { area = "AdvancedModule", metadataTypeId = metadataInstanceModel.MetadataTypeId }),
+                        ElementUrl = Url.Action("ShowTypeServer", "MetadataGrid", new { area = "AdvancedModule", id = metadataInstanceModel.MetadataTypeId }),
                         IconPath = metadataInstanceModel.MetadataTypeIconPath.Replace("\\", "/"),
                         ElementType = "MetadataList"
                     });
@@ -548,7 +548,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
                 NextURL = Url.Action("ShowTypeServer", "MetadataGrid", new
                 {
                     area = "AdvancedModule",
-                    metadataTypeId = metadataInstance.MetadataTypeId
+                    id = metadataInstance.MetadataTypeId
                 })
             });
         }
