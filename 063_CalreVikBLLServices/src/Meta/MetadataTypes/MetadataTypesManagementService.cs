@@ -421,7 +421,7 @@ namespace CalreVik.BLL.Services.Meta.MetadataTypes
         /// </summary>
         private void ManageFieldOnMetadataType(MetadataType metadataType, string fieldKey, bool isVisible, bool recomputeReportTable)
         {
-            var field = _fieldService.GetFieldByName(fieldKey, metadataType);
+            var field = _fieldService.GetFieldByName(fieldKey, metadataType, allowMissing: true);
             if (field == null)
             {
                 Logger.Info($"The {fieldKey} field doesn't exist on metadata type {metadataType.GetLabel()}");

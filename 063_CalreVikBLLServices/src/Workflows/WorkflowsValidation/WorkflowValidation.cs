@@ -85,9 +85,8 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsValidation
             foreach (Transition transition in workflow.Transitions)
             {
                 object[] transitionArg = { transition.GetLabel(null) };
-                // A transition must be able to start from its own arrival state; one with no start
-                // states always fails here.
-                if (!workflow.TransitionStartStates.Where(s => s.TransitionId == transition.Id).Select(e => e.StateId).Contains(transition.ArrivalStateId))
+                // A transition may not start from its own arrival state.
+                if (workflow.TransitionStartStates.Where(s => s.TransitionId == transition.Id).Select(e => e.StateId).Contains(transition.ArrivalStateId))
                 {
                     errors.Add(new WorkflowModelError(_uiTranslationProvider) { WorkflowErrorType = WorkflowModelErrorEnum.ArrivalStateDifferentStartState, Field = "transition", Args = transitionArg });
                 }
