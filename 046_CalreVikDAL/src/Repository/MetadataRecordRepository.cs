@@ -90,7 +90,8 @@ namespace CalreVik.DAL.Repository
         {
             using var context = GetPreparedContext();
 
-            var query = GetQuery(context)
+            // With the field values: the callers read the domain and main label of each record.
+            var query = GetQuery(context, true)
                 .AsNoTracking()
                 .Where(metadataCriteria.WherePredicate());
 

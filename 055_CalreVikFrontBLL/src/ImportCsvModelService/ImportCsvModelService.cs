@@ -182,18 +182,18 @@ namespace CalreVik.Front.BLL.ImportCsvModelService
             var criteria = new AssociationDefinitionCriteria();
 
             MetadataType metadataTypeSubject = _metadataTypeService.GetByName("Subjects");
-            AssociationLinkTermination associationLinkTerminationSource = _associationLinkTerminationService.GetByName("Source");
+            AssociationLinkTermination associationLinkTerminationSource = _associationLinkTerminationService.GetByName("Parent");
 
             var elementSourceCriteria = new AssociationDefinitionElementCriteria(metadataTypeSubject, associationLinkTerminationSource, null, null);
             criteria.AddElement(elementSourceCriteria);
 
             MetadataType metadataTypeInformation = _metadataTypeService.GetByName("Informations");
-            AssociationLinkTermination associationLinkTerminationTarget = _associationLinkTerminationService.GetByName("Target");
+            AssociationLinkTermination associationLinkTerminationTarget = _associationLinkTerminationService.GetByName("Child");
             var elementTargetCriteria = new AssociationDefinitionElementCriteria(metadataTypeInformation, associationLinkTerminationTarget, null, null);
 
             criteria.AddElement(elementTargetCriteria);
-            // Single throws unless exactly one association definition links Subjects as Source to
-            // Informations as Target.
+            // Single throws unless exactly one association definition links Subjects as Parent to
+            // Informations as Child.
             AssociationDefinition associationDefinitionList = _associationDefinitionSearchService.FindAssociationDefinitions(criteria).Single();
 
             LoadAssociationFromAssociationDefinition(associationImportModel, associationDefinitionList);

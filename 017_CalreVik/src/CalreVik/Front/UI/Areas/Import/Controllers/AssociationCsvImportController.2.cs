@@ -625,7 +625,8 @@ public class AssociationCsvImportController : ImportController
                     
                 elementImport.Element.Load(elementDefinitions);
                     
-                if (selectedAncestries.Any())
+                // The page's script sends no ancestries when the association changes (MVC then binds null).
+                if (selectedAncestries != null && selectedAncestries.Any())
                 {
                     elementImport.Ancestry = selectedAncestries[elementDefinitions.Id.GetValueOrThrow()];
                 }

@@ -30,7 +30,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
         [RequireAuthentication]
         public IActionResult Index()
         {
-            return RedirectToAction("Index", "Home");
+            return RedirectToAction("Index", "Home", new { area = "" });
         }
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 return View("~/Areas/Import/Views/ScheduleByTechnologies/ScheduleByTechnology.cshtml", viewModel);
             }
 
-            return RedirectToAction("Index", "Home");
+            return RedirectToAction("Index", "Home", new { area = "" });
         }
 
         /// <summary>

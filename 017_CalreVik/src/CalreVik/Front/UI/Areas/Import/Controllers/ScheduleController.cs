@@ -20,9 +20,9 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
         /// <summary>
         /// Manages the creation import action.
         /// </summary>
-        /// <param name="id">The schedule technology identifier.</param>
+        /// <param name="technologyId">The schedule technology identifier.</param>
         /// <returns></returns>
-        public IActionResult CreateScheduleImport(long id) // Gets the TechnologyId.
+        public IActionResult CreateScheduleImport(long technologyId)
         {
             ScheduleImportActionViewModel model = new ScheduleImportActionViewModel(ScheduleTriggerModelService, ScheduleTechnologyService, ScheduleAgentService,
                 ContextAccessor)
@@ -36,7 +36,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 ActionTrackingContext = "Import"
             };
 
-            var selectedScheduleTechnology = ScheduleTechnologyService.GetById(id);
+            var selectedScheduleTechnology = ScheduleTechnologyService.GetById(technologyId);
             if (selectedScheduleTechnology != null)
             {
                 model.ScheduleTechnologySelected = selectedScheduleTechnology.Id.Value;
@@ -45,7 +45,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
 
                 ScheduleTechnologyMenu scheduleTechnologyMenu = ScheduleTechnologyMenuService.GetByScheduleTechnology(selectedScheduleTechnology.Id.Value);
                 model.ActiveMenuPath = scheduleTechnologyMenu.Menu.InternalName;
-                model.RollBack = Url.Action("Schedule", "ScheduleByTechnology", new {area = "Import", id});
+                model.RollBack = Url.Action("Schedule", "ScheduleByTechnology", new {area = "Import", id = technologyId});
 
                 if (selectedScheduleTechnology.CategoryInternalName == "Csv")
                 {
@@ -366,7 +366,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 return View("~/Areas/Import/Views/Schedule/ScheduleImportAction.cshtml", model);
             }
 
-            return RedirectToAction("Index", "Home");
+            return RedirectToAction("Index", "Home", new { area = "" });
         }
     }
 }

@@ -18,7 +18,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
         [RequireAuthentication]
         public IActionResult Index()
         {
-            return RedirectToAction("Index", "Home");
+            return RedirectToAction("Index", "Home", new { area = "" });
         }
 
         [RequireAuthentication]
@@ -35,7 +35,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
 
             if (schedule == null)
             {
-                return RedirectToAction("Index", "Home");
+                return RedirectToAction("Index", "Home", new { area = "" });
             }
 
             Int64? technologyId = schedule.GetScheduleTechnologyId();

@@ -76,7 +76,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
         [RequireAuthentication]
         public IActionResult Index()
         {
-            return RedirectToAction("Index", "Home");
+            return RedirectToAction("Index", "Home", new { area = "" });
         }
 
         [RequireAuthentication]
@@ -85,7 +85,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             //If no execution Id -> Redirect
             if (!scheduleExecutionId.HasValue)
             {
-                return RedirectToAction("Index", "Home");
+                return RedirectToAction("Index", "Home", new { area = "" });
             }
 
             var scheduleExecution = ScheduleExecutionService.GetById(scheduleExecutionId.Value);
@@ -93,7 +93,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             //If no execution found -> Redirect
             if (scheduleExecution == null)
             {
-                return RedirectToAction("Index", "Home");
+                return RedirectToAction("Index", "Home", new { area = "" });
             }
 
             var scheduleId = scheduleExecution.ScheduleId.GetValueOrThrow("schedule id was null");
