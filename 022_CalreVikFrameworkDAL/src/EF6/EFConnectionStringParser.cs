@@ -1,5 +1,5 @@
 using CalreVik.Framework.DAL.Base;
-using Microsoft.Data.SqlClient;
+using System.Data.Common;
 
 namespace CalreVik.Framework.DAL.EF6
 {
@@ -14,12 +14,15 @@ namespace CalreVik.Framework.DAL.EF6
             var conn = ParseConnectionString(entityConnectionString);
 
             // Returns an empty string when the string has no Initial Catalog or Database key.
-            return conn.InitialCatalog;
+            return conn.TryGetValue("Initial Catalog", out var database) || conn.TryGetValue("Database", out database)
+                ? (string)database
+                : string.Empty;
         }
 
-        private SqlConnectionStringBuilder ParseConnectionString(string entityConnectionString)
+        // Any provider's keys are read (SQL Server's or PostgreSQL's Host, Username...).
+        private DbConnectionStringBuilder ParseConnectionString(string entityConnectionString)
         {
-            var connBuilder = new SqlConnectionStringBuilder(entityConnectionString);
+            var connBuilder = new DbConnectionStringBuilder { ConnectionString = entityConnectionString };
 
             return connBuilder;
         }
