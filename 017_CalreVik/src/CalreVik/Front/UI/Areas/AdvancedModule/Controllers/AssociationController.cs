@@ -275,7 +275,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
                                             field, metadataInstanceAssociated.DeletionId!.Value,
                                             TranslationContext.GetTranslationLanguageId(),
                                             _languageService.GetDefaultLanguageId())
-                                    : metadataInstanceAssociated.FieldValues.GetActiveFieldValueWithFallbackLanguage(field, TranslationContext.GetTranslationLanguageId(), _languageService.GetDefaultLanguageId());
+                                    : metadataInstanceAssociated.FieldValues.GetActiveFieldValueWithFallbackLanguage(field, TranslationContext.GetTranslationLanguageId(), _languageService.GetDefaultLanguageId(), allowMissing: true);
 
                                 fieldValueModel.Load(field, currentFieldValue, FieldValueEvaluator,
                                     DataTypeConversionManager, ValueListChoiceService, editUrl);
@@ -717,7 +717,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
                 return null;
             
             return RedirectToAction("MetadataInstanceAction", "Metadata",
-                new { metadataInstanceId = initialMetadataInstanceId, metadataInstanceIdRelatedToMenu = initialMetadataInstanceId });
+                new { id = initialMetadataInstanceId, metadataInstanceIdRelatedToMenu = initialMetadataInstanceId });
         }
 
         [HttpPost]
@@ -808,7 +808,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
 
             return RedirectToAction("MetadataInstanceAction", "Metadata", new
             {
-                metadataInstanceId = initialMetadataInstanceId,
+                id = initialMetadataInstanceId,
                 selectedTabTransition = true
             });
         }
