@@ -97,12 +97,12 @@ namespace CalreVik.Framework.FileSystem.FileImport.Result
 
             LogManager.Configuration.Variables.TryGetValue("fileDate", out Layout fileDate);
 
-            // LogFilePath is set as a side effect and gives the folder of logdir, then
-            // timestamp_CSV_name.log.
+            // LogFilePath is set as a side effect and gives the folder of logdir (rendered, as
+            // "${basedir}/logs"), then timestamp_CSV_name.log.
             var fileTarget = new FileTarget
             {
                 Name = "CSVImportTarget",
-                FileName = LogFilePath = (logDir as SimpleLayout)?.Text + Path.DirectorySeparatorChar + dateStamp + "_CSV_" + cleanedFileName + ".log",
+                FileName = LogFilePath = logDir?.Render(LogEventInfo.CreateNullEvent()) + Path.DirectorySeparatorChar + dateStamp + "_CSV_" + cleanedFileName + ".log",
                 Layout = verboseLayout
             };
             LogManager.Configuration.AddTarget(fileTarget);
