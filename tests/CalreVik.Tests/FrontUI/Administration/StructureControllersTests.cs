@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Autofac;
+using CalreVik.BLL.Core.Authentication;
+using CalreVik.BLL.Core.Services.Abstractions;
+using CalreVik.BLL.Core.Services.Abstractions.Workflows;
+using CalreVik.Front.BLL.Notification;
+using CalreVik.Front.UI.Areas.Administration.Controllers;
+using CalreVik.Front.UI.Areas.Administration.Controllers.Workflows;
+using CalreVik.Front.UI.Areas.Administration.Models.Workflows;
+using CalreVik.Front.UI.Models.Shared.Metadata;
+using CalreVik.Front.UI.Models.Shared.Metadata.Structure;
+using CalreVik.Tests.Database;
+using Microsoft.AspNetCore.Mvc;
+using Xunit;
+
+namespace CalreVik.Tests.FrontUI.Administration
+{
+    /// <summary>
+    /// Metadata types and workflows made from their administration pages by the signed-in admin, on the seeded back end.
+    /// </summary>
+    [Collection("BackEnd")]
+    public class StructureControllersTests : IDisposable
+    {
+        private readonly BackEndFixture _backEnd;
+
+        public StructureControllersTests(BackEndFixture backEnd)
+        {
+            _backEnd = backEnd;
+        }
+
+        public void Dispose() => _backEnd.Container.Resolve<IActingUserManager>().SetExplicitUser(null);
+
+        // The mappers stamp the tracking columns with the acting user, who is the signed-in admin.
+        private T NewController<T>() where T : Controller
+        {
+            _backEnd.Container.Resolve<IActingUserManager>().SetExplicitUser(_backEnd.Container.Resolve<IUserService>().GetByLogin("Admin"));
+            return AdministrationRequest.NewController<T>(_backEnd);
+        }
+
+        [Fact]
+        public void A_metadata_type_made_on_its_page_takes_a_field()
+        {
+            var container = _backEnd.Container;
+            var saved = Assert.IsType<RedirectToActionResult>(NewController<MetadataStructureController>().MetadataDetails(new MetadataStructureViewModel
+            {
+                MetadataType = new MetadataTypeViewModel
+                {
+                    InternalName = "h25 suppliers",
+                    InternalDescription = "h25 suppliers",
+                    IsVisible = true,
+                    MetadataCategoryId = container.Resolve<IMetadataCategoryService>().GetAll().First().Id.Value
+                }
+            }));
+            var typeId = (long)saved.RouteValues["id"];
+
+            var created = Assert.IsType<JsonResult>(NewController<FieldController>().CreateField(new FieldActionViewModel
+            {
+                Label = "h25 amount",
+                MetadataTypeId = typeId,
+                DataTypeId = container.Resolve<IDataTypeService>().GetAllForFieldsOrdered().First(d => d.InternalName == "String").Id.Value,
+                FieldCategoryId = container.Resolve<IFieldCategoryService>().GetByName("General").Id.Value,
+                IsEditable = true
+            }));
+
+            Assert.Equal("AddSuccess", created.Value.GetType().GetProperty("message").GetValue(created.Value));
+            Assert.Contains(container.Resolve<IFieldService>().GetAllForMetadataTypeId(typeId), f => f.GetLabel() == "h25 amount");
+        }
+
+        [Fact]
+        public void A_workflow_made_on_its_page_takes_a_state_and_a_transition()
+        {
+            var saved = Assert.IsType<RedirectToActionResult>(NewController<WorkflowsController>()
+                .WorkflowAction(new WorkflowActionViewModel { InternalName = "h25 workflow", InternalDescription = "h25 workflow", Enabled = true }));
+            var workflowId = (long)saved.RouteValues["Id"];
+
+            var stateAdded = Notification(NewController<StatesController>()
+                .StateAction(new StateActionViewModel { WorkflowId = workflowId, Label = "h25 review", Color = "#3366ff" }));
+            var states = _backEnd.Container.Resolve<IStateService>().GetByWorkflowId(workflowId).ToList();
+            var transitionAdded = Notification(NewController<TransitionController>().TransitionAction(new TransitionActionViewModel
+            {
+                WorkflowId = workflowId,
+                Label = "h25 submit",
+                StatesJson = $"[{states.Single(s => s.IsStart).Id}]",
+                ArrivalStateId = states.Single(s => s.GetLabel() == "h25 review").Id,
+                RolesIdJson = "[]"
+            }));
+
+            Assert.Equal("success", stateAdded.Type);
+            Assert.Equal("success", transitionAdded.Type);
+        }
+
+        // The pop-ins' actions answer the notification of the save, alone in a list.
+        private static UserNotification Notification(IActionResult result) =>
+            Assert.Single(Assert.IsType<List<UserNotification>>(Assert.IsType<JsonResult>(result).Value));
+    }
+}
