@@ -90,9 +90,16 @@ namespace CalreVik.Tests.FrontUI.Import
             for (var i = 0; i < 100 && !keys.Contains("MappingColumn"); i++)
             {
                 Thread.Sleep(200);
-                schedules.ClearCache();
-                var schedule = schedules.GetByAlias(fileName).FirstOrDefault();
-                keys = schedule == null ? keys : settings.GetBySchedule(schedule.Id.Value).Select(s => s.SettingKey).ToList();
+                try
+                {
+                    schedules.ClearCache();
+                    var schedule = schedules.GetByAlias(fileName).FirstOrDefault();
+                    keys = schedule == null ? keys : settings.GetBySchedule(schedule.Id.Value).Select(s => s.SettingKey).ToList();
+                }
+                catch (InvalidOperationException)
+                {
+                    // The import's thread fills the same cache meanwhile: read again.
+                }
             }
             Assert.Contains("AutoMappingColumn", keys);
             Assert.Contains("MappingColumn", keys);
