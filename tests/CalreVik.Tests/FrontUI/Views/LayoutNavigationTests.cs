@@ -76,6 +76,7 @@ namespace CalreVik.Tests.FrontUI.Views
             Assert.Contains($"<option value=\"{navigation.ActiveDomain.Id}\" selected=\"selected\">", html);
             Assert.Contains("id=\"signOut\"", html);
             Assert.Contains("<script src=\"/lib/jquery/jquery.min.js\"></script>", html);
+            Assert.Contains("<script src=\"/js/site.js\"></script>", html);
         }
 
         [Fact]

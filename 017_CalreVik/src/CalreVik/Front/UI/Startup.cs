@@ -302,7 +302,9 @@ namespace CalreVik.Front.UI
             pipeline.AddLessBundle(cssFileName, lessFileName).CompileLess();
           });
         }
-      });
+      },
+      // The theme's .less files are empty here, and WebOptimizer answers a bundle with no content 404 unless it may be empty.
+      options => options.AllowEmptyBundle = true);
       // Binds the whole configuration root, not a single section.
       services.Configure<Framework.SettingsFile.ApplicationConfigurationObject>(Configuration);
 

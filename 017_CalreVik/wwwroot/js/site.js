@@ -1,0 +1,167 @@
+// Site script of the layouts: the functions that the menu, the right menu and the pages' scripts call on every screen.
+
+// Left menu (Views/Shared/Components/Menu): its collapsed state is kept in the browser's storage, and the menu
+// shows the second-level menu (#submenufor-<id>) of the first-level icon (#mainmenu-<id>) that was chosen.
+function setValueCollapseMenuInStorage(isCollapsed) {
+    localStorage.setItem('collapseMenu', isCollapsed === true || isCollapsed === 'true');
+}
+
+function getValueCollapseMenuInStorage() {
+    return localStorage.getItem('collapseMenu') === 'true';
+}
+
+function collapseSideMenu(toCollapse) {
+    $('#sidebar').toggleClass('sidemenu-collapsed', toCollapse);
+    $('#submenus').toggle(!toCollapse);
+    $('#iconCollapseMenu').toggleClass('fa-angle-left', !toCollapse).toggleClass('fa-angle-right', toCollapse);
+}
+
+function forceCollapseMenu() {
+    collapseSideMenu(true);
+}
+
+function forceExpandMenu() {
+    collapseSideMenu(false);
+}
+
+var currentMenuPath = { level1: null };
+
+var menu = {
+    // True while the menu is open only because an icon was clicked in the collapsed menu.
+    clickedMenu: false,
+
+    ShowSubMenu: function (id) {
+        currentMenuPath.level1 = id;
+        $('#submenus > .submenu').hide();
+        $('#submenufor-' + id).show();
+        $('[data-menu="icon"]').removeClass('active');
+        $('#mainmenu-' + id).addClass('active');
+        menu.ResizeSubMenu(id);
+    },
+
+    // The second-level menu that holds a link to the current page is shown, its group opened and the link marked.
+    ShowActivePage: function () {
+        var link = menu.ActiveCurrentMenu();
+        if (link) {
+            link.closest('.accordion-content').show();
+            menu.ShowSubMenu(currentMenuPath.level1);
+        } else {
+            $('#submenus > .submenu').hide();
+        }
+    },
+
+    // Marks the link to the current page and the first-level icon of its menu; answers the link.
+    ActiveCurrentMenu: function () {
+        var link = $('#submenus a[href]').filter(function () {
+            return this.pathname + this.search === location.pathname + location.search;
+        }).first();
+        if (!link.length) {
+            return null;
+        }
+        link.addClass('active');
+        currentMenuPath.level1 = link.closest('#submenus > .submenu').attr('id').replace('submenufor-', '');
+        $('#mainmenu-' + currentMenuPath.level1).addClass('active');
+        return link;
+    },
+
+    // The arrows above and below the first-level icons show when the list can scroll that way.
+    ManageIconScrollableMenu: function () {
+        var list = document.getElementById('nav-menu');
+        if (list) {
+            $('#caret-up-menu-scroll-icon').toggle(list.scrollTop > 0);
+            $('#caret-down-menu-scroll-icon').toggle(list.scrollTop + list.clientHeight < list.scrollHeight);
+        }
+    },
+
+    ResizeNavMenu: function () {
+        var list = $('#nav-menu');
+        if (list.length) {
+            list.css({ maxHeight: window.innerHeight - list.offset().top, overflowY: 'auto' });
+            menu.ManageIconScrollableMenu();
+        }
+    },
+
+    ResizeSubMenu: function (id) {
+        var submenu = $('#submenufor-' + id);
+        if (submenu.is(':visible')) {
+            submenu.css({ maxHeight: window.innerHeight - submenu.offset().top, overflowY: 'auto' });
+        }
+    },
+
+    // The portal's menu (its metadata types, hierarchies and tags) is loaded again after a change to it.
+    LoadPortalMenu: function () {
+        $('#portalMenuContainer').load(actionUrls.GetPortalMenuContent);
+    }
+};
+
+$(function () {
+    $('[data-menu="icon"]:not([href])').css('cursor', 'pointer').on('click', function () {
+        if ($('#sidebar').hasClass('sidemenu-collapsed')) {
+            menu.clickedMenu = true;
+            collapseSideMenu(false);
+        }
+        menu.ShowSubMenu(this.id.replace('mainmenu-', ''));
+    });
+    $('#submenus').on('click', '.accordion-toggle', function () {
+        $(this).next('.accordion-content').toggle();
+    });
+});
+
+// Profile of the user: the profile menu's "my profile" link opens the profile pop-in, its close button closes it.
+var profileUser = {
+    displayProfileUser: function (e) {
+        if (e) {
+            e.preventDefault();
+        }
+        var popin = $('#profileUserPopin');
+        if (popin.is(':visible')) {
+            popin.hide();
+            return;
+        }
+        if (!popin.length) {
+            popin = $('<div id="profileUserPopin" class="popin"></div>').appendTo('main');
+        }
+        popin.load($('#openProfileUser').attr('href'), function () {
+            popin.show();
+        });
+    },
+
+    // After the user's roles changed, the profile menu (current role and domain) is read again.
+    reloadRolesAndDomains: function () {
+        $('#profile-user-menu').parent().load(location.href + ' #profile-user-menu');
+    }
+};
+
+// The buttons' tooltip (data-tooltip) under the given element.
+function prepareButtonTooltips(selector) {
+    $(selector).find('[data-tooltip]').addBack('[data-tooltip]').each(function () {
+        $(this).attr('title', $(this).data('tooltip')).tooltip();
+    });
+}
+
+// Spinner shown while a page's request runs.
+function showSpinner() {
+    $('body').css('cursor', 'progress');
+}
+
+function hideSpinner() {
+    $('body').css('cursor', '');
+}
+
+// Heights: a page's content (and the grids in it) takes the height left in the window and scrolls in it.
+function DefineHeightContent(containerSelector, contentSelector) {
+    var content = $(contentSelector);
+    if (content.length) {
+        content.css({ maxHeight: Math.max(window.innerHeight - content.offset().top, 300), overflowY: 'auto' });
+    }
+}
+
+function defineHeightForGridScrollable() {
+    $('.k-grid').each(function () {
+        DefineHeightContent(null, this);
+    });
+}
+
+function DefineTabstripWithGridHeight() {
+    defineHeightForGridScrollable();
+}
