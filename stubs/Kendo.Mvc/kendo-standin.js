@@ -54,12 +54,8 @@
         body.append(key, item);
     }
 
-    function load(element) {
-        if (element.getAttribute('data-loaded')) {
-            return;
-        }
-
-        element.setAttribute('data-loaded', 'true');
+    // The parameters of a read: the page and the values of the view's Data("function").
+    function parameters(element) {
         var body = new URLSearchParams();
         var pageSize = element.getAttribute('data-page-size');
         if (pageSize) {
@@ -73,7 +69,59 @@
             Object.keys(values).forEach(function (key) { append(body, key, values[key]); });
         }
 
-        fetch(element.getAttribute('data-read-url'), { method: 'POST', body: body, credentials: 'same-origin' })
+        return body;
+    }
+
+    // A drop-down list becomes the Kendo UI Core widget that the pages' scripts read with .data('kendoDropDownList'),
+    // reading its items from its action (with the verb and the parameters of its view) or taking its options, and
+    // calling the handlers that the view named in Events(...).
+    function dropDownList(element) {
+        var events = JSON.parse(element.getAttribute('data-events') || '{}');
+        var options = { filter: element.getAttribute('data-filter') || 'none' };
+        if (element.getAttribute('data-read-url')) {
+            var first = element.options[0];
+            options = {
+                filter: options.filter,
+                dataTextField: element.getAttribute('data-text-field') || 'Text',
+                dataValueField: element.getAttribute('data-value-field') || 'Value',
+                optionLabel: first && first.value === '' ? first.text : '',
+                value: element.getAttribute('data-value'),
+                autoBind: element.getAttribute('data-auto-bind') !== 'false',
+                cascadeFrom: element.getAttribute('data-cascade-from') || '',
+                dataSource: {
+                    transport: {
+                        read: { url: element.getAttribute('data-read-url'), type: element.getAttribute('data-read-type') || 'POST', dataType: 'json' },
+                        parameterMap: function () { return parameters(element).toString(); }
+                    },
+                    schema: { data: rows }
+                }
+            };
+            jQuery(element).empty();
+        }
+        Object.keys(events).forEach(function (name) {
+            options[name] = function (e) {
+                var handler = window[events[name]];
+                return typeof handler === 'function' ? handler.call(this, e) : undefined;
+            };
+        });
+        jQuery(element).kendoDropDownList(options);
+    }
+
+    function load(element) {
+        if (element.getAttribute('data-loaded')) {
+            return;
+        }
+
+        element.setAttribute('data-loaded', 'true');
+        if (element.tagName === 'SELECT' && !element.multiple && window.kendo && kendo.ui.DropDownList) {
+            dropDownList(element);
+            return;
+        }
+
+        var body = parameters(element);
+        var url = element.getAttribute('data-read-url');
+        var get = element.getAttribute('data-read-type') === 'GET';
+        fetch(get ? url + (url.indexOf('?') < 0 ? '?' : '&') + body : url, { method: get ? 'GET' : 'POST', body: get ? undefined : body, credentials: 'same-origin' })
             .then(function (response) { return response.json(); })
             .then(function (result) {
                 var data = rows(result);
@@ -113,12 +161,12 @@
     }
 
     function loadAll() {
-        [].forEach.call(document.querySelectorAll('[data-read-url]'), load);
+        [].forEach.call(document.querySelectorAll('[data-read-url], select.k-dropdownlist'), load);
     }
 
+    // Widgets already in the page are made at once (the pages' scripts that follow read them), the others when it is loaded.
+    loadAll();
     if (document.readyState === 'loading') {
         document.addEventListener('DOMContentLoaded', loadAll);
-    } else {
-        loadAll();
     }
 })();

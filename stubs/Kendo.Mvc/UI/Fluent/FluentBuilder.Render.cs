@@ -189,6 +189,19 @@ namespace Kendo.Mvc.UI.Fluent
             attributes["data-read-url"] = url;
             attributes["data-page-size"] = dataSource.Option("PageSize");
             attributes["data-read-data"] = dataSource.Section("Read")?.Option("Data");
+
+            // The verb of the read: the one the view sets with Type(HttpVerbs...), else Kendo's default, POST for the
+            // grids' and list views' Ajax data source and GET for the lists' (drop-down list, multi-select).
+            var verb = dataSource.Section("Read")?.Option("Type");
+            attributes["data-read-type"] = verb != null ? verb.ToString().ToUpperInvariant() : Kind == "Grid" || Kind == "ListView" ? "POST" : "GET";
+        }
+
+        /// <summary>The handlers named in Events(e => e.Change("f").DataBound("g")), as {"change":"f","dataBound":"g"}.</summary>
+        private void AddEventAttribute(Dictionary<string, object> attributes)
+        {
+            var handlers = Section("Events")?.Options.Where(pair => pair.Value?.FirstOrDefault() is string)
+                .Select(pair => $"\"{char.ToLowerInvariant(pair.Key[0])}{pair.Key.Substring(1)}\":\"{pair.Value[0]}\"").ToList();
+            attributes["data-events"] = handlers?.Count > 0 ? "{" + string.Join(",", handlers) + "}" : null;
         }
 
         private static void AddContentUrl(Dictionary<string, object> attributes, FluentBuilder<T> builder)
@@ -334,6 +347,11 @@ namespace Kendo.Mvc.UI.Fluent
             AddReadAttributes(attributes);
             attributes["data-text-field"] = Option("DataTextField");
             attributes["data-value-field"] = Option("DataValueField");
+            attributes["data-filter"] = Option("Filter") != null ? "contains" : null;
+            attributes["data-value"] = attributes.ContainsKey("data-read-url") ? SelectedValues().FirstOrDefault() : null;
+            attributes["data-auto-bind"] = Equals(Option("AutoBind"), false) ? "false" : null;
+            attributes["data-cascade-from"] = Option("CascadeFrom");
+            AddEventAttribute(attributes);
             if (Kind != "DropDownList")
             {
                 attributes["multiple"] = "multiple";

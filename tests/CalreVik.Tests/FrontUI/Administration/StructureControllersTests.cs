@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autofac;
+using Kendo.Mvc.UI;
 using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Workflows;
@@ -89,6 +90,16 @@ namespace CalreVik.Tests.FrontUI.Administration
 
             Assert.Equal("success", stateAdded.Type);
             Assert.Equal("success", transitionAdded.Type);
+        }
+
+        [Fact]
+        public void The_new_workflow_page_lists_every_event_trigger_unchecked()
+        {
+            var result = Assert.IsType<JsonResult>(NewController<EventsController>().GetEventsTrigger(0, new DataSourceRequest()));
+
+            var groups = Assert.IsAssignableFrom<IEnumerable<OriginByOperationViewModel>>(((DataSourceResult)result.Value).Data).ToList();
+            Assert.NotEmpty(groups);
+            Assert.All(groups.SelectMany(g => g.EventsTrigger), trigger => Assert.False(trigger.IsChecked));
         }
 
         // The pop-ins' actions answer the notification of the save, alone in a list.

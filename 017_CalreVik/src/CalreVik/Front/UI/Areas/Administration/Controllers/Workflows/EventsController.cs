@@ -50,7 +50,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
         {
             List<OriginByOperationViewModel> listOptVm = new List<OriginByOperationViewModel>();
             IEnumerable<MetadataTypesWorkflow> listMetaTypeWorkflow = new List<MetadataTypesWorkflow>();
-            var workflow = _workflowService.GetById(id);
+            var workflow = _workflowService.GetById(id, allowNonExisting: true);
             if (workflow != null)
             {
                 // The lookup uses the loaded workflow's own Id rather than the raw `id`, so it

@@ -1,0 +1,70 @@
+// Functions that the pages and pop-ins of the Administration area call.
+
+// Field pop-in (Administration/Views/Shared/EditorTemplates/FieldActionPopUp): the parameters of its lists' reads, for
+// a field of the metadata type or of the association definition that the pop-in's hidden inputs name.
+function filterElementType() {
+    var dataType = $('#DataTypeId').data('kendoDropDownList');
+    return {
+        elementType: $('#MetadataTypeId').val() ? 'MetadataType' : 'AssociationDefinition',
+        text: dataType && dataType.filterInput ? dataType.filterInput.val() : ''
+    };
+}
+
+function filterMetadataType() {
+    return { childMetadataTypeId: $('#MetadataTypeId').val() };
+}
+
+function filterFields() {
+    return { parentMetadataTypeId: $('#SelectedMetadataTypeParentId').val(), currentMetadataTypeId: $('#MetadataTypeId').val(), currentFieldId: $('#Id').val() };
+}
+
+// The field category list, once read, tells its value to those who listen to its changes.
+function dataBoundFieldCategoryDropDownList() {
+    this.trigger('change');
+}
+
+// The chosen data type shows the inputs it needs: the list of values for a predefined list, the parent type and
+// field for a parent's field (whose other properties do not apply).
+function OnChangeDataType() {
+    var type = this.dataItem() || {};
+    var valueList = $('#SelectedValueListId').data('kendoDropDownList');
+    var parentType = $('#SelectedMetadataTypeParentId').data('kendoDropDownList');
+    var parentField = $('#SelectedParentFieldId').data('kendoDropDownList');
+    var isList = type.ElementType === 'PredefinedList';
+    var isParentField = type.ElementType === 'ReferenceField';
+    cascadingOnInitialValue();
+    valueList.wrapper.toggle(isList);
+    $('#labelForValueList').toggle(isList);
+    parentType.wrapper.toggle(isParentField);
+    parentField.wrapper.toggle(isParentField);
+    parentField.enable(isParentField);
+    $('#labelForMetadataTypeParent, #labelForParentField').toggle(isParentField);
+    $('.fieldProperties').toggle(!isParentField);
+    initialValueDisplay(type.ElementType);
+}
+
+// The initial value: its input and its refresh option are shown while its use is checked.
+function matrixProperties() {
+    var used = $('#EnableInitialValueUsage').prop('checked');
+    $('#labelForInitialValue, #textBoxForInitialValue').toggle(used).closest('li').toggle(used);
+    $('#refreshInitialValueOnUpdate').toggle(used);
+}
+
+// When the initial value is no longer used, it is emptied and no longer refreshed.
+function cascadingOnInitialValue() {
+    if (!$('#EnableInitialValueUsage').prop('checked')) {
+        $('#textBoxForInitialValue').val('');
+        $('#RefreshInitialValueOnUpdate').prop('checked', false);
+    }
+    matrixProperties();
+}
+
+// Icons and attached files take no initial value; the other types do.
+function initialValueDisplay(elementType) {
+    var allowed = elementType !== 'Icon' && elementType !== 'FileAttachment';
+    if (!allowed) {
+        $('#EnableInitialValueUsage').prop('checked', false);
+    }
+    $('#EnableInitialValueUsage').closest('li').toggle(allowed);
+    cascadingOnInitialValue();
+}
