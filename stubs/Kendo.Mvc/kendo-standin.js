@@ -87,6 +87,9 @@
                         option.text = isObject ? value(item, textField) : item;
                         element.appendChild(option);
                     });
+                    if (window.kendo && element.classList.contains('k-dropdownlist')) {
+                        jQuery(element).kendoDropDownList();
+                    }
                     return;
                 }
 
@@ -112,8 +115,34 @@
             });
     }
 
+    // The windows, tab strips and drop-down lists rendered as plain HTML become the Kendo UI Core widgets that the pages'
+    // scripts read with .data('kendoWindow'), .data('kendoTabStrip') and .data('kendoDropDownList'); a radio group (a
+    // widget Kendo UI Core lacks) answers its checked value.
+    function widgets() {
+        if (!window.kendo) {
+            return;
+        }
+
+        jQuery('div.k-window:not([data-role])').each(function () {
+            var element = jQuery(this);
+            element.kendoWindow({ visible: false, modal: true, title: element.attr('title') || false, content: element.attr('data-content-url') || null }).removeAttr('title');
+        });
+        jQuery('div.k-tabstrip:not([data-role])').each(function () {
+            jQuery(this).kendoTabStrip().data('kendoTabStrip').select(0);
+        });
+        jQuery('select.k-dropdownlist:not([data-role]):not([data-read-url])').kendoDropDownList();
+    }
+
+    if (window.jQuery) {
+        jQuery.fn.getKendoRadioGroup = function () {
+            var list = this;
+            return { value: function () { return list.find('input:checked').val(); } };
+        };
+    }
+
     function loadAll() {
         [].forEach.call(document.querySelectorAll('[data-read-url]'), load);
+        widgets();
     }
 
     if (document.readyState === 'loading') {

@@ -165,3 +165,16 @@ function defineHeightForGridScrollable() {
 function DefineTabstripWithGridHeight() {
     defineHeightForGridScrollable();
 }
+
+// Each browser tab has its own navigation history on the server (NavigationHistoryMiddleware reads the tab's id from
+// the query string): the id is kept in the tab's session storage and added to the address a page goes to.
+function addTabIdToUrl(url) {
+    var tabId = sessionStorage.getItem('tabId');
+    if (!tabId) {
+        tabId = Date.now().toString(36) + Math.random().toString(36).substring(2);
+        sessionStorage.setItem('tabId', tabId);
+    }
+    var address = new URL(url, location.href);
+    address.searchParams.set('tabId', tabId);
+    return address.pathname + address.search + address.hash;
+}

@@ -117,7 +117,7 @@ namespace CalreVik.Front.BLL.PortalMenu
             Link = uriGenerator.GetUriByAction(
                 "RelatedMetadata",
                 "PortalMetadata",
-                new { instanceName = "Portal", metadataTypeId = this.ElementId, hierarchyId = IsFirstMetadataLevel? $"{this.ElementId}" : $"{this.ElementId}-{parent.ElementId}" }
+                new { area = "Portal", metadataId = this.ElementId, breadcrumb = IsFirstMetadataLevel? $"{this.ElementId}" : $"{this.ElementId}-{parent.ElementId}" }
             );
         }
     }

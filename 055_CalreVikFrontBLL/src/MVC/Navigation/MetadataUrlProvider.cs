@@ -55,7 +55,7 @@ namespace CalreVik.Front.BLL.MVC.Navigation
                 {
                     // A type shown in the portal menu gets its own related-metadata page when the
                     // user asked for a specific page.
-                    return _uriGenerator.GetUriByAction("RelatedMetadata", "PortalMetadata", new { area = "Portal", id = metadataInstance.Id, forDataMarketplace = forMarketplace, fromUserFavorites });
+                    return _uriGenerator.GetUriByAction("RelatedMetadata", "PortalMetadata", new { area = "Portal", metadataId = metadataInstance.Id, forDataMarketplace = forMarketplace, fromUserFavorites });
                 }
                 else
                 {

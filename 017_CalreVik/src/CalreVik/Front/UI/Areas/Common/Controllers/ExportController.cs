@@ -222,12 +222,10 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
         private bool ContextEnableToOssieExport(string contextKey, long originEntityId)
         {
-            var originalEntity = MetadataInstanceService.GetByIdFromDataBase(originEntityId);
-            // The entity is loaded from the database before the context is checked, so every call
-            // with an origin id costs one read.
-            return originalEntity.MetadataType.InternalName == "SemanticLayer"
-                        && (contextKey == "AdvancedModuleSheet"
-                        || contextKey == "PortalSheet");
+            // Only a sheet's origin is a metadata item (a grid's is its type): the item is read for the sheets alone.
+            return (contextKey == "AdvancedModuleSheet"
+                        || contextKey == "PortalSheet")
+                        && MetadataInstanceService.GetByIdFromDataBase(originEntityId).MetadataType.InternalName == "SemanticLayer";
         }
 
         private ExportParameter LoadExportParameter(ExportParameterViewModel parameter)

@@ -1,0 +1,103 @@
+// Grid of a metadata type's items (AdvancedModule MetadataGrid/ShowTypeServer): a table of the fields shown in lists,
+// read page by page from DynamicGrid.urlLoadingGridData; the main label links to the item's page and a row's check box
+// selects it for the page's delete and transfer buttons. The page reads it back with .data('kendoGrid').
+var DynamicGrid = {
+    name: null,
+    grid: null,
+    domainIdsSelection: [],
+    urlSaveUserGridOption: null,
+    urlLoadUserGridOption: null,
+    urlLoadingGridData: null,
+    columnsDisplayed: null,
+
+    // The columns that the user saved for this type (ProfileUser/LoadUserGridOption) are the ones shown.
+    loadOption: function () {
+        $.post(DynamicGrid.urlLoadUserGridOption, { metadataTypeId: metadataTypeId }, function (saved) {
+            var options = saved && (typeof saved.Parameter === 'string' ? JSON.parse(saved.Parameter) : saved.Parameter);
+            if (options && options.ColumnsDisplayed && options.ColumnsDisplayed.length) {
+                DynamicGrid.columnsDisplayed = options.ColumnsDisplayed.map(function (column) { return column.Field; });
+                DynamicGrid.showColumns();
+            }
+        });
+    },
+
+    showColumns: function () {
+        $(DynamicGrid.name).find('[data-field]').each(function () {
+            $(this).toggle(!DynamicGrid.columnsDisplayed || DynamicGrid.columnsDisplayed.indexOf($(this).attr('data-field')) >= 0);
+        });
+    }
+};
+
+var gridPageSize = 50;
+
+function createGrid(metadataTypeId, fields) {
+    var container = $('#metadataInstances' + metadataTypeId);
+    var columns = fields.filter(function (field) { return field.DisplayInList; });
+    var table = $('<table class="table table-sm"><thead><tr><th></th></tr></thead><tbody></tbody></table>').appendTo(container);
+    var pager = $('<div class="grid-pager"></div>').appendTo(container);
+    columns.forEach(function (field) {
+        table.find('thead tr').append($('<th>').attr('data-field', field.InternalName).text(field.LabelName));
+    });
+
+    var items = [];
+    var currentPage = 1;
+    var grid = {
+        dataSource: {
+            read: function () {
+                var data = { take: gridPageSize, skip: (currentPage - 1) * gridPageSize, domainIds: DynamicGrid.domainIdsSelection.join(',') };
+                $.post(DynamicGrid.urlLoadingGridData, data, function (result) {
+                    items = result.Results;
+                    table.find('tbody').empty();
+                    items.forEach(function (item) {
+                        var row = $('<tr>').append($('<td>').append($('<input type="checkbox" class="grid-select">')));
+                        columns.forEach(function (field) {
+                            var value = item.FieldValues[field.InternalName];
+                            var cell = $('<td>').attr('data-field', field.InternalName);
+                            if (field.IsMainLabel) {
+                                cell.append($('<a>').attr('href', actionUrls.GetMetadataInstance + '/' + item.Id).text(value));
+                            } else {
+                                cell.text($('<div>').html(value).text());
+                            }
+                            row.append(cell);
+                        });
+                        table.find('tbody').append(row);
+                    });
+                    pager.empty();
+                    for (var page = 1; (page - 1) * gridPageSize < result.count; page++) {
+                        pager.append($('<button type="button" class="k-button">').text(page).prop('disabled', page === currentPage).attr('data-page', page));
+                    }
+                    DynamicGrid.showColumns();
+                });
+            },
+            page: function (page) {
+                currentPage = page;
+                grid.dataSource.read();
+            }
+        },
+        select: function () {
+            return table.find('tbody input.grid-select:checked').closest('tr');
+        },
+        dataItem: function (row) {
+            return items[$(row).index()];
+        },
+        clearSelection: function () {
+            table.find('tbody input.grid-select').prop('checked', false);
+        },
+        // The table is drawn again by each read.
+        refresh: function () {
+            return grid;
+        }
+    };
+
+    pager.on('click', 'button', function () {
+        grid.dataSource.page(Number($(this).attr('data-page')));
+    });
+    // A change of selection tells the page (its delete and transfer buttons follow the selection).
+    table.on('change', 'input.grid-select', function () {
+        if (typeof onChangeMetadataInstance === 'function') {
+            onChangeMetadataInstance();
+        }
+    });
+    container.data('kendoGrid', grid);
+    grid.dataSource.read();
+}
