@@ -22,10 +22,14 @@
                 code += part;
             }
         });
+        // A name that is neither the row's nor a page's global reads as empty (the row lacks that value).
+        var names = function (target, key) {
+            return key in target || !(key in window || key === 'o' || key === 'encode' || key === 'data');
+        };
         return function (row) {
             try {
                 var render = new Function('data', 'encode', code + '}return o;');
-                return render(row, function (value) {
+                return render(new Proxy(row, { has: names }), function (value) {
                     var span = document.createElement('span');
                     span.textContent = value == null ? '' : value;
                     return span.innerHTML;
@@ -90,6 +94,13 @@
                     if (window.kendo && element.classList.contains('k-dropdownlist')) {
                         jQuery(element).kendoDropDownList();
                     }
+                    return;
+                }
+
+                // A list view draws each row with its client template.
+                var templateId = element.getAttribute('data-template-id');
+                if (templateId && document.getElementById(templateId)) {
+                    element.innerHTML = data.map(template(document.getElementById(templateId).innerHTML)).join('');
                     return;
                 }
 

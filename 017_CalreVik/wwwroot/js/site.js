@@ -178,3 +178,13 @@ function addTabIdToUrl(url) {
     address.searchParams.set('tabId', tabId);
     return address.pathname + address.search + address.hash;
 }
+
+// The right menu's preview of a metadata item (MetadataPreview/MetadataInstancePreviewAction), shown when a search
+// result or a list's row is clicked.
+function showMetadataPreview(metadataId, menuKey) {
+    $('#metadataPreviewSpinner').show();
+    $('#metadataPreviewCol').load(metadataPreviewUrlAction.UrlActionLoadPreview, { id: metadataId, menuKey: menuKey }, function () {
+        $('#metadataPreviewSpinner').hide();
+        $('#metadataPreviewCol').show();
+    });
+}
