@@ -22,10 +22,14 @@
                 code += part;
             }
         });
+        // A name that is neither the row's nor a page's global reads as empty (the row lacks that value).
+        var names = function (target, key) {
+            return key in target || !(key in window || key === 'o' || key === 'encode' || key === 'data');
+        };
         return function (row) {
             try {
                 var render = new Function('data', 'encode', code + '}return o;');
-                return render(row, function (value) {
+                return render(new Proxy(row, { has: names }), function (value) {
                     var span = document.createElement('span');
                     span.textContent = value == null ? '' : value;
                     return span.innerHTML;
@@ -138,6 +142,13 @@
                     return;
                 }
 
+                // A list view draws each row with its client template.
+                var templateId = element.getAttribute('data-template-id');
+                if (templateId && document.getElementById(templateId)) {
+                    element.innerHTML = data.map(template(document.getElementById(templateId).innerHTML)).join('');
+                    return;
+                }
+
                 var body = element.querySelector('tbody');
                 var headers = element.querySelectorAll('thead th');
                 var fields = [].map.call(headers, function (th) { return th.getAttribute('data-field'); });
@@ -160,8 +171,33 @@
             });
     }
 
+    // The windows and tab strips rendered as plain HTML become the Kendo UI Core widgets that the pages' scripts read with
+    // .data('kendoWindow') and .data('kendoTabStrip') (the drop-down lists are made by dropDownList); a radio group (a
+    // widget Kendo UI Core lacks) answers its checked value.
+    function widgets() {
+        if (!window.kendo) {
+            return;
+        }
+
+        jQuery('div.k-window:not([data-role])').each(function () {
+            var element = jQuery(this);
+            element.kendoWindow({ visible: false, modal: true, title: element.attr('title') || false, content: element.attr('data-content-url') || null }).removeAttr('title');
+        });
+        jQuery('div.k-tabstrip:not([data-role])').each(function () {
+            jQuery(this).kendoTabStrip().data('kendoTabStrip').select(0);
+        });
+    }
+
+    if (window.jQuery) {
+        jQuery.fn.getKendoRadioGroup = function () {
+            var list = this;
+            return { value: function () { return list.find('input:checked').val(); } };
+        };
+    }
+
     function loadAll() {
         [].forEach.call(document.querySelectorAll('[data-read-url], select.k-dropdownlist'), load);
+        widgets();
     }
 
     // Widgets already in the page are made at once (the pages' scripts that follow read them), the others when it is loaded.
