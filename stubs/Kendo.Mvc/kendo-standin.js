@@ -80,7 +80,6 @@
     // reading its items from its action (with the verb and the parameters of its view) or taking its options, and
     // calling the handlers that the view named in Events(...).
     function dropDownList(element) {
-        var events = JSON.parse(element.getAttribute('data-events') || '{}');
         var options = { filter: element.getAttribute('data-filter') || 'none' };
         if (element.getAttribute('data-read-url')) {
             var first = element.options[0];
@@ -102,13 +101,121 @@
             };
             jQuery(element).empty();
         }
+        jQuery(element).kendoDropDownList(handlers(element, options));
+    }
+
+    // The widget's options with the handlers of the events that the view named in Events(...).
+    function handlers(element, options) {
+        var events = JSON.parse(element.getAttribute('data-events') || '{}');
         Object.keys(events).forEach(function (name) {
             options[name] = function (e) {
                 var handler = window[events[name]];
                 return typeof handler === 'function' ? handler.call(this, e) : undefined;
             };
         });
-        jQuery(element).kendoDropDownList(options);
+        return options;
+    }
+
+    function read(element) {
+        var body = parameters(element);
+        var url = element.getAttribute('data-read-url');
+        var get = element.getAttribute('data-read-type') === 'GET';
+        return fetch(get ? url + (url.indexOf('?') < 0 ? '?' : '&') + body : url, { method: get ? 'GET' : 'POST', body: get ? undefined : body, credentials: 'same-origin' })
+            .then(function (response) { return response.json(); })
+            .then(function (result) {
+                // The data source's RequestEnd handler (DataSource(d => d.Events(e => e.RequestEnd(...)))) gets the answer.
+                var requestEnd = window[element.getAttribute('data-request-end')];
+                if (typeof requestEnd === 'function') {
+                    requestEnd({ type: 'read', response: result });
+                }
+                return rows(result);
+            });
+    }
+
+    // A grid's rows, a cell per column (its field, or its client template); a selection column gets a check box.
+    function render(element, data) {
+        var body = element.querySelector('tbody');
+        var headers = element.querySelectorAll('thead th');
+        var fields = [].map.call(headers, function (th) { return th.getAttribute('data-field'); });
+        var templates = [].map.call(headers, function (th) { return th.hasAttribute('data-template') ? template(th.getAttribute('data-template')) : null; });
+        body.innerHTML = '';
+        data.forEach(function (item) {
+            var row = document.createElement('tr');
+            (fields.length ? fields : Object.keys(item)).forEach(function (field, index) {
+                var cell = document.createElement('td');
+                var content = field ? value(item, field) : '';
+                if (templates[index]) {
+                    cell.innerHTML = templates[index](item);
+                } else if (headers[index] && headers[index].hasAttribute('data-select')) {
+                    cell.innerHTML = '<input type="checkbox" class="k-select-checkbox" />';
+                } else {
+                    cell.textContent = content == null ? '' : content;
+                }
+                row.appendChild(cell);
+            });
+            body.appendChild(row);
+        });
+    }
+
+    // The grid object that the pages' scripts read with .data('kendoGrid'): its rows read again by dataSource.read(),
+    // the rows checked in its selection column by select(), a row's item by dataItem(row), and the dataBound and change
+    // events (bound by bind(), or named in the view's Events(...)).
+    function grid(element) {
+        var $element = jQuery(element);
+        var events = JSON.parse(element.getAttribute('data-events') || '{}');
+        var handlers = {};
+        var items = [];
+        var widget = {
+            element: $element,
+            thead: $element.find('thead'),
+            tbody: $element.find('tbody'),
+            dataSource: {
+                read: function () {
+                    if (!element.getAttribute('data-read-url')) {
+                        return Promise.resolve(widget.trigger('dataBound'));
+                    }
+                    return read(element).then(function (data) {
+                        items = data;
+                        render(element, data);
+                        widget.trigger('dataBound');
+                    });
+                },
+                data: function () { return items; },
+                at: function (index) { return items[index]; },
+                total: function () { return items.length; }
+            },
+            bind: function (name, handler) {
+                (handlers[name] = handlers[name] || []).push(handler);
+                return widget;
+            },
+            trigger: function (name) {
+                var named = window[events[name]];
+                (handlers[name] || []).concat(typeof named === 'function' ? [named] : []).forEach(function (handler) {
+                    handler.call(widget, { sender: widget });
+                });
+            },
+            select: function () {
+                return $element.find('tbody tr').filter(function () { return jQuery(this).find('input.k-select-checkbox').prop('checked'); });
+            },
+            clearSelection: function () {
+                $element.find('input.k-select-checkbox').prop('checked', false).closest('tr').removeClass('k-selected');
+                widget.trigger('change');
+            },
+            dataItem: function (row) { return items[jQuery(row).closest('tr').index()]; },
+            items: function () { return $element.find('tbody tr'); },
+            refresh: function () { render(element, items); },
+            // The rows have no detail rows here (the detail templates are not drawn).
+            expandRow: function () { return widget; }
+        };
+        $element.data('kendoGrid', widget).attr('data-role', 'grid');
+        $element.on('change', 'thead input[type=checkbox]', function () {
+            $element.find('tbody input.k-select-checkbox').prop('checked', this.checked).trigger('change');
+        });
+        $element.on('change', 'tbody input.k-select-checkbox', function () {
+            jQuery(this).closest('tr').toggleClass('k-selected', this.checked);
+            widget.trigger('change');
+        });
+        return widget;
     }
 
     function load(element) {
@@ -122,58 +229,39 @@
             return;
         }
 
-        var body = parameters(element);
-        var url = element.getAttribute('data-read-url');
-        var get = element.getAttribute('data-read-type') === 'GET';
-        fetch(get ? url + (url.indexOf('?') < 0 ? '?' : '&') + body : url, { method: get ? 'GET' : 'POST', body: get ? undefined : body, credentials: 'same-origin' })
-            .then(function (response) { return response.json(); })
-            .then(function (result) {
-                var data = rows(result);
-                if (element.tagName === 'SELECT') {
-                    var textField = element.getAttribute('data-text-field') || 'Text';
-                    var valueField = element.getAttribute('data-value-field') || 'Value';
-                    data.forEach(function (item) {
-                        var option = document.createElement('option');
-                        var isObject = item !== null && typeof item === 'object';
-                        option.value = isObject ? value(item, valueField) : item;
-                        option.text = isObject ? value(item, textField) : item;
-                        element.appendChild(option);
-                    });
-                    return;
-                }
+        if (element.classList.contains('k-grid') && window.jQuery) {
+            grid(element).dataSource.read();
+            return;
+        }
 
-                // A list view draws each row with its client template.
-                var templateId = element.getAttribute('data-template-id');
-                if (templateId && document.getElementById(templateId)) {
-                    element.innerHTML = data.map(template(document.getElementById(templateId).innerHTML)).join('');
-                    return;
-                }
-
-                var body = element.querySelector('tbody');
-                var headers = element.querySelectorAll('thead th');
-                var fields = [].map.call(headers, function (th) { return th.getAttribute('data-field'); });
-                var templates = [].map.call(headers, function (th) { return th.hasAttribute('data-template') ? template(th.getAttribute('data-template')) : null; });
-                body.innerHTML = '';
+        read(element).then(function (data) {
+            if (element.tagName === 'SELECT') {
+                var textField = element.getAttribute('data-text-field') || 'Text';
+                var valueField = element.getAttribute('data-value-field') || 'Value';
                 data.forEach(function (item) {
-                    var row = document.createElement('tr');
-                    (fields.length ? fields : Object.keys(item)).forEach(function (field, index) {
-                        var cell = document.createElement('td');
-                        var content = field ? value(item, field) : '';
-                        if (templates[index]) {
-                            cell.innerHTML = templates[index](item);
-                        } else {
-                            cell.textContent = content == null ? '' : content;
-                        }
-                        row.appendChild(cell);
-                    });
-                    body.appendChild(row);
+                    var option = document.createElement('option');
+                    var isObject = item !== null && typeof item === 'object';
+                    option.value = isObject ? value(item, valueField) : item;
+                    option.text = isObject ? value(item, textField) : item;
+                    element.appendChild(option);
                 });
-            });
+                return;
+            }
+
+            // A list view draws each row with its client template.
+            var templateId = element.getAttribute('data-template-id');
+            if (templateId && document.getElementById(templateId)) {
+                element.innerHTML = data.map(template(document.getElementById(templateId).innerHTML)).join('');
+                return;
+            }
+
+            render(element, data);
+        });
     }
 
-    // The windows and tab strips rendered as plain HTML become the Kendo UI Core widgets that the pages' scripts read with
-    // .data('kendoWindow') and .data('kendoTabStrip') (the drop-down lists are made by dropDownList); a radio group (a
-    // widget Kendo UI Core lacks) answers its checked value.
+    // The windows, tab strips and time pickers rendered as plain HTML become the Kendo UI Core widgets that the pages'
+    // scripts read with .data('kendoWindow'), .data('kendoTabStrip') and .data('kendoTimePicker') (the drop-down lists are
+    // made by dropDownList); a radio group (a widget Kendo UI Core lacks) answers its checked value.
     function widgets() {
         if (!window.kendo) {
             return;
@@ -186,6 +274,34 @@
         jQuery('div.k-tabstrip:not([data-role])').each(function () {
             jQuery(this).kendoTabStrip().data('kendoTabStrip').select(0);
         });
+        jQuery('input.k-timepicker:not([data-role])').each(function () {
+            jQuery(this).attr('type', 'text').kendoTimePicker(handlers(this, { format: 'HH:mm' }));
+        });
+    }
+
+    // A check box group answers the values checked in it, or checks the values given, as Kendo's CheckBoxGroup; its
+    // boxes call the handler that the view named in Events(e => e.Change(...)).
+    function checkBoxGroups() {
+        jQuery('ul.k-checkbox-list:not([data-role])').each(function () {
+            var list = jQuery(this).attr('data-role', 'checkboxgroup');
+            var change = JSON.parse(list.attr('data-events') || '{}').change;
+            list.data('kendoCheckBoxGroup', {
+                element: list,
+                items: function () { return list.find('input'); },
+                value: function (values) {
+                    if (values === undefined) {
+                        return list.find('input:checked').map(function () { return this.value; }).get();
+                    }
+                    list.find('input').each(function () { this.checked = values.map(String).indexOf(this.value) >= 0; });
+                },
+                enable: function (enabled) { list.find('input').prop('disabled', enabled === false); }
+            });
+            list.on('change', 'input', function (e) {
+                if (typeof window[change] === 'function') {
+                    window[change].call(list.data('kendoCheckBoxGroup'), e);
+                }
+            });
+        });
     }
 
     if (window.jQuery) {
@@ -196,8 +312,11 @@
     }
 
     function loadAll() {
-        [].forEach.call(document.querySelectorAll('[data-read-url], select.k-dropdownlist'), load);
+        [].forEach.call(document.querySelectorAll('[data-read-url], select.k-dropdownlist, div.k-grid'), load);
         widgets();
+        if (window.jQuery) {
+            checkBoxGroups();
+        }
     }
 
     // Widgets already in the page are made at once (the pages' scripts that follow read them), the others when it is loaded.

@@ -68,3 +68,23 @@ function initialValueDisplay(elementType) {
     $('#EnableInitialValueUsage').closest('li').toggle(allowed);
     cascadingOnInitialValue();
 }
+
+// The delete button of a page with several grids is usable while rows of one of them are selected.
+function DisabledWrappedButtonGrids(grids, button) {
+    var selected = grids.some(function (grid) { return $(grid).find('tbody input.k-select-checkbox:checked').length > 0; });
+    $(button).toggleClass('disableBtn', !selected);
+}
+
+// A grid in a pop-in takes the height left in it.
+function resizeGridContentForPopin(gridSelector) {
+    DefineHeightContent(null, gridSelector);
+}
+
+// The spinner of a spinner dialog (Views/Shared/_SpinnerDialog) while its job runs, as site.js's showSpinner.
+function showSpinnerElement(popInName) {
+    $('#' + popInName).css('cursor', 'progress');
+}
+
+function hideSpinnerElement(popInName) {
+    $('#' + popInName).css('cursor', '');
+}

@@ -7,15 +7,30 @@ function scrollEventAction() {
     });
 }
 
-// Heights: the contents of a page's tab strips take the height left in the window and scroll in it, as its grids do.
-function DefineTabstripHeight() {
-    $('.k-tabstrip .k-content').each(function () {
-        DefineHeightContent(null, this);
+// Kendo's HTML encoding of a text, called by the grids' client templates.
+function htmlEncode(value) {
+    return kendo.htmlEncode(value);
+}
+
+// The links of a page's section menu (nav-a1, nav-a2, ...): the chosen one is marked, its section (#a1, ...) is
+// reached by the link itself.
+function scrollToNavAction(index) {
+    $('.page-nav a').removeClass('active');
+    $('#nav-a' + index).addClass('active');
+}
+
+// A wizard's buttons (previous, next, done, test...) of a step: enabled or disabled as the step's fields allow, and
+// whether one of them is disabled.
+function wizardButtons(wizardId, buttonNames, stepIndex) {
+    return $(wizardId).find('[data-step="' + stepIndex + '"] [data-button]').filter(function () {
+        return buttonNames.indexOf($(this).attr('data-button')) >= 0;
     });
 }
 
-// The same for a page whose tab strips hold grids with action buttons.
-function DefineTabstripWithGridAndActionBtnHeight() {
-    DefineTabstripWithGridHeight();
-    DefineTabstripHeight();
+function makeDisableEnableBtnAndStep(wizardId, buttonNames, stepIndex, enable) {
+    wizardButtons(wizardId, buttonNames, stepIndex).prop('disabled', !enable);
+}
+
+function getAllowStateForSpecificButton(wizardId, buttonName, stepIndex) {
+    return wizardButtons(wizardId, [buttonName], stepIndex).is(':disabled');
 }

@@ -30,7 +30,8 @@ namespace Kendo.Mvc.UI.Fluent
             var html = new StringBuilder();
             var name = Option("Name") as string;
             var attributes = Attributes();
-            if (name != null)
+            // As Kendo's widgets, the id given in HtmlAttributes, else the one of the name.
+            if (name != null && !attributes.ContainsKey("id"))
             {
                 attributes["id"] = name.Replace('.', '_').Replace('[', '_').Replace(']', '_');
             }
@@ -189,6 +190,7 @@ namespace Kendo.Mvc.UI.Fluent
             attributes["data-read-url"] = url;
             attributes["data-page-size"] = dataSource.Option("PageSize");
             attributes["data-read-data"] = dataSource.Section("Read")?.Option("Data");
+            attributes["data-request-end"] = dataSource.Section("Events")?.Option("RequestEnd");
 
             // The verb of the read: the one the view sets with Type(HttpVerbs...), else Kendo's default, POST for the
             // grids' and list views' Ajax data source and GET for the lists' (drop-down list, multi-select).
@@ -252,6 +254,7 @@ namespace Kendo.Mvc.UI.Fluent
         private void RenderGrid(StringBuilder html, Dictionary<string, object> attributes, HtmlEncoder encoder)
         {
             AddReadAttributes(attributes);
+            AddEventAttribute(attributes);
             var columns = Section("Columns")?.Children ?? new List<FluentBuilder<T>>();
             if (Kind == "ListView")
             {
@@ -276,7 +279,7 @@ namespace Kendo.Mvc.UI.Fluent
                     html.Append(" data-template=\"").Append(encoder.Encode(Uri.UnescapeDataString(template))).Append('"');
                 }
 
-                html.Append('>').Append(column.Options.ContainsKey("Select") ? "<input type=\"checkbox\" />" : encoder.Encode(title)).Append("</th>");
+                html.Append(column.Options.ContainsKey("Select") ? " data-select=\"true\"><input type=\"checkbox\" />" : ">" + encoder.Encode(title)).Append("</th>");
             }
 
             html.Append("</tr></thead><tbody>");
@@ -432,6 +435,7 @@ namespace Kendo.Mvc.UI.Fluent
         {
             var type = Kind == "RadioGroup" ? "radio" : "checkbox";
             var selected = SelectedValues();
+            AddEventAttribute(attributes);
             html.Append(Tag("ul", attributes, "k-" + type + "-list", encoder));
             foreach (var item in BoundItems())
             {
@@ -460,6 +464,7 @@ namespace Kendo.Mvc.UI.Fluent
             attributes["min"] = Option("Min");
             attributes["max"] = Option("Max");
             attributes["placeholder"] = Option("Placeholder");
+            AddEventAttribute(attributes);
             html.Append(Tag("input", attributes, "k-input k-" + Kind.ToLowerInvariant(), encoder));
         }
 
