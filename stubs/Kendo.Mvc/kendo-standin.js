@@ -63,7 +63,7 @@
         var body = new URLSearchParams();
         var pageSize = element.getAttribute('data-page-size');
         if (pageSize) {
-            body.append('page', '1');
+            body.append('page', element.getAttribute('data-page') || '1');
             body.append('pageSize', pageSize);
         }
 
@@ -123,6 +123,7 @@
         return fetch(get ? url + (url.indexOf('?') < 0 ? '?' : '&') + body : url, { method: get ? 'GET' : 'POST', body: get ? undefined : body, credentials: 'same-origin' })
             .then(function (response) { return response.json(); })
             .then(function (result) {
+                element.setAttribute('data-total', result && result.Total !== undefined ? result.Total : rows(result).length);
                 // The data source's RequestEnd handler (DataSource(d => d.Events(e => e.RequestEnd(...)))) gets the answer.
                 var requestEnd = window[element.getAttribute('data-request-end')];
                 if (typeof requestEnd === 'function') {
@@ -148,6 +149,8 @@
                     cell.innerHTML = templates[index](item);
                 } else if (headers[index] && headers[index].hasAttribute('data-select')) {
                     cell.innerHTML = '<input type="checkbox" class="k-select-checkbox" />';
+                } else if (headers[index] && headers[index].hasAttribute('data-command')) {
+                    cell.innerHTML = '<button type="button" class="k-button k-grid-edit"><span class="fas fa-pen"></span></button>';
                 } else {
                     cell.textContent = content == null ? '' : content;
                 }
@@ -177,21 +180,27 @@
                     return read(element).then(function (data) {
                         items = data;
                         render(element, data);
+                        pager();
                         widget.trigger('dataBound');
                     });
                 },
+                page: function (page) {
+                    element.setAttribute('data-page', page);
+                    return widget.dataSource.read();
+                },
                 data: function () { return items; },
                 at: function (index) { return items[index]; },
+                indexOf: function (model) { return items.map(function (item) { return item.Id; }).indexOf(model.Id); },
                 total: function () { return items.length; }
             },
             bind: function (name, handler) {
                 (handlers[name] = handlers[name] || []).push(handler);
                 return widget;
             },
-            trigger: function (name) {
+            trigger: function (name, args) {
                 var named = window[events[name]];
                 (handlers[name] || []).concat(typeof named === 'function' ? [named] : []).forEach(function (handler) {
-                    handler.call(widget, { sender: widget });
+                    handler.call(widget, jQuery.extend({ sender: widget }, args));
                 });
             },
             select: function () {
@@ -204,9 +213,72 @@
             dataItem: function (row) { return items[jQuery(row).closest('tr').index()]; },
             items: function () { return $element.find('tbody tr'); },
             refresh: function () { render(element, items); },
+            addRow: function () {
+                items.unshift({});
+                render(element, items);
+                edit($element.find('tbody tr').first());
+            },
+            editRow: function (row) { edit(jQuery(row).closest('tr')); },
+            cancelRow: function () { widget.dataSource.read(); },
             // The rows have no detail rows here (the detail templates are not drawn).
             expandRow: function () { return widget; }
         };
+        // A page of rows beyond the first: a button per page under the table.
+        function pager() {
+            var size = Number(element.getAttribute('data-page-size'));
+            var pages = size ? Math.ceil(Number(element.getAttribute('data-total')) / size) : 0;
+            var current = Number(element.getAttribute('data-page') || 1);
+            $element.children('.k-pager').remove();
+            if (pages > 1) {
+                var bar = jQuery('<div class="k-pager"></div>').appendTo($element);
+                for (var page = 1; page <= pages; page++) {
+                    jQuery('<button type="button" class="k-button"></button>').text(page).prop('disabled', page === current).attr('data-page', page).appendTo(bar);
+                }
+            }
+        }
+
+        // A row edited in place: an input per bound column, sent to the Create (a new row) or Update action.
+        function edit(row) {
+            var item = items[row.index()];
+            row.children('td').each(function (index) {
+                var th = element.querySelectorAll('thead th')[index];
+                var field = th && th.getAttribute('data-field');
+                if (field) {
+                    var input = th.getAttribute('data-type') === 'boolean'
+                        ? jQuery('<input type="checkbox" />').prop('checked', item[field] === true)
+                        : jQuery('<input type="text" class="k-textbox" />').val(item[field] == null ? '' : item[field]);
+                    jQuery(this).empty().append(input.attr({ 'data-edit': field, name: field }));
+                } else if (th && th.hasAttribute('data-command')) {
+                    jQuery(this).html('<button type="button" class="k-button k-grid-update"></button> <button type="button" class="k-button k-grid-cancel">&times;</button>')
+                        .find('.k-grid-update').text(th.getAttribute('data-update-text'));
+                }
+            });
+            widget.trigger('edit', { model: jQuery.extend({ isNew: function () { return !item.Id; } }, item), container: row });
+        }
+
+        function save(row) {
+            var item = items[row.index()];
+            row.find('[data-edit]').each(function () {
+                item[this.getAttribute('data-edit')] = this.type === 'checkbox' ? this.checked : this.value;
+            });
+            var isNew = !item.Id;
+            var body = new URLSearchParams();
+            Object.keys(item).forEach(function (key) { append(body, key, item[key]); });
+            fetch(element.getAttribute(isNew ? 'data-create-url' : 'data-update-url'), { method: 'POST', body: body, credentials: 'same-origin' })
+                .then(function (response) { return response.json(); })
+                .then(function (result) {
+                    var requestEnd = window[element.getAttribute('data-request-end')];
+                    if (typeof requestEnd === 'function') {
+                        requestEnd({ type: isNew ? 'create' : 'update', response: result, sender: widget });
+                    }
+                    widget.dataSource.read();
+                });
+        }
+
+        $element.on('click', '.k-pager button', function () { widget.dataSource.page(this.getAttribute('data-page')); });
+        $element.on('click', '.k-grid-edit', function () { edit(jQuery(this).closest('tr')); });
+        $element.on('click', '.k-grid-update', function () { save(jQuery(this).closest('tr')); });
+        $element.on('click', '.k-grid-cancel', function () { widget.dataSource.read(); });
         $element.data('kendoGrid', widget).attr('data-role', 'grid');
         $element.on('change', 'thead input[type=checkbox]', function () {
             $element.find('tbody input.k-select-checkbox').prop('checked', this.checked).trigger('change');

@@ -263,6 +263,13 @@ namespace Kendo.Mvc.UI.Fluent
                 return;
             }
 
+            // Rows edited in place (Editable InLine) are sent to the data source's Create or Update action.
+            if (Equals(Section("Editable")?.Option("Mode"), GridEditMode.InLine))
+            {
+                attributes["data-create-url"] = ActionUrl(Section("DataSource")?.Section("Create")?.Options.GetValueOrDefault("Action"));
+                attributes["data-update-url"] = ActionUrl(Section("DataSource")?.Section("Update")?.Options.GetValueOrDefault("Action"));
+            }
+
             html.Append(Tag("div", attributes, "k-grid", encoder)).Append("<table><thead><tr>");
             foreach (var column in columns.Where(column => !Equals(column.Option("Hidden"), true)))
             {
@@ -271,6 +278,16 @@ namespace Kendo.Mvc.UI.Fluent
                 if (column.Member != null)
                 {
                     html.Append(" data-field=\"").Append(encoder.Encode(column.Member)).Append('"');
+                    if (typeof(T).GetProperty(column.Member)?.PropertyType == typeof(bool))
+                    {
+                        html.Append(" data-type=\"boolean\"");
+                    }
+                }
+
+                // The edit command of an editable grid's command column, with its texts.
+                if (column.Section("Command")?.Options.ContainsKey("Edit") == true)
+                {
+                    html.Append(" data-command=\"edit\" data-update-text=\"").Append(encoder.Encode(column.Section("Command").Option("UpdateText") as string ?? "Update")).Append('"');
                 }
 
                 // As Kendo's column templates, URL-decoded: a route value "#=Id#" given to Url.Action comes back whole.
