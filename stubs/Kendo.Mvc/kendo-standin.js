@@ -92,6 +92,7 @@
                 autoBind: element.getAttribute('data-auto-bind') !== 'false',
                 cascadeFrom: element.getAttribute('data-cascade-from') || '',
                 dataSource: {
+                    serverFiltering: element.getAttribute('data-server-filtering') === 'true',
                     transport: {
                         read: { url: element.getAttribute('data-read-url'), type: element.getAttribute('data-read-type') || 'POST', dataType: 'json' },
                         parameterMap: function () { return parameters(element).toString(); }

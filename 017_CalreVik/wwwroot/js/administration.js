@@ -88,3 +88,32 @@ function showSpinnerElement(popInName) {
 function hideSpinnerElement(popInName) {
     $('#' + popInName).css('cursor', '');
 }
+
+// New association (AssociationsCommon/_AddAssociationElementDefinition): the link type names the ends of the
+// association ("Source - Cible"), which head the lists of the two metadata types.
+function onSelect(e) {
+    var ends = (e.dataItem.AssociationLinkTypeLabelName || '').split(' - ');
+    $('.firstSelect').text(ends[0]);
+    $('.secondSelect').text(ends[1] || ends[0]);
+}
+
+function filterMetadataTypes() {
+    return { selectedMetadataTypeId: $('#firstMetadata').val() };
+}
+
+// The association as AssociationsCommon's actions read it (AssociationStructureSaveViewModel).
+function getAssociationModel() {
+    return {
+        AssociationLinkTypeId: $('#AssociationLinkTypes').val(),
+        AssociationDefinitionLabelName: $('#nomAssociationDefinition').val(),
+        AssociationDefinitionLabelDescription: $('#descriptionAssociationDefinition').val(),
+        MetadataTypeIds: [{ MetadataTypeId: $('#firstMetadata').val() }, { MetadataTypeId: $('#secondMetadata').val() }]
+    };
+}
+
+// The association is saved, then its page is opened.
+function saveNewAssociation() {
+    $.post(urlSaveAssociationElementDefinition, getAssociationModel(), function (result) {
+        location.href = result.redirect + '/' + result.id;
+    });
+}

@@ -189,12 +189,14 @@ namespace Kendo.Mvc.UI.Fluent
             var dataSource = Section("DataSource");
             attributes["data-read-url"] = url;
             attributes["data-page-size"] = dataSource.Option("PageSize");
-            attributes["data-read-data"] = dataSource.Section("Read")?.Option("Data");
+            var read = dataSource.Section("Read") ?? dataSource.Section("Transport")?.Section("Read");
+            attributes["data-read-data"] = read?.Option("Data");
             attributes["data-request-end"] = dataSource.Section("Events")?.Option("RequestEnd");
+            attributes["data-server-filtering"] = dataSource.Options.ContainsKey("ServerFiltering") && !Equals(dataSource.Option("ServerFiltering"), false) ? "true" : null;
 
             // The verb of the read: the one the view sets with Type(HttpVerbs...), else Kendo's default, POST for the
             // grids' and list views' Ajax data source and GET for the lists' (drop-down list, multi-select).
-            var verb = dataSource.Section("Read")?.Option("Type");
+            var verb = read?.Option("Type");
             attributes["data-read-type"] = verb != null ? verb.ToString().ToUpperInvariant() : Kind == "Grid" || Kind == "ListView" ? "POST" : "GET";
         }
 

@@ -52,7 +52,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         public IActionResult GetAllAssociationLinkTypes()
         {
             var assocLinkTypes = _associationLinkTypeService.GetAllOrdered().ToList();
-            return Json(assocLinkTypes.Select(c => new { Id = c.Id, Name = c.GetLabel()}).ToList());
+            return Json(assocLinkTypes.Select(c => new { AssociationLinkTypeId = c.Id, AssociationLinkTypeLabelName = c.GetLabel()}).ToList());
         }
 
         public IActionResult GetAllMetadataType()
@@ -60,7 +60,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             // The true argument is passed to the licensing filter; labels are resolved per type
             // via GetLabel.
             var mts = _metadataTypeManagementService.GetAllOrderedForLicensing(true).ToList();
-            return Json(mts.Select(c => new { Id = c.Id, Name = c.GetLabel()}).ToList());
+            return Json(mts.Select(c => new { MetadataTypeId = c.Id, MetadataLabelName = c.GetLabel()}).ToList());
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         public IActionResult GetAllMetadataTypesFiltered(long? selectedMetadataTypeId)
         {
             var mts = _metadataTypeManagementService.GetAllOrderedForLicensing(true).ToList();
-            return Json(mts.Select(c => new { Id = c.Id, Name = c.GetLabel()}).ToList());
+            return Json(mts.Select(c => new { MetadataTypeId = c.Id, MetadataLabelName = c.GetLabel()}).ToList());
         }
 
         [HttpPost]

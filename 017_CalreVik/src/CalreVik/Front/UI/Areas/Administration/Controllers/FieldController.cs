@@ -854,7 +854,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                                                         DistinctBy(d => d.Id!.Value).
                                                         ToList();
 
-                return Json(result.Select(c => new { Value = c.Id, Text = c.GetLabel() }).ToList());
+                return Json(result.Select(c => new { MetadataTypeId = c.Id, MetadataLabelName = c.GetLabel() }).ToList());
             }
 
             return Json(new List<MetadataType>());
@@ -887,7 +887,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                     fields = fields.Where(f => !currentMetadataTypeFields.Contains(f.Id)).ToList();
                 }
 
-                var result = fields.Select(c => new { Value = c.Id, Text = c.GetLabel() }).ToList();
+                var result = fields.Select(c => new { FieldId = c.Id, FieldLabelName = c.GetLabel() }).ToList();
 
                 // When editing, the current field's own parent is added back. This keeps the
                 // existing selection in the list even though the filter above removed it.
@@ -899,8 +899,8 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
                     result.Add(new
                     {
-                        Value = parentField.Id,
-                        Text = parentField.GetLabel()
+                        FieldId = parentField.Id,
+                        FieldLabelName = parentField.GetLabel()
                     });
                 }
 
