@@ -100,7 +100,8 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             var groupRolesDelete = GetOrCreateGroup("UI.Administration.RolesDelete", "roles delete Action in Administration", _keyedElementsType);
 
             var itemDeleteRoleAdmin = GetOrCreateItem(groupRolesDelete, "deleteRoleError", "deleteRoleError");
-            var itemDeleteRolesAdmin = GetOrCreateItem(groupRolesDelete, "deleteRolesError", "deleteRolesError");
+            // Stored under the key RoleManagementResultEnum.DeleteErrorMultiple reads.
+            var itemDeleteRolesAdmin = GetOrCreateItem(groupRolesDelete, "DeleteErrorMultiple", "deleteRolesError");
             var itemDeleteRolesSystemAdmin = GetOrCreateItem(groupRolesDelete, "deleteErrorNonDeletable", "deleteErrorNonDeletable");
             var itemDeleteRoleSuccessAdmin = GetOrCreateItem(groupRolesDelete, "deleteRoleSuccess", "deleteRoleSuccess");
             var itemDeleteRolesSuccessAdmin = GetOrCreateItem(groupRolesDelete, "deleteRolesSuccess", "deleteRolesSuccess");

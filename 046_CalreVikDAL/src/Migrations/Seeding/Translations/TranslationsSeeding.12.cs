@@ -191,6 +191,8 @@ private void UIAdvancedModuleImpactAnalysis()
     // that has a label needs its own item here. A new enum member gets no text until an item and
     // labels for both languages are added.
     TranslationItemsRecord translationItemLabelForDisplayLinkLabelDisplayModeNever = GetOrCreateItem(translationGroupAdvancedModuleImpactAnalysis, $"labelForLinkLabelDisplayMode_{Enum.GetName(typeof(LinkLabelDisplayModeImpactAnalysisEnum), LinkLabelDisplayModeImpactAnalysisEnum.Never)}", "label for display link label mode parameter for impact analysis", true);
+    TranslationItemsRecord translationItemLabelForDisplayLinkLabelDisplayModeBottom = GetOrCreateItem(translationGroupAdvancedModuleImpactAnalysis, $"labelForLinkLabelDisplayMode_{Enum.GetName(typeof(LinkLabelDisplayModeImpactAnalysisEnum), LinkLabelDisplayModeImpactAnalysisEnum.Bottom)}", "label for display link label mode parameter for impact analysis", true);
+    TranslationItemsRecord translationItemLabelForDisplayLinkLabelDisplayModeNameInstance = GetOrCreateItem(translationGroupAdvancedModuleImpactAnalysis, $"labelForLinkLabelDisplayMode_{Enum.GetName(typeof(LinkLabelDisplayModeImpactAnalysisEnum), LinkLabelDisplayModeImpactAnalysisEnum.NameInstance)}", "label for display link label mode parameter for impact analysis", true);
     
     // French
     GetOrCreateLabel(translationItemSelectMetadataType, _french, "Sélection des types de métadonnées", false);
@@ -333,6 +335,8 @@ private void UIAdvancedModuleImpactAnalysis()
     GetOrCreateLabel(translationItemLabelForDisplayLinkLabelDisplayModeOnHover, _french, "Au survol", false);
     GetOrCreateLabel(translationItemLabelForDisplayLinkLabelDisplayModeAlways, _french, "Toujours", false);
     GetOrCreateLabel(translationItemLabelForDisplayLinkLabelDisplayModeNever, _french, "Jamais", false);
+    GetOrCreateLabel(translationItemLabelForDisplayLinkLabelDisplayModeBottom, _french, "En dessous", false);
+    GetOrCreateLabel(translationItemLabelForDisplayLinkLabelDisplayModeNameInstance, _french, "Nom de l'instance", false);
     
     // English
     GetOrCreateLabel(translationItemSelectMetadataType, _english, "Metadata types selection", false);
@@ -469,6 +473,8 @@ private void UIAdvancedModuleImpactAnalysis()
     GetOrCreateLabel(translationItemLabelForDisplayLinkLabelDisplayModeOnHover, _english, "On hover", false);
     GetOrCreateLabel(translationItemLabelForDisplayLinkLabelDisplayModeAlways, _english, "Always", false);
     GetOrCreateLabel(translationItemLabelForDisplayLinkLabelDisplayModeNever, _english, "Never", false);
+    GetOrCreateLabel(translationItemLabelForDisplayLinkLabelDisplayModeBottom, _english, "Below", false);
+    GetOrCreateLabel(translationItemLabelForDisplayLinkLabelDisplayModeNameInstance, _english, "Instance name", false);
 }
     }
 }

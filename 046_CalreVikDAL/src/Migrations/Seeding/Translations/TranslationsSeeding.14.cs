@@ -248,6 +248,41 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             GetOrCreateLabel(downloadExportButtonLabel, _english, "Download export", false);
             GetOrCreateLabel(downloadLogExportButtonLabel, _english, "Download logs", false);
             GetOrCreateLabel(deletedInfoForDomain, _english, "Deleted", false);
+
+            // The state filter offers every ExportStateEnum member, and the grid names the exported entity
+            // (ExportEntityEnum) and the context (ExportContextEnum) by their lowercased names, for example
+            // "metadatalistEntitiesExportedLabel" and "simplesearchContextLabel". Key, description, French, English.
+            var items = new[]
+            {
+                ("creatingStateLabel", "label for creating state", "En cours de création", "Creating"),
+                ("completedStateLabel", "label for completed state", "Terminé", "Completed"),
+                ("completedWithErrorsStateLabel", "label for completed with errors state", "Terminé avec des erreurs", "Completed with errors"),
+                ("timeoutStateLabel", "label for timeout state", "Délai dépassé", "Timed out"),
+                ("noDataStateLabel", "label for no data state", "Aucune donnée", "No data"),
+                ("exportedStateLabel", "label for exported state", "Exporté", "Exported"),
+                ("doneStateLabel", "label for done state", "Fait", "Done"),
+                ("doneAlreadyExistingStateLabel", "label for done already existing state", "Fait (déjà existant)", "Done (already existing)"),
+                ("finishStateLabel", "label for finish state", "Fini", "Finished"),
+                ("usedStateLabel", "label for used state", "Utilisé", "Used"),
+                ("metadatalistEntitiesExportedLabel", "label for exported metadata list", "Liste de métadonnées", "Metadata list"),
+                ("associationlistEntitiesExportedLabel", "label for exported association list", "Liste d'associations", "Association list"),
+                ("advancedmodulegridContextLabel", "label for advanced module grid context", "Grille du module avancé", "Advanced module grid"),
+                ("simplesearchContextLabel", "label for simple search context", "Recherche simple", "Simple search"),
+                ("advancedsearchContextLabel", "label for advanced search context", "Recherche avancée", "Advanced search"),
+                ("analysisreportContextLabel", "label for analysis report context", "Rapport d'analyse", "Analysis report"),
+                ("impactanalysisContextLabel", "label for impact analysis context", "Analyse d'impact", "Impact analysis"),
+                ("dashboardstatisticsgridContextLabel", "label for dashboard statistics grid context", "Portail", "Portal"),
+                ("taggridContextLabel", "label for tag grid context", "Tag", "Tag"),
+                ("advancedmodulesheetContextLabel", "label for advanced module sheet context", "Fiche module avancé", "Advanced module sheet"),
+                ("portalsheetContextLabel", "label for portal sheet context", "Fiche portail", "Portal sheet"),
+                ("aisearchContextLabel", "label for AI search context", "Recherche IA", "AI search"),
+            };
+            foreach (var (key, description, french, english) in items)
+            {
+                TranslationItemsRecord item = GetOrCreateItem(groupPersonalSpaceUserExport, key, description, true);
+                GetOrCreateLabel(item, _french, french, false);
+                GetOrCreateLabel(item, _english, english, false);
+            }
         }
         #endregion
 

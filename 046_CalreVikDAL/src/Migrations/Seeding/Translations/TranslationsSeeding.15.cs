@@ -243,6 +243,9 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
                 ("revokeBtnLabel", "The label of the button to revoke token", "Révoquer", "Revoke"),
                 ("headerConfirmRevoke", "Popin header label to confirm the revocation", "Confirmation de la révocation", "Revocation confirmation"),
                 ("contentConfirmRevokeToken", "Popin content to confirm the revocation", "Voulez-vous vraiment révoquer le(s) jeton(s) selectionné(s)?", "Are you sure you want to revoke the token(s) selected ?"),
+                // The revocation answers with the label named after its result (ApiTokenManagementResultEnum).
+                ("RevokeSuccess", "Notification message for revoke on success", "Jetons révoqués avec succès", "Tokens revoked with success"),
+                ("RevokeError", "Notification message for revoke on error", "Une erreur s'est produite lors de la révocation des jetons", "An error occurred while revoking tokens"),
             };
             foreach (var (key, description, french, english) in items)
             {
@@ -354,6 +357,45 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             GetOrCreateLabel(itemHeaderAddRemoveFavoriteTranslation,
                 _english,
                 "Action");
+        }
+
+        /// <summary>
+        /// ui organization for impact analysis management: the screen of the published impact analyses
+        /// (Organization/ImpactAnalysisManagement), its grid and deletion pop-in, and the deletion results
+        /// named after ImpactAnalysisInstanceResultEnum
+        /// </summary>
+        private void UIOrganizationImpactAnalysisManagement()
+        {
+            TranslationGroupsRecord group = GetOrCreateGroup(
+                "UIOrganizationImpactAnalysisManagement",
+                "UI organization for impact analysis management",
+                _keyedElementsType);
+
+            // Key, description, French, English.
+            var items = new[]
+            {
+                ("headerPage", "Page header title for impact analysis management", "Analyses d'impact", "Impact Analyses"),
+                ("headerTitleGridMetadataType", "Header for metadata type column", "Type de métadonnée", "Metadata type"),
+                ("headerTitleGridMetadata", "Header for metadata column", "Métadonnée", "Metadata"),
+                ("headerTitleGridDescription", "Header for description column", "Nom de l'analyse d'impact", "Name of the impact analysis"),
+                ("headerTitleGridPublish", "Header for published column", "Publiée", "Published"),
+                ("headerTitleGridUserCreation", "Header for creation user column", "Créée par", "Created by"),
+                ("headerTitleGridTimeCreation", "Header for creation date column", "Date de création", "Creation date"),
+                ("headerTitleGridUserUpdate", "Header for update user column", "Modifiée par", "Updated by"),
+                ("headerTitleGridTimeUpdate", "Header for update date column", "Date de modification", "Update date"),
+                ("headerTitleGridTimeVisualization", "Header for last visualization date column", "Dernière visualisation", "Last view"),
+                ("headerTitleGridVisualizationCount", "Header for visualization count column", "Visualisations", "Number of views"),
+                ("contentConfirmDeleteImpactAnalysisInstances", "Content of the message to confirm the deletion of the impact analysis instances", "Voulez-vous vraiment supprimer la ou les sauvegardes d'analyse d'impact ?", "Are you sure you want to delete the impact analysis backup(s)?"),
+                ("deleteSuccess", "Delete success notification", "Les sauvegardes d'analyse d'impact ont bien été supprimées", "Impact analysis backups have been deleted"),
+                ("deleteError", "Delete error notification", "Les sauvegardes d'analyse d'impact n'ont pas pu être supprimées", "Impact analysis backups could not be deleted"),
+                ("error", "Error notification", "Une erreur est survenue pendant la suppression", "An error occurred while the deletion"),
+            };
+            foreach (var (key, description, french, english) in items)
+            {
+                TranslationItemsRecord item = GetOrCreateItem(group, key, description);
+                GetOrCreateLabel(item, _french, french);
+                GetOrCreateLabel(item, _english, english);
+            }
         }
 
         /// <summary>

@@ -193,6 +193,8 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
       // ContactAdminLabel has the same description as CsvFileFormatTip; only its key and labels
       // tell the two apart.
       var itemContactAdminLabel = GetOrCreateItem(group, nameof(GenericTranslationsKeys.ContactAdminLabel), "Tip for CSV file format", true);
+      // The subscribers' mail (MetadataSubscribersMailService) introduces its report with this label.
+      var itemReportTo = GetOrCreateItem(group, "ReportTo", "Introduction of the report of changes in the subscribers mail", true);
 
 
 
@@ -215,6 +217,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
       // The inner quotes are escaped so the Excel save option name appears quoted in the message.
       GetOrCreateLabel(itemCsvFileFormatTip, _french, "Pour rappel, le format du fichier doit être en UTF8-BOM. Utilisez la sauvegarde \"CSV UTF - 8(Comma delimited)(*.csv)\" d'Excel.");
       GetOrCreateLabel(itemContactAdminLabel, _french, "Pour tout autre problème, merci de contacter un administrateur.");
+      GetOrCreateLabel(itemReportTo, _french, "Voici les dernières modifications des éléments auxquels vous êtes abonné :");
 
 
       GetOrCreateLabel(itemGreetingLabel, _english, "Hello");
@@ -232,6 +235,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
       GetOrCreateLabel(itemCheckSettingsLabel, _english, "Please check the encoding of your file as well as the settings of your import.");
       GetOrCreateLabel(itemCsvFileFormatTip, _english, "As a reminder, the file format must be UTF8-BOM. Use the \"CSV UTF - 8(Comma delimited)(*.csv)\" save option of Excel.");
       GetOrCreateLabel(itemContactAdminLabel, _english, "For any other problem, please contact an administrator.");
+      GetOrCreateLabel(itemReportTo, _english, "Here are the latest changes to the items you subscribed to:");
     }
     /// <summary>
     /// Texts for the translation import screen. Keys backed by TranslationsImportKeys use nameof;
@@ -428,6 +432,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
       var itemUnableToReadAsCSV = GetOrCreateItem(translationImportGroup, "UnableToReadAsCSV", "Non specified", true);
       var itemLanguageMandatory = GetOrCreateItem(translationImportGroup, "LanguageMandatory", "Non specified", true);
       var itemFileMandatory = GetOrCreateItem(translationImportGroup, "FileMandatory", "Non specified", true);
+      var itemMetadataTypeMandatory = GetOrCreateItem(translationImportGroup, "MetadataTypeMandatory", "Non specified", true);
       // The variable names end in "Key", but the stored keys are "FieldNotFound" and
       // "CriticalErrorDecodingFile", without that suffix.
       var itemFieldNotFoundKey = GetOrCreateItem(translationImportGroup, "FieldNotFound", "Field not found error", true);
@@ -441,6 +446,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
       GetOrCreateLabel(itemUnableToReadAsCSV, _french, "Impossible de lire le fichier comme un CSV valide. Vérifiez que les délimiteurs utilisés sont ceux attendus, et que le nombre de colonnes correspond au format.");
       GetOrCreateLabel(itemLanguageMandatory, _french, "Vous devez spécifier la langue des éléments importés");
       GetOrCreateLabel(itemFileMandatory, _french, "Un fichier à importer doit être fourni");
+      GetOrCreateLabel(itemMetadataTypeMandatory, _french, "Vous devez spécifier le type de métadonnée des éléments importés");
       // {0} is the field name and {1} the column position. The French text puts the name in quotes
       // and the English one does not.
       GetOrCreateLabel(itemFieldNotFoundKey, _french, "Impossible de trouver un champ nommé \"{0}\" pouvant correspondre à la colonne à la position {1}");
@@ -461,6 +467,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
       GetOrCreateLabel(itemUnableToReadAsCSV, _english, "Unable to read the file as a valid CSV. Check that the delimiters used are the ones expected, and that the number of columns corresponds to the format.");
       GetOrCreateLabel(itemLanguageMandatory, _english, "You must specify the language of the imported elements.");
       GetOrCreateLabel(itemFileMandatory, _english, "A file to be imported must be provided");
+      GetOrCreateLabel(itemMetadataTypeMandatory, _english, "You must specify the metadata type of the imported elements.");
       GetOrCreateLabel(itemFieldNotFoundKey, _english, "Unable to find a field with name {0} to match with column at position {1}");
       GetOrCreateLabel(itemEmptyValueForMandatoryField, _english, "Empty value for column {0} at row {1}, despite the field is mandatory.");
       GetOrCreateLabel(itemFieldForbidden, _english, "You don't have required rights to update field {0} related to column {1}");

@@ -15,8 +15,9 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
 	public partial class TranslationsSeeding : TranslationSeedingBase
 	{
 		/// <summary>
-		/// Group "Generic.Status" holds three items: "Failure", "Success" and "Warning". All three
-		/// share the same description text, so the key is what tells them apart.
+		/// Group "Generic.Status" holds "Failure", "Success" and "Warning", which the screens ask by name,
+		/// and the other import statuses, asked by ImportStatusEnum's name ("Failed", "FileRejected",
+		/// "Aborted", "Incorrect"). They share the same description text, so the key is what tells them apart.
 		/// </summary>
 		private void GenericStatus()
 		{
@@ -26,6 +27,10 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
 			TranslationItemsRecord failedItem = GetOrCreateItem(group, "Failure", "Non specified");
 			TranslationItemsRecord succeededItem = GetOrCreateItem(group, "Success", "Non specified");
 			TranslationItemsRecord warningItem = GetOrCreateItem(group, "Warning", "Non specified");
+			TranslationItemsRecord failedStatusItem = GetOrCreateItem(group, "Failed", "Non specified");
+			TranslationItemsRecord fileRejectedItem = GetOrCreateItem(group, "FileRejected", "Non specified");
+			TranslationItemsRecord abortedItem = GetOrCreateItem(group, "Aborted", "Non specified");
+			TranslationItemsRecord incorrectItem = GetOrCreateItem(group, "Incorrect", "Non specified");
 
 			// Labels are attached through the item variables rather than by key, so each label
 			// follows the variable it is passed. Swapping two variables here swaps the texts users
@@ -33,9 +38,17 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
 			GetOrCreateLabel(failedItem, _french, "Echec");
 			GetOrCreateLabel(succeededItem, _french, "Réussi");
 			GetOrCreateLabel(warningItem, _french, "Avertissements");
+			GetOrCreateLabel(failedStatusItem, _french, "Echec");
+			GetOrCreateLabel(fileRejectedItem, _french, "Fichier rejeté");
+			GetOrCreateLabel(abortedItem, _french, "Interrompu");
+			GetOrCreateLabel(incorrectItem, _french, "Incorrect");
 			GetOrCreateLabel(failedItem, _english, "Fail");
 			GetOrCreateLabel(succeededItem, _english, "Succeeded");
 			GetOrCreateLabel(warningItem, _english, "Warning");
+			GetOrCreateLabel(failedStatusItem, _english, "Fail");
+			GetOrCreateLabel(fileRejectedItem, _english, "File rejected");
+			GetOrCreateLabel(abortedItem, _english, "Aborted");
+			GetOrCreateLabel(incorrectItem, _english, "Incorrect");
 		}
 
 		/// <summary>

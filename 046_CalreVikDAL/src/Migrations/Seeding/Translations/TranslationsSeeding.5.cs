@@ -400,15 +400,13 @@ public partial class TranslationsSeeding: TranslationSeedingBase
     }
 
     /// <summary>
-    /// Seeds the messages for deleting roles by domain. The group is named
-    /// "EnumUserRegistrationResult", a name that EnumUserManagementResult also passes.
-    /// GetOrCreateGroup gets the same string in both methods, so keys added here must not clash
-    /// with the keys added there.
+    /// Seeds the messages for deleting roles by domain, in the group that
+    /// UserRoleManagementResultEnum's descriptions read ("Enum.EnumUserRoleManagementResult").
     /// </summary>
     public void EnumUserRoleManagementResult()
     {
 
-        TranslationGroupsRecord group = GetOrCreateGroup("Enum.EnumUserRegistrationResult","UserRoles service result messages", _keyedElementsType);
+        TranslationGroupsRecord group = GetOrCreateGroup("Enum.EnumUserRoleManagementResult","UserRoles service result messages", _keyedElementsType);
 
         // For these items the description is the same as the key, not free text.
         TranslationItemsRecord item_UserRoles_deleteUserRolesListSuccess = GetOrCreateItem(group, "deleteUserRolesListSuccess", "deleteUserRolesListSuccess");
@@ -430,8 +428,9 @@ public partial class TranslationsSeeding: TranslationSeedingBase
 
         TranslationGroupsRecord group = GetOrCreateGroup("Enum.EnumUserGroupRoleManagementResult","UserGroupRoles service result messages", _keyedElementsType);
 
-        TranslationItemsRecord item_UserGroupRoles_deleteUserGroupRolesListSuccess = GetOrCreateItem(group, "deleteUserGroupRolesListSuccess", "deleteUserGroupRolesListSuccess");
-        TranslationItemsRecord item_UserGroupRoles_deleteUserGroupRolesErrorCatch = GetOrCreateItem(group, "deleteUserGroupRolesErrorCatch", "deleteUserGroupRolesErrorCatch");
+        // Stored under the keys UserGroupRoleManagementResultEnum's descriptions read.
+        TranslationItemsRecord item_UserGroupRoles_deleteUserGroupRolesListSuccess = GetOrCreateItem(group, "deleteUserGroupRoleListSuccess", "deleteUserGroupRolesListSuccess");
+        TranslationItemsRecord item_UserGroupRoles_deleteUserGroupRolesErrorCatch = GetOrCreateItem(group, "deleteUserGroupRoleErrorCatch", "deleteUserGroupRolesErrorCatch");
 
         // The labels end with "for the user group", which tells them apart from the user role
         // messages.

@@ -43,6 +43,12 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             var portalDomainsSettingLabel = GetOrCreateItem(uiUserProfileGroup, "portalDomainsSettingLabel", "Label for default portal domains setting on user profile");
             var defaultRightsUpdateSuccess = GetOrCreateItem(uiUserProfileGroup, "defaultRightsUpdateSuccess", "Notification message after updating success default user rights");
             var defaultRightsUpdateError = GetOrCreateItem(uiUserProfileGroup, "defaultRightsUpdateError", "Notification message after error during updating default user rights");
+            // The browser extension card of the profile (_BrowserExtension) and its token confirmation pop-in.
+            var headerExtension = GetOrCreateItem(uiUserProfileGroup, "headerExtension", "Title of the browser extension card in user profile");
+            var generateTokenExtensionLabel = GetOrCreateItem(uiUserProfileGroup, "generateTokenExtensionLabel", "The label of the button to generate a token for the browser extension");
+            var getExtensionLabel = GetOrCreateItem(uiUserProfileGroup, "getExtensionLabel", "The label of the button to get the browser extension");
+            var headerConfirmGenerateToken = GetOrCreateItem(uiUserProfileGroup, "headerConfirmGenerateToken", "Popin header label to confirm the token generation");
+            var contentConfirmGenerateToken = GetOrCreateItem(uiUserProfileGroup, "contentConfirmGenerateToken", "Popin content to confirm the token generation");
 
             // FR element labels
             this.GetOrCreateLabel(headerIdentity, _french, "Identité");
@@ -65,6 +71,11 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             this.GetOrCreateLabel(portalDomainsSettingLabel, _french, "Domaines du portail");
             this.GetOrCreateLabel(defaultRightsUpdateSuccess, _french, "Vos droits par défaut ont été mis à jour");
             this.GetOrCreateLabel(defaultRightsUpdateError, _french, "Une erreur est survenue lors de la mise jour de vos droits par défaut");
+            this.GetOrCreateLabel(headerExtension, _french, "Extension du navigateur");
+            this.GetOrCreateLabel(generateTokenExtensionLabel, _french, "Générer un jeton pour l'extension");
+            this.GetOrCreateLabel(getExtensionLabel, _french, "Obtenir l'extension");
+            this.GetOrCreateLabel(headerConfirmGenerateToken, _french, "Confirmation de la génération du jeton");
+            this.GetOrCreateLabel(contentConfirmGenerateToken, _french, "Voulez-vous vraiment générer un nouveau jeton pour l'extension ?");
 
             // EN element labels
             this.GetOrCreateLabel(headerIdentity, _english, "Identity");
@@ -87,6 +98,11 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             this.GetOrCreateLabel(portalDomainsSettingLabel, _english, "Portal domains");
             this.GetOrCreateLabel(defaultRightsUpdateSuccess, _english, "Your default rights have been updated");
             this.GetOrCreateLabel(defaultRightsUpdateError, _english, "An error occurred while updating your default rights");
+            this.GetOrCreateLabel(headerExtension, _english, "Browser extension");
+            this.GetOrCreateLabel(generateTokenExtensionLabel, _english, "Generate a token for the extension");
+            this.GetOrCreateLabel(getExtensionLabel, _english, "Get the extension");
+            this.GetOrCreateLabel(headerConfirmGenerateToken, _english, "Token generation confirmation");
+            this.GetOrCreateLabel(contentConfirmGenerateToken, _english, "Do you really want to generate a new token for the extension?");
         }
 
         /// <summary>

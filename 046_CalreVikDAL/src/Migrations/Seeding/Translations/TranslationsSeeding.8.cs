@@ -572,7 +572,8 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             var messageUpdateDomainGroupSuccessId = GetOrCreateItem(DomainGroupsActionGroup, "messageUpdateDomainGroupSuccess", "messageUpdateDomainGroupSuccess");
             var messageDomainGroupAlreadyExistsId = GetOrCreateItem(DomainGroupsActionGroup, "messageDomainGroupAlreadyExists", "messageDomainGroupAlreadyExists");
             var deleteIdErrorMessage = GetOrCreateItem(DomainGroupsActionGroup, "deleteDomainGroupErrorMessage", "deleteDomainGroupErrorMessage");
-            var deleteIdsErrorMessage = GetOrCreateItem(DomainGroupsActionGroup, "deleteDomainGroupsErrorMessage", "deleteDomainGroupsErrorMessage");
+            // Stored under the key DomainGroupManagementResultEnum.DeleteErrorMultiple reads.
+            var deleteIdsErrorMessage = GetOrCreateItem(DomainGroupsActionGroup, "deletesDomainGroupsErrorMessage", "deleteDomainGroupsErrorMessage");
             // The plural success key is "deleteDomainGroupsListSuccessMessage". It does not follow
             // the singular key "deleteDomainGroupSuccessMessage" pattern, so use it exactly.
             var deleteIdsSucessMessage = GetOrCreateItem(DomainGroupsActionGroup, "deleteDomainGroupsListSuccessMessage", "deleteDomainGroupsListSuccessMessage");
@@ -592,7 +593,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             // Keep the trailing separator when rewording, in this item and in the other delete
             // messages.
             GetOrCreateLabel(deleteIdSucessMessage, _french, "Le groupe de domaines suivant a bien été supprimé : ");
-            // deleteDomainGroupErrorMessage and deleteDomainGroupsErrorMessage carry identical
+            // deleteDomainGroupErrorMessage and deletesDomainGroupsErrorMessage carry identical
             // texts in both languages. They are still two keys, so editing one does not update the
             // other.
             GetOrCreateLabel(deleteIdErrorMessage, _french, "Erreur lors de la suppression des groupes de domaines suivants : ");

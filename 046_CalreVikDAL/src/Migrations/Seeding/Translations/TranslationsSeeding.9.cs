@@ -178,6 +178,8 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             // This key holds the message shown when default groups are involved in a deletion. Its
             // text ends with a colon and a space so the caller can append the group names.
             TranslationItemsRecord defaultApplication = GetOrCreateItem(root, "defaultApplication", "defaultApplication");
+            // The message of UserGroupManageResultEnum.Error, a failure that is none of the above.
+            TranslationItemsRecord error = GetOrCreateItem(root, "error", "error");
                    
 
 
@@ -194,6 +196,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             GetOrCreateLabel(labelDeleteDialogMultiple, _french, @"Voulez-vous vraiment effectuer la suppression des groupes ?");
             GetOrCreateLabel(headerDeleteDialogMultiple, _french, @"Confirmation de suppression des groupes");
             GetOrCreateLabel(defaultApplication, _french, @"La suppression des groupes par défaut est impossible : ");
+            GetOrCreateLabel(error, _french, @"Une erreur est survenue lors de la gestion des groupes");
 
 
 
@@ -209,6 +212,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             GetOrCreateLabel(labelDeleteDialogMultiple, _english, @"Do you really want to delete those groups?");
             GetOrCreateLabel(headerDeleteDialogMultiple, _english, @"Confirmation of deletion of the groups");
             GetOrCreateLabel(defaultApplication, _english, @"Deleting default groups is not possible: ");
+            GetOrCreateLabel(error, _english, @"An error occurred while managing the groups");
 
         }
 
@@ -250,6 +254,8 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             // This item is created after the other items but is labelled in both language blocks
             // like the rest. Its order within the list has no effect on lookup.
             TranslationItemsRecord deleteDomainsErrorMessage = GetOrCreateItem(root, "deleteDomainsErrorMessage", "deleteDomainsErrorMessage");
+            // The message of DomainManagementResultEnum.Error, a failure that is none of the above.
+            TranslationItemsRecord errorCatchMessage = GetOrCreateItem(root, "errorCatchMessage", "errorCatchMessage");
 
 
 
@@ -283,6 +289,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             GetOrCreateLabel(headerDeleteGroupOfDomainDialog, _french, @"Confirmation de la suppression d'un groupe de domaines");
             GetOrCreateLabel(messageDeleteGroupOfDomainDialog, _french, @"Voulez-vous vraiment supprimer le groupe de domaines ?");
             GetOrCreateLabel(deleteDomainsErrorMessage, _french, @"Erreur lors de la suppression des domaines sélectionnés");
+            GetOrCreateLabel(errorCatchMessage, _french, @"Une erreur est survenue lors de la gestion des domaines");
 
 
 
@@ -317,6 +324,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             GetOrCreateLabel(headerDeleteGroupOfDomainDialog, _english, @"Confirming deletion of a group of domains");
             GetOrCreateLabel(messageDeleteGroupOfDomainDialog, _english, @"Do you really want to delete this group of domains?");
             GetOrCreateLabel(deleteDomainsErrorMessage, _english, @"Error while trying to delete the selected domains");
+            GetOrCreateLabel(errorCatchMessage, _english, @"An error occurred while managing the domains");
 
 
         }

@@ -164,6 +164,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             var restoreError = GetOrCreateItem(group, "restoreError", "Message for error on restore associations of metadata with success");
             var createError = GetOrCreateItem(group, "createError", "No metadata instance selected in association instance creation");
             var multipleSelectionError = GetOrCreateItem(group, "multipleSelectionError", "Only one instance of metadata can be associated");
+            var noSelectedMetadata = GetOrCreateItem(group, "noSelectedMetadata", "No metadata selected in the grid");
             var addMandatoryFieldsError = GetOrCreateItem(group, "addMandatoryFieldsError", "Cannot create new association with mandatory fields without setting field values");
             var metadataTypeRightError = GetOrCreateItem(group, "metadataTypeRightError", "User cannot create new association because he doesn't have right on metadata type");
             var addSuccessfully = GetOrCreateItem(group, "addSuccessfully", "add successfully");
@@ -196,6 +197,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             GetOrCreateLabel(restoreError, _french, "Une erreur est survenue lors de la restauration des associations");
             GetOrCreateLabel(createError, _french, "Au moins une métadonnée doit être sélectionnée");
             GetOrCreateLabel(multipleSelectionError, _french, "Une seule instance de métadonnée peut être associée");
+            GetOrCreateLabel(noSelectedMetadata, _french, "Aucune métadonnée sélectionnée");
             // addMandatoryFieldsError refers to mandatory fields with no default value, so an
             // association with such fields cannot be created without values.
             GetOrCreateLabel(addMandatoryFieldsError, _french, "L'association de type {0} entre {1} et {2} n'a pas pu être créée car elle contient des champs obligatoires qui n'ont pas de valeur par défaut");
@@ -224,6 +226,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             GetOrCreateLabel(restoreError, _english, "An error occurred during the restoration of the associations");
             GetOrCreateLabel(createError, _english, "At least one metadata must be selected");
             GetOrCreateLabel(multipleSelectionError, _english, "Only one instance of metadata can be associated");
+            GetOrCreateLabel(noSelectedMetadata, _english, "No metadata selected");
             GetOrCreateLabel(addMandatoryFieldsError, _english, "The association of type {0} between {1} and {2} could not be created because it contains mandatory fields without default value");
             GetOrCreateLabel(metadataTypeRightError, _english, "The association of type {0} between {1} and {2} could not be added. Rights on metadata types are missing");
             GetOrCreateLabel(addSuccessfully, _english, "The associations have been added correctly with field values");
@@ -248,14 +251,18 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             // only local names.
             var textSuccess = GetOrCreateItem(group, "updateSuccess", "Result for update translation success");
             var textError = GetOrCreateItem(group, "updateError", "Result for update translation error");
+            // The key TranslationResultEnum.AlreadyExist reads, with the same text as updateError.
+            var textAlreadyExist = GetOrCreateItem(group, "alreadyExist", "Result for update translation when it already exists");
 
             GetOrCreateLabel(textSuccess, _french, "La traduction a été modifiée");
             // The update error label names one specific cause: a translation for that language and
             // entity already exists.
             GetOrCreateLabel(textError, _french, "La traduction existe déjà pour cette langue pour cette entité");
+            GetOrCreateLabel(textAlreadyExist, _french, "La traduction existe déjà pour cette langue pour cette entité");
 
             GetOrCreateLabel(textSuccess, _english, "The translation has been modified");
             GetOrCreateLabel(textError, _english, "The translation already exists for this language for this entity");
+            GetOrCreateLabel(textAlreadyExist, _english, "The translation already exists for this language for this entity");
         }
 
         /// <summary>

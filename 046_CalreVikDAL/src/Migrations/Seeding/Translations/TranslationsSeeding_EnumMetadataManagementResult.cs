@@ -239,6 +239,7 @@ public partial class TranslationsSeeding
 
         // Delete
         TranslationItemsRecord deleteSuccessItem = GetOrCreateItem(keyElts, "deleteSuccess", "delete Success");
+        TranslationItemsRecord deleteErrorItem = GetOrCreateItem(keyElts, "deleteError", "delete Error");
 
         // Hide
         TranslationItemsRecord hideSuccessItem = GetOrCreateItem(keyElts, "hideSuccess", "hide Success");
@@ -264,6 +265,7 @@ public partial class TranslationsSeeding
 
         // Translation delete
         GetOrCreateLabel(deleteSuccessItem, _french, "Le type de métadonnée a été supprimé");
+        GetOrCreateLabel(deleteErrorItem, _french, "Le type de métadonnée n'a pas pu être supprimé");
 
         // Translation hide
         GetOrCreateLabel(hideSuccessItem, _french, "Le type de métadonnée a été masqué");
@@ -286,6 +288,7 @@ public partial class TranslationsSeeding
 
         // Translation delete
         GetOrCreateLabel(deleteSuccessItem, _english, "The metadata type has been deleted");
+        GetOrCreateLabel(deleteErrorItem, _english, "The metadata type could not be deleted");
 
         // Translation hide
         GetOrCreateLabel(hideSuccessItem, _english, "The metadata type has been hidden:");

@@ -105,6 +105,7 @@ public partial class TranslationsSeeding
         UIPersonalSpaceUserApiToken();
         UIPersonalSpaceUserFavorites();
         UIPersonalSpaceUserImpactAnalysis();
+        UIOrganizationImpactAnalysisManagement();
         UITechnicalAiSearchAdministration();
         // A screen that is not listed here never gets its translations seeded, so each new screen
         // needs its own call added to this list.
