@@ -3,10 +3,9 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
   public partial class TranslationsSeeding : TranslationSeedingBase
   {
     /// <summary>
-    /// Seeds the shared labels and notifications that the views and the profile controller ask for
+    /// Seeds the shared labels that the views and the profile controller ask for
     /// and no other step holds: the subscribe and unsubscribe buttons, the choices of the subscribe
-    /// drop-down of a metadata page, the grid's Excel export button and
-    /// the notifications of the removal of all the user's subscriptions.
+    /// drop-down of a metadata page and the grid's Excel export button.
     /// </summary>
     private void GenericViewLabels()
     {
@@ -19,25 +18,17 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
       var cards = GetOrCreateItem (subscription, "labelCardsForDropdown", "Subscribe to the metadata only");
       var cardsAndChildren = GetOrCreateItem (subscription, "labelCardsAndChildrenForDropdown", "Subscribe to the metadata and its children");
 
-      var notifications = GetOrCreateGroup ("Generic.Notifications", "All common notifications", _keyedElementsType);
-      var unsubscriptionSuccess = GetOrCreateItem (notifications, "unsubscriptionSuccess", "unsubscriptionSuccess");
-      var unsubscriptionError = GetOrCreateItem (notifications, "unsubscriptionError", "unsubscriptionError");
-
       GetOrCreateLabel (unsubscribe, _french, "Se désabonner");
       GetOrCreateLabel (subscribe, _french, "S'abonner");
       GetOrCreateLabel (excel, _french, "Excel");
       GetOrCreateLabel (cards, _french, "Cette fiche");
       GetOrCreateLabel (cardsAndChildren, _french, "Cette fiche et ses enfants");
-      GetOrCreateLabel (unsubscriptionSuccess, _french, "Vos abonnements ont été supprimés");
-      GetOrCreateLabel (unsubscriptionError, _french, "Une erreur est survenue lors de la suppression de vos abonnements");
 
       GetOrCreateLabel (unsubscribe, _english, "Unsubscribe");
       GetOrCreateLabel (subscribe, _english, "Subscribe");
       GetOrCreateLabel (excel, _english, "Excel");
       GetOrCreateLabel (cards, _english, "This sheet");
       GetOrCreateLabel (cardsAndChildren, _english, "This sheet and its children");
-      GetOrCreateLabel (unsubscriptionSuccess, _english, "Your subscriptions have been removed");
-      GetOrCreateLabel (unsubscriptionError, _english, "An error occurred while removing your subscriptions");
     }
   }
 }

@@ -112,16 +112,16 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
 			TranslationItemsRecord errorDuplicateAssociationItem = GetOrCreateItem(group, "errorDuplicateAssociation", "error duplicate association");
 			TranslationItemsRecord subscriptionSuccessItem = GetOrCreateItem(group, "subscriptionSuccess", "Success notification label when a user subscribes to a metadata");
 			TranslationItemsRecord subscriptionErrorItem = GetOrCreateItem(group, "subscriptionError", "Error notification label when a user subscribes to a metadata");
-			TranslationItemsRecord unsubscriptionSuccessItem = GetOrCreateItem(group, "unsubscriptionSuccess", "Success notification label when a user unsubscribes from a metadata");
-			TranslationItemsRecord unsubscriptionErrorItem = GetOrCreateItem(group, "unsubscriptionError", "Error notification label when a user unsubscribes from a metadata");
+			TranslationItemsRecord unsubscriptionSuccessItem = GetOrCreateItem(group, "unsubscriptionSuccess", "Success notification label when a user unsubscribes from a metadata or from all his subscriptions");
+			TranslationItemsRecord unsubscriptionErrorItem = GetOrCreateItem(group, "unsubscriptionError", "Error notification label when a user unsubscribes from a metadata or from all his subscriptions");
 			GetOrCreateLabel(subscriptionSuccessItem, _french, "Vous êtes abonné aux modifications de cette métadonnée.");
 			GetOrCreateLabel(subscriptionErrorItem, _french, "L'abonnement à cette métadonnée n'a pas pu être enregistré.");
-			GetOrCreateLabel(unsubscriptionSuccessItem, _french, "Vous êtes désabonné des modifications de cette métadonnée.");
-			GetOrCreateLabel(unsubscriptionErrorItem, _french, "Le désabonnement de cette métadonnée n'a pas pu être enregistré.");
+			GetOrCreateLabel(unsubscriptionSuccessItem, _french, "Votre désabonnement a été enregistré.");
+			GetOrCreateLabel(unsubscriptionErrorItem, _french, "Le désabonnement n'a pas pu être enregistré.");
 			GetOrCreateLabel(subscriptionSuccessItem, _english, "You are subscribed to the changes of this metadata.");
 			GetOrCreateLabel(subscriptionErrorItem, _english, "The subscription to this metadata could not be saved.");
-			GetOrCreateLabel(unsubscriptionSuccessItem, _english, "You are unsubscribed from the changes of this metadata.");
-			GetOrCreateLabel(unsubscriptionErrorItem, _english, "The unsubscription from this metadata could not be saved.");
+			GetOrCreateLabel(unsubscriptionSuccessItem, _english, "Your unsubscription has been saved.");
+			GetOrCreateLabel(unsubscriptionErrorItem, _english, "The unsubscription could not be saved.");
 
 			GetOrCreateLabel(licenceMaxUsersReachedItem, _french, "Nombre maximum d'utilisateurs atteint pour votre licence.");
 
