@@ -63,6 +63,24 @@
             return;
         }
 
+        // A list that cascades from another is read for the other's value, again each time that value changes.
+        var filters = [];
+        var parent = document.getElementById(element.getAttribute('data-cascade-from'));
+        if (parent) {
+            if (!element.getAttribute('data-cascade-bound')) {
+                element.setAttribute('data-cascade-bound', 'true');
+                // jQuery's handler: a Kendo widget tells its change to the element through jQuery.
+                jQuery(parent).on('change', function () {
+                    element.removeAttribute('data-loaded');
+                    load(element);
+                });
+            }
+            if (!parent.value) {
+                return;
+            }
+            filters.push({ field: parent.getAttribute('data-value-field'), operator: 'eq', value: parent.value });
+        }
+
         element.setAttribute('data-loaded', 'true');
         var body = new URLSearchParams();
         var pageSize = element.getAttribute('data-page-size');
@@ -73,7 +91,7 @@
 
         var extra = window[element.getAttribute('data-read-data')];
         if (typeof extra === 'function') {
-            var values = extra() || {};
+            var values = extra({ filter: { logic: 'and', filters: filters } }) || {};
             Object.keys(values).forEach(function (key) { append(body, key, values[key]); });
         }
 
@@ -84,6 +102,11 @@
                 if (element.tagName === 'SELECT') {
                     var textField = element.getAttribute('data-text-field') || 'Text';
                     var valueField = element.getAttribute('data-value-field') || 'Value';
+                    [].slice.call(element.options).forEach(function (option) {
+                        if (option.value) {
+                            option.remove();
+                        }
+                    });
                     data.forEach(function (item) {
                         var option = document.createElement('option');
                         var isObject = item !== null && typeof item === 'object';
@@ -91,7 +114,10 @@
                         option.text = isObject ? value(item, textField) : item;
                         element.appendChild(option);
                     });
-                    if (window.kendo && element.classList.contains('k-dropdownlist')) {
+                    var widget = window.kendo && jQuery(element).data('kendoDropDownList');
+                    if (widget) {
+                        widget.setDataSource([].map.call(element.options, function (option) { return { text: option.text, value: option.value }; }));
+                    } else if (window.kendo && element.classList.contains('k-dropdownlist')) {
                         jQuery(element).kendoDropDownList();
                     }
                     return;
@@ -136,7 +162,8 @@
 
         jQuery('div.k-window:not([data-role])').each(function () {
             var element = jQuery(this);
-            element.kendoWindow({ visible: false, modal: true, title: element.attr('title') || false, content: element.attr('data-content-url') || null }).removeAttr('title');
+            // The window's frame is Kendo's: the element becomes its content.
+            element.removeClass('k-window').kendoWindow({ visible: false, modal: true, title: element.attr('title') || false, content: element.attr('data-content-url') || null }).removeAttr('title');
         });
         jQuery('div.k-tabstrip:not([data-role])').each(function () {
             jQuery(this).kendoTabStrip().data('kendoTabStrip').select(0);
@@ -145,6 +172,8 @@
     }
 
     if (window.jQuery) {
+        // Content that a page's request puts in the page gets its widgets too.
+        jQuery(document).ajaxComplete(widgets);
         jQuery.fn.getKendoRadioGroup = function () {
             var list = this;
             return { value: function () { return list.find('input:checked').val(); } };

@@ -6,3 +6,8 @@ function defineEndlessScrollHeight() {
         DefineHeightContent(null, this);
     });
 }
+
+// The advanced search's results take the height left under its filters.
+function DefineHeightResult() {
+    DefineHeightContent(null, '#div-result');
+}

@@ -188,7 +188,8 @@ namespace Kendo.Mvc.UI.Fluent
             var dataSource = Section("DataSource");
             attributes["data-read-url"] = url;
             attributes["data-page-size"] = dataSource.Option("PageSize");
-            attributes["data-read-data"] = dataSource.Section("Read")?.Option("Data");
+            attributes["data-read-data"] = (dataSource.Section("Read") ?? dataSource.Section("Transport")?.Section("Read"))?.Option("Data");
+            attributes["data-cascade-from"] = Option("CascadeFrom");
         }
 
         private static void AddContentUrl(Dictionary<string, object> attributes, FluentBuilder<T> builder)
