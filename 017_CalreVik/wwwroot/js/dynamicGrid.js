@@ -1,4 +1,4 @@
-// Grid of a metadata type's items (AdvancedModule MetadataGrid/ShowTypeServer): a table of the fields shown in lists,
+// Grid of a metadata type's items (AdvancedModule MetadataGrid/ShowTypeServer, DashboardStatistics/MetadataList): a table of the fields shown in lists,
 // read page by page from DynamicGrid.urlLoadingGridData; the main label links to the item's page and a row's check box
 // selects it for the page's delete and transfer buttons. The page reads it back with .data('kendoGrid').
 var DynamicGrid = {
@@ -21,6 +21,11 @@ var DynamicGrid = {
         });
     },
 
+    // The statistics' list (DashboardStatistics/InformationList) sets its grid up with the user's options too.
+    setUpGrid: function () {
+        DynamicGrid.loadOption();
+    },
+
     showColumns: function () {
         $(DynamicGrid.name).find('[data-field]').each(function () {
             $(this).toggle(!DynamicGrid.columnsDisplayed || DynamicGrid.columnsDisplayed.indexOf($(this).attr('data-field')) >= 0);
@@ -31,7 +36,14 @@ var DynamicGrid = {
 var gridPageSize = 50;
 
 function createGrid(metadataTypeId, fields) {
-    var container = $('#metadataInstances' + metadataTypeId);
+    drawMetadataGrid($('#metadataInstances' + metadataTypeId), fields);
+}
+
+function createMetadataInstanceGridForStatistic(metadataTypeId, fields) {
+    drawMetadataGrid($('#metadata-for-statistics'), fields);
+}
+
+function drawMetadataGrid(container, fields) {
     var columns = fields.filter(function (field) { return field.DisplayInList; });
     var table = $('<table class="table table-sm"><thead><tr><th></th></tr></thead><tbody></tbody></table>').appendTo(container);
     var pager = $('<div class="grid-pager"></div>').appendTo(container);
@@ -46,7 +58,7 @@ function createGrid(metadataTypeId, fields) {
             read: function () {
                 var data = { take: gridPageSize, skip: (currentPage - 1) * gridPageSize, domainIds: DynamicGrid.domainIdsSelection.join(',') };
                 $.post(DynamicGrid.urlLoadingGridData, data, function (result) {
-                    items = result.Results;
+                    items = result.Results || result.data;
                     table.find('tbody').empty();
                     items.forEach(function (item) {
                         var row = $('<tr>').append($('<td>').append($('<input type="checkbox" class="grid-select">')));
@@ -63,7 +75,7 @@ function createGrid(metadataTypeId, fields) {
                         table.find('tbody').append(row);
                     });
                     pager.empty();
-                    for (var page = 1; (page - 1) * gridPageSize < result.count; page++) {
+                    for (var page = 1; (page - 1) * gridPageSize < (result.count || result.total); page++) {
                         pager.append($('<button type="button" class="k-button">').text(page).prop('disabled', page === currentPage).attr('data-page', page));
                     }
                     DynamicGrid.showColumns();

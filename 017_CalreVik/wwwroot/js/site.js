@@ -139,6 +139,19 @@ function prepareButtonTooltips(selector) {
     });
 }
 
+// The pictures' tooltip (data-tooltip) under the given element.
+function preparePictureTooltips(selector) {
+    prepareButtonTooltips(selector);
+}
+
+// When a page's content scrolls, the tooltips and the drop-down lists opened in it close.
+function scrollEventAction() {
+    $('[data-original-title]').tooltip('hide');
+    $(this).find('[data-role=dropdownlist]').each(function () {
+        $(this).data('kendoDropDownList').close();
+    });
+}
+
 // Spinner shown while a page's request runs.
 function showSpinner() {
     $('body').css('cursor', 'progress');
@@ -164,6 +177,12 @@ function defineHeightForGridScrollable() {
 
 function DefineTabstripWithGridHeight() {
     defineHeightForGridScrollable();
+}
+
+function DefineTabstripHeight() {
+    $('.k-tabstrip').each(function () {
+        DefineHeightContent(null, this);
+    });
 }
 
 // Each browser tab has its own navigation history on the server (NavigationHistoryMiddleware reads the tab's id from

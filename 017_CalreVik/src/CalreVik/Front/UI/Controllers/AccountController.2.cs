@@ -476,6 +476,16 @@ namespace CalreVik.Front.UI.Controllers
         }
 
         /// <summary>
+        /// The application logo of the menu leads to the user's start page (as in AccountController.cs, not built).
+        /// </summary>
+        [HttpGet]
+        [Route("Account/RedirectUserFromApplicationLogo")]
+        public IActionResult RedirectUserFromApplicationLogo()
+        {
+            return RedirectUserOnDefaultStartPage();
+        }
+
+        /// <summary>
         /// Entry used after a failed SSO attempt. It forces logOut and failAuthentication so the
         /// login form is shown instead of restarting SSO.
         /// </summary>
