@@ -22,10 +22,14 @@
                 code += part;
             }
         });
+        // A name that is neither the row's nor a page's global reads as empty (the row lacks that value).
+        var names = function (target, key) {
+            return key in target || !(key in window || key === 'o' || key === 'encode' || key === 'data');
+        };
         return function (row) {
             try {
                 var render = new Function('data', 'encode', code + '}return o;');
-                return render(row, function (value) {
+                return render(new Proxy(row, { has: names }), function (value) {
                     var span = document.createElement('span');
                     span.textContent = value == null ? '' : value;
                     return span.innerHTML;
@@ -59,6 +63,24 @@
             return;
         }
 
+        // A list that cascades from another is read for the other's value, again each time that value changes.
+        var filters = [];
+        var parent = document.getElementById(element.getAttribute('data-cascade-from'));
+        if (parent) {
+            if (!element.getAttribute('data-cascade-bound')) {
+                element.setAttribute('data-cascade-bound', 'true');
+                // jQuery's handler: a Kendo widget tells its change to the element through jQuery.
+                jQuery(parent).on('change', function () {
+                    element.removeAttribute('data-loaded');
+                    load(element);
+                });
+            }
+            if (!parent.value) {
+                return;
+            }
+            filters.push({ field: parent.getAttribute('data-value-field'), operator: 'eq', value: parent.value });
+        }
+
         element.setAttribute('data-loaded', 'true');
         var body = new URLSearchParams();
         var pageSize = element.getAttribute('data-page-size');
@@ -69,7 +91,7 @@
 
         var extra = window[element.getAttribute('data-read-data')];
         if (typeof extra === 'function') {
-            var values = extra() || {};
+            var values = extra({ filter: { logic: 'and', filters: filters } }) || {};
             Object.keys(values).forEach(function (key) { append(body, key, values[key]); });
         }
 
@@ -80,6 +102,11 @@
                 if (element.tagName === 'SELECT') {
                     var textField = element.getAttribute('data-text-field') || 'Text';
                     var valueField = element.getAttribute('data-value-field') || 'Value';
+                    [].slice.call(element.options).forEach(function (option) {
+                        if (option.value) {
+                            option.remove();
+                        }
+                    });
                     data.forEach(function (item) {
                         var option = document.createElement('option');
                         var isObject = item !== null && typeof item === 'object';
@@ -87,6 +114,19 @@
                         option.text = isObject ? value(item, textField) : item;
                         element.appendChild(option);
                     });
+                    var widget = window.kendo && jQuery(element).data('kendoDropDownList');
+                    if (widget) {
+                        widget.setDataSource([].map.call(element.options, function (option) { return { text: option.text, value: option.value }; }));
+                    } else if (window.kendo && element.classList.contains('k-dropdownlist')) {
+                        jQuery(element).kendoDropDownList();
+                    }
+                    return;
+                }
+
+                // A list view draws each row with its client template.
+                var templateId = element.getAttribute('data-template-id');
+                if (templateId && document.getElementById(templateId)) {
+                    element.innerHTML = data.map(template(document.getElementById(templateId).innerHTML)).join('');
                     return;
                 }
 
@@ -112,8 +152,37 @@
             });
     }
 
+    // The windows, tab strips and drop-down lists rendered as plain HTML become the Kendo UI Core widgets that the pages'
+    // scripts read with .data('kendoWindow'), .data('kendoTabStrip') and .data('kendoDropDownList'); a radio group (a
+    // widget Kendo UI Core lacks) answers its checked value.
+    function widgets() {
+        if (!window.kendo) {
+            return;
+        }
+
+        jQuery('div.k-window:not([data-role])').each(function () {
+            var element = jQuery(this);
+            // The window's frame is Kendo's: the element becomes its content.
+            element.removeClass('k-window').kendoWindow({ visible: false, modal: true, title: element.attr('title') || false, content: element.attr('data-content-url') || null }).removeAttr('title');
+        });
+        jQuery('div.k-tabstrip:not([data-role])').each(function () {
+            jQuery(this).kendoTabStrip().data('kendoTabStrip').select(0);
+        });
+        jQuery('select.k-dropdownlist:not([data-role]):not([data-read-url])').kendoDropDownList();
+    }
+
+    if (window.jQuery) {
+        // Content that a page's request puts in the page gets its widgets too.
+        jQuery(document).ajaxComplete(widgets);
+        jQuery.fn.getKendoRadioGroup = function () {
+            var list = this;
+            return { value: function () { return list.find('input:checked').val(); } };
+        };
+    }
+
     function loadAll() {
         [].forEach.call(document.querySelectorAll('[data-read-url]'), load);
+        widgets();
     }
 
     if (document.readyState === 'loading') {

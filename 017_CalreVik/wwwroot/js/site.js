@@ -139,6 +139,19 @@ function prepareButtonTooltips(selector) {
     });
 }
 
+// The pictures' tooltip (data-tooltip) under the given element.
+function preparePictureTooltips(selector) {
+    prepareButtonTooltips(selector);
+}
+
+// When a page's content scrolls, the tooltips and the drop-down lists opened in it close.
+function scrollEventAction() {
+    $('[data-original-title]').tooltip('hide');
+    $(this).find('[data-role=dropdownlist]').each(function () {
+        $(this).data('kendoDropDownList').close();
+    });
+}
+
 // Spinner shown while a page's request runs.
 function showSpinner() {
     $('body').css('cursor', 'progress');
@@ -164,4 +177,33 @@ function defineHeightForGridScrollable() {
 
 function DefineTabstripWithGridHeight() {
     defineHeightForGridScrollable();
+}
+
+function DefineTabstripHeight() {
+    $('.k-tabstrip').each(function () {
+        DefineHeightContent(null, this);
+    });
+}
+
+// Each browser tab has its own navigation history on the server (NavigationHistoryMiddleware reads the tab's id from
+// the query string): the id is kept in the tab's session storage and added to the address a page goes to.
+function addTabIdToUrl(url) {
+    var tabId = sessionStorage.getItem('tabId');
+    if (!tabId) {
+        tabId = Date.now().toString(36) + Math.random().toString(36).substring(2);
+        sessionStorage.setItem('tabId', tabId);
+    }
+    var address = new URL(url, location.href);
+    address.searchParams.set('tabId', tabId);
+    return address.pathname + address.search + address.hash;
+}
+
+// The right menu's preview of a metadata item (MetadataPreview/MetadataInstancePreviewAction), shown when a search
+// result or a list's row is clicked.
+function showMetadataPreview(metadataId, menuKey) {
+    $('#metadataPreviewSpinner').show();
+    $('#metadataPreviewCol').load(metadataPreviewUrlAction.UrlActionLoadPreview, { id: metadataId, menuKey: menuKey }, function () {
+        $('#metadataPreviewSpinner').hide();
+        $('#metadataPreviewCol').show();
+    });
 }
