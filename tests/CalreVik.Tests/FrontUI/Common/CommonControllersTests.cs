@@ -53,6 +53,18 @@ namespace CalreVik.Tests.FrontUI.Common
         }
 
         [Fact]
+        public void The_help_window_gets_the_seeded_help_of_the_page_it_names()
+        {
+            var container = _backEnd.Container;
+            var controller = PersonalSpace.PersonalSpaceControllersTests.NewController<HelpController>(container, PersonalSpace.PersonalSpaceControllersTests.SignedInAdmin(container));
+
+            // The route values the layout's help window (Views/Shared/_HelpWindow) loads it with.
+            var help = Assert.IsType<PartialViewResult>(controller.GetHelp(controllerName: "Dashboard", actionName: "Index", areaName: "Dashboard"));
+
+            Assert.NotNull(help.Model);
+        }
+
+        [Fact]
         public void Adding_a_choice_without_a_value_list_saves_nothing()
         {
             var json = Assert.IsType<JsonResult>(NewValueListController().AddNewValueListChoice(null, "h5 orphan choice"));

@@ -130,10 +130,11 @@ namespace CalreVik.Tests.FrontUI.ImpactAnalysis
             var json = NewController<ImpactAnalysisController>(container, navigation)
                 .GetNodesAndLinksDataGoJS(from.Id.Value, allTypeIds, null);
 
-            var nodes = PersonalSpaceControllersTests.Member<IEnumerable<GraphNodeModel>>(json.Value, "Nodes").ToList();
+            // Under the names the page's script (IndexGoJS) reads.
+            var nodes = PersonalSpaceControllersTests.Member<IEnumerable<GraphNodeModel>>(json.Value, "nodes").ToList();
             Assert.Contains(nodes, n => n.Id == "M" + from.Id);
             Assert.Contains(nodes, n => n.Id == "M" + to.Id);
-            Assert.NotEmpty(PersonalSpaceControllersTests.Member<IEnumerable<object>>(json.Value, "Links"));
+            Assert.NotEmpty(PersonalSpaceControllersTests.Member<IEnumerable<object>>(json.Value, "links"));
         }
 
         [Fact]

@@ -58,16 +58,16 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
         /// Retrieves help content based on controller, action, and area labels.
         /// Includes optional help complement customization if permitted.
         /// </summary>
-        /// <param name="controllerLabel">The controller label.</param>
-        /// <param name="actionLabel">The action label.</param>
-        /// <param name="areaLabel">The area label.</param>
+        /// <param name="controllerName">The controller label.</param>
+        /// <param name="actionName">The action label.</param>
+        /// <param name="areaName">The area label.</param>
         /// <returns>A partial view containing help content, or <c>null</c> if no help found.</returns>
-        public IActionResult GetHelp(string controllerLabel, string actionLabel, string areaLabel)
+        public IActionResult GetHelp(string controllerName, string actionName, string areaName)
         {
             INavigationRightsCache userRights = ActiveUserRightsProvider.GetNavigationRights();
             bool userHaveRightToEdit = userRights.HaveHelpComplementCustomization;
 
-            CalreVik.BLL.Core.Entities.Help.Help help = _helpService.GetByRouteLabels(controllerLabel, actionLabel, areaLabel);
+            CalreVik.BLL.Core.Entities.Help.Help help = _helpService.GetByRouteLabels(controllerName, actionName, areaName);
             if (help == null)
             {
                 return null;

@@ -555,7 +555,7 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
                 var impactAnalysislabel = _translationProvider.GetLabel("UI.AdvancedModule.ImpactAnalysis", "impactAnalysisNotExist");
                 return new JsonResult(new
                 {
-                    Message = impactAnalysislabel,
+                    messageError = impactAnalysislabel,
                 });
             }
 
@@ -568,7 +568,7 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
                 var notAccessibleimpactAnalysislabel = _translationProvider.GetLabel("UI.AdvancedModule.ImpactAnalysis", "impactAnalysisMetadataNotAccessible");
                 return new JsonResult(new
                 {
-                    Message = notAccessibleimpactAnalysislabel,
+                    messageError = notAccessibleimpactAnalysislabel,
                 });
             }
 
@@ -580,7 +580,7 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
                 var notAccessibleimpactAnalysislabel = _translationProvider.GetLabel("UI.AdvancedModule.ImpactAnalysis", "impactAnalysisNotAccessible");
                 return new JsonResult(new
                 {
-                    Message = notAccessibleimpactAnalysislabel,
+                    messageError = notAccessibleimpactAnalysislabel,
                 });
             }
 
@@ -649,17 +649,17 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
 
             var result = new JsonResult(new
             {
-                Nodes = nodesForImpactAnalysisInstance,
-                GroupNodesData = tempMetadataNodesData,
-                LimitChildrenGroupNodesData = groupNodesData,
-                MetadataNotFoundInIndex = limitChildenGroupNodesData,
-                LinksData = linksDataToDisplay,
-                CptMetadataNoAccess = cptMetadataNoAccess,
-                CptMetadataDeleted = cptMetadataDeleted,
-                CptAssociationDeleted = cptAssociationDeleted,
-                MetadataTypeIds = impactAnalysisInstance.ContentData.MetadataTypeIds,
-                Domains = impactAnalysisInstance.ContentData.DomainIds,
-                UserCanEdit = userCanDeleteInstance,
+                nodes = nodesForImpactAnalysisInstance,
+                originNodes = tempMetadataNodesData,
+                nodeGroups = groupNodesData,
+                nodeLimitChildGroups = limitChildenGroupNodesData,
+                links = linksDataToDisplay,
+                noAccessMetadataCount = cptMetadataNoAccess,
+                metadataDeletedCount = cptMetadataDeleted,
+                associationDeletedCount = cptAssociationDeleted,
+                metadataTypeIds = impactAnalysisInstance.ContentData.MetadataTypeIds,
+                domainIds = impactAnalysisInstance.ContentData.DomainIds,
+                canSave = userCanDeleteInstance,
             });
             return result;
         }
@@ -797,7 +797,7 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
                     var notAccessibleimpactAnalysislabel = _translationProvider.GetLabel("UI.AdvancedModule.ImpactAnalysis", "impactAnalysisMetadataNotAccessible");
                     return new JsonResult(new
                     {
-                        Message = notAccessibleimpactAnalysislabel,
+                        messageError = notAccessibleimpactAnalysislabel,
                     });
                 }
 
@@ -808,8 +808,8 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
                 // Used by GoJS
                 var result = new JsonResult(new
                 {
-                    Nodes = graph.Nodes,
-                    Links = graph.Links,
+                    nodes = graph.Nodes,
+                    links = graph.Links,
                 });
 
                 return result;

@@ -1,0 +1,71 @@
+// Global functions that the pages' scripts of several page families call, beside those of site.js (loaded after it).
+
+// Heights of the pages made of a tab strip whose tabs hold grids (and action buttons): as site.js's
+// DefineTabstripWithGridHeight, the grids take the height left in the window.
+function DefineTabstripHeight() {
+    defineHeightForGridScrollable();
+}
+
+function DefineTabstripWithGridAndActionBtnHeight() {
+    defineHeightForGridScrollable();
+}
+
+// The tooltips of the pictures (data-tooltip) under the given element, as prepareButtonTooltips does for the buttons.
+function preparePictureTooltips(selector) {
+    prepareButtonTooltips(selector);
+}
+
+// A grid's action button (a wrapped button, greyed by the class disableBtn) is usable only while rows of the grid are
+// selected (checked in the grid's selection column, or marked selected).
+function DisabledWrappedButtonGrid(grid, button) {
+    var selected = $(grid).find('tbody tr.k-selected, tbody tr.k-state-selected, tbody input[type=checkbox]:checked').length;
+    $(button).toggleClass('disableBtn', selected === 0);
+}
+
+// The grids' group panel (where a column's header is dropped to group the rows by it) is shown.
+function enableGridGrouping() {
+    $('.k-grid .k-grouping-header').show();
+}
+
+// The summary pop-in (the window #itemSummary of Views/Shared/Popins/_SummaryPopin) opens with the content of the url.
+function openSummaryPopin(url, title, width, height) {
+    var element = $('#itemSummary');
+    if (!element.length) {
+        element = $('<div id="itemSummary"></div>').appendTo('body');
+    }
+    var popin = element.data('kendoWindow') || element.kendoWindow({ modal: true, visible: false }).data('kendoWindow');
+    popin.setOptions({ title: title || false, width: width, height: height });
+    popin.refresh({ url: url });
+    popin.center().open();
+}
+
+// The ids of the rows selected in a grid (its model's id, else the row's MetadataId or Id).
+function getElementsSelectedInGrid(gridId) {
+    var grid = $('#' + gridId).data('kendoGrid');
+    return grid.select().toArray().map(function (row) {
+        var item = grid.dataItem(row);
+        return item.id !== undefined ? item.id : item.MetadataId !== undefined ? item.MetadataId : item.Id;
+    });
+}
+
+// The filter of a grid's column offers the values that the action at the url answers, in a drop-down list.
+function initializeDropDownListFilter(element, dataSourceUrl, textField, valueField) {
+    $(element).kendoDropDownList({
+        dataTextField: textField,
+        dataValueField: valueField,
+        optionLabel: '',
+        dataSource: { transport: { read: { url: dataSourceUrl, dataType: 'json' } } }
+    });
+}
+
+// The preview of a metadata item (Common/MetadataPreview) in the summary pop-in; hidden again by hideMetadataPreview.
+function showMetadataPreview(metadataId, menuKey) {
+    openSummaryPopin(metadataPreviewUrlAction.UrlActionLoadPreview + '?id=' + metadataId + '&menuKey=' + encodeURIComponent(menuKey || ''), '', '60%', '60%');
+}
+
+function hideMetadataPreview() {
+    var popin = $('#itemSummary').data('kendoWindow');
+    if (popin) {
+        popin.close();
+    }
+}

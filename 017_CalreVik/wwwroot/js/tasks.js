@@ -1,0 +1,1 @@
+// Tasks (PersonalSpace/UserTasks, Organization/TasksManagement, the task editor of a metadata item).
