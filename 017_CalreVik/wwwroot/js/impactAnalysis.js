@@ -2,6 +2,9 @@
 // metadata item, its neighbours and their associations; the page's script fills it, saves it as an impact analysis
 // instance and loads a saved one.
 
+// The properties panel beside the diagram (#Properties, 0 wide) opens to the width the page leaves it (the graph takes 65%).
+document.head.insertAdjacentHTML('beforeend', '<style>#Properties.impact-analysis-properties-show { width: 35% !important; overflow: auto; }</style>');
+
 var myDiagram = null;
 var editPropertiesView = false;
 var showPropertiesView = false;
@@ -27,6 +30,9 @@ function createGraph(rootNode, deepness, searchDirection, limitChildren) {
     if (myDiagram) {
         myDiagram.div = null;
     }
+    // The diagram and the properties panel take the height left in the window.
+    var container = $('#container');
+    container.css('height', Math.max(window.innerHeight - container.offset().top, 500));
     myDiagram = new go.Diagram('myDiagramDiv', {
         layout: new go.LayeredDigraphLayout({ direction: 0, layerSpacing: 60 }),
         'undoManager.isEnabled': true,
@@ -55,6 +61,7 @@ function createGraph(rootNode, deepness, searchDirection, limitChildren) {
     });
     // The diagram's context menu is the page's menu (#context-menu-diagram), with the actions the page can run.
     var menu = document.getElementById('context-menu-diagram');
+    menu.style.display = 'none';
     myDiagram.contextMenu = new go.HTMLInfo({
         show: function (obj, diagram) {
             $(menu).children('li').each(function () {

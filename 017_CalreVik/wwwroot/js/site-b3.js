@@ -58,14 +58,7 @@ function initializeDropDownListFilter(element, dataSourceUrl, textField, valueFi
     });
 }
 
-// The preview of a metadata item (Common/MetadataPreview) in the summary pop-in; hidden again by hideMetadataPreview.
-function showMetadataPreview(metadataId, menuKey) {
-    openSummaryPopin(metadataPreviewUrlAction.UrlActionLoadPreview + '?id=' + metadataId + '&menuKey=' + encodeURIComponent(menuKey || ''), '', '60%', '60%');
-}
-
+// The preview of a metadata item, shown in the preview column (#metadataPreviewCol) by showMetadataPreview, is hidden.
 function hideMetadataPreview() {
-    var popin = $('#itemSummary').data('kendoWindow');
-    if (popin) {
-        popin.close();
-    }
+    $('#metadataPreviewCol').hide().empty();
 }

@@ -49,7 +49,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
         /// throws. Otherwise read rights are taken, restricted to the types passed in and the
         /// domain.
         /// </summary>
-        public List<MetadataTypeSelectListItem> GetMetadataTypeListForImpactAnalysis(string text, long? domainId, [ModelBinder(typeof(CustomModelBinder.LongArrayModelBinder))] List<long> metadataTypeIdsSelectable, bool toCreate)
+        public List<MetadataTypeSelectListItem> GetMetadataTypeListForImpactAnalysis(string text, long? domainId, [ModelBinder(typeof(CustomModelBinder.LongArrayModelBinder))] List<long> metadataTypeIdsSelectable, [Bind(Prefix = "isImport")] bool toCreate)
         {
             List<long?> userMetadataRights = new List<long?>();
 
