@@ -3,26 +3,32 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
   public partial class TranslationsSeeding : TranslationSeedingBase
   {
     /// <summary>
-    /// Seeds the shared labels and notifications that the views and the profile controller ask for
-    /// and no other step holds: the unsubscribe button and
-    /// the notifications of the removal of all the user's subscriptions.
+    /// Seeds the shared labels that the views and the profile controller ask for
+    /// and no other step holds: the subscribe and unsubscribe buttons, the choices of the subscribe
+    /// drop-down of a metadata page and the grid's Excel export button.
     /// </summary>
     private void GenericViewLabels()
     {
       var labels = GetOrCreateGroup ("Generic.Labels", "All common fields", _keyedElementsType, true);
       var unsubscribe = GetOrCreateItem (labels, "unsubscribe", "unsubscribe");
+      var subscribe = GetOrCreateItem (labels, "subscribe", "subscribe");
+      var excel = GetOrCreateItem (labels, "Excel", "Excel export button");
 
-      var notifications = GetOrCreateGroup ("Generic.Notifications", "All common notifications", _keyedElementsType);
-      var unsubscriptionSuccess = GetOrCreateItem (notifications, "unsubscriptionSuccess", "unsubscriptionSuccess");
-      var unsubscriptionError = GetOrCreateItem (notifications, "unsubscriptionError", "unsubscriptionError");
+      var subscription = GetOrCreateGroup ("Subscription", "Subscription to a metadata", _keyedElementsType, true);
+      var cards = GetOrCreateItem (subscription, "labelCardsForDropdown", "Subscribe to the metadata only");
+      var cardsAndChildren = GetOrCreateItem (subscription, "labelCardsAndChildrenForDropdown", "Subscribe to the metadata and its children");
 
       GetOrCreateLabel (unsubscribe, _french, "Se désabonner");
-      GetOrCreateLabel (unsubscriptionSuccess, _french, "Vos abonnements ont été supprimés");
-      GetOrCreateLabel (unsubscriptionError, _french, "Une erreur est survenue lors de la suppression de vos abonnements");
+      GetOrCreateLabel (subscribe, _french, "S'abonner");
+      GetOrCreateLabel (excel, _french, "Excel");
+      GetOrCreateLabel (cards, _french, "Cette fiche");
+      GetOrCreateLabel (cardsAndChildren, _french, "Cette fiche et ses enfants");
 
       GetOrCreateLabel (unsubscribe, _english, "Unsubscribe");
-      GetOrCreateLabel (unsubscriptionSuccess, _english, "Your subscriptions have been removed");
-      GetOrCreateLabel (unsubscriptionError, _english, "An error occurred while removing your subscriptions");
+      GetOrCreateLabel (subscribe, _english, "Subscribe");
+      GetOrCreateLabel (excel, _english, "Excel");
+      GetOrCreateLabel (cards, _english, "This sheet");
+      GetOrCreateLabel (cardsAndChildren, _english, "This sheet and its children");
     }
   }
 }
