@@ -505,7 +505,7 @@ Write(Url.Action("MetadataTaskAction", "MetadataTasks", new { Area = "Common"}))
             inputCreate.attr(""value"", id);
             $(""#deletetionTasksForm input"").remove();
             $(""#deletetionTasksForm"").append(inputCreate);
-           showDialog(""DTPN"");
+           showDialog(""deleteTaskDialogModel"");
         }
 
         //refresh o");

@@ -347,3 +347,9 @@ function saveMetadataInstanceImpactAnalysis(editMode) {
         }
     });
 }
+
+// The ids of the metadata items on the diagram (the export pop-in exports them).
+function getAllNodeIds() {
+    return myDiagram.model.nodeDataArray.filter(function (data) { return /^M\d+$/.test(data.key); })
+        .map(function (data) { return Number(data.key.substring(1)); });
+}

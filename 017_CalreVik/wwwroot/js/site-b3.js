@@ -62,3 +62,14 @@ function initializeDropDownListFilter(element, dataSourceUrl, textField, valueFi
 function hideMetadataPreview() {
     $('#metadataPreviewCol').hide().empty();
 }
+
+// A text put between single quotes (the search text of the export pop-in's parameters) keeps its quotes escaped.
+function escapeSingleQuotes(text) {
+    return String(text == null ? '' : text).replace(/'/g, "\\'");
+}
+
+// The text boxes that the Kendo stand-in renders (input.k-input.k-textbox) become the Kendo UI Core TextBox that the pages'
+// scripts read with .data('kendoTextBox').
+$(function () {
+    $('input.k-input.k-textbox:not([data-role])').kendoTextBox();
+});

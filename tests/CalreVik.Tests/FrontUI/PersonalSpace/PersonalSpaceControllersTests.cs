@@ -159,8 +159,8 @@ namespace CalreVik.Tests.FrontUI.PersonalSpace
             var result = Assert.IsType<JsonResult>(NewController<PersonalSpaceApiTokenController>().GenerateApiToken("bad@name", (int)ApiAction.READ));
 
             Assert.False(Member<bool>(result.Value, "Success"));
-            Assert.Null(Member<OneTimeOnlyAPiTokenViewModel>(result.Value, "Result").ApiToken);
-            Assert.Equal("error", Assert.Single(Member<List<UserNotification>>(result.Value, "UserNotifications")).Type);
+            Assert.Null(Member<OneTimeOnlyAPiTokenViewModel>(result.Value, "EncryptApiTokenModel").ApiToken);
+            Assert.Equal("error", Assert.Single(Member<List<UserNotification>>(result.Value, "Notification")).Type);
         }
 
         [Fact]

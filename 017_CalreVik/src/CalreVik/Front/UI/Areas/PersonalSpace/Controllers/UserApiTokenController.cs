@@ -188,7 +188,7 @@ namespace CalreVik.Front.UI.Areas.PersonalSpace.Controllers
                 Logger.Error(ex, "An error occurred while generatin API token for user : " + userId);
             }
 
-            return Json(new { Result = result, UserNotifications = userNotifications, Success = succes});
+            return Json(new { EncryptApiTokenModel = result, Notification = userNotifications, Success = succes});
         }
 
         private string GetMessageForResult(ApiTokenManagementServiceResult result)
@@ -256,8 +256,8 @@ namespace CalreVik.Front.UI.Areas.PersonalSpace.Controllers
             var result = _apiTokenManagementService.RevokeApiTokenList(ids);
                     
             return new JsonResult(new {
-                Result = base.UITranslationProvider.GetLabel("UIPersonalSpaceUserApiToken", result.Result.ToString()),
-                State = result.Result == ApiTokenManagementResultEnum.RevokeError ? "error" : "success" 
+                resultMessage = base.UITranslationProvider.GetLabel("UIPersonalSpaceUserApiToken", result.Result.ToString()),
+                type = result.Result == ApiTokenManagementResultEnum.RevokeError ? "error" : "success" 
             });
         }
     }
