@@ -2,17 +2,8 @@
 
 // Heights of the pages made of a tab strip whose tabs hold grids (and action buttons): as site.js's
 // DefineTabstripWithGridHeight, the grids take the height left in the window.
-function DefineTabstripHeight() {
-    defineHeightForGridScrollable();
-}
-
 function DefineTabstripWithGridAndActionBtnHeight() {
     defineHeightForGridScrollable();
-}
-
-// The tooltips of the pictures (data-tooltip) under the given element, as prepareButtonTooltips does for the buttons.
-function preparePictureTooltips(selector) {
-    prepareButtonTooltips(selector);
 }
 
 // A grid's action button (a wrapped button, greyed by the class disableBtn) is usable only while rows of the grid are
