@@ -59,7 +59,7 @@
     }
 
     // The parameters of a read: the page and the values of the view's Data("function").
-    function parameters(element) {
+    function parameters(element, data) {
         var body = new URLSearchParams();
         var pageSize = element.getAttribute('data-page-size');
         if (pageSize) {
@@ -69,7 +69,7 @@
 
         var extra = window[element.getAttribute('data-read-data')];
         if (typeof extra === 'function') {
-            var values = extra() || {};
+            var values = extra(data) || {};
             Object.keys(values).forEach(function (key) { append(body, key, values[key]); });
         }
 
@@ -95,7 +95,7 @@
                     serverFiltering: element.getAttribute('data-server-filtering') === 'true',
                     transport: {
                         read: { url: element.getAttribute('data-read-url'), type: element.getAttribute('data-read-type') || 'POST', dataType: 'json' },
-                        parameterMap: function () { return parameters(element).toString(); }
+                        parameterMap: function (data) { return parameters(element, data).toString(); }
                     },
                     schema: { data: rows }
                 }
@@ -342,7 +342,8 @@
 
         jQuery('div.k-window:not([data-role])').each(function () {
             var element = jQuery(this);
-            element.kendoWindow({ visible: false, modal: true, title: element.attr('title') || false, content: element.attr('data-content-url') || null }).removeAttr('title');
+            // The window's frame is Kendo's: the element becomes its content.
+            element.removeClass('k-window').kendoWindow({ visible: false, modal: true, title: element.attr('title') || false, content: element.attr('data-content-url') || null }).removeAttr('title');
         });
         jQuery('div.k-tabstrip:not([data-role])').each(function () {
             jQuery(this).kendoTabStrip().data('kendoTabStrip').select(0);
@@ -378,6 +379,8 @@
     }
 
     if (window.jQuery) {
+        // Content that a page's request puts in the page gets its widgets too.
+        jQuery(document).ajaxComplete(loadAll);
         jQuery.fn.getKendoRadioGroup = function () {
             var list = this;
             return { value: function () { return list.find('input:checked').val(); } };
