@@ -1,12 +1,5 @@
 // Global functions that the pages' scripts of several areas call, beside those of site.js.
 
-// A page's content scrolls under its header: the drop-down lists open in it are closed, as their lists stay in place.
-function scrollEventAction() {
-    $(this).find('[data-role=dropdownlist]').each(function () {
-        $(this).data('kendoDropDownList').close();
-    });
-}
-
 // Kendo's HTML encoding of a text, called by the grids' client templates.
 function htmlEncode(value) {
     return kendo.htmlEncode(value);
