@@ -307,6 +307,7 @@ namespace CalreVik.DAL.Migrations.Seeding
             ApplicationFeaturesRecord usersCommentsFeature = _applicationFeatureOperations.GetApplicationFeature("Management_UserCommentsManagement"); //Organisation - > Commentaires utilisateurs
             ApplicationFeaturesRecord workFlowFeature = _applicationFeatureOperations.GetApplicationFeature("Management_WorkflowManagement"); //Organisation - > Workflow
             ApplicationFeaturesRecord dataQualityFeature = _applicationFeatureOperations.GetApplicationFeature("Management_DataQualityManagement"); //Organisation - > Qualité des données
+            ApplicationFeaturesRecord impactAnalysisFeature = _applicationFeatureOperations.GetApplicationFeature("Management_ImpactAnalysisManagement"); //Organisation - > Analyses d'impact
             ApplicationFeaturesRecord taskManagementFeature = _applicationFeatureOperations.GetApplicationFeature("Management_Tasks"); //Organisation - > Tâches
             ApplicationFeaturesRecord recyclebinFeature = _applicationFeatureOperations.GetApplicationFeature("Management_RecycleBin"); //Organisation - > Corbeille
 
@@ -316,6 +317,7 @@ namespace CalreVik.DAL.Migrations.Seeding
             MenusRecord organizationUserCommentsMenu = _menuSeedingOperations.GetMenu("Organization_UserComments", organizationMenu.MenuId, _typeMainMenu.MenuTypeId); //Menu Organisation - > Commentaires utilisateurs
             MenusRecord organizationWorkflowMenu = _menuSeedingOperations.GetMenu("Organization_Workflow", organizationMenu.MenuId, _typeMainMenu.MenuTypeId); //Menu Organisation - > Workflow
             MenusRecord organizationDataQualityMenu = _menuSeedingOperations.GetMenu("Organization_DataQuality", organizationMenu.MenuId, _typeMainMenu.MenuTypeId); //Menu Organisation - > Qualité des données
+            MenusRecord organizationImpactAnalysisMenu = _menuSeedingOperations.GetMenu("Organization_ImpactAnalysis", organizationMenu.MenuId, _typeMainMenu.MenuTypeId); //Menu Organisation - > Analyses d'impact
             MenusRecord organizationTasksMenu = _menuSeedingOperations.GetMenu("Organization_Tasks", organizationMenu.MenuId, _typeMainMenu.MenuTypeId); //Menu Organisation - > Tâches
             MenusRecord organizationRecycleBinMenu = _menuSeedingOperations.GetMenu("Organization_RecycleBin", organizationMenu.MenuId, _typeMainMenu.MenuTypeId); //Menu Organisation - > Corbeille
 
@@ -323,6 +325,7 @@ namespace CalreVik.DAL.Migrations.Seeding
             GetOrCreateApplicationFeatureMenu(usersCommentsFeature.ApplicationFeatureId, organizationUserCommentsMenu.MenuId);
             GetOrCreateApplicationFeatureMenu(workFlowFeature.ApplicationFeatureId, organizationWorkflowMenu.MenuId);
             GetOrCreateApplicationFeatureMenu(dataQualityFeature.ApplicationFeatureId, organizationDataQualityMenu.MenuId);
+            GetOrCreateApplicationFeatureMenu(impactAnalysisFeature.ApplicationFeatureId, organizationImpactAnalysisMenu.MenuId);
             GetOrCreateApplicationFeatureMenu(taskManagementFeature.ApplicationFeatureId, organizationTasksMenu.MenuId);
             GetOrCreateApplicationFeatureMenu(recyclebinFeature.ApplicationFeatureId, organizationRecycleBinMenu.MenuId);
         }

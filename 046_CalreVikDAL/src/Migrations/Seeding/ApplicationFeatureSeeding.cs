@@ -684,14 +684,14 @@ public class ApplicationFeatureSeeding : DataSeedingBase
     }
 
     /// <summary>
-    /// Management features use orders 10, 20, 30, 50 and 60; nothing takes 40, which leaves a free
-    /// slot.
+    /// Management features use orders 10 to 60, the impact analysis management at 40.
     /// </summary>
     private void CreateApplicationFeatureOrganization(long applicationFeatureCategoryId)
     {
         var applicationFeatureManagementUserCommentsManagement = _applicationFeatureOperations.GetOrCreateApplicationFeature("Management_UserCommentsManagement", "Organization UserCommentsManagement", applicationFeatureCategoryId, 10);
         var applicationFeatureManagementWorkflow = _applicationFeatureOperations.GetOrCreateApplicationFeature("Management_WorkflowManagement", "Organization WorkflowManagement", applicationFeatureCategoryId, 20);
         var applicationFeatureDataQualityManagement = _applicationFeatureOperations.GetOrCreateApplicationFeature("Management_DataQualityManagement", "Data quality management", applicationFeatureCategoryId, 30);
+        var applicationFeatureImpactAnalysisManagement = _applicationFeatureOperations.GetOrCreateApplicationFeature("Management_ImpactAnalysisManagement", "Impact analysis management", applicationFeatureCategoryId, 40);
         // The variable name does not reflect the feature. The record is identified by its internal
         // name, Management_Tasks.
         var applicationFeatureManagementDashboard = _applicationFeatureOperations.GetOrCreateApplicationFeature("Management_Tasks", "Organization Tasks Management", applicationFeatureCategoryId, 50);
@@ -701,6 +701,7 @@ public class ApplicationFeatureSeeding : DataSeedingBase
         CreateTranslation(applicationFeatureManagementUserCommentsManagement, "Administration des commentaires", "Administration comments", "Administration des commentaires", "Administration comments");
         CreateTranslation(applicationFeatureManagementWorkflow, "Workflow", "Workflow", "Administration des workflows", "Workflow management");
         CreateTranslation(applicationFeatureDataQualityManagement, "Qualité de données", "Data quality", "Administration de la qualité de données", "Data quality management");
+        CreateTranslation(applicationFeatureImpactAnalysisManagement, "Analyses d'impact", "Impact analyses", "Administration des analyses d'impact", "Impact analysis management");
         CreateTranslation(applicationFeatureManagementDashboard, "Tâches", "Tasks", "Tâches", "Tasks");
         CreateTranslation(applicationFeatureManagementRecycleBin, "Corbeille", "Recycle bin", "Droit de visualisation de la corbeille", "Right to view the trash");
 

@@ -109,12 +109,14 @@ public class MenuSeeding : DataSeedingBase
         MenusRecord comments = _menuSeedingOperations.GetOrCreateMenu("Organization_UserComments", null, organization.EntityId, "far fa-comments", 10, "Organization", "UserComments", "UserCommentsList");
         MenusRecord workflow = _menuSeedingOperations.GetOrCreateMenu("Organization_Workflow", null, organization.EntityId, "far fa-exchange-alt", 20, "Organization", "WorkflowsFilter", "MetadataInstancesByWorkflow");
         MenusRecord dataQuality = _menuSeedingOperations.GetOrCreateMenu("Organization_DataQuality", null, organization.EntityId, "far fa-trophy", 30, "Organization", "DataQualityManagement", "Index");
+        MenusRecord impactAnalysis = _menuSeedingOperations.GetOrCreateMenu("Organization_ImpactAnalysis", null, organization.EntityId, "far fa-diagram-project", 40, "Organization", "ImpactAnalysisManagement", "Index");
         MenusRecord tasks = _menuSeedingOperations.GetOrCreateMenu("Organization_Tasks", null, organization.EntityId, "far fa-tasks", 50, "Organization", "TasksManagement", "Index");
         MenusRecord recycleBin = _menuSeedingOperations.GetOrCreateMenu("Organization_RecycleBin", null, organization.EntityId, "far fa-trash-alt", 60, "Organization", "RecycleBin", "Index");
 
         CreateTranslation(comments, "Commentaires", "Comments");
         CreateTranslation(workflow, "Workflow", "Workflow");
         CreateTranslation(dataQuality, "Qualité de données", "Data quality");
+        CreateTranslation(impactAnalysis, "Analyses d'impact", "Impact analyses");
         CreateTranslation(tasks, "Tâches", "Tasks");
         CreateTranslation(recycleBin, "Corbeille", "Recycle bin");
     }

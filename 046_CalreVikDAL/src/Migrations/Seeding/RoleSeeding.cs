@@ -31,6 +31,7 @@ namespace CalreVik.DAL.Migrations.Seeding
         private IEnumerable<ApplicationFeaturesRecord> _settingsApplicationFeatures;
         private ApplicationFeaturesRecord _userCommentManagementApplicationFeature;
         private ApplicationFeaturesRecord _workflowManagementApplicationFeature;
+        private ApplicationFeaturesRecord _impactAnalysisManagementApplicationFeature;
         private ApplicationFeaturesRecord _advancedModuleApplicationFeature;
         private ApplicationFeaturesRecord _portalApplicationFeature;
         private ApplicationFeaturesRecord _apiApplicationFeature;
@@ -142,6 +143,7 @@ namespace CalreVik.DAL.Migrations.Seeding
 
             _userCommentManagementApplicationFeature = _applicationFeatureSeedingOperations.GetApplicationFeature("Management_UserCommentsManagement");
             _workflowManagementApplicationFeature = _applicationFeatureSeedingOperations.GetApplicationFeature("Management_WorkflowManagement");
+            _impactAnalysisManagementApplicationFeature = _applicationFeatureSeedingOperations.GetApplicationFeature("Management_ImpactAnalysisManagement");
             _advancedModuleApplicationFeature = _applicationFeatureSeedingOperations.GetApplicationFeature("FunctionalityAccess_AdvancedModule");
             _portalApplicationFeature = _applicationFeatureSeedingOperations.GetApplicationFeature("FunctionalityAccess_Portal");
             _apiApplicationFeature = _applicationFeatureSeedingOperations.GetApplicationFeature("FunctionalityAccess_Api");
@@ -220,6 +222,7 @@ namespace CalreVik.DAL.Migrations.Seeding
             _rightsOperations.CreateRoleFeatureRights(result, _settingsApplicationFeatures);
             _rightsOperations.CreateRoleFeatureRight(result, _userCommentManagementApplicationFeature);
             _rightsOperations.CreateRoleFeatureRight(result, _workflowManagementApplicationFeature);
+            _rightsOperations.CreateRoleFeatureRight(result, _impactAnalysisManagementApplicationFeature);
             _rightsOperations.CreateRoleFeatureRight(result, _advancedModuleApplicationFeature);
             _rightsOperations.CreateRoleFeatureRight(result, _portalApplicationFeature);
             _rightsOperations.CreateRoleFeatureRight(result, _apiApplicationFeature);
