@@ -614,22 +614,19 @@ WriteAttributeValue("", 15967, submenu.MenuId, 15967, 18, false);
                                                                         text = "addConnection";
                                                                         break;
                                                                     case "Import_BDD":
-                                                                        // The schedule links name no area, unlike the
-                                                                        // connection link above, so the current request's
-                                                                        // area can take part in resolving them.
-                                                                        actionUrl = Url.Action("CreateScheduleImportByCategory", "Schedule", new { shortcode = "Import", technologyName = "Bdd" });
+                                                                        actionUrl = Url.Action("CreateScheduleImportByCategory", "Schedule", new { area = "Import", category = "Bdd" });
 
                                                                         break;
                                                                     case "Import_CSV_Automatic":
-                                                                        actionUrl = Url.Action("CreateScheduleImportByCategory", "Schedule", new { shortcode = "Import", technologyName = "Csv" });
+                                                                        actionUrl = Url.Action("CreateScheduleImportByCategory", "Schedule", new { area = "Import", category = "Csv" });
 
                                                                         break;
                                                                     case "Import_DataVisualization":
-                                                                        actionUrl = Url.Action("CreateScheduleImportByCategory", "Schedule", new { shortcode = "Import", technologyName = "DataVisualization" });
+                                                                        actionUrl = Url.Action("CreateScheduleImportByCategory", "Schedule", new { area = "Import", category = "DataVisualization" });
 
                                                                         break;
                                                                     case "Import_ETL":
-                                                                        actionUrl = Url.Action("CreateScheduleImportByCategory", "Schedule", new { shortcode = "Import", technologyName = "Etl" });
+                                                                        actionUrl = Url.Action("CreateScheduleImportByCategory", "Schedule", new { area = "Import", category = "Etl" });
 
                                                                         break;
                                                                 }
