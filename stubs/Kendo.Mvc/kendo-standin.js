@@ -102,6 +102,13 @@
             };
             jQuery(element).empty();
         }
+        if (element.classList.contains('k-dropdowntree')) {
+            // A drop-down tree of check boxes (a widget Kendo UI Core lacks) is Kendo UI Core's multi-select of its items,
+            // which the pages' scripts read with .data('kendoDropDownTree').
+            options.autoClose = false;
+            jQuery(element).data('kendoDropDownTree', jQuery(element).kendoMultiSelect(handlers(element, options)).data('kendoMultiSelect'));
+            return;
+        }
         jQuery(element).kendoDropDownList(handlers(element, options));
     }
 
@@ -297,7 +304,7 @@
         }
 
         element.setAttribute('data-loaded', 'true');
-        if (element.tagName === 'SELECT' && !element.multiple && window.kendo && kendo.ui.DropDownList) {
+        if (element.tagName === 'SELECT' && (!element.multiple || element.classList.contains('k-dropdowntree')) && window.kendo && kendo.ui.DropDownList) {
             dropDownList(element);
             return;
         }
