@@ -81,8 +81,8 @@ namespace AspNetCore
             BeginContext(658, 88, false);
 #line 18 "CalreVik.Front.UI/Areas/Technical/Views/Administration/SessionInfos.cshtml"
                    // With no controller given, ActionLink uses the current controller and area.
-                   // The session key travels as the "key" route value of a plain GET link.
-                   Write(Html.ActionLink("Clear session", "ClearSession", new { key = session.SessionKey }));
+                   // The session key travels as the "sessionId" route value of a plain GET link.
+                   Write(Html.ActionLink("Clear session", "ClearSession", new { sessionId = session.SessionKey }));
 
 #line default
 #line hidden
@@ -113,9 +113,9 @@ namespace AspNetCore
             EndContext();
             BeginContext(1019, 119, false);
 #line 23 "CalreVik.Front.UI/Areas/Technical/Views/Administration/SessionInfos.cshtml"
-                               // Both route values are required for a removal: "key" picks the
-                               // session and "element" picks the entry inside it.
-                               Write(Html.ActionLink("Remove element", "RemoveSessionKey", new { key = session.SessionKey, element = element.Key }));
+                               // Both route values are required for a removal: "sessionId" picks the
+                               // session and "elementKey" picks the entry inside it.
+                               Write(Html.ActionLink("Remove element", "RemoveSessionKey", new { sessionId = session.SessionKey, elementKey = element.Key }));
 
 #line default
 #line hidden
