@@ -102,12 +102,14 @@ BEGIN
 END
 $f$;
 
--- (Re)creates a type's list table with its current fields and fills it.
+-- (Re)creates a type's list table with its current fields and fills it, one request at a time (two lists of a
+-- page read at once would create the same table together).
 CREATE OR REPLACE FUNCTION report."fn_ListInstance_Create"(p_type bigint)
 RETURNS void LANGUAGE plpgsql AS $f$
 DECLARE
     v_table text := 'ListInstance_' || p_type;
 BEGIN
+    PERFORM pg_advisory_xact_lock(hashtext(v_table));
     EXECUTE format('DROP TABLE IF EXISTS report.%I', v_table);
     EXECUTE format($q$
         CREATE TABLE report.%I (
