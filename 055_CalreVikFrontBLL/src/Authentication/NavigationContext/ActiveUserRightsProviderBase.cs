@@ -149,6 +149,7 @@ namespace CalreVik.Front.BLL.Authentication.NavigationContext
             // selected role.
             rightsCache.HaveAdvancedModuleAccess = _securityService.RolesHaveApplicationFeature(activeUserRoles, "FunctionalityAccess_AdvancedModule");
             rightsCache.HavePortalAccess = _securityService.RolesHaveApplicationFeature(selectedRolesIds, "FunctionalityAccess_Portal");
+            rightsCache.HaveSimpleSearchAccess = _securityService.RolesHaveApplicationFeature(selectedRolesIds, "FunctionalityAccess_SimpleAccess");
             // The marketplace pairs, as ReloadDataMarketplaceRights sets them when the marketplace filter is saved.
             var marketplaceDomainIds = _securityService.GetDomainIdsWithMarketplaceAccess(selectedRolesIds, allUserRoleAndDomains);
             rightsCache.CurrentRoleAndDomainsForMarketplace = allUserRoleAndDomains
