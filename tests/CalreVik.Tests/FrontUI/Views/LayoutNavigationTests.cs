@@ -74,10 +74,12 @@ namespace CalreVik.Tests.FrontUI.Views
             Assert.NotEmpty(portalMenu.MetadataTypes);
             Assert.All(portalMenu.MetadataTypes, type => Assert.Contains(HtmlEncoder.Default.Encode(type.Label), html));
             Assert.Contains($"<option value=\"{navigation.ActiveDomain.Id}\" selected=\"selected\">", html);
-            // The simple search's entry, which the Administrator's simple access right opens.
+            // The simple search's entry and the impact analysis management's, which the Administrator's rights open.
             var mainNavigation = httpContext.RequestServices.GetRequiredService<IMenuTypeService>().GetByName("MainNavigation");
-            var simpleSearch = httpContext.RequestServices.GetRequiredService<IMenuService>().GetMenuItems(mainNavigation, true).Single(m => m.InternalName == "SimpleSearch");
-            Assert.Contains($"id=\"mainmenu-{simpleSearch.Id}\"", html);
+            var menus = httpContext.RequestServices.GetRequiredService<IMenuService>().GetMenuItems(mainNavigation, true).ToList();
+            Assert.Contains($"id=\"mainmenu-{menus.Single(m => m.InternalName == "SimpleSearch").Id}\"", html);
+            var impactAnalysis = menus.Single(m => m.InternalName == "Organization").Children.Single(m => m.InternalName == "Organization_ImpactAnalysis");
+            Assert.Contains($"id=\"submenu-{impactAnalysis.Id}\"", html);
             Assert.Contains("id=\"signOut\"", html);
             Assert.Contains("<script src=\"/lib/jquery/jquery.min.js\"></script>", html);
             Assert.Contains("<script src=\"/js/site.js\"></script>", html);
