@@ -81,7 +81,16 @@
     // calling the handlers that the view named in Events(...).
     function dropDownList(element) {
         var options = { filter: element.getAttribute('data-filter') || 'none' };
-        if (element.getAttribute('data-read-url')) {
+        if (element.tagName === 'INPUT') {
+            options = {
+                filter: options.filter,
+                dataTextField: element.getAttribute('data-text-field') || 'Text',
+                dataValueField: element.getAttribute('data-value-field') || 'Value',
+                optionLabel: element.getAttribute('data-option-label') || '',
+                value: element.value,
+                dataSource: []
+            };
+        } else if (element.getAttribute('data-read-url')) {
             var first = element.options[0];
             options = {
                 filter: options.filter,
@@ -176,6 +185,10 @@
             dataSource: {
                 read: function () {
                     if (!element.getAttribute('data-read-url')) {
+                        if (element.getAttribute('data-items')) {
+                            items = JSON.parse(element.getAttribute('data-items'));
+                            render(element, items);
+                        }
                         return Promise.resolve(widget.trigger('dataBound'));
                     }
                     return read(element).then(function (data) {
@@ -297,7 +310,7 @@
         }
 
         element.setAttribute('data-loaded', 'true');
-        if (element.tagName === 'SELECT' && !element.multiple && window.kendo && kendo.ui.DropDownList) {
+        if ((element.tagName === 'SELECT' && !element.multiple || element.tagName === 'INPUT' && element.classList.contains('k-dropdownlist')) && window.kendo && kendo.ui.DropDownList) {
             dropDownList(element);
             return;
         }
@@ -388,7 +401,7 @@
     }
 
     function loadAll() {
-        [].forEach.call(document.querySelectorAll('[data-read-url], select.k-dropdownlist, div.k-grid'), load);
+        [].forEach.call(document.querySelectorAll('[data-read-url], select.k-dropdownlist, input.k-dropdownlist, div.k-grid'), load);
         widgets();
         if (window.jQuery) {
             checkBoxGroups();

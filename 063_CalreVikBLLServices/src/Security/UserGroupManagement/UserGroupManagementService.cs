@@ -1,5 +1,7 @@
+using CalreVik.BLL.Core.Entities.Globalization;
 using CalreVik.BLL.Core.Entities.Security;
 using CalreVik.BLL.Core.Services.Abstractions;
+using CalreVik.BLL.Services.Globalization;
 using NLog;
 
 namespace CalreVik.BLL.Services.Security.UserGroupManagement;
@@ -13,10 +15,13 @@ public class UserGroupManagementService : IUserGroupManagementService
     private readonly IUserInUserGroupService _userInUserGroupService;
     private readonly IUserGroupRoleService _userGroupRoleService;
     private readonly IUserGroupInUserGroupService _userGroupInUserGroupService;
+    private readonly ITranslationUpdateService _translationUpdateService;
 
     public UserGroupManagementService(IUserGroupService userGroupService, IUserInUserGroupService userInUserGroupService,
-        IUserGroupRoleService userGroupRoleService, IUserGroupInUserGroupService userGroupInUserGroupService)
+        IUserGroupRoleService userGroupRoleService, IUserGroupInUserGroupService userGroupInUserGroupService,
+        ITranslationUpdateService translationUpdateService)
     {
+        _translationUpdateService = translationUpdateService;
         _userGroupService = userGroupService;
         _userInUserGroupService = userInUserGroupService;
         _userGroupRoleService = userGroupRoleService;
@@ -88,6 +93,8 @@ public class UserGroupManagementService : IUserGroupManagementService
         }
         result.ActionStatus = userGroup.Id.HasValue ? UserGroupManageResultEnum.UpdateSuccess : UserGroupManageResultEnum.AddSuccess;
         _userGroupService.Save(userGroup);
+        // The group's label and description are read from its translation, as a role's.
+        _translationUpdateService.UpdateEntityTranslation(userGroup, new TranslationLabelValueHolder { MainLabel = userGroup.InternalName, Description = userGroup.InternalDescription });
         result.UserGroupId = userGroup.Id;
         return result;
     }

@@ -272,6 +272,12 @@ namespace Kendo.Mvc.UI.Fluent
                 attributes["data-update-url"] = ActionUrl(Section("DataSource")?.Section("Update")?.Options.GetValueOrDefault("Action"));
             }
 
+            // Rows given to the grid whose columns have client templates are drawn by kendo-standin.js from their JSON.
+            if (BoundData != null && !attributes.ContainsKey("data-read-url") && columns.Any(column => column.Option("ClientTemplate") is string))
+            {
+                attributes["data-items"] = System.Text.Json.JsonSerializer.Serialize(BoundData.Cast<object>());
+            }
+
             html.Append(Tag("div", attributes, "k-grid", encoder)).Append("<table><thead><tr>");
             foreach (var column in columns.Where(column => !Equals(column.Option("Hidden"), true)))
             {
@@ -374,6 +380,16 @@ namespace Kendo.Mvc.UI.Fluent
             attributes["data-auto-bind"] = Equals(Option("AutoBind"), false) ? "false" : null;
             attributes["data-cascade-from"] = Option("CascadeFrom");
             AddEventAttribute(attributes);
+            // A list with neither items nor a read action is an input, as Kendo renders its lists: the page's script
+            // gives it its items (setDataSource).
+            if (Kind == "DropDownList" && !attributes.ContainsKey("data-read-url") && !BoundItems().Any())
+            {
+                attributes["value"] = SelectedValues().FirstOrDefault();
+                attributes["data-option-label"] = Option("OptionLabel");
+                html.Append(Tag("input", attributes, "k-dropdownlist", encoder));
+                return;
+            }
+
             if (Kind != "DropDownList")
             {
                 attributes["multiple"] = "multiple";
