@@ -290,6 +290,7 @@
         }
 
         $element.on('click', '.k-pager button', function () { widget.dataSource.page(this.getAttribute('data-page')); });
+        $element.on('click', '.k-grid-add', function () { widget.addRow(); });
         $element.on('click', '.k-grid-edit', function () { edit(jQuery(this).closest('tr')); });
         $element.on('click', '.k-grid-update', function () { save(jQuery(this).closest('tr')); });
         $element.on('click', '.k-grid-cancel', function () { widget.dataSource.read(); });

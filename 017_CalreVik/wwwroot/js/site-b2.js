@@ -27,3 +27,18 @@ function makeDisableEnableBtnAndStep(wizardId, buttonNames, stepIndex, enable) {
 function getAllowStateForSpecificButton(wizardId, buttonName, stepIndex) {
     return wizardButtons(wizardId, [buttonName], stepIndex).is(':disabled');
 }
+
+// The metadata page of an existing item: its associations (the association block of Association/GetAssociationForMetadata,
+// the URL the association pages read it again from) under its fields.
+$(function () {
+    var form = $('#save-metadata-instance');
+    var id = form.find('input[name=Id]').val();
+    if (!form.length || !id || typeof associationInstanceManagementUrlAction === 'undefined') {
+        return;
+    }
+
+    var block = $('<div id="associationsContainer"></div>').insertAfter(form);
+    $.get(associationInstanceManagementUrlAction.UrlActionGetAssociationForMetadata, { metadataInstanceId: id }, function (html) {
+        block.html(html);
+    });
+});

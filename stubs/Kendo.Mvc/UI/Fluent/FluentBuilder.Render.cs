@@ -278,7 +278,14 @@ namespace Kendo.Mvc.UI.Fluent
                 attributes["data-items"] = System.Text.Json.JsonSerializer.Serialize(BoundData.Cast<object>());
             }
 
-            html.Append(Tag("div", attributes, "k-grid", encoder)).Append("<table><thead><tr>");
+            html.Append(Tag("div", attributes, "k-grid", encoder));
+            // The toolbar's create command adds a row edited in place.
+            if (Section("ToolBar")?.Options.ContainsKey("Create") == true)
+            {
+                html.Append("<button type=\"button\" class=\"k-button k-grid-add\">").Append(encoder.Encode(Section("ToolBar").Option("Text") as string ?? "Add new record")).Append("</button>");
+            }
+
+            html.Append("<table><thead><tr>");
             foreach (var column in columns.Where(column => !Equals(column.Option("Hidden"), true)))
             {
                 var title = column.Option("Title") as string ?? column.Member ?? string.Empty;

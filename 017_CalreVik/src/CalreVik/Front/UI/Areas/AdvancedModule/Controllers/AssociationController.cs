@@ -149,7 +149,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
             List<FieldGridViewModel> fieldModels, List<FieldValueGridViewModel> fieldValueModels,
             ILanguageService languageService, IValueListChoiceService valueListChoiceService)
         {
-            var fieldValue = association.FieldValues.GetActiveFieldValueWithFallbackLanguage(field, TranslationContext.GetTranslationLanguageId(), languageService.GetDefaultLanguageId());
+            var fieldValue = association.FieldValues.GetActiveFieldValueWithFallbackLanguage(field, TranslationContext.GetTranslationLanguageId(), languageService.GetDefaultLanguageId(), allowMissing: true);
             
             var fieldModel = new FieldGridViewModel();
             fieldModel.Load(field);

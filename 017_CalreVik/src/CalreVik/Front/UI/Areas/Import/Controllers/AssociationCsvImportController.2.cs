@@ -211,7 +211,7 @@ public class AssociationCsvImportController : ImportController
                     ColumnsIndex      = e.ColumnIndex
                 }));
 
-                ImportCsvModelService.LoadModel(inputModel, CsvImportTypeEnum.Association, true);
+                ImportCsvModelService.LoadModel(inputModel, CsvImportTypeEnum.Association, true, false);
 
                 inputModel.AssociationDefinitionLabel = AssociationDefinitionService.GetById(inputModel.AssociationDefinitionId.GetValueOrThrow("Impossible to retrieve the association definition selected")).GetLabel();
                 
