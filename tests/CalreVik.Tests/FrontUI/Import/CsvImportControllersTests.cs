@@ -8,6 +8,7 @@ using CalreVik.BLL.Core.Authentication;
 using CalreVik.Framework.DependencyInjection;
 using Microsoft.Extensions.DependencyInjection;
 using CalreVik.BLL.Core.Services.Abstractions;
+using CalreVik.BLL.Core.Services.Abstractions.Associations;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.BLL.Core.Services.Scheduler;
 using CalreVik.Front.UI.Areas.Import.Controllers;
@@ -63,6 +64,31 @@ namespace CalreVik.Tests.FrontUI.Import
             var model = Assert.IsType<ImportFileViewModel>(view.Model);
             Assert.Equal(new[] { types.GetByName("Subjects").Id, types.GetByName("Informations").Id },
                 model.AssociationElements.Select(e => e.Element.MetadataTypeId));
+        }
+
+        [Fact]
+        public void An_association_file_once_read_keeps_the_association_chosen_on_the_page()
+        {
+            var container = _backEnd.Container;
+            var types = container.Resolve<IMetadataTypeService>();
+            var chosen = container.Resolve<IAssociationDefinitionService>().GetAll()
+                .First(d => d.ElementDefinitions.Any(e => e.MetadataTypeId == types.GetByName("BusinessDomains").Id));
+            var content = new MemoryStream(Encoding.UTF8.GetPreamble().Concat(Encoding.UTF8.GetBytes("Domain;Subject\nh25 domain;h25 subject\n")).ToArray());
+
+            var view = Assert.IsType<ViewResult>(NewController<AssociationCsvImportController>().ReadFiles(new ImportFileViewModel
+            {
+                MetadataTypeId = types.GetByName("BusinessDomains").Id,
+                AssociationDefinitionId = chosen.Id,
+                LanguageId = container.Resolve<ILanguageService>().GetDefaultLanguage().Id,
+                SeparatorSelected = "Semicolon",
+                ColumnHeader = true,
+                File = new FormFile(content, 0, content.Length, "File", "h25-links.csv")
+            }));
+
+            var model = Assert.IsType<ImportFileViewModel>(view.Model);
+            Assert.Equal(2, model.Columns.Count);
+            Assert.Equal(chosen.Id, model.AssociationDefinitionId);
+            Assert.Equal(types.GetByName("BusinessDomains").Id, model.MetadataTypeId);
         }
 
         [Fact]
