@@ -272,7 +272,20 @@ namespace Kendo.Mvc.UI.Fluent
                 attributes["data-update-url"] = ActionUrl(Section("DataSource")?.Section("Update")?.Options.GetValueOrDefault("Action"));
             }
 
-            html.Append(Tag("div", attributes, "k-grid", encoder)).Append("<table><thead><tr>");
+            // Rows given to the grid whose columns have client templates are drawn by kendo-standin.js from their JSON.
+            if (BoundData != null && !attributes.ContainsKey("data-read-url") && columns.Any(column => column.Option("ClientTemplate") is string))
+            {
+                attributes["data-items"] = System.Text.Json.JsonSerializer.Serialize(BoundData.Cast<object>());
+            }
+
+            html.Append(Tag("div", attributes, "k-grid", encoder));
+            // The toolbar's create command adds a row edited in place.
+            if (Section("ToolBar")?.Options.ContainsKey("Create") == true)
+            {
+                html.Append("<button type=\"button\" class=\"k-button k-grid-add\">").Append(encoder.Encode(Section("ToolBar").Option("Text") as string ?? "Add new record")).Append("</button>");
+            }
+
+            html.Append("<table><thead><tr>");
             foreach (var column in columns.Where(column => !Equals(column.Option("Hidden"), true)))
             {
                 var title = column.Option("Title") as string ?? column.Member ?? string.Empty;
@@ -374,6 +387,16 @@ namespace Kendo.Mvc.UI.Fluent
             attributes["data-auto-bind"] = Equals(Option("AutoBind"), false) ? "false" : null;
             attributes["data-cascade-from"] = Option("CascadeFrom");
             AddEventAttribute(attributes);
+            // A list with neither items nor a read action is an input, as Kendo renders its lists: the page's script
+            // gives it its items (setDataSource).
+            if (Kind == "DropDownList" && !attributes.ContainsKey("data-read-url") && !BoundItems().Any())
+            {
+                attributes["value"] = SelectedValues().FirstOrDefault();
+                attributes["data-option-label"] = Option("OptionLabel");
+                html.Append(Tag("input", attributes, "k-dropdownlist", encoder));
+                return;
+            }
+
             if (Kind != "DropDownList")
             {
                 attributes["multiple"] = "multiple";
