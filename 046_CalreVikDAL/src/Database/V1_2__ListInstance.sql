@@ -102,12 +102,14 @@ BEGIN
 END
 $f$;
 
--- (Re)creates a type's list table with its current fields and fills it.
+-- (Re)creates a type's list table with its current fields and fills it. Lists of the same type read at once (the
+-- dashboard's statistics and chart) would create it together: one creation at a time.
 CREATE OR REPLACE FUNCTION report."fn_ListInstance_Create"(p_type bigint)
 RETURNS void LANGUAGE plpgsql AS $f$
 DECLARE
     v_table text := 'ListInstance_' || p_type;
 BEGIN
+    PERFORM pg_advisory_xact_lock(p_type);
     EXECUTE format('DROP TABLE IF EXISTS report.%I', v_table);
     EXECUTE format($q$
         CREATE TABLE report.%I (
