@@ -93,6 +93,12 @@ namespace CalreVik.Framework.CommandExecutions
                     Logger.Debug($"Process {process.Id} exited.");
                 }
 
+                // The output read asynchronously ends after the exit: its last events are awaited before the process is closed.
+                if (process.HasExited)
+                {
+                    process.WaitForExit();
+                }
+
                 response.ExitCode = process.ExitCode;
                 Logger.Debug($"Process {process.Id} terminated with code {process.ExitCode}");
                 return response;

@@ -48,6 +48,19 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
 
         #region Actions
 
+        /// <summary>
+        /// Content of the grid page's window that asks whether the grid's options are saved for the active domain or for all.
+        /// </summary>
+        [RequireAuthentication]
+        public IActionResult ConfirmSaveUserGridOption()
+        {
+            return PartialView("_ConfirmSaveUserGridOptionWindow", new SaveUserGridOptionViewModel
+            {
+                DomainId = NavigationContextManager.ActiveDomain.Id,
+                DomainLabel = NavigationContextManager.ActiveDomain.GetLabel(null)
+            });
+        }
+
         [RequireAuthentication]
        
         public IActionResult ShowTypeServer(long id)
