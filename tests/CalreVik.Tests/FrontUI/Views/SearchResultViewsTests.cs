@@ -133,6 +133,8 @@ namespace CalreVik.Tests.FrontUI.Views
             Assert.Contains("action=\"/SearchAction/MetadataSearchByContent\"", html);
             Assert.Contains("name=\"content\" value=\"Cotisation\"", html);
             Assert.Contains($"<a href=\"{HtmlEncoder.Default.Encode(found.MetadataDetailsLink)}\">Cotisation</a>", html);
+            // The matching value shows the searched text highlighted (the tags are not neutralised with the value's own).
+            Assert.Contains("<u><b>Cotisation</b></u>", html);
         }
 
         [Fact]

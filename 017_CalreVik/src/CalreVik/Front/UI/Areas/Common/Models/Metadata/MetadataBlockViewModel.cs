@@ -139,7 +139,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Metadata
                 if (fieldValue?.Field?.DataType?.IsClearString() ?? false)
                 {
                     t = pattern.Matches(fieldValue.Value);
-                    displayedFieldValue = pattern.Replace(fieldValue.Value, addBold);
+                    displayedFieldValue = fieldValue.Value;
                 }
                 else if (fieldValue?.Field?.DataType?.IsPredefinedList() ?? false)
                 {
@@ -154,19 +154,19 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Metadata
                     // adjacent labels.
                     var listChoices = String.Join(" ", listChoiceLabels);
                     t = pattern.Matches(listChoices);
-                    displayedFieldValue = pattern.Replace(listChoices, addBold);
+                    displayedFieldValue = listChoices;
                 }
 
                 // A field is shown only when the pattern matched at least once. A null t counts as
                 // no match.
                 if (t?.Count > 0)
                 {
-                    // The highlight tags are added before the client transformation for block
-                    // display is applied.
+                    // The highlight tags are added after the client transformation for block
+                    // display, which neutralises the value's own tags.
                     metadataViewModel.MatchingFieldValues.Add(new SearchedFieldValueViewModel()
                     {
                         FieldLabel = fieldValue.Field.GetLabel(),
-                        FieldValue = _tagTransformationManager.ToClientValue(displayedFieldValue, DataUsageEnum.ForRendering)
+                        FieldValue = pattern.Replace(_tagTransformationManager.ToClientValue(displayedFieldValue, DataUsageEnum.ForRendering), addBold)
                     });
                 }
             }
