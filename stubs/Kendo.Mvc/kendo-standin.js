@@ -378,6 +378,27 @@
         });
     }
 
+    // A tree view answers its nodes (id, checked state, children) by its data source's view(), as Kendo's TreeView (a
+    // widget Kendo UI Core lacks); with CheckChildren, checking a node checks the nodes under it.
+    function treeViews() {
+        jQuery('div.k-treeview:not([data-role])').each(function () {
+            var tree = jQuery(this).attr('data-role', 'treeview');
+            function nodes(list) {
+                return list.children('li').map(function () {
+                    var item = jQuery(this);
+                    var children = item.children('ul');
+                    return { id: item.attr('data-id'), checked: item.children('input[type=checkbox]').prop('checked'), hasChildren: children.length > 0, children: { view: function () { return nodes(children); } } };
+                }).get();
+            }
+            tree.data('kendoTreeView', { element: tree, dataSource: { view: function () { return nodes(tree.children('ul')); } } });
+            if (tree.attr('data-check-children') === 'true') {
+                tree.on('change', 'input[type=checkbox]', function () {
+                    jQuery(this).closest('li').find('input[type=checkbox]').prop('checked', this.checked);
+                });
+            }
+        });
+    }
+
     if (window.jQuery) {
         // Content that a page's request puts in the page gets its widgets too.
         jQuery(document).ajaxComplete(loadAll);
@@ -392,6 +413,7 @@
         widgets();
         if (window.jQuery) {
             checkBoxGroups();
+            treeViews();
         }
     }
 

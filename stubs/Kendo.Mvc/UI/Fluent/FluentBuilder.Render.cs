@@ -48,6 +48,7 @@ namespace Kendo.Mvc.UI.Fluent
                     RenderSelect(html, attributes, name, encoder);
                     break;
                 case "TreeView":
+                    attributes["data-check-children"] = Equals(Section("Checkboxes")?.Option("CheckChildren"), true) ? "true" : null;
                     html.Append(Tag("div", attributes, "k-treeview", encoder)).Append("<ul>");
                     RenderTree(html, BoundData, encoder);
                     html.Append("</ul></div>");
