@@ -50,6 +50,8 @@ function toggleFavorites(metadataId) {
         if (notifications.length && notifications[0].Type === 'success') {
             icon.attr('data-isfavorite', String(!isFavorite))
                 .toggleClass('fa-light-bookmark-heart-tr', isFavorite).toggleClass('fa-solid-bookmark-heart-tr', !isFavorite);
+            // The button's tooltip tells the new state: the label after an addition, the label after a removal.
+            icon.closest('.kendo-button-tooltip').attr('data-tooltip', isFavorite ? favoriteLabel.RemoveMetadataFromFavoritesButtonTooltip : favoriteLabel.AddMetadataToFavoritesButtonTooltip);
         }
     });
 }
