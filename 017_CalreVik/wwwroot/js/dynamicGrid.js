@@ -26,6 +26,19 @@ var DynamicGrid = {
         DynamicGrid.loadOption();
     },
 
+    // The confirmation window's choice: the shown columns saved for the active domain (its id) or for all (undefined).
+    saveOption: function (domainId) {
+        var data = { metadataTypeId: metadataTypeId, domainId: domainId };
+        $(DynamicGrid.name).find('thead th[data-field]:visible').each(function (index) {
+            data['userGridOption.ColumnsDisplayed[' + index + '].Field'] = $(this).attr('data-field');
+            data['userGridOption.ColumnsDisplayed[' + index + '].Width'] = $(this).outerWidth() + 'px';
+        });
+        $.post(DynamicGrid.urlSaveUserGridOption, data, function (result) {
+            closeUserGridOptionWindow();
+            loadNotification(result.NotificationMessage);
+        });
+    },
+
     showColumns: function () {
         $(DynamicGrid.name).find('[data-field]').each(function () {
             $(this).toggle(!DynamicGrid.columnsDisplayed || DynamicGrid.columnsDisplayed.indexOf($(this).attr('data-field')) >= 0);
