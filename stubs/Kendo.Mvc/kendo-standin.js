@@ -316,6 +316,7 @@
                     var isObject = item !== null && typeof item === 'object';
                     option.value = isObject ? value(item, valueField) : item;
                     option.text = isObject ? value(item, textField) : item;
+                    option.selected = element.multiple && (element.getAttribute('data-value') || '').split(',').indexOf(String(option.value)) >= 0;
                     element.appendChild(option);
                 });
                 return;

@@ -370,7 +370,9 @@ namespace Kendo.Mvc.UI.Fluent
             attributes["data-text-field"] = Option("DataTextField");
             attributes["data-value-field"] = Option("DataValueField");
             attributes["data-filter"] = Option("Filter") != null ? "contains" : null;
-            attributes["data-value"] = attributes.ContainsKey("data-read-url") ? SelectedValues().FirstOrDefault() : null;
+            // A multi-select's values are sent together, comma-separated; the script selects them among the read options.
+            attributes["data-value"] = !attributes.ContainsKey("data-read-url") ? null
+                : Kind != "DropDownList" ? string.Join(",", SelectedValues()) : SelectedValues().FirstOrDefault();
             attributes["data-auto-bind"] = Equals(Option("AutoBind"), false) ? "false" : null;
             attributes["data-cascade-from"] = Option("CascadeFrom");
             AddEventAttribute(attributes);
