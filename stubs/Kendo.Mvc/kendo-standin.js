@@ -19,7 +19,8 @@
             } else if (part.charAt(0) === ':') {
                 code += 'o+=encode(' + part.substring(1) + ');';
             } else {
-                code += part;
+                // A statement ends at its line's end, as in Kendo's templates ("#var x = ...# #= x #").
+                code += part + '\n';
             }
         });
         // A name that is neither the row's nor a page's global reads as empty (the row lacks that value).
@@ -190,6 +191,8 @@
                     return widget.dataSource.read();
                 },
                 data: function () { return items; },
+                // The columns' filter menus are not drawn: a filter given (cleared) reads the rows again.
+                filter: function (filter) { return filter === undefined ? undefined : widget.dataSource.read(); },
                 at: function (index) { return items[index]; },
                 indexOf: function (model) { return items.map(function (item) { return item.Id; }).indexOf(model.Id); },
                 total: function () { return items.length; }

@@ -77,7 +77,7 @@ namespace CalreVik.BLL.Core.Entities.Meta
 
         public long? GetDomainId()
         {
-            return FieldValues.GetMetadataDomainId();
+            return FieldValues.GetMetadataDomainId(DeletionId);
         }
 
         public Domain GetDomain()
@@ -89,7 +89,7 @@ namespace CalreVik.BLL.Core.Entities.Meta
         public string GetMainLabel(long? languageId = null)
         {
             long langId = languageId ?? _translationContext.GetTranslationLanguageId();
-            return FieldValues.GetMainLabelFieldValue(langId, _translationContext.GetDefaultApplicationLanguageId());
+            return FieldValues.GetMainLabelFieldValue(langId, _translationContext.GetDefaultApplicationLanguageId(), DeletionId);
         }
 
         public string GetName(long? languageId = null)

@@ -172,7 +172,7 @@ namespace CalreVik.Front.UI.Areas.Organization.Controllers
 
             }
 
-            return Json(new { Success = notifications });
+            return Json(new { notifications });
         }
 
         public JsonResult GetMetadata([DataSourceRequest] DataSourceRequest request)
