@@ -169,7 +169,7 @@ Write(Html.Kendo().Grid<UserImpactAnalysisGridItemViewModel>()
                     .Columns(columns =>
                     {
                         columns.Select().Width(42).Resizable(false).HtmlAttributes(@"disableSelectionCheckBoxForNotSelectableRows");
-                        columns.Template("<a + class='fa fa-eye' +  href='" + Url.Action("ImpactAnalysisForLoad", "ImpactAnalysis", new {objectTypeCode = "ImpactAnalysis", contextObjectTypeCode = "#=\"PersonalSpace_ImpactAnalysis\"#", objectInstanceId = "#=ImpactAnalysisInstanceId#", contextObjectInstanceId = "#=MetadataInstanceId#" }) + "'></a>").Width(42).Title(" ").Resizable(false).IncludeInMenu(false).ColumnMenu(false);
+                        columns.Template("<a + class='fa fa-eye' +  href='" + Url.Action("ImpactAnalysisForLoad", "ImpactAnalysis", new { area = "ImpactAnalysis", impactAnalysisId = "#=ImpactAnalysisInstanceId#", metadataId = "#=MetadataInstanceId#" }) + "'></a>").Width(42).Title(" ").Resizable(false).IncludeInMenu(false).ColumnMenu(false);
                         columns.Bound(t => t.MetadataTypeLabel)
                             .Title(TranslationProvider.GetLabel("Generic.Labels", "metadataType"))
                             .ClientTemplateId("metadata-type-picture-grid-template")
