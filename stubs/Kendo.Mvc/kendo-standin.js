@@ -350,6 +350,10 @@
             element.removeClass('k-window').kendoWindow({ visible: false, modal: true, title: element.attr('title') || false, content: element.attr('data-content-url') || null }).removeAttr('title');
         });
         jQuery('div.k-tabstrip:not([data-role])').each(function () {
+            // A tab strip still being read (a widget's script inside its first tab runs this) is made once all its tabs are in.
+            if (!this.nextSibling && document.readyState === 'loading') {
+                return;
+            }
             jQuery(this).kendoTabStrip().data('kendoTabStrip').select(0);
         });
         jQuery('input.k-timepicker:not([data-role])').each(function () {

@@ -38,3 +38,10 @@ function ConfirmDeleteTask() {
         }
     });
 }
+
+// A task's edit button (edit-task_{id}) shows the task's editor and its save and cancel buttons in place of its content.
+function showTaskEditorSection(id) {
+    var taskId = id.split('_')[1];
+    $('#task-content-readonly_' + taskId + ', #edit-task_' + taskId).hide();
+    $('#task-content-editor_' + taskId + ', #update-task_' + taskId + ', #cancel-task_' + taskId).show();
+}

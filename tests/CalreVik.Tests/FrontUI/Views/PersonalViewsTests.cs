@@ -93,7 +93,7 @@ namespace CalreVik.Tests.FrontUI.Views
         }
 
         [Fact]
-        public async Task The_tasks_page_renders_the_grids_of_the_users_tasks_and_the_deletion_form()
+        public async Task The_tasks_page_renders_the_grids_of_the_users_tasks_and_the_deletion_of_the_checked_demands()
         {
             var controller = NewController<UserTasksController>(out var httpContext);
             var result = Assert.IsType<ViewResult>(controller.Index());
@@ -102,7 +102,9 @@ namespace CalreVik.Tests.FrontUI.Views
 
             Assert.Contains("id=\"MyTasksToDoGrid\"", html);
             Assert.Contains("id=\"MyDemandsGrid\"", html);
-            Assert.Contains("name=\"taskIds\"", html);
+            // The user's demands are checked in their list and deleted by its button.
+            Assert.Matches("id=\"MyDemandsGrid\"[^>]*><table><thead><tr><th data-select=\"true\">", html);
+            Assert.Contains("id=\"DeleteUserTasks\" onclick=\"deleteSelectedUserTasks()\"", html);
         }
     }
 }
