@@ -19,7 +19,8 @@
             } else if (part.charAt(0) === ':') {
                 code += 'o+=encode(' + part.substring(1) + ');';
             } else {
-                code += part;
+                // A statement ends at its line's end, as in Kendo's templates ("#var x = ...# #= x #").
+                code += part + '\n';
             }
         });
         // A name that is neither the row's nor a page's global reads as empty (the row lacks that value).
@@ -203,6 +204,8 @@
                     return widget.dataSource.read();
                 },
                 data: function () { return items; },
+                // The columns' filter menus are not drawn: a filter given (cleared) reads the rows again.
+                filter: function (filter) { return filter === undefined ? undefined : widget.dataSource.read(); },
                 at: function (index) { return items[index]; },
                 indexOf: function (model) { return items.map(function (item) { return item.Id; }).indexOf(model.Id); },
                 total: function () { return items.length; }
@@ -330,6 +333,7 @@
                     var isObject = item !== null && typeof item === 'object';
                     option.value = isObject ? value(item, valueField) : item;
                     option.text = isObject ? value(item, textField) : item;
+                    option.selected = element.multiple && (element.getAttribute('data-value') || '').split(',').indexOf(String(option.value)) >= 0;
                     element.appendChild(option);
                 });
                 return;
@@ -360,6 +364,10 @@
             element.removeClass('k-window').kendoWindow({ visible: false, modal: true, title: element.attr('title') || false, content: element.attr('data-content-url') || null }).removeAttr('title');
         });
         jQuery('div.k-tabstrip:not([data-role])').each(function () {
+            // A tab strip still being read (a widget's script inside its first tab runs this) is made once all its tabs are in.
+            if (!this.nextSibling && document.readyState === 'loading') {
+                return;
+            }
             jQuery(this).kendoTabStrip().data('kendoTabStrip').select(0);
         });
         jQuery('input.k-timepicker:not([data-role])').each(function () {
