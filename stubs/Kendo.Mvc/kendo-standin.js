@@ -19,7 +19,8 @@
             } else if (part.charAt(0) === ':') {
                 code += 'o+=encode(' + part.substring(1) + ');';
             } else {
-                code += part;
+                // A statement ends at its line's end, as in Kendo's templates ("#var x = ...# #= x #").
+                code += part + '\n';
             }
         });
         // A name that is neither the row's nor a page's global reads as empty (the row lacks that value).
@@ -81,7 +82,16 @@
     // calling the handlers that the view named in Events(...).
     function dropDownList(element) {
         var options = { filter: element.getAttribute('data-filter') || 'none' };
-        if (element.getAttribute('data-read-url')) {
+        if (element.tagName === 'INPUT') {
+            options = {
+                filter: options.filter,
+                dataTextField: element.getAttribute('data-text-field') || 'Text',
+                dataValueField: element.getAttribute('data-value-field') || 'Value',
+                optionLabel: element.getAttribute('data-option-label') || '',
+                value: element.value,
+                dataSource: []
+            };
+        } else if (element.getAttribute('data-read-url')) {
             var first = element.options[0];
             options = {
                 filter: options.filter,
@@ -183,6 +193,10 @@
             dataSource: {
                 read: function () {
                     if (!element.getAttribute('data-read-url')) {
+                        if (element.getAttribute('data-items')) {
+                            items = JSON.parse(element.getAttribute('data-items'));
+                            render(element, items);
+                        }
                         return Promise.resolve(widget.trigger('dataBound'));
                     }
                     return read(element).then(function (data) {
@@ -197,6 +211,8 @@
                     return widget.dataSource.read();
                 },
                 data: function () { return items; },
+                // The columns' filter menus are not drawn: a filter given (cleared) reads the rows again.
+                filter: function (filter) { return filter === undefined ? undefined : widget.dataSource.read(); },
                 at: function (index) { return items[index]; },
                 indexOf: function (model) { return items.map(function (item) { return item.Id; }).indexOf(model.Id); },
                 total: function () { return items.length; }
@@ -284,6 +300,7 @@
         }
 
         $element.on('click', '.k-pager button', function () { widget.dataSource.page(this.getAttribute('data-page')); });
+        $element.on('click', '.k-grid-add', function () { widget.addRow(); });
         $element.on('click', '.k-grid-edit', function () { edit(jQuery(this).closest('tr')); });
         $element.on('click', '.k-grid-update', function () { save(jQuery(this).closest('tr')); });
         $element.on('click', '.k-grid-cancel', function () { widget.dataSource.read(); });
@@ -304,7 +321,7 @@
         }
 
         element.setAttribute('data-loaded', 'true');
-        if (element.tagName === 'SELECT' && (!element.multiple || element.classList.contains('k-dropdowntree')) && window.kendo && kendo.ui.DropDownList) {
+        if ((element.tagName === 'SELECT' && (!element.multiple || element.classList.contains('k-dropdowntree')) || element.tagName === 'INPUT' && element.classList.contains('k-dropdownlist')) && window.kendo && kendo.ui.DropDownList) {
             dropDownList(element);
             return;
         }
@@ -323,6 +340,7 @@
                     var isObject = item !== null && typeof item === 'object';
                     option.value = isObject ? value(item, valueField) : item;
                     option.text = isObject ? value(item, textField) : item;
+                    option.selected = element.multiple && (element.getAttribute('data-value') || '').split(',').indexOf(String(option.value)) >= 0;
                     element.appendChild(option);
                 });
                 return;
@@ -353,6 +371,10 @@
             element.removeClass('k-window').kendoWindow({ visible: false, modal: true, title: element.attr('title') || false, content: element.attr('data-content-url') || null }).removeAttr('title');
         });
         jQuery('div.k-tabstrip:not([data-role])').each(function () {
+            // A tab strip still being read (a widget's script inside its first tab runs this) is made once all its tabs are in.
+            if (!this.nextSibling && document.readyState === 'loading') {
+                return;
+            }
             jQuery(this).kendoTabStrip().data('kendoTabStrip').select(0);
         });
         jQuery('input.k-timepicker:not([data-role])').each(function () {
@@ -385,6 +407,27 @@
         });
     }
 
+    // A tree view answers its nodes (id, checked state, children) by its data source's view(), as Kendo's TreeView (a
+    // widget Kendo UI Core lacks); with CheckChildren, checking a node checks the nodes under it.
+    function treeViews() {
+        jQuery('div.k-treeview:not([data-role])').each(function () {
+            var tree = jQuery(this).attr('data-role', 'treeview');
+            function nodes(list) {
+                return list.children('li').map(function () {
+                    var item = jQuery(this);
+                    var children = item.children('ul');
+                    return { id: item.attr('data-id'), checked: item.children('input[type=checkbox]').prop('checked'), hasChildren: children.length > 0, children: { view: function () { return nodes(children); } } };
+                }).get();
+            }
+            tree.data('kendoTreeView', { element: tree, dataSource: { view: function () { return nodes(tree.children('ul')); } } });
+            if (tree.attr('data-check-children') === 'true') {
+                tree.on('change', 'input[type=checkbox]', function () {
+                    jQuery(this).closest('li').find('input[type=checkbox]').prop('checked', this.checked);
+                });
+            }
+        });
+    }
+
     if (window.jQuery) {
         // Content that a page's request puts in the page gets its widgets too.
         jQuery(document).ajaxComplete(loadAll);
@@ -395,10 +438,11 @@
     }
 
     function loadAll() {
-        [].forEach.call(document.querySelectorAll('[data-read-url], select.k-dropdownlist, div.k-grid'), load);
+        [].forEach.call(document.querySelectorAll('[data-read-url], select.k-dropdownlist, input.k-dropdownlist, div.k-grid'), load);
         widgets();
         if (window.jQuery) {
             checkBoxGroups();
+            treeViews();
         }
     }
 

@@ -48,6 +48,7 @@ namespace Kendo.Mvc.UI.Fluent
                     RenderSelect(html, attributes, name, encoder);
                     break;
                 case "TreeView":
+                    attributes["data-check-children"] = Equals(Section("Checkboxes")?.Option("CheckChildren"), true) ? "true" : null;
                     html.Append(Tag("div", attributes, "k-treeview", encoder)).Append("<ul>");
                     RenderTree(html, BoundData, encoder);
                     html.Append("</ul></div>");
@@ -272,7 +273,20 @@ namespace Kendo.Mvc.UI.Fluent
                 attributes["data-update-url"] = ActionUrl(Section("DataSource")?.Section("Update")?.Options.GetValueOrDefault("Action"));
             }
 
-            html.Append(Tag("div", attributes, "k-grid", encoder)).Append("<table><thead><tr>");
+            // Rows given to the grid whose columns have client templates are drawn by kendo-standin.js from their JSON.
+            if (BoundData != null && !attributes.ContainsKey("data-read-url") && columns.Any(column => column.Option("ClientTemplate") is string))
+            {
+                attributes["data-items"] = System.Text.Json.JsonSerializer.Serialize(BoundData.Cast<object>());
+            }
+
+            html.Append(Tag("div", attributes, "k-grid", encoder));
+            // The toolbar's create command adds a row edited in place.
+            if (Section("ToolBar")?.Options.ContainsKey("Create") == true)
+            {
+                html.Append("<button type=\"button\" class=\"k-button k-grid-add\">").Append(encoder.Encode(Section("ToolBar").Option("Text") as string ?? "Add new record")).Append("</button>");
+            }
+
+            html.Append("<table><thead><tr>");
             foreach (var column in columns.Where(column => !Equals(column.Option("Hidden"), true)))
             {
                 var title = column.Option("Title") as string ?? column.Member ?? string.Empty;
@@ -370,10 +384,22 @@ namespace Kendo.Mvc.UI.Fluent
             attributes["data-text-field"] = Option("DataTextField");
             attributes["data-value-field"] = Option("DataValueField");
             attributes["data-filter"] = Option("Filter") != null ? "contains" : null;
-            attributes["data-value"] = attributes.ContainsKey("data-read-url") ? SelectedValues().FirstOrDefault() : null;
+            // A multi-select's values are sent together, comma-separated; the script selects them among the read options.
+            attributes["data-value"] = !attributes.ContainsKey("data-read-url") ? null
+                : Kind != "DropDownList" ? string.Join(",", SelectedValues()) : SelectedValues().FirstOrDefault();
             attributes["data-auto-bind"] = Equals(Option("AutoBind"), false) ? "false" : null;
             attributes["data-cascade-from"] = Option("CascadeFrom");
             AddEventAttribute(attributes);
+            // A list with neither items nor a read action is an input, as Kendo renders its lists: the page's script
+            // gives it its items (setDataSource).
+            if (Kind == "DropDownList" && !attributes.ContainsKey("data-read-url") && !BoundItems().Any())
+            {
+                attributes["value"] = SelectedValues().FirstOrDefault();
+                attributes["data-option-label"] = Option("OptionLabel");
+                html.Append(Tag("input", attributes, "k-dropdownlist", encoder));
+                return;
+            }
+
             if (Kind != "DropDownList")
             {
                 attributes["multiple"] = "multiple";
