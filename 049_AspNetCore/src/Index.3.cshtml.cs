@@ -267,7 +267,7 @@ namespace AspNetCore
                                             columns.Select().Width(42).IncludeInMenu(false);
                                         }
                                         columns
-                                        .Template("<a + class='fa fa-eye' +  href='" + Url.Action("ImpactAnalysisForLoad", "ImpactAnalysis", new { targetArea = "ImpactAnalysis", menuKey = "#=MenuKey#", impactAnalysisId = "#=ImpactAnalysisId#", metadataInstanceId = "#=MetadataInstanceId#" }) + "'></a>").Title(" ").Width(42);
+                                        .Template("<a + class='fa fa-eye' +  href='" + Url.Action("ImpactAnalysisForLoad", "ImpactAnalysis", new { area = "ImpactAnalysis", menuKey = "#=MenuKey#", impactAnalysisId = "#=ImpactAnalysisId#", metadataId = "#=MetadataInstanceId#" }) + "'></a>").Title(" ").Width(42);
 
                                         columns.Bound(p => p.Labels.MetadataTypeMainLabel).Title(TranslationProvider.GetLabel("UIOrganizationImpactAnalysisManagement", "headerTitleGridMetadataType"));
                                         columns.Bound(p => p.Labels.MetadataInstanceMainLabel).Title(TranslationProvider.GetLabel("UIOrganizationImpactAnalysisManagement", "headerTitleGridMetadata"));
@@ -383,7 +383,7 @@ namespace AspNetCore
                                     // delete button state and the ids sent for deletion.
                                     columns.Select().Width(42).IncludeInMenu(false);
                                     columns
-                                        .Template("<a + class='fa fa-eye' +  href='" + Url.Action("ImpactAnalysisForLoad", "ImpactAnalysis", new { targetArea = "ImpactAnalysis", menuKey = "#=MenuKey#", impactAnalysisId = "#=ImpactAnalysisId#", metadataInstanceId = "#=MetadataInstanceId#" }) + "'></a>").Width(42).Title(" ");
+                                        .Template("<a + class='fa fa-eye' +  href='" + Url.Action("ImpactAnalysisForLoad", "ImpactAnalysis", new { area = "ImpactAnalysis", menuKey = "#=MenuKey#", impactAnalysisId = "#=ImpactAnalysisId#", metadataId = "#=MetadataInstanceId#" }) + "'></a>").Width(42).Title(" ");
 
                                     columns.Bound(p => p.Labels.MetadataTypeMainLabel).Title(TranslationProvider.GetLabel("UIOrganizationImpactAnalysisManagement", "headerTitleGridMetadataType"));
                                     columns.Bound(p => p.Labels.MetadataInstanceMainLabel).Title(TranslationProvider.GetLabel("UIOrganizationImpactAnalysisManagement", "headerTitleGridMetadata"));
