@@ -70,7 +70,7 @@
 
         var extra = window[element.getAttribute('data-read-data')];
         if (typeof extra === 'function') {
-            var values = extra(data) || {};
+            var values = extra(data || {}) || {};
             Object.keys(values).forEach(function (key) { append(body, key, values[key]); });
         }
 
@@ -180,8 +180,9 @@
 
     // The grid object that the pages' scripts read with .data('kendoGrid'): its rows read again by dataSource.read(),
     // the rows checked in its selection column by select(), a row's item by dataItem(row), and the dataBound and change
-    // events (bound by bind(), or named in the view's Events(...)).
-    function grid(element) {
+    // events (bound by bind(), or named in the view's Events(...)). A data source given by a page's script (kendoGrid) holds
+    // the rows, drawn again at each of its changes.
+    function grid(element, dataSource) {
         var $element = jQuery(element);
         var events = JSON.parse(element.getAttribute('data-events') || '{}');
         var handlers = {};
@@ -305,6 +306,14 @@
         $element.on('click', '.k-grid-update', function () { save(jQuery(this).closest('tr')); });
         $element.on('click', '.k-grid-cancel', function () { widget.dataSource.read(); });
         $element.data('kendoGrid', widget).attr('data-role', 'grid');
+        if (dataSource) {
+            widget.dataSource = dataSource.bind('change', function () {
+                items = dataSource.data();
+                render(element, items);
+                widget.trigger('dataBound');
+            });
+            dataSource.fetch();
+        }
         $element.on('change', 'thead input[type=checkbox]', function () {
             $element.find('tbody input.k-select-checkbox').prop('checked', this.checked).trigger('change');
         });
@@ -313,6 +322,76 @@
             widget.trigger('change');
         });
         return widget;
+    }
+
+    // A grid that a page's script builds ($(...).kendoGrid({ dataSource, columns, events })): the columns' titles (a
+    // selection column gets its check box, hidden ones are left out), the rows of its data source.
+    if (window.jQuery && window.kendo) {
+        jQuery.fn.kendoGrid = function (options) {
+            return this.each(function () {
+                var row = jQuery('<tr></tr>');
+                (options.columns || []).filter(function (column) { return !column.hidden; }).forEach(function (column) {
+                    var th = jQuery('<th></th>').attr('data-field', column.field || null).html(column.title || column.field || '');
+                    row.append(column.selectable ? th.attr('data-select', 'true').html('<input type="checkbox" />') : th);
+                });
+                jQuery(this).addClass('k-grid').attr('data-loaded', 'true').empty().append(jQuery('<table><thead></thead><tbody></tbody></table>').children('thead').append(row).end());
+                var widget = grid(this, kendo.data.DataSource.create(options.dataSource || []));
+                Object.keys(options).forEach(function (name) {
+                    if (typeof options[name] === 'function') {
+                        widget.bind(name, options[name]);
+                    }
+                });
+            });
+        };
+    }
+
+    // A diagram ($(...).kendoDiagram({ dataSource, connectionsDataSource, shapeDefaults }), a Kendo UI Professional widget
+    // that Kendo UI Core lacks) is drawn as the list of its shapes (the text of the shapes' visual, else their label) and
+    // the list of its connections; the diagram object answers its shapes and adds shapes and connections. Kendo's PDF
+    // export (kendo.pdf, Professional too) is not there: its font definitions are ignored.
+    if (window.jQuery && window.kendo) {
+        jQuery.fn.kendoDiagram = function (options) {
+            return this.each(function () {
+                var nodes = jQuery('<ul class="k-diagram-shapes"></ul>');
+                var links = jQuery('<ul class="k-diagram-connections"></ul>');
+                var visual = (options.shapeDefaults || {}).visual;
+                var diagram = {
+                    shapes: [],
+                    connections: [],
+                    addShape: function (shape) {
+                        var item = shape.dataItem || shape;
+                        var text = typeof (shape.visual || visual) === 'function' ? (shape.visual || visual)({ dataItem: item }) : null;
+                        var added = { dataItem: item, isSelected: false, position: function () { return added; } };
+                        added.element = jQuery('<li></li>').text(typeof text === 'string' ? text : item.Label || item.label || item.id || item.Id).appendTo(nodes);
+                        added.element.on('click', function () { added.isSelected = !added.isSelected; jQuery(this).toggleClass('k-selected', added.isSelected); });
+                        diagram.shapes.push(added);
+                        return added;
+                    },
+                    connect: function (from, to) {
+                        diagram.connections.push({ from: from, to: to });
+                        jQuery('<li></li>').text(from.element.text() + ' - ' + to.element.text()).appendTo(links);
+                    },
+                    remove: function (shape) {
+                        shape.element.remove();
+                        diagram.shapes.splice(diagram.shapes.indexOf(shape), 1);
+                    },
+                    pan: function () { return { x: 0, y: 0 }; },
+                    // The page is printed (the browser saves it as PDF).
+                    saveAsPDF: function () { window.print(); }
+                };
+                var byId = {};
+                ((options.dataSource || {}).data || []).forEach(function (node) { byId[node.Id || node.id] = diagram.addShape({ dataItem: jQuery.extend({ id: node.Id }, node) }); });
+                ((options.connectionsDataSource || {}).data || []).forEach(function (link) {
+                    diagram.connections.push(link);
+                    var label = function (id) { return byId[id] ? byId[id].element.text() : id; };
+                    jQuery('<li></li>').text(label(link.from) + (link.AssociationLabelName ? ' - ' + link.AssociationLabelName + ' - ' : ' - ') + label(link.to)).appendTo(links);
+                });
+                jQuery(this).addClass('k-diagram').empty().append(nodes, links).data('kendoDiagram', diagram);
+            });
+        };
+        kendo.dataviz = kendo.dataviz || {};
+        kendo.dataviz.diagram = kendo.dataviz.diagram || { Point: function (x, y) { this.x = x; this.y = y; } };
+        kendo.pdf = kendo.pdf || { defineFont: function () { } };
     }
 
     function load(element) {

@@ -117,3 +117,60 @@ function saveNewAssociation() {
         location.href = result.redirect + '/' + result.id;
     });
 }
+
+// Meta-model's selection pop-in (Views/Shared/Popins/_MetadataTypeSelection): its confirmation draws the graph of the
+// checked metadata types (read from url) and closes the pop-in, as does its cancel button.
+function initButtonForMetaModel(url) {
+    var windowSelectMetadataType = $('#SelectMetadata').data('kendoWindow');
+    $('#confirmMetadataTypeSelection').on('click', function () {
+        var metadataTypeIds = $('.metadataType:checked').map(function () { return this.id; }).get();
+        $.ajax({
+            type: 'POST',
+            url: url,
+            data: { metadataTypeIds: metadataTypeIds },
+            dataType: 'json',
+            success: function (data) {
+                jsonDataSource = data.nodes;
+                jsonConnectionDataSource = data.links;
+                initGraph();
+                windowSelectMetadataType.close();
+            }
+        });
+    });
+    $('#cancelMetadataTypeSelection').on('click', function () {
+        windowSelectMetadataType.close();
+    });
+}
+
+// The graphs' shapes (meta-model, security tree): a node shows its label.
+function visualTemplate(options) {
+    return options.dataItem.Label;
+}
+
+// Security tree: the arrows move the graph, the graph is saved as PDF, the selected nodes are kept with the legend
+// (the first shape), a node is found selected or by its id.
+function arrowNavigation(e, diagram) {
+    var moves = { 37: ['x', -1], 38: ['y', 1], 39: ['x', 1], 40: ['y', -1] };
+    if (moves[e.keyCode]) {
+        var pan = diagram.pan();
+        pan[moves[e.keyCode][0]] += moves[e.keyCode][1] * 10;
+        diagram.pan(pan);
+    }
+}
+
+function saveAsPdf() {
+    $('#diagram').data('kendoDiagram').saveAsPDF();
+}
+
+function keepSelectionAndLegend() {
+    var diagram = $('#diagram').data('kendoDiagram');
+    diagram.shapes.filter(function (shape, index) { return index > 0 && !shape.isSelected; }).forEach(function (shape) { diagram.remove(shape); });
+}
+
+function getSelectedNode() {
+    return $('#diagram').data('kendoDiagram').shapes.filter(function (shape) { return shape.isSelected; })[0];
+}
+
+function getNodeById(id) {
+    return $('#diagram').data('kendoDiagram').shapes.filter(function (shape) { return shape.dataItem.id === id; })[0];
+}

@@ -177,7 +177,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             var graph = _securityOverviewGraphLoadingService.GetGraph(true, true, false);
             TelerikGraphConverter converter = new();
             var treeGraph = converter.Get(graph, true);
-            return new JsonResult(new {nodeData = treeGraph.Nodes, linkData = treeGraph.Links });
+            return new JsonResult(new { nodes = treeGraph.Nodes, links = treeGraph.Links });
         }
 
         public JsonResult GetUserNodesForUserGroup(long id)
