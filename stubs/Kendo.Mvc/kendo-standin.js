@@ -361,19 +361,21 @@
                     addShape: function (shape) {
                         var item = shape.dataItem || shape;
                         var text = typeof (shape.visual || visual) === 'function' ? (shape.visual || visual)({ dataItem: item }) : null;
-                        var added = { dataItem: item, isSelected: false, position: function () { return added; } };
+                        var added = { dataItem: item, isSelected: false, _bounds: { x: shape.x || 0, y: shape.y || 0 }, position: function () { return added; } };
                         added.element = jQuery('<li></li>').text(typeof text === 'string' ? text : item.Label || item.label || item.id || item.Id).appendTo(nodes);
                         added.element.on('click', function () { added.isSelected = !added.isSelected; jQuery(this).toggleClass('k-selected', added.isSelected); });
                         diagram.shapes.push(added);
                         return added;
                     },
                     connect: function (from, to) {
-                        diagram.connections.push({ from: from, to: to });
-                        jQuery('<li></li>').text(from.element.text() + ' - ' + to.element.text()).appendTo(links);
+                        diagram.connections.push({ from: from, to: to, element: jQuery('<li></li>').text(from.element.text() + ' - ' + to.element.text()).appendTo(links) });
                     },
                     remove: function (shape) {
                         shape.element.remove();
                         diagram.shapes.splice(diagram.shapes.indexOf(shape), 1);
+                        diagram.connections = diagram.connections.filter(function (connection) {
+                            return connection.from !== shape && connection.to !== shape || connection.element.remove() && false;
+                        });
                     },
                     pan: function () { return { x: 0, y: 0 }; },
                     // The page is printed (the browser saves it as PDF).
@@ -382,9 +384,9 @@
                 var byId = {};
                 ((options.dataSource || {}).data || []).forEach(function (node) { byId[node.Id || node.id] = diagram.addShape({ dataItem: jQuery.extend({ id: node.Id }, node) }); });
                 ((options.connectionsDataSource || {}).data || []).forEach(function (link) {
-                    diagram.connections.push(link);
                     var label = function (id) { return byId[id] ? byId[id].element.text() : id; };
-                    jQuery('<li></li>').text(label(link.from) + (link.AssociationLabelName ? ' - ' + link.AssociationLabelName + ' - ' : ' - ') + label(link.to)).appendTo(links);
+                    diagram.connections.push({ from: byId[link.from], to: byId[link.to], dataItem: link,
+                        element: jQuery('<li></li>').text(label(link.from) + (link.AssociationLabelName ? ' - ' + link.AssociationLabelName + ' - ' : ' - ') + label(link.to)).appendTo(links) });
                 });
                 jQuery(this).addClass('k-diagram').empty().append(nodes, links).data('kendoDiagram', diagram);
             });
