@@ -13,7 +13,8 @@ var DynamicGrid = {
     // The columns that the user saved for this type (ProfileUser/LoadUserGridOption) are the ones shown.
     loadOption: function () {
         $.post(DynamicGrid.urlLoadUserGridOption, { metadataTypeId: metadataTypeId }, function (saved) {
-            var options = saved && (typeof saved.Parameter === 'string' ? JSON.parse(saved.Parameter) : saved.Parameter);
+            // The saved options come back as the JSON text that was saved.
+            var options = typeof saved === 'string' ? JSON.parse(saved) : saved && (typeof saved.Parameter === 'string' ? JSON.parse(saved.Parameter) : saved.Parameter);
             if (options && options.ColumnsDisplayed && options.ColumnsDisplayed.length) {
                 DynamicGrid.columnsDisplayed = options.ColumnsDisplayed.map(function (column) { return column.Field; });
                 DynamicGrid.showColumns();
@@ -26,16 +27,15 @@ var DynamicGrid = {
         DynamicGrid.loadOption();
     },
 
-    // The confirmation window's choice: the shown columns saved for the active domain (its id) or for all (undefined).
+    // The confirmation window's choice: the shown columns saved as the user's options of the type (ProfileUser/SaveUSerGridOption
+    // stores them as the JSON text that loadOption reads back).
     saveOption: function (domainId) {
-        var data = { metadataTypeId: metadataTypeId, domainId: domainId };
-        $(DynamicGrid.name).find('thead th[data-field]:visible').each(function (index) {
-            data['userGridOption.ColumnsDisplayed[' + index + '].Field'] = $(this).attr('data-field');
-            data['userGridOption.ColumnsDisplayed[' + index + '].Width'] = $(this).outerWidth() + 'px';
-        });
-        $.post(DynamicGrid.urlSaveUserGridOption, data, function (result) {
+        var columns = $(DynamicGrid.name).find('thead th[data-field]:visible').map(function () {
+            return { Field: $(this).attr('data-field'), Width: $(this).outerWidth() + 'px' };
+        }).get();
+        $.post(DynamicGrid.urlSaveUserGridOption, { metadataTypeId: metadataTypeId, domainId: domainId, userGridOption: JSON.stringify({ ColumnsDisplayed: columns }) }, function (result) {
             closeUserGridOptionWindow();
-            loadNotification(result.NotificationMessage);
+            loadNotification(result);
         });
     },
 
