@@ -438,15 +438,17 @@
         });
     }
 
-    // The windows, tab strips and time pickers rendered as plain HTML become the Kendo UI Core widgets that the pages'
-    // scripts read with .data('kendoWindow'), .data('kendoTabStrip') and .data('kendoTimePicker') (the drop-down lists are
-    // made by dropDownList); a radio group (a widget Kendo UI Core lacks) answers its checked value.
+    // The windows, tab strips, date and time pickers rendered as plain HTML become the Kendo UI Core widgets that the
+    // pages' scripts read with .data('kendoWindow'), .data('kendoTabStrip'), .data('kendoDatePicker') and
+    // .data('kendoTimePicker') (the drop-down lists are made by dropDownList); the pickers keep the format of the plain
+    // input's value; a radio group (a widget Kendo UI Core lacks) answers its checked value.
     function widgets() {
         if (!window.kendo) {
             return;
         }
 
-        jQuery('div.k-window:not([data-role])').each(function () {
+        // The frames that Kendo itself draws round a window or a dialog (a page's kendoDialog) hold their content already.
+        jQuery('div.k-window:not([data-role])').not(':has(> .k-window-content)').each(function () {
             var element = jQuery(this);
             // The window's frame is Kendo's: the element becomes its content.
             element.removeClass('k-window').kendoWindow({ visible: false, modal: true, title: element.attr('title') || false, content: element.attr('data-content-url') || null }).removeAttr('title');
@@ -460,6 +462,9 @@
         });
         jQuery('input.k-timepicker:not([data-role])').each(function () {
             jQuery(this).attr('type', 'text').kendoTimePicker(handlers(this, { format: 'HH:mm' }));
+        });
+        jQuery('input.k-datepicker:not([data-role])').each(function () {
+            jQuery(this).attr('type', 'text').kendoDatePicker(handlers(this, { format: 'yyyy-MM-dd' }));
         });
     }
 

@@ -217,12 +217,23 @@ WriteLiteral("\r\n                        ");
                                                             }
                                                         }
 
-                                                        // Comments and history need a saved record, as in the page's other
-                                                        // copy (MetadataInstanceAction.2.cshtml.cs).
+                                                        // Data quality, comments, tasks and history need a saved record, as in
+                                                        // the page's other copy (MetadataInstanceAction.2.cshtml.cs); data quality
+                                                        // and tasks are read from their controllers into the tab.
+                                                        if (!Model.IsNew && Model.Rights.ShowDataQuality)
+                                                        {
+                                                            tabstrip.Add().Text(TranslationProvider.GetLabel("Generic.Labels", "DataQuality")).HtmlAttributes(new { name = "tabstripDataQuality" }).Content(
+                                                                item => TabLoadedFrom("tabstripDataQuality", Url.Action("GetDataQualityForMetadata", "DataQuality", new { area = "Common", id = Model.Id })));
+                                                        }
                                                         if (!Model.IsNew && Model.Rights.AllowComments)
                                                         {
                                                             tabstrip.Add().Text(TranslationProvider.GetLabel("Generic.Labels", "Comments")).HtmlAttributes(new { name = "tabstripComments" }).Content(
                                                                 item => new HtmlContentBuilder().AppendHtml(Html.Partial("~/Areas/Common/Views/Metadata/_MetadataInstanceComments.cshtml", Model)));
+                                                        }
+                                                        if (!Model.IsNew && (Model.Rights.CreateAndAssignTasks || Model.Rights.ReadTasks))
+                                                        {
+                                                            tabstrip.Add().Text(TranslationProvider.GetLabel("TasksFeatureLabels", "tasksLabel")).HtmlAttributes(new { name = "tabstripTasks" }).Content(
+                                                                item => TabLoadedFrom("tabstripTasks", Url.Action("GetTasksForMetadata", "MetadataTasks", new { area = "Common", id = Model.Id })));
                                                         }
                                                         if (!Model.IsNew && Model.Rights.AllowHistory)
                                                         {
@@ -413,6 +424,10 @@ WriteLiteral(@"',
 ");
         }
         #pragma warning restore 1998
+        private static IHtmlContent TabLoadedFrom(string id, string url)
+        {
+            return new HtmlContentBuilder().AppendHtml("<div id=\"" + id + "\"></div><script>$('#" + id + "').load('" + url + "');</script>");
+        }
         /// <summary>
         /// These members are filled in by the framework's view injection before ExecuteAsync runs,
         /// which is why they start out as default!.

@@ -252,6 +252,22 @@ namespace CalreVik.Tests.FrontUI.Views
         }
 
         [Fact]
+        public async Task The_metadata_page_reads_the_tasks_of_the_metadata_into_its_tasks_tab()
+        {
+            var httpContext = SignedInAdminHttpContext(_backEnd, out var navigation, builder => builder.RegisterType<CalreVik.Front.BLL.MVC.Navigation.UriGenerator>());
+            var type = _backEnd.Container.Resolve<IMetadataTypeService>().GetByName("Subjects");
+            var metadata = _backEnd.Container.Resolve<IMetadataInstanceService>().GetAllForMetadataType(type.Id.Value).First(m => !m.IsDeleted && m.GetDomainId() == navigation.ActiveDomain.Id);
+            var controller = ActivatorUtilities.CreateInstance<PortalMetadataController>(httpContext.RequestServices);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext, RouteData = new RouteData() };
+            controller.Url = new Microsoft.AspNetCore.Mvc.Routing.UrlHelper(new ActionContext(httpContext, new RouteData(), new ActionDescriptor()));
+            var result = Assert.IsType<ViewResult>(controller.PortalMetadataInstanceAction(metadata.Id.Value, null, "breadcrumb"));
+
+            var html = await Render(httpContext, "Portal", "PortalMetadata", result.ViewName, result.Model);
+
+            Assert.Contains("<div id=\"tabstripTasks\"></div><script>$('#tabstripTasks').load('", html);
+        }
+
+        [Fact]
         public async Task The_portal_metadata_page_of_a_metadata_without_a_value_for_a_field_shows_the_field()
         {
             var httpContext = SignedInAdminHttpContext(_backEnd, out var navigation, builder => builder.RegisterType<CalreVik.Front.BLL.MVC.Navigation.UriGenerator>());
