@@ -199,8 +199,8 @@ namespace CalreVik.Tests.FrontUI.PersonalSpace
 
             var created = Assert.IsType<JsonResult>(NewController<MetadataTasksController>(container, navigation)
                 .MetadataTaskAction(null, metadataId, "Check the owner", "before the audit", "U" + navigation.UserId, DateTime.UtcNow.AddDays(7)));
-            Assert.True(Member<bool>(created.Value, "IsLoadable"));
-            var taskId = Member<long>(created.Value, "TaskId");
+            Assert.True(Member<bool>(created.Value, "isSuccess"));
+            var taskId = Member<long>(created.Value, "taskId");
 
             var moved = Assert.IsType<JsonResult>(NewController<MetadataTasksController>(container, navigation).MoveTaskToNextState(taskId, "In Progress", "started"));
             Assert.Equal(new[] { "Finished" }, Member<List<TaskStateViewModel>>(moved.Value, "TaskStates").Select(s => s.InternalName));
@@ -223,8 +223,8 @@ namespace CalreVik.Tests.FrontUI.PersonalSpace
             var result = Assert.IsType<JsonResult>(NewController<MetadataTasksController>()
                 .MetadataTaskAction(null, metadataId, "", "no name", "U1", DateTime.UtcNow.AddDays(1)));
 
-            Assert.False(Member<bool>(result.Value, "IsLoadable"));
-            Assert.Equal("error", Assert.Single(Member<List<UserNotification>>(result.Value, "Notifications")).Type);
+            Assert.False(Member<bool>(result.Value, "isSuccess"));
+            Assert.Equal("error", Assert.Single(Member<List<UserNotification>>(result.Value, "notifications")).Type);
             Assert.Equal(before, container.Resolve<ITaskService>().GetNonClosedTasksForMetadataId(metadataId).Count());
         }
     }

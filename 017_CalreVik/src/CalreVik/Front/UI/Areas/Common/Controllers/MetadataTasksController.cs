@@ -108,8 +108,8 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                 notifications.Add(notification);
                 return Json(new
                 {
-                    Notifications = notifications,
-                    IsLoadable = false
+                    notifications,
+                    isSuccess = false
                 });
             }
 
@@ -142,11 +142,11 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
             var result = new
             {
-                Notifications = notifications,
+                notifications,
                 TaskManagementResult = taskManagementResult,
                 Task = task,
-                IsLoadable = taskManagementResult.IsSuccess,
-                TaskId = taskManagementResult.Task.Id.Value
+                isSuccess = taskManagementResult.IsSuccess,
+                taskId = taskManagementResult.Task.Id.Value
             };
 
             return Json(result);
@@ -200,7 +200,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
                 var result = new
                 {
-                    Notifications = notifications,
+                    notifications,
                     TaskStates = possibleTaskStates,
                     CurrentTaskStateName = taskManagementResult.CurrentTaskStateLabel
                 };
@@ -215,7 +215,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                 notifications.Add(notification);
             }
 
-            return Json(notifications);
+            return Json(new { notifications });
         }
 
         public IActionResult MetadataTaskDelete(List<long> taskId)
