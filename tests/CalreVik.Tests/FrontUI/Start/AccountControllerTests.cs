@@ -3,11 +3,16 @@ using System.Collections.Generic;
 using Autofac;
 using Autofac.Extensions.DependencyInjection;
 using CalreVik.BLL.Core.DependencyInjection;
+using CalreVik.BLL.Core.Entities.Users;
+using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Services.DependencyInjection;
+using CalreVik.Contracts.Constants.User;
 using CalreVik.Framework.DependencyInjection;
 using CalreVik.Framework.SettingsFile;
 using CalreVik.Front.BLL.DependencyInjection;
 using CalreVik.Front.BLL.MVC.Navigation;
+using CalreVik.Front.BLL.Security.ForgotPassword;
+using CalreVik.Front.BLL.Security.UserManagement.Password;
 using CalreVik.Front.UI.Controllers;
 using CalreVik.Front.UI.Models.Account;
 using CalreVik.Tests.Database;
@@ -65,12 +70,10 @@ namespace CalreVik.Tests.FrontUI.Start
             return builder.Build();
         }
 
-        [Fact]
-        public void Signing_in_the_seeded_admin_with_a_wrong_password_shows_the_form_again_with_the_failure_message()
+        private AccountController NewController(IContainer container, out HttpContext httpContext)
         {
-            using var container = BuildWebContainer();
             var services = new AutofacServiceProvider(container.BeginLifetimeScope());
-            var httpContext = new DefaultHttpContext { RequestServices = services };
+            httpContext = new DefaultHttpContext { RequestServices = services };
             // The controller keeps navigation state in the session, as the app's UseSession provides it.
             httpContext.Features.Set<ISessionFeature>(new SessionFeature
             {
@@ -81,6 +84,14 @@ namespace CalreVik.Tests.FrontUI.Start
             var controller = ActivatorUtilities.CreateInstance<AccountController>(services);
             controller.ControllerContext = new ControllerContext { HttpContext = httpContext };
             controller.TempData = new TempDataDictionary(httpContext, new NoTempDataStore());
+            return controller;
+        }
+
+        [Fact]
+        public void Signing_in_the_seeded_admin_with_a_wrong_password_shows_the_form_again_with_the_failure_message()
+        {
+            using var container = BuildWebContainer();
+            var controller = NewController(container, out var httpContext);
             var form = new LoginViewModel { Login = "Admin", Password = "not-the-password" };
 
             var result = Assert.IsType<ViewResult>(controller.LogIn(form));
@@ -88,6 +99,23 @@ namespace CalreVik.Tests.FrontUI.Start
             Assert.Same(form, result.Model);
             Assert.False(string.IsNullOrEmpty(controller.TempData["UserLoginFailedMsg"] as string));
             Assert.False(httpContext.User.Identity?.IsAuthenticated ?? false);
+        }
+
+        [Fact]
+        public void The_new_password_posted_from_the_form_of_the_mailed_link_is_saved()
+        {
+            using var container = BuildWebContainer();
+            var users = container.Resolve<IUserService>();
+            users.Save(new User { Login = "Forgetful", Email = "forgetful@company.example", FirstName = "For", LastName = "Getful", AccountEnabled = true, PasswordHash = "-", DefaultLanguageId = users.GetByLogin("Admin").DefaultLanguageId });
+            var user = users.GetByLogin("Forgetful");
+            var token = container.Resolve<IUserTokenService>().GenerateToken(user, UserTokensUsageKeys.ResetPassword);
+            var form = (InitPasswordViewModel)Assert.IsType<ViewResult>(NewController(container, out _).InitPasswordChange(token)).Model;
+            form.Password = form.ConfirmPassword = "Forgotten-1";
+
+            var saved = (InitPasswordViewModel)Assert.IsType<ViewResult>(NewController(container, out _).InitPasswordChange(form)).Model;
+
+            Assert.Equal(InitPasswordChangeResultEnum.Success, saved.InitPasswordChangeResult);
+            Assert.True(container.Resolve<IUserPasswordHashService>().VerifyHash("Forgotten-1", users.GetById(user.Id.Value, false, false).PasswordHash));
         }
 
         internal sealed class WebRoot : IWebHostEnvironment

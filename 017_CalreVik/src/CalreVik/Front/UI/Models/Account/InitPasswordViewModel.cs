@@ -27,13 +27,14 @@ namespace CalreVik.Front.UI.Models.Account
         public bool FormVisible { get; set; }
 
         /// <summary>
-        /// Takes the outcome, user and token that the service returned.
+        /// Takes the outcome and user that the service returned; the token stays the link's, which the service's
+        /// result does not carry.
         /// </summary>
         public void Load(InitPasswordChangeResult result)
         {
             InitPasswordChangeResult = result.Result;
             UserId = result.UserId;
-            UserToken = result.TokenUser;
+            UserToken = result.TokenUser ?? UserToken;
         }
     }
 }
