@@ -172,6 +172,8 @@
                 } else {
                     cell.textContent = content == null ? '' : content;
                 }
+                var attributes = headers[index] && JSON.parse(headers[index].getAttribute('data-cell-attributes') || '{}');
+                Object.keys(attributes || {}).forEach(function (name) { cell.setAttribute(name, attributes[name]); });
                 row.appendChild(cell);
             });
             body.appendChild(row);
@@ -440,16 +442,39 @@
 
     // The windows, tab strips and time pickers rendered as plain HTML become the Kendo UI Core widgets that the pages'
     // scripts read with .data('kendoWindow'), .data('kendoTabStrip') and .data('kendoTimePicker') (the drop-down lists are
-    // made by dropDownList); a radio group (a widget Kendo UI Core lacks) answers its checked value.
+    // made by dropDownList); a radio group (a widget Kendo UI Core lacks) answers its checked value; an editor (a widget
+    // Kendo UI Core lacks) is its text area, whose HTML .data('kendoEditor') reads, writes and pastes into.
     function widgets() {
         if (!window.kendo) {
             return;
         }
 
+        // A size given in pixels (600) or with its unit (50%).
+        function size(value) {
+            return value ? (isNaN(value) ? value : Number(value)) : null;
+        }
+
         jQuery('div.k-window:not([data-role])').each(function () {
             var element = jQuery(this);
+            var options = { visible: false, modal: element.attr('data-modal') !== 'false', title: element.attr('title') || false, content: element.attr('data-content-url') || null,
+                width: size(element.attr('data-width')), height: size(element.attr('data-height')) };
+            // The handlers named in the view's Events(...), under the window's event names (close, dragend, resize...).
+            var events = handlers(this, {});
+            Object.keys(events).forEach(function (name) { options[name.toLowerCase()] = events[name]; });
             // The window's frame is Kendo's: the element becomes its content.
-            element.removeClass('k-window').kendoWindow({ visible: false, modal: true, title: element.attr('title') || false, content: element.attr('data-content-url') || null }).removeAttr('title');
+            element.removeClass('k-window').kendoWindow(options).removeAttr('title');
+        });
+        jQuery('textarea.k-editor:not([data-role])').each(function () {
+            var area = jQuery(this).attr('data-role', 'editor');
+            area.data('kendoEditor', {
+                element: area,
+                value: function (html) { return html === undefined ? area.val() : area.val(html); },
+                paste: function (html) {
+                    var text = area.val();
+                    var start = area[0].selectionStart;
+                    area.val(text.slice(0, start) + html + text.slice(area[0].selectionEnd));
+                }
+            });
         });
         jQuery('div.k-tabstrip:not([data-role])').each(function () {
             // A tab strip still being read (a widget's script inside its first tab runs this) is made once all its tabs are in.

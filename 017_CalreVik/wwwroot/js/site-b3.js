@@ -64,3 +64,68 @@ function escapeSingleQuotes(text) {
 $(function () {
     $('input.k-input.k-textbox:not([data-role])').kendoTextBox();
 });
+
+// The pop-ins whose window names this handler for its Open event open in the middle of the browser's window.
+function openTelerikPopIn(e) {
+    e.sender.center();
+}
+
+// The help window (Views/Shared/_HelpWindow, beside the right menu's help button) and its panel (Views/Shared/_HelpPanel).
+// The right menu's help button opens or closes it, as the window's own button (#openHelpWindow) does.
+$(document).on('click', '#btn-user-help', function () {
+    $('#openHelpWindow').click();
+});
+
+// The arrow of a help card's header points up while the card is open, down while it is closed.
+function expandCollapsePanel(iconId) {
+    $('#' + iconId).toggleClass('fa-angle-up fa-angle-down');
+}
+
+// The help cards' texts scroll inside the browser's window.
+function defCardSize() {
+    $('#helpWindow .accordionScroll').css('max-height', '40vh');
+}
+
+// A window that reaches past the browser's window is moved back inside it.
+function avoidOverflow(element) {
+    var popin = $(element).data('kendoWindow');
+    if (!popin || !popin.wrapper.is(':visible')) {
+        return;
+    }
+    var offset = popin.wrapper.offset();
+    var view = $(window);
+    popin.setOptions({
+        position: {
+            top: Math.max(view.scrollTop(), Math.min(offset.top, view.scrollTop() + view.height() - popin.wrapper.outerHeight())),
+            left: Math.max(view.scrollLeft(), Math.min(offset.left, view.scrollLeft() + view.width() - popin.wrapper.outerWidth()))
+        }
+    });
+}
+
+// The help window's place and size, kept in the browser when the user moves or resizes it, are given back when it opens.
+function dragHelpWindow(e) {
+    localStorage.setItem('helpWindowPosition', JSON.stringify(e.sender.wrapper.offset()));
+}
+
+function resizeHelpWindow(e) {
+    localStorage.setItem('helpWindowSize', JSON.stringify({ width: e.sender.wrapper.width(), height: e.sender.wrapper.height() }));
+}
+
+function restorePositionFromStorage(element) {
+    var position = JSON.parse(localStorage.getItem('helpWindowPosition'));
+    if (position) {
+        $(element).data('kendoWindow').setOptions({ position: position });
+    }
+}
+
+function restoreSizeFromStorage(element) {
+    var size = JSON.parse(localStorage.getItem('helpWindowSize'));
+    if (size) {
+        $(element).data('kendoWindow').setOptions(size);
+    }
+}
+
+// The pictures of a saved help complement fit its card's width.
+function makeResponsiveContent(id) {
+    $('#' + id + ' img').css({ 'max-width': '100%', height: 'auto' });
+}

@@ -95,6 +95,11 @@ namespace Kendo.Mvc.UI.Fluent
                 case "Window":
                     attributes["title"] = Option("Title") as string;
                     AddContentUrl(attributes, this);
+                    AddEventAttribute(attributes);
+                    // Its size and, as Kendo's, a window that the view does not make modal is not.
+                    attributes["data-width"] = Option("Width");
+                    attributes["data-height"] = Option("Height");
+                    attributes["data-modal"] = Equals(Option("Modal"), true) ? "true" : "false";
                     if (!Equals(Option("Visible"), true))
                     {
                         attributes["style"] = "display:none";
@@ -304,6 +309,12 @@ namespace Kendo.Mvc.UI.Fluent
                 if (column.Section("Command")?.Options.ContainsKey("Edit") == true)
                 {
                     html.Append(" data-command=\"edit\" data-update-text=\"").Append(encoder.Encode(column.Section("Command").Option("UpdateText") as string ?? "Update")).Append('"');
+                }
+
+                // The column's HtmlAttributes (its cells' class, style...), which the script puts on each cell.
+                if (column.Option("HtmlAttributes") != null)
+                {
+                    html.Append(" data-cell-attributes=\"").Append(encoder.Encode(System.Text.Json.JsonSerializer.Serialize(column.Attributes()))).Append('"');
                 }
 
                 // As Kendo's column templates, URL-decoded: a route value "#=Id#" given to Url.Action comes back whole.

@@ -3,13 +3,18 @@ using System.Linq;
 using Autofac;
 using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Services.Abstractions;
+using CalreVik.BLL.Core.Services.Abstractions.Workflows;
 using CalreVik.BLL.Services.Security.RoleManagement;
 using CalreVik.Framework.Helpers;
 using CalreVik.Front.BLL.Notification;
 using CalreVik.Front.UI.Areas.Administration.Controllers;
+using CalreVik.Front.UI.Areas.Administration.Controllers.Workflows;
+using CalreVik.Front.UI.Areas.Administration.Models.Workflows;
 using CalreVik.Front.UI.Areas.Administration.Models.Roles;
+using CalreVik.Front.UI.Areas.Common.Models.Security;
 using CalreVik.Tests.Database;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace CalreVik.Tests.FrontUI.Administration
@@ -18,7 +23,7 @@ namespace CalreVik.Tests.FrontUI.Administration
     /// Role administration called in-process on the seeded back end by the signed-in admin (behind the licence filter).
     /// </summary>
     [Collection("BackEnd")]
-    public class RolesControllerTests
+    public class RolesControllerTests : System.IDisposable
     {
         private readonly BackEndFixture _backEnd;
 
@@ -26,6 +31,8 @@ namespace CalreVik.Tests.FrontUI.Administration
         {
             _backEnd = backEnd;
         }
+
+        public void Dispose() => _backEnd.Container.Resolve<IActingUserManager>().SetExplicitUser(null);
 
         private RolesController NewRolesController() =>
             AdministrationRequest.NewController<RolesController>(_backEnd, AdministrationRequest.UrlHelper());
@@ -83,6 +90,35 @@ namespace CalreVik.Tests.FrontUI.Administration
             Assert.Contains(notifications, n => n.Type == "error" && n.NameEntity == protectedRole.GetLabel()
                 && n.Message == RoleManageResultEnum.DeleteErrorNonDeletable.GetDescription());
             Assert.True(container.Resolve<IRoleService>().GetById(removable, true, true)?.IsDeleted ?? true);
+        }
+
+        [Fact]
+        public void A_role_given_to_a_workflow_transition_lists_that_workflow_in_its_usage_popin()
+        {
+            // The workflow's records take the acting user, whom the web app reads from the request.
+            _backEnd.Container.Resolve<IActingUserManager>().SetExplicitUser(_backEnd.Container.Resolve<IUserService>().GetByLogin("Admin"));
+            var roleId = SaveRole("c22 transition role");
+            var saved = Assert.IsType<RedirectToActionResult>(AdministrationRequest.NewController<WorkflowsController>(_backEnd)
+                .WorkflowAction(new WorkflowActionViewModel { InternalName = "c22 workflow", InternalDescription = "c22", Enabled = true }));
+            var workflowId = (long)saved.RouteValues["Id"];
+            var states = _backEnd.Container.Resolve<IStateService>().GetByWorkflowId(workflowId).ToList();
+            AdministrationRequest.NewController<TransitionController>(_backEnd).TransitionAction(new TransitionActionViewModel
+            {
+                WorkflowId = workflowId, Label = "c22 transition", StatesJson = $"[{states.First(s => s.IsFinal).Id}]",
+                ArrivalStateId = states.First(s => s.IsStart).Id, RolesIdJson = $"[{roleId}]"
+            });
+
+            // The pop-in's links are made by a url helper that has routes (none here).
+            var routeData = new Microsoft.AspNetCore.Routing.RouteData();
+            routeData.Routers.Add(new Microsoft.AspNetCore.Routing.RouteCollection());
+            var request = new Microsoft.AspNetCore.Http.DefaultHttpContext { RequestServices = new ServiceCollection().AddRouting().BuildServiceProvider() };
+            var urlHelper = new Microsoft.AspNetCore.Mvc.Routing.UrlHelper(new ActionContext(request, routeData, new Microsoft.AspNetCore.Mvc.Abstractions.ActionDescriptor()));
+
+            var popin = Assert.IsType<PartialViewResult>(AdministrationRequest.NewController<RolesController>(_backEnd, urlHelper).CheckRolesAssignments(new List<long> { roleId }));
+
+            var usage = Assert.Single(((RoleUsageViewModel)popin.Model).AssignedWorkflows);
+            Assert.Equal("c22 transition role", usage.RoleLabel);
+            Assert.Equal(workflowId, Assert.Single(usage.Workflows).WorkflowId);
         }
 
         [Fact]
