@@ -91,7 +91,8 @@ namespace CalreVik.BLL.Services.Associations.AssociationInstanceManagement
         public AssociationInstance CreateNewAssociation(long? metadataIdToAssociate, long? initialMetadataId, AssociationDefinition associationDefinition, long? linkTerminationOfMetadataToAssociate)
         {
             var associationInstance = NewAssociationInstance(associationDefinition);
-            var (elementToAssociate, initialElement) = SplitElements(associationDefinition, linkTerminationOfMetadataToAssociate, null);
+            var (elementToAssociate, initialElement) = SplitElements(associationDefinition, linkTerminationOfMetadataToAssociate,
+                metadataIdToAssociate.HasValue ? _metadataInstanceService.GetById(metadataIdToAssociate.Value).MetadataTypeId : null);
             associationInstance.InstanceElements.Add(NewElement(elementToAssociate, metadataIdToAssociate, null));
             associationInstance.InstanceElements.Add(NewElement(initialElement, initialMetadataId, null));
             return associationInstance;
@@ -285,13 +286,15 @@ namespace CalreVik.BLL.Services.Associations.AssociationInstanceManagement
             };
 
         /// <summary>
-        /// The end of the metadata to associate is found by its link termination, else by its
-        /// type; the initial metadata takes another end.
+        /// The end of the metadata to associate is found by its link termination and its type (the two ends of a
+        /// neutral link share their termination), else by its termination, else by its type; the initial metadata
+        /// takes another end.
         /// </summary>
         private static (AssociationElementDefinition toAssociate, AssociationElementDefinition initial) SplitElements(AssociationDefinition associationDefinition, long? linkTermination, long? metadataTypeId)
         {
             var elements = associationDefinition.ElementDefinitions;
-            var toAssociate = elements.FirstOrDefault(e => linkTermination.HasValue && e.AssociationLinkTerminationId == linkTermination)
+            var toAssociate = elements.FirstOrDefault(e => linkTermination.HasValue && e.AssociationLinkTerminationId == linkTermination && e.MetadataTypeId == metadataTypeId)
+                              ?? elements.FirstOrDefault(e => linkTermination.HasValue && e.AssociationLinkTerminationId == linkTermination)
                               ?? elements.FirstOrDefault(e => e.MetadataTypeId == metadataTypeId)
                               ?? elements.First();
             return (toAssociate, elements.First(e => e != toAssociate));

@@ -22,6 +22,7 @@ using CalreVik.BLL.Services.ImportExportCommon;
 using CalreVik.BLL.Services.ImportExportCommon.Mapping;
 using CalreVik.BLL.Services.ImportExportCommon.Mapping.AssociationMapping;
 using CalreVik.BLL.Services.ImportExportCommon.Mapping.GenericMapping;
+using CalreVik.BLL.Services.Meta.CompositeKey;
 using CalreVik.BLL.Services.Meta.Import;
 using CalreVik.BLL.Services.Meta.Structure;
 using CalreVik.BLL.Services.Security.UserSecurity;
@@ -60,6 +61,7 @@ namespace CalreVik.BLL.Services.Associations.Import
         private readonly IAssociationInstanceSearchService _associationInstanceSearchService;
         private readonly AssociationInstanceManagement.IAssociationInstanceManagementService _associationInstanceManagementService;
         private readonly IScheduleExecutionResultMessageService _scheduleExecutionResultMessageService;
+        private readonly ICompositeKeyComputationService _compositeKeyComputationService;
 
         private readonly StatisticalImportResult _statisticalImport = new();
         private readonly AssociationImportColumnNameHelper _columnNameHelper = new();
@@ -75,7 +77,7 @@ namespace CalreVik.BLL.Services.Associations.Import
             IAssociationDefinitionService associationDefinitionService, IAssociationElementDefinitionService associationElementDefinitionService,
             IStateService stateService, IMetadataInstanceService metadataInstanceService, IAssociationInstanceSearchService associationInstanceSearchService,
             AssociationInstanceManagement.IAssociationInstanceManagementService associationInstanceManagementService,
-            IScheduleExecutionResultMessageService scheduleExecutionResultMessageService)
+            IScheduleExecutionResultMessageService scheduleExecutionResultMessageService, ICompositeKeyComputationService compositeKeyComputationService)
         {
             _fileReaderService = fileReaderService;
             _importFileProcessing = importFileProcessing;
@@ -93,6 +95,7 @@ namespace CalreVik.BLL.Services.Associations.Import
             _associationInstanceSearchService = associationInstanceSearchService;
             _associationInstanceManagementService = associationInstanceManagementService;
             _scheduleExecutionResultMessageService = scheduleExecutionResultMessageService;
+            _compositeKeyComputationService = compositeKeyComputationService;
         }
 
         public bool IsValidFile() => !_messageContainer.ContainsErrors();
@@ -171,24 +174,27 @@ namespace CalreVik.BLL.Services.Associations.Import
                 return;
             }
 
-            var metadataIds = metadataByElement.Select(m => m.Id).OrderBy(id => id).ToList();
-            if (_associationInstances.Any(a => a.InstanceElements.Select(e => e.MetadataId).OrderBy(id => id).SequenceEqual(metadataIds)))
+            var elements = elementDefinitions.Select((e, i) => new AssociationInstanceElement(_associationElementDefinitionService, _metadataInstanceService)
+            {
+                AssociationElementDefinitionId = e.Id,
+                Metadata = metadataByElement[i]
+            }).ToList();
+            // A line names one association by its composite key, as its save computes it: its elements and its key fields
+            // (a data quality readout's date), so that readouts of other dates are other associations.
+            var compositeKey = _compositeKeyComputationService.ComputeKey(associationFieldValues, elements, false).HashedKey;
+            if (compositeKey != null && _associationInstances.Any(a => a.CompositeKey == compositeKey))
             {
                 AddRowMessage(MessageLevelEnum.WARNING, "The association was already treated in the same import", rawLine, displayedRowId, "DuplicateLineWarn", false);
                 return;
             }
 
-            var associationInstance = metadataByElement.All(m => m.Id.HasValue)
-                ? _associationInstanceSearchService.FindSingleAssociationInstance(associationDefinition, metadataByElement)
+            var associationInstance = compositeKey != null && metadataByElement.All(m => m.Id.HasValue)
+                ? _associationInstanceSearchService.GetByCompositeKey(compositeKey).FirstOrDefault(a => a.AssociationDefinitionId == associationDefinition.Id)
                 : null;
             if (associationInstance == null)
             {
-                associationInstance = new AssociationInstance(_translationContext, _associationDefinitionService, _fieldService, _stateService) { AssociationDefinitionId = associationDefinition.Id };
-                associationInstance.InstanceElements.AddRange(elementDefinitions.Select((e, i) => new AssociationInstanceElement(_associationElementDefinitionService, _metadataInstanceService)
-                {
-                    AssociationElementDefinitionId = e.Id,
-                    Metadata = metadataByElement[i]
-                }));
+                associationInstance = new AssociationInstance(_translationContext, _associationDefinitionService, _fieldService, _stateService) { AssociationDefinitionId = associationDefinition.Id, CompositeKey = compositeKey };
+                associationInstance.InstanceElements.AddRange(elements);
                 associationInstance.FieldValues.MergeFromCollection(associationFieldValues);
                 _statisticalImport.AddInsert();
                 _statisticalImport.AddSuccessAssociationInstance.Add(associationInstance);
