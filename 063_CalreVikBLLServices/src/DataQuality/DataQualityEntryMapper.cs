@@ -129,7 +129,7 @@ namespace CalreVik.BLL.Services.DataQuality
             entry.AssociationInstanceId = qualityAssociation.Association.Id;
             entry.AssociationDefinition = qualityAssociation.AssociationDefinition;
 
-            FieldValue qualityValueValue = qualityAssociation.Association.FieldValues.GetActiveFieldValue(_qualityValueField);
+            FieldValue qualityValueValue = qualityAssociation.Association.FieldValues.GetActiveFieldValue(_qualityValueField, allowMissing: true);
 
             if (qualityValueValue != null)
             {
@@ -162,7 +162,7 @@ namespace CalreVik.BLL.Services.DataQuality
                 // field.
                 entry.Comment = qualityAssociation.Association.FieldValues.GetActiveFieldValueWithFallbackLanguage(_commentField
                     , _translationContext.GetTranslationLanguageId()
-                    , _translationContext.GetDefaultApplicationLanguageId())?.Value;
+                    , _translationContext.GetDefaultApplicationLanguageId(), allowMissing: true)?.Value;
             }
 
 
@@ -206,9 +206,12 @@ namespace CalreVik.BLL.Services.DataQuality
             var qualityThresholdField = structure.FindField("ThresholdValue");
             var optimumQualityThresholdField = structure.FindField("OptimumThresholdValue");
             var qualityThresholdTypeField = structure.FindField("ThresholdType");
-            var qualityThresholdFieldValue = associationInstance.FieldValues.GetActiveFieldValue(qualityThresholdField, allowMissing: true);
-            var optimumQualityThresholdValue = associationInstance.FieldValues.GetActiveFieldValue(optimumQualityThresholdField, allowMissing: true);
-            var qualityThresholdTypeFieldValue = associationInstance.FieldValues.GetActiveFieldValue(qualityThresholdTypeField, allowMissing: true)?.Value;
+            // The threshold fields are translated fields: read as the comment is, in the translation language or else the
+            // application's default language.
+            long? language = _translationContext.GetTranslationLanguageId(), defaultLanguage = _translationContext.GetDefaultApplicationLanguageId();
+            var qualityThresholdFieldValue = associationInstance.FieldValues.GetActiveFieldValueWithFallbackLanguage(qualityThresholdField, language, defaultLanguage, true);
+            var optimumQualityThresholdValue = associationInstance.FieldValues.GetActiveFieldValueWithFallbackLanguage(optimumQualityThresholdField, language, defaultLanguage, true);
+            var qualityThresholdTypeFieldValue = associationInstance.FieldValues.GetActiveFieldValueWithFallbackLanguage(qualityThresholdTypeField, language, defaultLanguage, true)?.Value;
             var lovForQualityThresholdField = _fieldValueEvaluator.GetListChoicesForServerValue(qualityThresholdTypeField, qualityThresholdTypeFieldValue)?.FirstOrDefault();
 
             // Only the two known list-choice names give a direction; a missing type value or any

@@ -322,7 +322,7 @@ namespace CalreVik.BLL.Services.DataQuality
                         // produces its own entry.
                         foreach (var information in observedMetadataForControl[new long?(control.Id.Value)])
                         {
-                            if (allowedStates.Any(s => !information.StateId.HasValue || information.StateId == s))
+                            if (!information.StateId.HasValue || allowedStates.Any(s => information.StateId == s))
                             {
                                 yield return new DataQualityEntry
                                 {
