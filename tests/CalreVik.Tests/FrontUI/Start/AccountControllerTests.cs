@@ -11,7 +11,11 @@ using CalreVik.Framework.DependencyInjection;
 using CalreVik.Framework.SettingsFile;
 using CalreVik.Front.BLL.DependencyInjection;
 using CalreVik.Front.BLL.MVC.Navigation;
+using CalreVik.Contracts.Constants.Mail;
+using CalreVik.Front.BLL.Security.Emailing;
+using CalreVik.Front.BLL.Security.Emailing.Abstractions;
 using CalreVik.Front.BLL.Security.ForgotPassword;
+using CalreVik.Front.BLL.Security.UserManagement;
 using CalreVik.Front.BLL.Security.UserManagement.Password;
 using CalreVik.Front.UI.Controllers;
 using CalreVik.Front.UI.Models.Account;
@@ -116,6 +120,28 @@ namespace CalreVik.Tests.FrontUI.Start
 
             Assert.Equal(InitPasswordChangeResultEnum.Success, saved.InitPasswordChangeResult);
             Assert.True(container.Resolve<IUserPasswordHashService>().VerifyHash("Forgotten-1", users.GetById(user.Id.Value, false, false).PasswordHash));
+        }
+
+        [Fact]
+        public void The_forgotten_password_and_account_creation_mails_fill_every_placeholder_of_their_seeded_templates()
+        {
+            using var container = BuildWebContainer();
+            NewController(container, out var httpContext);
+            httpContext.Request.Scheme = "http";
+            httpContext.Request.Host = new HostString("calrevik.example");
+            var admin = container.Resolve<IUserService>().GetByLogin("Admin");
+            var newcomer = new RegisterViewModel { Login = "Newcomer", FirstName = "New", LastName = "Comer", Email = "new@company.example", ClearPassword = "Welcome-1" };
+            var accountMails = container.Resolve<AccountCreationMailService>();
+
+            var bodies = new[]
+            {
+                container.Resolve<UserForgotPasswordMailService>().CreateEmail(admin, MailTemplateKeys.UserAccountForgotResetPassword, "a-token"),
+                accountMails.CreateEmail(newcomer, accountMails.GetTemplateKey(AccountManagedByEnum.ByAnotherUser)),
+                accountMails.CreateEmail(newcomer, accountMails.GetTemplateKey(AccountManagedByEnum.ByFinalUser)),
+            };
+
+            Assert.All(bodies, body => Assert.DoesNotContain("{{", body));
+            Assert.Contains("Welcome-1", bodies[1]);
         }
 
         internal sealed class WebRoot : IWebHostEnvironment
