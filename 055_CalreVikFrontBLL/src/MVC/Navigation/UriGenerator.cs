@@ -31,7 +31,7 @@ namespace CalreVik.Front.BLL.MVC.Navigation
                 var absolutUrl = _applicationSettingService.GetSettingValue("App_Portal_AbsoluteUrl", true);
                 // Throws UriFormatException if the setting is not an absolute URL.
                 var uri = new Uri(absolutUrl);
-                var fixedHostString = new HostString(uri.Host);
+                var fixedHostString = new HostString(uri.Authority);
                 return LinkGenerator.GetUriByAction(action, controller, values, uri.Scheme, fixedHostString, default(PathString), fragment, options);
             }
 
