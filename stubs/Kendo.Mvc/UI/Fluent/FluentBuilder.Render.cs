@@ -519,6 +519,8 @@ namespace Kendo.Mvc.UI.Fluent
             };
             attributes["min"] = Option("Min");
             attributes["max"] = Option("Max");
+            // Kendo's numeric text box takes any number (its Step is only the spinners' increment).
+            attributes["step"] = Kind == "NumericTextBox" ? "any" : null;
             attributes["placeholder"] = Option("Placeholder");
             AddEventAttribute(attributes);
             html.Append(Tag("input", attributes, "k-input k-" + Kind.ToLowerInvariant(), encoder));

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading.Tasks;
 using Autofac;
 using Autofac.Extensions.DependencyInjection;
 using CalreVik.BLL.Core.Authentication;
@@ -18,6 +19,7 @@ using CalreVik.Framework.FileSystem.Types;
 using CalreVik.Front.BLL.Authentication.NavigationContext;
 using CalreVik.Front.UI.Areas.AdvancedModule.Controllers;
 using CalreVik.Front.UI.Areas.Common.Controllers;
+using CalreVik.Front.UI.Areas.Common.Models.Associations;
 using CalreVik.Front.UI.Areas.Common.Models.Metadata;
 using CalreVik.Front.UI.Areas.Organization.Controllers;
 using CalreVik.Front.UI.Areas.Organization.Models.DataQualityManagement;
@@ -36,7 +38,8 @@ namespace CalreVik.Tests.FrontUI.Common
 {
     /// <summary>
     /// Data quality as the signed-in admin does it: an item, a control of it and a campaign of the control, readouts
-    /// imported from a CSV or entered on the campaign's page, and the item's data quality view.
+    /// imported from a CSV or entered on the campaign's page, the item's data quality view, and the control's thresholds entered on
+    /// the edit page of its link to the item.
     /// </summary>
     [Collection("BackEnd")]
     public class DataQualityControllersTests
@@ -46,7 +49,7 @@ namespace CalreVik.Tests.FrontUI.Common
 
         public DataQualityControllersTests(BackEndFixture backEnd)
         {
-            _httpContext = ViewRenderingTests.SignedInAdminHttpContext(backEnd, out _);
+            _httpContext = ViewRenderingTests.SignedInAdminHttpContext(backEnd, out _, builder => builder.RegisterType<CalreVik.Front.BLL.MVC.Navigation.UriGenerator>());
             _container = backEnd.Container;
         }
 
@@ -71,10 +74,10 @@ namespace CalreVik.Tests.FrontUI.Common
             return _container.Resolve<IMetadataInstanceService>().GetById(model.Id.Value, false, true);
         }
 
-        private void Link(AssociationDefinition definition, MetadataInstance initial, MetadataInstance other)
+        private long Link(AssociationDefinition definition, MetadataInstance initial, MetadataInstance other)
         {
             var termination = definition.ElementDefinitions.First(e => e.MetadataTypeId == other.MetadataTypeId).AssociationLinkTerminationId.Value;
-            _container.Resolve<IAssociationInstanceManagementService>().SaveWithoutFieldValues(definition, initial, other, termination, 1);
+            return _container.Resolve<IAssociationInstanceManagementService>().SaveWithoutFieldValues(definition, initial, other, termination, 1).AssociationInstanceId.Value;
         }
 
         // An item, a control of the item and a campaign of the control, linked as their association blocks link them.
@@ -126,6 +129,27 @@ namespace CalreVik.Tests.FrontUI.Common
             Assert.Equal(new[] { 72.0, 88.0 }, Assert.Single(view.SparkLineSets).Values);
             var gauge = Assert.Single(view.ArcGaugeSets);
             Assert.Equal((88, 80, 85, DataQualityStateEnum.Good), (gauge.Value, gauge.ThresholdValue, gauge.OptimumThresholdValue, gauge.QualityState));
+        }
+
+        [Fact]
+        public async Task A_controls_threshold_entered_on_the_edit_page_of_its_link_to_the_item_is_saved()
+        {
+            var suffix = Guid.NewGuid().ToString("N").Substring(0, 6);
+            var item = Create("ApplicationInformation", "Customer phone " + suffix);
+            var control = Create("Controls", "Phone format " + suffix);
+            var link = Link(_container.Resolve<IAssociationDefinitionSearchService>().GetNeutralAssociationDefinitionFor(control.MetadataType, item.MetadataType), control, item);
+            AssociationInstanceActionViewModel Open() => (AssociationInstanceActionViewModel)Assert.IsType<ViewResult>(
+                NewController<AssociationController>().AssociationInstanceAction(control.Id.Value, link, item.MetadataTypeId.Value, null, 0, 0)).Model;
+
+            // The link has no field values yet; its edit page writes its fields.
+            var model = Open();
+            var html = await ViewRenderingTests.Render(_httpContext, "AdvancedModule", "Association", "~/Areas/Common/Views/Associations/AssociationInstanceAction.cshtml", model);
+            Assert.Contains(".FieldValue.DecimalValue\"", html);
+
+            model.GetAllFieldValues().Single(f => f.Field.InternalName == "ThresholdValue").FieldValue.DecimalValue = 75;
+            Assert.IsType<RedirectToActionResult>(NewController<AssociationController>().AssociationInstanceAction(model));
+
+            Assert.Equal(75, Open().GetAllFieldValues().Single(f => f.Field.InternalName == "ThresholdValue").FieldValue.DecimalValue);
         }
 
         [Fact]

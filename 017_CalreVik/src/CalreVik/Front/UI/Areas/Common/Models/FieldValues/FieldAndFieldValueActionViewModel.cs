@@ -209,7 +209,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.FieldValues
                 // application language. With no association instance the value stays null and an
                 // empty line is loaded.
                 fieldValue = associationInstance.FieldValues.GetActiveFieldValueWithFallbackLanguage(field,
-                                                                                                      translationContext.GetTranslationLanguageId(), translationContext.GetDefaultApplicationLanguageId());
+                                                                                                      translationContext.GetTranslationLanguageId(), translationContext.GetDefaultApplicationLanguageId(), true);
             }
 
             FieldValue.Load(field, fieldValue, field.DataType, null, fieldValueEvaluator, navigationRightsCache, metadataInstanceService, metadataUrlProvider, updateWorkflowService,
