@@ -417,7 +417,7 @@ WriteAttributeValue(" ", 4899, Model.CenteredElement ? "col-2" : "col-12 col-md-
             WriteLiteral(">\r\n            ");
 #nullable restore
 #line 389 "C:\Source\Poseidon\CalreVik.Front.UI\CalreVik.Front.UI\Areas\Common\Views\SheduleTrigger\_ScheduleTrigger.cshtml"
-       // Items are read by POST with actionModel "Import", plus the excludeFrequencies object from
+       // Items are read by POST from the Import area, plus the excludeFrequencies object from
        // getExcludeFrequency. With AutoBind false nothing loads until the list is opened, so
        // DataBound, and with it displayDaysForFrequenciesInit, does not run on page load. The
        // ready handler looks the widget up by this id.
@@ -425,7 +425,7 @@ WriteAttributeValue(" ", 4899, Model.CenteredElement ? "col-2" : "col-12 col-md-
             .DataTextField("Text")
             .DataValueField("Value")
             .DataSource(dataSource => dataSource
-                .Read(read => read.Action("GetSchedulesFrequenciesValueWithIdLabel", "ScheduleFrequencies", new { actionModel = "Import" }).Data("getExcludeFrequency").Type(HttpVerbs.Post))
+                .Read(read => read.Action("GetSchedulesFrequenciesValueWithIdLabel", "ScheduleFrequencies", new { area = "Import" }).Data("getExcludeFrequency").Type(HttpVerbs.Post))
             )
             .AutoBind(Model.AutoBindFrenquencies)
             .Events(e => e.Change("modifyFrequencies").DataBound("displayDaysForFrequenciesInit"))
