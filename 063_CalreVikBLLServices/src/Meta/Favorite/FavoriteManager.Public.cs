@@ -393,6 +393,8 @@ namespace CalreVik.BLL.Services.Meta.Favorite
                             this._favoriteMailService.SendMail(user, model);
                         }
                     }
+
+                    result = true;
                 }
                 catch (Exception ex)
                 {

@@ -6,6 +6,8 @@ using Autofac;
 using Autofac.Extensions.DependencyInjection;
 using CalreVik.Framework.DependencyInjection;
 using CalreVik.BLL.Core.Services.Abstractions;
+using CalreVik.BLL.Core.Services.Abstractions.Settings;
+using CalreVik.BLL.Services.Meta.Favorite;
 using CalreVik.BLL.Services.NavigationUrl;
 using CalreVik.Front.BLL.Notification;
 using CalreVik.Front.UI.Areas.AdvancedModule.Controllers;
@@ -136,6 +138,21 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
 
             var history = (CalreVik.Front.UI.Areas.Common.Models.MetaHistories.HistoryModel)Assert.IsType<JsonResult>(NewController<HistoryController>().History(item.Id.Value)).Value;
             Assert.Contains(history.MetadataHistories.SelectMany(h => h.AuthorHistories).SelectMany(a => a.FieldsAndFieldValuesHistoriesModels), f => f.FieldValue == name);
+        }
+
+        [Fact]
+        public void The_favourites_mail_job_mails_the_follower_of_a_changed_item()
+        {
+            var item = Create("Orders " + Guid.NewGuid().ToString("N").Substring(0, 6));
+            NewController<FavoriteController>().AddMetadataToFavorites(item.Id.Value);
+            var settings = _backEnd.Container.Resolve<IApplicationSettingService>();
+            var siteUrl = settings.GetByKey("App_Portal_AbsoluteUrl");
+            siteUrl.SetValue("http://calrevik.example");
+            settings.Save(siteUrl);
+
+            var changed = new KeyValuePair<MetadataEventType, CalreVik.BLL.Core.Entities.Meta.MetadataInstance>(MetadataEventType.MetadataUpdated, _metadataInstances.GetById(item.Id.Value, false));
+
+            Assert.True(_httpContext.RequestServices.GetRequiredService<IFavoriteManager>().SendNotificationsToUsers(new[] { changed }, false));
         }
     }
 }
