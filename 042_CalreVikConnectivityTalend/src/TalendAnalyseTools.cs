@@ -33,8 +33,9 @@ namespace CalreVik.Connectivity.Talend
         private static readonly Logger Logger = LogManager.GetCurrentClassLogger();
 
         /// <summary>
-        /// Adds the component's tables, query tables and files as sources (input components) or
-        /// targets (every other component), and the called job as a target.
+        /// Adds the component's tables and files as sources (input components) or targets (every
+        /// other component), the columns its query reads from as sources (and, on a component that
+        /// writes, the query's columns as targets), and the called job as a target.
         /// </summary>
         public void AnalyseTransformation(TransformationElement transformation, XmlNode node, DataTreatment dataTreatment)
         {
@@ -52,6 +53,16 @@ namespace CalreVik.Connectivity.Talend
                 {
                     foreach (var element in new SqlParserService().Parsing(query, "", null).OfType<CartographyElementBase>())
                     {
+                        // A result column carries the columns, and their tables, it is read from:
+                        // those are sources; an input's result columns are only the rows it hands on.
+                        if (element is ColumnElement column)
+                        {
+                            transformation.AddSources(column.GetSourceElements().OfType<CartographyElementBase>());
+                            if (isSource)
+                            {
+                                continue;
+                            }
+                        }
                         Add(transformation, element, isSource);
                     }
                 }

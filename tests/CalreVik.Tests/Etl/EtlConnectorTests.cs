@@ -83,7 +83,7 @@ public class EtlConnectorTests
     }
 
     [Fact]
-    public void Talend_traverse_of_a_job_gives_its_components_tables_and_flows()
+    public void Talend_traverse_of_a_job_gives_the_tables_its_query_reads_and_its_output_writes()
     {
         var folder = NewFolder();
         try
@@ -107,7 +107,7 @@ public class EtlConnectorTests
               <context name="Default"><contextParameter name="target" value="orders_copy"/></context>
               <node componentName="tDBInput">
                 <elementParameter name="UNIQUE_NAME" value="tDBInput_1"/>
-                <elementParameter name="TABLE" value="&quot;orders&quot;"/>
+                <elementParameter name="QUERY" value="&quot;SELECT o.id, o.amount, c.name FROM orders o JOIN customers c ON c.id = o.customer_id&quot;"/>
               </node>
               <node componentName="tDBOutput">
                 <elementParameter name="UNIQUE_NAME" value="tDBOutput_1"/>
@@ -129,7 +129,8 @@ public class EtlConnectorTests
             Assert.Equal("copies the orders", job.ProviderComment);
             var input = job.TargetTransformations.Single(t => t.Name == "LoadOrders - tDBInput_1");
             var output = job.TargetTransformations.Single(t => t.Name == "LoadOrders - tDBOutput_1");
-            Assert.Equal("orders", Assert.Single(input.SourceTables).Name);
+            Assert.Equal(new[] { "customers.name", "orders.amount", "orders.id" },
+                input.SourceColumns.Select(c => c.TableOrView.Name + "." + c.Name).Order());
             Assert.Equal("orders_copy", Assert.Single(output.TargetTables).Name);
             Assert.Same(input, Assert.Single(output.SourceTransformations));
             Assert.Empty(job.TargetTransformations.Single(t => t.Name == "LoadOrders - tWarn_1").TargetTables);
