@@ -998,6 +998,10 @@ namespace CalreVik.Connectivity.SSIS.Net48Application
                 if (tablesElementInQuery.Any())
                 {
                     tables.AddRange(tablesElementInQuery.ToList());
+                    foreach (var name in SSIS.SSISDiscoveryService.GetTableNamesReadBy(tablesElementInQuery))
+                    {
+                        tables.AddRange(ExtractTable(name));
+                    }
                 }
             }
             catch (Exception ex)

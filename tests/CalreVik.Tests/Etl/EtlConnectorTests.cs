@@ -220,14 +220,20 @@ public class EtlConnectorTests
         }
     }
 
+    /// <summary>
+    /// The package whose source reads two tables joined by its SQL command.
+    /// </summary>
+    private static readonly string JoinPackageXml = PackageXml.Replace("""<property name="OpenRowsetVariable">User::Source</property>""",
+        """<property name="SqlCommand">SELECT o.Id, c.Name FROM dbo.Orders o JOIN dbo.Customers c ON c.Id = o.CustomerId</property>""");
+
     [Fact]
-    public void Ssis_traverse_of_a_package_saved_with_creation_names_gives_the_ole_db_tables()
+    public void Ssis_traverse_of_a_package_saved_with_creation_names_gives_the_tables_of_its_query_and_destination()
     {
         var folder = NewFolder();
         try
         {
             var package = Path.Combine(folder, "LoadOrders.dtsx");
-            File.WriteAllText(package, PackageXml.Replace("{B1E5F848-DF04-4E9B-83EA-1D7D9FAFEF4C}", "Microsoft.OLEDBSource")
+            File.WriteAllText(package, JoinPackageXml.Replace("{B1E5F848-DF04-4E9B-83EA-1D7D9FAFEF4C}", "Microsoft.OLEDBSource")
                 .Replace("{FF6D802E-67E2-439D-9CBC-695EB22CDA4A}", "Microsoft.OLEDBDestination"));
 
             var provider = new CalreVik.Connectivity.SSIS.Net48Application.SSISPathProvider(folder, string.Empty, Logger);
@@ -236,7 +242,7 @@ public class EtlConnectorTests
             var project = Assert.IsType<ProjectElement>(Assert.Single(connector.EtlTraverse(package).CartographyElements));
 
             var dataFlow = Assert.Single(Assert.Single(project.Treatments).TargetTransformations);
-            Assert.Equal("Orders", Assert.Single(dataFlow.ChildTransformations.Single(t => t.Name == "Read").SourceTables).Name);
+            Assert.Equal(new[] { "Customers", "Orders" }, dataFlow.ChildTransformations.Single(t => t.Name == "Read").SourceTables.Select(t => t.Name).Order());
             Assert.Equal("OrdersCopy", Assert.Single(dataFlow.ChildTransformations.Single(t => t.Name == "Write").TargetTables).Name);
         }
         finally
@@ -246,13 +252,13 @@ public class EtlConnectorTests
     }
 
     [Fact]
-    public void Ssis_connector_of_the_api_traverses_a_package_into_its_treatment_and_data_flow()
+    public void Ssis_connector_of_the_api_gives_the_tables_a_data_flow_reads_by_query_and_writes_by_name()
     {
         var folder = NewFolder();
         try
         {
             var package = Path.Combine(folder, "LoadOrders.dtsx");
-            File.WriteAllText(package, PackageXml);
+            File.WriteAllText(package, JoinPackageXml);
 
             var connector = new CalreVik.Connectivity.SSIS.SSISConnectivityConnector(new CalreVik.Connectivity.SSIS.SSISDiscoveryService(folder, string.Empty), Parameters(), Logger);
             Assert.True(connector.TestConnection().IsConnectionOk);
@@ -260,7 +266,12 @@ public class EtlConnectorTests
             var project = Assert.IsType<ProjectElement>(Assert.Single(connector.Traverse(package).CartographyElements));
             var treatment = Assert.Single(project.Treatments);
             Assert.Equal("LoadOrders", treatment.Name);
-            Assert.Equal("Copy", Assert.Single(treatment.TargetTransformations).Name);
+            var dataFlow = Assert.Single(treatment.TargetTransformations);
+            Assert.Equal("Copy", dataFlow.Name);
+            Assert.Equal(new[] { "srv.Sales.dbo.Customers", "srv.Sales.dbo.Orders" },
+                dataFlow.SourceTables.Select(t => t.Schema.Database.Name + "." + t.Schema.Name + "." + t.Name).Order());
+            var target = Assert.Single(dataFlow.TargetTables);
+            Assert.Equal(("OrdersCopy", "dw"), (target.Name, target.Schema.Name));
         }
         finally
         {

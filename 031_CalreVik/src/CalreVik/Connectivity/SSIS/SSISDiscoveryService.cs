@@ -1,3 +1,4 @@
+using CalreVik.BLL.Services.Connectivity.SqlParser;
 using CalreVik.Connectivity.Core.Cartography.Etl;
 using System;
 using System.Collections.Generic;
@@ -40,6 +41,11 @@ namespace CalreVik.Connectivity.SSIS
         private string _BaseName;
 
         private string _Str_Ide_Tbl;
+
+        /// <summary>
+        /// The data flow being read: the tables of its sources and destinations go to it.
+        /// </summary>
+        private TransformationElement _transformation;
 
         public SSISDiscoveryService(string path, string propertiesPath) : base(LogManager.GetCurrentClassLogger())
         {
@@ -473,7 +479,7 @@ namespace CalreVik.Connectivity.SSIS
                     Logger.Info("Creation de la transformation :" + taskHost.Name);
                     // The transformation is attached to the treatment before the components are
                     // read, so a data flow whose components cannot be analysed still appears.
-                    var transfo = InsertTransformationIntoMA(ref taskHost, ref treatment);
+                    _transformation = InsertTransformationIntoMA(ref taskHost, ref treatment);
                     MainPipe spaMainPipe = (MainPipe) taskHost.InnerObject;
                     // The loop variable is cast to IDTSComponentMetaData130, so an element that
                     // does not implement that interface throws and ends analysis of that data
@@ -732,6 +738,50 @@ namespace CalreVik.Connectivity.SSIS
         private void InsertTablesIntoMA(string tableBrute, bool TableSOURCE, bool TableCIBLE, string PipelineName,
             string IdeTransformation, bool isSqlCommand = false, string typeBdd = "Sql Server")
         {
+            try
+            {
+                if (string.IsNullOrEmpty(tableBrute))
+                    return;
+                var tables = (isSqlCommand ? GetTableFromSQL(tableBrute, typeBdd, IdeTransformation) : ExtractTable(tableBrute)).ToList();
+                foreach (var table in tables)
+                {
+                    if (TableSOURCE) _transformation.AddSource(table);
+                    else _transformation.AddTarget(table);
+                }
+
+                if (!tables.Any() && isSqlCommand)
+                {
+                    _transformation.MessageElements.WarningMessages.Add(new KeyValuePair<string, string>("QueryAnalysisError", $"'{tableBrute}'"));
+                }
+            }
+            catch (Exception e)
+            {
+                Logger.Error(e.Message + " : " + e.StackTrace);
+            }
+        }
+
+        /// <summary>
+        /// A table name as written ("[dbo].[Orders] o") gives the table of its schema, in the
+        /// database of the component's SQL Server connection.
+        /// </summary>
+        private IEnumerable<TableElement> ExtractTable(string tableName)
+        {
+            var parts = tableName.Trim().Split(' ')[0].Replace("[", "").Replace("]", "").Split('.');
+            var table = new TableElement { Name = parts[^1] };
+            var schemaName = parts.Length > 1 ? parts[^2] : string.Empty;
+            if (!string.IsNullOrEmpty(_BaseName))
+            {
+                table.Schema = new SchemaElement
+                {
+                    Name = schemaName,
+                    Database = new DatabaseElement { Name = _BaseName, Technology = currentconnexion?._type }
+                };
+            }
+            else if (!string.IsNullOrEmpty(schemaName))
+            {
+                table.Schema = new SchemaElement { Name = schemaName };
+            }
+            return new[] { table };
         }
 
         private string GetTableFromVariable(string VariableName)
@@ -761,7 +811,33 @@ namespace CalreVik.Connectivity.SSIS
 
         private IEnumerable<TableElement> GetTableFromSQL(string SQLCommand, string typeBDD, string IdeTransformation)
         {
-            return null;
+            var tables = new List<TableElement>();
+            try
+            {
+                foreach (var name in GetTableNamesReadBy(new SqlParserService().Parsing(SQLCommand, typeBDD, null)))
+                {
+                    tables.AddRange(ExtractTable(name));
+                }
+            }
+            catch (Exception e)
+            {
+                Logger.Debug(e.ToString());
+            }
+
+            return tables;
+        }
+
+        /// <summary>
+        /// The parsed query's result columns carry the columns they are read from, and those their
+        /// tables: gives each table once, as "schema.table" when the query names its schema.
+        /// </summary>
+        internal static IEnumerable<string> GetTableNamesReadBy(IEnumerable<ICartographyElement> parsedQuery)
+        {
+            return parsedQuery.OfType<ColumnElement>()
+                .SelectMany(c => c.GetSourceElements().OfType<ColumnElement>())
+                .Select(c => c.TableOrView).Where(t => !string.IsNullOrEmpty(t?.Name))
+                .Select(t => string.IsNullOrEmpty(t.Schema?.Name) ? t.Name : t.Schema.Name + "." + t.Name)
+                .Distinct();
         }
 
         /// <summary>
