@@ -83,7 +83,7 @@ public class EtlConnectorTests
     }
 
     [Fact]
-    public void Talend_traverse_of_a_job_gives_its_components_tables_and_flows()
+    public void Talend_traverse_of_a_job_gives_the_tables_its_query_reads_and_its_output_writes()
     {
         var folder = NewFolder();
         try
@@ -107,7 +107,7 @@ public class EtlConnectorTests
               <context name="Default"><contextParameter name="target" value="orders_copy"/></context>
               <node componentName="tDBInput">
                 <elementParameter name="UNIQUE_NAME" value="tDBInput_1"/>
-                <elementParameter name="TABLE" value="&quot;orders&quot;"/>
+                <elementParameter name="QUERY" value="&quot;SELECT o.id, o.amount, c.name FROM orders o JOIN customers c ON c.id = o.customer_id&quot;"/>
               </node>
               <node componentName="tDBOutput">
                 <elementParameter name="UNIQUE_NAME" value="tDBOutput_1"/>
@@ -129,7 +129,8 @@ public class EtlConnectorTests
             Assert.Equal("copies the orders", job.ProviderComment);
             var input = job.TargetTransformations.Single(t => t.Name == "LoadOrders - tDBInput_1");
             var output = job.TargetTransformations.Single(t => t.Name == "LoadOrders - tDBOutput_1");
-            Assert.Equal("orders", Assert.Single(input.SourceTables).Name);
+            Assert.Equal(new[] { "customers.name", "orders.amount", "orders.id" },
+                input.SourceColumns.Select(c => c.TableOrView.Name + "." + c.Name).Order());
             Assert.Equal("orders_copy", Assert.Single(output.TargetTables).Name);
             Assert.Same(input, Assert.Single(output.SourceTransformations));
             Assert.Empty(job.TargetTransformations.Single(t => t.Name == "LoadOrders - tWarn_1").TargetTables);
@@ -219,14 +220,20 @@ public class EtlConnectorTests
         }
     }
 
+    /// <summary>
+    /// The package whose source reads two tables joined by its SQL command.
+    /// </summary>
+    private static readonly string JoinPackageXml = PackageXml.Replace("""<property name="OpenRowsetVariable">User::Source</property>""",
+        """<property name="SqlCommand">SELECT o.Id, c.Name FROM dbo.Orders o JOIN dbo.Customers c ON c.Id = o.CustomerId</property>""");
+
     [Fact]
-    public void Ssis_traverse_of_a_package_saved_with_creation_names_gives_the_ole_db_tables()
+    public void Ssis_traverse_of_a_package_saved_with_creation_names_gives_the_tables_of_its_query_and_destination()
     {
         var folder = NewFolder();
         try
         {
             var package = Path.Combine(folder, "LoadOrders.dtsx");
-            File.WriteAllText(package, PackageXml.Replace("{B1E5F848-DF04-4E9B-83EA-1D7D9FAFEF4C}", "Microsoft.OLEDBSource")
+            File.WriteAllText(package, JoinPackageXml.Replace("{B1E5F848-DF04-4E9B-83EA-1D7D9FAFEF4C}", "Microsoft.OLEDBSource")
                 .Replace("{FF6D802E-67E2-439D-9CBC-695EB22CDA4A}", "Microsoft.OLEDBDestination"));
 
             var provider = new CalreVik.Connectivity.SSIS.Net48Application.SSISPathProvider(folder, string.Empty, Logger);
@@ -235,7 +242,7 @@ public class EtlConnectorTests
             var project = Assert.IsType<ProjectElement>(Assert.Single(connector.EtlTraverse(package).CartographyElements));
 
             var dataFlow = Assert.Single(Assert.Single(project.Treatments).TargetTransformations);
-            Assert.Equal("Orders", Assert.Single(dataFlow.ChildTransformations.Single(t => t.Name == "Read").SourceTables).Name);
+            Assert.Equal(new[] { "Customers", "Orders" }, dataFlow.ChildTransformations.Single(t => t.Name == "Read").SourceTables.Select(t => t.Name).Order());
             Assert.Equal("OrdersCopy", Assert.Single(dataFlow.ChildTransformations.Single(t => t.Name == "Write").TargetTables).Name);
         }
         finally
@@ -245,13 +252,13 @@ public class EtlConnectorTests
     }
 
     [Fact]
-    public void Ssis_connector_of_the_api_traverses_a_package_into_its_treatment_and_data_flow()
+    public void Ssis_connector_of_the_api_gives_the_tables_a_data_flow_reads_by_query_and_writes_by_name()
     {
         var folder = NewFolder();
         try
         {
             var package = Path.Combine(folder, "LoadOrders.dtsx");
-            File.WriteAllText(package, PackageXml);
+            File.WriteAllText(package, JoinPackageXml);
 
             var connector = new CalreVik.Connectivity.SSIS.SSISConnectivityConnector(new CalreVik.Connectivity.SSIS.SSISDiscoveryService(folder, string.Empty), Parameters(), Logger);
             Assert.True(connector.TestConnection().IsConnectionOk);
@@ -259,7 +266,12 @@ public class EtlConnectorTests
             var project = Assert.IsType<ProjectElement>(Assert.Single(connector.Traverse(package).CartographyElements));
             var treatment = Assert.Single(project.Treatments);
             Assert.Equal("LoadOrders", treatment.Name);
-            Assert.Equal("Copy", Assert.Single(treatment.TargetTransformations).Name);
+            var dataFlow = Assert.Single(treatment.TargetTransformations);
+            Assert.Equal("Copy", dataFlow.Name);
+            Assert.Equal(new[] { "srv.Sales.dbo.Customers", "srv.Sales.dbo.Orders" },
+                dataFlow.SourceTables.Select(t => t.Schema.Database.Name + "." + t.Schema.Name + "." + t.Name).Order());
+            var target = Assert.Single(dataFlow.TargetTables);
+            Assert.Equal(("OrdersCopy", "dw"), (target.Name, target.Schema.Name));
         }
         finally
         {
