@@ -139,7 +139,20 @@
         var url = element.getAttribute('data-read-url');
         var get = element.getAttribute('data-read-type') === 'GET';
         return fetch(get ? url + (url.indexOf('?') < 0 ? '?' : '&') + body : url, { method: get ? 'GET' : 'POST', body: get ? undefined : body, credentials: 'same-origin' })
-            .then(function (response) { return response.json(); })
+            .then(function (response) {
+                if (response.ok) {
+                    return response.json();
+                }
+                // A failed read goes to the data source's Error handler (DataSource(d => d.Events(e => e.Error(...)))),
+                // with Kendo's error event (xhr, status, errorThrown); the rows stay as they were.
+                return response.text().then(function (text) {
+                    var error = window[element.getAttribute('data-error')];
+                    if (typeof error === 'function') {
+                        error({ xhr: { status: response.status, responseText: text }, status: 'error', errorThrown: response.statusText });
+                    }
+                    throw new Error(response.status + ' ' + response.statusText);
+                });
+            })
             .then(function (result) {
                 element.setAttribute('data-total', result && result.Total !== undefined ? result.Total : rows(result).length);
                 // The data source's RequestEnd handler (DataSource(d => d.Events(e => e.RequestEnd(...)))) gets the answer.

@@ -5,6 +5,15 @@ function htmlEncode(value) {
     return kendo.htmlEncode(value);
 }
 
+// The grids' data source error handler (Events(e => e.Error("TelerikGridErrorHandler"))): a read that failed shows the
+// error of its answer (the headings of the error page, or the first line of a text answer), else its status.
+function TelerikGridErrorHandler(e) {
+    var text = e.xhr && e.xhr.responseText || '';
+    var message = !/^\s*</.test(text) ? text.split('\n')[0] : $(new DOMParser().parseFromString(text, 'text/html')).find('.text-danger')
+        .map(function () { return $(this).text().trim(); }).get().join(' ');
+    kendo.alert(kendo.htmlEncode(message || (e.xhr ? e.xhr.status + ' ' : '') + (e.errorThrown || e.status)));
+}
+
 // The links of a page's section menu (nav-a1, nav-a2, ...): the chosen one is marked, its section (#a1, ...) is
 // reached by the link itself.
 function scrollToNavAction(index) {

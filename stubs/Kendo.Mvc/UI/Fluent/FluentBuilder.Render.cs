@@ -198,6 +198,7 @@ namespace Kendo.Mvc.UI.Fluent
             var read = dataSource.Section("Read") ?? dataSource.Section("Transport")?.Section("Read");
             attributes["data-read-data"] = read?.Option("Data");
             attributes["data-request-end"] = dataSource.Section("Events")?.Option("RequestEnd");
+            attributes["data-error"] = dataSource.Section("Events")?.Option("Error");
             attributes["data-server-filtering"] = dataSource.Options.ContainsKey("ServerFiltering") && !Equals(dataSource.Option("ServerFiltering"), false) ? "true" : null;
 
             // The verb of the read: the one the view sets with Type(HttpVerbs...), else Kendo's default, POST for the
