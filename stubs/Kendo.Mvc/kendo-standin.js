@@ -217,6 +217,15 @@
                 // The columns' filter menus are not drawn: a filter given (cleared) reads the rows again.
                 filter: function (filter) { return filter === undefined ? undefined : widget.dataSource.read(); },
                 at: function (index) { return items[index]; },
+                remove: function (model) {
+                    items.splice(items.indexOf(model), 1);
+                    render(element, items);
+                },
+                // What the export pop-in reads of a grid (it exports all the rows): no field of its own to choose, no sort.
+                options: { fields: [] },
+                take: function () { return items.length; },
+                skip: function () { return 0; },
+                sort: function () { return undefined; },
                 indexOf: function (model) { return items.map(function (item) { return item.Id; }).indexOf(model.Id); },
                 total: function () { return items.length; }
             },

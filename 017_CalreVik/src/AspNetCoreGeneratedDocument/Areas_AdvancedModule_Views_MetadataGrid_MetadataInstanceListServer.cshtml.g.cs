@@ -354,7 +354,7 @@ __CalreVik_Front_BLL_MVC_TagHelpers_MetadataTypePictureTagHelper.MetadataTypeId 
                                         {
                                             DeleteMetadataModel deleteModel = new DeleteMetadataModel
                                             {
-                                                DeletionMode = MetadataDeletionMode.AdvancedModule
+                                                DeletionMode = MetadataDeletionMode.AdvancedModuleList
                                             };
 
 #line default

@@ -12,6 +12,8 @@ using CalreVik.BLL.Services.NavigationUrl;
 using CalreVik.Front.BLL.Notification;
 using CalreVik.Front.UI.Areas.AdvancedModule.Controllers;
 using CalreVik.Front.UI.Areas.Common.Controllers;
+using CalreVik.Front.UI.Areas.AdvancedModule.Models;
+using CalreVik.Front.UI.Areas.Common.Models;
 using CalreVik.Front.UI.Areas.Common.Models.Metadata;
 using CalreVik.Front.UI.Models.Shared.Metadata.MetadataInstance;
 using CalreVik.Tests.Database;
@@ -27,7 +29,8 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
 {
     /// <summary>
     /// A metadata item of a seeded type made, opened, duplicated, deleted, put in the favourites and looked at in its
-    /// history through the advanced module's controllers, as the signed-in admin of the program's container.
+    /// history through the advanced module's controllers, as the signed-in admin of the program's container; from its grid,
+    /// exported and deleted through the controllers that page calls.
     /// </summary>
     [Collection("BackEnd")]
     public class MetadataControllerTests
@@ -153,6 +156,56 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
             var changed = new KeyValuePair<MetadataEventType, CalreVik.BLL.Core.Entities.Meta.MetadataInstance>(MetadataEventType.MetadataUpdated, _metadataInstances.GetById(item.Id.Value, false));
 
             Assert.True(_httpContext.RequestServices.GetRequiredService<IFavoriteManager>().SendNotificationsToUsers(new[] { changed }, false));
+        }
+
+        [Fact]
+        public void An_item_ticked_in_its_grid_is_exported_to_a_file_that_holds_it()
+        {
+            var item = Create("Invoices " + Guid.NewGuid().ToString("N").Substring(0, 6));
+            var exports = _backEnd.Container.Resolve<CalreVik.BLL.Core.Services.Abstractions.Export.IExportFileService>();
+            var before = exports.GetAll().Select(e => e.Id).ToList();
+
+            var answer = Assert.IsType<JsonResult>(NewController<ExportController>().ExportFile(new CalreVik.Front.UI.Areas.Common.Models.Export.ExportParameterViewModel
+            {
+                OriginEntityId = _typeId, ExportContextKey = "AdvancedModuleGrid", ExportEntityKey = "MetadataList", ExportType = CalreVik.Framework.Export.ExportTypeEnum.Csv,
+                ExportSelectedMetadata = true, MetadataIds = new List<long> { item.Id.Value }, ExtractAllFields = true
+            })).Value;
+
+            // The names the export pop-in reads: the result, and the notice it shows.
+            Assert.Equal("success", PersonalSpace.PersonalSpaceControllersTests.Member<string>(answer, "Result"));
+            Assert.Equal("success", PersonalSpace.PersonalSpaceControllersTests.Member<UserNotification>(answer, "Notification").Type);
+            var made = exports.GetAll().Single(e => !before.Contains(e.Id));
+            var path = _httpContext.RequestServices.GetRequiredService<CalreVik.Front.BLL.Export.IExportFilePathService>().GetFilePathFromFilename(made.Filename, made.CreationUserId.Value);
+            var file = Assert.IsType<FileStreamResult>(NewController<ExportController>().DownloadExportFile(path));
+            Assert.Contains(Name(item).FieldValue.StringValue, new System.IO.StreamReader(file.FileStream).ReadToEnd());
+        }
+
+        [Fact]
+        public void The_columns_saved_for_a_type_are_the_ones_its_grid_reset_reads_back()
+        {
+            var columns = "{\"ColumnsDisplayed\":[{\"Field\":\"Name\",\"Width\":\"120px\"}]}";
+
+            NewController<ProfileUserController>().SaveUSerGridOption(_typeId, columns);
+
+            Assert.Equal(columns, Assert.IsType<JsonResult>(NewController<ProfileUserController>().LoadUserGridOption(_typeId)).Value);
+        }
+
+        [Fact]
+        public void An_item_ticked_in_its_grid_may_be_deleted_and_goes_to_the_recycle_bin()
+        {
+            var item = Create("Payments " + Guid.NewGuid().ToString("N").Substring(0, 6));
+
+            var rows = PersonalSpace.PersonalSpaceControllersTests.Member<List<MetadataInstanceListGridServerViewModel>>(Assert.IsType<JsonResult>(
+                NewController<MetadataGridController>().GetMetadataInstancesListServer(_typeId, null, new CalreVik.DAL.Criteria.FilterDTO { Take = 1000 })).Value, "Results");
+            Assert.True(rows.Single(r => r.Id == item.Id).IsDeletable);
+            NewController<MetadataController>().MetadataInstancesDelete(new List<long> { item.Id.Value }, false);
+
+            // The list's deletion runs in the background.
+            for (var wait = 0; wait < 100 && _metadataInstances.GetByIdFromDataBase(item.Id.Value).DeletionId == null; wait++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            Assert.NotNull(_metadataInstances.GetByIdFromDataBase(item.Id.Value).DeletionId);
         }
     }
 }

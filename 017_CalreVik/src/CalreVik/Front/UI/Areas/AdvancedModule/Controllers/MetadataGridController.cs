@@ -22,6 +22,7 @@ using CalreVik.DAL.Criteria;
 using CalreVik.Framework;
 using CalreVik.BLL.Core.Entities.DynamicGrid;
 using CalreVik.BLL.Core.Entities.Security;
+using CalreVik.Front.BLL.Security.UserMetadataRights;
 
 namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
 {
@@ -139,10 +140,16 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
         {
             List<MetadataInstanceListGridServerViewModel> viewModels = new();
             List<Field> richMultilineTextFields = FieldService.GetAllForMetadataType(MetadataTypeService.GetById(metadataTypeId)).Where(f => f.DataType.Is("RichMultilineText")).ToList();
+            // A row is deleted or transferred where the user's selected roles may delete or edit items of the type in the row's domain.
+            var userMetadataRightsService = GetService<IUserMetadataRightsService>();
+            var deletionDomainIds = userMetadataRightsService.GetUserMetadataTypeRights(UserMetadataRightsAccessEnum.Delete, new List<long> { metadataTypeId }).Select(r => r.DomainId).ToList();
+            var editionDomainIds = userMetadataRightsService.GetUserMetadataTypeRights(UserMetadataRightsAccessEnum.Edition, new List<long> { metadataTypeId }).Select(r => r.DomainId).ToList();
             foreach (DataRow row in dataTable.Results)
             {
                 MetadataInstanceListGridServerViewModel viewModel = new MetadataInstanceListGridServerViewModel();
                 viewModel.Load(row, metadataTypeId, richMultilineTextFields);
+                viewModel.IsDeletable = deletionDomainIds.Contains(viewModel.DomainId);
+                viewModel.IsTransferable = editionDomainIds.Contains(viewModel.DomainId);
                 viewModels.Add(viewModel);
             }
             return viewModels;

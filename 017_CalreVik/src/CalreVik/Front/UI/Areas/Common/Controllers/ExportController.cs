@@ -111,7 +111,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                     string filePath = ExportFilePathService.GetFilePathFromFilename(exportFile.Filename, exportFile.CreationUserId.GetValueOrThrow("Unable to resolve acting user"));
                     string downloadLink = Url.Action("DownloadExportFile", "Export", new { area = "Common", filePath = filePath });
                     var notification = new UserNotification(typeNotification, messageResult, null);
-                    return new JsonResult(new { notification = notification, typeNotification = typeNotification, isAsyncExport = false, downloadLink = downloadLink });
+                    return new JsonResult(new { Notification = notification, Result = typeNotification, IsAsync = false, UrlExportFile = downloadLink });
                 }
 
             }
@@ -121,9 +121,9 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                 typeNotification = "warn";
             }
             var userNotification = new UserNotification(typeNotification, messageResult, entityName);
-            // isAsyncExport lets the client tell a queued export from a finished one that offers
+            // IsAsync lets the client tell a queued export from a finished one that offers
             // no link.
-            return new JsonResult(new { notification = userNotification, typeNotification = typeNotification, isAsyncExport = parameter.IsAsyncExport });
+            return new JsonResult(new { Notification = userNotification, Result = typeNotification, IsAsync = parameter.IsAsyncExport });
         }
 
 

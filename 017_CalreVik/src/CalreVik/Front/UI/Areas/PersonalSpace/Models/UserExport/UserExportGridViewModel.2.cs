@@ -104,9 +104,9 @@ namespace CalreVik.Front.UI.Areas.PersonalSpace.Models.UserExport
         {
             get
             {
-                // Compares state names as strings because State holds the enum name set in Load;
-                // renaming an enum member changes what counts as downloadable.
-                return State == ExportStateEnum.Completed.ToString() || State == ExportStateEnum.CompletedWithErrors.ToString();
+                // Compares state names as strings because State holds the enum name set in Load; a file is
+                // made in the states the export services end a made file in (as the API's download allows).
+                return State == ExportStateEnum.Success.ToString() || State == ExportStateEnum.Warning.ToString();
             }
         }
 
@@ -164,7 +164,7 @@ namespace CalreVik.Front.UI.Areas.PersonalSpace.Models.UserExport
             // The download path is resolved per creating user; an export with no creation user
             // throws here and is dropped from the grid.
             var fileName = exportFilePathService.GetFilePathFromFilename(exportFile.Filename, exportFile.CreationUserId.GetValueOrThrow("Unable to resolve acting user"));
-            this.ExportFileDownloadUrl = urlHelper.Action("DownloadExportFile", "Export", new { area = "Common", filename = fileName });
+            this.ExportFileDownloadUrl = urlHelper.Action("DownloadExportFile", "Export", new { area = "Common", filePath = fileName });
 
             // Logs are matched on the file name without extension only, so "report.xlsx" pairs
             // with "report.log"; the first match wins if several share that name.
