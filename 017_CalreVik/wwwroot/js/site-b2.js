@@ -42,3 +42,13 @@ $(function () {
         block.html(html);
     });
 });
+
+// The association grids of that block: after links are deleted from one, the tab holding the block shows its indicator
+// (tabstrip-item-indicator) while a grid still lists a linked item.
+var associationInstanceManagement = {
+    generateTabstripIndicator: function () {
+        var block = $('#associationsContainer');
+        var tab = $('[aria-controls="' + block.closest('.k-tabstrip-content').attr('id') + '"]');
+        tab.find('.tabstrip-item-indicator').toggle(block.find('.k-grid tbody tr').length > 0);
+    }
+};

@@ -29,8 +29,8 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
 {
     /// <summary>
     /// A metadata item of a seeded type made, opened, duplicated, deleted, put in the favourites and looked at in its
-    /// history through the advanced module's controllers, as the signed-in admin of the program's container; from its grid,
-    /// exported and deleted through the controllers that page calls.
+    /// history through the advanced module's controllers, as the signed-in admin of the program's container; from its grid
+    /// and its page, exported, deleted, unlinked, commented and tagged through the controllers those pages call.
     /// </summary>
     [Collection("BackEnd")]
     public class MetadataControllerTests
@@ -206,6 +206,57 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
                 System.Threading.Thread.Sleep(100);
             }
             Assert.NotNull(_metadataInstances.GetByIdFromDataBase(item.Id.Value).DeletionId);
+        }
+
+        [Fact]
+        public void A_link_deleted_from_an_items_association_grid_is_answered_with_the_notices_the_grid_shows()
+        {
+            var first = _metadataInstances.GetById(Create("Ledger " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value, false, true);
+            var second = _metadataInstances.GetById(Create("Journal " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value, false, true);
+            var definition = _backEnd.Container.Resolve<CalreVik.BLL.Services.Associations.DefinitionSearch.IAssociationDefinitionSearchService>().GetSourceTargetAssociationDefinitionFor(first.MetadataType, second.MetadataType);
+            var link = _backEnd.Container.Resolve<CalreVik.BLL.Services.Associations.AssociationInstanceManagement.IAssociationInstanceManagementService>()
+                .SaveWithoutFieldValues(definition, first, second, definition.ElementDefinitions.First().AssociationLinkTerminationId.Value, 1).AssociationInstanceId.Value;
+
+            var answer = Assert.IsType<JsonResult>(NewController<AssociationController>().DeleteAssociatedMetadataList(new List<long> { link })).Value;
+
+            Assert.Equal("success", PersonalSpace.PersonalSpaceControllersTests.Member<List<UserNotification>>(answer, "notifications").Single().Type);
+            Assert.True(_backEnd.Container.Resolve<CalreVik.BLL.Core.Services.Abstractions.Associations.IAssociationInstanceService>().GetById(link, true).IsDeleted);
+        }
+
+        [Fact]
+        public void A_comment_of_an_items_tab_is_answered_edited_and_the_answer_deleted()
+        {
+            var item = Create("Budgets " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id;
+            UserCommentViewModel Comment() => ((UserCommentsListViewModel)Assert.IsType<JsonResult>(NewController<UserCommentsController>().GetComments(item, null, 0, 10, null, false)).Value).Comments.Single();
+            NewController<UserCommentsController>().SaveComment(new UserCommentPostViewModel { MetadataInstanceId = item, Content = "Yearly?" });
+            var comment = Comment();
+
+            NewController<UserCommentsController>().SaveComment(new UserCommentPostViewModel { MetadataInstanceId = item, ParentId = comment.Id, Content = "Monthly" });
+            NewController<UserCommentsController>().SaveComment(new UserCommentPostViewModel { MetadataInstanceId = item, Id = comment.Id, Content = "Yearly or monthly?" });
+            var answered = Comment();
+            Assert.Contains("Yearly or monthly?", answered.Content);
+            var answer = Assert.Single(answered.Responses);
+            Assert.Contains("Monthly", answer.Content);
+
+            var deleted = (List<UserNotification>)Assert.IsType<JsonResult>(NewController<UserCommentsController>().UserCommentsDeletion(new List<long> { answer.Id.Value })).Value;
+            Assert.Equal("success", deleted.Single().Type);
+            Assert.Empty(Comment().Responses);
+        }
+
+        [Fact]
+        public void A_tag_put_on_two_items_lists_both_on_the_tags_page()
+        {
+            var items = new[] { Create("Assets " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value, Create("Debts " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value };
+            var tagId = PersonalSpace.PersonalSpaceControllersTests.Member<long?>(Assert.IsType<JsonResult>(
+                NewController<TagController>().AddNewTag("balance" + Guid.NewGuid().ToString("N").Substring(0, 6))).Value, "TagId").Value;
+
+            foreach (var item in items)
+            {
+                Assert.IsType<PartialViewResult>(NewController<TagController>().AddTagAssignment(tagId, item));
+            }
+
+            var listed = (global::Kendo.Mvc.UI.DataSourceResult)NewController<CalreVik.Front.UI.Controllers.TagController>().GetMetadata(new global::Kendo.Mvc.UI.DataSourceRequest(), tagId).Value;
+            Assert.Equal(items.OrderBy(i => i), listed.Data.Cast<CalreVik.Front.UI.Models.Tag.TaggedMetadataGridViewModel>().Select(m => m.Id).OrderBy(i => i));
         }
     }
 }

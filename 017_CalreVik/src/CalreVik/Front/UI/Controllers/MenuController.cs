@@ -105,7 +105,7 @@ namespace CalreVik.Front.UI.Controllers
                         {
                             Label = tag.GetLabel()
                         };
-                        tagModel.Link = _uriGenerator.GetUriByAction("Index", "Tag", new { iTagName = "", tagIdSelected = tag.Id, tagIdForEdition = tag.Id });
+                        tagModel.Link = _uriGenerator.GetUriByAction("Index", "Tag", new { iTagName = "", tagId = tag.Id, tagIdForEdition = tag.Id });
                         tagModel.ParentPortalMenuEntryId = "TagList";
                         tagModel.IsFirstMetadataLevel = true;
                         subMenu.Add(tagModel);

@@ -816,7 +816,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
         public IActionResult DeleteAssociatedMetadataList(List<long> selectedItems)
         {
             var removeResult = GenericAssociationInstancesDelete(selectedItems, true);
-            return Json(new { removeResult.Notifications, removeResult.RequiredPortalRefresh });
+            return Json(new { notifications = removeResult.Notifications, requirePortalRefresh = removeResult.RequiredPortalRefresh });
         }
         
         [HttpPost]

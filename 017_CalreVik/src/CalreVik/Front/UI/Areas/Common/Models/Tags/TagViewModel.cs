@@ -70,8 +70,8 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Tags
             Priority = tag.Priority;
             IsVisible = tag.IsVisible;
 
-            // The tag id is sent as both metadataId and domainId, and id is sent empty.
-            RedirectUrl = uriGenerator.GetUriByAction("Index", "Tag", new { id = "", metadataId = tag.Id, domainId = tag.Id });
+            // The tagged items' page (the root TagController's Index), from whatever area the tag is shown in.
+            RedirectUrl = uriGenerator.GetUriByAction("Index", "Tag", new { area = "", tagId = tag.Id });
 
             CreationUserId = tag.CreationUserId;
             CreationTime = tag.CreationTime;
