@@ -12,6 +12,8 @@ using CalreVik.BLL.Services.NavigationUrl;
 using CalreVik.Front.BLL.Notification;
 using CalreVik.Front.UI.Areas.AdvancedModule.Controllers;
 using CalreVik.Front.UI.Areas.Common.Controllers;
+using CalreVik.Front.UI.Areas.AdvancedModule.Models;
+using CalreVik.Front.UI.Areas.Common.Models;
 using CalreVik.Front.UI.Areas.Common.Models.Metadata;
 using CalreVik.Front.UI.Models.Shared.Metadata.MetadataInstance;
 using CalreVik.Tests.Database;
@@ -27,7 +29,8 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
 {
     /// <summary>
     /// A metadata item of a seeded type made, opened, duplicated, deleted, put in the favourites and looked at in its
-    /// history through the advanced module's controllers, as the signed-in admin of the program's container.
+    /// history through the advanced module's controllers, as the signed-in admin of the program's container; from its grid
+    /// and its page, exported, deleted, unlinked, commented and tagged through the controllers those pages call.
     /// </summary>
     [Collection("BackEnd")]
     public class MetadataControllerTests
@@ -153,6 +156,107 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
             var changed = new KeyValuePair<MetadataEventType, CalreVik.BLL.Core.Entities.Meta.MetadataInstance>(MetadataEventType.MetadataUpdated, _metadataInstances.GetById(item.Id.Value, false));
 
             Assert.True(_httpContext.RequestServices.GetRequiredService<IFavoriteManager>().SendNotificationsToUsers(new[] { changed }, false));
+        }
+
+        [Fact]
+        public void An_item_ticked_in_its_grid_is_exported_to_a_file_that_holds_it()
+        {
+            var item = Create("Invoices " + Guid.NewGuid().ToString("N").Substring(0, 6));
+            var exports = _backEnd.Container.Resolve<CalreVik.BLL.Core.Services.Abstractions.Export.IExportFileService>();
+            var before = exports.GetAll().Select(e => e.Id).ToList();
+
+            var answer = Assert.IsType<JsonResult>(NewController<ExportController>().ExportFile(new CalreVik.Front.UI.Areas.Common.Models.Export.ExportParameterViewModel
+            {
+                OriginEntityId = _typeId, ExportContextKey = "AdvancedModuleGrid", ExportEntityKey = "MetadataList", ExportType = CalreVik.Framework.Export.ExportTypeEnum.Csv,
+                ExportSelectedMetadata = true, MetadataIds = new List<long> { item.Id.Value }, ExtractAllFields = true
+            })).Value;
+
+            // The names the export pop-in reads: the result, and the notice it shows.
+            Assert.Equal("success", PersonalSpace.PersonalSpaceControllersTests.Member<string>(answer, "Result"));
+            Assert.Equal("success", PersonalSpace.PersonalSpaceControllersTests.Member<UserNotification>(answer, "Notification").Type);
+            var made = exports.GetAll().Single(e => !before.Contains(e.Id));
+            var path = _httpContext.RequestServices.GetRequiredService<CalreVik.Front.BLL.Export.IExportFilePathService>().GetFilePathFromFilename(made.Filename, made.CreationUserId.Value);
+            var file = Assert.IsType<FileStreamResult>(NewController<ExportController>().DownloadExportFile(path));
+            Assert.Contains(Name(item).FieldValue.StringValue, new System.IO.StreamReader(file.FileStream).ReadToEnd());
+        }
+
+        [Fact]
+        public void The_columns_saved_for_a_type_are_the_ones_its_grid_reset_reads_back()
+        {
+            var columns = "{\"ColumnsDisplayed\":[{\"Field\":\"Name\",\"Width\":\"120px\"}]}";
+
+            NewController<ProfileUserController>().SaveUSerGridOption(_typeId, columns);
+
+            Assert.Equal(columns, Assert.IsType<JsonResult>(NewController<ProfileUserController>().LoadUserGridOption(_typeId)).Value);
+        }
+
+        [Fact]
+        public void An_item_ticked_in_its_grid_may_be_deleted_and_goes_to_the_recycle_bin()
+        {
+            var item = Create("Payments " + Guid.NewGuid().ToString("N").Substring(0, 6));
+
+            var rows = PersonalSpace.PersonalSpaceControllersTests.Member<List<MetadataInstanceListGridServerViewModel>>(Assert.IsType<JsonResult>(
+                NewController<MetadataGridController>().GetMetadataInstancesListServer(_typeId, null, new CalreVik.DAL.Criteria.FilterDTO { Take = 1000 })).Value, "Results");
+            Assert.True(rows.Single(r => r.Id == item.Id).IsDeletable);
+            NewController<MetadataController>().MetadataInstancesDelete(new List<long> { item.Id.Value }, false);
+
+            // The list's deletion runs in the background.
+            for (var wait = 0; wait < 100 && _metadataInstances.GetByIdFromDataBase(item.Id.Value).DeletionId == null; wait++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            Assert.NotNull(_metadataInstances.GetByIdFromDataBase(item.Id.Value).DeletionId);
+        }
+
+        [Fact]
+        public void A_link_deleted_from_an_items_association_grid_is_answered_with_the_notices_the_grid_shows()
+        {
+            var first = _metadataInstances.GetById(Create("Ledger " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value, false, true);
+            var second = _metadataInstances.GetById(Create("Journal " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value, false, true);
+            var definition = _backEnd.Container.Resolve<CalreVik.BLL.Services.Associations.DefinitionSearch.IAssociationDefinitionSearchService>().GetSourceTargetAssociationDefinitionFor(first.MetadataType, second.MetadataType);
+            var link = _backEnd.Container.Resolve<CalreVik.BLL.Services.Associations.AssociationInstanceManagement.IAssociationInstanceManagementService>()
+                .SaveWithoutFieldValues(definition, first, second, definition.ElementDefinitions.First().AssociationLinkTerminationId.Value, 1).AssociationInstanceId.Value;
+
+            var answer = Assert.IsType<JsonResult>(NewController<AssociationController>().DeleteAssociatedMetadataList(new List<long> { link })).Value;
+
+            Assert.Equal("success", PersonalSpace.PersonalSpaceControllersTests.Member<List<UserNotification>>(answer, "notifications").Single().Type);
+            Assert.True(_backEnd.Container.Resolve<CalreVik.BLL.Core.Services.Abstractions.Associations.IAssociationInstanceService>().GetById(link, true).IsDeleted);
+        }
+
+        [Fact]
+        public void A_comment_of_an_items_tab_is_answered_edited_and_the_answer_deleted()
+        {
+            var item = Create("Budgets " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id;
+            UserCommentViewModel Comment() => ((UserCommentsListViewModel)Assert.IsType<JsonResult>(NewController<UserCommentsController>().GetComments(item, null, 0, 10, null, false)).Value).Comments.Single();
+            NewController<UserCommentsController>().SaveComment(new UserCommentPostViewModel { MetadataInstanceId = item, Content = "Yearly?" });
+            var comment = Comment();
+
+            NewController<UserCommentsController>().SaveComment(new UserCommentPostViewModel { MetadataInstanceId = item, ParentId = comment.Id, Content = "Monthly" });
+            NewController<UserCommentsController>().SaveComment(new UserCommentPostViewModel { MetadataInstanceId = item, Id = comment.Id, Content = "Yearly or monthly?" });
+            var answered = Comment();
+            Assert.Contains("Yearly or monthly?", answered.Content);
+            var answer = Assert.Single(answered.Responses);
+            Assert.Contains("Monthly", answer.Content);
+
+            var deleted = (List<UserNotification>)Assert.IsType<JsonResult>(NewController<UserCommentsController>().UserCommentsDeletion(new List<long> { answer.Id.Value })).Value;
+            Assert.Equal("success", deleted.Single().Type);
+            Assert.Empty(Comment().Responses);
+        }
+
+        [Fact]
+        public void A_tag_put_on_two_items_lists_both_on_the_tags_page()
+        {
+            var items = new[] { Create("Assets " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value, Create("Debts " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value };
+            var tagId = PersonalSpace.PersonalSpaceControllersTests.Member<long?>(Assert.IsType<JsonResult>(
+                NewController<TagController>().AddNewTag("balance" + Guid.NewGuid().ToString("N").Substring(0, 6))).Value, "TagId").Value;
+
+            foreach (var item in items)
+            {
+                Assert.IsType<PartialViewResult>(NewController<TagController>().AddTagAssignment(tagId, item));
+            }
+
+            var listed = (global::Kendo.Mvc.UI.DataSourceResult)NewController<CalreVik.Front.UI.Controllers.TagController>().GetMetadata(new global::Kendo.Mvc.UI.DataSourceRequest(), tagId).Value;
+            Assert.Equal(items.OrderBy(i => i), listed.Data.Cast<CalreVik.Front.UI.Models.Tag.TaggedMetadataGridViewModel>().Select(m => m.Id).OrderBy(i => i));
         }
     }
 }
