@@ -666,7 +666,7 @@ namespace AspNetCore
         if (e.type == ""create"" || e.type == ""update"")
         {
             // Response.errors == null && No notification returned from controller ==> that we returned only the new saved or updated entity
-            if (e.response.Erros !== null && typeof e.response.Message === 'undefined')
+            if (e.response.Errors == null && typeof e.response.Message === 'undefined')
             {
                 var recomputeCompositeKeyNotification = {
                     NameEntity: '',

@@ -9,7 +9,7 @@
     // made into a function of the row.
     function template(text) {
         var parts = text.replace(/\\#/g, '\u0000').split('#');
-        var code = "var o='';with(data){";
+        var code = "var o='';with(scope){";
         parts.forEach(function (part, index) {
             part = part.replace(/\u0000/g, '#');
             if (index % 2 === 0) {
@@ -23,18 +23,19 @@
                 code += part + '\n';
             }
         });
-        // A name that is neither the row's nor a page's global reads as empty (the row lacks that value).
+        // A name that is neither the row's nor a page's global reads as empty (the row lacks that value); data is the row
+        // itself, which a nested template (kendo.template of the view) is given.
         var names = function (target, key) {
             return key in target || !(key in window || key === 'o' || key === 'encode' || key === 'data');
         };
         return function (row) {
             try {
-                var render = new Function('data', 'encode', code + '}return o;');
-                return render(new Proxy(row, { has: names }), function (value) {
+                var render = new Function('data', 'encode', 'scope', code + '}return o;');
+                return render(row, function (value) {
                     var span = document.createElement('span');
                     span.textContent = value == null ? '' : value;
                     return span.innerHTML;
-                });
+                }, new Proxy(row, { has: names }));
             } catch (e) {
                 return '';
             }
@@ -59,6 +60,11 @@
         body.append(key, item);
     }
 
+    // The view's Data(...): a page's function by its name, or a function written inline ("function () { ... }").
+    function readData(name) {
+        return window[name] || (/^\s*function\s*\(/.test(name || '') ? new Function('return ' + name)() : null);
+    }
+
     // The parameters of a read: the page and the values of the view's Data("function").
     function parameters(element, data) {
         var body = new URLSearchParams();
@@ -68,7 +74,7 @@
             body.append('pageSize', pageSize);
         }
 
-        var extra = window[element.getAttribute('data-read-data')];
+        var extra = readData(element.getAttribute('data-read-data'));
         if (typeof extra === 'function') {
             var values = extra(data || {}) || {};
             Object.keys(values).forEach(function (key) { append(body, key, values[key]); });
@@ -81,7 +87,8 @@
     // reading its items from its action (with the verb and the parameters of its view) or taking its options, and
     // calling the handlers that the view named in Events(...).
     function dropDownList(element) {
-        var options = { filter: element.getAttribute('data-filter') || 'none' };
+        var multiple = element.tagName === 'SELECT' && element.multiple;
+        var options = { filter: element.getAttribute('data-filter') || (multiple ? 'startswith' : 'none') };
         if (element.tagName === 'INPUT') {
             options = {
                 filter: options.filter,
@@ -98,7 +105,7 @@
                 dataTextField: element.getAttribute('data-text-field') || 'Text',
                 dataValueField: element.getAttribute('data-value-field') || 'Value',
                 optionLabel: first && first.value === '' ? first.text : '',
-                value: element.getAttribute('data-value'),
+                value: multiple ? (element.getAttribute('data-value') || '').split(',').filter(Boolean) : element.getAttribute('data-value'),
                 autoBind: element.getAttribute('data-auto-bind') !== 'false',
                 cascadeFrom: element.getAttribute('data-cascade-from') || '',
                 dataSource: {
@@ -119,7 +126,15 @@
             jQuery(element).data('kendoDropDownTree', jQuery(element).kendoMultiSelect(handlers(element, options)).data('kendoMultiSelect'));
             return;
         }
-        jQuery(element).kendoDropDownList(handlers(element, options));
+        // A list made while the page is still being read reads its items once the page is ready, as Kendo's widgets made
+        // at the page's ready: its handlers (DataBound) then find what the page's ready scripts make.
+        var deferred = options.autoBind && document.readyState === 'loading';
+        options.autoBind = options.autoBind && !deferred;
+        // A multi-select is Kendo UI Core's, which the pages' scripts read with .data('kendoMultiSelect').
+        var widget = jQuery(element)[multiple ? 'kendoMultiSelect' : 'kendoDropDownList'](handlers(element, options)).data(multiple ? 'kendoMultiSelect' : 'kendoDropDownList');
+        if (deferred) {
+            jQuery(function () { widget.dataSource.read(); });
+        }
     }
 
     // The widget's options with the handlers of the events that the view named in Events(...).
@@ -229,6 +244,8 @@
                 data: function () { return items; },
                 // The columns' filter menus are not drawn: a filter given (cleared) reads the rows again.
                 filter: function (filter) { return filter === undefined ? undefined : widget.dataSource.read(); },
+                // The rows are not grouped here (the data source's groups are not sent to its action).
+                group: function () { return []; },
                 at: function (index) { return items[index]; },
                 indexOf: function (model) { return items.map(function (item) { return item.Id; }).indexOf(model.Id); },
                 total: function () { return items.length; }
@@ -252,6 +269,9 @@
             },
             dataItem: function (row) { return items[jQuery(row).closest('tr').index()]; },
             items: function () { return $element.find('tbody tr'); },
+            // A column (by its field) shown or hidden, header and cells.
+            showColumn: function (field) { column(field).show(); },
+            hideColumn: function (field) { column(field).hide(); },
             refresh: function () { render(element, items); },
             addRow: function () {
                 items.unshift({});
@@ -263,6 +283,11 @@
             // The rows have no detail rows here (the detail templates are not drawn).
             expandRow: function () { return widget; }
         };
+        function column(field) {
+            var index = $element.find('thead th').filter(function () { return this.getAttribute('data-field') === field; }).index();
+            return $element.find('tr').children(':nth-child(' + (index + 1) + ')').filter(function () { return index >= 0; });
+        }
+
         // A page of rows beyond the first: a button per page under the table.
         function pager() {
             var size = Number(element.getAttribute('data-page-size'));
@@ -310,6 +335,12 @@
                     var requestEnd = window[element.getAttribute('data-request-end')];
                     if (typeof requestEnd === 'function') {
                         requestEnd({ type: isNew ? 'create' : 'update', response: result, sender: widget });
+                    }
+                    // A row the server refuses (the Errors of its DataSourceResult) stays edited, and the data source's Error
+                    // handler is told why, as Kendo's.
+                    var error = window[element.getAttribute('data-error')];
+                    if (result && result.Errors) {
+                        return typeof error === 'function' && error.call(widget.dataSource, { errors: result.Errors, status: 'customerror', sender: widget.dataSource });
                     }
                     widget.dataSource.read();
                 });
@@ -417,7 +448,7 @@
         }
 
         element.setAttribute('data-loaded', 'true');
-        if ((element.tagName === 'SELECT' && (!element.multiple || element.classList.contains('k-dropdowntree')) || element.tagName === 'INPUT' && element.classList.contains('k-dropdownlist')) && window.kendo && kendo.ui.DropDownList) {
+        if ((element.tagName === 'SELECT' && (!element.multiple || element.classList.contains('k-dropdowntree') || element.classList.contains('k-multiselect')) || element.tagName === 'INPUT' && element.classList.contains('k-dropdownlist')) && window.kendo && kendo.ui.DropDownList) {
             dropDownList(element);
             return;
         }

@@ -6,8 +6,12 @@ function htmlEncode(value) {
 }
 
 // The grids' data source error handler (Events(e => e.Error("TelerikGridErrorHandler"))): a read that failed shows the
-// error of its answer (the headings of the error page, or the first line of a text answer), else its status.
+// error of its answer (the headings of the error page, or the first line of a text answer), else its status; a row the
+// server refused shows the messages of its answer's Errors (by field).
 function TelerikGridErrorHandler(e) {
+    if (e.errors) {
+        return kendo.alert(kendo.htmlEncode($.map(e.errors, function (value) { return value && value.errors || value; }).join('\n')));
+    }
     var text = e.xhr && e.xhr.responseText || '';
     var message = !/^\s*</.test(text) ? text.split('\n')[0] : $(new DOMParser().parseFromString(text, 'text/html')).find('.text-danger')
         .map(function () { return $(this).text().trim(); }).get().join(' ');

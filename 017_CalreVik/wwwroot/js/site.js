@@ -207,3 +207,8 @@ function showMetadataPreview(metadataId, menuKey) {
         $('#metadataPreviewCol').show();
     });
 }
+
+// A page's save icon (#saveBtn.btnSave, as the domain page's) posts the page's form (form.saveForm).
+$(document).on('click', '#saveBtn.btnSave', function () {
+    $('form.saveForm').trigger('submit');
+});

@@ -125,9 +125,12 @@ namespace Kendo.Mvc.UI.Fluent
                 case "Wizard":
                     RenderPanels(html, attributes, encoder);
                     break;
+                case "Sortable":
+                    RenderSortable(html);
+                    break;
             }
 
-            // Sortable and the other behaviour-only widgets have no markup of their own.
+            // The other behaviour-only widgets have no markup of their own.
             writer.Write(html.ToString());
             if (attributes.ContainsKey("data-read-url") && !IsClientTemplate)
             {
@@ -547,6 +550,21 @@ namespace Kendo.Mvc.UI.Fluent
             }
 
             html.Append("</div>");
+        }
+
+        /// <summary>
+        /// Sortable has no markup: as Kendo's, a script makes the Kendo UI Core sortable of the element it is For, with the
+        /// page's functions named as its hint, placeholder and event handlers.
+        /// </summary>
+        private void RenderSortable(StringBuilder html)
+        {
+            var options = new[] { ("Filter", "filter"), ("Handler", "handler"), ("Cursor", "cursor"), ("Disabled", "disabled"), ("ContainerSelector", "container") }
+                .Where(pair => Option(pair.Item1) is string).Select(pair => pair.Item2 + ":" + System.Text.Json.JsonSerializer.Serialize(Option(pair.Item1)))
+                .Concat(new[] { ("HintHandler", "hint"), ("PlaceholderHandler", "placeholder") }.Where(pair => Option(pair.Item1) is string).Select(pair => pair.Item2 + ":" + Option(pair.Item1)))
+                .Concat((Section("Events")?.Options ?? new Dictionary<string, object[]>()).Where(pair => pair.Value?.FirstOrDefault() is string)
+                    .Select(pair => char.ToLowerInvariant(pair.Key[0]) + pair.Key.Substring(1) + ":" + pair.Value[0]));
+            html.Append("<script>jQuery(function () { jQuery(").Append(System.Text.Json.JsonSerializer.Serialize(Option("For") as string))
+                .Append(").kendoSortable({").Append(string.Join(",", options)).Append("}); });</script>");
         }
 
         private void WriteScriptOnce(TextWriter writer)
