@@ -92,6 +92,11 @@ public class UserGroupManagementService : IUserGroupManagementService
             return result;
         }
         result.ActionStatus = userGroup.Id.HasValue ? UserGroupManageResultEnum.UpdateSuccess : UserGroupManageResultEnum.AddSuccess;
+        // A group made here is visible (its roles are granted to its users) and deletable, as a role made on its page; an
+        // edited group keeps what it was stored with.
+        var stored = userGroup.Id.HasValue ? _userGroupService.GetById(userGroup.Id.Value) : null;
+        userGroup.IsVisible = stored?.IsVisible ?? true;
+        userGroup.UserDeletable = stored?.UserDeletable ?? true;
         _userGroupService.Save(userGroup);
         // The group's label and description are read from its translation, as a role's.
         _translationUpdateService.UpdateEntityTranslation(userGroup, new TranslationLabelValueHolder { MainLabel = userGroup.InternalName, Description = userGroup.InternalDescription });

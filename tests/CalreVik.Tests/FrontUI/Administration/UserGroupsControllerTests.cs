@@ -2,14 +2,19 @@ using System.Collections.Generic;
 using System.Linq;
 using Autofac;
 using Autofac.Extensions.DependencyInjection;
+using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Entities.Security;
+using CalreVik.BLL.Core.Entities.Users;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
+using CalreVik.BLL.Services.Security;
 using CalreVik.BLL.Services.Security.Associations.UserGroupRoleManagement;
 using CalreVik.BLL.Services.Security.UserGroupManagement;
 using CalreVik.Front.BLL.Notification;
 using CalreVik.Front.UI.Areas.Administration.Controllers;
+using CalreVik.Front.UI.Areas.Administration.Models.UserGroupRole;
 using CalreVik.Front.UI.Areas.Administration.Models.UserGroups;
+using CalreVik.Front.UI.Areas.Administration.Models.UserInUserGroups;
 using CalreVik.Tests.Database;
 using Kendo.Mvc.UI;
 using Microsoft.AspNetCore.Http;
@@ -23,7 +28,7 @@ namespace CalreVik.Tests.FrontUI.Administration
     /// Administration controllers called in-process on the seeded back end (they sit behind the licence filter).
     /// </summary>
     [Collection("BackEnd")]
-    public class UserGroupsControllerTests
+    public class UserGroupsControllerTests : System.IDisposable
     {
         private readonly BackEndFixture _backEnd;
 
@@ -80,6 +85,40 @@ namespace CalreVik.Tests.FrontUI.Administration
 
             Assert.Equal("UserGroupsAction", view.ViewName);
             Assert.Contains("userGroupExist", view.ViewData.ModelState.Keys);
+        }
+
+        public void Dispose() => _backEnd.Container.Resolve<IActingUserManager>().SetExplicitUser(null);
+
+        // The pop-ins' actions reload the signed-in admin's rights, so they run in the admin's request.
+        private T SignedIn<T>() where T : Controller
+        {
+            _backEnd.Container.Resolve<IActingUserManager>().SetExplicitUser(_backEnd.Container.Resolve<IUserService>().GetByLogin("Admin"));
+            return AdministrationRequest.NewController<T>(_backEnd);
+        }
+
+        [Fact]
+        public void A_user_put_in_a_group_made_on_its_page_owns_the_role_given_to_the_group()
+        {
+            var container = _backEnd.Container;
+            var users = container.Resolve<IUserService>();
+            var member = new User { Login = "h38 member", Email = "h38@company.example", FirstName = "H", LastName = "Member", AccountEnabled = true, PasswordHash = "-", DefaultLanguageId = users.GetByLogin("Admin").DefaultLanguageId };
+            users.Save(member);
+            var created = Assert.IsType<RedirectToActionResult>(SignedIn<UserGroupsController>()
+                .UserGroupCreate(new UserGroupsActionViewModel { InternalName = "h38 stewards", InternalDescription = "h38" }));
+            var groupId = (long)created.RouteValues["Id"];
+            var role = container.Resolve<IRoleService>().GetAllOrdered().First(r => r.InternalName == "Data Steward");
+            var domain = container.Resolve<IDomainService>().GetCommonDomain();
+            SignedIn<UserGroupRoleController>().SaveUserGroupRoles(new UserGroupRolesListSaveViewModel
+            {
+                ListUserGroupRoles = new List<UserGroupRolesSaveViewModel> { new UserGroupRolesSaveViewModel { GroupId = groupId, RoleId = role.Id.Value, DomainId = domain.Id.Value } }
+            });
+
+            // The user page's pop-in offers the group to the user (its multi-select reads with the user's id), then saves it.
+            var offered = Assert.IsType<List<UserGroupsMultiSelectViewModel>>(Assert.IsType<JsonResult>(SignedIn<UserInUserGroupsController>().GetUserGroups("h38 stew", member.Id)).Value);
+            SignedIn<UserInUserGroupsController>().SaveUserInUserGroups(member.Id.Value, offered.Select(g => long.Parse(g.UserGroupId)).ToList());
+
+            var owned = container.Resolve<IUserSecurityService>().GetOwnedRoleAndDomains(member).ToList();
+            Assert.Contains(owned, r => r.RoleId == role.Id && r.DomainId == domain.Id);
         }
 
         [Fact]

@@ -46,17 +46,17 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             return PartialView("_AddUserIntoUserGroupsPopup", result);
         }
 
-        public IActionResult GetUserGroups(string text, long? currentUserId)
+        public IActionResult GetUserGroups(string text, long? userId)
         {
             IEnumerable<UserInUserGroup> userInUserGroups; 
             var result = new List<UserGroupsMultiSelectViewModel>();
             var compare = CultureInfo.InvariantCulture.CompareInfo;
-            if (!string.IsNullOrWhiteSpace(text) && currentUserId.HasValue)
+            if (!string.IsNullOrWhiteSpace(text) && userId.HasValue)
             {
                 userInUserGroups = _userInUserGroupService.GetAll();
                 var searchUserGroups = _userGroupService.GetAll().Where(ug =>
                     compare.IndexOf(ug.GetLabel(), text, CompareOptions.OrdinalIgnoreCase) >= 0 &&
-                    !userInUserGroups.Any(x => x.UserId == currentUserId && x.UserGroupId == ug.Id))
+                    !userInUserGroups.Any(x => x.UserId == userId && x.UserGroupId == ug.Id))
                     .Select(u =>
                     {
                         var userGroupsMultiSelectViewModel = new UserGroupsMultiSelectViewModel();
