@@ -212,3 +212,8 @@ function showMetadataPreview(metadataId, menuKey) {
 $(document).on('click', '#saveBtn.btnSave', function () {
     $('form.saveForm').trigger('submit');
 });
+
+// A page's content above its action buttons (the metadata page, with its workflow state) takes the height left.
+function defineHeightForContentWithBtn() {
+    defineHeightForGridScrollable();
+}

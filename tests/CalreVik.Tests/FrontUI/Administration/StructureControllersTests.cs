@@ -93,6 +93,28 @@ namespace CalreVik.Tests.FrontUI.Administration
         }
 
         [Fact]
+        public void A_new_state_is_given_its_visibility_on_creation_and_a_new_final_state_replaces_the_workflow_final_one()
+        {
+            var saved = Assert.IsType<RedirectToActionResult>(NewController<WorkflowsController>()
+                .WorkflowAction(new WorkflowActionViewModel { InternalName = "h38 workflow", InternalDescription = "h38 workflow", Enabled = true }));
+            var workflowId = (long)saved.RouteValues["Id"];
+
+            var form = Assert.IsType<StateActionViewModel>(Assert.IsType<PartialViewResult>(NewController<StatesController>().StateCreate(workflowId)).Model);
+            Assert.NotEmpty(form.VisibilityOptions);
+            form.Label = "h38 published";
+            form.Color = "#339933";
+            form.IsFinal = true;
+            form.VisibilityOptions[0].IsChecked = true;
+            var added = Notification(NewController<StatesController>().StateAction(form));
+
+            Assert.Equal("success", added.Type);
+            var states = _backEnd.Container.Resolve<IStateService>().GetByWorkflowId(workflowId).ToList();
+            var published = Assert.Single(states, s => s.IsFinal);
+            Assert.Equal("h38 published", published.GetLabel());
+            Assert.Single(_backEnd.Container.Resolve<IStatesMetadataVisibilityOptionService>().GetByStateId(published.Id.Value));
+        }
+
+        [Fact]
         public void The_new_workflow_page_lists_every_event_trigger_unchecked()
         {
             var result = Assert.IsType<JsonResult>(NewController<EventsController>().GetEventsTrigger(0, new DataSourceRequest()));

@@ -55,9 +55,9 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
         #region Methods (helper)
 
         /// <summary>
-        /// Without an id this returns an empty model with no options, transitions or expiry
-        /// transition, which is what the create form starts from. With an id it loads the state and
-        /// lists every visibility option, marking those linked to the state.
+        /// Every visibility option is listed, marked when linked to the state. Without an id this
+        /// returns an empty model with no transitions or expiry transition, which is what the create
+        /// form starts from; with an id it loads the state.
         /// </summary>
         private StateActionViewModel GenerateModel(long? id = null)
         { 
@@ -74,18 +74,6 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
                 // or this one not being final, makes it false.
                 model.IsUniqueFinal = !_stateService.GetByWorkflowId(state.WorkflowId).Any(e => (e.Id != state.Id && e.IsFinal == true) ||
                                                                                                 (e.Id == state.Id && e.IsFinal == false));
-
-                var metadataVisibilityOptions = _metadataVisibilityOptionService.GetAll();
-
-                foreach(var metadataVisibilityOption in metadataVisibilityOptions)
-                {
-                    var visibilityOptionViewModel = new VisibilityOptionViewModel();
-                    visibilityOptionViewModel.Load(metadataVisibilityOption);
-
-                    visibilityOptionViewModel.IsChecked = statesVisibilityOptions.Any(s => s.MetadataVisibilityOptionId == metadataVisibilityOption.Id);
-
-                    model.VisibilityOptions.Add(visibilityOptionViewModel);
-                }
 
                 // Only the transitions leaving this state are listed.
                 var transitions = _transitionService.GetNextTransitionsOfState(id.Value);
@@ -107,6 +95,18 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
                         model.ExpirationTransition.Load(transition);
                     }
                 }
+            }
+
+            var metadataVisibilityOptions = _metadataVisibilityOptionService.GetAll();
+
+            foreach(var metadataVisibilityOption in metadataVisibilityOptions)
+            {
+                var visibilityOptionViewModel = new VisibilityOptionViewModel();
+                visibilityOptionViewModel.Load(metadataVisibilityOption);
+
+                visibilityOptionViewModel.IsChecked = statesVisibilityOptions.Any(s => s.MetadataVisibilityOptionId == metadataVisibilityOption.Id);
+
+                model.VisibilityOptions.Add(visibilityOptionViewModel);
             }
             return model;
         }
@@ -169,9 +169,9 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
                 if(stateModel.IsFinal == true)
                 {
                     // Keeps the single-final-state rule: once this state is saved as final, every
-                    // other final state of the same workflow is cleared and saved back. Id.Value
-                    // assumes the saved model carries an id; a null Id here throws.
-                    var otherFinalStates = _stateService.GetFinalStatesOfWorkflow(stateModel.WorkflowId).Where(s => s.Id.Value != stateModel.Id.Value).ToList();
+                    // other final state of the same workflow is cleared and saved back (the saved
+                    // state's id, which a new state's model does not carry).
+                    var otherFinalStates = _stateService.GetFinalStatesOfWorkflow(stateModel.WorkflowId).Where(s => s.Id.Value != result.State.Id.Value).ToList();
                     otherFinalStates.ForEach(s => s.IsFinal = false);
                     _stateService.SaveList(otherFinalStates);
                 }
