@@ -338,9 +338,9 @@ WriteAttributeValue("", 4225, Url.Action(action:"Import",controller:"MetadataTra
 
             // The #=Id# placeholder is passed through Url.Action, and the grid replaces it per row
             // on the client, so each eye icon links to that run's history detail.
-            // isFromResultsCsvManual tells the detail page where the user came from. The column is
+            // manualImportCsv tells the detail page where the user came from. The column is
             // a blank-titled, 50px icon column and cannot be sorted, filtered or grouped.
-            column.Bound(c => c.Id).ClientTemplate("<a class='decoration-none fa fa-eye' href='" + Url.Action(action: "HistoryDetail", controller: "ScheduleHistoryDetail", values: new { area = "Import", id = "#=Id#", isFromResultsCsvManual = "true" }) + "'></a>")
+            column.Bound(c => c.Id).ClientTemplate("<a class='decoration-none fa fa-eye' href='" + Url.Action(action: "HistoryDetail", controller: "ScheduleHistoryDetail", values: new { area = "Import", scheduleExecutionId = "#=Id#", manualImportCsv = "true" }) + "'></a>")
             .Title(" ")
             .Sortable(false)
             .Filterable(false)
