@@ -29,14 +29,16 @@ RETURNS text LANGUAGE sql STABLE AS $f$
 $f$;
 
 -- Displayed value of one field of one instance in a language: the live values joined by ", ";
--- a predefined list shows the choice label, a reference field the referenced instance's main label.
+-- a predefined list shows the labels of its choices (stored as their ids, "[3;7]"), a reference field the
+-- referenced instance's main label.
 CREATE OR REPLACE FUNCTION report."fn_FieldValue"(p_metadata bigint, p_field bigint, p_language bigint)
 RETURNS text LANGUAGE sql STABLE AS $f$
     SELECT string_agg(
              CASE dt."InternalName"
                WHEN 'PredefinedList' THEN COALESCE(
-                    (SELECT COALESCE(report."fn_EntityLabel"('Entities.EntitiesValueListChoices', c."ValueListChoiceId", p_language), c."InternalName")
-                     FROM metadata."ValueListChoices" c WHERE fv."Value" ~ '^[0-9]+$' AND c."ValueListChoiceId" = CAST(fv."Value" AS bigint)), fv."Value")
+                    (SELECT string_agg(COALESCE(report."fn_EntityLabel"('Entities.EntitiesValueListChoices', c."ValueListChoiceId", p_language), c."InternalName"), ', ' ORDER BY c."DisplayOrder", c."ValueListChoiceId")
+                     FROM metadata."ValueListChoices" c
+                     WHERE c."ValueListChoiceId" = ANY (CASE WHEN fv."Value" ~ '^\[?[0-9]+(;[0-9]+)*\]?$' THEN CAST(string_to_array(btrim(fv."Value", '[]'), ';') AS bigint[]) END)), fv."Value")
                WHEN 'ReferenceField' THEN COALESCE(
                     CASE WHEN fv."Value" ~ '^[0-9]+$' THEN report."fn_MainLabel"(CAST(fv."Value" AS bigint), p_language) END, fv."Value")
                ELSE fv."Value" END,

@@ -126,6 +126,22 @@ INSERT INTO metadata.""FieldValues"" (""FieldId"",""MetadataId"",""Value"",""Cre
         }
 
         [Fact]
+        public void A_predefined_list_column_shows_the_labels_of_the_chosen_values_in_their_order()
+        {
+            _database.Execute(@"
+INSERT INTO parameter.""DataTypes"" (""InternalName"",""InternalDataType"") VALUES ('PredefinedList',false);
+INSERT INTO metadata.""ValueLists"" (""InternalName"",""UserCanAddValues"",""CreationUserId"",""IsProtected"",""IsPictureList"") VALUES ('Sensitivity',false,1,false,false);
+INSERT INTO metadata.""ValueListChoices"" (""ValueListId"",""InternalName"",""IsDefault"",""IsTranslatable"",""DisplayOrder"",""CreationUserId"") VALUES (1,'high',false,false,2,1),(1,'low',false,false,1,1);
+INSERT INTO metadata.""Fields"" (""DataTypeId"",""MetadataTypeId"",""FieldCategoryId"",""InternalName"",""IsTranslated"",""InsertOnly"",""IsEditable"",""IsMandatory"",""EnableInitialValueUsage"",""RefreshInitialValueOnUpdate"",""IsPartOfCompositeKey"",""RequireExtendedEdition"",""DisplayInList"",""IsMainLabel"",""DisplayInAssociation"",""ApplyAutoComplete"")
+  VALUES (3,1,1,'Sensitivity',false,false,true,false,false,false,false,false,true,false,false,false);
+INSERT INTO metadata.""FieldValues"" (""FieldId"",""MetadataId"",""Value"",""CreationTime"",""CreationUserId"",""IsIndexed"") VALUES (3,2,'[1;2]',localtimestamp,1,false);");
+
+            Execute(StoredProcedureKeys.ListInstanceCreateFields, StoredProcedureParameterKeys.FieldIdsJson, new FieldsChangesParameters { FieldIds = new List<long> { 3 } });
+
+            Assert.Equal("low, high", List(1, null, 1).Rows.Cast<DataRow>().Single(r => (long)r["MetadataId"] == 2)["Sensitivity"]);
+        }
+
+        [Fact]
         public void A_field_added_to_the_type_gets_its_column_and_follows_its_values()
         {
             _database.Execute(@"
