@@ -217,3 +217,13 @@ $(document).on('click', '#saveBtn.btnSave', function () {
 function defineHeightForContentWithBtn() {
     defineHeightForGridScrollable();
 }
+
+// The time spent on a page is added to the user's session (statisticUrlAction of _Resources, Navigation/SaveDurationSession)
+// when the page is left, so the usage statistics count the connection time.
+var pageShownAt = Date.now();
+window.addEventListener('pagehide', function () {
+    if (window.statisticUrlAction) {
+        fetch(statisticUrlAction.UrlActionSaveDuration, { method: 'PUT', body: new URLSearchParams({ duration: Math.round((Date.now() - pageShownAt) / 1000) }),
+            credentials: 'same-origin', keepalive: true });
+    }
+});
