@@ -207,3 +207,23 @@ function showMetadataPreview(metadataId, menuKey) {
         $('#metadataPreviewCol').show();
     });
 }
+
+// A page's save icon (#saveBtn.btnSave, as the domain page's) posts the page's form (form.saveForm).
+$(document).on('click', '#saveBtn.btnSave', function () {
+    $('form.saveForm').trigger('submit');
+});
+
+// A page's content above its action buttons (the metadata page, with its workflow state) takes the height left.
+function defineHeightForContentWithBtn() {
+    defineHeightForGridScrollable();
+}
+
+// The time spent on a page is added to the user's session (statisticUrlAction of _Resources, Navigation/SaveDurationSession)
+// when the page is left, so the usage statistics count the connection time.
+var pageShownAt = Date.now();
+window.addEventListener('pagehide', function () {
+    if (window.statisticUrlAction) {
+        fetch(statisticUrlAction.UrlActionSaveDuration, { method: 'PUT', body: new URLSearchParams({ duration: Math.round((Date.now() - pageShownAt) / 1000) }),
+            credentials: 'same-origin', keepalive: true });
+    }
+});
