@@ -207,3 +207,30 @@ function showMetadataPreview(metadataId, menuKey) {
         $('#metadataPreviewCol').show();
     });
 }
+
+// The search bar's suggestions (Common/AutoComplete/AutoCompleteMetadata): from three letters typed it lists the items
+// whose name starts with them; choosing one opens its page. Enter without a highlighted suggestion still searches (the
+// suggestions' list would keep it).
+$(function () {
+    $('#searchBar [name=content]').each(function () {
+        var input = $(this);
+        input.on('keydown', function (e) {
+            var suggestions = input.data('kendoAutoComplete');
+            if (e.key === 'Enter' && !suggestions.listView.focus()) {
+                suggestions.close();
+                e.stopImmediatePropagation();
+            }
+        });
+        input.kendoAutoComplete({
+            minLength: 3,
+            dataTextField: 'Label',
+            dataSource: {
+                serverFiltering: true,
+                transport: { read: { url: AutoComplete.metadata, data: function () { return { search: input.val() }; } } }
+            },
+            select: function (e) {
+                location.href = addTabIdToUrl(actionUrls.GetMetadataInstance + '?id=' + this.dataItem(e.item).Id);
+            }
+        });
+    });
+});

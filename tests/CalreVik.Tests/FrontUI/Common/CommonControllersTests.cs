@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autofac;
+using CalreVik.BLL.Core.Services.Abstractions.Settings;
 using CalreVik.BLL.Core.Services.Abstractions.ValueList;
 using CalreVik.BLL.Services.ValueLists.Choices;
 using CalreVik.Front.BLL.Notification;
@@ -70,6 +71,39 @@ namespace CalreVik.Tests.FrontUI.Common
             var json = Assert.IsType<JsonResult>(NewValueListController().AddNewValueListChoice(null, "h5 orphan choice"));
 
             Assert.Null(json.Value);
+        }
+
+        [Fact]
+        public void Three_letters_of_an_items_name_suggest_it_with_its_id()
+        {
+            var controller = Views.SearchResultViewsTests.NewController<AutoCompleteController>(_backEnd, out _, out _);
+
+            var json = Assert.IsType<JsonResult>(controller.AutoCompleteMetadata("Cot"));
+
+            // The seeded example item, under the names the search bar's suggestions read (Label, Id).
+            var suggestion = Assert.Single(Assert.IsType<List<AutoCompleteSuggestionModel>>(json.Value), s => s.Label == "Cotisation");
+            Assert.Equal(suggestion.MetadataInstance.Id, suggestion.Id);
+        }
+
+        [Fact]
+        public void With_the_full_text_search_set_on_as_a_boolean_the_start_of_any_word_of_a_name_suggests_it()
+        {
+            var settings = _backEnd.Container.Resolve<IApplicationSettingService>();
+            var before = settings.GetSettingValue("Technical_FullTextSearch");
+            settings.UpdateSettingValue("Technical_FullTextSearch", true.ToString());
+            try
+            {
+                var controller = Views.SearchResultViewsTests.NewController<AutoCompleteController>(_backEnd, out _, out _);
+
+                var json = Assert.IsType<JsonResult>(controller.AutoCompleteMetadata("pro"));
+
+                // The full-text search matches the start of the name's third word, where the plain search wants its start.
+                Assert.Contains(Assert.IsType<List<AutoCompleteSuggestionModel>>(json.Value), s => s.Label == "Coloris du produit");
+            }
+            finally
+            {
+                settings.UpdateSettingValue("Technical_FullTextSearch", before);
+            }
         }
 
         [Fact]

@@ -71,9 +71,9 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             }
 
             var autoCompleteMetadata = new List<MetadataInstance>();
-            // The setting is compared as the exact string "true"; any other value, including
-            // "True", falls back to the plain content search.
-            if (_applicationSettingService.GetSettingValue("Technical_FullTextSearch", true) == "true")
+            // The setting is read as a boolean ("true" or "True", as the settings page saves it); any
+            // other value falls back to the plain content search.
+            if (bool.TryParse(_applicationSettingService.GetSettingValue("Technical_FullTextSearch", true), out var fullTextSearch) && fullTextSearch)
             {
                 autoCompleteMetadata = AutoCompleteMetadataFullTextSearch(search);
             }
