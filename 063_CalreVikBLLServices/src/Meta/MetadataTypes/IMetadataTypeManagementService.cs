@@ -44,7 +44,7 @@ namespace CalreVik.BLL.Services.Meta.MetadataTypes
         /// Optional flags default to false and optional strings to null, so a caller that omits
         /// them stores those defaults, not the values already on the type.
         /// </summary>
-        MetadataTypeManagementResult Save(IParameterElementModel metadataType, long metadataCategoryId, long userId, long? portalMenuAssociationLinkTypeId = null, string color = null, bool showInPortal = false, bool allowComments = false, bool isVisible = false, bool activateDataQuality = false, string pictureKey = null, bool showCreationUserInList = false, bool showCreationTimeInList = false, bool showUpdateUserInList = false, bool showUpdateTimeInList = false, bool isReferenceData = false, bool enableRanking = false, bool detectedByBrowserExtension = false, bool usedForMarketplace = false, string abreviation = null);
+        MetadataTypeManagementResult Save(IParameterElementModel metadataType, long metadataCategoryId, long userId, long? portalMenuAssociationLinkTypeId = null, string color = null, bool showInPortal = false, bool allowComments = false, bool isVisible = false, bool activateDataQuality = false, string pictureKey = null, bool showCreationUserInList = false, bool showCreationTimeInList = false, bool showUpdateUserInList = false, bool showUpdateTimeInList = false, bool isReferenceData = false, bool enableRanking = false, bool detectedByBrowserExtension = false, bool usedForMarketplace = false, string abreviation = null, bool usedForAiSearch = false);
 
         MetadataTypeManagementResult ShowMetadataType(long id);
 

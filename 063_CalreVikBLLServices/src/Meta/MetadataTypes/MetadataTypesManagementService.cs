@@ -107,7 +107,7 @@ namespace CalreVik.BLL.Services.Meta.MetadataTypes
         public MetadataTypeManagementResult Save(IParameterElementModel metadataTypeModel, long metadataCategoryId, long userId, long? portalMenuAssociationLinkTypeId = null, string color = null, bool showInPortal = false,
                                                  bool allowComments = false, bool isVisible = false, bool activateDataQuality = false, string pictureKey = null, bool showCreationUserInList = false, bool showCreationTimeInList = false,
                                                  bool showUpdateUserInList = false, bool showUpdateTimeInList = false, bool isReferenceData = false, bool enableRanking = false, bool detectedByBrowserExtension = false,
-                                                 bool usedForMarketplace = false, string abreviation = null)
+                                                 bool usedForMarketplace = false, string abreviation = null, bool usedForAiSearch = false)
         {
             MetadataTypeManagementResult result = new MetadataTypeManagementResult();
 
@@ -200,10 +200,10 @@ namespace CalreVik.BLL.Services.Meta.MetadataTypes
                 metadataType.DetectedByBrowserExtension = detectedByBrowserExtension;
                 metadataType.UsedForDataMarketplace = usedForMarketplace;
 
-                // Marketplace use forces AI search on; otherwise the existing AI search flag
-                // survives only for types in the "Functional" family, so moving a type out of that
-                // family switches it off.
-                bool usedForAiSearch = usedForMarketplace || (category.MetadataFamily.InternalName == "Functional" && metadataType.UsedForAiSearch);
+                // Marketplace use forces AI search on; otherwise the AI search flag given is kept
+                // only for types in the "Functional" family, so moving a type out of that family
+                // switches it off.
+                usedForAiSearch = usedForMarketplace || (category.MetadataFamily.InternalName == "Functional" && usedForAiSearch);
                 // Compared before assignment so the indexer below is triggered only when the flag
                 // actually flips.
                 bool aiSearchUsageChanged = metadataType.UsedForAiSearch != usedForAiSearch;

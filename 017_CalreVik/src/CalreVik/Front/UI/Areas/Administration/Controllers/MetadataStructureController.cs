@@ -354,7 +354,12 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 metadataStructureViewModel.MetadataType.ShowCreationTimeInList,
                 metadataStructureViewModel.MetadataType.ShowUpdateUserInList,
                 metadataStructureViewModel.MetadataType.ShowUpdateTimeInList,
-                metadataStructureViewModel.MetadataType.IsReferenceData);
+                metadataStructureViewModel.MetadataType.IsReferenceData,
+                metadataStructureViewModel.MetadataType.EnableRanking,
+                metadataStructureViewModel.MetadataType.DetectedByBrowserExtension,
+                metadataStructureViewModel.MetadataType.UsedForDataMarketplace,
+                metadataStructureViewModel.MetadataType.Abbreviation,
+                metadataStructureViewModel.MetadataType.UsedForAiSearch);
 
             if (saveResult.MetadataTypeManagementResultEnum == MetadataTypeManagementResultEnum.AlreadyExist)
             {

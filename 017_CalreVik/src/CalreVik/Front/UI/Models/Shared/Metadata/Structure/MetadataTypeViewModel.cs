@@ -65,6 +65,7 @@ namespace CalreVik.Front.UI.Models.Shared.Metadata.Structure
         public bool EnableRanking { get; set; }
         public bool DetectedByBrowserExtension { get; set; }
         public bool UsedForDataMarketplace { get; set; }
+        public bool UsedForAiSearch { get; set; }
 
         public bool IsNew
         {
@@ -97,6 +98,7 @@ namespace CalreVik.Front.UI.Models.Shared.Metadata.Structure
             EnableRanking = metadataType.EnableRanking;
             DetectedByBrowserExtension = metadataType.DetectedByBrowserExtension;
             UsedForDataMarketplace = metadataType.UsedForDataMarketplace;
+            UsedForAiSearch = metadataType.UsedForAiSearch;
 
             var metadataCategory = metadataType.MetadataCategory;
 
