@@ -26,7 +26,8 @@ namespace CalreVik.Front.BLL.Enums
         /// </summary>
         FullTextSearch,
         AnalysisReport,
-        AiSearch
+        AiSearch,
+        DataMarketplaceSearch
     }
 
     /// <summary>
@@ -72,7 +73,8 @@ namespace CalreVik.Front.BLL.Enums
         GuidedSearch,
         AdvancedSearch,
         AnalysisReport,
-        AiSearch
+        AiSearch,
+        MarketplaceSearch
     }
 
     /// <summary>

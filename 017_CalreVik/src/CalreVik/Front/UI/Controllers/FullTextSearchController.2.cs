@@ -73,12 +73,14 @@ namespace CalreVik.Front.UI.Controllers
                                           MetadataSearchTextProtected = ProtectedMetadataFullTextSearch(content, true),
                                           AreaLabel                      = string.Empty,
                                           ActionLabel                  = "MetadataSearchResults",
-                                          ControllerLabel = "FullTextSearch",
+                                          ControllerLabel = ControllerLabel,
                                           IsNewSearch =  true,
                                           ReloadFilters  = true,
                                           DisplayingHelp = true,
-                                          RedirectUrl = DefineRedirectUrlForCloseSearch(redirectUrl,"FullTextSearch",SessionKeys.RedirectGuidedSearchUrl),
-                                          ResultView     = Front.BLL.Enums.ResultViewEnum.GuidedSearch,
+                                          RedirectUrl = DefineRedirectUrlForCloseSearch(redirectUrl,ControllerLabel,SessionKeys.RedirectGuidedSearchUrl),
+                                          ResultView     = ResultView,
+                                          IsMarketplaceSearchBar = IsMarketplace,
+                                          DisplayingAdvancedSearchButton = !IsMarketplace,
                                           IsSearchMoreAction = isSearchMoreAction,
                                           DisplayingRightMenu = true,
                                           RightMenuContext = Front.BLL.Enums.RightMenuContextMenu.ResultView
@@ -89,7 +91,7 @@ namespace CalreVik.Front.UI.Controllers
             if (!isSearchMoreAction)
             {
                 searchInstanceModel.ActiveActionTracking = true;
-                searchInstanceModel.ActionTrackingContext = "Search";
+                searchInstanceModel.ActionTrackingContext = Context;
                 searchInstanceModel.SearchContentActionTracking = content;
             }
 
@@ -110,7 +112,7 @@ namespace CalreVik.Front.UI.Controllers
                         
                                               ReloadFilters = true,
 
-                                              ResultView = Front.BLL.Enums.ResultViewEnum.GuidedSearch
+                                              ResultView = ResultView
                                           };
 
                 DefineActiveMenu(ref searchInstanceModel, nrs);
@@ -123,10 +125,8 @@ namespace CalreVik.Front.UI.Controllers
                 }
 
                 var languageId       = NavigationContextManager.ActiveLanguageId.GetValueOrThrow("Unable to resolve active language");
-                var     selectedRoleIds = NavigationContextManager.SelectedRoleIds.ToList();
-                // Only rights for the roles the user has currently selected are used. Each entry's
-                // RoleId must be set, or GetValueOrThrow throws.
-                var rightsUserAll               = nrs.AllUserDomainRoleMetadataRights.Where(drmr => selectedRoleIds.Contains(drmr.RoleId.GetValueOrThrow())).ToList();
+                // Only rights for the roles the user has currently selected are used (GetRightsForUser).
+                var rightsUserAll               = GetRightsForUser(nrs);
                 // Duplicate domain and role pairs are removed, so each pair reaches the search
                 // service once.
                 var userDomainsRoles = rightsUserAll.DistinctBy(rd => new {rd.DomainId,rd.RoleId}).Select(drmr => new CalreVik.BLL.Services.Security.UserSecurity.RoleAndDomain(RoleService,DomainService) {RoleId = drmr.RoleId, DomainId = drmr.DomainId}).ToList();
@@ -148,7 +148,7 @@ namespace CalreVik.Front.UI.Controllers
 
                 // The full result list is kept in session as the source for suggestions, filters
                 // and tab scrolling.
-                ContextAccessor.SetElementInSession(SessionKeys.FullTextMetadataSearchResult,
+                ContextAccessor.SetElementInSession(ResultSessionKey,
                                                     fullTextSearchResult.Results);
 
                 LoadModelFormResult(fullTextSearchResult.Results, ref searchInstanceModel);
@@ -158,7 +158,7 @@ namespace CalreVik.Front.UI.Controllers
                 // Cached tab contents belong to the previous result set and are cleared each time
                 // the results change. Without this, endless scrolling would keep serving the old
                 // lists.
-                ClearTabsContentSession(SessionKeys.FullTextMetadataSearchResultForTab);
+                ClearTabsContentSession(ResultForTabSessionKey);
                 return PartialView($"~/Views/Result/_TabElementResultView.cshtml", searchInstanceModel);
             }
             catch (Exception e)
@@ -178,7 +178,7 @@ namespace CalreVik.Front.UI.Controllers
         /// Fills the model from the complete result list. The counts and filters cover every
         /// result, while the displayed instances may be cut to the configured threshold.
         /// </summary>
-        private void LoadModelFormResult(List<FullTextSearchMetadataInstanceResult> fullTextResults,
+        protected void LoadModelFormResult(List<FullTextSearchMetadataInstanceResult> fullTextResults,
                                          ref       ElementResultViewModel model)
         {
             model.TotalResultCount = fullTextResults.Count;
@@ -247,8 +247,7 @@ namespace CalreVik.Front.UI.Controllers
                 var nrs = ActiveUserRightsProvider.GetNavigationRights();
 
                 var languageId = NavigationContextManager.ActiveLanguageId.GetValueOrThrow("Unable to resolve active language");
-                var selectedRoleIds = NavigationContextManager.SelectedRoleIds.ToList();
-                var rightsUserAll = nrs.AllUserDomainRoleMetadataRights.Where(drmr => selectedRoleIds.Contains(drmr.RoleId.GetValueOrThrow())).ToList();
+                var rightsUserAll = GetRightsForUser(nrs);
                 var userDomainsRoles = rightsUserAll.DistinctBy(rd => new { rd.DomainId, rd.RoleId }).Select(drmr => new CalreVik.BLL.Services.Security.UserSecurity.RoleAndDomain(RoleService, DomainService) { RoleId = drmr.RoleId, DomainId = drmr.DomainId }).ToList();
 
                 var metadataTypeMainLabelFields =
@@ -269,7 +268,7 @@ namespace CalreVik.Front.UI.Controllers
 
                 var actualResults =
                     ContextAccessor.GetElementInSession<List<FullTextSearchMetadataInstanceResult>>(
-                        SessionKeys.FullTextMetadataSearchResult);
+                        ResultSessionKey);
 
                 // Suggestions whose metadata already appears in the stored search results are
                 // dropped, so that appending them never creates duplicates. This needs the full
@@ -299,12 +298,12 @@ namespace CalreVik.Front.UI.Controllers
                     // stale suggestion does not overwrite the session.
                     if (tmpSearchKey == fullTextSearchSuggestionResult.SearchKey)
                     {
-                        ContextAccessor.SetElementInSession(SessionKeys.FullTextMetadataSearchSuggestionResult,
+                        ContextAccessor.SetElementInSession(ResultForSuggestionSessionKey,
                                                             suggestionNotInSearchResult);
                     }
                 }
 
-                ClearTabsContentSession(SessionKeys.FullTextMetadataSearchResultForTab);
+                ClearTabsContentSession(ResultForTabSessionKey);
                 return new JsonResult(new
                                       {Success = true, TotalSuggestions = suggestionNotInSearchResult.Count});
             }
@@ -320,12 +319,12 @@ namespace CalreVik.Front.UI.Controllers
         {
             try
             {
-                if (ContextAccessor.KeyExistsInSession(SessionKeys.FullTextMetadataSearchSuggestionResult))
+                if (ContextAccessor.KeyExistsInSession(ResultForSuggestionSessionKey))
                 {
                     var suggestionsResults =
                         ContextAccessor
                            .GetElementInSession<List<FullTextSearchMetadataInstanceResult>>(
-                                                                                            SessionKeys.FullTextMetadataSearchSuggestionResult);
+                                                                                            ResultForSuggestionSessionKey);
 
                     var actualResults =
                         ContextAccessor
@@ -349,14 +348,14 @@ namespace CalreVik.Front.UI.Controllers
                     // and scroll request sees them too.
                     actualResults.AddRange(suggestionNotInSearchResult);
 
-                    ContextAccessor.SetElementInSession(SessionKeys.FullTextMetadataSearchResult, actualResults);
+                    ContextAccessor.SetElementInSession(ResultSessionKey, actualResults);
 
                     var searchResult = new ElementResultViewModel
-                                          {IsNewSearch = false, ReloadFilters = true};
+                                          {IsNewSearch = false, ReloadFilters = true, ResultView = ResultView};
                     var nrs  = ActiveUserRightsProvider.GetNavigationRights();
                     DefineActiveMenu(ref searchResult, nrs);
                     LoadModelFormResult(actualResults, ref searchResult);
-                    ClearTabsContentSession(SessionKeys.FullTextMetadataSearchResultForTab);
+                    ClearTabsContentSession(ResultForTabSessionKey);
                     return PartialView($"~/Views/Result/_TabElementResultView.cshtml", searchResult);
                 }
 
@@ -400,7 +399,7 @@ namespace CalreVik.Front.UI.Controllers
                                                                                          searchKey,
                                                                                          allowedState,
                                                                                          forSuggestion ? SearchModeEnum.Suggestion : SearchModeEnum.SearchResult,
-                                                                                         metadataTypes:metadataTypeMainLabelFields).ToFullTextSearchMetadataInstancesList(_metadataTypeService);
+                                                                                         metadataTypes:metadataTypeMainLabelFields, forDataMarketplace: IsMarketplace).ToFullTextSearchMetadataInstancesList(_metadataTypeService);
             Logger.Debug("End Searching by content from the metadata full text search service");
 
             // When the service flags the content as too small, or the search had a single word,
@@ -488,7 +487,7 @@ namespace CalreVik.Front.UI.Controllers
             {
                 // The tab cache is keyed per tab header. The first request for a tab filters,
                 // groups and builds its list, and later page requests only slice that cached list.
-                var keySession = SessionKeys.FullTextMetadataSearchResultForTab + postedData.Header;
+                var keySession = ResultForTabSessionKey + postedData.Header;
 
                 List<RelatedMetadataFullTextViewModel> relatedMetadataFullTextResult = new ();
 
@@ -502,7 +501,7 @@ namespace CalreVik.Front.UI.Controllers
                 {
                     var metadataFilterParameter = _metadataFilterService.GenerateMetadataFilterParameter(postedData.TagIds, postedData.DomainIds, postedData.MetadataTypeIds);
 
-                    var allMetadataResults = ContextAccessor.GetElementInSession<List<FullTextSearchMetadataInstanceResult>>(SessionKeys.FullTextMetadataSearchResult);
+                    var allMetadataResults = ContextAccessor.GetElementInSession<List<FullTextSearchMetadataInstanceResult>>(ResultSessionKey);
 
                     var metadatasFiltrable = allMetadataResults.Select(ftsr =>
                                                                    new MetadataFiltrable()
@@ -585,7 +584,7 @@ namespace CalreVik.Front.UI.Controllers
             var metadataTypesAssigned = _metadataTypeService.GetByIds(metadataTypeIdsForFilter);
 
             return _metadataInstanceFullTextSearchService
-                  .DefineMetadataFilterContentForField(metadataTypesAssigned);
+                  .DefineMetadataFilterContentForField(metadataTypesAssigned, false, IsMarketplace);
         }
 
         [HttpPost]
@@ -601,13 +600,13 @@ namespace CalreVik.Front.UI.Controllers
                                            GroupByFilterEnumId = postedData.GroupByFilterEnumId.GetValueOrThrow("Impossible to read the MetadataGroupingTypesEnum into parameters"),
                                            AreaLabel = string.Empty,
                                            ActionLabel = "MetadataSearchResults",
-                                           ControllerLabel = "FullTextSearch",
+                                           ControllerLabel = ControllerLabel,
                                            IsNewSearch = false,
                                            IsSearchMoreAction = postedData.IsSearchMoreAction,
                                            DisplayingHelp = true,
                                            MenuKey = postedData.MenuKey,
                                            RedirectUrl = postedData.RedirectUrl,
-                                           ResultView = Front.BLL.Enums.ResultViewEnum.GuidedSearch
+                                           ResultView = ResultView
                                        };
 
 
@@ -646,7 +645,7 @@ namespace CalreVik.Front.UI.Controllers
                 // literally.
                 resultPostedData.PatternExactMatch = Regex.Escape(resultPostedData.MetadataSearchText);
 
-                ClearTabsContentSession(SessionKeys.FullTextMetadataSearchResultForTab);
+                ClearTabsContentSession(ResultForTabSessionKey);
 
                 return PartialView($"~/Views/Result/_TabElementResultView.cshtml", resultPostedData);
             }
@@ -666,7 +665,7 @@ namespace CalreVik.Front.UI.Controllers
         public IActionResult GetRightsFilters([FromBody] ElementResultViewModel postedData)
         {
             postedData.GroupByFilterOptions = BuildGroupByFilterOptions();
-            postedData.ResultView           = Front.BLL.Enums.ResultViewEnum.GuidedSearch;
+            postedData.ResultView           = ResultView;
             return PartialView($"~/Views/Result/_FilterResultView.cshtml", postedData);
         }
 

@@ -7,6 +7,8 @@ using CalreVik.BLL.Core.Utilities;
 using CalreVik.BLL.Services.FieldValues;
 using CalreVik.BLL.Services.Meta.MetadataInstances;
 using CalreVik.BLL.Services.MetadataFilter;
+using CalreVik.BLL.Services.NavigationContext;
+using CalreVik.BLL.Services.Security.UserSecurity;
 using CalreVik.Framework.Extensions;
 using CalreVik.Framework.Helpers;
 using CalreVik.Front.BLL.Pictures.MetadataPicture;
@@ -25,6 +27,16 @@ namespace CalreVik.Front.UI.Controllers.Search
   /// </summary>
   public class FullTextSearchBase : SearchControllerBase
   {
+    // The search's own names: its controller, result view and tracking context, and the session keys of its results,
+    // of its tabs' lists and of its suggestions (the data marketplace's search keeps its own).
+    protected virtual string ResultSessionKey { get; } = SessionKeys.FullTextMetadataSearchResult;
+    protected virtual string ResultForTabSessionKey { get; } = SessionKeys.FullTextMetadataSearchResultForTab;
+    protected virtual string ResultForSuggestionSessionKey { get; } = SessionKeys.FullTextMetadataSearchSuggestionResult;
+    protected virtual string ControllerLabel { get; } = "FullTextSearch";
+    protected virtual Front.BLL.Enums.ResultViewEnum ResultView { get; } = Front.BLL.Enums.ResultViewEnum.GuidedSearch;
+    protected virtual string Context { get; } = "Search";
+    protected bool IsMarketplace => ResultView == Front.BLL.Enums.ResultViewEnum.MarketplaceSearch;
+
     public FullTextSearchBase(
         IMetadataTypeService metadataTypeService,
         IFieldService fieldService,
@@ -153,7 +165,7 @@ namespace CalreVik.Front.UI.Controllers.Search
     {
       // The unfiltered results come from the session stored by the earlier search, so filtering
       // never runs the full-text query again.
-      List<FullTextSearchMetadataInstanceResult> fullTextSearchResult = ContextAccessor.GetElementInSession<List<FullTextSearchMetadataInstanceResult>>(SessionKeys.FullTextMetadataSearchResult);
+      List<FullTextSearchMetadataInstanceResult> fullTextSearchResult = ContextAccessor.GetElementInSession<List<FullTextSearchMetadataInstanceResult>>(ResultSessionKey);
       List<MetadataFiltrable> elementToFilter = fullTextSearchResult.Select(ftsr => new MetadataFiltrable
       {
         MetadataId = ftsr.MetadataId,
@@ -205,6 +217,16 @@ namespace CalreVik.Front.UI.Controllers.Search
           resultsToDisplay.AddRange(metadataInstances.ToList());
         }
       }
+    }
+
+    /// <summary>
+    /// The rights the search runs with: those of the roles the user has selected. Each entry's RoleId must be set, or
+    /// GetValueOrThrow throws.
+    /// </summary>
+    protected virtual List<DomainRoleMetadataRights> GetRightsForUser(INavigationRightsCache rights)
+    {
+      var selectedRoleIds = NavigationContextManager.SelectedRoleIds.ToList();
+      return rights.AllUserDomainRoleMetadataRights.Where(drmr => selectedRoleIds.Contains(drmr.RoleId.GetValueOrThrow())).ToList();
     }
 
     protected string GenerateSearchKey()

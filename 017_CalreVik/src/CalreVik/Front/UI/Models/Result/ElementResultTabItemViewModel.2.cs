@@ -301,6 +301,13 @@ namespace CalreVik.Front.UI.Models.Result
         public DateTime? CreationTimeAnalysisReport { get; set; }
 
         /// <summary>
+        /// The data marketplace's predefined filter whose items the page lists (its label, its element and its kind)
+        /// </summary>
+        public string FilterLabel { get; set; }
+        public long? FilterId { get; set; }
+        public CalreVik.BLL.Services.Search.FilterMenuElementEnum FilterType { get; set; }
+
+        /// <summary>
         /// Instantiate a new instance of ElementResultViewModel class)
         /// </summary>
         public ElementResultViewModel()

@@ -208,6 +208,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.FieldValues
                     // Only the first uploaded file is used, and with no upload the result is null.
                     if (!AttachedFile.Any()) { return null; }
                     return AttachedFile.First();
+                case "Url":
                 case "String":
                 case "MultilineText":
                     // Text is trimmed, and missing text becomes an empty string rather than null.
@@ -277,6 +278,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.FieldValues
                     case "String":
                     case "MultilineText":
                     case "RichMultilineText":
+                    case "Url":
                         StringValue = value;
                         break;
                     case "PredefinedList":

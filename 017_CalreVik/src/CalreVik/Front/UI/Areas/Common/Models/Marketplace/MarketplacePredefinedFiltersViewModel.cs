@@ -111,10 +111,10 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Marketplace
             Label = valueListChoice.GetLabel();
             PicturePath = valueListChoice.PicturePath;
             DisplayOrder = valueListChoice.DisplayOrder;
-            // The URL routes to GetFilteredDataMarketplace on DataMarketplaceSearch. filterId and
-            // filterType select the filter, and searchText is always sent empty.
+            // The URL routes to GetFilteredDataMarketplace on DataMarketplaceSearch (outside any area). id and
+            // filterMenuElement select the filter, and searchText is always sent empty.
             RedirectUrl = uriGenerator.GetUriByAction("GetFilteredDataMarketplace", "DataMarketplaceSearch",
-                new { searchText = "", filterId = valueListChoice.Id, filterType = filterElement });
+                new { area = "", searchText = "", id = valueListChoice.Id, filterMenuElement = filterElement });
         }
 
         /// <summary>
@@ -133,7 +133,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Marketplace
             PicturePath = metadataTypePictureService.GetPictureFor(metadataType, true);
             // This overload never sets DisplayOrder, so it stays null unless set elsewhere.
             RedirectUrl = uriGenerator.GetUriByAction("GetFilteredDataMarketplace", "DataMarketplaceSearch",
-                new { searchText = "", filterId = metadataType.Id, filterType = filterElement });
+                new { area = "", searchText = "", id = metadataType.Id, filterMenuElement = filterElement });
         }
     }
 }
