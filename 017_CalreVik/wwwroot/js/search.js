@@ -11,3 +11,17 @@ function defineEndlessScrollHeight() {
 function DefineHeightResult() {
     DefineHeightContent(null, '#div-result');
 }
+
+// A result page's results take the height left in the window (the analysis report's page sizes them on load and resize).
+function DefineHeightContentResultView() {
+    DefineHeightContent(null, '#div-result');
+}
+
+// The result pages' filter menu: the analysis report's page opens it expanded.
+var filterMenu = {
+    filterCollapsed: true,
+    expandFilterMenu: function () {
+        filterMenu.filterCollapsed = false;
+        $('#filter-pane').show();
+    }
+};

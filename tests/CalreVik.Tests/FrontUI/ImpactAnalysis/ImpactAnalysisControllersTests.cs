@@ -152,6 +152,25 @@ namespace CalreVik.Tests.FrontUI.ImpactAnalysis
         }
 
         [Fact]
+        public void The_report_of_a_saved_impact_analysis_lists_its_metadata_and_its_neighbour()
+        {
+            var container = _backEnd.Container;
+            var (from, to, navigation) = AssociatedPair(container);
+            SaveImpactAnalysis(container, from.Id.Value, navigation.UserId.Value, published: true);
+            var controller = NewController<AnalysisReportController>(container, navigation);
+
+            // As the report page asks for it on load, then its first tab (all results) as its list view reads it.
+            var result = Assert.IsType<PartialViewResult>(controller.GetAnalysisReportResult(from.Id, "menu", null));
+            var model = Assert.IsType<CalreVik.Front.UI.Models.Result.ElementResultViewModel>(result.Model);
+            var tab = new CalreVik.Front.UI.Models.Result.ElementResultTabItemViewModel { Header = model.GroupsOfMetadatas[0], IsForAll = true, GroupByFilterEnumId = model.GroupByFilterEnumId };
+            var list = (DataSourceResult)Assert.IsType<JsonResult>(controller.LoadContentForTabEndLessScrolling(new DataSourceRequest { Page = 1, PageSize = 30 }, tab)).Value;
+
+            var listed = list.Data.Cast<RelatedMetadataFullTextViewModel>().Select(m => m.MetadataInstance.Id).ToList();
+            Assert.Contains(from.Id, listed);
+            Assert.Contains(to.Id, listed);
+        }
+
+        [Fact]
         public void The_users_saved_impact_analyses_are_listed_in_his_personal_space()
         {
             var container = _backEnd.Container;

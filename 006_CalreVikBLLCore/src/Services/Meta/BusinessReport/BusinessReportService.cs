@@ -92,9 +92,10 @@ namespace CalreVik.BLL.Core.Services.Meta.BusinessReport
 
             var metaDataInstances = _metadataInstanceService.GetByIdsFromDataBase(ids, true);
 
-            // Only these fields go into the serialized report; MetadataTypeId and
-            // MetadataCategoryId must have values or the projection throws.
-            var toto  = metaDataInstances.Select( m => new { m.Id, DomainId=m.GetDomainId(),Label = m.GetMainLabel() , metaDataTypeId = m.MetadataTypeId.Value ,metaDataCategoryId = m.MetadataType.MetadataCategoryId.Value } ).ToList();
+            // Only these fields go into the serialized report, under the names the report page
+            // reads (MetadataCardViewModel); MetadataTypeId and MetadataCategoryId must have values
+            // or the projection throws.
+            var toto  = metaDataInstances.Select( m => new { MetadataId = m.Id, DomainId=m.GetDomainId(),Label = m.GetMainLabel() , metaDataTypeId = m.MetadataTypeId.Value ,metaDataCategoryId = m.MetadataType.MetadataCategoryId.Value } ).ToList();
             
             
             // One result is kept per start item: reusing the previous Id makes Save update it
