@@ -1,8 +1,16 @@
+using System.Threading.Tasks;
+using Autofac;
+using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.Front.UI.Areas.Technical.Controllers.ApplicationManagement;
 using CalreVik.Front.UI.Areas.Technical.Models;
+using CalreVik.Front.UI.Areas.Technical.Models.DataMaintenance;
+using CalreVik.Front.UI.Models.Shared.Messages;
 using CalreVik.Tests.Database;
 using CalreVik.Tests.FrontUI.Administration;
+using CalreVik.Tests.FrontUI.Views;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Routing;
+using Microsoft.Extensions.DependencyInjection;
 using Npgsql;
 using Xunit;
 
@@ -25,6 +33,22 @@ namespace CalreVik.Tests.FrontUI.Technical
 
             Assert.Equal(new NpgsqlConnectionStringBuilder(_backEnd.Database.ConnectionString).Database,
                 Assert.IsType<RuntimeInfosViewModel>(view.Model).Informations["Startup database"]);
+        }
+
+        [Fact]
+        public async Task The_data_maintenance_page_tells_that_the_update_of_the_composite_keys_ended()
+        {
+            var httpContext = ViewRenderingTests.SignedInAdminHttpContext(_backEnd, out _, builder => builder.RegisterType<MessageModelFactory>());
+            var controller = ActivatorUtilities.CreateInstance<DataMaintenanceController>(httpContext.RequestServices);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext, RouteData = new RouteData() };
+
+            var result = Assert.IsType<ViewResult>(controller.UpdateCompositeKeysMetadata(new CompositeKeyStatisticsViewModel()));
+
+            // The technical layout shows the notification the update registered.
+            var html = await ViewRenderingTests.Render(httpContext, "Technical", "DataMaintenance", result.ViewName, result.Model);
+            var ended = _backEnd.Container.Resolve<IUITranslationProvider>().GetLabel("UITechnicalDataMaintenance", "endMetadataCompositeKeyComputation");
+            Assert.Contains("loadNotification(listNotification)", html);
+            Assert.Contains(ended, html);
         }
     }
 }
