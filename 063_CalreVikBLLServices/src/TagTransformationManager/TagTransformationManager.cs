@@ -313,7 +313,7 @@ namespace CalreVik.BLL.Services.TagTransformationManager
 					{
 						_workflowAllowedStates = _workflowEngine.GetAllowedStatesOfCreationWorkflow(user).ToList();
 					}
-					bool useFullTextSearch = _applicationSettingService.GetSettingValue("Technical_FullTextSearch", true) == "true";
+					bool useFullTextSearch = _applicationSettingService.GetSettingValue("Technical_FullTextSearch", true).Equals("true", StringComparison.OrdinalIgnoreCase);
 					foreach (Match match in matches)
 					{
 						MetadataInstance matchingMetadata = null;
