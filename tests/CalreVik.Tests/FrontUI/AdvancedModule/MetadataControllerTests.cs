@@ -178,6 +178,9 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
             var path = _httpContext.RequestServices.GetRequiredService<CalreVik.Front.BLL.Export.IExportFilePathService>().GetFilePathFromFilename(made.Filename, made.CreationUserId.Value);
             var file = Assert.IsType<FileStreamResult>(NewController<ExportController>().DownloadExportFile(path));
             Assert.Contains(Name(item).FieldValue.StringValue, new System.IO.StreamReader(file.FileStream).ReadToEnd());
+            // The start page's My exports widget lists the finished export.
+            var widget = (CalreVik.Front.UI.Models.Widgets.MyExports.WidgetMyExportsModel)Assert.IsType<PartialViewResult>(NewController<CalreVik.Front.UI.Controllers.Widgets.WidgetController>().LoadWidgetExportsForUser()).Model;
+            Assert.Contains(widget.MyExports, e => e.ExportFileId == made.Id);
         }
 
         [Fact]

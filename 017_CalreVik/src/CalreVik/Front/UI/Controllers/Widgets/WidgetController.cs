@@ -197,10 +197,10 @@ namespace CalreVik.Front.UI.Controllers.Widgets
         {
             var widgetMyExports = new WidgetMyExportsModel();
             var userId = NavigationContextManager.UserId!.GetValueOrThrow("Unable to resolve acting user");
-            // Only finished exports (Completed or Error) are kept, and API-triggered ones are
-            // excluded. Take(5) runs before loading, so a failed load leaves fewer than five rows.
+            // Only finished exports (Success or Error, the states the export services write) are kept,
+            // and API-triggered ones are excluded. Take(5) runs before loading, so a failed load leaves fewer than five rows.
             var exportsFiles = ExportFileService.GetByUserId(userId)
-                .Where(e => (e.ExportState == ExportStateEnum.Completed || e.ExportState == ExportStateEnum.Error) && e.ExportContextKey != "Api")
+                .Where(e => (e.ExportState == ExportStateEnum.Success || e.ExportState == ExportStateEnum.Error) && e.ExportContextKey != "Api")
                 .OrderByDescending(e => e.CreationTime)
                 .Take(5);
             var performedExports = new List<WidgetMyExportPerformedModel>();
