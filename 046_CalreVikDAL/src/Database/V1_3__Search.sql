@@ -208,7 +208,8 @@ END
 $f$;
 
 -- No parameter -> TotalFieldValues (live values of the types used for AI search, of the data types
--- the AI index takes) and IndexedFieldValues (those already indexed), as int.
+-- the AI index takes, with a text: those the indexer sends) and IndexedFieldValues (those already
+-- indexed), as int.
 CREATE OR REPLACE FUNCTION metadata."proc_get_indexed_fieldvalues_counter"()
 RETURNS SETOF refcursor LANGUAGE plpgsql AS $f$
 DECLARE
@@ -223,6 +224,7 @@ BEGIN
     JOIN metadata."Metadata" m ON m."MetadataId" = fv."MetadataId"
     JOIN metadata."MetadataTypes" mt ON mt."MetadataTypeId" = m."MetadataTypeId"
     WHERE fv."DeleteTime" IS NULL AND m."DeleteTime" IS NULL AND mt."UsedForAiSearch"
+      AND fv."FullTextComputedValue" <> ''
       AND dt."InternalName" IN ('String', 'MultilineText', 'RichMultilineText', 'FileAttachment');
     RETURN NEXT c;
 END

@@ -17,6 +17,10 @@ namespace CalreVik.BLL.Core.Services.AISearch
         /// Fewer field values indexed than there are to index.
         /// </summary>
         MissingData = Warning,
-        InProgress = Running
+        /// <summary>
+        /// Indexing not complete: the administration page offers to run the indexer (its run button) with the
+        /// warning sign, as for missing values.
+        /// </summary>
+        InProgress = Warning
     }
 }

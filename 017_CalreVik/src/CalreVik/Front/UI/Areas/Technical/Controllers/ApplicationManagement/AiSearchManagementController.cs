@@ -204,9 +204,18 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers.ApplicationManagement
 				// an error notification.
 				var indexerSchedule = _scheduleService.GetByAlias("AiSearchIndexer").First();
 
+				// The indexer's job skips a missing index: it is made first, as the Azure seeding
+				// makes it (the synonym map its field names, then the index).
+				if (!_aiSearchService.CheckSearchIndexExists())
+				{
+					_aiSearchService.SetSynonymsMap(" ", false);
+					_aiSearchService.SetIndex();
+				}
+
 				// Id must be non-null here; a missing result from Run makes FirstOrDefault return
-				// null and the status read throws, ending in the general catch.
-				var result = _schedulingExecutorService.Run(indexerSchedule.Id!.Value.SingleItemAsList(), NavigationContextManager.UserId).FirstOrDefault();
+				// null and the status read throws, ending in the general catch. The run starts
+				// now (the notification tells that the indexing is in progress).
+				var result = _schedulingExecutorService.Run(indexerSchedule.Id!.Value.SingleItemAsList(), NavigationContextManager.UserId, forceImmediate: true).FirstOrDefault();
 				if (result.ResultStatus == SchedulingExecutorServiceResultEnum.RunSuccess)
 				{
 					var message = UITranslationProvider.GetLabel("UITechnicalAiSearchAdministration", "runIndexerSuccessNotification");
