@@ -11,3 +11,50 @@ function defineEndlessScrollHeight() {
 function DefineHeightResult() {
     DefineHeightContent(null, '#div-result');
 }
+
+// The filter pane of the search results (Views/Result/_FilterResultView), in #div-filters: the results' filters are
+// read from the controller's GetRightsFilters, and its check boxes and grouping ask the page's filter action for the
+// results they keep (the view names the action of some pages; the others set filterMenu.url and postedData). The
+// answers are shown with the page's showResultHtml.
+var filterMenu = {
+    filterCollapsed: true,
+    url: '',
+    postedData: {},
+    initFilterMenu: function (url, postedData) {
+        if (url) {
+            this.url = url;
+            this.postedData = postedData;
+        }
+        $('#filterBody').on('change', '.guidedSearchFilter', function () {
+            filterMenu.filterResults();
+        });
+    },
+    filterResults: function () {
+        var checked = function (kind) {
+            return $('#filterBody .' + kind + ':checked').map(function () { return +$(this).attr('data-elementId'); }).get();
+        };
+        var data = $.extend({}, this.postedData, {
+            GroupByFilterEnumId: +$('#GroupByFilterEnumId').val(),
+            DomainsFilter: checked('domainCheckBox'),
+            MetadataTypesFilter: checked('metadataTypeCheckBox'),
+            TagsFilter: checked('tagCheckBox')
+        });
+        fetch(this.url, { method: 'POST', headers: { 'Content-Type': 'application/json' }, body: JSON.stringify(data), credentials: 'same-origin' })
+            .then(function (response) { return response.text(); })
+            .then(function (html) { showResultHtml(document.getElementById('div-result'), html); });
+    }
+};
+
+function loadResultFilters(url, model) {
+    fetch(url, { method: 'POST', headers: { 'Content-Type': 'application/json' }, body: JSON.stringify(model), credentials: 'same-origin' })
+        .then(function (response) { return response.text(); })
+        .then(function (html) { showResultHtml(document.getElementById('div-filters'), html); });
+}
+
+function showSplitterAndFilters() {
+    $('#div-filters').show();
+}
+
+function resizeFilterMenu() {
+    DefineHeightContent(null, '#filterBody');
+}

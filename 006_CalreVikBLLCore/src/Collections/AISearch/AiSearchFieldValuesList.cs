@@ -70,7 +70,8 @@ public class AiSearchFieldValuesList
             IndexedFieldValue fieldVal = aed.Document;
             long? mid = fieldVal.MetadataId;
             double finalScore = (dicOfScore[mid] / scoreMax) * 100;
-            double finalRank = (dicOfRank[mid] / rankMax) * 100;
+            // Without reranker scores (no semantic ranking) every rank is 0, and the score is taken.
+            double finalRank = rankMax != 0 ? (dicOfRank[mid] / rankMax) * 100 : 0;
 
 
             var fvr = new AiSearchFieldValueResult

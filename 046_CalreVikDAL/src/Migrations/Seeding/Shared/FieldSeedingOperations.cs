@@ -67,9 +67,9 @@ namespace CalreVik.DAL.Migrations.Seeding.Shared
 
             if (field == null)
             {
-                //Calculate the weight for the field
-                var weight = GetWeightForField(fieldRecord.MetadataTypes, fieldRecord.InternalName, fieldRecord.IsMainLabel, fieldRecord.DataTypes);
-                fieldRecord.WeightingId = weight.WeightingId;
+                //Calculate the weight for a field given without one (the callers compute it from the
+                //records they hold; the record's navigation properties are not set)
+                fieldRecord.WeightingId ??= GetWeightForField(fieldRecord.MetadataTypes, fieldRecord.InternalName, fieldRecord.IsMainLabel, fieldRecord.DataTypes).WeightingId;
 
                 // The caller's instance is saved and returned itself, so its id is filled in for
                 // the caller as well.
