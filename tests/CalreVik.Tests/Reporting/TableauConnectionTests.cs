@@ -8,7 +8,7 @@ namespace CalreVik.Tests.Reporting
 {
     public class TableauConnectionTests
     {
-        private static int FreePort()
+        internal static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
