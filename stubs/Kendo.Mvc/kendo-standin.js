@@ -539,6 +539,53 @@
         });
     }
 
+    // A wizard (a widget Kendo UI Core lacks) shows one step at a time, reads a step's content from its URL when the step
+    // is first shown and answers .data('kendoWizard') (currentStep, next, previous, select); a button calls the handler
+    // the view named (data-click), next and previous select their step unless the view's select handler prevents it, and
+    // done raises the view's done handler.
+    function wizards() {
+        jQuery('div.k-wizard:not([data-role])').each(function () {
+            var element = jQuery(this).attr('data-role', 'wizard');
+            var events = JSON.parse(element.attr('data-events') || '{}');
+            var steps = element.children('.k-wizard-step');
+            var wizard = {
+                element: element,
+                select: function (index) {
+                    var step = steps.addClass('k-hidden').hide().eq(index).removeClass('k-hidden').show();
+                    wizard.currentStep = { options: { index: index } };
+                    if (step.attr('data-content-url') && !step.attr('data-loaded')) {
+                        step.attr('data-loaded', 'true');
+                        jQuery.get(step.attr('data-content-url'), function (html) { step.children('.k-wizard-content').html(html); });
+                    }
+                },
+                next: function () { wizard.select(wizard.currentStep.options.index + 1); },
+                previous: function () { wizard.select(wizard.currentStep.options.index - 1); }
+            };
+            function raise(name, e) {
+                if (typeof window[events[name]] === 'function') {
+                    window[events[name]].call(wizard, e);
+                }
+            }
+            element.data('kendoWizard', wizard).on('click', '[data-button]', function () {
+                var button = jQuery(this).attr('data-button');
+                if (typeof window[jQuery(this).attr('data-click')] === 'function') {
+                    window[jQuery(this).attr('data-click')].call(wizard, { button: this });
+                }
+                var index = wizard.currentStep.options.index + (button === 'next' ? 1 : button === 'previous' ? -1 : 0);
+                var prevented = false;
+                if (button === 'done') {
+                    raise('done', {});
+                } else if (index !== wizard.currentStep.options.index) {
+                    raise('select', { step: { options: { index: index } }, preventDefault: function () { prevented = true; } });
+                    if (!prevented) {
+                        wizard.select(index);
+                    }
+                }
+            });
+            wizard.select(0);
+        });
+    }
+
     if (window.jQuery) {
         // Content that a page's request puts in the page gets its widgets too.
         jQuery(document).ajaxComplete(loadAll);
@@ -554,6 +601,7 @@
         if (window.jQuery) {
             checkBoxGroups();
             treeViews();
+            wizards();
         }
     }
 

@@ -772,7 +772,7 @@ WriteAttributeValue("", 14020, Url.Action("LinkConnectionToSchedule", "Schedule"
                                 // The detail column holds only a link to the run's HistoryDetail
                                 // page, built from the row Id through a Kendo template. Sorting,
                                 // filtering and grouping are turned off for it.
-                                column.Bound(c => c.Id).ClientTemplate("<a class='decoration-none fa fa-eye' href='" + Url.Action("HistoryDetail", "ScheduleHistoryDetail", new { area = "Import", historyId = "#=Id#" }) + "'></a>").Title(TranslationProvider.GetLabel("SchedulerCommon", "detailLabel")).Sortable(false).Filterable(false).Groupable(false).Width(50);
+                                column.Bound(c => c.Id).ClientTemplate("<a class='decoration-none fa fa-eye' href='" + Url.Action("HistoryDetail", "ScheduleHistoryDetail", new { area = "Import", scheduleExecutionId = "#=Id#" }) + "'></a>").Title(TranslationProvider.GetLabel("SchedulerCommon", "detailLabel")).Sortable(false).Filterable(false).Groupable(false).Width(50);
                                 column.Bound(c => c.StartTime).Title(TranslationProvider.GetLabel("SchedulerCommon","dateLabel"));
                                 column.Bound(c => c.Duration).Title(TranslationProvider.GetLabel("SchedulerCommon","durationLabel"));
                                 // The Status filter UI is the StatusFilter function in the script

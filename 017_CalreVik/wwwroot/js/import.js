@@ -9,3 +9,16 @@ function hasMandatoryFieldEmptyForStep(containerId) {
 function getElementsSelectedInGridAsString(gridId) {
     return getElementsSelectedInGrid(gridId).join(',');
 }
+
+// The schedule page's save button (shown once the elements to import are discovered) posts the schedule form: a CSV
+// schedule's answer is the page to show, another schedule's answer names it (UrlToRedirect).
+$(document).on('click', '#saveScheduleSettings:not(.disableBtn)', function () {
+    var form = $('form.saveForm');
+    if (form.find('[name=ScheduleTechnologyCategory]').val() === 'Csv') {
+        form.submit();
+        return;
+    }
+    $.post(form.attr('action'), form.serialize(), function (data) {
+        window.location.href = data.UrlToRedirect;
+    });
+});

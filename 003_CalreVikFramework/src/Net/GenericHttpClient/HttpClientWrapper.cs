@@ -1,6 +1,8 @@
 using System.Net.Http.Headers;
 using System.Text;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Newtonsoft.Json.Serialization;
 using NLog;
 
 namespace CalreVik.Framework.Net.GenericHttpClient
@@ -90,7 +92,53 @@ namespace CalreVik.Framework.Net.GenericHttpClient
             if (string.IsNullOrEmpty(content)) return default;
             if (typeof(T) == typeof(string) && !content.TrimStart().StartsWith("\""))
                 return (T)(object)content;
-            return JsonConvert.DeserializeObject<T>(content);
+            return JsonConvert.DeserializeObject<T>(content, new TypeNameConverter());
+        }
+
+        /// <summary>
+        /// A member declared as an interface or an abstract class (the cartography elements of a discovery) is read
+        /// as the class its members fit: the connectivity API writes no type names, so the class is the one with the
+        /// fewest members among those holding every member the object has.
+        /// </summary>
+        private sealed class TypeNameConverter : JsonConverter
+        {
+            public override bool CanWrite => false;
+
+            public override bool CanConvert(Type objectType) =>
+                (objectType.IsInterface || objectType.IsAbstract) && !typeof(System.Collections.IEnumerable).IsAssignableFrom(objectType);
+
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+            {
+                if (reader.TokenType == JsonToken.Null)
+                    return null;
+                var json = JObject.Load(reader);
+                // The API writes an object met again as a reference to its first writing ($ref, $id).
+                if (json["$ref"] != null)
+                    return serializer.ReferenceResolver.ResolveReference(serializer, (string)json["$ref"]);
+                var names = json.Properties().Select(p => p.Name).Where(n => !n.StartsWith("$")).ToList();
+                var type = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(ExportedTypes)
+                    .Where(t => !t.IsAbstract && objectType.IsAssignableFrom(t))
+                    .Select(t => (Type: t, Members: serializer.ContractResolver.ResolveContract(t) is JsonObjectContract contract
+                        ? contract.Properties.Where(p => !p.Ignored).Select(p => p.PropertyName).ToList() : new List<string>()))
+                    .Where(c => names.All(n => c.Members.Contains(n, StringComparer.OrdinalIgnoreCase)))
+                    .OrderBy(c => c.Members.Count).Select(c => c.Type).FirstOrDefault();
+                return type == null ? null : json.ToObject(type, serializer);
+            }
+
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) => throw new NotSupportedException();
+
+            private static IEnumerable<Type> ExportedTypes(System.Reflection.Assembly assembly)
+            {
+                try
+                {
+                    return assembly.GetExportedTypes();
+                }
+                catch (Exception)
+                {
+                    // An assembly whose dependencies are not here holds none of the response's types.
+                    return Type.EmptyTypes;
+                }
+            }
         }
 
         private static async Task<HttpProblemDetails> ReadProblemDetails(HttpResponseMessage response)

@@ -63,7 +63,7 @@ namespace Kendo.Mvc.UI.Fluent
         public FluentBuilder<T> Create(Action<FluentBuilder<T>> configure) => Configure(nameof(Create), configure);
         public FluentBuilder<T> CreateLink(params object[] args) => Set(nameof(CreateLink), args);
         public FluentBuilder<T> Cursor(params object[] args) => Set(nameof(Cursor), args);
-        public FluentBuilder<T> Custom(params object[] args) => Set(nameof(Custom), args);
+        public FluentBuilder<T> Custom(params object[] args) => Kind == "Buttons" ? Button("custom") : Set(nameof(Custom), args);
         public FluentBuilder<T> CustomButton(params object[] args) => Set(nameof(CustomButton), args);
         public FluentBuilder<T> CustomButton(Action<FluentBuilder<T>> configure) => Configure(nameof(CustomButton), configure);
         public FluentBuilder<T> Data(params object[] args) => Set(nameof(Data), args);
@@ -82,7 +82,7 @@ namespace Kendo.Mvc.UI.Fluent
         public FluentBuilder<T> Disabled(params object[] args) => Set(nameof(Disabled), args);
         public FluentBuilder<T> Distance(params object[] args) => Set(nameof(Distance), args);
         public FluentBuilder<T> DoesNotContain(params object[] args) => Set(nameof(DoesNotContain), args);
-        public FluentBuilder<T> Done(params object[] args) => Set(nameof(Done), args);
+        public FluentBuilder<T> Done(params object[] args) => Kind == "Buttons" ? Button("done") : Set(nameof(Done), args);
         public FluentBuilder<T> DragEnd(params object[] args) => Set(nameof(DragEnd), args);
         public FluentBuilder<T> Draggable(params object[] args) => Set(nameof(Draggable), args);
         public FluentBuilder<T> Draggable(Action<FluentBuilder<T>> configure) => Configure(nameof(Draggable), configure);
@@ -179,7 +179,7 @@ namespace Kendo.Mvc.UI.Fluent
         public FluentBuilder<T> Multiple(params object[] args) => Set(nameof(Multiple), args);
         public FluentBuilder<T> Name(params object[] args) => Set(nameof(Name), args);
         public FluentBuilder<T> Navigatable(params object[] args) => Set(nameof(Navigatable), args);
-        public FluentBuilder<T> Next(params object[] args) => Set(nameof(Next), args);
+        public FluentBuilder<T> Next(params object[] args) => Kind == "Buttons" ? Button("next") : Set(nameof(Next), args);
         public FluentBuilder<T> NoData(params object[] args) => Set(nameof(NoData), args);
         public FluentBuilder<T> NoDataTemplateId(params object[] args) => Set(nameof(NoDataTemplateId), args);
         public FluentBuilder<T> NoRecords(params object[] args) => Set(nameof(NoRecords), args);
@@ -204,7 +204,7 @@ namespace Kendo.Mvc.UI.Fluent
         public FluentBuilder<T> Popup(params object[] args) => Set(nameof(Popup), args);
         public FluentBuilder<T> Popup(Action<FluentBuilder<T>> configure) => Configure(nameof(Popup), configure);
         public FluentBuilder<T> Position(params object[] args) => Set(nameof(Position), args);
-        public FluentBuilder<T> Previous(params object[] args) => Set(nameof(Previous), args);
+        public FluentBuilder<T> Previous(params object[] args) => Kind == "Buttons" ? Button("previous") : Set(nameof(Previous), args);
         public FluentBuilder<T> PreviousNext(params object[] args) => Set(nameof(PreviousNext), args);
         public FluentBuilder<T> ProxyURL(params object[] args) => Set(nameof(ProxyURL), args);
         public FluentBuilder<T> Read(params object[] args) => Set(nameof(Read), args);

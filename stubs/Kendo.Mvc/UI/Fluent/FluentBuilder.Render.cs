@@ -122,8 +122,10 @@ namespace Kendo.Mvc.UI.Fluent
                     html.Append("</div>");
                     break;
                 case "TabStrip":
-                case "Wizard":
                     RenderPanels(html, attributes, encoder);
+                    break;
+                case "Wizard":
+                    RenderWizard(html, attributes, encoder);
                     break;
             }
 
@@ -526,10 +528,10 @@ namespace Kendo.Mvc.UI.Fluent
             html.Append(Tag("input", attributes, "k-input k-" + Kind.ToLowerInvariant(), encoder));
         }
 
-        /// <summary>TabStrip (tabs: Items) and Wizard (steps: Steps): a title list and one panel per item.</summary>
+        /// <summary>TabStrip: a title list and one panel per item.</summary>
         private void RenderPanels(StringBuilder html, Dictionary<string, object> attributes, HtmlEncoder encoder)
         {
-            var panels = Section(Kind == "Wizard" ? "Steps" : "Items")?.Children ?? new List<FluentBuilder<T>>();
+            var panels = Section("Items")?.Children ?? new List<FluentBuilder<T>>();
             html.Append(Tag("div", attributes, "k-" + Kind.ToLowerInvariant(), encoder)).Append("<ul>");
             foreach (var panel in panels)
             {
@@ -543,6 +545,38 @@ namespace Kendo.Mvc.UI.Fluent
                 var panelAttributes = new Dictionary<string, object>();
                 AddContentUrl(panelAttributes, panel);
                 html.Append(Tag("div", panelAttributes, "k-content", encoder)).Append(panel.ContentHtml(encoder)).Append("</div>");
+            }
+
+            html.Append("</div>");
+        }
+
+        /// <summary>
+        /// Wizard: its steps one after the other (data-step: the index), each with its content, read from its ContentUrl
+        /// when first shown, and its buttons (data-button: next, previous, done or the custom button's name; data-click:
+        /// the handler the view names), which kendo-standin.js turns into the wizard the pages' scripts read.
+        /// </summary>
+        private void RenderWizard(StringBuilder html, Dictionary<string, object> attributes, HtmlEncoder encoder)
+        {
+            AddEventAttribute(attributes);
+            html.Append(Tag("div", attributes, "k-wizard", encoder));
+            var steps = Section("Steps")?.Children ?? new List<FluentBuilder<T>>();
+            for (var index = 0; index < steps.Count; index++)
+            {
+                var stepAttributes = new Dictionary<string, object> { ["data-step"] = index };
+                AddContentUrl(stepAttributes, steps[index]);
+                html.Append(Tag("div", stepAttributes, "k-wizard-step", encoder)).Append("<h2>").Append(encoder.Encode(steps[index].Option("Title") as string ?? string.Empty))
+                    .Append("</h2><div class=\"k-wizard-content\">").Append(steps[index].ContentHtml(encoder)).Append("</div><div class=\"k-wizard-buttons\">");
+                foreach (var button in steps[index].Section("Buttons")?.Children ?? new List<FluentBuilder<T>>())
+                {
+                    var buttonAttributes = new Dictionary<string, object>
+                    {
+                        ["type"] = "button", ["data-button"] = button.Option("Name") ?? button.Option("Button"), ["data-click"] = button.Option("Click"),
+                        ["disabled"] = Equals(button.Option("Enabled"), false) ? "disabled" : null,
+                    };
+                    html.Append(Tag("button", buttonAttributes, "k-button", encoder)).Append(encoder.Encode(button.Option("Text") as string ?? string.Empty)).Append("</button>");
+                }
+
+                html.Append("</div></div>");
             }
 
             html.Append("</div>");

@@ -102,6 +102,9 @@ namespace Kendo.Mvc.UI.Fluent
             return string.Join(".", names);
         }
 
+        /// <summary>A wizard step's button (next, previous, done, custom), configured by the calls that follow.</summary>
+        private FluentBuilder<T> Button(string kind) => NewChild().Set(nameof(Button), new object[] { kind });
+
         public FluentBuilder<T> Bound<TValue>(Expression<Func<T, TValue>> expression) => NewChild(MemberPath(expression));
 
         /// <summary>Bound("Member") or Bound(typeof(X), "Member").</summary>

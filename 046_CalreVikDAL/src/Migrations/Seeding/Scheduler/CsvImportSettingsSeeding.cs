@@ -39,6 +39,17 @@ namespace CalreVik.DAL.Migrations.Seeding.Scheduler
                 "MetadataTypeAncestry", "AssociationDefinition");
             CreateCategory(ScheduleTechnologyKeys.Csv_Association, usage, "Import CSV d'associations", "Associations CSV import",
                 "AssociationDefinitionAncestries", "AssociationDefinition");
+
+            // The automatic imports store the same keys and the file the agent reads (Path, the
+            // schedule's discover target).
+            CreateCategory(ScheduleTechnologyKeys.Csv_Metadata_Automatic, usage, "Import CSV automatique de métadonnées", "Automatic metadata CSV import",
+                "MetadataTypeAncestry", "CreateParentOption", "Path");
+            CreateCategory(ScheduleTechnologyKeys.Csv_MetadataTranslations_Automatic, usage, "Import CSV automatique de traductions de métadonnées", "Automatic metadata translations CSV import",
+                "MetadataTypeAncestry", "Path");
+            CreateCategory(ScheduleTechnologyKeys.Csv_DataQuality_Automatic, usage, "Import CSV automatique de qualité de données", "Automatic data quality CSV import",
+                "MetadataTypeAncestry", "AssociationDefinition", "Path");
+            CreateCategory(ScheduleTechnologyKeys.Csv_Association_Automatic, usage, "Import CSV automatique d'associations", "Automatic associations CSV import",
+                "AssociationDefinitionAncestries", "AssociationDefinition", "Path");
         }
 
         /// <summary>
@@ -53,7 +64,8 @@ namespace CalreVik.DAL.Migrations.Seeding.Scheduler
             foreach (var key in new[] { "AutoMappingColumn", "HeaderColumn", "SeparatorColumn", "Delimiter", "MetadataType", "Language", "MappingColumn" }.Concat(extraKeys))
             {
                 var (dataType, fr, en) = Definition(key);
-                var definition = _settingsSeedingOperations.GetOrCreateSettingDefinition(key, null, dataType, category, usage, en, allowNull: true, displayOrder: order += 10);
+                var definition = _settingsSeedingOperations.GetOrCreateSettingDefinition(key, null, dataType, category, usage, en, allowNull: true,
+                    onlyForTechnicalAdmin: key == "Path", displayOrder: order += 10);
                 _translationSeedingOperations.CreateTranslationForEntity(definition, technology + " " + key + " setting translation", fr, en);
             }
         }
@@ -71,6 +83,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Scheduler
             "CreateParentOption" => (_dataTypeOperations.BooleanFieldType(), "Créer les parents", "Create the parents"),
             "AssociationDefinition" => (_dataTypeOperations.IntegerFieldType(), "Association", "Association"),
             "AssociationDefinitionAncestries" => (_dataTypeOperations.MultiLineFieldType(), "Ascendances des éléments de l'association", "Association elements ancestries"),
+            "Path" => (_dataTypeOperations.StringFieldType(), "Fichier", "File"),
             _ => throw new System.ArgumentException("No definition for CSV import setting " + key),
         };
 

@@ -44,7 +44,8 @@ namespace CalreVik.DAL.Migrations.Seeding.Scheduler
                 _scheduleExecutionResultStatusSeedingOperation.GetOrCreateScheduleExecutionResultStatus(name, name, order += 10);
 
             order = 0;
-            foreach (var field in typeof(ScheduleTechnologyKeys).GetFields(BindingFlags.Public | BindingFlags.Static))
+            // Connection_List names the connections' page (an application feature), which no job runs.
+            foreach (var field in typeof(ScheduleTechnologyKeys).GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.Name != nameof(ScheduleTechnologyKeys.Connection_List)))
             {
                 var name = (string)field.GetValue(null);
                 var (category, job) = CategoryAndJob(field.Name);
@@ -53,19 +54,19 @@ namespace CalreVik.DAL.Migrations.Seeding.Scheduler
         }
 
         /// <summary>
-        /// The constant's prefix names the technology category; connectors run the Connectivity
-        /// job, CSV imports the Csv job, and each other technology its own job.
+        /// The constant's prefix names the technology category; connectors and the automatic CSV
+        /// imports (read by the agent) run the Connectivity job, the other CSV imports the Csv job,
+        /// and each other technology its own job.
         /// </summary>
         private static (string Category, string Job) CategoryAndJob(string constantName)
         {
             if (constantName.StartsWith("Bdd_")) return (ScheduleTechnologyCategoryKeys.Bdd, ScheduleJobKeys.Connectivity);
             if (constantName.StartsWith("Etl_")) return (ScheduleTechnologyCategoryKeys.Etl, ScheduleJobKeys.Connectivity);
             if (constantName.StartsWith("DataVisualization_")) return (ScheduleTechnologyCategoryKeys.DataVisualization, ScheduleJobKeys.Connectivity);
-            if (constantName.StartsWith("Csv_")) return (ScheduleTechnologyCategoryKeys.Csv, ScheduleJobKeys.Csv);
+            if (constantName.StartsWith("Csv_")) return (ScheduleTechnologyCategoryKeys.Csv, constantName.EndsWith("_Automatic") ? ScheduleJobKeys.Connectivity : ScheduleJobKeys.Csv);
 
             return constantName switch
             {
-                nameof(ScheduleTechnologyKeys.Connection_List) => (ScheduleTechnologyCategoryKeys.ConnectivityConnection, ScheduleJobKeys.Connectivity),
                 nameof(ScheduleTechnologyKeys.FavoriteMail) => (ScheduleTechnologyCategoryKeys.Notification, ScheduleJobKeys.FavoriteMail),
                 nameof(ScheduleTechnologyKeys.WorkflowValidation) => (ScheduleTechnologyCategoryKeys.Workflow, ScheduleJobKeys.WorkflowTransitionValidation),
                 nameof(ScheduleTechnologyKeys.ExportCleanup) => (ScheduleTechnologyCategoryKeys.Export, ScheduleJobKeys.ExportCleanup),

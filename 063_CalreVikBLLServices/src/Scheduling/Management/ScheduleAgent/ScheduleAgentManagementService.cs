@@ -1,5 +1,7 @@
+using CalreVik.BLL.Core.Entities.Globalization;
 using CalreVik.BLL.Core.Services.Scheduler;
 using CalreVik.BLL.Core.Utilities.DataTypes.Abstractions;
+using CalreVik.BLL.Services.Globalization;
 using CalreVik.Connectivity.Api.Dto;
 using CalreVik.Framework.Cryptography.Abstractions;
 using CalreVik.Framework.FileSystem.FileArchive;
@@ -33,11 +35,13 @@ namespace CalreVik.BLL.Services.Scheduling.Management.ScheduleAgent
         private readonly IDataTypeProtectedStringManager _protectedStringManager;
         private readonly IKeyedHashService _hashService;
         private readonly IArchiveManager _archiveManager;
+        private readonly ITranslationUpdateService _translationUpdateService;
 
         public ScheduleAgentManagementService(IScheduleAgentService scheduleAgentService, IScheduleService scheduleService,
             IScheduleConnectorService scheduleConnectorService, IDataTypeProtectedStringManager protectedStringManager,
-            IKeyedHashService hashService, IArchiveManager archiveManager)
+            IKeyedHashService hashService, IArchiveManager archiveManager, ITranslationUpdateService translationUpdateService)
         {
+            _translationUpdateService = translationUpdateService;
             _scheduleAgentService = scheduleAgentService;
             _scheduleService = scheduleService;
             _scheduleConnectorService = scheduleConnectorService;
@@ -102,6 +106,8 @@ namespace CalreVik.BLL.Services.Scheduling.Management.ScheduleAgent
                 }
 
                 _scheduleAgentService.Save(model);
+                // The agent's label and description are read from its translation.
+                _translationUpdateService.UpdateEntityTranslation(model, new TranslationLabelValueHolder { MainLabel = model.InternalName, Description = model.InternalDescription });
                 result.ScheduleAgentId = model.Id;
                 result.ScheduleAgentManagementResultEnum = isNew ? ScheduleAgentManagementResultEnum.AddSuccess : ScheduleAgentManagementResultEnum.UpdateSuccess;
             }

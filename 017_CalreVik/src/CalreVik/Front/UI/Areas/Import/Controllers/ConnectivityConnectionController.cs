@@ -516,7 +516,7 @@ public class ConnectivityConnectionController : CalreVikControllerBase
 
                 if (model.ConnectionId.HasValue) // it's edit
                 {
-                    return new JsonResult(new { Success = true });
+                    return new JsonResult(new { IsSuccess = true });
                 }
                 else
                 {
@@ -524,7 +524,7 @@ public class ConnectivityConnectionController : CalreVikControllerBase
                 }
             }
 
-            return new JsonResult(new { Success = true });
+            return new JsonResult(new { IsSuccess = true });
         }
         catch (Exception ex)
         {
@@ -532,7 +532,7 @@ public class ConnectivityConnectionController : CalreVikControllerBase
             string message = UITranslationProvider.GetLabel("UIImportConnection", "testConnectionErrorMessage");
             UserNotification notification = new UserNotification("error", message);
 
-            return new JsonResult(new { Notifications = (IList<UserNotification>)notification.SingleItemAsList(), Success = false });
+            return new JsonResult(new { Notifications = (IList<UserNotification>)notification.SingleItemAsList(), IsSuccess = false });
         }
     }
 
@@ -550,7 +550,7 @@ public class ConnectivityConnectionController : CalreVikControllerBase
             UserNotification notification = CheckConnectionFromParameters(model.ConnectionAgentSelected.Value, technology, settings, true);
 
             return new JsonResult(new { Notifications = (IList<UserNotification>)notification.SingleItemAsList(),
-                                        Success = notification.Type == "success" });
+                                        IsSuccess = notification.Type == "success" });
         }
         catch (Exception ex)
         {
@@ -558,7 +558,7 @@ public class ConnectivityConnectionController : CalreVikControllerBase
             string message = UITranslationProvider.GetLabel("UIImportConnection", "testConnectionErrorMessage");
             UserNotification notification = new UserNotification("error", message);
 
-            return new JsonResult(new { Notifications = (IList<UserNotification>)notification.SingleItemAsList(), Success = false });
+            return new JsonResult(new { Notifications = (IList<UserNotification>)notification.SingleItemAsList(), IsSuccess = false });
         }
     }
 
@@ -696,7 +696,7 @@ public class ConnectivityConnectionController : CalreVikControllerBase
             notifications.Add(notification);
         }
 
-        return new JsonResult(new { Notifications = notifications, Success = !notifications.Any() });
+        return new JsonResult(new { Notifications = notifications, IsSuccess = !notifications.Any() });
     }
 
     [HttpPost]

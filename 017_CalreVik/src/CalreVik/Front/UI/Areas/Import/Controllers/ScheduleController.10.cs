@@ -23,6 +23,19 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             ScheduleTechnology scheduletechnologySelected =
                 ScheduleTechnologyService.GetById(scheduleImportActionModel.ScheduleTechnologySelected!.Value);
 
+            // The schedule page posts its connection, or the parameters typed on it (as the fuller copy of this
+            // controller reads them), instead of the setting values.
+            if (scheduleImportActionModel.ScheduleConnectionSelected.HasValue)
+            {
+                settingValues = GetsettingsValueBySettingDefinitionIdKeyAndAgentId(scheduleImportActionModel.ScheduleConnectionSelected.Value)
+                    .Select(s => new ConnectivityParameters(s.SettingDefinition.SettingKey, s.settingValue)).ToList();
+            }
+            else if (settingValues?.Any(s => !string.IsNullOrEmpty(s.SettingValue)) != true)
+            {
+                settingValues = scheduleImportActionModel.Parameter.Settings.Select(s => new ConnectivityParameters(s.SettingName, GetTrimmedSettingValue(s)))
+                    .Where(s => !string.IsNullOrEmpty(s.SettingValue)).ToList();
+            }
+
             // Any exception from the agent call or from rendering is logged as a warning and
             // answered with the translated connectionError/requestFailure panel.
             try

@@ -47,13 +47,15 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 model.ActiveMenuPath = scheduleTechnologyMenu.Menu.InternalName;
                 model.RollBack = Url.Action("Schedule", "ScheduleByTechnology", new {area = "Import", id = technologyId});
 
+                // Every category picks its technology, connection, agent and trigger on the same form.
+                model.Load(null);
+                var technologies = GetScheduleTechnologies(model.ScheduleTechnologyCategory, model.ScheduleTechnologySelected);
+                model.ScheduleTechnologiesChoices = technologies;
+                model.ScheduleConnectorsChoices = GetScheduleConnection(model.ScheduleTechnologyCategory, model.ScheduleTechnologySelected);
+                ViewData["technologies"] = technologies;
                 if (selectedScheduleTechnology.CategoryInternalName == "Csv")
                 {
-                    model.Load(null);
                     model.CenteredElement = false;
-                    var technologies = GetScheduleTechnologies(model.ScheduleTechnologyCategory, model.ScheduleTechnologySelected);
-                    model.ScheduleTechnologiesChoices = technologies;
-                    ViewData["technologies"] = technologies;
                 }
                 else // If the schedule who is created is not a CSV, check for a compatible agent.
                 {
@@ -227,13 +229,14 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 model.ScheduleTechnologyCategory = category;
             }
 
+            model.Load(null);
+            var technologies = GetScheduleTechnologies(model.ScheduleTechnologyCategory, model.ScheduleTechnologySelected);
+            model.ScheduleTechnologiesChoices = technologies;
+            model.ScheduleConnectorsChoices = GetScheduleConnection(model.ScheduleTechnologyCategory, model.ScheduleTechnologySelected);
+            ViewData["technologies"] = technologies;
             if (category == "Csv")
             {
-                model.Load(null);
                 model.CenteredElement = false;
-                var technologies = GetScheduleTechnologies(model.ScheduleTechnologyCategory, model.ScheduleTechnologySelected);
-                model.ScheduleTechnologiesChoices = technologies;
-                ViewData["technologies"] = technologies;
             }
             else // If the schedule who is created is not a CSV, check for a compatible agent.
             {
