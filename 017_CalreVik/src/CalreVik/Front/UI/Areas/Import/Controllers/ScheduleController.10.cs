@@ -23,8 +23,8 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             ScheduleTechnology scheduletechnologySelected =
                 ScheduleTechnologyService.GetById(scheduleImportActionModel.ScheduleTechnologySelected!.Value);
 
-            // The schedule page posts its connection, or the parameters typed on it (as the fuller copy of this
-            // controller reads them), instead of the setting values.
+            // The schedule page posts its connection, or the parameters typed on it, a CSV technology its file's path
+            // (as the fuller copy of this controller reads them), instead of the setting values.
             if (scheduleImportActionModel.ScheduleConnectionSelected.HasValue)
             {
                 settingValues = GetsettingsValueBySettingDefinitionIdKeyAndAgentId(scheduleImportActionModel.ScheduleConnectionSelected.Value)
@@ -32,8 +32,10 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             }
             else if (settingValues?.Any(s => !string.IsNullOrEmpty(s.SettingValue)) != true)
             {
-                settingValues = scheduleImportActionModel.Parameter.Settings.Select(s => new ConnectivityParameters(s.SettingName, GetTrimmedSettingValue(s)))
-                    .Where(s => !string.IsNullOrEmpty(s.SettingValue)).ToList();
+                settingValues = scheduletechnologySelected.CategoryInternalName == "Csv"
+                    ? new List<ConnectivityParameters> { new ConnectivityParameters("Path", scheduleImportActionModel.PathFileTemp) }
+                    : scheduleImportActionModel.Parameter.Settings.Select(s => new ConnectivityParameters(s.SettingName, GetTrimmedSettingValue(s)))
+                        .Where(s => !string.IsNullOrEmpty(s.SettingValue)).ToList();
             }
 
             // Any exception from the agent call or from rendering is logged as a warning and
