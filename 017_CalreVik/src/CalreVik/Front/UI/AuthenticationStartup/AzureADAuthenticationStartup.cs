@@ -38,7 +38,8 @@ namespace CalreVik.Front.UI.AuthenticationStartup
 				// reissues the cookie for another 60.
 				options.ExpireTimeSpan = TimeSpan.FromMinutes(60);
 			})
-			.AddMicrosoftIdentityWebApp(configuration, "AzureAd");
+			// The cookie scheme is the one added above, so Microsoft.Identity.Web adds none of its own.
+			.AddMicrosoftIdentityWebApp(configuration, "AzureAd", cookieScheme: null);
 
 			// Binds the AzureAd section to MicrosoftIdentityOptions so that changes can be written back to
 			// appsettings.json.

@@ -356,10 +356,13 @@ namespace CalreVik.Front.UI.Controllers
                     UserOperationResult createResult = _userRegistrationService.SaveUser(model2, mgtParameters);
                     if (createResult.Result == RegistrationResultEnum.InsertUserSuccess)
                     {
-                        // Looked up again so userToLogin holds the saved user with its Id. The
-                        // group sync and LogUser below need that Id.
-                        userToLogin = _userAuthenticationService.GetByEmail(email1);
+                        // The account is saved awaiting validation (disabled), so it is not signed
+                        // in: the user is told, as the sign-in form tells a local account not yet
+                        // validated.
                         Logger.Trace("user created : " + email1);
+                        TempData["UserLoginFailedMsg"] = string.Format(UITranslationProvider.GetLabel("UI.LoginPage", "errorAccountNotValidated"), AuthenticationResultEnum.AccountDisabled.GetDescription());
+                        _authenticationManager.SignOut();
+                        return View("LogIn", LoadingExternalAuthenticationAuthorization(new LoginViewModel()));
                     }
                     else
                     {
@@ -373,6 +376,8 @@ namespace CalreVik.Front.UI.Controllers
                 ManageADGroup(groupCNs, userToLogin);
                 Logger.Debug("Log User : " + userToLogin.User.Email);
                 _authenticationManager.LogUser(userToLogin.User);
+                // The user's menu then signs out of the provider too (SignOutExternalAuthentication).
+                _httpContextAccessor.SetElementInSession(SessionKeys.IsExternalAuthentication, true);
                 // The user's own default language replaces the default one OnActionExecuting may
                 // have set.
                 _languageCookieHelper.SetLanguage(userToLogin.User.DefaultLanguage);
@@ -389,12 +394,6 @@ namespace CalreVik.Front.UI.Controllers
                 // Any unexpected error signs out and shows the login form with failAuthentication
                 // set. That stops LogIn from starting SSO again and looping.
                 return LogIn(returnUrl, "", logOut: true, failAuthentication: true);
-            }
-            // Reached only when no returnUrl was given. The external-authentication session flag
-            // is therefore set only for OpenID logins that land on the start page.
-            if (model.OpenIDAuthentificationEnabled)
-            {
-                _httpContextAccessor.SetElementInSession(SessionKeys.IsExternalAuthentication, true);
             }
             return RedirectUserOnDefaultStartPage();
         }
@@ -417,23 +416,24 @@ namespace CalreVik.Front.UI.Controllers
                         Logger.Debug("cnGroup : " + cng);
                         try
                         {
-                            // Each claim value becomes the group's internal name. Update is
-                            // expected to return the existing group with that name or a newly
-                            // stored one, and the link below needs its id. New groups are flagged
-                            // as AD groups and deletable by users.
+                            // Each claim value becomes the group's internal name. Update stores a
+                            // new group, or answers AlreadyExist without an id for a name that
+                            // exists: the link below then takes the existing group's id. New groups
+                            // are flagged as AD groups and deletable by users.
                             UserGroup userGroup = new UserGroup();
                             userGroup.SetInternalFields(cng);
                             userGroup.UserDeletable = true;
                             userGroup.IsActiveDirectoryGroup = true;
                             var userGroupResult = _userGroupManagementService.Update(userGroup);
-                            var linkExist = _userInUserGroupService.GetByUserIdAndGroupId(userToLogin.User.Id.Value, userGroupResult.UserGroupId.Value);
+                            var userGroupId = userGroupResult.UserGroupId ?? _userGroupService.GetByName(cng).Id;
+                            var linkExist = _userInUserGroupService.GetByUserIdAndGroupId(userToLogin.User.Id.Value, userGroupId.Value);
                             // Links are added only when missing, so repeated logins do not create
                             // duplicate memberships.
                             if (linkExist == null)
                             {
                                 UserInUserGroup link = new UserInUserGroup(_userGroupService)
                                 {
-                                    UserGroupId = userGroupResult.UserGroupId,
+                                    UserGroupId = userGroupId,
                                     UserId = userToLogin.User.Id
                                 };
                                 _userInUserGroupService.Save(link);
