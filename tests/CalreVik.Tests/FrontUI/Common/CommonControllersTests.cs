@@ -63,6 +63,8 @@ namespace CalreVik.Tests.FrontUI.Common
             var help = Assert.IsType<PartialViewResult>(controller.GetHelp(controllerName: "Dashboard", actionName: "Index", areaName: "Dashboard"));
 
             Assert.NotNull(help.Model);
+            // A page without help gets an empty window, not an error.
+            Assert.IsType<EmptyResult>(controller.GetHelp(controllerName: "NoSuchPage", actionName: "Index", areaName: "Dashboard"));
         }
 
         [Fact]

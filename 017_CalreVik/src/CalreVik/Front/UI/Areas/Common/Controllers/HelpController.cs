@@ -70,7 +70,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             CalreVik.BLL.Core.Entities.Help.Help help = _helpService.GetByRouteLabels(controllerName, actionName, areaName);
             if (help == null)
             {
-                return null;
+                return new EmptyResult();
             }
 
             string helpContent = help.GetLabel();
