@@ -123,6 +123,12 @@ namespace CalreVik.Tests.FrontUI.Start
         private async Task<IHost> StartApp(string mode, string activationKey, params string[] settings)
         {
             new CacheUtils().CleanupAll();
+            // DataTypeConversionManager keeps in a static the navigation context of the first container it meets: let it be
+            // a plain one, as the other tests' back end has, not this host's, which reads a session their requests lack.
+            var plain = new ContainerBuilder();
+            plain.RegisterType<CalreVik.BLL.Core.Authentication.SimpleNavigationContextManager>().As<CalreVik.BLL.Core.Authentication.INavigationContextManager>();
+            DependencyLocator.SetContainer(plain.Build());
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CalreVik.BLL.Core.Utilities.DataTypes.DataTypeConversionManager).TypeHandle);
             var webRoot = Path.Combine(StandIn.Root, "017_CalreVik");
             var args = new[]
             {
