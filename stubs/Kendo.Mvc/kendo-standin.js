@@ -184,7 +184,10 @@
         var body = element.querySelector('tbody');
         var headers = element.querySelectorAll('thead th');
         var fields = [].map.call(headers, function (th) { return th.getAttribute('data-field'); });
-        var templates = [].map.call(headers, function (th) { return th.hasAttribute('data-template') ? template(th.getAttribute('data-template')) : null; });
+        var templates = [].map.call(headers, function (th) {
+            var byId = document.getElementById(th.getAttribute('data-template-id'));
+            return byId ? template(byId.innerHTML) : th.hasAttribute('data-template') ? template(th.getAttribute('data-template')) : null;
+        });
         body.innerHTML = '';
         data.forEach(function (item) {
             var row = document.createElement('tr');

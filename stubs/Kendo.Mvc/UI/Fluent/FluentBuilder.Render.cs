@@ -323,6 +323,12 @@ namespace Kendo.Mvc.UI.Fluent
                     html.Append(" data-cell-attributes=\"").Append(encoder.Encode(System.Text.Json.JsonSerializer.Serialize(column.Attributes()))).Append('"');
                 }
 
+                // A column's template may stand in a script element of the page (ClientTemplateId).
+                if (column.Option("ClientTemplateId") is string templateId)
+                {
+                    html.Append(" data-template-id=\"").Append(encoder.Encode(templateId)).Append('"');
+                }
+
                 // As Kendo's column templates, URL-decoded: a route value "#=Id#" given to Url.Action comes back whole.
                 if ((column.Option("ClientTemplate") ?? column.Option("Template")) is string template)
                 {
