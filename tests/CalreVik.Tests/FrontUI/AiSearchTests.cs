@@ -31,11 +31,12 @@ namespace CalreVik.Tests.FrontUI
             _backEnd = backEnd;
         }
 
-        // The stand-in's program, built beside this project (the project references it).
+        // The stand-in's program, built beside this project (the project references it), started in its own folder: the
+        // settings of this folder would bind it to the web app's endpoints.
         private static Process StartServices(int port, string key)
         {
             var dll = Path.Combine(AppContext.BaseDirectory.Replace(Path.Combine("tests", "CalreVik.Tests"), Path.Combine("stubs", "AiSearchServices")), "AiSearchServices.dll");
-            var process = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" --ApiKey {key} --urls https://localhost:{port}") { RedirectStandardOutput = true });
+            var process = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" --ApiKey {key} --urls https://localhost:{port}") { RedirectStandardOutput = true, WorkingDirectory = Path.GetDirectoryName(dll) });
             while (process.StandardOutput.ReadLine() is { } line && !line.Contains("Now listening on"))
             {
             }
