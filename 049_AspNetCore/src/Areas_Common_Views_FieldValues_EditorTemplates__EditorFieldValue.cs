@@ -323,6 +323,7 @@ Write(await Html.PartialAsync("~/Areas/Common/Views/FieldValues/EditorTemplates/
                 break;
 
             case ("String"):
+            case ("Url"):
                 htmlAttributes.Add("type", "text");
                 BeginContext(4935, 56, false);
 #line 136 "B:\Work\CalreVik2.2\Front\CalreVik.Front.UI\Areas\Common\Views\FieldValues\EditorTemplates\_EditorFieldValue.cshtml"
