@@ -250,6 +250,21 @@
                 // The rows are not grouped here (the data source's groups are not sent to its action).
                 group: function () { return []; },
                 at: function (index) { return items[index]; },
+                view: function () { return items; },
+                // The rows that a page's script marked dirty are posted to the update action, one request each, as Kendo's.
+                sync: function () {
+                    var url = element.getAttribute('data-update-url');
+                    return Promise.all(items.filter(function (item) { return url && item.dirty; }).map(function (item) {
+                        var body = new URLSearchParams();
+                        item.dirty = false;
+                        Object.keys(item).forEach(function (key) { append(body, key, item[key]); });
+                        return fetch(url, { method: 'POST', body: body, credentials: 'same-origin' });
+                    }));
+                },
+                insert: function (index, model) {
+                    items.splice(index, 0, model);
+                    render(element, items);
+                },
                 remove: function (model) {
                     items.splice(items.indexOf(model), 1);
                     render(element, items);

@@ -175,6 +175,20 @@ function defineHeightForGridScrollable() {
     });
 }
 
+// The rows of a grid dragged to a new place (a Sortable on its rows): no drag hint, a faded copy of the row where it will
+// drop, and the row moved in the grid's data source to the place it was dropped at.
+var gridSortable = {
+    noHint: $.noop,
+    placeholder: function (element) {
+        return element.clone().addClass('k-state-hover').css('opacity', 0.65);
+    },
+    reorder: function (e, grid) {
+        var dataItem = grid.dataSource.at(e.oldIndex);
+        grid.dataSource.remove(dataItem);
+        grid.dataSource.insert(e.newIndex, dataItem);
+    }
+};
+
 function DefineTabstripWithGridHeight() {
     defineHeightForGridScrollable();
 }
