@@ -100,8 +100,8 @@ namespace AspNetCoreGeneratedDocument
             // Setting the flag for the whole set at load reaches every password's cell, since
             // closest('td') is applied to each input. The flag lookup matches on a name substring
             // because list editing prefixes field names with an index. GetInputControl treats the
-            // setting name as a CSS class on a .row element, so each name must be usable as a
-            // class name.
+            // setting name as a CSS class on the setting's row (.trLine, _SettingEditor), so each name
+            // must be usable as a class name.
             WriteLiteral(@"    });
 
     var settingsEditorManager =
@@ -124,7 +124,7 @@ namespace AspNetCoreGeneratedDocument
                 "    GetPreserveExistingValueContainerForField: function (selector)\r\n        {\r\n" +
                 "            var container = selector.closest(\'td\');\r\n            return $(\"input[nam" +
                 "e*=\'PreserveExistingValue\']\", container); \r\n        },\r\n\r\n        GetInputControl:" +
-                " function(settingName)\r\n        {\r\n            return $(\"div.settingsEditor .row.\" + se" +
+                " function(settingName)\r\n        {\r\n            return $(\"div.settingsEditor .trLine.\" + se" +
                 "ttingName + \" .userinputcontrol\");\r\n        },\r\n\r\n        CustomizeSmtpView : fun" +
                 "ction()\r\n        {\r\n            // Open smtp window at click\r\n            $(\"#smtp" +
                 "ServerTest\").bind(\"click\", function ()\r\n            {\r\n                var window =" +
