@@ -329,8 +329,10 @@ namespace Kendo.Mvc.UI.Fluent
                     html.Append(" data-template-id=\"").Append(encoder.Encode(templateId)).Append('"');
                 }
 
-                // As Kendo's column templates, URL-decoded: a route value "#=Id#" given to Url.Action comes back whole.
-                if ((column.Option("ClientTemplate") ?? column.Option("Template")) is string template)
+                // As Kendo's column templates, URL-decoded: a route value "#=Id#" given to Url.Action comes back whole. A
+                // column not Encoded shows its value as HTML.
+                if ((column.Option("ClientTemplate") ?? column.Option("Template")
+                     ?? (Equals(column.Option("Encoded"), false) && column.Member != null ? "#=" + column.Member + " ?? ''#" : null)) is string template)
                 {
                     html.Append(" data-template=\"").Append(encoder.Encode(Uri.UnescapeDataString(template))).Append('"');
                 }

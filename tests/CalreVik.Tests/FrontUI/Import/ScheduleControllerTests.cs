@@ -1,11 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Autofac;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Settings;
 using CalreVik.BLL.Core.Services.Scheduler;
 using CalreVik.BLL.Services.Scheduling.Management.ScheduleExecutionHistories;
+using CalreVik.BLL.Services.Scheduling.Management.ScheduleExecutionResultsManagementService;
+using CalreVik.Contracts.Constants.Scheduler;
 using CalreVik.BLL.Services.Scheduling.Management.Schedules;
 using CalreVik.Front.BLL.Notification;
 using CalreVik.Front.UI.Areas.Import.Controllers;
@@ -13,6 +17,7 @@ using CalreVik.Front.BLL.Schedule.Settings;
 using CalreVik.Front.UI.Areas.Import.Models.Schedule;
 using CalreVik.Front.UI.Areas.Import.Models.ScheduleByTechnologies;
 using CalreVik.Front.UI.Areas.Import.Models.ScheduleHistorical;
+using CalreVik.Front.UI.Areas.Import.Models.ScheduleHistoryDetail;
 using CalreVik.Tests.Database;
 using Kendo.Mvc.UI;
 using Microsoft.AspNetCore.Mvc;
@@ -125,6 +130,40 @@ namespace CalreVik.Tests.FrontUI.Import
 
             var rows = ((DataSourceResult)result.Value).Data.Cast<ScheduleHistoryGridViewModel>().ToList();
             Assert.Equal(new[] { "InError", "Ok" }, rows.Select(r => r.Status));
+        }
+
+        [Fact]
+        public void The_run_detail_page_reads_its_results_and_opens_its_connection_by_the_names_it_sends()
+        {
+            var scheduleId = NewSchedule("detail-" + Guid.NewGuid().ToString("N"));
+            var userId = _backEnd.Container.Resolve<IUserService>().GetAll().First().Id;
+            var executionId = _backEnd.Container.Resolve<IScheduleExecutionHistoriesManagementService>()
+                .Save(scheduleId, userId, "InWarning", startTime: DateTime.UtcNow.AddMinutes(-1), endTime: DateTime.UtcNow).Value;
+            _backEnd.Container.Resolve<IScheduleExecutionResultsManagementService>()
+                .CreateScheduleExecutionResult(executionId, ScheduleExecutionResultStatusEnum.InWarning, "ErrorLoadingFieldValue", "2");
+            var root = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(root.FullName, "017_CalreVik")))
+                root = root.Parent;
+            var page = File.ReadAllText(Path.Combine(root.FullName, "017_CalreVik/src/Web/FenneLia.Import.UI/Areas/Import/Views/ScheduleHistoryDetail/ScheduleHistoryDetail.cshtml"));
+
+            // Each result grid reads the run under the name of its action's parameter, as MVC binds it.
+            var reads = Regex.Matches(page, @"read\.Action\(""(\w+)"", ""ScheduleHistoryDetail"", new \{ area = ""Import"", (\w+) = Model\.ScheduleExecutionId");
+            Assert.Equal(4, reads.Count);
+            foreach (Match read in reads)
+            {
+                Assert.Contains(typeof(ScheduleHistoryDetailController).GetMethod(read.Groups[1].Value).GetParameters(),
+                    p => string.Equals(p.Name, read.Groups[2].Value, StringComparison.OrdinalIgnoreCase));
+            }
+            var result = Assert.IsType<JsonResult>(NewController<ScheduleHistoryDetailController>().GetGeneralGridData(executionId, new DataSourceRequest()));
+            var row = Assert.Single(((DataSourceResult)result.Value).Data.Cast<ScheduleHistoryDetailGeneralGridViewModel>());
+            Assert.EndsWith(":2", row.Information);
+
+            // The connection link goes through GotoConnection to the connection's page.
+            var link = Regex.Match(page, @"Url\.Action\(""GotoConnection"", ""ScheduleHistory"", new \{ area = ""Import"", (\w+) = ").Groups[1].Value;
+            Assert.Equal(typeof(ScheduleHistoryController).GetMethod("GotoConnection").GetParameters().Single().Name, link, ignoreCase: true);
+            var redirect = Assert.IsType<RedirectToActionResult>(NewController<ScheduleHistoryController>().GotoConnection(7));
+            var target = typeof(ConnectivityConnectionController).GetMethod("ConnectivityConnectionAction", new[] { typeof(long) }).GetParameters().Single().Name;
+            Assert.Equal(7L, redirect.RouteValues[target]);
         }
 
         [Fact]

@@ -25,7 +25,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
         public IActionResult GotoConnection(long Id)
         {
             return RedirectToAction("ConnectivityConnectionAction", "ConnectivityConnection",
-                new {connectionId = Id});
+                new {id = Id});
         }
 
         [RequireAuthentication]

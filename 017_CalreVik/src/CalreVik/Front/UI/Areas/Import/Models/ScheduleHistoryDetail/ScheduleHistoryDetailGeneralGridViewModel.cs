@@ -6,7 +6,7 @@ using CalreVik.BLL.Services.NavigationUrl;
 namespace CalreVik.Front.UI.Areas.Import.Models.ScheduleHistoryDetail
 {
     /// <summary>
-    /// Grid row for results tied to no record. Only the status and, for failure statuses, the error
+    /// Grid row for results tied to no record. Only the status and, for error and warning statuses, the
     /// message are filled.
     /// </summary>
     public class ScheduleHistoryDetailGeneralGridViewModel : ScheduleHistoryDetailGridViewModelBase

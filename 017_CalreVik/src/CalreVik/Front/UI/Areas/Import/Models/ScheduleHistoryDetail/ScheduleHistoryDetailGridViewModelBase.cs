@@ -38,7 +38,7 @@ namespace CalreVik.Front.UI.Areas.Import.Models.ScheduleHistoryDetail
         }
 
         /// <summary>
-        /// Information is only set for the InError status. For any other status it
+        /// Information is only set for the InError and InWarning statuses (a line the import skipped, say). For any other status it
         /// keeps whatever a subclass assigns after this call. A missing message gives an empty
         /// string.
         /// </summary>
@@ -48,7 +48,8 @@ namespace CalreVik.Front.UI.Areas.Import.Models.ScheduleHistoryDetail
             Status = scheduleExecutionResultStatus.InternalName;
             StatusLabel = scheduleExecutionResultStatus.GetLabel();
 
-            if (scheduleExecutionResultStatus.InternalName == ScheduleExecutionResultStatusEnum.InError.ToString())
+            if (scheduleExecutionResultStatus.InternalName == ScheduleExecutionResultStatusEnum.InError.ToString()
+                || scheduleExecutionResultStatus.InternalName == ScheduleExecutionResultStatusEnum.InWarning.ToString())
             {
                 var message = scheduleExecutionResult.ScheduleExecutionResultMessage?.GetLabel();
                 Information = FormatErrorOrWarningResultMessage(message, scheduleExecutionResult.MessageComplement);
