@@ -298,7 +298,7 @@ using CalreVik.Front.BLL.MVC.HtmlHelpers;
             BeginContext(1764, 802, false);
 #nullable restore
 #line 26 "/Areas/Administration/Views/ConnectivityAgents/ScheduleAgentsList.cshtml"
-                   Write(await Component.InvokeAsync("PopIn", new { Header = TranslationProvider.GetLabel("ScheduleAgents", "headerConfirmDeleteScheduleAgent"), Content = TranslationProvider.GetLabel("ScheduleAgents", "contentConfirmDeleteScheduleAgent"), btnOk = TranslationProvider.GetLabel("Generic.Labels", "confirmButton"), modalName = "confirmDeleteScheduleAgentGrid", ajaxCall = "confirmDeleteScheduleAgent" }));
+                   Write(await Component.InvokeAsync("PopIn", new { headerDialog = TranslationProvider.GetLabel("ScheduleAgents", "headerConfirmDeleteScheduleAgent"), messageDialog = TranslationProvider.GetLabel("ScheduleAgents", "contentConfirmDeleteScheduleAgent"), actionText = TranslationProvider.GetLabel("Generic.Labels", "confirmButton"), popInName = "confirmDeleteScheduleAgentGrid", actionCallJs = "confirmDeleteScheduleAgent" }));
 
 #line default
 #line hidden

@@ -899,8 +899,8 @@ namespace AspNetCore
         // elementId must match the showDialog argument on the delete button, and functionName must
         // match the global confirmDeleteSimpleField defined above. The dialog calls that function
         // by name on confirm.
-        Write(await Component.InvokeAsync("PopIn", new {modalHeader= TranslationProvider.GetLabel("UI.Administration.MetadataTypeAction", "headerConfirmDeleteField"), content = TranslationProvider.GetLabel("UI.Administration.MetadataTypeAction", "contentConfirmDeleteField"),  
-            onConfirm = TranslationProvider.GetLabel("Generic.Labels", "confirmButton"), elementId = "confirmDeleteSimpleFieldName", functionName = "confirmDeleteSimpleField"}));
+        Write(await Component.InvokeAsync("PopIn", new {headerDialog= TranslationProvider.GetLabel("UI.Administration.MetadataTypeAction", "headerConfirmDeleteField"), messageDialog = TranslationProvider.GetLabel("UI.Administration.MetadataTypeAction", "contentConfirmDeleteField"),  
+            actionText = TranslationProvider.GetLabel("Generic.Labels", "confirmButton"), popInName = "confirmDeleteSimpleFieldName", actionCallJs = "confirmDeleteSimpleField"}));
 
 #line default
 #line hidden
@@ -1081,8 +1081,8 @@ Write(Html.Kendo().Sortable().For("#SimpleFieldsCategoryGrid")
 #line 714 "Areas/Administration/Views/Shared/_FieldsAction.cshtml"
         // elementId and functionName must match the detailed delete button's showDialog argument
         // and the global confirmDeleteDetailedField.
-        Write(await Component.InvokeAsync("PopIn", new {modalHeader = TranslationProvider.GetLabel("UI.Administration.MetadataTypeAction", "headerConfirmDeleteField"), content = TranslationProvider.GetLabel("UI.Administration.MetadataTypeAction", "contentConfirmDeleteField"),
-                onConfirm = TranslationProvider.GetLabel("Generic.Labels", "confirmButton"), elementId = "confirmDeleteDetailedFieldName", functionName = "confirmDeleteDetailedField"}));
+        Write(await Component.InvokeAsync("PopIn", new {headerDialog = TranslationProvider.GetLabel("UI.Administration.MetadataTypeAction", "headerConfirmDeleteField"), messageDialog = TranslationProvider.GetLabel("UI.Administration.MetadataTypeAction", "contentConfirmDeleteField"),
+                actionText = TranslationProvider.GetLabel("Generic.Labels", "confirmButton"), popInName = "confirmDeleteDetailedFieldName", actionCallJs = "confirmDeleteDetailedField"}));
 
 #line default
 #line hidden

@@ -1,7 +1,9 @@
 using System.Linq;
+using System.Text.Encodings.Web;
 using System.Threading.Tasks;
 using Autofac;
 using CalreVik.BLL.Core.Authentication;
+using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.Front.BLL.Authentication;
 using CalreVik.Front.UI.Areas.Administration.Controllers;
 using CalreVik.Front.UI.Areas.Administration.Models.Domains;
@@ -65,6 +67,27 @@ namespace CalreVik.Tests.FrontUI.Views
             Assert.Contains("name=\"__RequestVerificationToken\"", form);
             Assert.Contains("type=\"submit\"", form);
             Assert.Contains("id=\"LicensesGrid\"", html);
+        }
+
+        [Fact]
+        public async Task The_new_association_form_renders_the_override_pop_in_its_script_opens_with_its_seeded_title_message_and_save()
+        {
+            var httpContext = ViewRenderingTests.SignedInAdminHttpContext(_backEnd, out _);
+            var controller = ActivatorUtilities.CreateInstance<AssociationsCommonController>(httpContext.RequestServices);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext, RouteData = new RouteData() };
+            var result = Assert.IsType<PartialViewResult>(controller.AddAssociationElementDefinition());
+
+            var html = await ViewRenderingTests.Render(httpContext, "Administration", "AssociationsCommon", result.ViewName, result.Model, isMainPage: false);
+
+            // The save's script opens it by this id when the two types already have an association.
+            Assert.Contains("showDialog(\"overrideAssociationPopIn\")", html);
+            var start = html.IndexOf("<div id=\"overrideAssociationPopIn\"", System.StringComparison.Ordinal);
+            Assert.True(start >= 0, "no pop-in with the id the script opens");
+            var popIn = html.Substring(start, html.IndexOf("</div>", start, System.StringComparison.Ordinal) - start);
+            var translations = httpContext.RequestServices.GetRequiredService<IUITranslationProvider>();
+            Assert.Contains("<h2>" + HtmlEncoder.Default.Encode(translations.GetLabel("UI.Administration.AssociationDefinitionAction", "unDeleteAssociationPopInTitle")) + "</h2>", popIn);
+            Assert.Contains(translations.GetLabel("UI.Administration.AssociationDefinitionAction", "unDeleteAssociationPopInMessage"), popIn);
+            Assert.Contains("(saveNewAssociation)()", popIn);
         }
     }
 }
