@@ -372,8 +372,8 @@ Write(await Html.PartialAsync("~/Areas/Import/Views/Import/_MappingTitle.cshtml"
 #line hidden
             BeginContext(3391, 835, true);
             // validForm enables .btnSave only when #pathFile has text. It runs on blur and once at
-            // document ready. Ticking #autoMapping hides the mapping button and shows save;
-            // unticking does the reverse.
+            // document ready. Ticking #AutoMapping (the check box of _Parameterfile) hides the mapping button and shows save;
+            // unticking does the reverse (the schedule page hid save by its style when the parameters loaded).
             WriteLiteral(@"<script>
     function validForm()
     {
@@ -390,10 +390,10 @@ Write(await Html.PartialAsync("~/Areas/Import/Views/Import/_MappingTitle.cshtml"
 
     $(""#pathFile"").on(""blur"", validForm);
 
-    $(""#autoMapping"").change(function () {
+    $(""#AutoMapping"").change(function () {
         if (this.checked) {
             $(""#autoMappingFalse"").addClass(""d-none"");
-            $("".btnSave"").removeClass(""d-none"");
+            $("".btnSave"").removeClass(""d-none"").show();
         }
         else
         {
