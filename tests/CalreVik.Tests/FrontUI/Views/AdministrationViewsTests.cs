@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Text.Encodings.Web;
 using System.Threading.Tasks;
@@ -88,6 +89,28 @@ namespace CalreVik.Tests.FrontUI.Views
             Assert.Contains("<h2>" + HtmlEncoder.Default.Encode(translations.GetLabel("UI.Administration.AssociationDefinitionAction", "unDeleteAssociationPopInTitle")) + "</h2>", popIn);
             Assert.Contains(translations.GetLabel("UI.Administration.AssociationDefinitionAction", "unDeleteAssociationPopInMessage"), popIn);
             Assert.Contains("(saveNewAssociation)()", popIn);
+        }
+
+        [Fact]
+        public async Task The_mail_server_page_renders_the_smtp_test_button_and_window_its_script_opens_and_the_portal_page_neither()
+        {
+            var httpContext = ViewRenderingTests.SignedInAdminHttpContext(_backEnd, out _);
+            var controller = ActivatorUtilities.CreateInstance<ApplicationSettingsController>(httpContext.RequestServices);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext, RouteData = new RouteData() };
+            var translations = httpContext.RequestServices.GetRequiredService<IUITranslationProvider>();
+            var button = "<button type=\"button\" id=\"smtpServerTest\">" + HtmlEncoder.Default.Encode(translations.GetLabel("UI.Administration.ApplicationSettings", "testSmtpServer")) + "</button>";
+            var window = "id=\"smtpTestWindow\" title=\"" + HtmlEncoder.Default.Encode(translations.GetLabel("UI.Administration.ApplicationSettingsValidation", "smtpTestResult")) + "\"";
+
+            foreach (var (action, isSmtp) in new (Func<IActionResult>, bool)[] { (controller.SetupSmtp, true), (controller.SetupPortal, false) })
+            {
+                var view = Assert.IsType<ViewResult>(action());
+                var html = await ViewRenderingTests.Render(httpContext, "Administration", "ApplicationSettings", view.ViewName, view.Model);
+
+                // The Smtp category's script binds the button's click to the window, refreshed from the SMTP test.
+                Assert.Equal(isSmtp, html.Contains("settingsEditorManager.CustomizeSmtpView();"));
+                Assert.Equal(isSmtp, html.Contains(button));
+                Assert.Equal(isSmtp, html.Contains(window));
+            }
         }
     }
 }
