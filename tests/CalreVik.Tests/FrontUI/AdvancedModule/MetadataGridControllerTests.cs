@@ -4,11 +4,16 @@ using Autofac;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.DAL.Criteria;
 using CalreVik.BLL.Core.Authentication;
+using CalreVik.BLL.Core.Entities.Security.Associations;
+using CalreVik.BLL.Services.Security.DomainManagement;
+using CalreVik.Front.BLL.Notification;
+using CalreVik.Front.UI.Areas.Administration.Models.Domains;
 using CalreVik.Front.UI.Areas.AdvancedModule.Controllers;
 using CalreVik.Front.UI.Areas.AdvancedModule.Models;
 using CalreVik.Tests.Database;
 using CalreVik.Tests.FrontUI.Administration;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Rendering;
 using Xunit;
 
 namespace CalreVik.Tests.FrontUI.AdvancedModule
@@ -41,6 +46,38 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
                 .Where(m => !m.IsDeleted && m.GetDomainId() == activeDomainId).Select(m => m.Id).ToList();
             Assert.NotEmpty(rows);
             Assert.All(rows, r => Assert.Contains(r.Id, instanceIds));
+        }
+
+        [Fact]
+        public void Two_ticked_items_are_transferred_to_another_domain_where_the_admin_may_edit_their_type()
+        {
+            var container = _backEnd.Container;
+            var campaignType = container.Resolve<IMetadataTypeService>().GetByName("Campaigns");
+            // A second domain where the admin holds the Administrator role, as Administration > Domains and Users give it.
+            var domainId = container.Resolve<IDomainManagementService>().Save(new DomainActionViewModel { InternalName = "h47 transfer domain", InternalDescription = "h47" }).DomainId;
+            var roles = container.Resolve<IRoleService>();
+            container.Resolve<IUserRoleService>().Save(new UserRole(roles, container.Resolve<IDomainService>())
+            {
+                UserId = container.Resolve<IUserService>().GetByLogin("Admin").Id, RoleId = roles.GetAllOrdered().First(r => r.InternalName == "Administrator").Id, DomainId = domainId
+            });
+            var controller = AdministrationRequest.NewController<MetadataGridController>(_backEnd);
+            var activeDomainId = ((INavigationContextManager)controller.HttpContext.RequestServices.GetService(typeof(INavigationContextManager))).ActiveDomain.Id;
+
+            var window = Assert.IsType<PartialViewResult>(controller.ConfirmTransferDomain(campaignType.Id.Value));
+            Assert.Equal(campaignType.Id, ((TransferDomainViewModel)window.Model).MetadataTypeId);
+            var offered = Assert.IsType<List<SelectListItem>>(Assert.IsType<JsonResult>(controller.GetDomainsTransferable(campaignType.Id.Value, null)).Value);
+            Assert.DoesNotContain(offered, d => d.Value == activeDomainId.ToString());
+            var target = Assert.Single(offered, d => d.Text == "h47 transfer domain");
+            var itemIds = container.Resolve<IMetadataInstanceService>().GetAllForMetadataType(campaignType.Id.Value)
+                .Where(m => !m.IsDeleted && m.GetDomainId() == activeDomainId).Take(2).Select(m => m.Id.Value).ToList();
+            Assert.Equal(2, itemIds.Count);
+
+            var answer = Assert.IsType<JsonResult>(controller.TransferSelectedMetadataToDomain(itemIds, long.Parse(target.Value))).Value;
+
+            var notification = Assert.Single(PersonalSpace.PersonalSpaceControllersTests.Member<List<UserNotification>>(answer, "Notifications"));
+            Assert.Equal("success", notification.Type);
+            Assert.Contains("h47 transfer domain", notification.Message);
+            Assert.All(container.Resolve<IMetadataInstanceService>().GetByIdsFromDataBase(itemIds), m => Assert.Equal(domainId, m.GetDomainId()));
         }
     }
 }

@@ -23,6 +23,9 @@ using CalreVik.Framework;
 using CalreVik.BLL.Core.Entities.DynamicGrid;
 using CalreVik.BLL.Core.Entities.Security;
 using CalreVik.Front.BLL.Security.UserMetadataRights;
+using CalreVik.Front.BLL.Notification;
+using CalreVik.BLL.Services.Meta.MetadataInstances;
+using CalreVik.Framework.Helpers;
 
 namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
 {
@@ -60,6 +63,15 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
                 DomainId = NavigationContextManager.ActiveDomain.Id,
                 DomainLabel = NavigationContextManager.ActiveDomain.GetLabel(null)
             });
+        }
+
+        /// <summary>
+        /// Content of the grid page's window that asks for the domain the ticked items are transferred to.
+        /// </summary>
+        [RequireAuthentication]
+        public IActionResult ConfirmTransferDomain(long metadataId)
+        {
+            return PartialView("_ConfirmTransferDomainWindow", new TransferDomainViewModel { MetadataTypeId = metadataId });
         }
 
         [RequireAuthentication]
@@ -125,6 +137,35 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
 
             return Json(new { Results = viewModels, count=MetadataInstancesList.NumberOfResults});
             
+        }
+
+        /// <summary>
+        /// The domains, other than the active one, where the user may edit items of the type.
+        /// </summary>
+        public IActionResult GetDomainsTransferable(long metadataTypeId, string text)
+        {
+            var domainIds = ActiveUserRightsProvider.GetNavigationRights().AllUserDomainRoleMetadataRights
+                .Where(r => r.MetadataTypeId == metadataTypeId && r.AllowEdition && r.DomainId != NavigationContextManager.ActiveDomain.Id)
+                .Select(r => r.DomainId.Value).Distinct().ToList();
+            var domains = DomainService.GetByIds(domainIds).Select(d => new SelectListItem { Text = d.GetLabel(), Value = d.Id.ToString() }).ToList();
+
+            if (!string.IsNullOrEmpty(text))
+                domains = domains.Where(d => d.Text.ToLower().Contains(text.ToLower())).ToList();
+
+            return Json(domains);
+        }
+
+        [HttpPost]
+        public IActionResult TransferSelectedMetadataToDomain(List<long> metadataIds, long domainId)
+        {
+            var domain = DomainService.GetById(domainId);
+            var result = MetadataDomainTransferManagementService.TransferMetadataToGivenDomain(
+                MetadataInstanceService.GetByIdsFromDataBase(metadataIds), domain, NavigationContextManager.UserId.Value);
+
+            var notification = new UserNotification(result == MetadataInstanceResultEnum.TransferSuccess ? "success" : "error",
+                string.Format(result.GetDescription(), domain.GetLabel()));
+
+            return Json(new { Notifications = new List<UserNotification> { notification } });
         }
 
 
