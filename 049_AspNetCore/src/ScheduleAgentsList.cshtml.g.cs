@@ -304,6 +304,7 @@ using CalreVik.Front.BLL.MVC.HtmlHelpers;
 #line hidden
 #nullable disable
             EndContext();
+            Write(Html.AntiForgeryToken());
             BeginContext(2566, 262, true);
             WriteLiteral("\r\n\r\n                        <div class=\"wrapperBtnTop disableBtn\" onclick=\"showDialog( \'confirmDeleteScheduleAgentGrid\')\" id=\"DeleteScheduleAgent\">\r\n                            <div class=\"iconBtn-dark\">\r\n                                <div class=\"tooltipText\">");
             EndContext();
@@ -457,7 +458,7 @@ using CalreVik.Front.BLL.MVC.HtmlHelpers;
             items.push(item.Id);
         }
 
-        var request = { listScheduleAgentIds: items };
+        var request = { listScheduleAgentIds: items, __RequestVerificationToken: $(""input[name=__RequestVerificationToken]"").val() };
         $.ajax({
             type: ""POST"",
             url: """);

@@ -1,15 +1,28 @@
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Text;
 using System.Text.Encodings.Web;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Autofac;
 using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
+using CalreVik.BLL.Core.Services.Scheduler;
 using CalreVik.Front.BLL.Authentication;
+using CalreVik.Front.BLL.Notification;
 using CalreVik.Front.UI.Areas.Administration.Controllers;
+using CalreVik.Front.UI.Areas.Administration.Controllers.ConnectivityAgents;
+using CalreVik.Front.UI.Areas.Administration.Models.ConnectivityAgents;
 using CalreVik.Front.UI.Areas.Administration.Models.Domains;
 using CalreVik.Tests.Database;
+using CalreVik.Tests.FrontUI.Administration;
 using Kendo.Mvc.UI;
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Abstractions;
+using Microsoft.AspNetCore.Mvc.Filters;
 using Microsoft.AspNetCore.Routing;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
@@ -18,7 +31,7 @@ namespace CalreVik.Tests.FrontUI.Views
 {
     /// <summary>
     /// The administration views written as plain .cshtml: a list page (a grid read from its controller's action) and a
-    /// form (the inputs its POST action binds, with the antiforgery token).
+    /// form (the inputs its POST action binds, with the antiforgery token); a list's delete posted with the page's token.
     /// </summary>
     [Collection("BackEnd")]
     public class AdministrationViewsTests
@@ -88,6 +101,42 @@ namespace CalreVik.Tests.FrontUI.Views
             Assert.Contains("<h2>" + HtmlEncoder.Default.Encode(translations.GetLabel("UI.Administration.AssociationDefinitionAction", "unDeleteAssociationPopInTitle")) + "</h2>", popIn);
             Assert.Contains(translations.GetLabel("UI.Administration.AssociationDefinitionAction", "unDeleteAssociationPopInMessage"), popIn);
             Assert.Contains("(saveNewAssociation)()", popIn);
+        }
+
+        [Fact]
+        public async Task The_connectivity_agents_list_deletes_the_ticked_agents_with_the_antiforgery_token_it_renders()
+        {
+            var ids = new[] { "h49 ticked agent 1", "h49 ticked agent 2", "h49 agent left" }.Select((name, i) =>
+                (long)Assert.IsType<RedirectToActionResult>(AdministrationRequest.NewController<ScheduleAgentsController>(_backEnd, AdministrationRequest.UrlHelper())
+                    .ScheduleAgentAction(new ScheduleAgentActionViewModel { InternalName = name, Adresse = "http://localhost", Port = 49001 + i })).RouteValues["id"]).ToList();
+            var httpContext = ViewRenderingTests.SignedInAdminHttpContext(_backEnd, out _, builder => builder.RegisterInstance(AdministrationRequest.UrlHelper()).As<IUrlHelper>());
+            var controller = ActivatorUtilities.CreateInstance<ScheduleAgentsController>(httpContext.RequestServices);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext, RouteData = new RouteData() };
+            var result = Assert.IsType<ViewResult>(controller.ScheduleAgentsList());
+
+            var html = await ViewRenderingTests.Render(httpContext, "Administration", "ScheduleAgents", result.ViewName, result.Model);
+
+            // The confirmation's script posts the ticked ids with the token the page holds, as jQuery sends an object.
+            var script = html.Substring(html.IndexOf("function confirmDeleteScheduleAgent()", System.StringComparison.Ordinal));
+            Assert.Contains("__RequestVerificationToken: $(\"input[name=__RequestVerificationToken]\").val()", script);
+            var token = Regex.Match(html, "<input name=\"__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]+)\"").Groups[1].Value;
+            var post = new DefaultHttpContext { RequestServices = httpContext.RequestServices };
+            post.Request.Method = "POST";
+            post.Request.ContentType = "application/x-www-form-urlencoded";
+            post.Request.Headers.Cookie = httpContext.Response.Headers.SetCookie.ToString().Split(';')[0];
+            post.Request.Body = new MemoryStream(Encoding.UTF8.GetBytes($"listScheduleAgentIds%5B%5D={ids[0]}&listScheduleAgentIds%5B%5D={ids[1]}&__RequestVerificationToken={System.Uri.EscapeDataString(token)}"));
+            // The action's own antiforgery check lets the post through.
+            var check = (IAsyncAuthorizationFilter)typeof(ScheduleAgentsController).GetMethod(nameof(ScheduleAgentsController.DeleteSelectedScheduleAgents))
+                .GetCustomAttribute<ValidateAntiForgeryTokenAttribute>().CreateInstance(post.RequestServices);
+            var authorization = new AuthorizationFilterContext(new ActionContext(post, new RouteData(), new ActionDescriptor()), new List<IFilterMetadata> { check });
+            await check.OnAuthorizationAsync(authorization);
+            Assert.Null(authorization.Result);
+
+            var ok = Assert.IsType<OkObjectResult>(controller.DeleteSelectedScheduleAgents(post.Request.Form["listScheduleAgentIds[]"].Select(long.Parse).ToList()));
+
+            Assert.Equal("success", Assert.Single(Assert.IsType<List<UserNotification>>(ok.Value)).Type);
+            var agents = httpContext.RequestServices.GetRequiredService<IScheduleAgentService>();
+            Assert.Equal(new long?[] { null, null, ids[2] }, ids.Select(id => agents.GetById(id, true, false)?.Id));
         }
     }
 }
