@@ -179,10 +179,28 @@
             });
     }
 
+    // A grid's column headers in their order: a group's title (data-group) stands for its columns, the next row's headers.
+    function columnHeaders(element) {
+        var rows = element.querySelectorAll('thead tr');
+        var grouped = rows.length > 1 ? [].slice.call(rows[1].children) : [];
+        return [].concat.apply([], [].map.call(rows.length ? rows[0].children : [], function (th) {
+            return th.hasAttribute('data-group') ? grouped.splice(0, Number(th.getAttribute('colspan'))) : [th];
+        }));
+    }
+
+    // A column's Format ("{0:dd/MM/yyyy HH:mm}") applied to a value read from the action, a date column's value read as a date.
+    function format(th, content) {
+        var pattern = th && th.getAttribute('data-format');
+        if (!pattern || content == null || !window.kendo) {
+            return content;
+        }
+        return kendo.format(pattern, th.getAttribute('data-type') === 'date' ? kendo.parseDate(content) || content : content);
+    }
+
     // A grid's rows, a cell per column (its field, or its client template); a selection column gets a check box.
     function render(element, data) {
         var body = element.querySelector('tbody');
-        var headers = element.querySelectorAll('thead th');
+        var headers = columnHeaders(element);
         var fields = [].map.call(headers, function (th) { return th.getAttribute('data-field'); });
         var templates = [].map.call(headers, function (th) {
             var byId = document.getElementById(th.getAttribute('data-template-id'));
@@ -201,6 +219,7 @@
                 } else if (headers[index] && headers[index].hasAttribute('data-command')) {
                     cell.innerHTML = '<button type="button" class="k-button k-grid-edit"><span class="fas fa-pen"></span></button>';
                 } else {
+                    content = format(headers[index], content);
                     cell.textContent = content == null ? '' : content;
                 }
                 var attributes = headers[index] && JSON.parse(headers[index].getAttribute('data-cell-attributes') || '{}');
@@ -333,7 +352,7 @@
         function edit(row) {
             var item = items[row.index()];
             row.children('td').each(function (index) {
-                var th = element.querySelectorAll('thead th')[index];
+                var th = columnHeaders(element)[index];
                 var field = th && th.getAttribute('data-field');
                 if (field) {
                     var input = th.getAttribute('data-type') === 'boolean'

@@ -124,7 +124,6 @@ namespace Kendo.Mvc.UI.Fluent
         public FluentBuilder<T> Format(params object[] args) => Set(nameof(Format), args);
         public FluentBuilder<T> FormatPainter(params object[] args) => Set(nameof(FormatPainter), args);
         public FluentBuilder<T> Group(params object[] args) => Set(nameof(Group), args);
-        public FluentBuilder<T> Group(Action<FluentBuilder<T>> configure) => Configure(nameof(Group), configure);
         public FluentBuilder<T> Groupable(params object[] args) => Set(nameof(Groupable), args);
         public FluentBuilder<T> Groupable(Action<FluentBuilder<T>> configure) => Configure(nameof(Groupable), configure);
         public FluentBuilder<T> Handler(params object[] args) => Set(nameof(Handler), args);

@@ -270,6 +270,11 @@ namespace Kendo.Mvc.UI.Fluent
             AddReadAttributes(attributes);
             AddEventAttribute(attributes);
             var columns = Section("Columns")?.Children ?? new List<FluentBuilder<T>>();
+            // The columns of a group (column.Group) stand in its place, under its title.
+            static IEnumerable<FluentBuilder<T>> Shown(IEnumerable<FluentBuilder<T>> list) => list.Where(column => !Equals(column.Option("Hidden"), true));
+            static List<FluentBuilder<T>> Grouped(FluentBuilder<T> group) => Shown(group.Section("Columns")?.Children ?? new List<FluentBuilder<T>>()).ToList();
+            var fields = Shown(columns).SelectMany(column => column.Section("Group") is { } group ? Grouped(group) : new List<FluentBuilder<T>> { column }).ToList();
+            var hasGroups = Shown(columns).Any(column => column.Section("Group") != null);
             if (Kind == "ListView")
             {
                 attributes["data-template-id"] = Option("ClientTemplateId");
@@ -285,7 +290,7 @@ namespace Kendo.Mvc.UI.Fluent
             }
 
             // Rows given to the grid whose columns have client templates are drawn by kendo-standin.js from their JSON.
-            if (BoundData != null && !attributes.ContainsKey("data-read-url") && columns.Any(column => column.Option("ClientTemplate") is string))
+            if (BoundData != null && !attributes.ContainsKey("data-read-url") && fields.Any(column => column.Option("ClientTemplate") is string))
             {
                 attributes["data-items"] = System.Text.Json.JsonSerializer.Serialize(BoundData.Cast<object>());
             }
@@ -297,18 +302,29 @@ namespace Kendo.Mvc.UI.Fluent
                 html.Append("<button type=\"button\" class=\"k-button k-grid-add\">").Append(encoder.Encode(Section("ToolBar").Option("Text") as string ?? "Add new record")).Append("</button>");
             }
 
-            html.Append("<table><thead><tr>");
-            foreach (var column in columns.Where(column => !Equals(column.Option("Hidden"), true)))
+            // A column's header; with groups, a column outside them spans both header rows.
+            void Header(FluentBuilder<T> column, bool spansRows)
             {
                 var title = column.Option("Title") as string ?? column.Member ?? string.Empty;
-                html.Append("<th");
+                html.Append(spansRows ? "<th rowspan=\"2\"" : "<th");
                 if (column.Member != null)
                 {
                     html.Append(" data-field=\"").Append(encoder.Encode(column.Member)).Append('"');
-                    if (typeof(T).GetProperty(column.Member)?.PropertyType == typeof(bool))
+                    var type = typeof(T).GetProperty(column.Member)?.PropertyType;
+                    if (type == typeof(bool))
                     {
                         html.Append(" data-type=\"boolean\"");
                     }
+                    else if (type == typeof(DateTime) || type == typeof(DateTime?))
+                    {
+                        html.Append(" data-type=\"date\"");
+                    }
+                }
+
+                // The column's Format, which the script applies to the rows read from the action, as to the rows drawn here.
+                if (column.Option("Format") is string format)
+                {
+                    html.Append(" data-format=\"").Append(encoder.Encode(format)).Append('"');
                 }
 
                 // The edit command of an editable grid's command column, with its texts.
@@ -337,14 +353,39 @@ namespace Kendo.Mvc.UI.Fluent
                     html.Append(" data-template=\"").Append(encoder.Encode(Uri.UnescapeDataString(template))).Append('"');
                 }
 
-                html.Append(column.Options.ContainsKey("Select") ? " data-select=\"true\"><input type=\"checkbox\" />" : ">" + encoder.Encode(title)).Append("</th>");
+                // A header template (ClientHeaderTemplate) stands in place of the title.
+                html.Append(column.Options.ContainsKey("Select") ? " data-select=\"true\"><input type=\"checkbox\" />"
+                    : ">" + (column.Option("ClientHeaderTemplate") as string ?? encoder.Encode(title))).Append("</th>");
+            }
+
+            html.Append("<table><thead><tr>");
+            foreach (var column in Shown(columns))
+            {
+                if (column.Section("Group") is { } group)
+                {
+                    html.Append("<th data-group=\"true\" colspan=\"").Append(Grouped(group).Count).Append("\">").Append(encoder.Encode(group.Option("Title") as string ?? string.Empty)).Append("</th>");
+                }
+                else
+                {
+                    Header(column, hasGroups);
+                }
+            }
+
+            // The grouped columns' headers, in a second row.
+            if (hasGroups)
+            {
+                html.Append("</tr><tr>");
+                foreach (var column in fields.Except(columns))
+                {
+                    Header(column, false);
+                }
             }
 
             html.Append("</tr></thead><tbody>");
             foreach (var row in BoundData ?? Enumerable.Empty<object>())
             {
                 html.Append("<tr>");
-                foreach (var column in columns.Where(column => !Equals(column.Option("Hidden"), true)))
+                foreach (var column in fields)
                 {
                     var value = column.Member != null ? DataSourceExpressionBuilder.GetValue(row, column.Member) : null;
                     html.Append("<td>").Append(encoder.Encode(Format(value, column.Option("Format")))).Append("</td>");

@@ -146,6 +146,10 @@ namespace Kendo.Mvc.UI.Fluent
         /// <summary>A command column in Columns, else the option.</summary>
         public FluentBuilder<T> Command(Action<FluentBuilder<T>> configure) => NewChild().Configure(nameof(Command), configure);
 
+        /// <summary>A column group in Columns (its Title and its Columns), else the option.</summary>
+        public FluentBuilder<T> Group(Action<FluentBuilder<T>> configure) =>
+            Kind == nameof(Columns) ? NewChild().Configure(nameof(Group), configure) : Configure(nameof(Group), configure);
+
         /// <summary>A template column in Columns, else the widget's template.</summary>
         public FluentBuilder<T> Template(params object[] args) =>
             Kind == nameof(Columns) ? NewChild().Set(nameof(Template), args) : Set(nameof(Template), args);

@@ -322,6 +322,27 @@ namespace CalreVik.Tests.FrontUI.Views
             Assert.Contains($"<span id=\"count-domain-selector\">1/{selector.Domains.Count} </span>", html);
         }
 
+        [Fact]
+        public async Task The_csv_results_page_draws_its_grids_count_columns_under_their_group_titles()
+        {
+            var httpContext = SignedInAdminHttpContext(_backEnd, out _);
+            var controller = ActivatorUtilities.CreateInstance<CalreVik.Front.UI.Areas.Import.Controllers.ResultsCsvImportController>(httpContext.RequestServices);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext };
+            var result = Assert.IsType<ViewResult>(controller.Index());
+
+            var html = await Render(httpContext, "Import", "ResultsCsvImport", result.ViewName, result.Model);
+
+            // The groups' titles over their columns, the other columns spanning both header rows; the dates' format for the read rows.
+            var rows = Regex.Match(html, "id=\"ResultsGrid\".*?<thead><tr>(.*?)</tr></thead>", RegexOptions.Singleline).Groups[1].Value.Split("</tr><tr>");
+            Assert.Equal(2, rows.Length);
+            Assert.Equal(new[] { "2", "5", "5" }, Regex.Matches(rows[0], "<th data-group=\"true\" colspan=\"(\\d)\">").Select(m => m.Groups[1].Value));
+            Assert.Contains("<th rowspan=\"2\" data-field=\"StartTime\" data-type=\"date\" data-format=\"{0:", rows[0]);
+            Assert.Equal(new[] { "GeneralInWarning", "GeneralInError", "MetadataInAdd", "MetadataInUpdate", "MetadataInWarning", "MetadataInError", "MetadataInTotal",
+                "AssociationInAdd", "AssociationInUpdate", "AssociationInWarning", "AssociationInError", "AssociationInTotal" },
+                Regex.Matches(rows[1], "data-field=\"(\\w+)\"").Select(m => m.Groups[1].Value));
+            Assert.Contains("><i class=\"fas fa-plus-circle\"></i></th>", rows[1]);
+        }
+
         private sealed class NoView : IView
         {
             public string Path => string.Empty;
