@@ -220,7 +220,7 @@ function onDataBoundRolesGrid() {
             items.push(item.Id);
         }
 
-        var parameters = { roleIds: items };
+        var parameters = { roleIds: items, __RequestVerificationToken: $(""input[name=__RequestVerificationToken]"").val() };
 
         $.ajax({
             url: '");

@@ -161,5 +161,27 @@ namespace CalreVik.Tests.FrontUI.Views
             var agents = httpContext.RequestServices.GetRequiredService<IScheduleAgentService>();
             Assert.Equal(new long?[] { null, null, ids[2] }, ids.Select(id => agents.GetById(id, true, false)?.Id));
         }
+
+        [Fact]
+        public async Task The_roles_list_posts_its_delete_with_the_antiforgery_token_it_renders()
+        {
+            var httpContext = ViewRenderingTests.SignedInAdminHttpContext(_backEnd, out _, builder =>
+            {
+                builder.RegisterType<UserContextManager>().As<IUserContextManager>();
+                builder.RegisterInstance(AdministrationRequest.UrlHelper()).As<IUrlHelper>();
+            });
+            var controller = ActivatorUtilities.CreateInstance<RolesController>(httpContext.RequestServices);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext, RouteData = new RouteData() };
+            var result = Assert.IsType<ViewResult>(controller.RolesList());
+
+            var html = await ViewRenderingTests.Render(httpContext, "Administration", "Roles", nameof(RolesController.RolesList), result.Model);
+
+            // RolesDelete checks the token as DeleteSelectedScheduleAgents does (the test above posts that one): the
+            // confirmation's parameters, which the delete posts, carry the token the page holds.
+            Assert.Matches("<input name=\"__RequestVerificationToken\" type=\"hidden\" value=\"[^\"]+\"", html);
+            var script = html.Substring(html.IndexOf("function ConfirmDeleteRoles()", System.StringComparison.Ordinal));
+            Assert.Contains("var parameters = { roleIds: items, __RequestVerificationToken: $(\"input[name=__RequestVerificationToken]\").val() };", script);
+            Assert.Contains("DeleteRoles(parameters)", script);
+        }
     }
 }
