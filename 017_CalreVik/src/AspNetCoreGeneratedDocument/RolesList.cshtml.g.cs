@@ -259,8 +259,8 @@ function onDataBoundRolesGrid() {
             dataType: ""json"",
             success: function(result)
             {
-                loadNotification(result.Notifications);
-                if (result.UserHasSecurityRoleRights) {
+                loadNotification(result.notifications);
+                if (result.ableToConfigureSecurity) {
                     window.location.reload();
                 }else{
                     window.location.href = """);

@@ -5,9 +5,11 @@ using Autofac;
 using Kendo.Mvc.UI;
 using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Services.Abstractions;
+using CalreVik.BLL.Core.Services.Abstractions.Associations;
 using CalreVik.BLL.Core.Services.Abstractions.Workflows;
 using CalreVik.Front.BLL.Notification;
 using CalreVik.Front.UI.Areas.Administration.Controllers;
+using CalreVik.Front.UI.Areas.Administration.Controllers.Associations;
 using CalreVik.Front.UI.Areas.Administration.Controllers.Workflows;
 using CalreVik.Front.UI.Areas.Administration.Models.Workflows;
 using CalreVik.Front.UI.Models.Shared.Metadata;
@@ -127,5 +129,19 @@ namespace CalreVik.Tests.FrontUI.Administration
         // The pop-ins' actions answer the notification of the save, alone in a list.
         private static UserNotification Notification(IActionResult result) =>
             Assert.Single(Assert.IsType<List<UserNotification>>(Assert.IsType<JsonResult>(result).Value));
+
+        [Fact]
+        public void The_associations_list_delete_answers_its_notifications_by_the_names_the_list_script_reads()
+        {
+            var definition = _backEnd.Container.Resolve<IAssociationDefinitionService>().GetAll().First(d => !d.UserDeletable && !d.IsDeleted);
+
+            var answer = Assert.IsType<JsonResult>(NewController<AssociationDefinitionsController>().AssociationDefinitionsListDelete(new List<long> { definition.Id.Value }, new DataSourceRequest())).Value;
+
+            // The list's script reads result.notifications and result.needPortalRefresh; a seeded definition stays.
+            var notification = Assert.Single(PersonalSpace.PersonalSpaceControllersTests.Member<List<UserNotification>>(answer, "notifications"));
+            Assert.Equal("info", notification.Type);
+            Assert.Equal(definition.IsSelfAssociation, PersonalSpace.PersonalSpaceControllersTests.Member<bool>(answer, "needPortalRefresh"));
+            Assert.False(_backEnd.Container.Resolve<IAssociationDefinitionService>().GetById(definition.Id.Value).IsDeleted);
+        }
     }
 }

@@ -52,7 +52,8 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
         public void Two_ticked_items_are_transferred_to_another_domain_where_the_admin_may_edit_their_type()
         {
             var container = _backEnd.Container;
-            var campaignType = container.Resolve<IMetadataTypeService>().GetByName("Campaigns");
+            // The seeded files, which no other test reads (the seeded campaigns carry the data-quality readouts).
+            var fileType = container.Resolve<IMetadataTypeService>().GetByName("Files");
             // A second domain where the admin holds the Administrator role, as Administration > Domains and Users give it.
             var domainId = container.Resolve<IDomainManagementService>().Save(new DomainActionViewModel { InternalName = "h47 transfer domain", InternalDescription = "h47" }).DomainId;
             var roles = container.Resolve<IRoleService>();
@@ -63,12 +64,12 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
             var controller = AdministrationRequest.NewController<MetadataGridController>(_backEnd);
             var activeDomainId = ((INavigationContextManager)controller.HttpContext.RequestServices.GetService(typeof(INavigationContextManager))).ActiveDomain.Id;
 
-            var window = Assert.IsType<PartialViewResult>(controller.ConfirmTransferDomain(campaignType.Id.Value));
-            Assert.Equal(campaignType.Id, ((TransferDomainViewModel)window.Model).MetadataTypeId);
-            var offered = Assert.IsType<List<SelectListItem>>(Assert.IsType<JsonResult>(controller.GetDomainsTransferable(campaignType.Id.Value, null)).Value);
+            var window = Assert.IsType<PartialViewResult>(controller.ConfirmTransferDomain(fileType.Id.Value));
+            Assert.Equal(fileType.Id, ((TransferDomainViewModel)window.Model).MetadataTypeId);
+            var offered = Assert.IsType<List<SelectListItem>>(Assert.IsType<JsonResult>(controller.GetDomainsTransferable(fileType.Id.Value, null)).Value);
             Assert.DoesNotContain(offered, d => d.Value == activeDomainId.ToString());
             var target = Assert.Single(offered, d => d.Text == "h47 transfer domain");
-            var itemIds = container.Resolve<IMetadataInstanceService>().GetAllForMetadataType(campaignType.Id.Value)
+            var itemIds = container.Resolve<IMetadataInstanceService>().GetAllForMetadataType(fileType.Id.Value)
                 .Where(m => !m.IsDeleted && m.GetDomainId() == activeDomainId).Take(2).Select(m => m.Id.Value).ToList();
             Assert.Equal(2, itemIds.Count);
 

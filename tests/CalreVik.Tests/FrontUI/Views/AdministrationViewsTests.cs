@@ -182,6 +182,9 @@ namespace CalreVik.Tests.FrontUI.Views
             var script = html.Substring(html.IndexOf("function ConfirmDeleteRoles()", System.StringComparison.Ordinal));
             Assert.Contains("var parameters = { roleIds: items, __RequestVerificationToken: $(\"input[name=__RequestVerificationToken]\").val() };", script);
             Assert.Contains("DeleteRoles(parameters)", script);
+            // It reads back the names the action answers (notifications, ableToConfigureSecurity).
+            Assert.Contains("loadNotification(result.notifications);", script);
+            Assert.Contains("if (result.ableToConfigureSecurity) {", script);
         }
     }
 }

@@ -393,8 +393,8 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Associations
             // return success !
             return Json(new
             {
-                userNotifications = notifications,
-                portalRefresh = portalRefresh
+                notifications = notifications,
+                needPortalRefresh = portalRefresh
             });
         }
 
@@ -470,8 +470,8 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Associations
             // return success !
             return Json(new
             {
-                userNotifications = notifications,
-                portalRefresh = portalRefresh
+                notifications = notifications,
+                needPortalRefresh = portalRefresh
             });
         }
 
