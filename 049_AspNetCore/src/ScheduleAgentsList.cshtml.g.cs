@@ -304,7 +304,6 @@ using CalreVik.Front.BLL.MVC.HtmlHelpers;
 #line hidden
 #nullable disable
             EndContext();
-            Write(Html.AntiForgeryToken());
             BeginContext(2566, 262, true);
             WriteLiteral("\r\n\r\n                        <div class=\"wrapperBtnTop disableBtn\" onclick=\"showDialog( \'confirmDeleteScheduleAgentGrid\')\" id=\"DeleteScheduleAgent\">\r\n                            <div class=\"iconBtn-dark\">\r\n                                <div class=\"tooltipText\">");
             EndContext();
