@@ -83,8 +83,12 @@ namespace CalreVik.BLL.Services.Globalization
             {
                 return;
             }
-            else
+            lock (_indexLock)
             {
+                // Built once: a lookup that waited here while another built the index finds it ready.
+                if (_indexReady && _translationItemIndex != null && _translationLabelIndex != null)
+                    return;
+
                 // The index outlives the request. It therefore resolves its data services in its
                 // own short lifetime scope, and that scope is disposed after the build.
                 using var lifetimeScope = ((ILifetimeScope)DependencyLocator.Container).BeginLifetimeScope();
