@@ -370,7 +370,7 @@ WriteLiteral(@"
 
         if (!e.model.isNew()) {
             var dataSource = $(""#FieldCategoriesGrid"").data(""kendoGrid"").dataSource;
-            indexOfEditedFi");
+            indexOfEditedFie");
             // Only existing rows record their index; it is used to reopen the row after a save
             // that returns a Key. A fresh new row gets IsVisible set to true, so new categories
             // start visible. The required flag is removed from check boxes so an unchecked

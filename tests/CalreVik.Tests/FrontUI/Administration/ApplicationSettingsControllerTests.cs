@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using Autofac;
 using CalreVik.BLL.Core.Services.Abstractions.Settings;
 using CalreVik.Front.BLL.BrowserExtension;
+using CalreVik.Front.BLL.Notification;
 using CalreVik.Front.UI.Areas.Administration.Controllers;
 using CalreVik.Front.UI.Areas.Administration.Models.ApplicationSettings;
 using CalreVik.Tests.Database;
@@ -86,13 +87,32 @@ namespace CalreVik.Tests.FrontUI.Administration
         public void A_url_detection_with_an_address_already_listed_is_refused()
         {
             var first = new BrowserExtensionUrlDetection { Id = System.Guid.NewGuid(), Name = "h21 first", UrlBase = "https://h21.example/" };
-            Assert.Equal("success", Member<string>(Assert.IsType<JsonResult>(NewController().CreateUrlDetection(first)).Value, "error"));
+            Assert.Equal("success", Member<string>(Assert.IsType<JsonResult>(NewController().CreateUrlDetection(first)).Value, "Result"));
 
             var again = new BrowserExtensionUrlDetection { Id = System.Guid.NewGuid(), Name = "h21 again", UrlBase = "https://h21.example/" };
-            Assert.Equal("error", Member<string>(Assert.IsType<JsonResult>(NewController().CreateUrlDetection(again)).Value, "error"));
+            Assert.Equal("error", Member<string>(Assert.IsType<JsonResult>(NewController().CreateUrlDetection(again)).Value, "Result"));
 
             var model = (BrowserExtensionSettingsViewModel)Assert.IsType<ViewResult>(NewController().SetupBrowserExtension()).Model;
             Assert.Equal(first.Id, Assert.Single(model.UrlDetectionList, u => u.UrlBase == "https://h21.example/").Id);
+        }
+
+        [Fact]
+        public void A_url_detection_is_created_edited_and_deleted_each_answering_the_result_and_notification_its_pop_in_and_list_read()
+        {
+            var detection = new BrowserExtensionUrlDetection { Id = System.Guid.NewGuid(), Name = "h61 intranet", UrlBase = "https://h61.example/" };
+            var answers = new[]
+            {
+                NewController().CreateUrlDetection(detection),
+                NewController().UpdateUrlDetection(detection.Id.ToString(), "https://h61-edited.example/"),
+                NewController().DeleteUrlDetection(detection.Id.ToString())
+            }.Select(answer => Assert.IsType<JsonResult>(answer).Value).ToList();
+
+            // The pop-in and the list refresh on data.Result == 'success' and show data.Notification (NameEntity, Message, Type).
+            Assert.All(answers, answer => Assert.Equal("success", Member<string>(answer, "Result")));
+            Assert.All(answers, answer => Assert.Equal("success", Member<UserNotification>(answer, "Notification").Type));
+            Assert.All(answers, answer => Assert.False(string.IsNullOrEmpty(Member<UserNotification>(answer, "Notification").Message)));
+            var model = (BrowserExtensionSettingsViewModel)Assert.IsType<ViewResult>(NewController().SetupBrowserExtension()).Model;
+            Assert.DoesNotContain(model.UrlDetectionList, u => u.Id == detection.Id);
         }
 
         private static T Member<T>(object value, string name) => (T)value.GetType().GetProperty(name).GetValue(value);

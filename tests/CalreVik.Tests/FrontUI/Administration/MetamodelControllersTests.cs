@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Autofac;
@@ -76,6 +77,31 @@ namespace CalreVik.Tests.FrontUI.Administration
 
             Assert.Equal("AlreadyExist", Member<string>(json.Value, "message"));
             Assert.Equal("error", Member<UserNotification>(json.Value, "notification").Type);
+        }
+
+        [Fact]
+        public void A_field_renamed_from_its_pop_in_answers_the_notification_the_pop_in_shows_an_error_for_a_used_name()
+        {
+            var metadataType = SomeMetadataType();
+            foreach (var label in new[] { "h61 first field", "h61 second field" })
+            {
+                AdministrationRequest.NewController<FieldController>(_backEnd).CreateField(NewStringField(metadataType, label));
+            }
+            var fieldId = _backEnd.Container.Resolve<IFieldService>().GetAllForMetadataTypeId(metadataType.Id.Value).Single(f => f.InternalName == "h61 second field").Id.Value;
+
+            // The pop-in (WorkFlows/_PopIn) shows result.notification, as CreateField answers, and stays open on an error.
+            JsonResult Rename(string label)
+            {
+                var form = (FieldActionViewModel)Assert.IsType<PartialViewResult>(AdministrationRequest.NewController<FieldController>(_backEnd).UpdateField(fieldId)).Model;
+                form.Label = label;
+                return Assert.IsType<JsonResult>(AdministrationRequest.NewController<FieldController>(_backEnd).UpdateField(form));
+            }
+            var refused = Assert.Single(Member<List<UserNotification>>(Rename("h61 first field").Value, "notification"));
+            var renamed = Member<List<UserNotification>>(Rename("h61 renamed field").Value, "notification");
+
+            Assert.Equal("error", refused.Type);
+            Assert.Equal("success", Assert.Single(renamed).Type);
+            Assert.Equal("h61 renamed field", _backEnd.Container.Resolve<IFieldService>().GetById(fieldId).GetLabel());
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Autofac;
 using Kendo.Mvc.UI;
 using CalreVik.BLL.Core.Authentication;
@@ -10,12 +11,15 @@ using CalreVik.BLL.Core.Services.Abstractions.Workflows;
 using CalreVik.Front.BLL.Notification;
 using CalreVik.Front.UI.Areas.Administration.Controllers;
 using CalreVik.Front.UI.Areas.Administration.Controllers.Associations;
+using CalreVik.Front.UI.Areas.Administration.Controllers.FieldCategories;
+using CalreVik.Front.UI.Areas.Administration.Models.FieldCategories;
 using CalreVik.Front.UI.Areas.Administration.Controllers.Workflows;
 using CalreVik.Front.UI.Areas.Administration.Models.Workflows;
 using CalreVik.Front.UI.Models.Shared.Metadata;
 using CalreVik.Front.UI.Models.Shared.Metadata.Structure;
 using CalreVik.Tests.Database;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace CalreVik.Tests.FrontUI.Administration
@@ -36,10 +40,10 @@ namespace CalreVik.Tests.FrontUI.Administration
         public void Dispose() => _backEnd.Container.Resolve<IActingUserManager>().SetExplicitUser(null);
 
         // The mappers stamp the tracking columns with the acting user, who is the signed-in admin.
-        private T NewController<T>() where T : Controller
+        private T NewController<T>(params object[] arguments) where T : Controller
         {
             _backEnd.Container.Resolve<IActingUserManager>().SetExplicitUser(_backEnd.Container.Resolve<IUserService>().GetByLogin("Admin"));
-            return AdministrationRequest.NewController<T>(_backEnd);
+            return AdministrationRequest.NewController<T>(_backEnd, arguments);
         }
 
         [Fact]
@@ -124,6 +128,50 @@ namespace CalreVik.Tests.FrontUI.Administration
             var groups = Assert.IsAssignableFrom<IEnumerable<OriginByOperationViewModel>>(((DataSourceResult)result.Value).Data).ToList();
             Assert.NotEmpty(groups);
             Assert.All(groups.SelectMany(g => g.EventsTrigger), trigger => Assert.False(trigger.IsChecked));
+        }
+
+        [Fact]
+        public async Task Hiding_a_field_category_in_use_answers_the_key_by_which_the_list_script_opens_the_pop_in_of_its_fields()
+        {
+            var container = _backEnd.Container;
+            NewController<FieldCategoriesController>(AdministrationRequest.UrlHelper()).CreateOrUpdateFieldCategory(
+                new FieldCategoryGridViewModel { Label = "h61 codes", Description = "h61 codes", IsVisible = true, UserUpdatable = true, UserDeletable = true });
+            var category = container.Resolve<IFieldCategoryService>().GetByName("h61 codes");
+            var saved = Assert.IsType<RedirectToActionResult>(NewController<MetadataStructureController>().MetadataDetails(new MetadataStructureViewModel
+            {
+                MetadataType = new MetadataTypeViewModel { InternalName = "h61 suppliers", InternalDescription = "h61 suppliers", IsVisible = true, MetadataCategoryId = container.Resolve<IMetadataCategoryService>().GetAll().First().Id.Value }
+            }));
+            // An identification field keeps its category from being hidden.
+            NewController<FieldController>().CreateField(new FieldActionViewModel
+            {
+                Label = "h61 supplier code",
+                MetadataTypeId = (long)saved.RouteValues["id"],
+                DataTypeId = container.Resolve<IDataTypeService>().GetAllForFieldsOrdered().First(d => d.InternalName == "String").Id.Value,
+                FieldCategoryId = category.Id.Value,
+                IsEditable = true,
+                IsPartOfCompositeKey = true
+            });
+            // The pop-in's links are made by a url helper that has routes (none here).
+            var routeData = new Microsoft.AspNetCore.Routing.RouteData();
+            routeData.Routers.Add(new Microsoft.AspNetCore.Routing.RouteCollection());
+            var request = new Microsoft.AspNetCore.Http.DefaultHttpContext { RequestServices = new ServiceCollection().AddRouting().BuildServiceProvider() };
+            var controller = NewController<FieldCategoriesController>(new Microsoft.AspNetCore.Mvc.Routing.UrlHelper(new ActionContext(request, routeData, new Microsoft.AspNetCore.Mvc.Abstractions.ActionDescriptor())));
+
+            var answer = Assert.IsType<JsonResult>(controller.CreateOrUpdateFieldCategory(
+                new FieldCategoryGridViewModel { Id = category.Id, Label = "h61 codes", Description = "h61 codes", IsVisible = false, UserUpdatable = true, UserDeletable = true })).Value;
+
+            // The grid's RequestEnd loads the pop-in of e.response.Key into the row it puts back in edit mode.
+            var popIn = Assert.IsType<PartialViewResult>(controller.GetFieldCategoriesAttachment(PersonalSpace.PersonalSpaceControllersTests.Member<string>(answer, "Key")));
+            var attached = Assert.Single(((FieldCategoriesReferencesViewModel)popIn.Model).FieldCategories);
+            Assert.Equal("h61 supplier code", Assert.Single(Assert.Single(attached.Entities).Fields).FieldLabel);
+            Assert.True(container.Resolve<IFieldCategoryService>().GetById(category.Id.Value).IsVisible);
+            var httpContext = Views.ViewRenderingTests.SignedInAdminHttpContext(_backEnd, out _);
+            var page = ActivatorUtilities.CreateInstance<FieldCategoriesController>(httpContext.RequestServices, AdministrationRequest.UrlHelper());
+            page.ControllerContext = new ControllerContext { HttpContext = httpContext };
+            var list = Assert.IsType<ViewResult>(page.FieldCategoriesList());
+            var html = await Views.ViewRenderingTests.Render(httpContext, "Administration", "FieldCategories", list.ViewName, list.Model);
+            Assert.Contains("indexOfEditedFieldCategory = dataSource.indexOf(e.model);", html);
+            Assert.Contains("if (e.response.Key != undefined) {", html);
         }
 
         // The pop-ins' actions answer the notification of the save, alone in a list.

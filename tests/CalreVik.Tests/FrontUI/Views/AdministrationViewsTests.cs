@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -11,12 +12,18 @@ using Autofac;
 using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.BLL.Core.Services.Scheduler;
+using CalreVik.BLL.Services.Logs.Application;
+using CalreVik.Framework.FileSystem;
+using CalreVik.Framework.FileSystem.FileArchive;
+using CalreVik.Framework.FileSystem.Types;
+using CalreVik.Framework.Logging;
 using CalreVik.Front.BLL.Authentication;
 using CalreVik.Front.BLL.Notification;
 using CalreVik.Front.UI.Areas.Administration.Controllers;
 using CalreVik.Front.UI.Areas.Administration.Controllers.ConnectivityAgents;
 using CalreVik.Front.UI.Areas.Administration.Models.ConnectivityAgents;
 using CalreVik.Front.UI.Areas.Administration.Models.Domains;
+using CalreVik.Front.UI.Areas.Administration.Models.Logs;
 using CalreVik.Tests.Database;
 using CalreVik.Tests.FrontUI.Administration;
 using Kendo.Mvc.UI;
@@ -160,6 +167,56 @@ namespace CalreVik.Tests.FrontUI.Views
             Assert.Equal("success", Assert.Single(Assert.IsType<List<UserNotification>>(ok.Value)).Type);
             var agents = httpContext.RequestServices.GetRequiredService<IScheduleAgentService>();
             Assert.Equal(new long?[] { null, null, ids[2] }, ids.Select(id => agents.GetById(id, true, false)?.Id));
+        }
+
+        // The log viewer's folder of logs, as the NLog file targets give it in the web app.
+        private sealed class LogFolder : ILoggingConfigurationManager
+        {
+            private readonly IDiskDirectory _folder;
+
+            public LogFolder(IDiskDirectory folder) => _folder = folder;
+
+            public IEnumerable<IDiskFile> GetFileTargetsCurrentExecution() => new IDiskFile[0];
+
+            public IEnumerable<IDiskDirectory> GetFileTargetsFolders() => new[] { _folder };
+        }
+
+        [Fact]
+        public async Task The_logs_ticked_in_the_log_viewer_are_archived_under_the_name_its_script_links_to_the_archive_download()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "h61-logs-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "h61.log"), "h61 line");
+            var container = _backEnd.Container;
+            var logs = new ApplicationLogsService(new LogFolder(container.Resolve<IDirectoryManager>().GetDirectory(folder)),
+                container.Resolve<IDirectoryManager>(), container.Resolve<IFileManager>(), container.Resolve<IArchiveManager>());
+            var httpContext = ViewRenderingTests.SignedInAdminHttpContext(_backEnd, out _);
+            var controller = ActivatorUtilities.CreateInstance<LogViewerController>(httpContext.RequestServices, logs);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext, RouteData = new RouteData() };
+            var row = Assert.Single(((DataSourceResult)Assert.IsType<JsonResult>(controller.GetLogsList(new DataSourceRequest())).Value).Data.Cast<LogFileGridViewModel>());
+
+            // The list's script posts the ticked rows' FullNameUrl and links result.archivePath to DownloadArchive.
+            var archivePath = PersonalSpace.PersonalSpaceControllersTests.Member<string>(
+                Assert.IsType<JsonResult>(controller.BuildArchiveForSelection(new List<string> { row.FullNameUrl }, new DataSourceRequest())).Value, "archivePath");
+            var download = Assert.IsType<FileStreamResult>(controller.DownloadArchive(archivePath));
+            try
+            {
+                Assert.Equal(archivePath, download.FileDownloadName);
+                using (var zip = new ZipArchive(download.FileStream))
+                {
+                    Assert.Equal("h61.log", Assert.Single(zip.Entries).Name);
+                }
+                var html = await ViewRenderingTests.Render(httpContext, "Administration", "LogViewer", "LogsList", Assert.IsType<ViewResult>(controller.LogsList()).Model);
+                var script = html.Substring(html.IndexOf("function archiveSelection()", StringComparison.Ordinal));
+                Assert.Contains("items.push(item.FullNameUrl);", script);
+                Assert.Contains("var archivePath = result.archivePath;", script);
+                Assert.Contains("function showDialog(name)", html);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+                File.Delete(Path.Combine(Path.GetTempPath(), archivePath));
+            }
         }
 
         [Fact]

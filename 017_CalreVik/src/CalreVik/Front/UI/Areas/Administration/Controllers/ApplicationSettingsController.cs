@@ -334,7 +334,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             }
            
             UserNotification userNotification = new UserNotification(type, comment);
-            return new JsonResult(new { userNotification, error = type });
+            return new JsonResult(new { Notification = userNotification, Result = type });
         }
         public IActionResult UpdateUrlDetection(string guid, string url)
         {
@@ -385,7 +385,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             }
 
             UserNotification userNotification = new UserNotification(type, comment);
-            return new JsonResult(new { userNotification, error = type });
+            return new JsonResult(new { Notification = userNotification, Result = type });
         }
 
         [HttpGet]
@@ -436,7 +436,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             }
 
             UserNotification userNotification = new UserNotification(type, comment);
-            return new JsonResult(new { userNotification, error = type });
+            return new JsonResult(new { Notification = userNotification, Result = type });
         }
 
         private void AddOrUpdateApplicationSettingUrlDetection(List<BrowserExtensionUrlDetection> urls)

@@ -468,7 +468,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
                     notifications.Add(new UserNotification("error", errorMessage, fieldActionViewModel.Label));
 
-                    return Json(new { notifications = notifications, message = FieldManagementResultEnum.AlreadyExist.ToString() });
+                    return Json(new { notification = notifications, message = FieldManagementResultEnum.AlreadyExist.ToString() });
                 }
 
                 ApplyModelToFieldEntity(fieldActionViewModel, ref field);
@@ -540,25 +540,25 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 {
                     notifications.Add(new UserNotification("error", EnumTools.GetDescription(fieldManagementResult.FieldManagementResultEnum)));
 
-                    return Json(new { notifications = notifications, message = fieldManagementResult.FieldManagementResultEnum.ToString() });
+                    return Json(new { notification = notifications, message = fieldManagementResult.FieldManagementResultEnum.ToString() });
                 }
 
                 if (fieldManagementResult.FieldManagementResultEnum == FieldManagementResultEnum.AlreadyExist)
                 {
                     notifications.Add(new UserNotification("info", EnumTools.GetDescription(fieldManagementResult.FieldManagementResultEnum)));
 
-                    return Json(new { notifications = notifications, message = fieldManagementResult.FieldManagementResultEnum.ToString() });
+                    return Json(new { notification = notifications, message = fieldManagementResult.FieldManagementResultEnum.ToString() });
                 }
 
                 if (fieldManagementResult.FieldManagementResultEnum == FieldManagementResultEnum.UpdateError)
                 {
                     notifications.Add(new UserNotification("error", EnumTools.GetDescription(fieldManagementResult.FieldManagementResultEnum)));
 
-                    return Json(new { notifications = notifications, message = fieldManagementResult.FieldManagementResultEnum.ToString() });
+                    return Json(new { notification = notifications, message = fieldManagementResult.FieldManagementResultEnum.ToString() });
                 }
             }
 
-            return Json(new { fieldActionViewModel = fieldActionViewModel, notifications = notifications, message = FieldManagementResultEnum.UpdateSuccess.ToString() });
+            return Json(new { fieldActionViewModel = fieldActionViewModel, notification = notifications, message = FieldManagementResultEnum.UpdateSuccess.ToString() });
         }
 
         private FieldModificationDetected DetectModificationBetweenFieldToUpdateWithModel(Field fieldToUpdate, FieldActionViewModel fieldModel)

@@ -185,7 +185,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         public IActionResult BuildArchiveForSelection(List<string> selectedItems, [DataSourceRequest]DataSourceRequest request)
         {
             var archive = _logsService.BuildArchive(selectedItems.Select(key => WebUtility.UrlDecode(key)));
-            return Json(new { logArchive = archive.Name });
+            return Json(new { archivePath = archive.Name });
         }
 
         public IActionResult DownloadArchive(string logArchive)

@@ -114,7 +114,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.FieldCategories
                         // one response. The "?? ''" keeps the key non-null.
                         var generateRandomString = StringGenerationTools.GenerateRandomString(10) ?? "";
                         ContextAccessor.SetElementInSession(generateRandomString, fieldCategoriesReferencesViewModel);
-                        return new JsonResult(new { id = generateRandomString});
+                        return new JsonResult(new { Key = generateRandomString});
                     }
                 }
             }
