@@ -65,7 +65,9 @@
         return window[name] || (/^\s*function\s*\(/.test(name || '') ? new Function('return ' + name)() : null);
     }
 
-    // The parameters of a read: the page and the values of the view's Data("function").
+    // The parameters of a read: the page and the values of the view's Data("function"); a server-filtered list whose view
+    // names no Data(...) sends the text typed in its filter (a multi-select's input) as text, empty when no filter is set,
+    // as Kendo's MVC wrappers send it.
     function parameters(element, data) {
         var body = new URLSearchParams();
         var pageSize = element.getAttribute('data-page-size');
@@ -78,6 +80,10 @@
         if (typeof extra === 'function') {
             var values = extra(data || {}) || {};
             Object.keys(values).forEach(function (key) { append(body, key, values[key]); });
+        } else if (data && element.getAttribute('data-server-filtering') === 'true') {
+            var widget = jQuery(element).data('kendoDropDownList') || jQuery(element).data('kendoMultiSelect');
+            var input = widget && (widget.filterInput || widget.input);
+            body.append('text', input && data.filter && data.filter.filters.length ? input.val() : '');
         }
 
         return body;

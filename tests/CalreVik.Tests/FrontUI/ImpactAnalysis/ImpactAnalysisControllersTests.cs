@@ -8,6 +8,7 @@ using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Associations;
 using CalreVik.BLL.Services.ImpactAnalysis;
+using CalreVik.Framework.DependencyInjection;
 using CalreVik.Front.BLL.Graph.Model.Common;
 using CalreVik.Front.UI.Areas.Common.Models.Metadata;
 using CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers;
@@ -226,6 +227,42 @@ namespace CalreVik.Tests.FrontUI.ImpactAnalysis
             NewController<UserImpactAnalysisController>(container, navigation).ImpactAnalysisInstancesDelete(new List<long> { othersDraft.Id.Value });
 
             Assert.False(container.Resolve<IImpactAnalysisService>().GetByIdsFromDataBase(new List<long> { othersDraft.Id.Value }).Single().IsDeleted);
+        }
+
+        [Fact]
+        public void The_items_list_of_the_impact_analysis_answers_only_the_items_matching_the_typed_text()
+        {
+            var container = _backEnd.Container;
+            var navigation = PersonalSpaceControllersTests.SignedInAdmin(container);
+            var typeId = container.Resolve<IMetadataTypeService>().GetByName("Informations").Id.Value;
+            var suffix = Guid.NewGuid().ToString("N")[..6];
+            // Two items of the type made on the impact analysis' create page, as its form posts them; as in the program,
+            // the view models resolve their services from the request's container.
+            ImpactAnalysisMetadataController Controller()
+            {
+                var controller = NewController<ImpactAnalysisMetadataController>(container, navigation);
+                DependencyLocator.SetContainer(((AutofacServiceProvider)controller.HttpContext.RequestServices).LifetimeScope);
+                return controller;
+            }
+            long Create(string name)
+            {
+                var model = (MetadataInstanceActionViewModel)Assert.IsType<ViewResult>(Controller().MetadataInstanceCreate(typeId)).Model;
+                var fields = model.FieldValuesInfos.FieldCategories.SelectMany(c => c.FieldsAndValues).ToList();
+                fields.Single(f => f.Field.InternalName == "Name").FieldValue.StringValue = name;
+                // The test data makes the type's text field Responsible mandatory.
+                fields.Single(f => f.Field.InternalName == "Responsible").FieldValue.StringValue = "Admin";
+                Assert.IsType<RedirectToActionResult>(Controller().MetadataInstanceAction(model));
+                return model.Id.Value;
+            }
+            var customers = Create("Customers " + suffix);
+            var orders = Create("Orders " + suffix);
+            // The items drop-down's read, with the text typed in its filter.
+            List<ComboboxSuggestionImpactAnalysisViewModel> Read(string text) => ((IEnumerable<ComboboxSuggestionImpactAnalysisViewModel>)Assert.IsType<JsonResult>(
+                Controller().GetMetadataInstanceList(new MetadataInstanceActionImpactAnalysisViewModel { IdDomain = navigation.ActiveDomain.Id.Value, IdMetadataType = typeId }, text)).Value).ToList();
+            Assert.Contains(Read(null), i => i.Value == orders);
+
+            var item = Assert.Single(Read("tomers " + suffix));
+            Assert.Equal((customers, "Customers " + suffix), (item.Value, item.Text));
         }
 
         [Fact]
