@@ -108,7 +108,7 @@ namespace AspNetCore
         dataType: ""json"",
         success: function (result)
         {
-            loadNotification(result);
+            loadNotification(result.notifications);
             grid.clearSelection(); // call delete selection the grid
             grid.dataSource.read(); // call read to refresh the grid
         },

@@ -729,7 +729,7 @@ __CalreVik_Front_BLL_MVC_TagHelpers_MetadataTypePictureTagHelper.MetadataTypeId 
                     data: request,
                     dataType: ""json"",
                     success: function (result) {
-                        loadNotification(result);
+                        loadNotification(result.notifications);
                         grid.clearSelection();
                         setTimeout(function () { DynamicGrid.grid.dataSource.read(); }, 1000);
                     },

@@ -207,6 +207,25 @@ function keepOnlySelection() {
     UpdateExpandPossibilityForEachNode();
 }
 
+// An item deleted from the properties panel (_MetadataInstanceDeleteButton) leaves the diagram with its links; deleted with
+// its descendants, the items after it on the diagram (its tree children, down the links from it) leave with it.
+function deleteNodeInDiagram(metadataId, deleteDescendants) {
+    var node = myDiagram.findNodeForKey('M' + metadataId);
+    if (!node) {
+        return;
+    }
+    var parts = deleteDescendants ? node.findTreeParts() : new go.List().add(node);
+    myDiagram.model.commit(function (model) {
+        parts.each(function (part) {
+            if (part instanceof go.Node) {
+                part.findLinksConnected().each(function (link) { model.removeLinkData(link.data); });
+                model.removeNodeData(part.data);
+            }
+        });
+    }, 'delete');
+    UpdateExpandPossibilityForEachNode();
+}
+
 // The diagram is saved as an impact analysis instance (ImpactAnalysisInstanceAction binds ImpactAnalysisInstanceViewModel):
 // the nodes with their position, the links, and the parameters; a new instance when saved "as".
 function exportElementsForSave(metadataId, metadataTypeIds, domainIds, linkLabelDisplayMode, description, publish, saveAs, onlyInformation) {

@@ -30,7 +30,8 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
     /// <summary>
     /// A metadata item of a seeded type made, opened, duplicated, deleted, put in the favourites and looked at in its
     /// history through the advanced module's controllers, as the signed-in admin of the program's container; from its grid
-    /// and its page, exported, deleted, unlinked, commented and tagged through the controllers those pages call.
+    /// and its page, exported, deleted, unlinked, commented and tagged through the controllers those pages call; deleted from the impact
+    /// analysis panel, whose diagram is exported as SVG.
     /// </summary>
     [Collection("BackEnd")]
     public class MetadataControllerTests
@@ -201,7 +202,11 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
             var rows = PersonalSpace.PersonalSpaceControllersTests.Member<List<MetadataInstanceListGridServerViewModel>>(Assert.IsType<JsonResult>(
                 NewController<MetadataGridController>().GetMetadataInstancesListServer(_typeId, null, new CalreVik.DAL.Criteria.FilterDTO { Take = 1000 })).Value, "Results");
             Assert.True(rows.Single(r => r.Id == item.Id).IsDeletable);
-            NewController<MetadataController>().MetadataInstancesDelete(new List<long> { item.Id.Value }, false);
+            var answer = Assert.IsType<JsonResult>(NewController<MetadataController>().MetadataInstancesDelete(new List<long> { item.Id.Value }, false)).Value;
+
+            // Under the names the lists' scripts read: the notifications shown, and whether the portal menu is reloaded.
+            Assert.Equal("success", PersonalSpace.PersonalSpaceControllersTests.Member<List<UserNotification>>(answer, "notifications").Single().Type);
+            Assert.Equal(_backEnd.Container.Resolve<IMetadataTypeService>().GetById(_typeId).ShowInPortalMenu, PersonalSpace.PersonalSpaceControllersTests.Member<bool>(answer, "requirePortalRefresh"));
 
             // The list's deletion runs in the background.
             for (var wait = 0; wait < 100 && _metadataInstances.GetByIdFromDataBase(item.Id.Value).DeletionId == null; wait++)
@@ -209,6 +214,25 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
                 System.Threading.Thread.Sleep(100);
             }
             Assert.NotNull(_metadataInstances.GetByIdFromDataBase(item.Id.Value).DeletionId);
+        }
+
+        [Fact]
+        public void An_item_deleted_from_the_impact_analysis_panel_and_the_diagram_exported_are_answered_under_the_names_the_page_reads()
+        {
+            var item = Create("Ledger " + Guid.NewGuid().ToString("N").Substring(0, 6));
+
+            // The properties panel's delete button reads the item's id and whether the portal menu is reloaded.
+            var deleted = Assert.IsType<JsonResult>(NewController<CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers.ImpactAnalysisMetadataController>().MetadataInstanceDelete(item.Id.Value, false)).Value;
+            Assert.Equal(item.Id, PersonalSpace.PersonalSpaceControllersTests.Member<CalreVik.BLL.Core.Entities.Meta.MetadataInstance>(deleted, "metadataInstance").Id);
+            Assert.Equal(_backEnd.Container.Resolve<IMetadataTypeService>().GetById(_typeId).ShowInPortalMenu, PersonalSpace.PersonalSpaceControllersTests.Member<bool>(deleted, "requirePortalRefresh"));
+            Assert.True(_metadataInstances.GetByIdFromDataBase(item.Id.Value).IsDeleted);
+
+            // The SVG export saves the answer's content under its file name.
+            var svg = Assert.IsType<JsonResult>(NewController<CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers.ImpactAnalysisController>()
+                .GetSvgDiagram("<svg xmlns=\"http://www.w3.org/2000/svg\"><rect width=\"10\" height=\"10\"/></svg>", "Ledger")).Value;
+            Assert.StartsWith("<svg", PersonalSpace.PersonalSpaceControllersTests.Member<string>(svg, "content"));
+            Assert.Contains("Ledger - ", PersonalSpace.PersonalSpaceControllersTests.Member<string>(svg, "content"));
+            Assert.Matches(@"^diagram_\d{8}\.svg$", PersonalSpace.PersonalSpaceControllersTests.Member<string>(svg, "filename"));
         }
 
         [Fact]

@@ -7,6 +7,7 @@ using CalreVik.BLL.Core.Entities.ImpactAnalysis;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Associations;
+using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.BLL.Services.ImpactAnalysis;
 using CalreVik.Front.BLL.Graph.Model.Common;
 using CalreVik.Front.UI.Areas.Common.Models.Metadata;
@@ -226,6 +227,35 @@ namespace CalreVik.Tests.FrontUI.ImpactAnalysis
             NewController<UserImpactAnalysisController>(container, navigation).ImpactAnalysisInstancesDelete(new List<long> { othersDraft.Id.Value });
 
             Assert.False(container.Resolve<IImpactAnalysisService>().GetByIdsFromDataBase(new List<long> { othersDraft.Id.Value }).Single().IsDeleted);
+        }
+
+        [Fact]
+        public void A_saved_analysis_deleted_from_the_personal_space_is_answered_with_the_message_and_type_its_page_shows()
+        {
+            var container = _backEnd.Container;
+            var (from, _, navigation) = AssociatedPair(container);
+            var draft = SaveImpactAnalysis(container, from.Id.Value, navigation.UserId.Value, published: false);
+
+            var answer = Assert.IsType<JsonResult>(NewController<UserImpactAnalysisController>(container, navigation).ImpactAnalysisInstancesDelete(new List<long> { draft.Id.Value })).Value;
+
+            Assert.Equal(container.Resolve<IUITranslationProvider>().GetLabel("UIPersonalSpaceUserImpactAnalysis", "DeleteSuccess"), PersonalSpaceControllersTests.Member<string>(answer, "resultMessage"));
+            Assert.Equal("success", PersonalSpaceControllersTests.Member<string>(answer, "type"));
+            Assert.True(container.Resolve<IImpactAnalysisService>().GetByIdsFromDataBase(new List<long> { draft.Id.Value }).Single().IsDeleted);
+        }
+
+        [Fact]
+        public void A_saved_analysis_deleted_from_the_organization_page_is_answered_with_the_message_and_type_its_page_shows()
+        {
+            var container = _backEnd.Container;
+            var (from, _, navigation) = AssociatedPair(container);
+            var published = SaveImpactAnalysis(container, from.Id.Value, navigation.UserId.Value, published: true);
+
+            var answer = Assert.IsType<JsonResult>(NewController<CalreVik.Front.UI.Areas.Organization.Controllers.ImpactAnalysisManagementController>(container, navigation)
+                .ImpactAnalysisInstancesDelete(new List<long> { published.Id.Value })).Value;
+
+            Assert.Equal(container.Resolve<IUITranslationProvider>().GetLabel("UIOrganizationImpactAnalysisManagement", "DeleteSuccess"), PersonalSpaceControllersTests.Member<string>(answer, "resultMessage"));
+            Assert.Equal("success", PersonalSpaceControllersTests.Member<string>(answer, "type"));
+            Assert.True(container.Resolve<IImpactAnalysisService>().GetByIdsFromDataBase(new List<long> { published.Id.Value }).Single().IsDeleted);
         }
 
         [Fact]

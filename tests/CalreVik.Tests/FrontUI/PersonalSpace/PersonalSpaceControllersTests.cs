@@ -164,6 +164,29 @@ namespace CalreVik.Tests.FrontUI.PersonalSpace
         }
 
         [Fact]
+        public void The_profiles_token_page_reads_a_generation_and_a_revocation_under_the_names_the_actions_give()
+        {
+            var container = _backEnd.Container;
+            var navigation = SignedInAdmin(container);
+            var name = "gen" + Guid.NewGuid().ToString("N")[..8];
+
+            // The page shows the notification, and the token when Success (the placeholder key of the first commit refuses it).
+            var generated = Assert.IsType<JsonResult>(NewController<UserApiTokenController>(container, navigation).GenerateApiToken(name, (int)ApiAction.READ)).Value;
+            var model = Member<OneTimeOnlyAPiTokenViewModel>(generated, "EncryptApiTokenModel");
+            Assert.Equal(name, model.TokenName);
+            Assert.Equal(model.ApiToken != null, Member<bool>(generated, "Success"));
+            Assert.Single(Member<List<UserNotification>>(generated, "Notification"));
+
+            var tokens = container.Resolve<IApiTokenService>();
+            var own = new ApiToken { UserId = navigation.UserId.Value, TokenName = "rev" + Guid.NewGuid().ToString("N")[..8], Type = ApiAction.READ, CreationDate = DateTime.UtcNow, ExpirationDate = DateTime.UtcNow.AddDays(30) };
+            tokens.Save(own);
+            var revoked = Assert.IsType<JsonResult>(NewController<UserApiTokenController>(container, navigation).RevokeToken(new List<long> { own.Id.Value })).Value;
+            Assert.Equal(container.Resolve<IUITranslationProvider>().GetLabel("UIUserContextualApiToken", "RevokeSuccess"), Member<string>(revoked, "resultMessage"));
+            Assert.Equal("success", Member<string>(revoked, "type"));
+            Assert.True(tokens.GetById(own.Id.Value).Revoked);
+        }
+
+        [Fact]
         public void The_exports_grid_lists_the_users_exports_and_leaves_out_one_of_an_unknown_context()
         {
             var container = _backEnd.Container;

@@ -615,7 +615,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
                 new
                 {
                     notifications,
-                    metadataTypeInPortal = metadataType.ShowInPortalMenu
+                    requirePortalRefresh = metadataType.ShowInPortalMenu
                 }
             );
         }

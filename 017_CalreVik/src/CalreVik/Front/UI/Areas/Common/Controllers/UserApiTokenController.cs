@@ -139,9 +139,9 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
             return Json(new
             {
-                model = viewModel,
-                notifications = apiTokenListViewModel,
-                success
+                EncryptApiTokenModel = viewModel,
+                Notification = apiTokenListViewModel,
+                Success = success
             });
         }
 
@@ -214,8 +214,8 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
             return new JsonResult(new
             {
-                Message = UITranslationProvider.GetLabel("UIUserContextualApiToken", result.Result.ToString(), null),
-                Level = result.Result != ApiTokenManagementResultEnum.RevokeError ? "success" : "error"
+                resultMessage = UITranslationProvider.GetLabel("UIUserContextualApiToken", result.Result.ToString(), null),
+                type = result.Result != ApiTokenManagementResultEnum.RevokeError ? "success" : "error"
             });
         }
 

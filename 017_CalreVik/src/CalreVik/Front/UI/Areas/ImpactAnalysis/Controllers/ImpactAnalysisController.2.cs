@@ -983,8 +983,8 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
 
             var result = new JsonResult(new
             {
-                svg = xDoc.OuterXml,
-                fileName = fileName,
+                content = xDoc.OuterXml,
+                filename = fileName,
             });
 
             return result;

@@ -27,7 +27,7 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
         {
             var metadataInstance = MetadataInstanceService.GetById(metadataId);
             MetadataInstanceActionDelete(metadataInstance, deleteDescendants);
-            return new JsonResult(new {Instance = metadataInstance, MetadataTypeShowInPortalMenu = metadataInstance.MetadataType.ShowInPortalMenu});
+            return new JsonResult(new {metadataInstance, requirePortalRefresh = metadataInstance.MetadataType.ShowInPortalMenu});
         }
 
         [RequireAuthentication]

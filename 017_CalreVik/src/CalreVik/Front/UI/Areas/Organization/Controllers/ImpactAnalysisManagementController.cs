@@ -77,7 +77,7 @@ namespace CalreVik.Front.UI.Areas.Organization.Controllers
             // The result code is used as a translation key in the
             // UIOrganizationImpactAnalysisManagement scope, so each value of result.Result needs a
             // matching label.
-            return new JsonResult(new { impactAnalysisInstanceId = result.ImpactAnalysisInstanceId, result = UITranslationProvider.GetLabel("UIOrganizationImpactAnalysisManagement", result.Result.ToString(), null), status = result.IsError ? "error" : "success" });
+            return new JsonResult(new { impactAnalysisInstanceId = result.ImpactAnalysisInstanceId, resultMessage = UITranslationProvider.GetLabel("UIOrganizationImpactAnalysisManagement", result.Result.ToString(), null), type = result.IsError ? "error" : "success" });
         }
 
         private List<ImpactAnalysisInstance> FilterImpactAnalysisWithUserDeletionRights(List<ImpactAnalysisInstance> impactAnalysisInstances)

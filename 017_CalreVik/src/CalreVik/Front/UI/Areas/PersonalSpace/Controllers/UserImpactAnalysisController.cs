@@ -121,8 +121,8 @@ namespace CalreVik.Front.UI.Areas.PersonalSpace.Controllers
             return new JsonResult(new
             {
                 ImpactAnalysisInstanceId = deleteResult.ImpactAnalysisInstanceId,
-                Result = UITranslationProvider.GetLabel(nameof(TranslationsKeys.KeyedElementsGroups.UIPersonalSpaceUserImpactAnalysis), deleteResult.Result.ToString(), default),
-                Type = deleteResult.IsError ? "error" : "success"
+                resultMessage = UITranslationProvider.GetLabel(nameof(TranslationsKeys.KeyedElementsGroups.UIPersonalSpaceUserImpactAnalysis), deleteResult.Result.ToString(), default),
+                type = deleteResult.IsError ? "error" : "success"
             });
         }
         /// <summary>
