@@ -4,6 +4,7 @@ using CalreVik.BLL.Core.Mapping.DALToBLL;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Licences;
 using CalreVik.BLL.Services.Licence;
+using CalreVik.Connectivity.Common.Enums;
 using CalreVik.Contracts.Constants.Licences;
 using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository;
@@ -62,6 +63,30 @@ namespace CalreVik.Tests.FrontUI
             var redirect = Assert.IsType<RedirectToActionResult>(filterContext.Result);
             Assert.Equal("Licence", redirect.ControllerName);
             Assert.Equal("MissingApplicationLicence", redirect.ActionName);
+        }
+
+        [Fact]
+        public void A_request_of_an_area_is_redirected_to_the_licence_page_outside_the_area()
+        {
+            // No key at all: the application licence is missing.
+            var licenceService = NewLicenceService(new InMemoryContextProvider());
+            var filters = new IAuthorizationFilter[]
+            {
+                new LicenceRequirementFilter(new[] { LicenceModuleCode.APPL }, licenceService, new HttpContextAccessor()),
+                new AuthenticationRequirementFilter(new ExternalAuthenticationTypeEnum[0], licenceService, new HttpContextAccessor())
+            };
+            foreach (var filter in filters)
+            {
+                var filterContext = NewContext("/Dashboard/Dashboard/Index");
+                filterContext.RouteData.Values["area"] = "Dashboard";
+
+                filter.OnAuthorization(filterContext);
+
+                var redirect = Assert.IsType<RedirectToActionResult>(filterContext.Result);
+                Assert.Equal("MissingApplicationLicence", redirect.ActionName);
+                Assert.Equal("Licence", redirect.ControllerName);
+                Assert.Equal("", redirect.RouteValues["area"]);
+            }
         }
     }
 }

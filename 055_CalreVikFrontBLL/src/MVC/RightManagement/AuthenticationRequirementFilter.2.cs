@@ -33,7 +33,7 @@ namespace CalreVik.Front.BLL.MVC.RightManagement
             // page instead of the module page.
             if (!_licenceManagementService.IsModuleAvailable(LicenceModuleCode.APPL))
             {
-                context.Result = new RedirectToActionResult("MissingApplicationLicence", "Licence", null);
+                context.Result = new RedirectToActionResult("MissingApplicationLicence", "Licence", new { area = "" });
                 return;
             }
 
@@ -47,7 +47,7 @@ namespace CalreVik.Front.BLL.MVC.RightManagement
                 // The current path is passed along so the licence page can tell which request was
                 // refused.
                 var currentRequestPath = context.HttpContext.Request.Path;
-                context.Result = new RedirectToActionResult("MissingModuleLicence", "Licence", new { returnUrl = "", requestPath = currentRequestPath });
+                context.Result = new RedirectToActionResult("MissingModuleLicence", "Licence", new { area = "", returnUrl = "", requestPath = currentRequestPath });
             }
         }
     }

@@ -30,7 +30,7 @@ namespace CalreVik.Front.BLL.MVC.RightManagement
             // Checked before the module list so a missing base licence is reported as such.
             if (!_licenceManagementService.IsModuleAvailable(LicenceModuleCode.APPL))
             {
-                context.Result = new RedirectToActionResult("MissingApplicationLicence", "Licence", new { returnUrl = string.Empty });
+                context.Result = new RedirectToActionResult("MissingApplicationLicence", "Licence", new { area = "", returnUrl = string.Empty });
                 return;
             }
 
@@ -43,7 +43,7 @@ namespace CalreVik.Front.BLL.MVC.RightManagement
                 var currentRequestPath = context.HttpContext.Request.Path;
                 // The cached navigation menu was removed just above so it is rebuilt once licences
                 // change; the path tells the licence page which request failed.
-                context.Result = new RedirectToActionResult("MissingModuleLicence", "Licence", new { returnUrl = "", requestPath = currentRequestPath, confirmModus = string.Empty });
+                context.Result = new RedirectToActionResult("MissingModuleLicence", "Licence", new { area = "", returnUrl = "", requestPath = currentRequestPath, confirmModus = string.Empty });
             }
         }
     }
