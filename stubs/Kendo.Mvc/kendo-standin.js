@@ -181,7 +181,9 @@
                 if (typeof requestEnd === 'function') {
                     requestEnd({ type: 'read', response: result });
                 }
-                return rows(result);
+                // A row's id is the field the view names in Model(m => m.Id(...)), as in Kendo's models.
+                var id = element.getAttribute('data-model-id');
+                return rows(result).map(function (row) { if (id) { row.id = row[id]; } return row; });
             });
     }
 

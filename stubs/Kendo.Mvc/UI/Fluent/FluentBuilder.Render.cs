@@ -202,6 +202,7 @@ namespace Kendo.Mvc.UI.Fluent
             attributes["data-page-size"] = dataSource.Option("PageSize");
             var read = dataSource.Section("Read") ?? dataSource.Section("Transport")?.Section("Read");
             attributes["data-read-data"] = read?.Option("Data");
+            attributes["data-model-id"] = dataSource.Section("Model")?.Option("Id");
             attributes["data-request-end"] = dataSource.Section("Events")?.Option("RequestEnd");
             attributes["data-error"] = dataSource.Section("Events")?.Option("Error");
             attributes["data-server-filtering"] = dataSource.Options.ContainsKey("ServerFiltering") && !Equals(dataSource.Option("ServerFiltering"), false) ? "true" : null;

@@ -195,7 +195,7 @@ namespace CalreVik.Tests.FrontUI.Views
             controller.ControllerContext = new ControllerContext { HttpContext = httpContext, RouteData = new RouteData() };
             var row = Assert.Single(((DataSourceResult)Assert.IsType<JsonResult>(controller.GetLogsList(new DataSourceRequest())).Value).Data.Cast<LogFileGridViewModel>());
 
-            // The list's script posts the ticked rows' FullNameUrl and links result.archivePath to DownloadArchive.
+            // The list's script posts the ticked rows' ids (the grid's model id, FullNameUrl) and links result.archivePath to DownloadArchive.
             var archivePath = PersonalSpace.PersonalSpaceControllersTests.Member<string>(
                 Assert.IsType<JsonResult>(controller.BuildArchiveForSelection(new List<string> { row.FullNameUrl }, new DataSourceRequest())).Value, "archivePath");
             var download = Assert.IsType<FileStreamResult>(controller.DownloadArchive(archivePath));
@@ -208,7 +208,8 @@ namespace CalreVik.Tests.FrontUI.Views
                 }
                 var html = await ViewRenderingTests.Render(httpContext, "Administration", "LogViewer", "LogsList", Assert.IsType<ViewResult>(controller.LogsList()).Model);
                 var script = html.Substring(html.IndexOf("function archiveSelection()", StringComparison.Ordinal));
-                Assert.Contains("items.push(item.FullNameUrl);", script);
+                Assert.Contains("data-model-id=\"FullNameUrl\"", html);
+                Assert.Contains("items.push(item.id);", script);
                 Assert.Contains("var archivePath = result.archivePath;", script);
                 Assert.Contains("function showDialog(name)", html);
             }
