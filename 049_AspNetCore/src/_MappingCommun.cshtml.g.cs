@@ -216,7 +216,7 @@ using CalreVik.Front.UI;
                 {
                     var message = ""Not possible call ajax for fields"";
                     var type = ""error"";
-                    loadNotifcation([{ ""message"": message, ""type"": type }]);
+                    loadNotification([{ ""Message"": message, ""Type"": type }]);
                 }
 
             });

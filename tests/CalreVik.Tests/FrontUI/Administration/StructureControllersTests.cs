@@ -7,6 +7,7 @@ using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Associations;
 using CalreVik.BLL.Core.Services.Abstractions.Workflows;
+using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.Front.BLL.Notification;
 using CalreVik.Front.UI.Areas.Administration.Controllers;
 using CalreVik.Front.UI.Areas.Administration.Controllers.Associations;
@@ -142,6 +143,23 @@ namespace CalreVik.Tests.FrontUI.Administration
             Assert.Equal("info", notification.Type);
             Assert.Equal(definition.IsSelfAssociation, PersonalSpace.PersonalSpaceControllersTests.Member<bool>(answer, "needPortalRefresh"));
             Assert.False(_backEnd.Container.Resolve<IAssociationDefinitionService>().GetById(definition.Id.Value).IsDeleted);
+        }
+
+        [Fact]
+        public void The_associations_list_hide_and_delete_with_nothing_ticked_answer_their_messages_by_the_names_the_list_script_reads()
+        {
+            var translations = _backEnd.Container.Resolve<IUITranslationProvider>();
+            var hide = NewController<AssociationDefinitionsController>().AssociationDefinitionsListHide(new List<long>(), new DataSourceRequest());
+            var delete = NewController<AssociationDefinitionsController>().AssociationDefinitionsListDelete(new List<long>(), new DataSourceRequest());
+
+            // The list's script reads result.notifications (a list its loadNotification loops over) and result.needPortalRefresh.
+            foreach (var (result, key) in new[] { (hide, "noSelectedAssociationToHide"), (delete, "noSelectedAssociationToDelete") })
+            {
+                var answer = Assert.IsType<JsonResult>(result).Value;
+                var notification = Assert.Single(PersonalSpace.PersonalSpaceControllersTests.Member<List<UserNotification>>(answer, "notifications"));
+                Assert.Equal(("info", translations.GetLabel("UI.Administration.AssociationDefinitionAction", key)), (notification.Type, notification.Message));
+                Assert.False(PersonalSpace.PersonalSpaceControllersTests.Member<bool>(answer, "needPortalRefresh"));
+            }
         }
     }
 }

@@ -2,8 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using Autofac;
+using CalreVik.BLL.Core.Entities.Meta;
+using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Settings;
 using CalreVik.BLL.Core.Services.Scheduler;
@@ -11,6 +15,10 @@ using CalreVik.BLL.Services.Scheduling.Management.ScheduleExecutionHistories;
 using CalreVik.BLL.Services.Scheduling.Management.ScheduleExecutionResultsManagementService;
 using CalreVik.Contracts.Constants.Scheduler;
 using CalreVik.BLL.Services.Scheduling.Management.Schedules;
+using CalreVik.BLL.Services.Connectivity.ApiClient;
+using CalreVik.Connectivity.Api.Dto;
+using CalreVik.Connectivity.Models.Cartography.Elements.Reporting;
+using CalreVik.Framework.Net.GenericHttpClient;
 using CalreVik.Front.BLL.Notification;
 using CalreVik.Front.UI.Areas.Import.Controllers;
 using CalreVik.Front.BLL.Schedule.Settings;
@@ -23,6 +31,7 @@ using Kendo.Mvc.UI;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Routing;
 using Microsoft.AspNetCore.Routing;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace CalreVik.Tests.FrontUI.Import
@@ -213,6 +222,102 @@ namespace CalreVik.Tests.FrontUI.Import
             Assert.Equal(("success", alias), (notification.Type, notification.NameEntity));
             var schedules = _backEnd.Container.Resolve<IScheduleService>();
             Assert.True(schedules.GetById(scheduleId, true, true)?.IsDeleted ?? true);
+        }
+
+        /// <summary>A page of the project, as its script reads the answers.</summary>
+        private static string Source(string path)
+        {
+            var root = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(root.FullName, "017_CalreVik")))
+                root = root.Parent;
+            return File.ReadAllText(Path.Combine(root.FullName, path));
+        }
+
+        /// <summary>An interface answered by the given function (the agent, a service the request resolves).</summary>
+        public class Answering<T> : DispatchProxy
+        {
+            private Func<MethodInfo, object[], object> _answer;
+
+            public static T With(Func<MethodInfo, object[], object> answer)
+            {
+                var proxy = Create<T, Answering<T>>();
+                ((Answering<T>)(object)proxy)._answer = answer;
+                return proxy;
+            }
+
+            protected override object Invoke(MethodInfo method, object[] args) => _answer(method, args);
+        }
+
+        private sealed class RequestServices(IServiceProvider inner, params object[] services) : IServiceProvider
+        {
+            public object GetService(Type type) => services.FirstOrDefault(type.IsInstanceOfType) ?? inner.GetService(type);
+        }
+
+        [Fact]
+        public async Task A_folder_expanded_in_the_discovery_answers_what_it_holds_by_the_names_the_tree_script_reads()
+        {
+            var container = _backEnd.Container;
+            var technology = container.Resolve<IScheduleTechnologyService>().GetAll().Single(t => t.InternalName == "SAPBIDocument");
+            // The agent's answer for the folder "Sales": a sub-folder and a document.
+            var sales = new RepositoryElement { Name = "Sales", Uid = "100" };
+            sales.AddElement(new RepositoryElement { Name = "Sales 2024", Uid = "110" });
+            sales.AddElement(new DocumentElement { Name = "Orders report", Uid = "501" });
+            var agent = Answering<IConnectivityApiClient>.With((method, args) => method.Name == nameof(IConnectivityApiClient.DiscoverExtendElements) && (string)args[3] == "100"
+                ? Task.FromResult(new HttpClientDetailedResponse<DiscoverElementsResponse> { IsSuccess = true, ResponseObject = new DiscoverElementsResponse { Elements = { sales } } })
+                : throw new NotSupportedException(method.Name));
+            var controller = NewController<ScheduleController>();
+            // The seeded Bases type holds no "Technology" field, which the discovery reads for the catalogue's databases.
+            var fields = (IFieldService)controller.HttpContext.RequestServices.GetService(typeof(IFieldService));
+            var technologyField = new Field(container.Resolve<IDataTypeService>(), container.Resolve<IWeightService>(), container.Resolve<IFieldCategoryService>(), container.Resolve<IEntityTranslationProvider>())
+                { Id = long.MaxValue };
+            controller.HttpContext.RequestServices = new RequestServices(controller.HttpContext.RequestServices, agent, Answering<IFieldService>.With((method, args) =>
+                method.Name == nameof(IFieldService.GetFieldByName) && (string)args[0] == "Technology" ? technologyField : method.Invoke(fields, args)));
+            var tree = new DiscoverElementsActionViewModel { Id = "23", InternalName = "Public Folders", TypeElement = "Rep" };
+            tree.ChildElement.Add(new DiscoverElementsActionViewModel { Id = "100", InternalName = "Sales", TypeElement = "Rep" });
+
+            var result = await controller.DiscoverExtendElements(new ScheduleImportActionViewModel
+            {
+                ScheduleTechnologySelected = technology.Id, ScheduleAgentSelected = 1, DiscoverElements = { tree }
+            }, "100");
+
+            // The tree's script reads result.success and the folder with its children in result.discoverElements.
+            var script = Source("017_CalreVik/src/Areas/Import/Views/Schedule/_DiscoverElements.cshtml");
+            Assert.Contains("if(!result.success)", script);
+            Assert.Contains("var parentModel = result.discoverElements;", script);
+            var answer = Assert.IsType<JsonResult>(result).Value;
+            Assert.True((bool)answer.GetType().GetProperty("success").GetValue(answer));
+            var folder = Assert.IsType<DiscoverElementsActionViewModel>(answer.GetType().GetProperty("discoverElements").GetValue(answer));
+            Assert.Equal("Sales", folder.InternalName);
+            Assert.Equal(new[] { ("Sales 2024", "Rep"), ("Orders report", "Doc") }, folder.ChildElement.Select(c => (c.InternalName, c.TypeElement)));
+        }
+
+        [Fact]
+        public void The_run_detail_download_answers_the_run_log_or_its_message_by_the_names_the_page_reads()
+        {
+            var scheduleId = NewSchedule("download-" + Guid.NewGuid().ToString("N"));
+            var userId = _backEnd.Container.Resolve<IUserService>().GetAll().First().Id;
+            var followUp = Guid.NewGuid();
+            var executionId = _backEnd.Container.Resolve<IScheduleExecutionHistoriesManagementService>()
+                .Save(scheduleId, userId, "Ok", followUp, startTime: DateTime.UtcNow.AddMinutes(-1), endTime: DateTime.UtcNow).Value;
+            var webRoot = new Start.AccountControllerTests.WebRoot { WebRootPath = Directory.CreateTempSubdirectory("webroot").FullName };
+            var page = Source("017_CalreVik/src/Web/FenneLia.Import.UI/Areas/Import/Views/ScheduleHistoryDetail/ScheduleHistoryDetail.cshtml");
+            foreach (var name in new[] { "data.errorMessage", "var file = data.file;", "file.content", "file.contentType", "file.filename" })
+            {
+                Assert.Contains(name, page);
+            }
+
+            // No log kept for the run: the page shows the message.
+            var missing = JObject.FromObject(Assert.IsType<JsonResult>(Administration.AdministrationRequest.NewController<ScheduleHistoryDetailController>(_backEnd, webRoot)
+                .DownloadFileResult(executionId)).Value);
+            Assert.Equal(_backEnd.Container.Resolve<IUITranslationProvider>().GetLabel("ScheduleHistoryDetail", "missingResultFile"), (string)missing["errorMessage"]);
+
+            // The run's log, where the run's technical logs are kept: the page downloads it.
+            var folder = Directory.CreateDirectory(Path.Combine(webRoot.WebRootPath, "connectivityAgentLogs", followUp.ToString())).FullName;
+            File.WriteAllText(Path.Combine(folder, followUp + ".log"), "run log");
+            var file = JObject.FromObject(Assert.IsType<JsonResult>(Administration.AdministrationRequest.NewController<ScheduleHistoryDetailController>(_backEnd, webRoot)
+                .DownloadFileResult(executionId)).Value)["file"];
+            Assert.Equal(("run log", "application/octet-stream", followUp + ".log"), ((string)file["content"], (string)file["contentType"], (string)file["filename"]));
+            Directory.Delete(webRoot.WebRootPath, true);
         }
     }
 }

@@ -194,12 +194,12 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 {
                     var jsonArgument = new
                     {
-                        Content = System.IO.File.ReadAllText(logFilePath),
-                        Type = "application/octet-stream",
-                        Filename = logFileName
+                        content = System.IO.File.ReadAllText(logFilePath),
+                        contentType = "application/octet-stream",
+                        filename = logFileName
                     };
 
-                    return new JsonResult(new { success = jsonArgument });
+                    return new JsonResult(new { file = jsonArgument });
                 }
                 else
                 {
@@ -214,7 +214,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 reportLabel = UITranslationProvider.GetLabel("ScheduleHistoryDetail", "failDownloadResultFile");
             }
             //Fails with a json message
-            return new JsonResult(new { error = reportLabel });
+            return new JsonResult(new { errorMessage = reportLabel });
         }
 
         private ScheduleHistoryDetailMetadataGridViewModel CreateMetadataResultModel(ScheduleExecutionResult result, MetadataInstance metadata,

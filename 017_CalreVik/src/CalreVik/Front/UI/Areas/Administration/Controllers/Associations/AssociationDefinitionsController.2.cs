@@ -336,7 +336,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Associations
                 };
 
                 notifications.Add(userNotification);
-                return Ok(notifications);
+                return Json(new { notifications = notifications, needPortalRefresh = portalRefresh });
             }
 
 
@@ -423,7 +423,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Associations
                 };
 
                 notifications.Add(userNotification);
-                return Ok(notifications);
+                return Json(new { notifications = notifications, needPortalRefresh = portalRefresh });
             }
 
             var result = _associationDefinitionManagementService.AssociationDefinitionListHide(selectedAssoDefIds).ToList();
