@@ -143,12 +143,13 @@
         }
     }
 
-    // The widget's options with the handlers of the events that the view named in Events(...).
+    // The widget's options with the handlers of the events that the view named in Events(...) (a page's function by its name,
+    // or a function written inline).
     function handlers(element, options) {
         var events = JSON.parse(element.getAttribute('data-events') || '{}');
         Object.keys(events).forEach(function (name) {
             options[name] = function (e) {
-                var handler = window[events[name]];
+                var handler = readData(events[name]);
                 return typeof handler === 'function' ? handler.call(this, e) : undefined;
             };
         });
@@ -563,6 +564,10 @@
             Object.keys(events).forEach(function (name) { options[name.toLowerCase()] = events[name]; });
             // The window's frame is Kendo's: the element becomes its content.
             element.removeClass('k-window').kendoWindow(options).removeAttr('title');
+        });
+        // A button is Kendo UI Core's, which calls the view's Click handler.
+        jQuery('button.k-button[data-events]:not([data-role])').each(function () {
+            jQuery(this).kendoButton(handlers(this, {}));
         });
         jQuery('textarea.k-editor:not([data-role])').each(function () {
             var area = jQuery(this).attr('data-role', 'editor');

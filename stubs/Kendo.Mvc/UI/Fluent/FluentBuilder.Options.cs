@@ -63,7 +63,8 @@ namespace Kendo.Mvc.UI.Fluent
         public FluentBuilder<T> Create(Action<FluentBuilder<T>> configure) => Configure(nameof(Create), configure);
         public FluentBuilder<T> CreateLink(params object[] args) => Set(nameof(CreateLink), args);
         public FluentBuilder<T> Cursor(params object[] args) => Set(nameof(Cursor), args);
-        public FluentBuilder<T> Custom(params object[] args) => Kind == "Buttons" ? Button("custom") : Set(nameof(Custom), args);
+        /// <summary>A wizard's custom button in Buttons, a custom tool in a grid's ToolBar, else the option.</summary>
+        public FluentBuilder<T> Custom(params object[] args) => Kind == "Buttons" ? Button("custom") : Kind == "ToolBar" ? NewChild() : Set(nameof(Custom), args);
         public FluentBuilder<T> CustomButton(params object[] args) => Set(nameof(CustomButton), args);
         public FluentBuilder<T> CustomButton(Action<FluentBuilder<T>> configure) => Configure(nameof(CustomButton), configure);
         public FluentBuilder<T> Data(params object[] args) => Set(nameof(Data), args);

@@ -90,6 +90,7 @@ namespace Kendo.Mvc.UI.Fluent
                     break;
                 case "Button":
                     attributes["type"] = "button";
+                    AddEventAttribute(attributes);
                     html.Append(Tag("button", attributes, "k-button", encoder)).Append(ContentHtml(encoder) ?? encoder.Encode(Option("Text") as string ?? string.Empty)).Append("</button>");
                     break;
                 case "Window":
@@ -301,6 +302,13 @@ namespace Kendo.Mvc.UI.Fluent
             if (Section("ToolBar")?.Options.ContainsKey("Create") == true)
             {
                 html.Append("<button type=\"button\" class=\"k-button k-grid-add\">").Append(encoder.Encode(Section("ToolBar").Option("Text") as string ?? "Add new record")).Append("</button>");
+            }
+
+            // The toolbar's custom tools, as Kendo's toolbar items: an element with the tool's HtmlAttributes (id, class, onclick)
+            // holding its ClientTemplate's HTML.
+            foreach (var tool in Section("ToolBar")?.Children ?? new List<FluentBuilder<T>>())
+            {
+                html.Append(Tag("div", tool.Attributes(), "k-toolbar-item", encoder)).Append(tool.Option("ClientTemplate") as string ?? encoder.Encode(tool.Option("Text") as string ?? string.Empty)).Append("</div>");
             }
 
             // A column's header; with groups, a column outside them spans both header rows.

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Text.Encodings.Web;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Autofac;
 using CalreVik.BLL.Core.Services.Abstractions;
@@ -105,6 +106,20 @@ namespace CalreVik.Tests.FrontUI.Views
             // The user's demands are checked in their list and deleted by its button.
             Assert.Matches("id=\"MyDemandsGrid\"[^>]*><table><thead><tr><th data-select=\"true\">", html);
             Assert.Contains("id=\"DeleteUserTasks\" onclick=\"deleteSelectedUserTasks()\"", html);
+        }
+
+        [Fact]
+        public async Task The_saved_impact_analyses_page_draws_its_toolbar_delete_tool_that_opens_its_confirmation()
+        {
+            var controller = NewController<UserImpactAnalysisController>(out var httpContext);
+            var result = Assert.IsType<ViewResult>(controller.Index());
+
+            var html = await ViewRenderingTests.Render(httpContext, "PersonalSpace", "UserImpactAnalysis", result.ViewName ?? "Index", result.Model);
+
+            // The grid's toolbar custom tool, which the page's script enables on selection, opens the confirmation pop-in.
+            var tool = Regex.Match(html, "<div id=\"delete-impact-analysis-btn\" class=\"k-toolbar-item [^\"]*custom-btn-disabled[^\"]*\" onclick=\"showDialog\\(&#x27;(\\w+)&#x27;\\)\"><div class='custom-btn");
+            Assert.True(tool.Success);
+            Assert.Contains("<div id=\"" + tool.Groups[1].Value + "\" class=\"popin\"", html);
         }
     }
 }
