@@ -616,19 +616,45 @@
         });
     }
 
-    // A tree view answers its nodes (id, checked state, children) by its data source's view(), as Kendo's TreeView (a
-    // widget Kendo UI Core lacks); with CheckChildren, checking a node checks the nodes under it.
+    // A tree view answers its nodes (id, text, attributes, checked state, children) by its data source's view() and data(),
+    // as Kendo's TreeView (a widget Kendo UI Core lacks); with CheckChildren, checking a node checks the nodes under it.
+    // Clicking a node's arrow shows or hides its children, raising the view's Expand handler as it opens; nodes that the
+    // page's script pushes to a node's items (its children read on demand) are drawn under it.
     function treeViews() {
         jQuery('div.k-treeview:not([data-role])').each(function () {
             var tree = jQuery(this).attr('data-role', 'treeview');
-            function nodes(list) {
-                return list.children('li').map(function () {
+            var events = JSON.parse(tree.attr('data-events') || '{}');
+            function nodes(parent) {
+                var found = parent.children('ul').children('li').map(function () {
                     var item = jQuery(this);
-                    var children = item.children('ul');
-                    return { id: item.attr('data-id'), checked: item.children('input[type=checkbox]').prop('checked'), hasChildren: children.length > 0, children: { view: function () { return nodes(children); } } };
+                    var items = nodes(item);
+                    return { id: item.attr('data-id'), text: item.contents().filter(function () { return this.nodeType === 3; }).text().trim(),
+                        attr: new Proxy({}, { get: function (o, name) { return item.attr(String(name)); } }),
+                        checked: item.children('input[type=checkbox]').prop('checked'), hasChildren: item.children('.k-icon').length > 0, items: items,
+                        children: { view: function () { return nodes(item); }, data: function () { return items; }, _data: items, fetch: function (done) { done(); } } };
                 }).get();
+                found.push = function (node) { draw(parent, node); };
+                return found;
             }
-            tree.data('kendoTreeView', { element: tree, dataSource: { view: function () { return nodes(tree.children('ul')); } } });
+            // A node as the page's script gives it (text, id, attr, hasChildren, expanded, items).
+            function draw(parent, node) {
+                var list = parent.children('ul').length ? parent.children('ul') : jQuery('<ul>').appendTo(parent);
+                var item = jQuery('<li class="k-item">').attr(node.attr || {}).attr('data-id', node.id).appendTo(list)
+                    .append(node.hasChildren ? jQuery('<span class="k-icon">').addClass(node.expanded ? 'k-i-collapse' : 'k-i-expand').text(node.expanded ? '\u25BE' : '\u25B8') : [])
+                    .append(tree.find('input[type=checkbox]').length ? jQuery('<input type="checkbox">').attr({ name: tree.find('input[type=checkbox]').attr('name'), value: node.id }).prop('checked', !!node.checked) : [])
+                    .append(document.createTextNode(' ' + node.text));
+                (node.items || []).forEach(function (child) { draw(item, child); });
+                item.children('ul').toggle(!!node.expanded);
+            }
+            var source = { view: function () { return nodes(tree); }, data: function () { return nodes(tree); }, get _data() { return nodes(tree); } };
+            tree.data('kendoTreeView', { element: tree, dataSource: source });
+            tree.on('click', '.k-i-expand, .k-i-collapse', function () {
+                var item = jQuery(this).toggleClass('k-i-expand k-i-collapse').text(jQuery(this).hasClass('k-i-collapse') ? '\u25BE' : '\u25B8').closest('li');
+                item.children('ul').toggle(jQuery(this).hasClass('k-i-collapse'));
+                if (jQuery(this).hasClass('k-i-collapse') && typeof window[events.expand] === 'function') {
+                    window[events.expand].call(tree.data('kendoTreeView'), { node: item[0] });
+                }
+            });
             if (tree.attr('data-check-children') === 'true') {
                 tree.on('change', 'input[type=checkbox]', function () {
                     jQuery(this).closest('li').find('input[type=checkbox]').prop('checked', this.checked);

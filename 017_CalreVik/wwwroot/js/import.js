@@ -10,6 +10,11 @@ function getElementsSelectedInGridAsString(gridId) {
     return getElementsSelectedInGrid(gridId).join(',');
 }
 
+// The database selectors of the schedule's discovery tree (beside its universes) keep within the tree's width.
+function resizeAllDBSelectorBOForTreeView() {
+    $('#DiscoverElement .databaseSpan').css('max-width', $('#DiscoverElement').width());
+}
+
 // The schedule page's save button (shown once the elements to import are discovered) posts the schedule form: a CSV
 // schedule's answer is the page to show, another schedule's answer names it (UrlToRedirect).
 $(document).on('click', '#saveScheduleSettings:not(.disableBtn)', function () {

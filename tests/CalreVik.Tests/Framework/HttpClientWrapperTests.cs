@@ -1,6 +1,9 @@
 using System.Net;
 using System.Text;
+using CalreVik.Connectivity.Api.Dto;
+using CalreVik.Connectivity.Models.Cartography.Elements.Reporting;
 using CalreVik.Framework.Net.GenericHttpClient;
+using Newtonsoft.Json;
 using Xunit;
 
 namespace CalreVik.Tests.Framework
@@ -47,6 +50,27 @@ namespace CalreVik.Tests.Framework
             Assert.Equal("token-value", token.ResponseObject);
             Assert.Equal("Bearer", json.LastRequest.Headers.Authorization.Scheme);
             Assert.Equal("jwt", json.LastRequest.Headers.Authorization.Parameter);
+        }
+
+        [Fact]
+        public async Task A_discovery_answer_keeps_the_folders_and_documents_each_folder_holds()
+        {
+            // The agent's answer as its Startup writes it: no type names, objects met again as references.
+            var root = new RepositoryElement { Name = "Public Folders", Uid = "23" };
+            var sales = new RepositoryElement { Name = "Sales", Uid = "100", ParentElement = root };
+            sales.AddElement(new DocumentElement { Name = "Orders report", Uid = "501" });
+            root.AddElement(sales);
+            var answer = new DiscoverElementsResponse { Elements = { root } };
+            var json = JsonConvert.SerializeObject(answer, new JsonSerializerSettings
+                { NullValueHandling = NullValueHandling.Ignore, PreserveReferencesHandling = PreserveReferencesHandling.Objects, ReferenceLoopHandling = ReferenceLoopHandling.Ignore });
+
+            var result = await new HttpClientWrapper(new Provider(new FixedResponseHandler(HttpStatusCode.OK, json)))
+                .Post<DiscoverElementsRequest, DiscoverElementsResponse>("http://agent/api/Connectivity/Discover", new DiscoverElementsRequest(), "jwt");
+
+            var folder = Assert.IsType<RepositoryElement>(Assert.Single(result.ResponseObject.Elements));
+            var child = Assert.Single(folder.Repositories);
+            Assert.Equal(("Sales", "100"), (child.Name, child.Uid));
+            Assert.Equal("Orders report", Assert.Single(child.Documents).Name);
         }
 
         [Fact]

@@ -85,14 +85,15 @@ namespace CalreVik.Framework.Net.GenericHttpClient
         }
 
         /// <summary>
-        /// A string result may come as plain text (health check) or as a JSON string
+        /// A string result may come as plain text (health check) or as a JSON string. Lists are read into new lists
+        /// handed to their setters: a cartography element's child lists are computed getters whose setters add the children.
         /// </summary>
         private static T Deserialize<T>(string content)
         {
             if (string.IsNullOrEmpty(content)) return default;
             if (typeof(T) == typeof(string) && !content.TrimStart().StartsWith("\""))
                 return (T)(object)content;
-            return JsonConvert.DeserializeObject<T>(content, new TypeNameConverter());
+            return JsonConvert.DeserializeObject<T>(content, new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace, Converters = { new TypeNameConverter() } });
         }
 
         /// <summary>

@@ -49,6 +49,7 @@ namespace Kendo.Mvc.UI.Fluent
                     break;
                 case "TreeView":
                     attributes["data-check-children"] = Equals(Section("Checkboxes")?.Option("CheckChildren"), true) ? "true" : null;
+                    AddEventAttribute(attributes);
                     html.Append(Tag("div", attributes, "k-treeview", encoder)).Append("<ul>");
                     RenderTree(html, BoundData, encoder);
                     html.Append("</ul></div>");
@@ -501,6 +502,13 @@ namespace Kendo.Mvc.UI.Fluent
                 var attributes = item.HtmlAttributes.ToDictionary(pair => pair.Key, pair => pair.Value, StringComparer.OrdinalIgnoreCase);
                 attributes["data-id"] = item.Id;
                 html.Append(Tag("li", attributes, "k-item", encoder));
+                // As Kendo's, a node that has children (or reads them on demand, HasChildren) shows them once expanded.
+                var children = node != null ? node.Items : ChildSelector?.Invoke(data);
+                if (item.HasChildren || children != null && children.Cast<object>().Any())
+                {
+                    html.Append("<span class=\"k-icon ").Append(item.Expanded ? "k-i-collapse\">&#9662;" : "k-i-expand\">&#9656;").Append("</span>");
+                }
+
                 if (checkboxName != null)
                 {
                     html.Append("<input type=\"checkbox\" name=\"").Append(encoder.Encode(checkboxName)).Append("\" value=\"").Append(encoder.Encode(item.Id ?? string.Empty)).Append('"')
@@ -508,10 +516,9 @@ namespace Kendo.Mvc.UI.Fluent
                 }
 
                 html.Append(encoder.Encode(item.Text ?? string.Empty));
-                var children = node != null ? node.Items : ChildSelector?.Invoke(data);
                 if (children != null && children.Cast<object>().Any())
                 {
-                    html.Append("<ul>");
+                    html.Append(item.Expanded ? "<ul>" : "<ul style=\"display: none\">");
                     RenderTree(html, children, encoder);
                     html.Append("</ul>");
                 }

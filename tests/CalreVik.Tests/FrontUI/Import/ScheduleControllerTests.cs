@@ -266,12 +266,8 @@ namespace CalreVik.Tests.FrontUI.Import
                 ? Task.FromResult(new HttpClientDetailedResponse<DiscoverElementsResponse> { IsSuccess = true, ResponseObject = new DiscoverElementsResponse { Elements = { sales } } })
                 : throw new NotSupportedException(method.Name));
             var controller = NewController<ScheduleController>();
-            // The seeded Bases type holds no "Technology" field, which the discovery reads for the catalogue's databases.
-            var fields = (IFieldService)controller.HttpContext.RequestServices.GetService(typeof(IFieldService));
-            var technologyField = new Field(container.Resolve<IDataTypeService>(), container.Resolve<IWeightService>(), container.Resolve<IFieldCategoryService>(), container.Resolve<IEntityTranslationProvider>())
-                { Id = long.MaxValue };
-            controller.HttpContext.RequestServices = new RequestServices(controller.HttpContext.RequestServices, agent, Answering<IFieldService>.With((method, args) =>
-                method.Name == nameof(IFieldService.GetFieldByName) && (string)args[0] == "Technology" ? technologyField : method.Invoke(fields, args)));
+            // The discovery lists the catalogue's databases with the seeded Bases type's "Technology" field.
+            controller.HttpContext.RequestServices = new RequestServices(controller.HttpContext.RequestServices, agent);
             var tree = new DiscoverElementsActionViewModel { Id = "23", InternalName = "Public Folders", TypeElement = "Rep" };
             tree.ChildElement.Add(new DiscoverElementsActionViewModel { Id = "100", InternalName = "Sales", TypeElement = "Rep" });
 

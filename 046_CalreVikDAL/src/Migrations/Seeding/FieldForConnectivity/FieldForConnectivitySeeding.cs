@@ -94,6 +94,7 @@ public class FieldForConnectivitySeeding : DataSeedingBase
                         CreateFieldToolTechnology(metadataType, fieldCategoryInternal, predefinedListFieldType);
                         CreateFieldUser(metadataType, fieldCategoryGeneral, stringFieldType);
                         CreateFieldToolTechnologyOrigin(metadataType, fieldCategoryGeneral, predefinedListFieldType);
+                        CreateFieldTechnology(metadataType, fieldCategoryGeneral, stringFieldType);
 
                         break;
                     // A View gets IsSecure. Its descriptions speak of a view specifically, so they
@@ -401,6 +402,15 @@ public class FieldForConnectivitySeeding : DataSeedingBase
         var resultFieldSeeding = _fieldSeedingOperations.GetOrCreateField(fieldToAdd);
 
         CreateTranslationFields(resultFieldSeeding, "Utilisateur", "User", "Utilisateur", "User", metadataType.InternalName);
+    }
+
+    private void CreateFieldTechnology(MetadataTypesRecord metadataType, FieldCategoriesRecord fieldCategory, DataTypesRecord dataType)
+    {
+        var fieldToAdd = MakeFieldInstance(metadataType, fieldCategory, "Technology", "Technology", dataType, true, true, true, true, 0, false);
+
+        var resultFieldSeeding = _fieldSeedingOperations.GetOrCreateField(fieldToAdd);
+
+        CreateTranslationFields(resultFieldSeeding, "Technologie", "Technology", "Technologie", "Technology", metadataType.InternalName);
     }
 
     private void CreateFieldSqlStatement(MetadataTypesRecord metadataType, FieldCategoriesRecord fieldCategory, DataTypesRecord dataType)
