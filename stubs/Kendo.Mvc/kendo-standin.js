@@ -624,20 +624,23 @@
     // A tree view answers its nodes (id, text, attributes, checked state, children) by its data source's view() and data(),
     // as Kendo's TreeView (a widget Kendo UI Core lacks); with CheckChildren, checking a node checks the nodes under it.
     // Clicking a node's arrow shows or hides its children, raising the view's Expand handler as it opens; nodes that the
-    // page's script pushes to a node's items (its children read on demand) are drawn under it.
+    // page's script pushes to a node's items (its children read on demand) are drawn under it. A node's checkbox is the
+    // view's checkbox template (Checkboxes TemplateId) given the node as item, and ticking it raises the Check handler.
     function treeViews() {
         jQuery('div.k-treeview:not([data-role])').each(function () {
             var tree = jQuery(this).attr('data-role', 'treeview');
             var events = JSON.parse(tree.attr('data-events') || '{}');
+            var template = tree.attr('data-checkbox-template') && kendo.template(jQuery('#' + tree.attr('data-checkbox-template')).html());
+            // A node's attributes are given as the view gave them, a flag as a boolean.
+            function node(item) {
+                var items = nodes(item);
+                return { id: item.attr('data-id'), text: item.contents().filter(function () { return this.nodeType === 3; }).text().trim(),
+                    attr: new Proxy({}, { get: function (o, name) { var value = item.attr(String(name)); return /^(true|false)$/i.test(value) ? /^true$/i.test(value) : value; } }),
+                    checked: item.children('input[type=checkbox]').prop('checked'), hasChildren: item.children('.k-icon').length > 0, items: items,
+                    children: { view: function () { return nodes(item); }, data: function () { return items; }, _data: items, fetch: function (done) { done(); } } };
+            }
             function nodes(parent) {
-                var found = parent.children('ul').children('li').map(function () {
-                    var item = jQuery(this);
-                    var items = nodes(item);
-                    return { id: item.attr('data-id'), text: item.contents().filter(function () { return this.nodeType === 3; }).text().trim(),
-                        attr: new Proxy({}, { get: function (o, name) { return item.attr(String(name)); } }),
-                        checked: item.children('input[type=checkbox]').prop('checked'), hasChildren: item.children('.k-icon').length > 0, items: items,
-                        children: { view: function () { return nodes(item); }, data: function () { return items; }, _data: items, fetch: function (done) { done(); } } };
-                }).get();
+                var found = parent.children('ul').children('li').map(function () { return node(jQuery(this)); }).get();
                 found.push = function (node) { draw(parent, node); };
                 return found;
             }
@@ -646,13 +649,20 @@
                 var list = parent.children('ul').length ? parent.children('ul') : jQuery('<ul>').appendTo(parent);
                 var item = jQuery('<li class="k-item">').attr(node.attr || {}).attr('data-id', node.id).appendTo(list)
                     .append(node.hasChildren ? jQuery('<span class="k-icon">').addClass(node.expanded ? 'k-i-collapse' : 'k-i-expand').text(node.expanded ? '\u25BE' : '\u25B8') : [])
-                    .append(tree.find('input[type=checkbox]').length ? jQuery('<input type="checkbox">').attr({ name: tree.find('input[type=checkbox]').attr('name'), value: node.id }).prop('checked', !!node.checked) : [])
+                    .append(template || tree.find('input[type=checkbox]').length ? checkbox(node, !!node.checked) : [])
                     .append(document.createTextNode(' ' + node.text));
                 (node.items || []).forEach(function (child) { draw(item, child); });
                 item.children('ul').toggle(!!node.expanded);
             }
+            function checkbox(node, checked) {
+                return (template ? jQuery('<span>').html(template({ item: node })).children()
+                    : jQuery('<input type="checkbox">').attr({ name: tree.find('input[type=checkbox]').attr('name'), value: node.id })).prop('checked', checked);
+            }
+            if (template) {
+                tree.find('li > input[type=checkbox]').each(function () { jQuery(this).replaceWith(checkbox(node(jQuery(this).parent()), this.checked)); });
+            }
             var source = { view: function () { return nodes(tree); }, data: function () { return nodes(tree); }, get _data() { return nodes(tree); } };
-            tree.data('kendoTreeView', { element: tree, dataSource: source });
+            tree.data('kendoTreeView', { element: tree, dataSource: source, text: function (element) { return node(jQuery(element)).text; } });
             tree.on('click', '.k-i-expand, .k-i-collapse', function () {
                 var item = jQuery(this).toggleClass('k-i-expand k-i-collapse').text(jQuery(this).hasClass('k-i-collapse') ? '\u25BE' : '\u25B8').closest('li');
                 item.children('ul').toggle(jQuery(this).hasClass('k-i-collapse'));
@@ -665,6 +675,11 @@
                     jQuery(this).closest('li').find('input[type=checkbox]').prop('checked', this.checked);
                 });
             }
+            tree.on('change', 'input[type=checkbox]', function () {
+                if (typeof window[events.check] === 'function') {
+                    window[events.check].call(tree.data('kendoTreeView'), { node: jQuery(this).closest('li')[0] });
+                }
+            });
         });
     }
 

@@ -49,6 +49,7 @@ namespace Kendo.Mvc.UI.Fluent
                     break;
                 case "TreeView":
                     attributes["data-check-children"] = Equals(Section("Checkboxes")?.Option("CheckChildren"), true) ? "true" : null;
+                    attributes["data-checkbox-template"] = Section("Checkboxes")?.Option("TemplateId");
                     AddEventAttribute(attributes);
                     html.Append(Tag("div", attributes, "k-treeview", encoder)).Append("<ul>");
                     RenderTree(html, BoundData, encoder);
