@@ -273,3 +273,6 @@ $(function () {
         });
     });
 });
+
+// A dialog of the pages (_ConfirmPopin, _SpinnerDialog) is shown by its name.
+function showDialog(name) { document.getElementById(name).style.display = 'block'; }

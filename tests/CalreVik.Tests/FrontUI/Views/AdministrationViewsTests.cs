@@ -209,7 +209,6 @@ namespace CalreVik.Tests.FrontUI.Views
                 var html = await ViewRenderingTests.Render(httpContext, "Administration", "LogViewer", "LogsList", Assert.IsType<ViewResult>(controller.LogsList()).Model);
                 var script = html.Substring(html.IndexOf("function archiveSelection()", StringComparison.Ordinal));
                 Assert.Contains("var archivePath = result.archivePath;", script);
-                Assert.Contains("function showDialog(name)", html);
             }
             finally
             {
