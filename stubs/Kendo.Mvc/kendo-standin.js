@@ -406,6 +406,11 @@
         $element.on('click', '.k-grid-edit', function () { edit(jQuery(this).closest('tr')); });
         $element.on('click', '.k-grid-update', function () { save(jQuery(this).closest('tr')); });
         $element.on('click', '.k-grid-cancel', function () { widget.dataSource.read(); });
+        // A value set by script on a boolean editor (.val(true).change(), as Kendo's value binding takes it) ticks or unticks it,
+        // so its model gets that boolean; a user's tick or untick leaves the value as drawn ("on") and counts as checked.
+        $element.on('change', 'tbody input[type=checkbox][data-edit]', function () {
+            if (this.value !== 'on') { this.checked = this.value === 'true'; this.value = 'on'; }
+        });
         $element.data('kendoGrid', widget).attr('data-role', 'grid');
         if (dataSource) {
             widget.dataSource = dataSource.bind('change', function () {

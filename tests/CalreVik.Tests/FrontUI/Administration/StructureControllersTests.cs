@@ -17,6 +17,7 @@ using CalreVik.Front.UI.Areas.Administration.Models.FieldCategories;
 using CalreVik.Front.UI.Areas.Administration.Controllers.Workflows;
 using CalreVik.Front.UI.Areas.Administration.Models.Workflows;
 using CalreVik.Front.UI.Models.Shared.Metadata;
+using CalreVik.Front.UI.Models.Shared.Metadata.Association;
 using CalreVik.Front.UI.Models.Shared.Metadata.Structure;
 using CalreVik.Tests.Database;
 using Microsoft.AspNetCore.Mvc;
@@ -173,6 +174,60 @@ namespace CalreVik.Tests.FrontUI.Administration
             var html = await Views.ViewRenderingTests.Render(httpContext, "Administration", "FieldCategories", list.ViewName, list.Model);
             Assert.Contains("indexOfEditedFieldCategory = dataSource.indexOf(e.model);", html);
             Assert.Contains("if (e.response.Key != undefined) {", html);
+        }
+
+        [Fact]
+        public void The_pop_in_of_a_field_category_in_use_links_the_type_and_the_association_definition_by_the_id_their_actions_read()
+        {
+            var container = _backEnd.Container;
+            NewController<FieldCategoriesController>(AdministrationRequest.UrlHelper()).CreateOrUpdateFieldCategory(
+                new FieldCategoryGridViewModel { Label = "i60 specs", Description = "i60 specs", IsVisible = true, UserUpdatable = true, UserDeletable = true });
+            var category = container.Resolve<IFieldCategoryService>().GetByName("i60 specs");
+            // The pop-in's links (and the saved association's answer) are made by the web app's conventional route, whose {id} binds the actions' id.
+            var services = new ServiceCollection().AddLogging().AddRouting().BuildServiceProvider();
+            var routeData = new Microsoft.AspNetCore.Routing.RouteData();
+            var routes = new Microsoft.AspNetCore.Routing.RouteCollection();
+            routes.Add(new Microsoft.AspNetCore.Routing.Route(new Microsoft.AspNetCore.Routing.RouteHandler(_ => Task.CompletedTask),
+                "{area}/{controller=Home}/{action=Index}/{id?}", services.GetRequiredService<Microsoft.AspNetCore.Routing.IInlineConstraintResolver>()));
+            routeData.Routers.Add(routes);
+            var request = new Microsoft.AspNetCore.Http.DefaultHttpContext { RequestServices = services };
+            var urlHelper = new Microsoft.AspNetCore.Mvc.Routing.UrlHelper(new ActionContext(request, routeData, new Microsoft.AspNetCore.Mvc.Abstractions.ActionDescriptor()));
+            var saved = Assert.IsType<RedirectToActionResult>(NewController<MetadataStructureController>().MetadataDetails(new MetadataStructureViewModel
+            {
+                MetadataType = new MetadataTypeViewModel { InternalName = "i60 servers", InternalDescription = "i60 servers", IsVisible = true, MetadataCategoryId = container.Resolve<IMetadataCategoryService>().GetAll().First().Id.Value }
+            }));
+            var typeId = (long)saved.RouteValues["id"];
+            var stringTypeId = container.Resolve<IDataTypeService>().GetAllForFieldsOrdered().First(d => d.InternalName == "String").Id.Value;
+            NewController<FieldController>().CreateField(new FieldActionViewModel
+            {
+                Label = "i60 server code", MetadataTypeId = typeId, DataTypeId = stringTypeId, FieldCategoryId = category.Id.Value, IsEditable = true, IsPartOfCompositeKey = true
+            });
+            var associations = NewController<AssociationsCommonController>();
+            associations.Url = urlHelper;
+            var definition = Assert.IsType<JsonResult>(associations.SaveAssociationElementDefinition(new AssociationStructureSaveViewModel
+            {
+                AssociationLinkTypeId = container.Resolve<IAssociationLinkTypeService>().GetByName("SourceTarget").Id.Value,
+                AssociationDefinitionLabelName = "i60 hosts",
+                MetadataTypeIds = new List<MetadataTypeInAssociationElementDefinitionViewModel>
+                {
+                    new() { MetadataTypeId = typeId },
+                    new() { MetadataTypeId = container.Resolve<IMetadataTypeService>().GetAll().First(m => m.IsVisible && m.Id != typeId).Id.Value }
+                }
+            })).Value;
+            var definitionId = PersonalSpace.PersonalSpaceControllersTests.Member<long>(definition, "id");
+            NewController<FieldController>().CreateField(new FieldActionViewModel
+            {
+                Label = "i60 host note", AssociationDefinitionId = definitionId, DataTypeId = stringTypeId, FieldCategoryId = category.Id.Value, IsEditable = true
+            });
+            var controller = NewController<FieldCategoriesController>(urlHelper);
+
+            var answer = Assert.IsType<JsonResult>(controller.CreateOrUpdateFieldCategory(
+                new FieldCategoryGridViewModel { Id = category.Id, Label = "i60 specs", Description = "i60 specs", IsVisible = false, UserUpdatable = true, UserDeletable = true })).Value;
+
+            var popIn = Assert.IsType<PartialViewResult>(controller.GetFieldCategoriesAttachment(PersonalSpace.PersonalSpaceControllersTests.Member<string>(answer, "Key")));
+            var entities = Assert.Single(((FieldCategoriesReferencesViewModel)popIn.Model).FieldCategories).Entities;
+            Assert.Equal($"/Administration/MetadataStructure/MetadataDetails/{typeId}", Assert.Single(entities, e => e.Type == "MetadataType").Link);
+            Assert.Equal($"/Administration/AssociationDefinitions/MetadataAssociationDetails/{definitionId}", Assert.Single(entities, e => e.Type == "AssociationDefinition").Link);
         }
 
         // The pop-ins' actions answer the notification of the save, alone in a list.

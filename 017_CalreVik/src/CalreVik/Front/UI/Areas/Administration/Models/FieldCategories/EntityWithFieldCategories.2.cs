@@ -44,7 +44,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Models.FieldCategories
 			Type                = "MetadataType";
 			Id                  = metadataType.Id.Value;
 			Label               = metadataType.GetLabel();
-			Link                = urlHelper.Action(RouteKeys.ActionKeys.MetadataDetails, "MetadataStructure", new { area = "Administration", parameterElementType = metadataType.Id });
+			Link                = urlHelper.Action(RouteKeys.ActionKeys.MetadataDetails, "MetadataStructure", new { area = "Administration", id = metadataType.Id });
 		}
 		
 		/// <summary>
@@ -55,7 +55,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Models.FieldCategories
 			Type              = "AssociationDefinition";
 			Id                = associationDefinition.Id.Value;
 			Label             = associationDefinition.GetLabel();
-			Link              = urlHelper.Action(RouteKeys.ActionKeys.MetadataAssociationDetails, "AssociationDefinitions", new { area = "Administration",  parameterElementType = associationDefinition.Id });
+			Link              = urlHelper.Action(RouteKeys.ActionKeys.MetadataAssociationDetails, "AssociationDefinitions", new { area = "Administration",  id = associationDefinition.Id });
 		}
 	}
 }
