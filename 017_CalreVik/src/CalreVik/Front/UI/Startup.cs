@@ -433,6 +433,9 @@ namespace CalreVik.Front.UI
     {
       Logger.Info("Configuring application");
       lifetime.ApplicationStopped.Register(OnApplicationStopped);
+      // Runs' logs fetched from the agents go where the run detail's download reads them.
+      app.ApplicationServices.GetRequiredService<CalreVik.BLL.Services.Scheduling.Execution.Utils.IScheduleSettings>().ConnectivityExecutionLogsPath =
+        Path.Combine(app.ApplicationServices.GetRequiredService<CalreVik.Front.BLL.MVC.IWebsiteHostingHelper>().GetWebRootPath(), UIPathsConsts.ConnectivityExecutionLogsPath);
 
       if (env.IsDevelopment())
       {
