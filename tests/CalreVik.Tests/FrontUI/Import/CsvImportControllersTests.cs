@@ -17,6 +17,8 @@ using CalreVik.Tests.Database;
 using CalreVik.Tests.FrontUI.Administration;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Routing;
+using Microsoft.AspNetCore.Routing;
 using Xunit;
 
 namespace CalreVik.Tests.FrontUI.Import
@@ -51,6 +53,30 @@ namespace CalreVik.Tests.FrontUI.Import
             controller.TempData = request.TempData;
             controller.Url = request.Url;
             return controller;
+        }
+
+        [Fact]
+        public void The_metadata_import_page_without_its_licence_redirects_to_the_licence_page_outside_the_area_with_its_menu_and_return_address()
+        {
+            var controller = NewController<MetadataCsvImportController>();
+            controller.Url = new ValuesUrlHelper();
+
+            var redirect = Assert.IsType<RedirectToActionResult>(controller.Import());
+
+            Assert.Equal(("MissingModuleLicence", "Licence", (object)"", (object)"Import_CSV", (object)"Schedule/CreateScheduleImportByCategory?category=Csv&area=Import"),
+                (redirect.ActionName, redirect.ControllerName, redirect.RouteValues["area"], redirect.RouteValues["activeMenu"], redirect.RouteValues["returnUrl"]));
+            Assert.Equal(new[] { "activeMenu", "area", "returnUrl" }, redirect.RouteValues.Keys.OrderBy(k => k, StringComparer.Ordinal));
+        }
+
+        /// <summary>No route is mapped here: a link names its controller, action and route values.</summary>
+        private sealed class ValuesUrlHelper : IUrlHelper
+        {
+            public ActionContext ActionContext { get; } = new ActionContext();
+            public string Action(UrlActionContext link) => $"{link.Controller}/{link.Action}?" + string.Join("&", new RouteValueDictionary(link.Values).Select(v => v.Key + "=" + v.Value));
+            public string Content(string contentPath) => contentPath;
+            public bool IsLocalUrl(string url) => true;
+            public string Link(string routeName, object values) => null;
+            public string RouteUrl(UrlRouteContext routeContext) => null;
         }
 
         [Fact]

@@ -122,7 +122,7 @@ namespace CalreVik.Tests.FrontUI.Import
         {
             var redirect = Assert.IsType<RedirectToActionResult>(NewController<ScheduleController>().CreateScheduleImportByCategory("Bdd"));
 
-            Assert.Equal(("MissingModuleLicence", "Licence", (object)"Import_BDD"), (redirect.ActionName, redirect.ControllerName, redirect.RouteValues["activeMenuName"]));
+            Assert.Equal(("MissingModuleLicence", "Licence", (object)"Import_BDD"), (redirect.ActionName, redirect.ControllerName, redirect.RouteValues["activeMenu"]));
         }
 
         [Fact]

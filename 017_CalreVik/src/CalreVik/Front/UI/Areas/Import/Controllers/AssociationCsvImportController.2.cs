@@ -138,7 +138,7 @@ public class AssociationCsvImportController : ImportController
             string actionLabel      = "Import_CSV";
             string informationLabel = Url.Action("CreateScheduleImportByCategory", "Schedule", (new {plateform = "Csv", actionType = "Import"}));
 
-            return RedirectToAction("MissingModuleLicence", "Licence", (new {actionLabel, informationLabel}));
+            return RedirectToAction("MissingModuleLicence", "Licence", (new {area = "", activeMenu = actionLabel, returnUrl = informationLabel}));
         }
 
 

@@ -118,7 +118,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                     new { TechnologyInternalName = "Csv", Category = "Import" });
                 const string module = "Import_CSV";
    
-                return RedirectToAction("MissingModuleLicence", "Licence", new { @module = module, redirectUrl = redirectActionUrl });
+                return RedirectToAction("MissingModuleLicence", "Licence", new { area = "", activeMenu = module, returnUrl = redirectActionUrl });
             }
 
             var model = new ImportFileViewModel

@@ -129,11 +129,11 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             {
                 var missingLicenceUrlRedirect = Url.Action(nameof(ScheduleController.CreateScheduleImportByCategory),
                                                            "Schedule",
-                                                           new { Area = "Csv", Action = "Import" });
+                                                           new { category = "Csv", area = "Import" });
 
                 return RedirectToAction(nameof(CalreVik.Front.UI.Controllers.LicenceController.MissingModuleLicence),
                                         "Licence",
-                                        new { Area = importcsvMetadataKey, UrlRedirect = missingLicenceUrlRedirect });
+                                        new { area = "", activeMenu = importcsvMetadataKey, returnUrl = missingLicenceUrlRedirect });
             }
 
             var model = new ImportFileViewModel

@@ -137,7 +137,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             {
                 string missingModule = "Import_CSV";
                 string returnUrl = Url.Action("CreateScheduleImportByCategory", "Schedule", new { connectorTechnologyCode = "Csv", scheduleTypeInternalName = "Import" });
-                return RedirectToAction("MissingModuleLicence", "Licence", new { missingLicenceModule = missingModule, returnUrl });
+                return RedirectToAction("MissingModuleLicence", "Licence", new { area = "", activeMenu = missingModule, returnUrl });
             }
 
             ImportFileViewModel model = new ImportFileViewModel()

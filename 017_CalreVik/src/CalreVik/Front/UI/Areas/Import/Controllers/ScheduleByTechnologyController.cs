@@ -72,7 +72,8 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                         "Licence",
                         new
                         {
-                            profileUrl = viewModel.ActiveMenu,
+                            area = "",
+                            activeMenu = viewModel.ActiveMenu,
                             returnUrl = Url.RouteUrl(RouteData.Values)
                         });
                 }
@@ -115,7 +116,8 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                     "Licence",
                     new
                     {
-                        profileUrl = scheduleTechnologyMenu.Menu.InternalName,
+                        area = "",
+                        activeMenu = scheduleTechnologyMenu.Menu.InternalName,
                         returnUrl = Url.RouteUrl(RouteData.Values)
                     });
             }

@@ -219,7 +219,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             {
                 var returnUrl = Url.Action("CreateScheduleImportByCategory", "Schedule", new { category, area = "Import" });
                 
-                return RedirectToAction("MissingModuleLicence", "Licence", new { activeMenuName = currentMenuName, returnUrl });
+                return RedirectToAction("MissingModuleLicence", "Licence", new { area = "", activeMenu = currentMenuName, returnUrl });
             }
 
             #endregion
