@@ -17,6 +17,7 @@ using CalreVik.Contracts.Constants.Scheduler;
 using CalreVik.BLL.Services.Scheduling.Management.Schedules;
 using CalreVik.BLL.Services.Connectivity.ApiClient;
 using CalreVik.Connectivity.Api.Dto;
+using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
 using CalreVik.Connectivity.Models.Cartography.Elements.Reporting;
 using CalreVik.Framework.Net.GenericHttpClient;
 using CalreVik.Front.BLL.Notification;
@@ -30,6 +31,7 @@ using CalreVik.Tests.Database;
 using Kendo.Mvc.UI;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Routing;
+using Microsoft.AspNetCore.Mvc.ViewEngines;
 using Microsoft.AspNetCore.Routing;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -285,6 +287,31 @@ namespace CalreVik.Tests.FrontUI.Import
             var folder = Assert.IsType<DiscoverElementsActionViewModel>(answer.GetType().GetProperty("discoverElements").GetValue(answer));
             Assert.Equal("Sales", folder.InternalName);
             Assert.Equal(new[] { ("Sales 2024", "Rep"), ("Orders report", "Doc") }, folder.ChildElement.Select(c => (c.InternalName, c.TypeElement)));
+        }
+
+        [Fact]
+        public async Task The_discovery_of_the_page_by_category_asks_the_agent_for_the_technology_chosen_in_its_list()
+        {
+            var technology = _backEnd.Container.Resolve<IScheduleTechnologyService>().GetByCategory("Bdd").Single(t => t.InternalName == "PostgreSQL");
+            var asked = new List<string>();
+            var agent = Answering<IConnectivityApiClient>.With((method, args) =>
+            {
+                asked.Add((string)args[2]);
+                return method.Name == nameof(IConnectivityApiClient.DiscoverElements) && (string)args[2] == "PostgreSQL"
+                    ? Task.FromResult(new HttpClientDetailedResponse<DiscoverElementsResponse> { IsSuccess = true, ResponseObject = new DiscoverElementsResponse { Elements = { new DatabaseElement { Name = "sales", Uid = "sales" } } } })
+                    : throw new NotSupportedException(method.Name);
+            });
+            // No view is rendered here: the view engine finds none.
+            var views = Answering<ICompositeViewEngine>.With((method, args) => ViewEngineResult.NotFound((string)args[1], Array.Empty<string>()));
+            var controller = NewController<ScheduleController>();
+            controller.HttpContext.RequestServices = new RequestServices(controller.HttpContext.RequestServices, agent, views);
+            // The page by category posts the technology chosen in its list and its category, with no technology name.
+            var model = new ScheduleImportActionViewModel { ScheduleTechnologySelected = technology.Id, ScheduleTechnologyCategory = "Bdd", ScheduleAgentSelected = 1 };
+
+            await controller.DiscoverElements(model, new List<ConnectivityParameters> { new ConnectivityParameters("Server", "localhost") });
+
+            Assert.Equal(new[] { "PostgreSQL" }, asked);
+            Assert.Equal("sales", Assert.Single(model.DiscoverElements).InternalName);
         }
 
         [Fact]

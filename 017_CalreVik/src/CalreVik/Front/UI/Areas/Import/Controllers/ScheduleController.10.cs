@@ -52,7 +52,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 }
                 else
                 {
-                    connectorName = scheduleImportActionModel.ScheduleTechnologyName;
+                    connectorName = scheduletechnologySelected.InternalName;
                 }
 
                 // ScheduleAgentSelected must have a value. A missing value throws and ends in the
