@@ -44,27 +44,32 @@ var menu = {
         menu.ResizeSubMenu(id);
     },
 
-    // The second-level menu that holds a link to the current page is shown, its group opened and the link marked.
+    // The second-level menu of the current page's entry is shown, the entry's group opened and the entry marked.
     ShowActivePage: function () {
         var link = menu.ActiveCurrentMenu();
         if (link) {
-            link.closest('.accordion-content').show();
+            link.closest('.accordion-content').add('#submenufor-' + currentMenuPath.level2).show();
             menu.ShowSubMenu(currentMenuPath.level1);
         } else {
             $('#submenus > .submenu').hide();
         }
     },
 
-    // Marks the link to the current page and the first-level icon of its menu; answers the link.
+    // Marks the current page's entry and the first-level icon of its menu; answers the entry. The entry is the one the
+    // menu component wrote in currentMenuPath (level3, or a breadcrumb with its first-level menu alone), else the link
+    // to the page's address.
     ActiveCurrentMenu: function () {
-        var link = $('#submenus a[href]').filter(function () {
-            return this.pathname + this.search === location.pathname + location.search;
-        }).first();
-        if (!link.length) {
-            return null;
+        var link = $('#submenu-' + currentMenuPath.level3);
+        if (!currentMenuPath.level3 && !currentMenuPath.breadcrumb) {
+            link = $('#submenus a[href]').filter(function () {
+                return this.pathname + this.search === location.pathname + location.search;
+            }).first();
+            if (!link.length) {
+                return null;
+            }
+            currentMenuPath.level1 = link.closest('#submenus > .submenu').attr('id').replace('submenufor-', '');
         }
         link.addClass('active');
-        currentMenuPath.level1 = link.closest('#submenus > .submenu').attr('id').replace('submenufor-', '');
         $('#mainmenu-' + currentMenuPath.level1).addClass('active');
         return link;
     },

@@ -136,7 +136,7 @@ public class AssociationCsvImportController : ImportController
         if (!isLicenceAvailable)
         {
             string actionLabel      = "Import_CSV";
-            string informationLabel = Url.Action("CreateScheduleImportByCategory", "Schedule", (new {plateform = "Csv", actionType = "Import"}));
+            string informationLabel = Url.Action("CreateScheduleImportByCategory", "Schedule", (new {category = "Csv", area = "Import"}));
 
             return RedirectToAction("MissingModuleLicence", "Licence", (new {area = "", activeMenu = actionLabel, returnUrl = informationLabel}));
         }

@@ -115,7 +115,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             if (!resultLicenceCheck)
             {
                 var redirectActionUrl = Url.Action("CreateScheduleImportByCategory", "Schedule",
-                    new { TechnologyInternalName = "Csv", Category = "Import" });
+                    new { category = "Csv", area = "Import" });
                 const string module = "Import_CSV";
    
                 return RedirectToAction("MissingModuleLicence", "Licence", new { area = "", activeMenu = module, returnUrl = redirectActionUrl });

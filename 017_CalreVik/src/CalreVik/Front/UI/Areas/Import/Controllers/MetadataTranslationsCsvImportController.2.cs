@@ -136,7 +136,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             if (!_licenceManagementService.IsConnectivityAvailable("Csv_Metadata"))
             {
                 string missingModule = "Import_CSV";
-                string returnUrl = Url.Action("CreateScheduleImportByCategory", "Schedule", new { connectorTechnologyCode = "Csv", scheduleTypeInternalName = "Import" });
+                string returnUrl = Url.Action("CreateScheduleImportByCategory", "Schedule", new { category = "Csv", area = "Import" });
                 return RedirectToAction("MissingModuleLicence", "Licence", new { area = "", activeMenu = missingModule, returnUrl });
             }
 
