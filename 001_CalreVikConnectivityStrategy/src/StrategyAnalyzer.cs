@@ -163,6 +163,7 @@ namespace CalreVik.Connectivity.Strategy
                 if (drillMapDefinition == null)
                     return;
                 semanticLayerElement.Name = drillMapDefinition.Information.Name;
+                _drillmaps[drillMapDefinition.Information.ObjectId] = semanticLayerElement;
                 if (drillMapDefinition.DrillPaths != null && drillMapDefinition.DrillPaths.Count() > 0)
                 {
                     // Drill path targets are split by subtype. Hierarchies match by prefix because
@@ -184,7 +185,7 @@ namespace CalreVik.Connectivity.Strategy
                         foreach (var subDrillMap in subDrillMapSelection)
                         {
                             // Nested drill maps recurse into the same method. The current map is
-                            // cached only after this loop finishes.
+                            // cached before this loop starts.
                             this.AnalyzeDrillMap(semanticLayerElement, subDrillMap.Id);
                         }
                     }
@@ -192,7 +193,7 @@ namespace CalreVik.Connectivity.Strategy
                 // The cache key is the object id returned by the definition rather than the
                 // requested drillMapId. The lookup just below reads the requested id, so the two
                 // must match.
-                _drillmaps.Add(drillMapDefinition.Information.ObjectId, semanticLayerElement);
+                _drillmaps[drillMapDefinition.Information.ObjectId] = semanticLayerElement;
             }
             var semanticLayerObjectElement = _drillmaps[drillMapId];
             parent.AddElements(semanticLayerObjectElement.SemanticLayerObjects);
@@ -209,7 +210,7 @@ namespace CalreVik.Connectivity.Strategy
 
                     // Only hierarchies with at least one attribute contribute columns. An empty
                     // one is still cached so it is not fetched again.
-                    if(hierarchyDefinition.Attributes != null && hierarchyDefinition.Attributes.Count() > 0)
+                    if(hierarchyDefinition?.Attributes != null && hierarchyDefinition.Attributes.Count() > 0)
                     {
                         this.AnalyzeAttribut(semanticLayerElement, hierarchyDefinition.Attributes);
                     }
@@ -226,6 +227,7 @@ namespace CalreVik.Connectivity.Strategy
             // identifiant is built from the parent's identifiant. For example, parent "P.R1" and
             // attribute "A7" give "P.R1.A7".
             var semanticObject = new SemanticLayerObjectElement { Name = attribut.Name, Uid = attribut.Id, TypeObject = StrategyObjectTypes.GetObjectTypesName(StrategyObjectTypesEnum.Attribute), Technology = "Strategy", InternalIdentifiant = parentId + "." + attribut.Id };
+            _attributs[attribut.Id] = semanticObject;
             var attributDefinition = this._strategyDiscovery.GetDefinitionOf<StrategyAttribute>(semanticObject);
             if (attributDefinition != null)
             {
@@ -236,7 +238,7 @@ namespace CalreVik.Connectivity.Strategy
             }
             // The element is cached even when no definition was found, so a failed lookup is
             // stored as an empty element and never retried.
-            _attributs.Add(attribut.Id, semanticObject);
+            _attributs[attribut.Id] = semanticObject;
         }
 
         private void AnalyzeAttributeForm(SemanticLayerObjectElement semanticObject, StrategyAttribute attribute) 
@@ -374,7 +376,7 @@ namespace CalreVik.Connectivity.Strategy
 
         private string GetPhycialColumnName(TableDefinition table, string columnName)
         {
-            if (table.PhysicalTable != null && table.PhysicalTable.Columns.Count > 0 )
+            if (table?.PhysicalTable != null && table.PhysicalTable.Columns.Count > 0 )
             {
                 var column = table.PhysicalTable.Columns.FirstOrDefault(c => c.ColumnName == columnName);
                 return column?.ColumnName;
