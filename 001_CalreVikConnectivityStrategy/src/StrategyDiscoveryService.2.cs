@@ -126,7 +126,7 @@ namespace CalreVik.Connectivity.Strategy
         public CartographyResult GenerateDiscoverElement()
         {
             var result = new CartographyResult();
-            var repositories = GetRepositories();
+            var repositories = GetRepositories() ?? new List<RepositoryElement>();
             foreach (var project in repositories)
             {
                 // The project header must be replaced before GetFolders, which sends no project id
@@ -162,9 +162,9 @@ namespace CalreVik.Connectivity.Strategy
         public CartographyResult GenerateCartographyElement(string uidProject, string folderId)
         {
             var cartographyResult = new CartographyResult();
-            // The header is added here without removing an earlier one. Calling this method again
-            // on the same client therefore adds another ProjectID value next to any existing one.
-            // SetProjectId and GenerateDiscoverElement remove the old header first.
+            // Any earlier project header is removed before the new one is added, as SetProjectId
+            // and GenerateDiscoverElement also do.
+            HttpClient.DefaultRequestHeaders.Remove("X-MSTR-ProjectID");
             HttpClient.DefaultRequestHeaders.Add("X-MSTR-ProjectID", uidProject);
             _strategyAnalyzer.ProjetcId = uidProject;
             List<DocumentElement> documents = GetFolderContent(uidProject, folderId)?.ToList();
@@ -354,7 +354,7 @@ namespace CalreVik.Connectivity.Strategy
             }
 
             // Null here means the call failed or returned an empty body. GenerateDiscoverElement
-            // would then throw when it iterates the result.
+            // then treats it as an empty list of projects.
             return null;
         }
 
@@ -387,17 +387,18 @@ namespace CalreVik.Connectivity.Strategy
                                     // Folders are expanded in place by recursing into this method,
                                     // so each returned list holds only non-folder items from every
                                     // nested level. If a subfolder's call fails it returns null,
-                                    // and AddRange throws on null; the outer catch then logs the
-                                    // error and this whole call returns null as well.
-                                    result.AddRange(GetFolderContent(projectId, document.Id));
+                                    // and that subfolder is skipped while the rest is kept.
+                                    result.AddRange(GetFolderContent(projectId, document.Id) ?? Enumerable.Empty<DocumentElement>());
                                 }
                                 else
                                 {
 
                                     // The Uid is the raw object id, while InternalIdentifiant adds
                                     // the project as a prefix. DateTime.Parse throws on a
-                                    // malformed date, which aborts the whole folder through the
-                                    // outer catch.
+                                    // malformed date, in which case only that item is logged
+                                    // and skipped.
+                                    try
+                                    {
                                     result.Add(new DocumentElement
                                     {
                                         Name = document.Name,
@@ -410,6 +411,11 @@ namespace CalreVik.Connectivity.Strategy
                                         LastDateTimeUpdateInTheTool = DateTime.Parse(document.DateModified),
                                         Url = $"{_provider.ServerName}/app/{projectId}/{document.Id}"
                                     });
+                                    }
+                                    catch (Exception ex)
+                                    {
+                                        Logger.Error($"Error while accessing the Strategy API :{ex.Message}");
+                                    }
   
                                 }
                             }
