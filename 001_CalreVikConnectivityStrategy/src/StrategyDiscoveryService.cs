@@ -128,7 +128,7 @@ namespace CalreVik.Connectivity.Strategy
         public CartographyResult GenerateDiscoverElement()
         {
             var result = new CartographyResult();
-            var repositories = GetRepositories();
+            var repositories = GetRepositories() ?? new List<RepositoryElement>();
             foreach (var repository in repositories)
             {
                 // The header is switched per project so GetFolders lists that project's folders;
@@ -137,7 +137,7 @@ namespace CalreVik.Connectivity.Strategy
                 _httpClient.DefaultRequestHeaders.Add("X-MSTR-ProjectID", repository.Uid);
                 var folders = GetFolders();
 
-                foreach (var folder in folders)
+                foreach (var folder in folders ?? new List<FolderContent>())
                 {
                     var reportingElement = new RepositoryElement
                     {
@@ -163,6 +163,7 @@ namespace CalreVik.Connectivity.Strategy
         public CartographyResult GenerateCartographyElement(string uidProject, string folderId)
         {
             var cartographyResult = new CartographyResult();
+            _httpClient.DefaultRequestHeaders.Remove("X-MSTR-ProjectID");
             _httpClient.DefaultRequestHeaders.Add("X-MSTR-ProjectID", uidProject);
             _strategyAnalyzer.ProjetcId = uidProject;
 
@@ -383,11 +384,10 @@ namespace CalreVik.Connectivity.Strategy
                             {
                                 // Entries of type 8 are sub-folders: they are descended into and
                                 // never become elements themselves. If a sub-folder call fails it
-                                // returns null, AddRange then throws, and the catch makes this
-                                // whole call return null.
+                                // returns null, and that sub-folder is skipped while the rest is kept.
                                 if (folder.Type == 8)
                                 {
-                                    folderContents.AddRange(GetFolderContent(repositoryUid, folder.Id));
+                                    folderContents.AddRange(GetFolderContent(repositoryUid, folder.Id) ?? Enumerable.Empty<DocumentElement>());
                                 }
                                 else
                                 {
