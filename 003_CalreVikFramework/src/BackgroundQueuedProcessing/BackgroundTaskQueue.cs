@@ -70,8 +70,7 @@ namespace CalreVik.Framework.BackgroundQueuedProcessing
         public virtual void RemoveCancelationTokenByScheduleId(
             long scheduleId, CancellationTokenSource cancellationTokenSource)
         {
-            _dictionnaryCancelationTokenByScheduleId.TryRemove(scheduleId, out cancellationTokenSource);
-            DequeueAsync(cancellationTokenSource.Token);
+            _dictionnaryCancelationTokenByScheduleId.TryRemove(scheduleId, out _);
         }
 
     }

@@ -87,12 +87,8 @@ namespace CalreVik.Framework.BackgroundQueuedProcessing
 	    }
 	    public virtual void RemoveCancelationTokenByScheduleId(long scheduleId, CancellationTokenSource cancellationTokenSource)
 	    {
-            // The passed source is overwritten by the out argument; the entry is removed by id
-            // alone.
-            _dictionnaryCancelationTokenByScheduleId.TryRemove(scheduleId, out cancellationTokenSource);
-            // Also drops the item at the head of the queue, whichever schedule queued it, without
-            // taking the semaphore count.
-            _workItems.TryDequeue(out var _);
+            // The entry is removed by id alone.
+            _dictionnaryCancelationTokenByScheduleId.TryRemove(scheduleId, out _);
 	    }
 
 		#endregion

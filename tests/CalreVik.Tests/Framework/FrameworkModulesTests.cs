@@ -1,4 +1,5 @@
 using Autofac;
+using CalreVik.Framework.BackgroundQueuedProcessing;
 using CalreVik.Framework.Cache;
 using CalreVik.Framework.CommandExecutions;
 using CalreVik.Framework.Cryptography.Abstractions;
@@ -30,6 +31,19 @@ namespace CalreVik.Tests.Framework
             Assert.Same(scope.Resolve<ICrc32HashService>(), scope.Resolve<ICrc32HashService>());
             Assert.NotNull(scope.Resolve<IKeyedHashService>());
             Assert.NotNull(scope.Resolve<IRSACryptographyService>());
+        }
+
+        [Fact]
+        public async Task Removing_a_schedule_token_leaves_the_queued_work_in_the_queue()
+        {
+            var queue = new BackgroundTaskQueue();
+            Func<CancellationToken, Task> work = _ => Task.CompletedTask;
+            queue.QueueBackgroundWorkItem(work);
+            queue.AddCancelationTokenByScheduleId(1, new CancellationTokenSource());
+            queue.RemoveCancelationTokenByScheduleId(1, null);
+
+            using var timeout = new CancellationTokenSource(2000);
+            Assert.Same(work, await queue.DequeueAsync(timeout.Token));
         }
     }
 }
