@@ -278,7 +278,7 @@ namespace CalreVik.Framework.Cache
                     throw new CacheSystemException($"The item was existing in cache but in a different type than the requested one", $"{itemCollectionKey}. Expected {typeof(T).FullName}, found {originalItem.GetType().FullName}");
                 }
 
-                return (T) originalItem;
+                return originalItem == null ? default(T) : (T) originalItem;
             }
         }
     }

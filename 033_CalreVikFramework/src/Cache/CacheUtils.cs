@@ -240,7 +240,7 @@ namespace CalreVik.Framework.Cache
                 object existingObject = memCache.GetCacheItem(itemCollectionKey)?.Value;
 
                 if (existingObject != null && !(existingObject is T)) throw new CacheSystemException("The item was existing in cache but in a different type than the requested one", itemCollectionKey + ". Expected " + typeof(T).FullName + ", found " + existingObject.GetType().FullName);
-                return (T)existingObject;
+                return existingObject == null ? default(T) : (T)existingObject;
             }
         }
     }
