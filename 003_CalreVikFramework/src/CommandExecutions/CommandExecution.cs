@@ -93,6 +93,7 @@ namespace CalreVik.Framework.CommandExecutions
                     Logger.Debug($"Process {process.Id} exited.");
                 }
 
+                process.WaitForExit();
                 response.ExitCode = process.ExitCode;
                 Logger.Debug($"Process {process.Id} terminated.");
 

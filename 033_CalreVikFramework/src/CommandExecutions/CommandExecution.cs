@@ -94,10 +94,7 @@ namespace CalreVik.Framework.CommandExecutions
                 }
 
                 // The output read asynchronously ends after the exit: its last events are awaited before the process is closed.
-                if (process.HasExited)
-                {
-                    process.WaitForExit();
-                }
+                process.WaitForExit();
 
                 response.ExitCode = process.ExitCode;
                 Logger.Debug($"Process {process.Id} terminated with code {process.ExitCode}");
