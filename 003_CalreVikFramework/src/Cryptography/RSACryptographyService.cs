@@ -65,13 +65,13 @@ namespace CalreVik.Framework.Cryptography
             }));
         }
 
-        public RSAKeys GenerateXmlKeys(int keySize = 512)
+        public RSAKeys GenerateXmlKeys(int keySize = 2048)
         {
             using var rsa = System.Security.Cryptography.RSA.Create(keySize);
             return new RSAKeys { PublicKey = rsa.ToXmlString(false), PrivateKey = rsa.ToXmlString(true) };
         }
 
-        public RSAKeys GeneratePemKeys(int keySize = 512)
+        public RSAKeys GeneratePemKeys(int keySize = 2048)
         {
             using var rsa = System.Security.Cryptography.RSA.Create(keySize);
             return new RSAKeys { PublicKey = rsa.ExportSubjectPublicKeyInfoPem(), PrivateKey = rsa.ExportRSAPrivateKeyPem() };

@@ -20,12 +20,12 @@ namespace CalreVik.Framework.Cryptography.Abstractions
         /// <summary>
         /// Generates an XML key pair (Private and public)
         /// </summary>
-        RSAKeys GenerateXmlKeys(int keySize=512);
+        RSAKeys GenerateXmlKeys(int keySize=2048);
 
         /// <summary>
         /// Generate a PEM format public/private keypair
         /// </summary>
-        RSAKeys GeneratePemKeys(int keySize=512);
+        RSAKeys GeneratePemKeys(int keySize=2048);
 
         /// <summary>
         /// Encrypts a string using an RSA string formatted for use with the .NET RSACryptoServiceProvider(private key format)
