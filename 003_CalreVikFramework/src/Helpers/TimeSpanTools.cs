@@ -43,7 +43,7 @@ namespace CalreVik.Framework.Helpers
                 user = TimeZoneInfo.Utc;
             }
 
-            return new TimeSpan(TimeZoneInfo.ConvertTimeFromUtc(dt, user).Ticks);
+            return TimeZoneInfo.ConvertTimeFromUtc(dt, user).TimeOfDay;
         }
     }
 }

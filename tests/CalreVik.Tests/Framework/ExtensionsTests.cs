@@ -82,6 +82,12 @@ namespace CalreVik.Tests.Framework
         }
 
         [Fact]
+        public void ConvertToTimeZoneUser_gives_a_time_of_day()
+        {
+            Assert.Equal(new TimeSpan(14, 30, 0), TimeSpanTools.ConvertToTimeZoneUser(new TimeSpan(14, 30, 0), null));
+        }
+
+        [Fact]
         public void MessageList_reports_errors_and_warnings_of_any_level_name()
         {
             var messages = new MessageList();
