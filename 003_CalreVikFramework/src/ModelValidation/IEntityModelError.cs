@@ -7,7 +7,7 @@ namespace CalreVik.Framework.ModelValidation
         EmptyValueForbidden = 3,
         InvalidFormatValue = 4,
         InvalidState = 5,
-        ZeroValueForbidden = 5,
+        ZeroValueForbidden = 6,
 
         // Kinds of errors used by the validations across the solution, from 100 on.
         BadEntityComposition = 100,
