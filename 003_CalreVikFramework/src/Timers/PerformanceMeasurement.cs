@@ -55,6 +55,7 @@ namespace CalreVik.Framework.Timers
 			// With restart true the watch is zeroed and started again, so the next Stop measures
 			// from here.
 			if (restart) Reset();
+			else _sw.Stop();
 		}
 
 		/// <summary>
