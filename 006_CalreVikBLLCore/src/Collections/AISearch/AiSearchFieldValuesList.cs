@@ -195,9 +195,11 @@ public class AiSearchFieldValuesList
             double? propertyValue = propertySelector(fieldValueResult);
             if (!propertyValue.HasValue)
             {
-                // A missing value resets the record's maximum to 0, even if an earlier hit had set
-                // it higher.
-                dicOfMinOrMaxScore[metadataId] = 0;
+                // A missing value counts as 0 and only replaces a lower or absent maximum.
+                if (!dicOfMinOrMaxScore.TryGetValue(metadataId, out double currentMax) || currentMax < 0)
+                {
+                    dicOfMinOrMaxScore[metadataId] = 0;
+                }
             }
             else
             {
