@@ -11,8 +11,8 @@ namespace CalreVik.BLL.Core.Criteria.Meta
         ShowOnlyVisibleInList = 1 << 3,
         ShowOnlyNotDeleted = 1 << 4,
         /// <summary>
-        /// 17 is ShowAll | ShowOnlyNotDeleted (1 + 16), a combination and not a separate bit.
+        /// A separate bit, distinct from ShowAll and ShowOnlyNotDeleted.
         /// </summary>
-        AvoidReferenceField = 17
+        AvoidReferenceField = 1 << 5
     }
 }
