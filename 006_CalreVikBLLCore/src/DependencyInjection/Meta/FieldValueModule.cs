@@ -32,11 +32,9 @@ namespace CalreVik.BLL.Core.DependencyInjection.Meta
             // Concrete mapper for the search projection, resolved by its class.
             builder.RegisterType<FieldValueBLLToAISearchMapper>().SingleInstance();
 
-            builder.RegisterType<FieldValueService>().As<IFieldValueService>().SingleInstance();
-            // A separate RegisterType call is its own registration, so this resolves to a
-            // different single instance than IFieldValueService. State held by one instance is not
-            // visible through the other.
-            builder.RegisterType<FieldValueService>().As<IFieldValueScheduleExecutionSetter>().SingleInstance();
+            // One registration exposes both interfaces, so they resolve to the same single instance
+            // and state set through one is visible through the other.
+            builder.RegisterType<FieldValueService>().As<IFieldValueService>().As<IFieldValueScheduleExecutionSetter>().SingleInstance();
             // FieldModule registers the same mapping; the registration made last is the default.
             builder.RegisterType<FieldValueSearchService>().As<IFieldValueSearchService>().SingleInstance();
 
