@@ -221,7 +221,7 @@ namespace CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes
                     result = DataTypeConversionManager.VerifyValueForStringConversion(this.SettingDefinition.DataType, value);
                     if (!result)
                     {
-                        Logger.Debug($"Failed to cast {value} to DataType defined on SettingDefinition");
+                        Logger.Debug($"Failed to cast {(this.SettingDefinition.DataType.IsProtectedString() ? "XXXXX" : value)} to DataType defined on SettingDefinition");
                     }
                 }
 
@@ -250,7 +250,7 @@ namespace CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes
             {
                 if (!this.VerifyIfValueAcceptable(value))
                 {
-                    throw new TechnicalException(TechnicalExceptionCodesEnum.DataTypeConversionFailed, "Unable to set value '" + value + "' on setting " + this.SettingDefinition.PrintableIdentifier + " which is of type " + this.SettingDefinition.DataType.InternalName);
+                    throw new TechnicalException(TechnicalExceptionCodesEnum.DataTypeConversionFailed, "Unable to set value '" + (this.SettingDefinition.DataType.IsProtectedString() ? "XXXXX" : value) + "' on setting " + this.SettingDefinition.PrintableIdentifier + " which is of type " + this.SettingDefinition.DataType.InternalName);
                 }
 
                 // Protected strings are masked in the log, for both the old and the new value.
@@ -319,8 +319,8 @@ namespace CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes
         /// </summary>
         public override int GetHashCode()
         {
-            // The hash comes from object identity, not from the fields that Equals compares.
-            return base.GetHashCode();
+            // The hash comes from the definition id, which Equals requires to match.
+            return this.SettingDefinitionId.GetHashCode();
         }
     }
 }
