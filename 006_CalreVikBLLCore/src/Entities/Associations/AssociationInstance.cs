@@ -119,7 +119,7 @@ namespace CalreVik.BLL.Core.Entities.Associations
 			{
 				if (InstanceElements.Count < 2)
 					yield return modelAnomalyFactory.Create(this, EntityModelErrorsEnum.BadEntityComposition, "InstanceElements", "Association must have at least two elements associated.");
-				if (!VerifyElements(InstanceElements))
+				if (AssociationDefinitionId.HasValue && !VerifyElements(InstanceElements))
 					yield return modelAnomalyFactory.Create(this, EntityModelErrorsEnum.BadEntityComposition, "InstanceElements", "One or more of the elements does not match with the association or its definition.");
 			}
 			// A null key is allowed and only logged. A non-null key must be exactly 64 characters
