@@ -37,9 +37,13 @@ namespace CalreVik.BLL.Core.Entities.FullTextSearch
             var fieldFullTextComputedValue = row.ItemArray[columns["FullTextComputedValue"].Ordinal].ToString();
             // Direct casts throw if the column holds DBNull or a non-long type.
             var fieldValueId = (long)row.ItemArray[columns["FieldValueId"].Ordinal];
-            long fieldLanguageId = 0;
-            // A missing or non-numeric language id leaves the language at 0 instead of throwing.
-            long.TryParse(row.ItemArray[columns["languageId"].Ordinal].ToString(), out fieldLanguageId);
+            long? fieldLanguageId = null;
+            long parsedLanguageId;
+            // A missing or non-numeric language id leaves the language null instead of throwing.
+            if (long.TryParse(row.ItemArray[columns["languageId"].Ordinal].ToString(), out parsedLanguageId))
+            {
+                fieldLanguageId = parsedLanguageId;
+            }
             if (checkCaseSensitive && !regCheckCaseSensitive.IsMatch(fieldFullTextComputedValue))
             {
                 return;
