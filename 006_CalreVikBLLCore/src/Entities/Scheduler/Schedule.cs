@@ -118,7 +118,7 @@ namespace CalreVik.BLL.Core.Entities.Scheduler
             if (!ScheduleAgentId.HasValue)
                 if(!ScheduleConnectorId.HasValue)
                     if (!DeleteUserId.HasValue && !IsDeleted)
-                        if (ScheduleTechnology.JobInternalName == "Connectivity")
+                        if (ScheduleTechnologyId.HasValue && ScheduleTechnology.JobInternalName == "Connectivity")
                             yield return modelAnomalyFactory.Create(this, EntityModelErrorsEnum.MissingRequiredValue, "ScheduleAgentId and ScheduleConnectorId ");
             // Agent and connector are mutually exclusive, because a connector already carries its
             // own AgentId.
