@@ -185,14 +185,13 @@ public class Tag : IValidatable, ITranslatableEntity, IIdentifiable, ILogicalDel
     }
 
     /// <summary>
-    /// The lookup passes the Description label type and an empty default, and it never uses the
-    /// language argument.
+    /// The lookup passes the Description label type, an empty default and the language argument.
     /// </summary>
     public virtual string GetDescription(ILanguage language = null)
     {
         try
         {
-            return _entityTranslationProvider.GetLabel(this, TranslationLabelTypes.Description, string.Empty);
+            return _entityTranslationProvider.GetLabel(this, TranslationLabelTypes.Description, string.Empty, language);
         }
         catch (Exception ex)
         {

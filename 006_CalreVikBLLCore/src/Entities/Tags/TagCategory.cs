@@ -104,14 +104,14 @@ public class TagCategory : IValidatable, ITranslatableEntity, IIdentifiable, IWi
     }
 
     /// <summary>
-    /// The description lookup ignores the language argument and uses the Description label type
-    /// with an empty default.
+    /// The description lookup passes the Description label type, an empty default and the
+    /// language argument.
     /// </summary>
     public virtual string GetDescription(ILanguage language = null)
     {
         try
         {
-            return _entityTranslationProvider.GetLabel(this, TranslationLabelTypes.Description, string.Empty);
+            return _entityTranslationProvider.GetLabel(this, TranslationLabelTypes.Description, string.Empty, language);
         }
         catch (Exception ex)
         {
