@@ -66,9 +66,9 @@ namespace CalreVik.BLL.Core.Mapping.BLLToDTO
             target.MetadataTypeId = source.MetadataTypeId;
             target.CompositeKey = source.CompositeKey;
             target.CreationTime = source.CreationTime;
-            // CreationUserId is nullable on the domain side. Reading Value throws when it has no
-            // value, so an instance without a creator cannot be mapped out.
-            target.CreationUserId = source.CreationUserId.Value;
+            // CreationUserId is nullable on the domain side. An instance without a creator is
+            // mapped out with the default id.
+            target.CreationUserId = source.CreationUserId.GetValueOrDefault();
             target.UpdateTime = source.UpdateTime;
             target.UpdateUserId = source.UpdateUserId;
             target.DeleteTime = source.DeleteTime;
