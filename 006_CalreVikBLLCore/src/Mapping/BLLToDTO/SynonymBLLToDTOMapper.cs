@@ -53,9 +53,8 @@ namespace CalreVik.BLL.Core.Mapping.BLLToDTO
             target.Values = source.Values;
             target.Applied = source.Applied;
             target.CreationTime = source.CreationTime;
-            // Reading Value throws when the creator id is absent, so a synonym must have a creator
-            // in order to map out.
-            target.CreationUserId = source.CreationUserId.Value;
+            // CreationUserId is nullable on both sides, so a synonym with no creator maps to null.
+            target.CreationUserId = source.CreationUserId;
             target.UpdateTime = source.UpdateTime;
             target.UpdateUserId = source.UpdateUserId;
             target.DeleteTime = source.DeleteTime;
@@ -70,9 +69,7 @@ namespace CalreVik.BLL.Core.Mapping.BLLToDTO
             target.Values = source.Values;
             target.Applied = source.Applied;            
             target.CreationTime = source.CreationTime;
-            // The same rule holds in reverse: a transfer object with no CreationUserId throws here
-            // rather than producing a synonym without a creator.
-            target.CreationUserId = source.CreationUserId.Value;
+            target.CreationUserId = source.CreationUserId;
             target.UpdateTime = source.UpdateTime;
             target.UpdateUserId = source.UpdateUserId;
             target.DeleteTime = source.DeleteTime;

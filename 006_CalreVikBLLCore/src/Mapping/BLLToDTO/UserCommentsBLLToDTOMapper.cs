@@ -61,9 +61,8 @@ public class UserCommentsBLLToDTOMapper : BaseMapper<UserComment, UserCommentsDT
         target.AssociationId = source.AssociationId;
         target.Content = source.Content;
         target.CreationTime = source.CreationTime;
-        // CreationUserId is nullable on the entity and read with .Value, so mapping a comment with
-        // no creation user throws InvalidOperationException.
-        target.CreationUserId = source.CreationUserId.Value;
+        // CreationUserId is nullable on both sides, so a comment with no creation user maps to null.
+        target.CreationUserId = source.CreationUserId;
         target.UpdateTime = source.UpdateTime;
         target.UpdateUserId = source.UpdateUserId;
         target.DeleteTime = source.DeleteTime;
