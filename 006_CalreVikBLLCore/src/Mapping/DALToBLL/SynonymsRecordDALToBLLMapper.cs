@@ -97,17 +97,10 @@ namespace CalreVik.BLL.Core.Mapping.DALToBLL
                     // rather than stamped.
                     target.UpdateTime = source.UpdateTime = source.Id.HasValue ? DateTime.UtcNow : (DateTime?)null;
 
-                    if (source.UpdateUserId.HasValue)
-                    {
-                        target.UpdateUserId = source.UpdateUserId;
-                    }
-                    else
-                    {
-                        // Passing true here asks for the acting user on an update, unlike the
-                        // false used for the creator; the result is also stored on the source so
-                        // repeated maps agree.
-                        target.UpdateUserId = source.UpdateUserId = source.Id.HasValue ? _actingUserManager.Value.GetCurrentlyActingUserId(true) : (long?)null;
-                    }
+                    // Passing true here asks for the acting user on an update, unlike the false
+                    // used for the creator; the result is also stored on the source so repeated
+                    // maps agree.
+                    target.UpdateUserId = source.UpdateUserId = source.Id.HasValue ? _actingUserManager.Value.GetCurrentlyActingUserId(true) : (long?)null;
                 }
                 else
                 {
