@@ -125,10 +125,9 @@ namespace CalreVik.BLL.Core.Mapping.DALToBLL.Tags
             // from the work item mapper, where new items leave them at their defaults.
             if (source.DeleteUserId is null && source.IsNew is false)
             {
-                // The update time is refreshed on every save, but an update user that is already
-                // set is kept, not replaced.
+                // The update time and the update user are refreshed on every save.
                 source.UpdateTime = target.UpdateTime = source.Id is null ? null : System.DateTime.UtcNow;
-                target.UpdateUserId = source.UpdateUserId ?? (source.UpdateUserId = source.Id is null ? null : _actingUserManager.Value.GetCurrentlyActingUserId());
+                target.UpdateUserId = source.UpdateUserId = source.Id is null ? null : _actingUserManager.Value.GetCurrentlyActingUserId();
             }
             else
             {
