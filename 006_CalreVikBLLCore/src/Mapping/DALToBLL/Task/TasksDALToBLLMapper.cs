@@ -113,11 +113,9 @@ namespace CalreVik.BLL.Core.Mapping.DALToBLL.Task
                 // look like an edit.
                 if (source.DeleteUserId is null)
                 {
-                    // The update time is refreshed on every save, but the update user is looked up
-                    // only when none is set. This means an earlier updater's id can remain next to
-                    // a new time.
+                    // The update time and the update user are both refreshed on every save.
                     source.UpdateTime = target.UpdateTime = source.Id is null ? null : System.DateTime.UtcNow;
-                    target.UpdateUserId = source.UpdateUserId ?? (source.UpdateUserId = source.Id is null ? null : _actingUserManager.Value.GetCurrentlyActingUserId());
+                    target.UpdateUserId = (source.UpdateUserId = source.Id is null ? null : _actingUserManager.Value.GetCurrentlyActingUserId());
                 }
                 else
                 {
