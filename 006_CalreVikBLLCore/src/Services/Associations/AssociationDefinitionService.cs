@@ -157,8 +157,12 @@ namespace CalreVik.BLL.Core.Services.Associations
                 }
 
                 associationDefinition.Id = dalObject.AssociationDefinitionId;
-                // Unlike Save, the element definitions are not stamped with the parent id here, so
-                // they are saved with whatever AssociationDefinitionId they already hold.
+                // As in Save, the element definitions are stamped with the parent id before they
+                // are saved.
+                foreach (var elementDefinition in associationDefinition.ElementDefinitions)
+                {
+                    elementDefinition.AssociationDefinitionId = associationDefinition.Id;
+                }
                 _associationElementDefinitionService.SaveList(associationDefinition.ElementDefinitions);
                 _cacheService.AddOrUpdateItem(CacheableItemKey, associationDefinition.Id, associationDefinition);
             }
