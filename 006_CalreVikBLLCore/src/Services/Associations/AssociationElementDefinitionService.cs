@@ -91,11 +91,10 @@ namespace CalreVik.BLL.Core.Services.Associations
 
         public List<AssociationElementDefinition> GetByMetadataTypesAndLinkTerminations(List<long> metadataTypeIds, List<long> linkTerminationIds)
         {
-            // Calls .Value on both nullable ids, so an element with a null MetadataTypeId or
-            // AssociationLinkTerminationId throws instead of being skipped. An empty id list on
-            // either side returns an empty result.
-            return this.GetAll().Where(aed => metadataTypeIds.Contains(aed.MetadataTypeId.Value) 
-                                           && linkTerminationIds.Contains(aed.AssociationLinkTerminationId.Value)).ToList();
+            // An element with a null MetadataTypeId or AssociationLinkTerminationId is skipped. An
+            // empty id list on either side returns an empty result.
+            return this.GetAll().Where(aed => aed.MetadataTypeId.HasValue && metadataTypeIds.Contains(aed.MetadataTypeId.Value) 
+                                           && aed.AssociationLinkTerminationId.HasValue && linkTerminationIds.Contains(aed.AssociationLinkTerminationId.Value)).ToList();
         }
 
         public void ClearCache()
