@@ -129,6 +129,7 @@ namespace CalreVik.BLL.Core.Services.Domains
                     }
                     else
                     {
+                        _cacheService.RemoveItem<long?, Domain>(CacheableItemKey, entity.Id);
                         return null;
                     }
                 }
