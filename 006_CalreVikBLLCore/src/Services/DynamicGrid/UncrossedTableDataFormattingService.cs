@@ -13,9 +13,10 @@ namespace CalreVik.BLL.Core.Services.DynamicGrid
     {
         public string FormatBoolean(DataColumn column, DataRow dataRow)
         {
-            // Only the text "0" maps to False. Any other value maps to True, including an empty
-            // string from DBNull and the text "False".
-            return dataRow[column.Ordinal].ToString() != "0" ? bool.TrueString : bool.FalseString;
+            // The text "0", the text "False" and an empty string from DBNull map to False. Any
+            // other value maps to True.
+            string cellularValue = dataRow[column.Ordinal].ToString();
+            return cellularValue != "0" && cellularValue != String.Empty && !String.Equals(cellularValue, bool.FalseString, StringComparison.OrdinalIgnoreCase) ? bool.TrueString : bool.FalseString;
         }
 
         public string FormatDateTime(DataColumn column, DataRow dataRow)
