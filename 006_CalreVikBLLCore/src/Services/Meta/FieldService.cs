@@ -102,9 +102,9 @@ namespace CalreVik.BLL.Core.Services.Meta
 
         public List<Field> GetForFieldCategoryIds(List<long> fieldCategoryIds)
         {
-            // Fields with no category throw here because FieldCategoryId.Value is read for every
-            // cached field before the deletion check.
-            return GetAll().Where(f => fieldCategoryIds.Contains(f.FieldCategoryId.Value) && !f.IsDeleted).ToList();
+            // Fields with no category are skipped before FieldCategoryId.Value is read, so they
+            // never match.
+            return GetAll().Where(f => f.FieldCategoryId.HasValue && fieldCategoryIds.Contains(f.FieldCategoryId.Value) && !f.IsDeleted).ToList();
         }
         /// <summary>
         /// Unlike GetForMetadataType, this compares only the display label, not the internal name.
