@@ -128,8 +128,7 @@ namespace CalreVik.BLL.Core.Services.Meta
             var dalFieldTagsDefinitionDataTypes = this._mapper.ReverseMapList(fieldTagsDefinitionDataTypes);
             this._repository.SaveList(dalFieldTagsDefinitionDataTypes);
 
-            // Unlike Save, this loop never writes to the cache, so items saved here reach readers
-            // only after the collection is next loaded or cleared.
+            // As in Save, each item is written to the cache once its id has been copied back.
             for (int i = 0; i < dalFieldTagsDefinitionDataTypes.Count; i++)
             {
                 if (dalFieldTagsDefinitionDataTypes[i] == null)
@@ -149,6 +148,7 @@ namespace CalreVik.BLL.Core.Services.Meta
                 // exception partway through leaves earlier items with their new ids and later ones
                 // unchanged.
                 fieldTagsDefinitionDataTypes[i].Id = dalFieldTagsDefinitionDataTypes[i].FieldTagsDefinitionDataTypesId;
+                _cacheService.AddOrUpdateItem(CacheableItemKey, fieldTagsDefinitionDataTypes[i].Id, fieldTagsDefinitionDataTypes[i]);
             }
         }
 
