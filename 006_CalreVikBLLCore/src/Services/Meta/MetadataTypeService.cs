@@ -158,7 +158,7 @@ namespace CalreVik.BLL.Core.Services.Meta
             {
                 var mt = metadataTypes[i];
                 var dalObj = dalObjs[i];
-                var isNew = dalObj.IsNew;
+                var isNew = mt.IsNew;
 
                 if (dalObj == null) throw new TechnicalException(TechnicalExceptionCodesEnum.InvalidDataAccessLayerState, "Null object returned from DAL after Save");
                 if (dalObj.MetadataTypeId == default) throw new TechnicalException(TechnicalExceptionCodesEnum.InvalidDataAccessLayerState, "Null id or default value id returned from DAL after Save");
