@@ -1,8 +1,12 @@
+using System.Collections.Generic;
 using System.Linq;
 using Autofac;
+using CalreVik.BLL.Core.Entities.Security;
+using CalreVik.BLL.Core.Entities.Security.Associations;
 using CalreVik.BLL.Core.Entities.Users;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Services.Security;
+using CalreVik.BLL.Services.Security.UserGroupManagement;
 using CalreVik.Tests.Database;
 using Xunit;
 
@@ -34,6 +38,26 @@ namespace CalreVik.Tests.BLLServices
             var newcomer = new User { Login = "Newcomer", Email = "newcomer@company.example", FirstName = "New", LastName = "Comer", AccountEnabled = true, PasswordHash = "-", DefaultLanguageId = admin.DefaultLanguageId };
             users.Save(newcomer);
             Assert.False(security.UserHaveSomeRights(newcomer));
+        }
+
+        private long SaveGroup(string name)
+        {
+            var group = new UserGroup();
+            group.SetInternalFields(name, name);
+            return (long)_backEnd.Container.Resolve<IUserGroupManagementService>().Update(group).UserGroupId;
+        }
+
+        [Fact]
+        public void Two_groups_that_contain_each_other_find_each_other_above_and_below()
+        {
+            var links = _backEnd.Container.Resolve<IUserGroupInUserGroupService>();
+            var groups = _backEnd.Container.Resolve<IUserGroupService>();
+            long first = SaveGroup("h67 first circle"), second = SaveGroup("h67 second circle");
+            links.Save(new UserGroupInUserGroup(groups) { ParentUserGroupId = first, ChildUserGroupId = second });
+            links.Save(new UserGroupInUserGroup(groups) { ParentUserGroupId = second, ChildUserGroupId = first });
+
+            Assert.Contains(links.GetNestedGroupsInParent(first), g => g.Id == second);
+            Assert.Contains(links.GetInheritedGroupsByChild(first), g => g.Id == second);
         }
     }
 }

@@ -248,12 +248,19 @@ public class UserGroupInUserGroupService :
     public IEnumerable<UserGroup> GetNestedGroupsInParent(long parentGroupId, int maxDeepness = int.MaxValue,
         int deepness = 0)
     {
+        return GetNestedGroupsInParent(parentGroupId, maxDeepness, deepness, new HashSet<long>());
+    }
+
+    private IEnumerable<UserGroup> GetNestedGroupsInParent(long parentGroupId, int maxDeepness, int deepness,
+        HashSet<long> path)
+    {
         // Each call adds one level before looking at links, so the top call works at depth 1. With
         // maxDeepness = 1 only direct children are returned; with maxDeepness = 2 their children
         // are added too.
         deepness++;
 
         var userGroups = new List<UserGroup>();
+        if (!path.Add(parentGroupId)) return userGroups;
         foreach (var userGroupInUserGroup in GetByParentId(parentGroupId))
         {
             if (!userGroups.Contains(userGroupInUserGroup.ChildUserGroup))
@@ -268,7 +275,7 @@ public class UserGroupInUserGroupService :
             // The walk follows every parent-to-child link in the cached collection, and the depth
             // counter is passed down unchanged so the limit counts levels from the starting group.
             foreach (var childChildren in GetNestedGroupsInParent(userGroupInUserGroup.ChildUserGroupId!.Value,
-                         maxDeepness, deepness))
+                         maxDeepness, deepness, path))
             {
                 // Only groups reached through recursion are filtered on IsVisible. Direct children
                 // of parentGroupId are added whatever their visibility. The Contains checks keep a
@@ -280,6 +287,7 @@ public class UserGroupInUserGroupService :
             }
         }
 
+        path.Remove(parentGroupId);
         return userGroups;
     }
 
@@ -291,10 +299,17 @@ public class UserGroupInUserGroupService :
     public IEnumerable<UserGroup> GetInheritedGroupsByChild(long childGroupId, int maxDeepness = int.MaxValue,
         int deepness = 0)
     {
+        return GetInheritedGroupsByChild(childGroupId, maxDeepness, deepness, new HashSet<long>());
+    }
+
+    private IEnumerable<UserGroup> GetInheritedGroupsByChild(long childGroupId, int maxDeepness, int deepness,
+        HashSet<long> path)
+    {
         // This mirrors GetNestedGroupsInParent but walks child-to-parent links. Depth 1 is the
         // groups that directly contain childGroupId.
         deepness++;
         var userGroups = new List<UserGroup>();
+        if (!path.Add(childGroupId)) return userGroups;
         foreach (var userGroupInUserGroup in GetByChildId(childGroupId))
         {
             if (!userGroups.Contains(userGroupInUserGroup.ParentUserGroup))
@@ -307,7 +322,7 @@ public class UserGroupInUserGroupService :
             if (deepness >= maxDeepness) continue;
 
             foreach (var parentParents in GetInheritedGroupsByChild(userGroupInUserGroup.ParentUserGroupId!.Value,
-                         maxDeepness, deepness))
+                         maxDeepness, deepness, path))
             {
                 // As with nested groups, only ancestors found through recursion must be visible.
                 // Direct parents are always included.
@@ -318,6 +333,7 @@ public class UserGroupInUserGroupService :
             }
         }
 
+        path.Remove(childGroupId);
         return userGroups;
     }
 }
