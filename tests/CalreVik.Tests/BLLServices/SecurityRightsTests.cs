@@ -59,5 +59,23 @@ namespace CalreVik.Tests.BLLServices
             Assert.Contains(links.GetNestedGroupsInParent(first), g => g.Id == second);
             Assert.Contains(links.GetInheritedGroupsByChild(first), g => g.Id == second);
         }
+
+        [Fact]
+        public void A_membership_moved_to_another_group_keeps_the_user_in_the_new_group()
+        {
+            var container = _backEnd.Container;
+            var users = container.Resolve<IUserService>();
+            var memberships = container.Resolve<IUserInUserGroupService>();
+            var groups = container.Resolve<IUserGroupService>();
+            long from = SaveGroup("h67 from group"), to = SaveGroup("h67 to group");
+            var mover = new User { Login = "h67 mover", Email = "h67@company.example", FirstName = "H", LastName = "Mover", AccountEnabled = true, PasswordHash = "-", DefaultLanguageId = users.GetByLogin("Admin").DefaultLanguageId };
+            users.Save(mover);
+            memberships.ModifyProfilesForUser(mover.Id, new List<UserInUserGroup> { new UserInUserGroup(groups) { UserGroupId = from } });
+
+            var moved = new UserInUserGroup(groups) { Id = memberships.GetForUser(mover.Id).Single().Id, UserGroupId = to };
+            memberships.ModifyProfilesForUser(mover.Id, new List<UserInUserGroup> { moved });
+
+            Assert.Equal(new long?[] { to }, memberships.GetForUser(mover.Id).Select(m => m.UserGroupId));
+        }
     }
 }

@@ -190,16 +190,17 @@ namespace CalreVik.BLL.Core.Services.Security.Associations
             }
 
             List<UserInUserGroup> existingGroups = GetForUser(userId);
-            // An existing membership is deleted when no incoming item has the same UserGroupId, so
-            // an empty newUserGroups deletes every membership of the user.
-            List<UserInUserGroup> deletedGroups = existingGroups.FindAll(e => newUserGroups.All(n => e.UserGroupId != n.UserGroupId));
+            // An existing membership is deleted when no incoming item has the same UserGroupId or
+            // Id, so an empty newUserGroups deletes every membership of the user.
+            List<UserInUserGroup> deletedGroups = existingGroups.FindAll(e => newUserGroups.All(n => e.UserGroupId != n.UserGroupId && e.Id != n.Id));
             // Existing memberships are matched to incoming ones by Id, so incoming items with a
             // null Id never match and are treated as new or ignored by this step.
             List<UserInUserGroup> modifiedGroups = existingGroups.Join(newUserGroups, existingGroup => existingGroup.Id, newGroup => newGroup.Id, (existingGroup, newGroup) => newGroup).ToList();
             // An incoming item counts as new when the user has no existing membership in that
-            // group. Example: existing groups {1,2} and incoming {2,3} give new {3}, deleted {1},
-            // and group 2 is modified only if its Id matches.
-            List<UserInUserGroup> newGroups = newUserGroups.Where(e => existingGroups.All(n => e.UserGroupId != n.UserGroupId)).ToList();
+            // group and its Id matches no existing membership. Example: existing groups {1,2} and
+            // incoming {2,3} give new {3}, deleted {1}, and group 2 is modified only if its Id
+            // matches.
+            List<UserInUserGroup> newGroups = newUserGroups.Where(e => existingGroups.All(n => e.UserGroupId != n.UserGroupId && e.Id != n.Id)).ToList();
 
             Logger.Debug("Found " + newGroups.Count + " new groups, " + modifiedGroups.Count + " modified groups, and " + deletedGroups.Count + " deleted groups.");
 
