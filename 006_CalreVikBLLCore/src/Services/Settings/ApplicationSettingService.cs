@@ -27,7 +27,7 @@ public class ApplicationSettingService : IApplicationSettingService
     private const string CacheableItemKey = "ApplicationSettingsCollectionKey";
 
     private static ApplicationSettingsCollection _settingsList;
-    private readonly object _lock = new();
+    private static readonly object _lock = new();
 
     public ApplicationSettingService(CacheServiceIndexedList cacheService,
         IEntityModelErrorFactory modelAnomalyFactory,
@@ -199,15 +199,14 @@ public class ApplicationSettingService : IApplicationSettingService
     /// </summary>
     public ApplicationSetting GetByKey(string settingKey, bool allowMissing = false)
     {
-        EnsureLoad();
-        return _settingsList.GetSetting(settingKey, allowMissing);
+        return EnsureLoad().GetSetting(settingKey, allowMissing);
     }
 
     public IEnumerable<ApplicationSetting> GetByCategory(SettingCategory category)
     {
         return GetAll()
             .Where(e => e.SettingDefinition.SettingCategoryId == category.Id)
-            .OrderBy(e => DefaultOrderer.DisplayOrderOrderer<ISettingDefinition>());
+            .OrderBy(e => DefaultOrderer.DisplayOrderOrderer<ISettingDefinition>()(e.SettingDefinition));
     }
 
     private static void CacheServiceBaseOnCacheUpdated(object sender, CacheUpdateEventArgs e)
@@ -220,17 +219,19 @@ public class ApplicationSettingService : IApplicationSettingService
         }
     }
 
-    private void EnsureLoad()
+    private ApplicationSettingsCollection EnsureLoad()
     {
         lock (_lock)
         {
             // The build is checked and done inside the lock, so concurrent callers build the
-            // lookup only once per invalidation.
+            // lookup only once per invalidation. The lookup is returned from inside the lock, so a
+            // later reset by a cache change does not reach this caller.
             if (_settingsList == null)
             {
                 Logger.Debug("Building ApplicationSettingsList");
                 _settingsList = new ApplicationSettingsCollection(GetAll());
             }
+            return _settingsList;
         }
     }
 }
