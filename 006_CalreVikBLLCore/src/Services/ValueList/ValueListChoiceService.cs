@@ -53,12 +53,7 @@ namespace CalreVik.BLL.Core.Services.ValueList
         {
             if (withDeleted)
             { 
-                return _cacheService.GetEnumerable<ValueListChoicesRecord, ValueListChoice, long?>(
-                    CacheableItemKey,
-                    () => _repository.GetAll(),
-                    _mapper, 
-                    (e) => e.Id
-                    );
+                return _repository.GetAll().Select(e => _mapper.Map(e)).ToList();
             } 
             else
             {
