@@ -174,7 +174,7 @@ namespace CalreVik.BLL.Core.Services.Workflows
             SaveList(empty);
             // StartStates is a lazy query over the cache, so it runs again here after SaveList.
             // The links just saved are kept because their StateId is in startStatesIds.
-            var remove = StartStates.Where(s => !startStatesIds.Contains(s.StateId.Value)).ToList();
+            var remove = StartStates.Where(s => !s.StateId.HasValue || !startStatesIds.Contains(s.StateId.Value)).ToList();
             DeleteListPhysical(remove);
         }
 
