@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using Autofac;
+using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Entities.Workflows;
+using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Workflows;
 using CalreVik.BLL.Services.Workflows.WorkflowsValidation;
@@ -52,6 +54,34 @@ namespace CalreVik.Tests.BLLServices
             // Without the review -> published transition, the review/rework loop has no way out.
             workflow.TransitionStartStates.RemoveAll(s => s.TransitionId == 11);
             Assert.False(validation.CheckExistingPathToFinalState(workflow, draft));
+        }
+
+        [Fact]
+        public void A_deleted_workflow_leaves_the_live_list_and_still_reserves_its_name()
+        {
+            var container = _backEnd.Container;
+            var actingUser = container.Resolve<IActingUserManager>();
+            actingUser.SetExplicitUser(container.Resolve<IUserService>().GetByLogin("Admin"));
+            try
+            {
+                var workflows = container.Resolve<IWorkflowService>();
+                var retired = new Workflow(container.Resolve<IEntityTranslationProvider>());
+                retired.SetInternalFields("h67 retired workflow");
+                workflows.Save(retired);
+                var id = retired.Id;
+                var cached = workflows.GetById(id.Value);
+
+                cached.MarkForDeletion();
+                workflows.Save(cached);
+
+                Assert.DoesNotContain(workflows.GetAll(), w => w.Id == id);
+                Assert.Equal(id, workflows.GetByName("h67 retired workflow", withDeleted: true)?.Id);
+                Assert.True(workflows.ExistsWithDeleted("h67 retired workflow", null));
+            }
+            finally
+            {
+                actingUser.SetExplicitUser(null);
+            }
         }
     }
 }

@@ -218,7 +218,9 @@ namespace CalreVik.BLL.Core.Services.Workflows
             if (workflow.DeleteAtNextSave)
             {
                 // Clearing the Id and the flag leaves the instance looking unsaved, so saving it
-                // again would create a new record.
+                // again would create a new record. The cache, which keeps deleted workflows too,
+                // gets a copy of the deleted record instead of this instance.
+                _cacheService.AddOrUpdateItem(CacheableItemKey, workflow.Id, _mapper.Map(workflowRecord));
                 workflow.Id = null;
                 workflow.DeleteAtNextSave = false;
                 return;
