@@ -111,14 +111,13 @@ namespace CalreVik.BLL.Core.Utilities.DataTypes
         /// <returns></returns>
         public static DateTime ConvertToUtc(DateTime dateTimeValue)
         {
-            // Current expected timezone
-            var currentTimeZone = TimeZoneInfo.Local;
+            // Current expected timezone. With no user time zone this method falls back to UTC,
+            // like the others.
+            var currentTimeZone = TimeZoneInfo.Utc;
 
             // Target timezone
             if (!String.IsNullOrEmpty(NavigationContextManager.UserTimeZone))
             {
-                // With no user time zone this method falls back to the server's local zone, unlike
-                // the others, which fall back to UTC.
                 currentTimeZone = TimeZoneInfo.FindSystemTimeZoneById(NavigationContextManager.UserTimeZone);
             }
 
@@ -247,9 +246,9 @@ namespace CalreVik.BLL.Core.Utilities.DataTypes
                 if (!dataType.Is("Time"))
                     canceled = true;
 
-                // Returns even when canceled is set, so a TimeSpan is stored for any data type
-                // without throwing.
-                return timeSpanValue.ToString(StorageFormattingConsts.StringStorageTimeSpanFormat);
+                // Only a Time data type stores a TimeSpan; other types throw below.
+                if (!canceled)
+                    return timeSpanValue.ToString(StorageFormattingConsts.StringStorageTimeSpanFormat);
             }
             else if (IsNumericType(value))
             {
