@@ -178,6 +178,10 @@ namespace CalreVik.Connectivity.SAPBIUnivers
 			{
 				this.Authentication = "Enterprise";
 			}
+			else
+			{
+				this.Authentication = authentication;
+			}
 			this.Logger = NLog.LogManager.GetCurrentClassLogger();
 		}
 
@@ -186,7 +190,10 @@ namespace CalreVik.Connectivity.SAPBIUnivers
 			try
 			{
 				this.Logger.Info("Try to open connection to SAP BI server");
-				this.Connect();
+				if (!this.Connect())
+				{
+					throw new Exception("Unable to connect to SAP BI server " + this.ServerName);
+				}
 				this.Logger.Info("The connection is open to SAP BI server");
 			}
 			catch (Exception ex)

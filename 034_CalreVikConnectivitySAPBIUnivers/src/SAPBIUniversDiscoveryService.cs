@@ -186,6 +186,10 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             {
                 Authentication = "Enterprise";
             }
+            else
+            {
+                Authentication = authentication;
+            }
             Logger = LogManager.GetCurrentClassLogger();
         }
 
@@ -194,7 +198,10 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             try
             {
                 Logger.Info("Try to open connection to SAP BI server");
-                _ = Connect();
+                if (!Connect())
+                {
+                    throw new Exception("Unable to connect to SAP BI server " + ServerName);
+                }
                 Logger.Info("The connection is open to SAP BI server");
             }
             catch (Exception ex)
