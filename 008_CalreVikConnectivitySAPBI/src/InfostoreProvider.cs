@@ -510,7 +510,7 @@ namespace CalreVik.Connectivity.SAPBI
                                             break;
                                         case "UnivID":
                                             // Here UnivID fills Description, while
-                                            // InitWithAdminToolsInfo puts it into Uid.
+                                            // InitWithAdminToolsInfo does not read it.
                                             element.Description = valueTag;
                                             break;
                                     }
@@ -862,7 +862,7 @@ namespace CalreVik.Connectivity.SAPBI
                     case "UnivName":
                         semanticLayer.Name = value;
                         break;
-                    case "UnivID":
+                    case "UnivCUID":
                         semanticLayer.Uid = value;
                         break;
                 }
@@ -1229,7 +1229,6 @@ namespace CalreVik.Connectivity.SAPBI
             XmlDocument xmlDocUnx = null;
 
             Dictionary<string, SemanticLayerElement> dicSLDataProviderIdSLElement = null;
-            Dictionary<string, string> dicDSNameUnvCuid = new Dictionary<string, string>();
             Dictionary<string, SemanticLayerObjectElement> dicLayerObject = new Dictionary<string, SemanticLayerObjectElement>();
             Dictionary<string, string> dicDataSourceCuidUnvCuidWithQueryWithoutUnverseWithDBquery = new Dictionary<string, string>();
             string queryError = "";
@@ -1287,7 +1286,7 @@ namespace CalreVik.Connectivity.SAPBI
 
                                     Logger.Debug(document.Name + "(" + document.Uid + ") | Query info : " + q.Uid + " xml dpValue: " + dpValue.OuterXml);
                                     Logger.Debug(document.Name + "(" + document.Uid + ") | Query info : " + q.Uid + " xml xmlDocDp: " + xmlDocDp.OuterXml);
-                                    Logger.Debug(document.Name + "(" + document.Uid + ") | Query info : " + q.Uid + " xml xmlDocDpSp: " + xmlDocDpSp.OuterXml);
+                                    Logger.Debug(document.Name + "(" + document.Uid + ") | Query info : " + q.Uid + " xml xmlDocDpSp: " + xmlDocDpSp?.OuterXml);
                                     string dataSourceType = dpValue.SelectSingleNode("dataSourceType").InnerText;
                                     if (dataSourceType == "unv" || dataSourceType == "unx")
                                     {
@@ -1396,8 +1395,8 @@ namespace CalreVik.Connectivity.SAPBI
                                                             _dicUnvObj.Add(sl.Uid, new Dictionary<string, SemanticLayerObjectElement>());
                                                             FillUniversObject(xmlDocUnx, sl.Uid, sl);
                                                         }
-                                                        if (!dicDSNameUnvCuid.ContainsKey(DSName))
-                                                            dicDSNameUnvCuid.Add(DSName, sl.Uid);
+                                                        if (!dicDataSourceCuidUnvCuidWithQueryWithoutUnverseWithDBquery.ContainsKey(DSName))
+                                                            dicDataSourceCuidUnvCuidWithQueryWithoutUnverseWithDBquery.Add(DSName, sl.Uid);
 
                                                     }
                                                     else
@@ -1501,7 +1500,7 @@ namespace CalreVik.Connectivity.SAPBI
                                         catch
                                         {
                                             Logger.Error("queriesTree/children/bOQuery/conditionPart : " +
-                                                         xmlDocDpSp.OuterXml);
+                                                         xmlDocDpSp?.OuterXml);
                                         }
                                     }
 
