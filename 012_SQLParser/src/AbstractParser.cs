@@ -203,8 +203,8 @@ namespace SQLParser
             }
 
             
-            // This dereferences tbl, so a dotted name with more than three parts throws here.
-            if (Vendor == EDbVendorEnum.Oracle && tbl.Name.Contains("@"))
+            // A dotted name with more than three parts leaves tbl null and skips this step.
+            if (Vendor == EDbVendorEnum.Oracle && tbl != null && tbl.Name.Contains("@"))
             {
                 // The link is split from the raw name, so "sch.tbl@lnk" gives table "tbl" and link
                 // "lnk" while keeping the base found above.
@@ -303,7 +303,7 @@ namespace SQLParser
 
             // The column name goes into the pattern unescaped, and only the first "prefix.column"
             // match is used; "t1.id" gives "t1".
-            var regular = new Regex(String.Format(@"(?i)(?<columnWithAlias>(?<alias>[\w]*)\.(?<column>{0}))",column.Name));
+            var regular = new Regex(String.Format(@"(?i)(?<columnWithAlias>(?<alias>[\w]*)\.(?<column>{0})(?!\w))",column.Name));
             Match lst = regular.Match(SqlAfterModif);
 
             var title = String.Empty;

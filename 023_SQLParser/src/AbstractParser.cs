@@ -96,7 +96,7 @@ namespace SQLParser
         /// <summary>
         /// "db.tbl" uses the first part as base; "srv.db.tbl" skips the first part and uses the
         /// second. Any other dotted form (four or more parts) leaves tbl null, and the Oracle check
-        /// below then throws on tbl.Name.
+        /// below then skips it.
         /// </summary>
         protected Table GenerateTableByName(string name, string alias)
         {
@@ -143,7 +143,7 @@ namespace SQLParser
             // Oracle "schema.tbl@link" becomes a TableLinked. The link name is taken from the raw
             // name, and the table part keeps only what follows the first dot; the base comes from
             // the table built above.
-            if (Vendor == EDbVendorEnum.Oracle && tbl.Name.Contains("@"))
+            if (Vendor == EDbVendorEnum.Oracle && tbl != null && tbl.Name.Contains("@"))
             {
                 string[] splited = name.Split('@');
                 DbLink dblink = new DbLink(splited[1]);
@@ -226,7 +226,7 @@ namespace SQLParser
             if (column == null || string.IsNullOrEmpty(column.Name) || column.IsConstant || column.IsSqlStar)
                 return string.Empty;
 
-            Regex regex = new Regex(string.Format(@"(?i)(?<columnWithAlias>(?<alias>[\w]*)\.(?<column>{0}))", column.Name));
+            Regex regex = new Regex(string.Format(@"(?i)(?<columnWithAlias>(?<alias>[\w]*)\.(?<column>{0})(?!\w))", column.Name));
             Match m = regex.Match(SqlAfterModif);
             string Alias = string.Empty;
             if (m != null && m.Success)
