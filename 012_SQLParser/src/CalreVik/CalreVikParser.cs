@@ -82,7 +82,7 @@ namespace SQLParser.CalreVik
 
                     if (dataFlowParser != null)
                     {
-                        syntaxError = true;
+                        syntaxError = false;
                     }
                     using (DataLineage.DataLineageParser dataLineageParser = new DataLineage.DataLineageParser(SqlAfterModif, vendor))
                     {
@@ -487,8 +487,8 @@ namespace SQLParser.CalreVik
             #endregion
 
             lstBases.AddRange(dataLineageParser.Bases);
-            lstTables.AddRange(dataLineageParser.Tables.Where(t => !t.IsResultSet || !t.IsConstant()));
-            lstColumns.AddRange(dataLineageParser.Columns.Where(c => !c.Table.IsResultSet || !c.Table.IsConstant()));
+            lstTables.AddRange(dataLineageParser.Tables.Where(t => !t.IsResultSet && !t.IsConstant()));
+            lstColumns.AddRange(dataLineageParser.Columns.Where(c => !c.Table.IsResultSet && !c.Table.IsConstant()));
         }
 
         private void AppendRelationUpdateRequest(DataLineage.DataLineageParser dataLineageParser, DataFlowParser dataFlowParser)
@@ -912,7 +912,7 @@ namespace SQLParser.CalreVik
                     {                        
                         // The request is cut down to the first word after DELETE FROM and before
                         // WHERE, which is taken as the target table name.
-                        string clearRequest = Regex.Replace(request, @"DELETE\s*FROM\s*", " ");
+                        string clearRequest = Regex.Replace(request, @"DELETE\s*FROM\s*", " ", RegexOptions.IgnoreCase);
                         clearRequest = Regex.Replace(clearRequest, @"(WHERE)+(.*\s*\n*)*", " ", RegexOptions.IgnoreCase);
                         clearRequest = clearRequest.Trim(' ');
                         if (clearRequest.Contains(" "))
@@ -1186,7 +1186,7 @@ namespace SQLParser.CalreVik
                 lstColumns.Add(newColumn);
                 foreach (Relation relation in Relations)
                 {
-                    if (relation.Source.Equals(oldColumn))
+                    if (relation.Source != null && relation.Source.Equals(oldColumn))
                     {
                         relation.ReplaceSource(newColumn);
                     }
@@ -1490,7 +1490,7 @@ namespace SQLParser.CalreVik
             IEnumerable<Column> columns = GetColumns();
             // The columns of the target table come first, followed by every other known column not
             // already listed.
-            var lstColumnWithSource = GetTarget.TblCols.Distinct().ToList();
+            var lstColumnWithSource = GetTarget?.TblCols.Distinct().ToList() ?? new List<Column>();
             foreach (var column in columns)
             {
                 if (column != null && !lstColumnWithSource.Contains(column))

@@ -86,7 +86,7 @@ namespace SQLParser.CalreVik
             IEnumerable<Column> columns = GetColumns();
             // Starts from the target table's own columns so they come first; columns from bases,
             // relation tables and relations follow in their original order without duplicates.
-            List<Column> distinctTargetTblCols = GetTarget.TblCols.Distinct().ToList();
+            List<Column> distinctTargetTblCols = GetTarget?.TblCols.Distinct().ToList() ?? new List<Column>();
             foreach (Column c in columns)
             {
                 if (c != null && !distinctTargetTblCols.Contains(c))
@@ -493,10 +493,8 @@ namespace SQLParser.CalreVik
             AppendRelationCheckConstAbsent(dataLineageParser, dataFlowParser);
             AppendRelationCheckCurrentTimeStamp(dataLineageParser, dataFlowParser);
             lstBases.AddRange(dataLineageParser.Bases);
-            // Keeps any table that is not both a result set and a constant, which is looser than
-            // the filter in AnalyseDataflow.
-            lstTables.AddRange(dataLineageParser.Tables.Where(t => !t.IsResultSet || !t.IsConstant()));
-            lstColumns.AddRange(dataLineageParser.Columns.Where(c => !c.Table.IsResultSet || !c.Table.IsConstant()));
+            lstTables.AddRange(dataLineageParser.Tables.Where(t => !t.IsResultSet && !t.IsConstant()));
+            lstColumns.AddRange(dataLineageParser.Columns.Where(c => !c.Table.IsResultSet && !c.Table.IsConstant()));
         }
 
         /// <summary>
@@ -839,7 +837,7 @@ namespace SQLParser.CalreVik
                 {
                     if (matchs.Count > 0)
                     {
-                        string tableWithoutMotif = Regex.Replace(request, @"DELETE\s*FROM\s*", " ");
+                        string tableWithoutMotif = Regex.Replace(request, @"DELETE\s*FROM\s*", " ", RegexOptions.IgnoreCase);
                         tableWithoutMotif = Regex.Replace(tableWithoutMotif, @"(WHERE)+(.*\s*\n*)*", " ", RegexOptions.IgnoreCase);
                         tableWithoutMotif = tableWithoutMotif.Trim(' ');
                         if (tableWithoutMotif.Contains(" "))
@@ -1103,7 +1101,7 @@ namespace SQLParser.CalreVik
                 lstColumns.Add(newColumn);
                 foreach (Relation relation in Relations)
                 {
-                    if (relation.Source.Equals(oldColumn))
+                    if (relation.Source != null && relation.Source.Equals(oldColumn))
                     {
                         relation.ReplaceSource(newColumn);
                     }
