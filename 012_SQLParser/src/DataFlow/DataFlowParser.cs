@@ -192,7 +192,7 @@ namespace SQLParser.DataFlow
                         if (Relations.Where(r => r.Target != null && !r.Target.IsSqlStar).Any())
                         {
                             var listTableValide = Relations.Where(r => (r.Target != null) & (r.Source != null) && !r.Target.IsSqlStar).Select(r => r.Target.Table).Distinct();
-                            lstRelations.RemoveAll(r => (r.Target != null) & (r.Source != null) && r.Target.IsSqlStar && !listTableValide.Contains(r.Target.Table));
+                            lstRelations.RemoveAll(r => (r.Target != null) & (r.Source != null) && r.Target.IsSqlStar && listTableValide.Contains(r.Target.Table));
                         }
                     }
                 }
@@ -239,9 +239,10 @@ namespace SQLParser.DataFlow
                         else
                         {
                             var prevCol = GetPreviousColumnsTarget(dlineage, rel.Source.ToList()[0]);
-                            if (prevCol != null)
+                            var prevColumn = prevCol != null ? FindColumnById(prevCol.Id, prevCol.Parent_id) : null;
+                            if (prevColumn != null)
                             {
-                                var sourceCol = new Model.Column(FindColumnById(prevCol.Id, prevCol.Parent_id).Name, sourceColumn.Table);
+                                var sourceCol = new Model.Column(prevColumn.Name, sourceColumn.Table);
                                 relation = new Model.Relation(tmpTargetColumn, sourceCol);
                             }
                             else
@@ -303,19 +304,27 @@ namespace SQLParser.DataFlow
         /// </summary>
         private IEnumerable<Target> GetNextTargets(Dlineage dlineage, Target lastValidTarget)
         {
-            var rels = GetRelationWhereTargetEqualsSource(dlineage, lastValidTarget);
+            return GetNextTargets(dlineage, lastValidTarget, new List<Target>());
+        }
+
+        private IEnumerable<Target> GetNextTargets(Dlineage dlineage, Target lastValidTarget, List<Target> path)
+        {
+            path.Add(lastValidTarget);
+            var rels = GetRelationWhereTargetEqualsSource(dlineage, lastValidTarget)?.Where(r => !path.Contains(r.Target)).ToList();
 
             if (rels != null && rels.ToList().Any())
             {
                 var targets = new List<Target>();
                 foreach (var rel in rels)
                 {
-                    targets.AddRange(GetNextTargets(dlineage, rel.Target));
+                    targets.AddRange(GetNextTargets(dlineage, rel.Target, path));
                 }
 
+                path.RemoveAt(path.Count - 1);
                 return targets;
             }
 
+            path.RemoveAt(path.Count - 1);
             return new List<Target>()
             {
                 lastValidTarget
@@ -542,7 +551,7 @@ namespace SQLParser.DataFlow
                     int.TryParse(rgx.Match(cordinate).Groups["firstCharacter"].Value, out int firstCharacter);
                     // Matched by target name and a source of the same name, so the first listed
                     // relation with those names takes the position.
-                    relationInResultList = lstRelations.FirstOrDefault(r => r.Target.Name == relation.Target.Column && relation.Source.FirstOrDefault(rs => rs.Column == r?.Source?.Name) != null);
+                    relationInResultList = lstRelations.FirstOrDefault(r => r.Target.Name == relation.Target.Column && relation.Source?.FirstOrDefault(rs => rs.Column == r?.Source?.Name) != null);
                     if(relationInResultList != null)
                     {
                         //one relation could have multiples coordinates

@@ -212,7 +212,7 @@ namespace SQLParser.DataFlow
 					if (Relations.Where(r => r.Target != null && !r.Target.IsSqlStar).Any())
 					{
 						var listTableValide = Relations.Where(r => r.Target != null & r.Source != null && !r.Target.IsSqlStar).Select(r => r.Target.Table).Distinct();
-						lstRelations.RemoveAll(r => (r.Target != null & r.Source != null && r.Target.IsSqlStar) && !listTableValide.Contains(r.Target.Table));
+						lstRelations.RemoveAll(r => (r.Target != null & r.Source != null && r.Target.IsSqlStar) && listTableValide.Contains(r.Target.Table));
 					}
 				}
 			}
@@ -256,19 +256,27 @@ namespace SQLParser.DataFlow
 		/// </summary>
 		private IEnumerable<Target> GetNextTargets(Dlineage dlineage, Target lastValidTarget)
 		{
-			var relations = GetRelationWhereTargetEqualsSource(dlineage, lastValidTarget);
+			return GetNextTargets(dlineage, lastValidTarget, new List<Target>());
+		}
+
+		private IEnumerable<Target> GetNextTargets(Dlineage dlineage, Target lastValidTarget, List<Target> path)
+		{
+			path.Add(lastValidTarget);
+			var relations = GetRelationWhereTargetEqualsSource(dlineage, lastValidTarget)?.Where(r => !path.Contains(r.Target)).ToList();
 
 			if (relations != null && relations.ToList().Any())
 			{
 				List<Target> targets = new List<Target>();
 				foreach (Xml.Relation relation in relations)
 				{
-					targets.AddRange(GetNextTargets(dlineage, relation.Target));
+					targets.AddRange(GetNextTargets(dlineage, relation.Target, path));
 				}
+				path.RemoveAt(path.Count - 1);
 				return targets;
 			}
 			else
 			{
+				path.RemoveAt(path.Count - 1);
 				return new List<Target> { lastValidTarget };
 			}
 		}
@@ -453,7 +461,7 @@ namespace SQLParser.DataFlow
 					int.TryParse(reg.Match(ec).Groups["firstCharacter"].Value, out firstCharacterTarget);
 
 					Model.Relation relationInResultList = lstRelations.FirstOrDefault(r => r.Target.Name == relation.Target.Column
-																		&& relation.Source.FirstOrDefault(rs => rs.Column == r?.Source?.Name) != null);
+																		&& relation.Source?.FirstOrDefault(rs => rs.Column == r?.Source?.Name) != null);
 					if (relationInResultList != null)
 					{
 						Tuple<int, int, Model.Relation> ti = new Tuple<int, int, Model.Relation>(lineTarget, firstCharacterTarget, relationInResultList);
