@@ -55,7 +55,7 @@ namespace SQLParser.Model
 
         public override int GetHashCode()
         {
-            return 539060726 + EqualityComparer<string>.Default.GetHashCode(Name);
+            return 539060726 + System.StringComparer.CurrentCultureIgnoreCase.GetHashCode(Name);
         }
     }
 }

@@ -59,7 +59,7 @@ namespace SQLParser.Model
 
         public override int GetHashCode()
         {
-            return 539060726 + EqualityComparer<string>.Default.GetHashCode(Name);
+            return 539060726 + StringComparer.CurrentCultureIgnoreCase.GetHashCode(Name);
         }
     }
 }
