@@ -106,8 +106,7 @@ namespace SQLParser.Model
         public override int GetHashCode()
         {
             var hashCode = -147958411;
-            hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(Name);
-            hashCode = hashCode * -1521134295 + EqualityComparer<Table>.Default.GetHashCode(Table);
+            hashCode = hashCode * -1521134295 + (Name == null ? 0 : System.StringComparer.CurrentCultureIgnoreCase.GetHashCode(Name));
             return hashCode;
         }
 

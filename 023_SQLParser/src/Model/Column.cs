@@ -102,9 +102,7 @@ namespace SQLParser.Model
 
         public override int GetHashCode()
         {
-            // Hash uses the case-sensitive name and the table, so equal columns whose names differ
-            // in case may hash differently.
-            return (unchecked(-147958411 * -1521134295) + EqualityComparer<string>.Default.GetHashCode(Name)) * -1521134295 + EqualityComparer<Table>.Default.GetHashCode(Table);
+            return unchecked(-147958411 * -1521134295) + (Name == null ? 0 : StringComparer.CurrentCultureIgnoreCase.GetHashCode(Name));
         }
 
         public bool IsConstant
