@@ -192,9 +192,9 @@ namespace SQLParser
 
             if (vendor == EDbVendorEnum.SqlServer)
             {
-                // Case-sensitive, so only upper-case "USE " is removed. The match is greedy up to
-                // the last ']' that has no '/' before it.
-                sql = Regex.Replace(sql, @"USE \[*[^\/]*\]", "");
+                // Case-sensitive, so only upper-case "USE " is removed. The match stops at the
+                // first ']' that has no '/' before it.
+                sql = Regex.Replace(sql, @"USE \[*[^\/]*?\]", "");
                 // Block comments go first so that a "--" inside one cannot cut a line. Line
                 // comments then run to the end of the line.
                 sql = Regex.Replace(sql, @"/\*(.*?)\*/", "", RegexOptions.Singleline);
@@ -280,8 +280,8 @@ namespace SQLParser
             // Array subscripts are removed: "col[0]" becomes "col".
             sql = Regex.Replace(sql, @"\[\d+\]", "");
             // Boolean literals become 1 and 0.
-            sql = Regex.Replace(sql, "true", "1", RegexOptions.IgnoreCase);
-            sql = Regex.Replace(sql, "false", "0", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"\btrue\b", "1", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"\bfalse\b", "0", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, "ignore nulls", " ", RegexOptions.IgnoreCase);
             // Tidies commas left behind by removed items: ", FROM" becomes " FROM", ", )" becomes
             // " )", and ", ," becomes ", ".
@@ -302,12 +302,12 @@ namespace SQLParser
             sql = Regex.Replace(sql, @"(?<create>CREATE)\s+(MATERIALIZED|STREAMING)\s+(?<view>(VIEW|TABLE))", "${create} ${view}", RegexOptions.IgnoreCase);
             sql = DeleteComment(sql);
             //1. Remove all begetwen CREATE VIEW name an AS (START_DATE TIMESTAMP, END_DATE TIMESTAMP)
-            sql = Regex.Replace(sql, "(?<HeaderSQL>CREATE\\s+VIEW\\s+\\w+)([\\w\\W]*?)(?<as>\\s+AS\\s[\\w\\W]*)", "${HeaderSQL} ${as}", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, "(?<HeaderSQL>CREATE\\s+VIEW\\s+\\w+(?:\\.\\w+)*)([\\w\\W]*?)(?<as>\\s+AS\\s[\\w\\W]*)", "${HeaderSQL} ${as}", RegexOptions.IgnoreCase);
 
-            // Removes GROUP BY with one following word. ORDER BY is removed the same way, with an
-            // optional ASC/DESC.
-            sql = Regex.Replace(sql, @"(?<groupBy>GROUP\s+BY\s+\w+)", "", RegexOptions.IgnoreCase);
-            sql = Regex.Replace(sql, @"(?<orderBy>ORDER\s+BY\s+\w+\s*(ASC|DESC)*)", "", RegexOptions.IgnoreCase);
+            // Removes GROUP BY with its comma-separated list of names. ORDER BY is removed the same
+            // way, with an optional ASC/DESC after each name.
+            sql = Regex.Replace(sql, @"(?<groupBy>GROUP\s+BY\s+[\w\.]+(\s*,\s*[\w\.]+)*)", "", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"(?<orderBy>ORDER\s+BY\s+[\w\.]+\s*(ASC|DESC)*(\s*,\s*[\w\.]+\s*(ASC|DESC)*)*)", "", RegexOptions.IgnoreCase);
 
          return sql;
         }
@@ -398,7 +398,7 @@ namespace SQLParser
                 var dateKeyWord = match.Groups["content"].Value.Trim();
                 if (_sqlDateKeyWord.Contains(dateKeyWord.ToUpperInvariant()))
                 {
-                    sql = sql.Replace(dateKeyWord, $"'{dateKeyWord}'");
+                    sql = Regex.Replace(sql, $@"\b{Regex.Escape(dateKeyWord)}\b", $"'{dateKeyWord}'");
                 }
             }
             return sql;

@@ -254,10 +254,8 @@ namespace SQLParser
             sql = Regex.Replace(sql, @"\[\d+\]", "");
 
             // Remplacement des boléens par des 0 et 1
-            sql = Regex.Replace(sql, @"true", @"1", RegexOptions.IgnoreCase);
-            // Replaces the substrings anywhere, including inside identifiers such as
-            // "is_true_flag".
-            sql = Regex.Replace(sql, @"false", @"0", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"\btrue\b", @"1", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"\bfalse\b", @"0", RegexOptions.IgnoreCase);
 
             return sql;
         }

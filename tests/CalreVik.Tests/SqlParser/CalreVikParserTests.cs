@@ -35,6 +35,33 @@ namespace CalreVik.Tests.SqlParser
         }
 
         [Fact]
+        public void SqlServerScriptStartingWithUse_KeepsTheQueryAfterIt()
+        {
+            var parser = new CalreVikParser();
+            parser.ParseSqlRequest("USE [db]\nGO\nINSERT INTO [dbo].[T] ([a]) SELECT [s].[a] FROM [dbo].[S] [s]", EDbVendorEnum.SqlServer, true, false);
+
+            Assert.Equal(new[] { "dbo.T.a <- dbo.S.a" }, Links(parser));
+        }
+
+        [Fact]
+        public void SnowflakeColumnNamedWithTrue_KeepsItsName()
+        {
+            var parser = new CalreVikParser();
+            parser.ParseSqlRequest("INSERT INTO t (is_true) SELECT s.is_true FROM s", EDbVendorEnum.Snowflake, true, false);
+
+            Assert.Equal(new[] { "t.is_true <- s.is_true" }, Links(parser));
+        }
+
+        [Fact]
+        public void DatabricksQueryGroupedByTwoColumns_LinksBothToTheirTable()
+        {
+            var parser = new CalreVikParser();
+            parser.ParseSqlRequest("INSERT INTO t (a, b) SELECT s.a, s.b FROM s GROUP BY s.a, s.b", EDbVendorEnum.Databricks, true, false);
+
+            Assert.Equal(new[] { "t.a <- s.a", "t.b <- s.b" }, Links(parser));
+        }
+
+        [Fact]
         public void ScriptWithSyntaxError_ThrowsSyntaxErrorCarryingTheScript()
         {
             var parser = new CalreVikParser();
