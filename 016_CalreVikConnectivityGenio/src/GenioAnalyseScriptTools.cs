@@ -156,9 +156,11 @@ public class GenioAnalyseScriptTools
                 var targetLine = string.Empty;
                 var fromLine = string.Empty;
 
-                // The character just before '=' is dropped with it, so "Field COL = src.A" gives
-                // target "COL" and source text "src.A".
-                targetLine = valueLine.Substring(0, valueLine.IndexOf("=") - 1).Replace("Field", "").Trim();
+                // The text before '=' without the Field keyword is the target, so "Field COL = src.A"
+                // gives target "COL" and source text "src.A".
+                targetLine = valueLine.Substring(0, valueLine.IndexOf("="));
+                var fieldIndex = targetLine.IndexOf("Field");
+                targetLine = (fieldIndex >= 0 ? targetLine.Remove(fieldIndex, "Field".Length) : targetLine).Trim();
                 fromLine = valueLine.Substring(valueLine.IndexOf("=") + 1).TrimStart();
 
                 // For example, treatment "T1" with "InsertFields" and target "COL" gives "T1

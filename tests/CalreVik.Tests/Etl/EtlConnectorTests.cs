@@ -2,6 +2,8 @@ using Autofac;
 using CalreVik.Connectivity.Connection;
 using CalreVik.Connectivity.Models.Parameter;
 using CalreVik.Connectivity.Dbt;
+using CalreVik.Connectivity.Genio;
+using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
 using CalreVik.Connectivity.Models.Cartography.Elements.ETL;
 using CalreVik.Connectivity.Odi;
 using CalreVik.Connectivity.Stambia;
@@ -333,5 +335,16 @@ public class EtlConnectorTests
         var message = Assert.Single(result.ReturnMessages);
         Assert.Equal("LoggingConnectivityError", message.ScheduleMessageKey);
         Assert.Contains("ODI connection opening", message.ComplementMessage);
+    }
+
+    [Fact]
+    public void Genio_field_line_without_space_before_equals_targets_its_column()
+    {
+        var table = new TableElement { Name = "CUSTOMER", Alias = "CUS", Columns = new List<ColumnElement> { new ColumnElement { Name = "NAME" } } };
+        var treatment = new TreatmentElement { Name = "T1", Script = "<SCRIPT><LINE>AddRow CUSTOMER</LINE><LINE>Field NAME= src.NAME</LINE></SCRIPT>", TargetTables = new List<TableElement> { table } };
+
+        new GenioAnalyseScriptTools().AnalyseTraitement(treatment);
+
+        Assert.Same(table.Columns.Single(), Assert.Single(Assert.Single(treatment.TargetTransformations).GetTargetElements()));
     }
 }
