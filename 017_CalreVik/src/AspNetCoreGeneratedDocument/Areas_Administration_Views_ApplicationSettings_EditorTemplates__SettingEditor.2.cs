@@ -291,7 +291,7 @@ namespace AspNetCoreGeneratedDocument
 #nullable disable
 #nullable restore
 #line 55 "L:\GitHub\calrevik\Src\UI\Areas\Administration\Views\ApplicationSettings\EditorTemplates\_SettingEditor.cshtml"
-       Write(Html.TextBoxFor(m => m.StringValue, new { id = "hiddentextbox userinputcontrol", autocomplete = "off"}));
+       Write(Html.TextBoxFor(m => m.StringValue, new { @class = "hiddentextbox userinputcontrol", autocomplete = "off"}));
 
 #line default
 #line hidden
@@ -319,7 +319,7 @@ namespace AspNetCoreGeneratedDocument
 #line 59 "L:\GitHub\calrevik\Src\UI\Areas\Administration\Views\ApplicationSettings\EditorTemplates\_SettingEditor.cshtml"
        // PasswordFor does not write the stored value into the input, so the field always starts
        // empty.
-       Write(Html.PasswordFor(m => m.StringValue, new { id = "hiddentextbox userinputcontrol", autocomplete = "off" }));
+       Write(Html.PasswordFor(m => m.StringValue, new { @class = "hiddentextbox userinputcontrol", autocomplete = "off" }));
 
 #line default
 #line hidden
