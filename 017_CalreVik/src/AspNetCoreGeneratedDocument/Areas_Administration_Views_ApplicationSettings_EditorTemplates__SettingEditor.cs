@@ -215,9 +215,8 @@ WriteAttributeValue(" ", 210, Model.SettingName, 211, 18, false);
 #nullable disable
 #nullable restore
 #line 33 "D:\repos\CalreVik - 4\CalreVik\CalreVik.Front.UI\Areas\Administration\Views\ApplicationSettings\EditorTemplates\_SettingEditor.cshtml"
-// required gets "true" or "false": bool.ToString gives "True" or "False", which is then
-// lowercased.
-Write(Html.TextBoxFor(m => m.StringValue, new { @class = "hiddentextbox userinputcontrol", autocomplete = "off", required = @Model.IsMandatory.ToString().ToLower()}));
+// required is set to "true" for mandatory settings and left out otherwise.
+Write(Html.TextBoxFor(m => m.StringValue, Model.IsMandatory ? (object)new { @class = "hiddentextbox userinputcontrol", autocomplete = "off", required = "true" } : new { @class = "hiddentextbox userinputcontrol", autocomplete = "off" }));
 
 #line default
 #line hidden
@@ -252,7 +251,7 @@ if (string.IsNullOrEmpty(Model.StringValue))
 #nullable disable
 #nullable restore
 #line 39 "D:\repos\CalreVik - 4\CalreVik\CalreVik.Front.UI\Areas\Administration\Views\ApplicationSettings\EditorTemplates\_SettingEditor.cshtml"
-Write(Html.PasswordFor(m => m.StringValue, new { @class = "hiddentextbox userinputcontrol", autocomplete = "off", required = @Model.IsMandatory.ToString().ToLower() }));
+Write(Html.PasswordFor(m => m.StringValue, Model.IsMandatory ? (object)new { @class = "hiddentextbox userinputcontrol", autocomplete = "off", required = "true" } : new { @class = "hiddentextbox userinputcontrol", autocomplete = "off" }));
 
 #line default
 #line hidden
@@ -268,7 +267,7 @@ else
 #nullable disable
 #nullable restore
 #line 42 "D:\repos\CalreVik - 4\CalreVik\CalreVik.Front.UI\Areas\Administration\Views\ApplicationSettings\EditorTemplates\_SettingEditor.cshtml"
-Write(Html.PasswordFor(m => m.StringValue, new {  @class = "hiddentextbox userinputcontrol", autocomplete = "off", placeholder = "MockPassword", required = @Model.IsMandatory.ToString().ToLower() }));
+Write(Html.PasswordFor(m => m.StringValue, new {  @class = "hiddentextbox userinputcontrol", autocomplete = "off", placeholder = "MockPassword" }));
 
 #line default
 #line hidden
@@ -318,8 +317,8 @@ WriteLiteral((Model.IntegerValue));
             BeginAddHtmlAttributeValues(__tagHelperExecutionContext, "required", 1, global::Microsoft.AspNetCore.Razor.TagHelpers.HtmlAttributeValueStyle.DoubleQuotes);
 #nullable restore
 #line 45 "D:\repos\CalreVik - 4\CalreVik\CalreVik.Front.UI\Areas\Administration\Views\ApplicationSettings\EditorTemplates\_SettingEditor.cshtml"
-// Same lowercased "true" or "false" as the text inputs.
-AddHtmlAttributeValue("", 2821, Model.IsMandatory.ToString().ToLower(), 2821, 39, false);
+// "true" for mandatory settings, as on the text inputs; a bool false leaves the attribute out.
+AddHtmlAttributeValue("", 2821, Model.IsMandatory ? (object)"true" : false, 2821, 39, false);
 
 #line default
 #line hidden

@@ -1,9 +1,8 @@
 // Site script of the layouts: the functions that the menu, the right menu and the pages' scripts call on every screen.
 
 // Forms' validation (jQuery Validation, for the wizards' $(form).valid()) applies the model's rules (data-val): a required
-// attribute alone is left to the pages' own checks (the item form's validator, the connection steps), as is the
-// required="false" that the settings' editors (_SettingEditor) write on optional settings, which it would read as required.
-$.validator.setDefaults({ ignore: function () { return $(this).is(':hidden') || this.getAttribute('required') === 'false' || (this.hasAttribute('required') && !this.hasAttribute('data-val')); } });
+// attribute alone is left to the pages' own checks (the item form's validator, the connection steps).
+$.validator.setDefaults({ ignore: function () { return $(this).is(':hidden') || (this.hasAttribute('required') && !this.hasAttribute('data-val')); } });
 
 // Left menu (Views/Shared/Components/Menu): its collapsed state is kept in the browser's storage, and the menu
 // shows the second-level menu (#submenufor-<id>) of the first-level icon (#mainmenu-<id>) that was chosen.

@@ -343,6 +343,24 @@ namespace CalreVik.Tests.FrontUI.Views
             Assert.Contains("><i class=\"fas fa-plus-circle\"></i></th>", rows[1]);
         }
 
+        [Fact]
+        public async Task The_connection_settings_leave_the_optional_parameters_out_of_the_required_fields_the_test_button_waits_for()
+        {
+            var httpContext = SignedInAdminHttpContext(_backEnd, out _);
+            var technology = _backEnd.Container.Resolve<CalreVik.BLL.Core.Services.Scheduler.IScheduleTechnologyService>().GetByInternalName("MongoDB");
+            var controller = ActivatorUtilities.CreateInstance<CalreVik.Front.UI.Areas.Import.Controllers.ConnectivityConnectionController>(httpContext.RequestServices);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext };
+            var model = new CalreVik.Front.UI.Areas.Import.Models.Connection.ConnectivityConnectionActionViewModel { TechnologyId = technology.Id };
+            var result = Assert.IsType<PartialViewResult>(controller.GetConnectionSettings(model));
+
+            var html = await Render(httpContext, "Import", "ConnectivityConnection", result.ViewName, result.Model, isMainPage: false);
+
+            // The wizard's test button stays disabled while an input marked required is empty: MongoDB's login and password are optional.
+            var inputs = Regex.Matches(html, "<input [^>]*StringValue[^>]*>").Select(m => m.Value).ToList();
+            Assert.Contains(inputs, i => i.Contains("type=\"password\"") && !i.Contains("required"));
+            Assert.Contains(inputs, i => i.Contains("type=\"text\"") && !i.Contains("required"));
+        }
+
         private sealed class NoView : IView
         {
             public string Path => string.Empty;
