@@ -206,7 +206,7 @@ using Microsoft.AspNetCore.Mvc.RazorPages;
 #line default
 #line hidden
 #nullable disable
-            // When the selected item has a non-empty Id, the instance list for that type is
+            // When the selected item has a non-empty MetadataTypeId, the instance list for that type is
             // loaded. Otherwise the save and import buttons are hidden and the instance area is
             // cleared. The null checks let this partial run on pages that lack either button.
             WriteLiteral(@"
@@ -232,7 +232,7 @@ using Microsoft.AspNetCore.Mvc.RazorPages;
         var saveBtn = document.getElementById(""save-instance"");
         var importBtn = document.getElementById(""metadataImportButtonImpactAnalysis"");
 
-        if (metadataTypeSelected.Id != """") {
+        if (metadataTypeSelected.MetadataTypeId != """") {
 
             var selectedValue = metadataTypeSelected.MetadataTypeId;
             var url = '");
