@@ -88,7 +88,7 @@ using CalreVik.Front.BLL;
                 type: ""POST"",
                 success: function (serverResponse) {
                     $(""#right-popin"").html(serverResponse);
-                    if ($('#FormCreateConfigurationGroup').valid()) {
+                    if ($('#FormEditConfigurationGroup').valid()) {
                         $(""#FormEditConfigurationGroup"").submit();
                     }
                 },
