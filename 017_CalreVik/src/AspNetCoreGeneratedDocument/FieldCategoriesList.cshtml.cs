@@ -379,7 +379,7 @@ WriteLiteral(@"
         } else if (!e.model.dirty) {
             e.container
                 .find(""input[name=IsVisible]"") // get the input element for the field
-                .val(true) // set the value
+                .prop(""checked"", true) // tick the check box
                 .change(); // trigger change in order to notify the model binding
         }
 
