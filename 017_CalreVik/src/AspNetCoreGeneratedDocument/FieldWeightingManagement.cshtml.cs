@@ -843,8 +843,12 @@ __CalreVik_Front_BLL_MVC_TagHelpers_TranslationTagHelper.ItemKey = (string)__tag
             WriteLiteral(@""",
             data: { fieldId, weightInternalName },
             success: function (result) {
+                loadNotification(result);
+                $(""#field-weighting-grid"").data(""kendoGrid"").dataSource.read(); // refresh the grid
             },
             error: function (result, status, error) {
+                loadNotification(result);
+                $(""#field-weighting-grid"").data(""kendoGrid"").dataSource.read(); // refresh the grid
             }
         });
     }
