@@ -123,7 +123,7 @@ WriteAttributeValue("", 2260, Model.MetadataInstanceLabelName, 2260, 32, false);
             WriteLiteral(" : ");
 #nullable restore
 #line 26 "C:\Tree\META_MODELS_DEV\FRONT\Areas\ImpactAnalysis\Views\ImpactAnalysis\IndexGoJS.cshtml"
-                                                                                 Write(Html.Raw(Model.MetadataInstanceLabelName));
+                                                                                 Write(Model.MetadataInstanceLabelName);
 
 #line default
 #line hidden
@@ -333,7 +333,7 @@ WriteAttributeValue("", 9035, Model.RedirectUrl, 9035, 18, false);
         protectedLabel = "" ");
 #nullable restore
 #line 255 "C:\Tree\META_MODELS_DEV\FRONT\Areas\ImpactAnalysis\Views\ImpactAnalysis\IndexGoJS.cshtml"
-                     Write(Html.Raw(Model.MetadataInstanceLabelName.Replace("\"", "\\\"")));
+                     Write(Html.Raw(global::System.Text.Encodings.Web.JavaScriptEncoder.Default.Encode(Model.MetadataInstanceLabelName)));
 
 #line default
 #line hidden
@@ -691,7 +691,7 @@ WriteAttributeValue("", 9035, Model.RedirectUrl, 9035, 18, false);
             WriteLiteral("?impactAnalysisId=\' + actualImpactAnalysisId;\r\n        displayPropertyContent(url, detailsDiagramEnum);\r\n    }\r\n\r\n    function displayPropertyContent(url, enumValue) {\r\n        if (editPropertiesView == false) {\r\n            propertyViewEnum = enumValue;\r\n            editPropertiesView = true;\r\n            showPropertyView(false);\r\n            var url = url;\r\n            $(\'#content-properties\').html(\"\");\r\n            showSpinnerProperties();\r\n            $(\'#content-properties\').load(url, function () {\r\n                hideSpinnerProperties();\r\n            });\r\n        }\r\n        else if (propertyViewEnum == enumValue) {\r\n            editPropertiesView = false;\r\n            hidePropertyView();\r\n        }\r\n    }\r\n\r\n    function saveAsSvg() {\r\n        var svg = myDiagram.makeSvg();\r\n        var svgstr = new XMLSerializer().serializeToString(svg);\r\n        var labelMetadata = protectedLabel;// \"");
 #nullable restore
 #line 575 "C:\Tree\META_MODELS_DEV\FRONT\Areas\ImpactAnalysis\Views\ImpactAnalysis\IndexGoJS.cshtml"
-                                          Write(Html.Raw(Model.MetadataInstanceLabelName));
+                                          Write(Html.Raw(global::System.Text.Encodings.Web.JavaScriptEncoder.Default.Encode(Model.MetadataInstanceLabelName)));
 
 #line default
 #line hidden
