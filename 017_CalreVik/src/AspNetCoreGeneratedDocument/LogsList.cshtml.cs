@@ -531,6 +531,10 @@ WriteLiteral("Administration");
                     error: function(result)
                     {
                         console.log(""An error occurred while calling controller."");
+                        hideSpinnerElement('");
+            Write(spinnerDialogModel.PopInName);
+            WriteLiteral(@"');
+                        alert(""An error occurred while calling controller."");
                     }
                 });
             }
