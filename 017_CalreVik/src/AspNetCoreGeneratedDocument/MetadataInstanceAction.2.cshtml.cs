@@ -768,7 +768,7 @@ WriteAttributeValue("", 5576, GetPageTitle(headerViewTitle, Model.TrackingDetail
 #line hidden
 #nullable disable
             BeginContext(25742, 169, true);
-            WriteLiteral("\r\n        </button>\r\n        <button class=\"k-button modal-cancel-button left-action-button close-dialog-button\">\r\n            <span class=\"k-icon k-i-cancel\"></span> ");
+            WriteLiteral("\r\n        </button>\r\n        <button type=\"button\" class=\"k-button modal-cancel-button left-action-button close-dialog-button\">\r\n            <span class=\"k-icon k-i-cancel\"></span> ");
             EndContext();
 #nullable restore
 #line 312 "/src/CalreVik.Front/CalreVik.Front.UI/Areas/Common/Views/Metadata/MetadataInstanceAction.cshtml"
@@ -790,7 +790,7 @@ WriteAttributeValue("", 5576, GetPageTitle(headerViewTitle, Model.TrackingDetail
 #line hidden
 #nullable disable
             BeginContext(26070, 186, true);
-            WriteLiteral("        $('.deleteMetadataInstanceModeCheckbox').bind(\'change\', function () {\r\n            $(\".deleteMetadataInstanceModeNormal\").toggle();\r\n            $(\".deleteMetadataInstanceModeOptimize\").toggle();\r\n        });\r\n");
+            WriteLiteral("        $('.deleteMetadataInstanceModeCheckbox').bind(\'change\', function () {\r\n            $(\".deleteMetadataInstanceModeNormal\").toggle(!this.checked);\r\n            $(\".deleteMetadataInstanceModeOptimize\").toggle(this.checked);\r\n        });\r\n");
             EndContext();
 #nullable restore
 #line 321 "/src/CalreVik.Front/CalreVik.Front.UI/Areas/Common/Views/Metadata/MetadataInstanceAction.cshtml"
@@ -800,15 +800,15 @@ WriteAttributeValue("", 5576, GetPageTitle(headerViewTitle, Model.TrackingDetail
 #line hidden
 #nullable disable
             BeginContext(26265, 585, true);
-            // If the change handler was bound, this trigger runs it once at load, and toggle flips
-            // each group's current visibility. Without the checkbox, as for records that are not
+            // If the change handler was bound, this trigger runs it once at load, and each group
+            // is shown or hidden to match the checkbox state. Without the checkbox, as for records that are not
             // value lists, the trigger does nothing. The reset callback shows the response's
             // message when it has Err, falling back to the #UnknownError value. Otherwise it
             // closes the dialog, and it shows #EvolutionProcess only when the response is exactly
             // the number 1.
             WriteLiteral(@"        $('.deleteMetadataInstanceModeCheckbox').trigger('change');
         $(document).ready(function(){
-            $('#deleteMetadataActionModal a.close-dialog-button').click(function () {
+            $('#deleteMetadataActionModal .close-dialog-button').click(function () {
                 $('#deleteMetadataActionModal').data('kendoWindow').close();
             });
         });
