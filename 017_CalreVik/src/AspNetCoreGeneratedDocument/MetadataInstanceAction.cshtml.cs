@@ -276,7 +276,7 @@ WriteLiteral("\'){\r\n            var editMode = (\'");
                         // comparison.
                         Write(Model.ForEditionOnImpactAnalysis.ToString().ToLower());
 // Pointer events on the save control are turned off before the request is sent, which blocks a
-// second save while one is in flight. They are turned back on in the success handler.
+// second save while one is in flight. They are turned back on when the request ends.
 WriteLiteral("\' == \"true\");\r\n            saveMetadataInstanceImpactAnalysis(editMode);\r\n        }else{\r\n            showSpinner();\r\n            var validator = $(\"#save-metadata-instance\").data(\"kendoValidator\");\r\n            if (validator.validate()) {\r\n                var form = $(\'#save-metadata-instance\')[0];\r\n                var formData = new FormData(form)\r\n                $(\"#save-instance\").css(\"pointer-events\", \"none\");\r\n                $.ajax({\r\n                    url: \'");
                      Write(Url.Action(editMetadataInstanceUrlElements, editMetadataInstanceUrlController, new { area = editMetadataInstanceUrlArea }));
 // The reply's content type decides the outcome. An HTML reply is loaded into the #duplicateItems
@@ -304,8 +304,11 @@ WriteLiteral(@"',
                         $(""#save-instance"").css(""pointer-events"", ""auto"");
                     },
                     error: function (e) {
-                        loadNotification(data.Notifications)
                         hideSpinner();
+                        $(""#save-instance"").css(""pointer-events"", ""auto"");
+                        if (e.responseJSON && e.responseJSON.Notifications) {
+                            loadNotification(e.responseJSON.Notifications)
+                        }
                     }
                 });
 
