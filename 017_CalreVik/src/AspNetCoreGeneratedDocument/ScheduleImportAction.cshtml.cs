@@ -469,11 +469,11 @@ else
                                                 var id = $(this).data(""id"");
                                                     if ($(this).is(':checked'))
                                                     {
-                                                        $("".parameterElement[data-id='"" + id + ""'"").removeClass(""d-none"");
+                                                        $("".parameterElement[data-id='"" + id + ""']"").removeClass(""d-none"");
                                                     }
                                                     else
                                                     {
-                                                        $("".parameterElement[data-id='"" + id + ""'"").addClass(""d-none"");
+                                                        $("".parameterElement[data-id='"" + id + ""']"").addClass(""d-none"");
                                                     }
                                             });
                                 }
