@@ -1377,7 +1377,7 @@ WriteAttributeValue("", 5920, metadata.RankingIcon, 5920, 21, false);
             WriteLiteral("\',\r\n            MetadataSearchText: \"");
 #nullable restore
 #line 356 "CalreVik.Front.UI/Views/Result/_TabElementResultView.cshtml"
-                           Write(Model.MetadataSearchText);
+                           Write(Html.Raw(EncodeJsString(Model.MetadataSearchText)));
 
 #line default
 #line hidden
