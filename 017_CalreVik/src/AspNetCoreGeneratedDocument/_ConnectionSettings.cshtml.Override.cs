@@ -87,7 +87,7 @@ namespace AspNetCoreGeneratedDocument
     function applyVisibilityFromCondition(element,parentVisible) {
         var conditionValue = element.val();
         var conditionKey = element.closest('tr').attr(""data-settingkey"");
-        if (conditionValue != """" && conditionValue != undefined && conditionKey != undefined) {
+        if (((conditionValue != """" && conditionValue != undefined) || !parentVisible) && conditionKey != undefined) {
             $('tr[data-hasconditionsetting=""True""][data-conditionKey=' + conditionKey + ']').each(function () {
                 var valueConditionValues = $(this).attr(""data-conditionValues"");
                 var conditionValuesList = valueConditionValues.split(';');
@@ -96,8 +96,8 @@ namespace AspNetCoreGeneratedDocument
             // semicolon-separated data-conditionValues and its parent is visible. With "A;B",
             // value "B" shows the row and "C" hides it. The rule then recurses into that row's own
             // input with its new visibility, so hiding a row hides its whole subtree. If the
-            // controller's value is empty or undefined, or its row has no data-settingkey, nothing
-            // changes and dependents keep their current state.
+            // controller's value is empty or undefined while its row is visible, or its row has no
+            // data-settingkey, nothing changes and dependents keep their current state.
             WriteLiteral(@"          var visible;
                 if (conditionValuesList.includes(conditionValue) && parentVisible) {
                     $(this).show();
