@@ -404,7 +404,7 @@ WriteAttributeValue("", 4099, filter.ItemId, 4099, 14, false);
 #line default
 #line hidden
             EndWriteAttribute();
-            BeginWriteAttribute("name", " name=", 4114, "", 4137, 1);
+            BeginWriteAttribute("name", " name=\"", 4114, "\"", 4137, 1);
 #line 99 "/Views/Result/_FilterResultView.cshtml"
 WriteAttributeValue("", 4120, filter.ItemLabel, 4120, 17, false);
 
@@ -506,7 +506,7 @@ WriteAttributeValue("", 5417, filter.ItemId, 5417, 20, false);
 #line default
 #line hidden
             EndWriteAttribute();
-            BeginWriteAttribute("name", " name=", 5438, "", 5467, 1);
+            BeginWriteAttribute("name", " name=\"", 5438, "\"", 5467, 1);
 #line 119 "/Views/Result/_FilterResultView.cshtml"
 WriteAttributeValue("", 5444, filter.ItemLabel, 5444, 23, false);
 
@@ -608,7 +608,7 @@ WriteAttributeValue("", 6780, filter.ItemId, 6780, 11, false);
 #line default
 #line hidden
             EndWriteAttribute();
-            BeginWriteAttribute("name", " name=", 6792, "", 6812, 1);
+            BeginWriteAttribute("name", " name=\"", 6792, "\"", 6812, 1);
 #line 140 "/Views/Result/_FilterResultView.cshtml"
 WriteAttributeValue("", 6798, filter.ItemLabel, 6798, 14, false);
 

@@ -107,6 +107,18 @@ namespace CalreVik.Tests.FrontUI.Views
     
 
         [Fact]
+        public async Task The_results_filters_keep_a_domain_label_with_a_space_whole_in_its_check_box_name()
+        {
+            NewController<FullTextSearchController>(out var httpContext, out _);
+            var model = new ElementResultViewModel();
+            model.DomainFilter.Add(new CalreVik.Front.UI.Models.Search.FullText.ItemFilterFullTextSearchViewModel(7, "Data Lake"));
+
+            var html = await ViewRenderingTests.Render(httpContext, null, "FullTextSearch", "~/Views/Result/_FilterResultView.cshtml", model, isMainPage: false);
+
+            Assert.Contains("id=\"cb_Domain_7\" name=\"Data Lake\"", html);
+        }
+
+        [Fact]
         public void The_search_bars_action_redirects_to_a_search_by_content_that_answers_the_get_of_the_redirect()
         {
             var controller = NewController<SearchActionController>(out var httpContext, out _);
