@@ -83,7 +83,7 @@ namespace AspNetCoreGeneratedDocument
                         <span class='liveMetadataState liveMetadataStateColorPositionSmall #:marketplaceState #' style='background-color:#: MetadataInstance.State.DisplayColor #;'></span>
                     #}#
                 </div>
-                <span class=""body pt-1  ml-2 mr-1 cut-text fw-900 kendo-label-tooltip"" data-tooltip=""#=MainLabel#"">#:MainLabel#</span>
+                <span class=""body pt-1  ml-2 mr-1 cut-text fw-900 kendo-label-tooltip"" data-tooltip=""#:kendo.htmlEncode(MainLabel)#"">#:MainLabel#</span>
                     #if(IsAiSearchResult){#
                     <i class=""ai-search-result fas fa-microchip-ai pt-1""></i>
                     #}#
@@ -117,7 +117,7 @@ namespace AspNetCoreGeneratedDocument
         #if(isMarketplace && !(!ToolUrl || ToolUrl == undefined || ToolUrl == """")){#
             <div class=""row mt-2 search-result-pager"" >
                 <div class=""col-12 d-flex justify-content-end"">
-                    <a class=""icon-btn-light icon-blue kendo-button-tooltip btn-external-link h-auto"" href=""#=ToolUrl#"" target=""_blank"" data-tooltip=""#=openExternalTool#"">
+                    <a class=""icon-btn-light icon-blue kendo-button-tooltip btn-external-link h-auto"" href=""#:ToolUrl#"" target=""_blank"" data-tooltip=""#=openExternalTool#"">
                         <i class=""fas fa-arrow-up-right-from-square""></i>
                     </a>
                 </div>
@@ -166,39 +166,39 @@ namespace AspNetCoreGeneratedDocument
     });
 
 
-    var headerExactMatch = '");
+    var headerExactMatch = ");
 #nullable restore
 #line 90 "C:\CalreVik.Dev\Servers\CalreVik.Front.UI\src\CalreVik.Front.UI.Web.Wasm\Views\Result\_ListViewElementResultView.cshtml"
-                       Write(Html.Raw(TranslationProvider.GetLabel("MetadataSearch", "exactResultText")));
+                       Write(Json.Serialize(TranslationProvider.GetLabel("MetadataSearch", "exactResultText")));
 
 #line default
 #line hidden
 #nullable disable
-            WriteLiteral("\';\r\n    var headerSuggestions = \'");
+            WriteLiteral(";\r\n    var headerSuggestions = ");
 #nullable restore
 #line 91 "C:\CalreVik.Dev\Servers\CalreVik.Front.UI\src\CalreVik.Front.UI.Web.Wasm\Views\Result\_ListViewElementResultView.cshtml"
-                        Write(Html.Raw(TranslationProvider.GetLabel("MetadataSearch", "suggestionResultText")));
+                        Write(Json.Serialize(TranslationProvider.GetLabel("MetadataSearch", "suggestionResultText")));
 
 #line default
 #line hidden
 #nullable disable
-            WriteLiteral("\';\r\n    var headerAISuggestions = \'");
+            WriteLiteral(";\r\n    var headerAISuggestions = ");
 #nullable restore
 #line 92 "C:\CalreVik.Dev\Servers\CalreVik.Front.UI\src\CalreVik.Front.UI.Web.Wasm\Views\Result\_ListViewElementResultView.cshtml"
-                          Write(Html.Raw(TranslationProvider.GetLabel("MetadataSearch", "aiSuggestionResultText")));
+                          Write(Json.Serialize(TranslationProvider.GetLabel("MetadataSearch", "aiSuggestionResultText")));
 
 #line default
 #line hidden
 #nullable disable
-            WriteLiteral("\';\r\n\r\n    var allTabHeader = \'");
+            WriteLiteral(";\r\n\r\n    var allTabHeader = ");
 #nullable restore
 #line 94 "C:\CalreVik.Dev\Servers\CalreVik.Front.UI\src\CalreVik.Front.UI.Web.Wasm\Views\Result\_ListViewElementResultView.cshtml"
-                    Write(Html.Raw(TranslationProvider.GetLabel("MetadataSearch", "searchAllResults")));
+                    Write(Json.Serialize(TranslationProvider.GetLabel("MetadataSearch", "searchAllResults")));
 
 #line default
 #line hidden
 #nullable disable
-            WriteLiteral("\';\r\n    var isMarketplace = \'");
+            WriteLiteral(";\r\n    var isMarketplace = \'");
 #nullable restore
 #line 95 "C:\CalreVik.Dev\Servers\CalreVik.Front.UI\src\CalreVik.Front.UI.Web.Wasm\Views\Result\_ListViewElementResultView.cshtml"
                     Write(Model.EndLessScrollingControllerEnum.ToString());
