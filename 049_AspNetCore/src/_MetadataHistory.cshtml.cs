@@ -60,11 +60,11 @@ namespace AspNetCore {
             .on(""click"",
                 function()
                 {
-                    var valueBegin = new Date(datepickerBegin.data('kendoDatePicker').value());
-                    var valueEnd = new Date(datepickerEnd.data('kendoDatePicker').value());
+                    var valueBegin = datepickerBegin.data('kendoDatePicker').value();
+                    var valueEnd = datepickerEnd.data('kendoDatePicker').value();
                     var parameter = {}
-                    parameter.dateBegin = valueBegin.toLocaleDateString();
-                    parameter.dateEnd = valueEnd.toLocaleDateString();
+                    if (valueBegin) { parameter.dateBegin = kendo.toString(valueBegin, 'yyyy-MM-dd'); }
+                    if (valueEnd) { parameter.dateEnd = kendo.toString(valueEnd, 'yyyy-MM-dd'); }
                     callAjaxHistories(parameter);
                 });
     }
