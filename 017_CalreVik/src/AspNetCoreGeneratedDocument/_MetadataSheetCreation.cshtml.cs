@@ -267,8 +267,8 @@ using System.Collections.Concurrent;
         <ul class=""dropdown-menu"" aria-labelledby=""dropdownMenuButton"">
             #for (var i = 0 ; i < data.AssociationDefinitions.length ; i++){#
             <li class=""dropdown-item text-center"" data-associationdefinitionId=""data.AssociationDefinitions[i].AssociationDefinitionId"">
-                <a href=""#=data.AssociationDefinitions[i].LinkToMetadataCreation#"">
-                    #=data.AssociationDefinitions[i].Text#
+                <a href=""#:data.AssociationDefinitions[i].LinkToMetadataCreation#"">
+                    #:data.AssociationDefinitions[i].Text#
                 </a>
             </li>
             #}#
