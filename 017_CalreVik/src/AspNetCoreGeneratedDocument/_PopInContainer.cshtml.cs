@@ -215,15 +215,15 @@ WriteLiteral(@"') {
 #line default
 #line hidden
 #nullable disable
-WriteLiteral("\',\r\n            searchContent: escapeSingleQuotes(\'");
+WriteLiteral("\',\r\n            searchContent: escapeSingleQuotes(");
 #nullable restore
 #line 88 "D:\Publies\Zenvatra v12\front\CalreVik.Front.UI\Areas\Common\Views\Export\_PopInContainer.cshtml"
-                                          Write(Model.SearchContent);
+                                          Write(Json.Serialize(Model.SearchContent ?? ""));
 
 #line default
 #line hidden
 #nullable disable
-WriteLiteral("\'),\r\n            exportContextKey: \'");
+WriteLiteral("),\r\n            exportContextKey: \'");
 #nullable restore
 #line 89 "D:\Publies\Zenvatra v12\front\CalreVik.Front.UI\Areas\Common\Views\Export\_PopInContainer.cshtml"
                           Write(Model.ExportContextKey);
