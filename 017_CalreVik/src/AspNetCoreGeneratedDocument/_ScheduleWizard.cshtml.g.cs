@@ -88,7 +88,11 @@ using Kendo.Mvc.Extensions;
             // handle response
             if(status==""success""){
                 window.location.href = data.UrlToRedirect
+            } else {
+                isSubmitting = false;
             }
+        }).fail(function () {
+            isSubmitting = false;
         });
         });
      });
