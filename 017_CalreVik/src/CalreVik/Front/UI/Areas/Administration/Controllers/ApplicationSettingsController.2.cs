@@ -214,6 +214,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                     //Populate the page error with modelState Isvalid
                     notificationToRegisterForSmtp = new UserNotification("error", GetTranslation("errorsFound"));
                     _userNotificationManager.RegisterNotification(notificationToRegisterForSmtp);
+                    return LocalRedirect(settingListModel.ResetLink);
                 }
                 var dictionaryFromSetting = SaveSettingsModel(settingsModel);
                 CreateNotificationsSettings(dictionaryFromSetting);
@@ -288,7 +289,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         /// </summary>
         /// <param name="scheduleNotificationsModel">The schedule notifications model.</param>
         /// <returns></returns>
-        [HttpPost]
+        [HttpPost, ValidateAntiForgeryToken]
         public IActionResult SaveScheduleNotification(ScheduleNotificationsModel scheduleNotificationsModel)
         {
             var technology = _scheduleTechnologyService.GetByInternalName("MetadataSubscriptionMail");
@@ -345,8 +346,11 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             _userNotificationManager.RegisterNotification(scheduleNotification);
 
             //LaunchTask
-            long scheduledId = result.Id.GetValueOrThrow($"Impossible to retrieve Id of schedule : { result.Alias }");
-            _schedulingExecutorService.Run(scheduledId.SingleItemAsList());
+            if (result.ScheduleManagementResultEnum == ScheduleManagementResultEnum.Added || result.ScheduleManagementResultEnum == ScheduleManagementResultEnum.Updated)
+            {
+                long scheduledId = result.Id.GetValueOrThrow($"Impossible to retrieve Id of schedule : { result.Alias }");
+                _schedulingExecutorService.Run(scheduledId.SingleItemAsList());
+            }
 
             return RedirectToAction(nameof(SetupSubscriber), "ApplicationSettings", new { area = "Administration" });
         }

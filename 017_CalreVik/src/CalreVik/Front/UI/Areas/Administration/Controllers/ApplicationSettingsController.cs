@@ -258,8 +258,12 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             }
             UserNotificationManager.RegisterNotification(userNotification);
 
-            var idNotNull = managementResult.Id.GetValueOrThrow("Impossible to retrieve Id of schedule : " + managementResult.Alias);
-            SchedulingExecutorService.Run(idNotNull.SingleItemAsList(), NavigationContextManager.UserId);
+            if (managementResult.ScheduleManagementResultEnum == ScheduleManagementResultEnum.AddSuccess
+                || managementResult.ScheduleManagementResultEnum == ScheduleManagementResultEnum.UpdateSuccess)
+            {
+                var idNotNull = managementResult.Id.GetValueOrThrow("Impossible to retrieve Id of schedule : " + managementResult.Alias);
+                SchedulingExecutorService.Run(idNotNull.SingleItemAsList(), NavigationContextManager.UserId);
+            }
 
             return RedirectToAction("SetupSubscriber",
                 controllerName: nameof(ApplicationSettingsController).Replace("Controller", ""),
