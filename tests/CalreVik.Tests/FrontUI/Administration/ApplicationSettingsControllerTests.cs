@@ -70,6 +70,19 @@ namespace CalreVik.Tests.FrontUI.Administration
         }
 
         [Fact]
+        public void Settings_posted_with_an_invalid_value_are_not_saved()
+        {
+            var model = (SettingsListByCategoryModel)Assert.IsType<ViewResult>(NewController().SetupSmtp()).Model;
+            var before = SettingValue("App_SmtpServer_ServerName");
+            model.Settings.Single(s => s.SettingName == "App_SmtpServer_ServerName").StringValue = before + "-h67";
+            var controller = NewController();
+            controller.ModelState.AddModelError("Settings[0].IntegerValue", "The value 'port' is not valid.");
+
+            Assert.IsType<LocalRedirectResult>(controller.SaveSettings(model));
+            Assert.Equal(before, SettingValue("App_SmtpServer_ServerName"));
+        }
+
+        [Fact]
         public void A_setting_whose_existing_value_is_preserved_is_not_changed()
         {
             var model = (SettingsListByCategoryModel)Assert.IsType<ViewResult>(NewController().SetupSmtp()).Model;

@@ -140,6 +140,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 {
                     userNotification = new UserNotification("error",GetTranslation("errorsFound"));
                     UserNotificationManager.RegisterNotification(userNotification);
+                    return LocalRedirect(settingListModel.ResetLink);
                 }
 
                 Dictionary<string, List<ApplicationSetting>> dictionaryForNotifications = SaveSettingsModel(model);
@@ -215,6 +216,9 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         }
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
+        [FeatureRequirement(CalreVik.Contracts.Constants.ApplicationFeatures.ApplicationFeaturesKeys.Settings_Notifications)]
+        [RequireAuthentication]
         public IActionResult SaveScheduleNotification(ScheduleNotificationsModel scheduleNotificationsModel)
         {
             var technology = ScheduleTechnologyService.GetByInternalName("FavoriteMail");
