@@ -154,6 +154,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         }
 
         [HttpPost]
+        [RequireAuthentication]
         public IActionResult LanguageAction(LanguageActionViewModel languageActionViewModel)
         {
             UserNotification userNotification = null;
@@ -244,10 +245,12 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         }
 
         [HttpPost]
+        [RequireAuthentication]
         public IActionResult LanguagesDelete(List<long> languagesId)
         {
             List<UserNotification> notifications = new List<UserNotification>();
             string languagesDisabled = string.Empty;
+            List<long> disabledLanguageIds = new List<long>();
             foreach (var languageId in languagesId)
             {
                 var result = _languageManagementService.DisableLanguage(languageId);
@@ -256,6 +259,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 {
                     var languageEntity = _languageService.GetById(result.LanguageId.Value, false);
                     languagesDisabled += languageEntity.GetLabel() + "; ";
+                    disabledLanguageIds.Add(languageId);
                     ContextAccessor.RemoveFromSession("NavigationMenu");
                 }
                 else if (result.ResultEnum == LanguageManagementServiceResultEnum.NotPossibleDisableDefaultLanguage)
@@ -278,13 +282,14 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 var notificationText = EnumTools.GetDescription(LanguageManagementServiceResultEnum.DisableSuccess);
                 UserNotification notification = new UserNotification("success", notificationText, languagesDisabled);
                 notifications.Add(notification);
-                RefreshTemporaryTableAfterUpdateLanguage(false, languagesId);
+                RefreshTemporaryTableAfterUpdateLanguage(false, disabledLanguageIds);
             }
 
             return Json(notifications);
         }
 
         [HttpPost]
+        [RequireAuthentication]
         public IActionResult LanguageDelete(long id)
         {
             UserNotification notification;
@@ -320,6 +325,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         }
 
         [HttpPost]
+        [RequireAuthentication]
         public IActionResult UploadFiles(TranslationImportModel inputModel)
         {
             TranslationImportResultModel displayingModel = new TranslationImportResultModel(GetService<MessageModelFactory>(), ContextAccessor);
