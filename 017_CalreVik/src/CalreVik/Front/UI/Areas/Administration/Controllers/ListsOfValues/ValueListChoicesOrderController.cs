@@ -58,6 +58,7 @@ public class ValueListChoicesOrderController : Controller
     }
 
     [HttpPost]
+    [RequireAuthentication]
     public IActionResult SaveValueListChoiceOrder([FromBody] ICollection<ValueListChoicesGridViewModel> updatedModels)
     {
         var result = new List<UserNotification>();
