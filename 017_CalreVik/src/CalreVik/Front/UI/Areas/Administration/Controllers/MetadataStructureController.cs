@@ -489,6 +489,8 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         /// </summary>
         /// <param name="metadataStructure">The metada type to delete.</param>
         /// <returns>View.</returns>
+        [HttpPost]
+        [RequireAuthentication]
         public IActionResult MetadataDelete(MetadataStructureViewModel metadataStructure)
         {
             UserNotification userNotification = null;
