@@ -122,6 +122,18 @@ namespace CalreVik.Tests.FrontUI.Administration
         }
 
         [Fact]
+        public void A_group_refuses_its_parent_as_a_child()
+        {
+            var parent = SaveGroup("h67 parent group");
+            var child = SaveGroup("h67 child group");
+            SignedIn<UserGroupInUserGroupsController>().ActionChild(parent.Id.Value, new List<string> { "G" + child.Id });
+
+            SignedIn<UserGroupInUserGroupsController>().ActionChild(child.Id.Value, new List<string> { "G" + parent.Id });
+
+            Assert.Null(_backEnd.Container.Resolve<IUserGroupInUserGroupService>().Exist(child.Id.Value, parent.Id.Value));
+        }
+
+        [Fact]
         public void Deleting_no_user_group_answers_an_info_notification()
         {
             var ok = Assert.IsType<OkObjectResult>(NewUserGroupsController().UserGroupsDelete(new List<long>(), new DataSourceRequest()));

@@ -145,11 +145,11 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
                     foreach (UserGroupInUserGroup association in userGroupInUserGroupWithExcludedGroups)
                     {
-                        // A candidate is refused when it appears as the child in an association
+                        // A candidate is refused when it appears as the parent in an association
                         // above currentGroup. For example, with A over B and B over currentGroup,
-                        // the collected associations have children B and currentGroup, so B is
+                        // the collected associations have parents A and B, so both are
                         // refused.
-                        if (association.ChildUserGroupId == childGroupId)
+                        if (association.ParentUserGroupId == childGroupId)
                         {
                             isGroupTobeExcluded = true;
                             break; //dès qu'il y en a une c'est bon
