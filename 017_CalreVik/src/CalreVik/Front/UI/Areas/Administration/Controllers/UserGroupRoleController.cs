@@ -176,10 +176,6 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             if (rightsAdded.Any())
             {
-                // Only reloaded when at least one new assignment was accepted; a request made only
-                // of existing or unresolved items leaves the rights as they were.
-                ActiveUserRightsProvider.ReloadNavigationRights();
-
                 var success = UITranslationProvider.GetLabel("Ui.Administration.UserGroupRole", "successAddNotif");
                 // Details join the labels with ";", each label built as group/role/domain, e.g.
                 // "G1/Reader/Sales;G2/Admin/Sales".
@@ -195,8 +191,13 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             }
 
             // Saving happens after the notices are built and is also reached when rightsToAdd is
-            // empty; the navigation rights were reloaded above, before this save runs.
+            // empty; the navigation rights are reloaded below, after this save runs.
             _userGroupRoleService.SaveList(rightsToAdd);
+
+            // Only reloaded when at least one new assignment was accepted; a request made only
+            // of existing or unresolved items leaves the rights as they were.
+            if (rightsAdded.Any())
+                ActiveUserRightsProvider.ReloadNavigationRights();
 
             return new JsonResult(listUserNotification); ;
         }
