@@ -147,7 +147,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             return userGroup;
         }
 
-        [HttpPost]
+        [HttpPost, ValidateAntiForgeryToken]
         public IActionResult UserGroupDelete(UserGroupsActionViewModel userGroupActionViewModel)
         {
             if (!ModelState.IsValid)
