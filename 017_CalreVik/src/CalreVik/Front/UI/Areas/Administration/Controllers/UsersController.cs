@@ -270,6 +270,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             return RedirectToAction("UserDetails", new { id = idUser });
         }
 
+        [HttpPost]
         public IActionResult UsersListDelete(List<long> selectedUsersIds, [DataSourceRequest] DataSourceRequest request)
         {
             List<UserNotification> notifications = new List<UserNotification>();
