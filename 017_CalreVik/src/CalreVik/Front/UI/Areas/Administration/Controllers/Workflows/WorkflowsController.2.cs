@@ -241,6 +241,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
         /// <param name="workflowModel">Le workflow à enregistrer</param>
         /// <returns>Résultat de l'enregistrement</returns>
         [HttpPost]
+        [RequireAuthentication]
         public IActionResult WorkflowAction(WorkflowActionViewModel workflowModel)
         {
             if (!ModelState.IsValid)
@@ -263,6 +264,8 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
                     }
                 }
 
+                var actingUserId = NavigationContextManager.UserId.GetValueOrThrow("Unable to resolve acting user");
+
                 if (workflowModel.Id.HasValue)
                 {
                     DeleteRelatedUserGridOption(workflowModel);
@@ -284,7 +287,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
                 workflowModel.Enabled,
                 eventTriggers.Select(e => e.Id.Value).ToList(),
                 metadataTypes.Select(t => t.Id.Value).ToList(),
-                NavigationContextManager.UserId.GetValueOrThrow("Unable to resolve acting user"),
+                actingUserId,
                     workflowModel.DefaultTransition?.Value?.TryParse<long>());
                 UserNotification notification = null;
 
@@ -386,6 +389,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
         /// Supprime un ou plusieurs workflows
         /// </summary>
         /// <param name="workflowsId">Liste des identifiants des workflows à supprimer</param>
+        [RequireAuthentication]
         public IActionResult WorkflowsDelete(List<long> workflowsId)
         {
             List<UserNotification> notifications = new List<UserNotification>();
@@ -418,6 +422,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
         /// Supprime un workflow
         /// </summary>
         /// <param name="Id">Identifiant du workflow à supprimer</param>
+        [RequireAuthentication]
         public IActionResult WorkflowDelete(long Id)
         {
             WorkflowResult result = null;
