@@ -282,6 +282,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
 
         #region WorkflowsDelete
 
+        [RequireAuthentication]
         public IActionResult WorkflowsDelete(List<long> workflowsId)
         {
             List<UserNotification> notifications = new List<UserNotification>();
@@ -313,6 +314,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
 
         #region WorkflowDelete
 
+        [RequireAuthentication]
         public IActionResult WorkflowDelete(long Id)
         {
             WorkflowResult result = null;
