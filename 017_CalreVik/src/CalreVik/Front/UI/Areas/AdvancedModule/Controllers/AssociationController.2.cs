@@ -342,7 +342,7 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
 
             SetAdvancedModuleBreadcrumb(previousMetadata, breadCrumbPosition, model);
 
-            var selectedMetadataInstancesId = associationInstanceEntity.InstanceElements.Where(x => x.MetadataId != metadataInstanceId).Select(i => i.Id);
+            var selectedMetadataInstancesId = associationInstanceEntity.InstanceElements.Where(x => x.MetadataId != metadataInstanceId).Select(i => i.MetadataId);
             model.SelectedMetadataInstancesInGrid = string.Join(",", selectedMetadataInstancesId);
 
             return View("~/Areas/Common/Views/Associations/AssociationInstanceAction.cshtml", model);

@@ -356,10 +356,10 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
 
             SetAdvancedModuleBreadcrumb(previousMetadata, breadCrumbPosition, model);
             
-            // Joins the Ids of the instance elements whose MetadataId differs from the current
+            // Joins the MetadataIds of the instance elements whose MetadataId differs from the current
             // record, comma-separated, for example "12,15".
             var metadataIdList = associationInstance.InstanceElements.Where(x => x.MetadataId != metadataInstanceId)
-                .Select(i => i.Id);
+                .Select(i => i.MetadataId);
 
             model.SelectedMetadataInstancesInGrid = string.Join(",", metadataIdList);
 

@@ -123,7 +123,7 @@ namespace CalreVik.Front.UI.Areas.Portal.Controllers
             vm.MenuKey = _menuService.GetById(metadataTypeMenu.MenuId).InternalName;
 
             // Take even the deleted instance elements into account
-            var elements = associationInstance.InstanceElements.Where(x => x.MetadataId != initialMetadataInstanceId).Select(i => i.Id);
+            var elements = associationInstance.InstanceElements.Where(x => x.MetadataId != initialMetadataInstanceId).Select(i => i.MetadataId);
             vm.SelectedMetadataInstancesInGrid = string.Join(",", elements);
 
             return View("~/Areas/Common/Views/Associations/AssociationInstanceAction.cshtml", vm);
