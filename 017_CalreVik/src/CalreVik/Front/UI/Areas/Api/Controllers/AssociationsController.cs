@@ -694,10 +694,10 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                 associationInstance.FieldValues.MergeFromCollection(fieldValueCollection);
 
 
-                // The instance is saved even when SetFieldValueCollection has recorded errors such
-                // as unknown fields. In that case the caller answers 422, although the save has
-                // already taken place.
-                _associationInstanceManagementService.UpdateAssociation(associationInstance, user.Id!.Value);
+                // The instance is saved only when SetFieldValueCollection has recorded no errors
+                // such as unknown fields. Otherwise the caller answers 422 and nothing is saved.
+                if (!errorMessages.Any())
+                    _associationInstanceManagementService.UpdateAssociation(associationInstance, user.Id!.Value);
             }
             catch (Exception e)
             {
