@@ -955,9 +955,8 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
 
                     if (userAllowed)
                     {
-                        var metadataTypeId = userSettingDefaultStartPageParameter?.GetValueAs<long>().Value;
-                        var checkResult = this.CheckMetadataTypeAccess(metadataTypeId.Value, user.Id.Value);
-                        if(checkResult.CodeResponse == HttpStatusCode.OK)
+                        var metadataTypeId = userSettingDefaultStartPageParameter?.GetValueAs<long>();
+                        if(metadataTypeId.HasValue && this.CheckMetadataTypeAccess(metadataTypeId.Value, user.Id.Value).CodeResponse == HttpStatusCode.OK)
                         {
                             parameterStartPage = metadataTypeId.ToString();
                             return defaultStartPage;
