@@ -1030,7 +1030,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
             criteria.AllowedStateIds = _workflowEngine.GetAllowedState(user);
 
             // Get all roles
-            var allRoles = _userRoleService.GetForUser(user.Id).Select(ur => (long)ur.Id).Distinct().ToList();
+            var allRoles = _userRoleService.GetForUser(user.Id).Select(ur => (long)ur.RoleId).Distinct().ToList();
 
             var metadataInstanceNode = _metadataInstanceHierarchyService.GetHierarchyForMetadataInstance(criteria, metadataInstance, false);
 
