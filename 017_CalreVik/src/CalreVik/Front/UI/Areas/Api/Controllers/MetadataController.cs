@@ -789,9 +789,9 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                         // to build associations.
                         object value = FieldValueTransformation.ClientToServer(field, fieldValueModel.Value, user, language.Id.Value, rights);
 
-                        // Associations are built with saveOnDatabase false and gathered in a list.
+                        // Associations are built and saved with saveOnDatabase true and gathered in a list.
                         associationInstanceResults.AddRange(AutoCompleteAssociationManager.AutoCreateAssociationInstances(metadataInstance, alreadyAssociatedMetadataIds, value.ToString(),
-                            user.Id.GetValueOrThrow("Unable to resolve acting user"), saveOnDatabase: false));
+                            user.Id.GetValueOrThrow("Unable to resolve acting user"), saveOnDatabase: true));
                     }
                 }
             }
