@@ -46,7 +46,7 @@ namespace CalreVik.Front.UI.Areas.Api.Models.Field
             ,IDataTypeConversionManager dataTypeConversionManager
             , IUserSettingService userSettingService, ISettingDefinition settingDefinitionTimeZone, CultureInfo culture)
         {
-            Field field = fieldValue.Field;
+            var field = fieldValue.Field;
 
             if (field.DataType.Is(StandardDataTypeCatalog.PredefinedList))
             {
