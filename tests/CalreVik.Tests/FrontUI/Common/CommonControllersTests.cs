@@ -68,6 +68,19 @@ namespace CalreVik.Tests.FrontUI.Common
         }
 
         [Fact]
+        public void Removing_an_item_twice_from_the_favorites_reports_an_error_the_second_time()
+        {
+            var container = _backEnd.Container;
+            var metadataId = PersonalSpace.UserCommentsTestData.AnyMetadataInstance(container);
+            var navigation = PersonalSpace.PersonalSpaceControllersTests.SignedInAdmin(container);
+            PersonalSpace.PersonalSpaceControllersTests.NewController<FavoriteController>(container, navigation).RemoveMetadataFromFavorites(metadataId);
+
+            var again = PersonalSpace.PersonalSpaceControllersTests.NewController<FavoriteController>(container, navigation).RemoveMetadataFromFavorites(metadataId);
+
+            Assert.Equal("error", Assert.Single(Assert.IsAssignableFrom<IList<UserNotification>>(Assert.IsType<JsonResult>(again).Value)).Type);
+        }
+
+        [Fact]
         public void Adding_a_choice_without_a_value_list_saves_nothing()
         {
             var json = Assert.IsType<JsonResult>(NewValueListController().AddNewValueListChoice(null, "h5 orphan choice"));

@@ -42,9 +42,9 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
         {
             IList<UserNotification> notes = new List<UserNotification>();
             CalreVik.BLL.Core.Entities.Meta.Favorite favorite = FavoriteService.GetByValues(NavigationContextManager.UserId.Value, metadataId);
-            MetadataInstance currentMetadataInstance = MetadataInstanceService.GetById(favorite.MetadataId.Value);
+            MetadataInstance currentMetadataInstance = MetadataInstanceService.GetById(favorite != null ? favorite.MetadataId.Value : metadataId);
             string metadataName = currentMetadataInstance.GetMainLabel();
-            bool result = FavoriteManager.RemoveMetadataFromFavorites(favorite.Id.Value);
+            bool result = favorite != null && FavoriteManager.RemoveMetadataFromFavorites(favorite.Id.Value);
             if ( result == true)
             {
                 notes.Add(new UserNotification("success", UITranslationProvider.GetLabelFormat("Generic.Notifications", "removeFavoriteSuccess",
