@@ -127,6 +127,11 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
         /// <returns></returns>
         public IActionResult SaveHelpComplement(long helpId, string helpComplementText)
         {
+            if (!ActiveUserRightsProvider.GetNavigationRights().HaveHelpComplementCustomization)
+            {
+                return StatusCode(403);
+            }
+
             UserNotification userNotification = null;
 
             var userNotifications = new List<UserNotification>();

@@ -125,6 +125,11 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
         /// <returns>A JSON result containing user notifications describing the save outcome.</returns>
         public IActionResult SaveHelpComplement(long helpId, string helpComplementText)
         {
+            if (!ActiveUserRightsProvider.GetNavigationRights().HaveHelpComplementCustomization)
+            {
+                return StatusCode(403);
+            }
+
             UserNotification notification = null;
             List<UserNotification> notifications = new List<UserNotification>();
             var helpComplement = _helpComplementService.GetByHelpId(helpId);
