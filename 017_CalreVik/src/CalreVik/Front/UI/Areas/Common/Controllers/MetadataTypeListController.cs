@@ -87,13 +87,12 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
         {
             List<MetadataTypeSelectListItem> items = new List<MetadataTypeSelectListItem>();
 
-            // Every type is loaded and filtered in memory; ordering dereferences MetadataCategory
-            // and its family, so a type without a category throws here despite the null check in
-            // CreateMetadataTypeItem.
+            // Every type is loaded and filtered in memory; ordering reads MetadataCategory and its
+            // family, and a type without a category sorts ahead of those that have one.
             var mdts = _metadataTypeService.GetAll()
                                 .Where(mt => userMetadataRights.Contains(mt.Id))
-                                .OrderBy(mt => mt.MetadataCategory.MetadataFamily.DisplayOrder)
-                                .ThenBy(mt => mt.MetadataCategory.DisplayOrder)
+                                .OrderBy(mt => mt.MetadataCategory?.MetadataFamily.DisplayOrder)
+                                .ThenBy(mt => mt.MetadataCategory?.DisplayOrder)
                                 .ThenBy(mt => mt.DisplayOrder);
 
             foreach (var metadataType in mdts)

@@ -332,8 +332,8 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
         public JsonResult GetMetadataTypeListFromLegend(List<long> metadataTypeIds)
         {
             var metadataTypes = _metadataTypeService.GetByIds(metadataTypeIds)
-                .OrderBy(mt => mt.MetadataCategory.MetadataFamily.DisplayOrder)
-                .ThenBy(mt => mt.MetadataCategory.DisplayOrder)
+                .OrderBy(mt => mt.MetadataCategory?.MetadataFamily.DisplayOrder)
+                .ThenBy(mt => mt.MetadataCategory?.DisplayOrder)
                 .ThenBy(mt => mt.DisplayOrder);
 
             var list = new List<object>();
@@ -345,7 +345,7 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
                     Label = metadataType.GetLabel(),
                     PictureUri = _metadataTypePictureService.GetPictureFor(metadataType),
                     BackgroundColor = _metadataTypeColorService.GetMetadataTypeColor(metadataType),
-                    Category = metadataType.MetadataCategory.GetLabel(),
+                    Category = metadataType.MetadataCategory?.GetLabel(),
                 };
 
                 list.Add(data);
