@@ -104,8 +104,8 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             // with an id or this call throws.
             ApplicationFeature applicationFeature = _applicationFeatureService.GetByInternalName("FunctionalityAccess_PostUserComments");
             // Unlike the listing, the posting right needs metadataId, so an association-only
-            // request throws here.
-            paginatedCommentList.RightPost = _userCommentsRightService.UserHasRight(metadataId.Value, navigationRights, applicationFeature.Id.Value, forPortal);
+            // request gets no posting right here.
+            paginatedCommentList.RightPost = metadataId.HasValue && _userCommentsRightService.UserHasRight(metadataId.Value, navigationRights, applicationFeature.Id.Value, forPortal);
             return Json(paginatedCommentList);
         }
 
@@ -334,9 +334,12 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
             for (int i = 0; i < numberOfCommentsToShow; i++)
             {
-                // The dictionary lookup throws KeyNotFoundException when a comment has no item id
-                // or its item was not loaded.
-                MetadataInstance? metadataInstance = metadataInstances[userComments[i].MetadataId];
+                // The item stays null when a comment has no item id or its item was not loaded.
+                MetadataInstance? metadataInstance = null;
+                if (userComments[i].MetadataId.HasValue)
+                {
+                    metadataInstances.TryGetValue(userComments[i].MetadataId, out metadataInstance);
+                }
                 UserCommentsRight userCommentRight = _userCommentsRightService.GetRightForCommentOfUser(userComments[i], metadataInstance, navigationRights, navigationContextManager);
                 UserComment userComment = userComments[i];
 
