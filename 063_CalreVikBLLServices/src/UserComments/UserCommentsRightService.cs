@@ -71,7 +71,7 @@ public class UserCommentsRightService : IUserCommentsRightService
 
     public UserCommentsRight GetRightForCommentOfUser(UserComment userComment, MetadataInstance metadata, INavigationRightsCache navigationRightsCache, INavigationContextManager navigationContext)
     {
-        UserCommentsRight right = GetRightForDomain(navigationRightsCache, metadata.GetDomainId());
+        UserCommentsRight right = GetRightForDomain(navigationRightsCache, metadata?.GetDomainId());
 
         // Edit depends only on authorship; a user can edit their own comment even without the post
         // or admin feature.

@@ -65,6 +65,17 @@ namespace CalreVik.Tests.FrontUI.Organization
         }
 
         [Fact]
+        public void The_comments_of_an_association_are_listed_without_a_posting_right()
+        {
+            var container = _backEnd.Container;
+            var controller = PersonalSpaceControllersTests.NewController<CommonUserCommentsController>(container, PersonalSpaceControllersTests.SignedInAdmin(container));
+
+            var model = Assert.IsType<UserCommentsListViewModel>(Assert.IsType<JsonResult>(controller.GetComments(null, associationId: 1, 0, 10, null, false)).Value);
+
+            Assert.False(model.RightPost);
+        }
+
+        [Fact]
         public void A_comment_of_markup_only_is_refused_and_not_saved()
         {
             var container = _backEnd.Container;

@@ -75,7 +75,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             foreach (var comment in comments)
             {
                 _userCommentsManagementService.SetContext(MetadataConsultationModes.Portal, ActiveUserRightsProvider.GetNavigationRights());
-                comment.Responses.AddRange(_userCommentService.GetAnswers((long)comment.Id!, new Framework.Criteria.Criteria.PaginationCriteria(start, count + 1)));
+                comment.Responses.AddRange(_userCommentService.GetAnswers((long)comment.Id!, new Framework.Criteria.Criteria.PaginationCriteria(0, count)));
             }
             var model = GenerateListUserCommentsModel(comments, count, filterByCommentId);
 
@@ -85,7 +85,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                 model.IsTopLevel = true;
             }
             var rightPostId = _applicationFeatureService.GetByInternalName("FunctionalityAccess_PostUserComments").Id!.Value;
-            model.RightPost = _userCommentsRightService.UserHasRight(metadataId!.Value, navRight, rightPostId, forPortal);
+            model.RightPost = metadataId.HasValue && _userCommentsRightService.UserHasRight(metadataId.Value, navRight, rightPostId, forPortal);
             return Json(model);
         }
 
@@ -186,11 +186,11 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             bool fromOrganization = urlReferer.Contains("/Organization/UserComments/UserCommentsList");
             for (int i = 0; i < Math.Min(count, count_comments); i++)
             {
-                var instanceMetadata = instanceMetadatas[listComments[i].MetadataId];
+                var instanceMetadata = listComments[i].MetadataId.HasValue ? instanceMetadatas.GetValueOrDefault(listComments[i].MetadataId) : null;
                 var comment = listComments[i];
                 var userRight = _userCommentsRightService.GetRightForCommentOfUser(comment, instanceMetadata!, rightsForUser, NavigationContextManager);
 
-                listViewModel.Comments.Add(MapToUserCommentViewModel(comment, userRight, instanceMetadata, rightsForUser, fromOrganization));
+                listViewModel.Comments.Add(MapToUserCommentViewModel(comment, userRight, instanceMetadata!, rightsForUser, fromOrganization));
             }
 
             listViewModel.HaveMoreComments = count_comments > count;
