@@ -68,8 +68,8 @@ namespace CalreVik.Tests.FrontUI.Dashboard
         {
             var controller = AdministrationRequest.NewController<DashboardController>(_backEnd);
 
-            Assert.Null(controller.LoadStatisticsGraph(new List<long>()));
-            Assert.Null(controller.LoadLiveMetadataInstance(new List<long>()));
+            Assert.IsType<EmptyResult>(controller.LoadStatisticsGraph(new List<long>()));
+            Assert.IsType<EmptyResult>(controller.LoadLiveMetadataInstance(new List<long>()));
         }
 
         [Fact]

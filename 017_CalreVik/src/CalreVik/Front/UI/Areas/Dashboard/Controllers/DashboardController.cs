@@ -187,7 +187,7 @@ namespace CalreVik.Front.UI.Areas.Dashboard.Controllers
                 return PartialView("~/Areas/Dashboard/Views/_MetadataInstanceStatisticsGraph.cshtml", model);
             }
 
-            return null;
+            return new EmptyResult();
         }
 
         [HttpPost]
@@ -220,7 +220,7 @@ namespace CalreVik.Front.UI.Areas.Dashboard.Controllers
                 return PartialView("~/Areas/Dashboard/Views/_LiveMetadataInstances.cshtml", model);
             }
 
-            return null;
+            return new EmptyResult();
         }
 
         [HttpPost]
