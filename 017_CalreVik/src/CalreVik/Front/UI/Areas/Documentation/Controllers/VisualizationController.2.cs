@@ -101,6 +101,7 @@ namespace CalreVik.Front.UI.Areas.Documentation.Controllers
         /// <param name="powerBiSettings">The power bi settings.</param>
         /// <param name="request">The request.</param>
         /// <returns>An IActionResult.</returns>
+        [RequireAuthentication]
         public async Task<IActionResult> GetReportsList([FromServices] PowerBISettings powerBiSettings, [DataSourceRequest] DataSourceRequest request)
         {
             // Stays empty when the workspace has no reports, so the grid receives an empty result
@@ -135,7 +136,6 @@ namespace CalreVik.Front.UI.Areas.Documentation.Controllers
             // Kendo applies the grid's paging, sorting and filtering in memory, after every report
             // in the workspace has been loaded.
             var result = await reportsList.ToDataSourceResultAsync(request);
-            // Unlike the other actions, this one carries no RequireAuthentication attribute.
             return Json(result);
         }
 

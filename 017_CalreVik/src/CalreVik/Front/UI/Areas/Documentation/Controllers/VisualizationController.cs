@@ -79,6 +79,7 @@ namespace CalreVik.Front.UI.Areas.Documentation.Controllers
             return View(result);
         }
 
+        [RequireAuthentication]
         public async Task<IActionResult> GetReportsList([FromServices] PowerBISettings powerBiSettings, [DataSourceRequest] DataSourceRequest request)
         {
             List<ReportsGridViewModel> reportsList = new List<ReportsGridViewModel>();
