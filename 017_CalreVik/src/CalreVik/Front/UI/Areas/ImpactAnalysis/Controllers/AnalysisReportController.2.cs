@@ -363,10 +363,9 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
             List<long> metaDataTypeIds = analysisReportGrants.Select(r => r.MetadataTypeId).Distinct().ToList();
             List<MetadataType> metadataTypes = MetadataTypeService.GetByIds(metaDataTypeIds);
             resultView.MetadataTypesFilter = BuildMetadataTypeFilter(metadataTypes, idsRelationFoundForThreshold);
-            // Tags are built from the unfiltered report, so tags of entries the user has no rights
-            // on can still show up in the filter; MetadataId must be set on every entry or Value
-            // throws.
-            resultView.TagsFilter = BuildTagsFilter(analysisReports.Select(r => r.MetadataId.Value).Distinct().ToList());
+            // Tags are built from the granted entries only; MetadataId must be set on every entry
+            // or Value throws.
+            resultView.TagsFilter = BuildTagsFilter(analysisReportGrants.Select(r => r.MetadataId.Value).Distinct().ToList());
 
             MetadataGroupingTypesEnum metadataGroupingTypesEnum = MetadataGroupingTypesEnum.MetadataType;
             resultView.GroupByFilterOptions = BuildGroupByFilterOptions();
