@@ -849,9 +849,10 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
                 if (hrefAttribute != null)
                 {
                     var imageSrc = CleanupSuffixOnPicturePathForSvg(hrefAttribute.Value);
-                    var path = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot", imageSrc.Substring(1));
+                    var webRootPath = Path.GetFullPath(Path.Combine(Directory.GetCurrentDirectory(), "wwwroot"));
+                    var path = Path.GetFullPath(Path.Combine(webRootPath, imageSrc.Substring(1)));
 
-                    if (FileManager.Exists(path))
+                    if (path.StartsWith(webRootPath + Path.DirectorySeparatorChar, StringComparison.Ordinal) && FileManager.Exists(path))
                     {
                         var filePath = File.ReadAllBytes(path);
                         var pictureContentInString = Convert.ToBase64String(filePath);
