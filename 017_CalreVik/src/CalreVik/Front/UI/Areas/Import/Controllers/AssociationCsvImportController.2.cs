@@ -191,7 +191,7 @@ public class AssociationCsvImportController : ImportController
                 using MemoryStream filecontent = new MemoryStream();
                 inputModel.File.CopyTo(filecontent);
 
-                var filename       = new FileInfo(inputModel.File.FileName).Name;
+                var filename       = Guid.NewGuid().ToString("N") + "_" + new FileInfo(inputModel.File.FileName).Name;
                 var websiteRootPath = WebsiteHostingHelper.GetWebRootPath() + Path.Combine(UIPathsConsts.TempImport, filename);
 
                 var memoryFile = new MemoryFile(inputModel.File.FileName, MimeHelper.GuessMimeType(inputModel.File.FileName), filecontent);
@@ -240,6 +240,8 @@ public class AssociationCsvImportController : ImportController
             metadataImportResultModel.Status = UITranslationProvider.GetLabel("Generic.Status", "Failure");
 
             metadataImportResultModel.AddMessage(MessageLevelEnum.Critical, UITranslationProvider.GetLabel("Metadata.Import.Errors", "CriticalGeneralError"), DateTime.Now);
+            ModelState.AddModelError(string.Empty, UITranslationProvider.GetLabel("Metadata.Import.Errors", "CriticalGeneralError"));
+            ImportCsvModelService.LoadModel(inputModel, CsvImportTypeEnum.Association, true, true);
         }
 
         return View(viewName: "~/Areas/Import/Views/AssociationCsvImport/AssociationImport.cshtml", inputModel);
@@ -337,7 +339,7 @@ public class AssociationCsvImportController : ImportController
                 using MemoryStream filecontent = new MemoryStream();
                 inputModel.File.CopyTo(filecontent);
 
-                var filename        = new FileInfo(inputModel.File.FileName).Name;
+                var filename        = Guid.NewGuid().ToString("N") + "_" + new FileInfo(inputModel.File.FileName).Name;
                 var websiteRootPath = WebsiteHostingHelper.GetWebRootPath() + Path.Combine(UIPathsConsts.TempImport, filename);
 
                 var memoryFile = new MemoryFile(inputModel.File.FileName, MimeHelper.GuessMimeType(inputModel.File.FileName), filecontent);
@@ -425,7 +427,9 @@ public class AssociationCsvImportController : ImportController
 
             foreach (var associationElement in templateExportModel.AssociationElements)
             {
-                List<MetadataType>   ancestries            = associationElement.Ancestry.Split('-').Select(id => MetadataTypeService.GetById(System.Convert.ToInt64(id))).ToList();
+                List<MetadataType>   ancestries            = string.IsNullOrEmpty(associationElement.Ancestry)
+                                                                 ? new List<MetadataType> { MetadataTypeService.GetById(associationElement.Element.MetadataTypeId.GetValueOrThrow()) }
+                                                                 : associationElement.Ancestry.Split('-').Select(id => MetadataTypeService.GetById(System.Convert.ToInt64(id))).ToList();
 
                 associationCsvTemplateExportService.ElementAncestries.Add(associationElement.Element.Id.GetValueOrThrow(), ancestries);
             }
@@ -579,7 +583,10 @@ public class AssociationCsvImportController : ImportController
         }
         finally
         {
-            _csvMappingEngineService.SendEmailAfterImport(result.Statistical.BeginDate,  result, (User)user, (User)user);
+            if (result != null)
+            {
+                _csvMappingEngineService.SendEmailAfterImport(result.Statistical.BeginDate,  result, (User)user, (User)user);
+            }
         }
     }
     
