@@ -117,7 +117,8 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                         // FileInfo.Name keeps only the last segment of the client file name, so
                         // the copy is written directly into the temp import folder.
                         var name = new FileInfo(inputModel.File.FileName).Name;
-                        var path = HostingHelper.GetWebRootPath() + Path.Combine(UIPathsConsts.TempImport, name);
+                        var path = HostingHelper.GetWebRootPath() + Path.Combine(UIPathsConsts.TempImport, Guid.NewGuid().ToString("N"), name);
+                        Directory.CreateDirectory(Path.GetDirectoryName(path));
 
                         MemoryFile file = new MemoryFile(inputModel.File.FileName, MimeHelper.GuessMimeType(inputModel.File.FileName), ms);
                         FileManager.SaveToDisk(file, path);
@@ -177,6 +178,8 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
 
                 resultModel.Status = UITranslationProvider.GetLabel("Generic.Status", "Failure");
                 resultModel.AddMessage(MessageLevelEnum.Error, UITranslationProvider.GetLabel("Metadata.Import.Errors", "CriticalGeneralError"), DateTime.Now);
+                ModelState.AddModelError(string.Empty, UITranslationProvider.GetLabel("Metadata.Import.Errors", "CriticalGeneralError"));
+                ImportCsvModelService.LoadModel(inputModel, CsvImportTypeEnum.Association);
             }
 
             return View("~/Areas/Import/Views/AssociationCsvImport/AssociationImport.cshtml", inputModel);
@@ -280,7 +283,8 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                         inputModel.File.CopyTo(ms);
 
                         var name = new FileInfo(inputModel.File.FileName).Name;
-                        var path = HostingHelper.GetWebRootPath() + Path.Combine(UIPathsConsts.TempImport, name);
+                        var path = HostingHelper.GetWebRootPath() + Path.Combine(UIPathsConsts.TempImport, Guid.NewGuid().ToString("N"), name);
+                        Directory.CreateDirectory(Path.GetDirectoryName(path));
 
                         MemoryFile file = new MemoryFile(inputModel.File.FileName, MimeHelper.GuessMimeType(inputModel.File.FileName), ms);
                         FileManager.SaveToDisk(file, path);
@@ -353,11 +357,14 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 ));
             }
 
-            // Every element's Ancestry is split as dash-separated ids. An empty or non-numeric
+            // An element without ancestry uses its own metadata type; otherwise its Ancestry is
+            // split as dash-separated ids. A non-numeric
             // segment makes Convert.ToInt64 throw, and UploadFiles reports that as a general
             // failure.
             var metadataTypeIds = inputModel.AssociationElements.ToList()
-                .SelectMany(m => m.Ancestry.Split('-').Select(id => Convert.ToInt64(id))).ToList();
+                .SelectMany(m => string.IsNullOrEmpty(m.Ancestry)
+                    ? new[] { m.Element.MetadataTypeId.GetValueOrThrow() }
+                    : m.Ancestry.Split('-').Select(id => Convert.ToInt64(id)).ToArray()).ToList();
 
             //checking that specific metadata have fields
             //must be set as mandatory, otherwise the error does not present itself with incomplete template
@@ -401,7 +408,9 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
 
                 foreach (var element in templateExportModel.AssociationElements)
                 {
-                    List<MetadataType> metadatasType = element.Ancestry.Split('-').Select(id => MetadataTypeService.GetById(Convert.ToInt64(id))).ToList();
+                    List<MetadataType> metadatasType = string.IsNullOrEmpty(element.Ancestry)
+                        ? new List<MetadataType> { MetadataTypeService.GetById(element.Element.MetadataTypeId.GetValueOrThrow()) }
+                        : element.Ancestry.Split('-').Select(id => MetadataTypeService.GetById(Convert.ToInt64(id))).ToList();
                     // Each element id is a dictionary key, so a repeated element id makes Add
                     // throw, and the generic export error is shown.
                     templateExportService.ElementAncestries.Add(element.Element.Id.GetValueOrThrow(), metadatasType);

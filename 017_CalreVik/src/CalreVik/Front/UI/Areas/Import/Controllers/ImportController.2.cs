@@ -157,10 +157,12 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             var fileParsing = new FileParsingSettings(inputModel.ColumnHeader, separator, stringDelimiter, importFile, autoMapping, inputModel.CreateParentMetadataOption, inputModel.MetadataTypeAncestrySelected);
             foreach (ImportAssociationElementViewModel elementAncestry in inputModel.AssociationElements)
             {
-                // Ancestry arrives as a '-'-joined id list, e.g. "12-7-3" becomes [12, 7, 3]. A
-                // non-numeric part makes Convert.ToInt64 throw, and Dictionary.Add throws if two
-                // rows share the same element id.
-                fileParsing.AssociationElementAncestries.Add(elementAncestry.Element.Id.GetValueOrThrow(), elementAncestry.Ancestry.Split('-').Select(s => Convert.ToInt64(s)).ToList());
+                // Ancestry arrives as a '-'-joined id list, e.g. "12-7-3" becomes [12, 7, 3]; none
+                // gives the element's own type. A non-numeric part makes Convert.ToInt64 throw,
+                // and Dictionary.Add throws if two rows share the same element id.
+                fileParsing.AssociationElementAncestries.Add(elementAncestry.Element.Id.GetValueOrThrow(), string.IsNullOrEmpty(elementAncestry.Ancestry)
+                    ? new List<long> { elementAncestry.Element.MetadataTypeId.GetValueOrThrow() }
+                    : elementAncestry.Ancestry.Split('-').Select(s => Convert.ToInt64(s)).ToList());
             }
             if (!autoMapping)
             {
@@ -401,8 +403,11 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 // index (_0, _1, ...) keeps the two ends' prefixes distinct.
                 string suffixIndex = isNeutral ? $"_{metadataTypeCount}" : string.Empty;
                 // Reversed so the farthest ancestor is listed first and the element's own type
-                // last. For example, "12-7-3" yields types 3, 7, 12.
-                List<MetadataType> ancestry = elementAncestry.Value.Split('-').Reverse().Select(s => MetadataTypeService.GetById(Convert.ToInt64(s))).ToList();
+                // last. For example, "12-7-3" yields types 3, 7, 12; no ancestry gives the
+                // element's own type.
+                List<MetadataType> ancestry = string.IsNullOrEmpty(elementAncestry.Value)
+                    ? new List<MetadataType> { MetadataTypeService.GetById(currentElementDefinition.MetadataTypeId.GetValueOrThrow()) }
+                    : elementAncestry.Value.Split('-').Reverse().Select(s => MetadataTypeService.GetById(Convert.ToInt64(s))).ToList();
                 foreach (MetadataType metadataType in ancestry)
                 {
                     string typeColor = metadataType.Color ?? mainColor;
