@@ -165,9 +165,9 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                     using MemoryStream memoryStream = new MemoryStream();
                     inputModel.File.CopyTo(memoryStream);
                     var fileInfo = new FileInfo(inputModel.File.FileName);
-                    var filename = fileInfo.Name;
-                    // The file is saved under its own name in the temp import folder. A later
-                    // upload with the same name writes to the same path.
+                    var filename = Guid.NewGuid().ToString("N") + "_" + fileInfo.Name;
+                    // The file is saved under a unique name in the temp import folder, so uploads
+                    // with the same name do not share a path.
                     var newPath = WebsiteHostingHelper.GetWebRootPath() + Path.Combine(UIPathsConsts.TempImport, filename);
                     var file = new MemoryFile(inputModel.File.FileName, MimeHelper.GuessMimeType(inputModel.File.FileName), memoryStream);
                     FileManager.SaveToDisk(file, newPath);
@@ -216,6 +216,8 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             catch (Exception ex)
             {
                 Logger.Warn(ex, "Error during metadata import");
+                ModelState.AddModelError(string.Empty, UITranslationProvider.GetLabel("Metadata.Import.Errors", "CriticalGeneralError"));
+                ImportCsvModelService.LoadModel(inputModel, CsvImportTypeEnum.DataQuality, true, true);
 
                 importResultModel.Status = UITranslationProvider.GetLabel("Generic.Status", "Failure");
                 importResultModel.AddMessage(MessageLevelEnum.Error, UITranslationProvider.GetLabel("Metadata.Import.Errors", "CriticalGeneralError"), DateTime.Now);
@@ -299,7 +301,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                     using MemoryStream memoryStream = new MemoryStream();
                     inputModel.File.CopyTo(memoryStream);
                     var fileInfo = new FileInfo(inputModel.File.FileName);
-                    var filename = fileInfo.Name;
+                    var filename = Guid.NewGuid().ToString("N") + "_" + fileInfo.Name;
                     var newPath = WebsiteHostingHelper.GetWebRootPath() + Path.Combine(UIPathsConsts.TempImport, filename);
                     var file = new MemoryFile(inputModel.File.FileName, MimeHelper.GuessMimeType(inputModel.File.FileName), memoryStream);
                     FileManager.SaveToDisk(file, newPath);
