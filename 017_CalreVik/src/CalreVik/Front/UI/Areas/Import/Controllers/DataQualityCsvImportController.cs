@@ -536,8 +536,10 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             finally
             {
                 // Placed in finally so the e-mail step is reached after both the success path and
-                // the error path. The same user is passed as both user arguments.
-                CsvMappingEngineService.SendEmailAfterImport(resultImport.Statistical.BeginDate, resultImport, (User)user, (User)user);
+                // the error path, once the import returned a result. The same user is passed as
+                // both user arguments.
+                if (resultImport != null)
+                    CsvMappingEngineService.SendEmailAfterImport(resultImport.Statistical.BeginDate, resultImport, (User)user, (User)user);
             }
         }
         /// <summary>
