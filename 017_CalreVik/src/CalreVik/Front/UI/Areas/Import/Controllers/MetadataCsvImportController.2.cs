@@ -181,7 +181,8 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                     {
                         inputModel.File.CopyTo(ms);
                         string fileName = new FileInfo(inputModel.File.FileName).Name;
-                        string fullPath = WebsiteHostingHelper.GetWebRootPath() + Path.Combine(UIPathsConsts.TempImport, fileName);
+                        string fullPath = WebsiteHostingHelper.GetWebRootPath() + Path.Combine(UIPathsConsts.TempImport, Guid.NewGuid().ToString("N"), fileName);
+                        Directory.CreateDirectory(Path.GetDirectoryName(fullPath));
 
                         IMemoryFile file = new MemoryFile(inputModel.File.FileName, MimeHelper.GuessMimeType(inputModel.File.FileName), ms);
                         FileManager.SaveToDisk(file, fullPath);
@@ -287,7 +288,8 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                         inputModel.File.CopyTo(ms);
 
                         string fileName = new FileInfo(inputModel.File.FileName).Name;
-                        string fullPath = WebsiteHostingHelper.GetWebRootPath() + Path.Combine(UIPathsConsts.TempImport, fileName);
+                        string fullPath = WebsiteHostingHelper.GetWebRootPath() + Path.Combine(UIPathsConsts.TempImport, Guid.NewGuid().ToString("N"), fileName);
+                        Directory.CreateDirectory(Path.GetDirectoryName(fullPath));
 
                         IMemoryFile file = new MemoryFile(inputModel.File.FileName, MimeHelper.GuessMimeType(inputModel.File.FileName), ms);
                         FileManager.SaveToDisk(file, fullPath);
