@@ -135,7 +135,8 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                         // Only the last segment of the uploaded name is kept, so the file is saved
                         // directly inside the temporary import folder.
                         var filename = new FileInfo(inputModel.File.FileName).Name;
-                        var destinationPath = HostingHelper.GetWebRootPath() + Path.Combine(UIPathsConsts.TempImport, filename);
+                        var destinationPath = HostingHelper.GetWebRootPath() + Path.Combine(UIPathsConsts.TempImport, Guid.NewGuid().ToString("N"), filename);
+                        Directory.CreateDirectory(Path.GetDirectoryName(destinationPath));
 
                         var fileUploaded = new MemoryFile(inputModel.File.FileName, MimeHelper.GuessMimeType(inputModel.File.FileName), stream);
                         FileManager.SaveToDisk(fileUploaded, destinationPath);
@@ -146,6 +147,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                         // if the read of the file is correct, we show infos, otherwise we stay on the same page
                         if (AnalyseReadFileResult(readResult, inputModel) == ImportStatusEnum.Incorrect)
                         {
+                            ImportCsvModelService.LoadModel(inputModel, CsvImportTypeEnum.Metadata, loadColumnMapping: true, loadLanguage: true);
                             return View("~/Areas/Import/Views/MetadataCsvImport/Import.cshtml", inputModel);
                         }
 
@@ -247,7 +249,8 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                     {
                         inputModel.File.CopyTo(stream);
                         var filename = new FileInfo(inputModel.File.FileName).Name;
-                        var destinationPath = HostingHelper.GetWebRootPath() + Path.Combine(UIPathsConsts.TempImport, filename);
+                        var destinationPath = HostingHelper.GetWebRootPath() + Path.Combine(UIPathsConsts.TempImport, Guid.NewGuid().ToString("N"), filename);
+                        Directory.CreateDirectory(Path.GetDirectoryName(destinationPath));
                         var fileUploaded = new MemoryFile(inputModel.File.FileName, MimeHelper.GuessMimeType(inputModel.File.FileName), stream);
                         
                         FileManager.SaveToDisk(fileUploaded, destinationPath);
