@@ -187,11 +187,11 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                     {
                         inputModel.File.CopyTo(ms);
                         var fileInfo = new FileInfo(inputModel.File.FileName);
-                        var fileName = fileInfo.Name;
+                        var fileName = $"{Guid.NewGuid():N}_{fileInfo.Name}";
 
                         // FileInfo.Name keeps only the last path segment of the uploaded name.
-                        // Files are stored flat in the temp import folder, and an upload with the
-                        // same name overwrites the earlier one.
+                        // Files are stored flat in the temp import folder, each under a unique
+                        // prefix, so uploads with the same name stay separate.
                         string fullPath = WebsiteHostingHelper.GetWebRootPath() + Path.Combine(UIPathsConsts.TempImport, fileName);
                         MemoryFile mf = new CalreVik.Framework.FileSystem.Types.MemoryFile(inputModel.File.FileName, MimeHelper.GuessMimeType(inputModel.File.FileName), ms);
                         FileManager.SaveToDisk(mf, fullPath);
@@ -303,7 +303,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                     {
                         inputModel.File.CopyTo(ms);
                         var fileInfo = new System.IO.FileInfo(inputModel.File.FileName);
-                        var fileName = fileInfo.Name;
+                        var fileName = $"{Guid.NewGuid():N}_{fileInfo.Name}";
                         string fullPath = WebsiteHostingHelper.GetWebRootPath() + System.IO.Path.Combine(UIPathsConsts.TempImport, fileName);
                         MemoryFile mf = new CalreVik.Framework.FileSystem.Types.MemoryFile(inputModel.File.FileName, MimeHelper.GuessMimeType(inputModel.File.FileName), ms);
                         FileManager.SaveToDisk(mf, fullPath);
