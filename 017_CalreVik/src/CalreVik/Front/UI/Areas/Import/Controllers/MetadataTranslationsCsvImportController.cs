@@ -323,7 +323,7 @@ public class MetadataTranslationsCsvImportController : MetadataImportController
             CsvMappingEngineService.SaveResult(result.Statistical, execId.Value);
 
             //save also execution Schedule
-            ScheduleExecutionHistoriesManagementService.Save(scheduleId, user.Id, "Ok", null, null, result.Statistical.EndDate);
+            ScheduleExecutionHistoriesManagementService.Save(scheduleId, user.Id, "Ok", null, null, result.Statistical.EndDate, execId);
         }
         catch (Exception e)
         {
