@@ -165,7 +165,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                     {
                         var scheduleViewModel = scheduleViewModels.FirstOrDefault(s => s.Id == scheduleInError.Id);
 
-                        var priorityScheduleModel = executorServiceResult.Schedules.FirstOrDefault()?.Priority;
+                        var priorityScheduleModel = scheduleInError?.Priority;
 
                         if (scheduleViewModel is not null)
                             scheduleViewModel.Priority = priorityScheduleModel ?? scheduleViewModel.Priority;
