@@ -399,7 +399,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 }
                 else
                 {
-                    nameEntityNotificationScheduleAddSuccess = nameEntityNotificationScheduleAddSuccess + scheduleMetaEntry.Alias + "; ";
+                    nameEntityNotificationScheduleAddError = nameEntityNotificationScheduleAddError + scheduleMetaEntry.Alias + "; ";
                 }
             }
 
@@ -575,7 +575,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                     }
                     else
                     {
-                        nameEntityNotificationScheduleAddSuccess = nameEntityNotificationScheduleAddSuccess + resultScheduleManagement.Alias + "; ";
+                        nameEntityNotificationScheduleAddError = nameEntityNotificationScheduleAddError + resultScheduleManagement.Alias + "; ";
                     }
                 }
             }
@@ -935,8 +935,9 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             {
                 ISettingDefinition setting = this._settingDefinitionService.GetById(s.SettingDefinitionId);
                 return (setting.SettingKey, s.GetValue(setting.DataType));
-            }).ToDictionary(d => d.Item1, d => d.Item2.ToString());
-            DiscoverElementsActionViewModel? repositoryExtend = GetAllChildren(scheduleImportActionModel.DiscoverElements.First())
+            }).ToDictionary(d => d.Item1, d => d.Item2?.ToString());
+            DiscoverElementsActionViewModel? repositoryExtend = scheduleImportActionModel.DiscoverElements
+                .Concat(scheduleImportActionModel.DiscoverElements.SelectMany(GetAllChildren))
                 .FirstOrDefault(e => e.Expanded);
             if (repositoryExtend == null)
             {
@@ -944,7 +945,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             }
 
             Dictionary<long, string> parametersModelExtended = scheduleImportActionModel.Parameter.Settings
-                .ToDictionary(s => s.SettingDefinitionId, s => s.GetValue(this._settingDefinitionService.GetById(s.SettingDefinitionId).DataType).ToString());
+                .ToDictionary(s => s.SettingDefinitionId, s => s.GetValue(this._settingDefinitionService.GetById(s.SettingDefinitionId).DataType)?.ToString());
             List<string> identifiers =
                 this._scheduleSettingService.GetAlreadyExistingAliasWithTheSameScheduleSettings(parametersModelExtended, scheduleImportActionModel.ScheduleAgentSelected,
                     scheduleTechnology, this.NavigationContextManager.ActiveDomain.Id ?? 0).ToList();
@@ -954,7 +955,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             if (discoverResponse.IsSuccess == true)
             {
                 this.GenerateModelAfterExtendDiscover(discoverResponse.ResponseObject, identifiers, repositoryExtend, scheduleImportActionModel.ScheduleTechnologySelected.Value,
-                    scheduleImportActionModel.ScheduleTechnologySelected.ToString());
+                    scheduleTechnology.InternalName);
             }
             else
             {
@@ -1664,7 +1665,9 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 foreach (ImportAssociationElementViewModel importAssociation in scheduleImportActionModel.AssociationElements)
                 {
                     long associationId = Convert.ToInt64(importAssociation.Element.Id.GetValueOrThrow("Impossible to retrieve the Id of the associationElementDefinition"));
-                    List<long> idAncestry = importAssociation.Ancestry.Split('-').Select(s => Convert.ToInt64(s)).ToList();
+                    List<long> idAncestry = string.IsNullOrEmpty(importAssociation.Ancestry)
+                        ? new List<long> { importAssociation.Element.MetadataTypeId.GetValueOrThrow() }
+                        : importAssociation.Ancestry.Split('-').Select(s => Convert.ToInt64(s)).ToList();
                     dictionaryAncestryAnspcs.Add(associationId, idAncestry);
                 }
 

@@ -243,8 +243,11 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 {
                     var idAssociationElement = Convert.ToInt64(associationElement.Element.Id.GetValueOrThrow("Impossible to retrieve the Id of the associationElementDefinition"));
                     // Ancestry is a dash-separated list of ids, e.g. "12-5-3" becomes [12, 5, 3];
-                    // a non-numeric or empty segment makes Convert.ToInt64 throw.
-                    var ancestries = associationElement.Ancestry.Split('-').Select(s=> Convert.ToInt64(s)).ToList();
+                    // a non-numeric or empty segment makes Convert.ToInt64 throw. No ancestry gives the
+                    // element's own metadata type.
+                    var ancestries = string.IsNullOrEmpty(associationElement.Ancestry)
+                        ? new List<long> { associationElement.Element.MetadataTypeId.GetValueOrThrow() }
+                        : associationElement.Ancestry.Split('-').Select(s=> Convert.ToInt64(s)).ToList();
                     // Dictionary.Add throws ArgumentException when two association elements share
                     // an id, so each element id may appear only once.
                     dictionary.Add(idAssociationElement, ancestries);
