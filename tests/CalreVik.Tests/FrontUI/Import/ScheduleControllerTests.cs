@@ -290,6 +290,46 @@ namespace CalreVik.Tests.FrontUI.Import
         }
 
         [Fact]
+        public async Task A_schema_expanded_in_the_discovery_lists_a_table_whose_name_has_no_schema()
+        {
+            var technology = _backEnd.Container.Resolve<IScheduleTechnologyService>().GetByCategory("Bdd").Single(t => t.InternalName == "PostgreSQL");
+            var agent = Answering<IConnectivityApiClient>.With((method, args) => method.Name == nameof(IConnectivityApiClient.DiscoverExtendElements) && (string)args[3] == "public"
+                ? Task.FromResult(new HttpClientDetailedResponse<DiscoverElementsResponse> { IsSuccess = true, ResponseObject = new DiscoverElementsResponse { Elements = { new TableElement { Name = "orders", Uid = "orders" } } } })
+                : throw new NotSupportedException(method.Name));
+            var controller = NewController<ScheduleController>();
+            controller.HttpContext.RequestServices = new RequestServices(controller.HttpContext.RequestServices, agent);
+            var tree = new DiscoverElementsActionViewModel { Id = "sales", InternalName = "sales", TypeElement = "Rep" };
+            tree.ChildElement.Add(new DiscoverElementsActionViewModel { Id = "public", InternalName = "public", TypeElement = "Rep" });
+
+            var result = await controller.DiscoverExtendElements(new ScheduleImportActionViewModel
+            {
+                ScheduleTechnologySelected = technology.Id, ScheduleAgentSelected = 1, DiscoverElements = { tree }
+            }, "public");
+
+            var answer = Assert.IsType<JsonResult>(result).Value;
+            var schema = Assert.IsType<DiscoverElementsActionViewModel>(answer.GetType().GetProperty("discoverElements").GetValue(answer));
+            Assert.Equal("orders", Assert.Single(schema.ChildElement).Value);
+        }
+
+        [Fact]
+        public void A_new_csv_schedule_whose_save_fails_is_reported_as_an_error()
+        {
+            var technology = _backEnd.Container.Resolve<IScheduleTechnologyService>().GetByCategory("Csv").First(t => t.JobInternalName == "Csv");
+            var schedules = Answering<ISchedulesManagementService>.With((method, args) => method.Name == nameof(ISchedulesManagementService.Save)
+                ? new ScheduleManagementResult { ScheduleManagementResultEnum = ScheduleManagementResultEnum.AddError, Alias = "orders.csv" }
+                : throw new NotSupportedException(method.Name));
+            var notifications = new List<UserNotification>();
+            var notifier = Answering<IUserNotificationManager>.With((method, args) => { notifications.Add((UserNotification)args[0]); return null; });
+            var controller = NewController<ScheduleController>();
+            controller.HttpContext.RequestServices = new RequestServices(controller.HttpContext.RequestServices, schedules, notifier);
+
+            controller.ScheduleImportAction(new ScheduleImportActionViewModel { ScheduleTechnologySelected = technology.Id, PathFileTemp = "orders.csv" }, new ScheduleFiltersImportViewModel());
+
+            var notification = Assert.Single(notifications);
+            Assert.Equal(("error", "orders.csv"), (notification.Type, notification.NameEntity));
+        }
+
+        [Fact]
         public async Task The_discovery_of_the_page_by_category_asks_the_agent_for_the_technology_chosen_in_its_list()
         {
             var technology = _backEnd.Container.Resolve<IScheduleTechnologyService>().GetByCategory("Bdd").Single(t => t.InternalName == "PostgreSQL");

@@ -304,7 +304,7 @@ public partial class ScheduleController : CalreVikControllerBase
             }
             else
             {
-                nameEntityNotificationScheduleAddSuccess += result.Alias + "; ";
+                nameEntityNotificationScheduleAddError += result.Alias + "; ";
             }
         }
 
