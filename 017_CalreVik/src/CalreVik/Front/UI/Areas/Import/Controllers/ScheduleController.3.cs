@@ -238,7 +238,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 }
                 else
                 {
-                    nameEntityNotificationScheduleAddSuccess += result.Alias + "; ";
+                    nameEntityNotificationScheduleAddError += result.Alias + "; ";
                 }
             }
 
@@ -304,7 +304,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             }
             else
             {
-                nameEntityNotificationScheduleAddSuccess += result.Alias + "; ";
+                nameEntityNotificationScheduleAddError += result.Alias + "; ";
             }
 
             if (scheduleAddedListIds.Any())
