@@ -364,14 +364,15 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 {
                     // Value is the second dot-separated segment and ParentName the first. For
                     // example, "sales.orders" gives ParentName "sales" and Value "orders", and
-                    // "a.b.c" gives Value "b".
+                    // "a.b.c" gives Value "b". A name without a dot gives Value the whole name and
+                    // an empty ParentName.
                     var nameSplit = tableElement.Name.Split('.');
 
                     var model = new DiscoverElementsActionViewModel
                     {
                         InternalName = tableElement.Name,
-                        Value = nameSplit[1],
-                        ParentName = nameSplit[0],
+                        Value = nameSplit.Length > 1 ? nameSplit[1] : nameSplit[0],
+                        ParentName = nameSplit.Length > 1 ? nameSplit[0] : string.Empty,
                         Id = tableElement.Uid,
                         ReadOnly = true
                     };
