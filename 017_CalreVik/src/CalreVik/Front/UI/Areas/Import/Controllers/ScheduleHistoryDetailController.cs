@@ -43,6 +43,7 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
         private long? _loadedDefinitionId;
         private Field _qualityValueField;
         private Field _qualityDateField;
+        private readonly object _dataQualityStructureLock = new object();
 
         public ScheduleHistoryDetailController()
         {
@@ -424,11 +425,18 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
                 }
             }
 
-            InitializeDefinitionStructureForDataQuality(association.AssociationDefinition);
+            Field qualityValueField;
+            Field qualityDateField;
+            lock (_dataQualityStructureLock)
+            {
+                InitializeDefinitionStructureForDataQuality(association.AssociationDefinition);
+                qualityValueField = _qualityValueField;
+                qualityDateField = _qualityDateField;
+            }
 
             var model = new ScheduleHistoryDetailDataQualityGridViewModel(MetadataUrlProvider, FieldValueHistoryService);
 
-            model.Load(result, association, ref metadataInstancesDictionary, metadataInstancesUrl, _dicOfMetadataTypePicture, _qualityValueField, _qualityDateField);
+            model.Load(result, association, ref metadataInstancesDictionary, metadataInstancesUrl, _dicOfMetadataTypePicture, qualityValueField, qualityDateField);
 
             return model;
         }
