@@ -76,7 +76,7 @@ namespace CalreVik.Front.UI.Areas.Common.Models.ScheduleTrigger
         /// </summary>
         public virtual void Load(List<string> excludeFrequencies = null)
         {
-            _scheduleTriggerModelService.LoadPeriodicity(Frequencies, out _frequencyImmediateId, out _frequencyDailyId, null);
+            _scheduleTriggerModelService.LoadPeriodicity(Frequencies, out _frequencyImmediateId, out _frequencyDailyId, excludeFrequencies);
             _scheduleTriggerModelService.LoadDayOfTheWeek(ref _daysOfWeek);
         }
 

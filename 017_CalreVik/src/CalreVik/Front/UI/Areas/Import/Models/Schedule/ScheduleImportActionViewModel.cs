@@ -114,7 +114,7 @@ public class ScheduleImportActionViewModel : SchedulesTriggerModel, IParameterFi
     /// </summary>
     public override void Load(List<string> excludeFrequencies = null)
     {
-        base.Load();
+        base.Load(excludeFrequencies);
         LoadScheduleAgents();
     }
 
