@@ -168,5 +168,16 @@ namespace CalreVik.Tests.FrontUI.Common
 
             Assert.Equal(64, Assert.Single(ItemView(item).ArcGaugeSets).Value);
         }
+
+        [Fact]
+        public void The_campaign_page_posted_lists_the_campaigns_with_their_domain()
+        {
+            var (_, _, campaign) = Campaign();
+
+            var view = Assert.IsType<ViewResult>(NewController<DataQualityManagementController>().Index(new DataQualityManagementViewModel { CampaignId = campaign.Id }));
+
+            var listed = Assert.Single(((DataQualityManagementViewModel)view.Model).Campaigns, c => c.CampaignId == campaign.Id);
+            Assert.Equal(campaign.GetDomain().GetLabel(), listed.CampaignDomainLabel);
+        }
     }
 }

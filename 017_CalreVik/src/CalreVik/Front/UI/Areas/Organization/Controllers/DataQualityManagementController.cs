@@ -119,14 +119,16 @@ namespace CalreVik.Front.UI.Areas.Organization.Controllers
         {
             var campaignId = dataQualityViewModel.CampaignId;
 
-            var campaigns = _dataQualityReadoutService.GetAllCampaigns(NavigationContextManager.User, NavigationContextManager.ActiveDomain.Id.GetValueOrThrow("Unable to resolve active domain"));
+            var campaigns = ActiveUserRightsProvider.GetNavigationRights().VisibleDomains
+                .SelectMany(visibleDomain => _dataQualityReadoutService.GetAllCampaigns(NavigationContextManager.User, visibleDomain)).ToList();
 
             var userDomainRolesMetadataRights = ActiveUserRightsProvider.GetNavigationRights().AllUserDomainRoleMetadataRights;
             
             dataQualityViewModel.Campaigns = campaigns.Select(c => new DataQualityCampaignViewModel
             {
                 CampaignId = c.Id,
-                CampaignName = c.GetMainLabel()
+                CampaignName = c.GetMainLabel(),
+                CampaignDomainLabel = c.GetDomain().GetLabel(),
             });
 
             dataQualityViewModel.DatesWithQualityValue = _dataQualityReadoutService.GetAllDistinctDatesWithQualityValueForCampaignId(campaignId, userDomainRolesMetadataRights);
