@@ -161,6 +161,13 @@ namespace CalreVik.Front.UI.Areas.Organization.Controllers
         {
 
             var rights = ActiveUserRightsProvider.GetNavigationRights(false);
+            var tasksAdministrationApplicationFeature = _applicationFeatureService.GetByInternalName("Management_Administration_Tasks");
+            if (tasksAdministrationApplicationFeature == null
+                || !ActiveUserRightsProvider.GetNavigationRights().UserDomainRoleApplicationFeature.Any(draf =>
+                    draf.ApplicationFeatureId == tasksAdministrationApplicationFeature.Id))
+            {
+                return StatusCode(403);
+            }
 
             // Loads every non-deleted task, whatever the user's assignments or authorship. Only
             // closed-state and metadata-state filtering narrow it.

@@ -32,6 +32,13 @@ namespace CalreVik.Front.UI.Areas.Organization.Controllers
 
         public IActionResult GetAllTasksCombined([DataSourceRequest] DataSourceRequest request)
         {
+            var tasksAdministrationApplicationFeature = ApplicationFeatureService.GetByInternalName("Management_Administration_Tasks");
+            if (tasksAdministrationApplicationFeature == null
+                || !ActiveUserRightsProvider.GetNavigationRights().UserDomainRoleApplicationFeature.Any(draf => draf.ApplicationFeatureId == tasksAdministrationApplicationFeature.Id))
+            {
+                return StatusCode(403);
+            }
+
             var tasks = TaskService.GetAllNonDeleted().ToList();
             var taskIds = tasks.Select(t => t.Id.Value).ToList();
             var notClosedTaskIds = ExcludeClosedTask(taskIds);
