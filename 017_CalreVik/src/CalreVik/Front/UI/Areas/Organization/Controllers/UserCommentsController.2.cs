@@ -104,7 +104,7 @@ public class UserCommentsController : CalreVikControllerBase
             // domain/role/metadata rights entry matches it on domain (two nulls count as equal),
             // on a role among the roles currently selected in the navigation context, and on
             // metadata type; all others are skipped before any grid row is filled.
-            if (!(metadataInstances.ContainsKey(userComment.MetadataId) && rightsCache.AllUserDomainRoleMetadataRights.Any<DomainRoleMetadataRights>((DomainRoleMetadataRights drmr) => {
+            if (!(userComment.MetadataId.HasValue && metadataInstances.ContainsKey(userComment.MetadataId) && rightsCache.AllUserDomainRoleMetadataRights.Any<DomainRoleMetadataRights>((DomainRoleMetadataRights drmr) => {
                 long? domainId = metadataInstances[userComment.MetadataId].GetDomainId();
                 long? nullable = drmr.DomainId;
                 if (domainId.GetValueOrDefault() == nullable.GetValueOrDefault() & domainId.HasValue == nullable.HasValue)
