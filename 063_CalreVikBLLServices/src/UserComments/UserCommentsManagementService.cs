@@ -291,7 +291,7 @@ namespace CalreVik.BLL.Services.UserComments
             // The return value of this call is not used.
             this._workflowEngine.GetAllowedState(user);
 
-            var ids = comments.Select(m => m.MetadataId.Value).Distinct().ToList();
+            var ids = comments.Where(m => m.MetadataId.HasValue).Select(m => m.MetadataId.Value).Distinct().ToList();
             var metaList = new List<MetadataInstance>();
 
             // Each distinct record is loaded once, with one service call per record.
@@ -307,7 +307,7 @@ namespace CalreVik.BLL.Services.UserComments
                 .Select(y => y.Id.Value)
                 .ToList();
 
-            return comments.Where(uc => allowedMetadataIds.Contains(uc.MetadataId.Value)).ToList();
+            return comments.Where(uc => uc.MetadataId.HasValue && allowedMetadataIds.Contains(uc.MetadataId.Value)).ToList();
         }
 
         /// <summary>

@@ -76,6 +76,22 @@ namespace CalreVik.Tests.FrontUI.Organization
         }
 
         [Fact]
+        public void The_management_grid_lists_comments_when_one_is_on_an_association()
+        {
+            var container = _backEnd.Container;
+            var association = container.Resolve<CalreVik.BLL.Core.Services.Abstractions.Associations.IAssociationInstanceService>().GetAll().First(a => !a.IsDeleted);
+            var metadataId = UserCommentsTestData.AnyMetadataInstance(container);
+            var navigation = PersonalSpaceControllersTests.SignedInAdmin(container, container.Resolve<IMetadataInstanceService>().GetById(metadataId).GetDomainId());
+            var comment = new CalreVik.BLL.Core.Entities.UserComments.UserComment(container.Resolve<IMetadataTypeService>(), container.Resolve<IMetadataInstanceService>()) { AssociationId = association.Id, Content = "On the link" };
+            comment.ManageTrackingProperties(navigation.UserId);
+            container.Resolve<IUserCommentService>().Save(comment);
+
+            var grid = PersonalSpaceControllersTests.NewController<OrganizationUserCommentsController>(container, navigation).GetComments(new DataSourceRequest());
+
+            Assert.IsType<DataSourceResult>(Assert.IsType<JsonResult>(grid).Value);
+        }
+
+        [Fact]
         public void A_comment_of_markup_only_is_refused_and_not_saved()
         {
             var container = _backEnd.Container;

@@ -105,7 +105,7 @@ namespace CalreVik.Front.UI.Areas.Organization.Controllers
                 UserCommentsGridViewModel newGridItem = new UserCommentsGridViewModel(this.UITranslationProvider, _userService, _tagTransformationManager, this.ActiveUserRightsProvider.GetNavigationRights(), this.NavigationContextManager, this.UserPictureService);
 
                 // métadonnée accessible par l'utilisateur
-                if (metadataInstances.ContainsKey(userComment.MetadataId)
+                if (userComment.MetadataId != null && metadataInstances.ContainsKey(userComment.MetadataId)
                     && navigationRights.AllUserDomainRoleMetadataRights.Any(drmr =>
                     metadataInstances[userComment.MetadataId].GetDomainId() == drmr.DomainId
                     && selectedRoleIds.Contains(drmr.RoleId.Value)
