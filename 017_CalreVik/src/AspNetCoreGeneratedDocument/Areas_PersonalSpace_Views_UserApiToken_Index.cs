@@ -333,7 +333,7 @@ namespace AspNetCoreGeneratedDocument
                 url: '");
                  Write(Url.Action("DisplayApiToken", "UserApiToken", new { area = "PersonalSpace" }));
             WriteLiteral(@"',
-                type: 'GET',
+                type: 'POST',
                 data: apiTokenModel,
                 success: function (data, status, jqXHR) {
                     if (jqXHR.getResponseHeader('content-type').indexOf('text/html') >= 0) { //content is html

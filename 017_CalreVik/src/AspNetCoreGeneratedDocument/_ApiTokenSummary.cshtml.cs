@@ -127,9 +127,9 @@ namespace AspNetCoreGeneratedDocument
 // The name ApiTokenDisplay is the element id that closeApiTokenPopin looks up, so the two must
 // stay identical. Visible(false) keeps the window closed until something opens it. Pinned keeps it
 // fixed in the viewport while the page scrolls. The two Actions calls run in order: the first
-// removes the default buttons and the second adds Close back. The body comes from
-// UserApiToken/DisplayApiToken in the Common area. No height is set, so the height follows the
-// loaded content, while the width stays at 550.
+// removes the default buttons and the second adds Close back. The body is what displayApiToken
+// posts to UserApiToken/DisplayApiToken in the Common area. No height is set, so the height follows
+// the loaded content, while the width stays at 550.
 Write(Html.Kendo().Window()
         .Name("ApiTokenDisplay")
         .Modal(true)
@@ -140,7 +140,6 @@ Write(Html.Kendo().Window()
         .Actions(actions => { actions.Clear(); })
         .Actions(actions => { actions.Close(); })
         .Visible(false)
-        .LoadContentFrom("DisplayApiToken", "UserApiToken", new { area = "Common" })
         .Events(ev =>
         {
             // These handler names are resolved as global functions when the events fire, so they

@@ -170,7 +170,7 @@ namespace AspNetCoreGeneratedDocument
 #line hidden
 #nullable disable
             WriteLiteral(@"',
-                    type: 'GET',
+                    type: 'POST',
                     data: apiTokenModel,
                     success: function (data, status, jqXHR) {
                         if (jqXHR.getResponseHeader('content-type').indexOf('text/html') >= 0) { //content is html

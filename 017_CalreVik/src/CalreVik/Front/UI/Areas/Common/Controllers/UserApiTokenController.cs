@@ -195,7 +195,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             return new JsonResult(data);
         }
 
-        [HttpGet]
+        [HttpPost]
         public IActionResult DisplayApiToken(OneTimeOnlyAPiTokenViewModel apiTokenModel)
         {
             return PartialView("~/Areas/Common/Views/ProfileUserMenu/UserApiToken/_ApiTokenSummaryContent.cshtml", apiTokenModel);

@@ -231,7 +231,7 @@ namespace CalreVik.Front.UI.Areas.PersonalSpace.Controllers
         /// <summary>
         /// Displays the API token summary.
         /// </summary>
-        [HttpGet]
+        [HttpPost]
         public IActionResult DisplayApiToken(OneTimeOnlyAPiTokenViewModel apiTokenModel)
         {
             return PartialView("~/Areas/PersonalSpace/Views/UserApiToken/_ApiTokenSummaryContent.cshtml", apiTokenModel);
