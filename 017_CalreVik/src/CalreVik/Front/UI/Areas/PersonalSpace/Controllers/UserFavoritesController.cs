@@ -95,7 +95,7 @@ namespace CalreVik.Front.UI.Areas.PersonalSpace.Controllers
                     try
                     {
                         // On vérifie que l'utilisateur a le droit de voir ce métadonnée
-                        if (!this.UserCanReadMetadata(metadataInstance, userRights, selectedRoleIds, metadataStateIds))
+                        if (!this.UserCanReadMetadata(metadataInstance, userRights, selectedRoleIds, stateIds))
                         {
                             continue;
                         }
@@ -194,7 +194,7 @@ namespace CalreVik.Front.UI.Areas.PersonalSpace.Controllers
                         }
 
                         // On vérifie que l'utilisateur a le droit de voir ce métadonnée
-                        if (!UserCanReadMetadata(instance, userRights, selectedRoleIds, metadataStateIds))
+                        if (!UserCanReadMetadata(instance, userRights, selectedRoleIds, stateIds))
                         {
                             continue;
                         }
