@@ -322,7 +322,7 @@ namespace CalreVik.Front.UI.Areas.Portal.Controllers
                     {
                         return new JsonResult(new
                         {
-                            url = Url.Action("RelatedMetadata", "PortalMetadata", new { area = "Portal", id = result.MetadataInstanceId, breadcrumb = metadataInstanceModel.InitialMetadataBreadcrumb })
+                            url = Url.Action("RelatedMetadata", "PortalMetadata", new { area = "Portal", metadataId = result.MetadataInstanceId, breadcrumb = metadataInstanceModel.InitialMetadataBreadcrumb })
                             ,notification = userNotifications
                         });
                     }
@@ -385,7 +385,7 @@ namespace CalreVik.Front.UI.Areas.Portal.Controllers
                 if (metadataId != initialMetadataId)
                     return Json(new
                     {
-                        redirectToUrl = Url.Action("RelatedMetadata", "PortalMetadata", new { area = "Portal", id = initialMetadataId })
+                        redirectToUrl = Url.Action("RelatedMetadata", "PortalMetadata", new { area = "Portal", metadataId = initialMetadataId })
                     });
             }
 
