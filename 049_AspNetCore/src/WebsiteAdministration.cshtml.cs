@@ -48,37 +48,13 @@ namespace AspNetCore
             WriteLiteral("\r\n<h1>Website administration</h1>\r\n");
             EndContext();
             BeginContext(233, 113, false);
-            // The id string only has to be unique for this tag helper within the page. The lambda
-            // writes the link text when the content is requested.
-            __tagHelperExecutionContext = __tagHelperScopeManager.Begin("a", global::Microsoft.AspNetCore.Razor.TagHelpers.TagMode.StartTagAndEndTag, "b8008cbc22b56302fd5f53f220ef383006faed115822", async() => {
-                BeginContext(320, 22, true);
-                WriteLiteral("Force website shutdown");
-                EndContext();
-            }
-            );
-            // Each property is assigned from the matching static attribute before that attribute
-            // is recorded. Together, area, controller and action produce the href for
-            // Technical/Administration/ForceShutdownSite.
-            __Microsoft_AspNetCore_Mvc_TagHelpers_AnchorTagHelper = CreateTagHelper<global::Microsoft.AspNetCore.Mvc.TagHelpers.AnchorTagHelper>();
-            __tagHelperExecutionContext.Add(__Microsoft_AspNetCore_Mvc_TagHelpers_AnchorTagHelper);
-            __Microsoft_AspNetCore_Mvc_TagHelpers_AnchorTagHelper.Area = (string)__tagHelperAttribute_0.Value;
-            __tagHelperExecutionContext.AddTagHelperAttribute(__tagHelperAttribute_0);
-            __Microsoft_AspNetCore_Mvc_TagHelpers_AnchorTagHelper.Controller = (string)__tagHelperAttribute_1.Value;
-            __tagHelperExecutionContext.AddTagHelperAttribute(__tagHelperAttribute_1);
-            __Microsoft_AspNetCore_Mvc_TagHelpers_AnchorTagHelper.Action = (string)__tagHelperAttribute_2.Value;
-            __tagHelperExecutionContext.AddTagHelperAttribute(__tagHelperAttribute_2);
-            await __tagHelperRunner.RunAsync(__tagHelperExecutionContext);
-            // If the anchor helper left the content untouched, SetOutputContentAsync runs the
-            // child lambda. Without it the anchor would render with no "Force website shutdown"
-            // text.
-            if (!__tagHelperExecutionContext.Output.IsContentModified)
-            {
-                await __tagHelperExecutionContext.SetOutputContentAsync();
-            }
-            Write(__tagHelperExecutionContext.Output);
-            // End must pair with the Begin above, so that the scope stack is back where it started
-            // before later markup is written.
-            __tagHelperExecutionContext = __tagHelperScopeManager.End();
+            // A form posts to Technical/Administration/ForceShutdownSite with the anti-forgery
+            // token that the action validates.
+            WriteLiteral("<form method=\"post\" action=\"");
+            Write(Url.Action("ForceShutdownSite", "Administration", new { area = "Technical" }));
+            WriteLiteral("\">");
+            Write(Html.AntiForgeryToken());
+            WriteLiteral("<button type=\"submit\">Force website shutdown</button></form>");
             EndContext();
             BeginContext(346, 73, true);
             WriteLiteral("\r\n<br/>\r\n<i>The website should automatically restart on first request on ");

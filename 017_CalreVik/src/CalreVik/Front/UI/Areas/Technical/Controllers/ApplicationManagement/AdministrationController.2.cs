@@ -230,6 +230,8 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers.ApplicationManagement
 		/// Stops the whole host for every user; the response is returned while shutdown proceeds
 		/// asynchronously.
 		/// </summary>
+		[HttpPost]
+		[ValidateAntiForgeryToken]
 		public IActionResult ForceShutdownSite()
 		{
 			var applicationLifetime = GetService<IHostApplicationLifetime>();

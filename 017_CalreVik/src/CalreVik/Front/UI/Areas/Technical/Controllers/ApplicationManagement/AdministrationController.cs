@@ -304,6 +304,8 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers.ApplicationManagement
         /// <summary>
         /// Try to gracefully  shutdown the server.
         /// </summary>
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult ForceShutdownSite()
         {
             var app = GetService<IHostApplicationLifetime>();
