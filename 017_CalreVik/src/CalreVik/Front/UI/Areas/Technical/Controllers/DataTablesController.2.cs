@@ -146,9 +146,12 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers
                     LastConnection = m.LastConnection
                 }).OrderBy(sortBy == string.Empty ? "Id asc" : sortBy).Skip(skip).Take(take).ToList();
             }
-            // Both counts use the unfiltered query, so recordsFiltered equals recordsTotal even
-            // when a search narrows the rows.
-            filteredResultsCount = result.Count();
+            // recordsFiltered counts the rows matching the search; recordsTotal counts all rows.
+            filteredResultsCount = string.IsNullOrEmpty(searchBy) ? result.Count() :
+                result.Count(p => p.FirstName.ToLower().Contains(searchBy.ToLower()) ||
+                                p.LastName.ToLower().Contains(searchBy.ToLower()) ||
+                                p.Email.ToLower().Contains(searchBy.ToLower()) ||
+                                p.Login.ToLower().Contains(searchBy.ToLower()));
             totalResultsCount = result.Count();
             return res;
         }  
