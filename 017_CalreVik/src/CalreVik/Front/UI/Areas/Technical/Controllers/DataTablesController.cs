@@ -98,8 +98,8 @@ public class DataTablesController : Controller
 
         if (model.order == null)
         {
-            var columnName = model.columns[model.order[0].column].data;
-            sortDir = model.order[0].dir.ToLower() == "asc";
+            sortBy = string.Empty;
+            sortDir = true;
 
         }
         else
@@ -145,6 +145,7 @@ public class DataTablesController : Controller
 
         var filter = _userService.GetAll().AsQueryable();
         List<User> users;
+        var matched = filter;
 
         // search the dbase taking into consideration table sorting and paging
         if (!string.IsNullOrEmpty(searchBy))
@@ -160,6 +161,7 @@ public class DataTablesController : Controller
                         p.Login.ToLower().Contains(searchBy.ToLower())
                         )
                       );
+            matched = result;
             // Projects to new User objects carrying only the listed fields, then sorts, then
             // pages. Sorting has to come before Skip and Take so that each page is a slice of one
             // consistent order.
@@ -199,7 +201,7 @@ public class DataTablesController : Controller
             users = result.ToList();
         }
 
-        filteredResultsCount = filter.Count();
+        filteredResultsCount = matched.Count();
         totalResultsCount = filter.Count();
 
         return users;
