@@ -71,6 +71,8 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers.StoredProcedureManagemen
             return Json(storedProcedureExecutionFailedModels.ToDataSourceResult(request));
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult StoredProcedureExecutionFailedDelete(List<long> storedProcedureExecutionIds)
         {
             UserNotification userNotification;
@@ -114,6 +116,8 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers.StoredProcedureManagemen
             return Ok(userNotifications);
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult StoredProcedureExecutionFailedExecute(List<long> storedProcedureExecutionIds)
         {
             UserNotification userNotification;

@@ -97,6 +97,8 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers.StoredProcedureManagemen
         /// "error" or "success") carries the outcome, so callers must read the list, not the status
         /// code.
         /// </summary>
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult StoredProcedureExecutionFailedDelete(List<long> storedProcedureExecutionIds)
         {
             UserNotification userNotification;
@@ -152,6 +154,8 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers.StoredProcedureManagemen
         /// Re-runs the selected failed executions, with the same empty-input and notification rules
         /// as the delete action.
         /// </summary>
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult StoredProcedureExecutionFailedExecute(List<long> storedProcedureExecutionIds)
         {
             UserNotification userNotification;
