@@ -68,9 +68,10 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers
                     DefaultLanguageId = _languageService.GetDefaultLanguage().Id.GetValueOrThrow()
                 };
                 _userService.Save(newUser);
+                user.Id = newUser.Id.GetValueOrThrow();
             }
 
-            // The posted view model is returned, not the saved entity, so its Id is not taken from
+            // The posted view model is returned, not the saved entity, so its Id is taken from
             // newUser.
             return Json(new[] { user }.ToDataSourceResult(request, ModelState));
         }
@@ -80,8 +81,12 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers
         {
             if (user != null && ModelState.IsValid)
             {
-                // The loaded entity is saved as stored; no posted field is copied onto it.
+                // The posted fields are copied onto the loaded entity before it is saved.
                 var userGrid = _userService.GetById(user.Id);
+                userGrid.Login = user.Login;
+                userGrid.Email = user.Email;
+                userGrid.LastName = user.LastName;
+                userGrid.FirstName = user.FirstName;
                 _userService.Save(userGrid);
             }
 
