@@ -100,7 +100,9 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers
                     // IndexOf returns -1 when the membership's group is not among the loaded
                     // groups.
                     var IndexOfGroup = _userGroups.IndexOf(item.UserGroup);
-                    LinkList.Add(new LinksGraphViewModel() { source = i + usergroupListLenght, target = IndexOfGroup, type = "#aaf" });
+                    if (IndexOfGroup < 0)
+                        continue;
+                    LinkList.Add(new LinksGraphViewModel() { source = usergroupListLenght + _users.Take(i).Count(u => u.UserInUserGroups.Count > 0), target = IndexOfGroup, type = "#aaf" });
                 }
             }
             return Json(new { links = LinkList });
