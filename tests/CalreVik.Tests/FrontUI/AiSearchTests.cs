@@ -52,6 +52,16 @@ namespace CalreVik.Tests.FrontUI
         }
 
         [Fact]
+        public void The_search_text_of_the_result_page_keeps_its_quotes_escaped()
+        {
+            var controller = SearchResultViewsTests.NewController<AiSearchController>(_backEnd, out _, out _);
+
+            var model = Assert.IsType<ElementResultViewModel>(Assert.IsType<ViewResult>(controller.MetadataSearchByContent("the \"nightly\" load")).Model);
+
+            Assert.Equal("the \\\"nightly\\\" load", model.MetadataSearchTextProtected);
+        }
+
+        [Fact]
         public void Items_indexed_by_the_indexer_are_found_by_a_word_or_its_synonym_and_narrowed_by_their_type()
         {
             var container = _backEnd.Container;

@@ -300,10 +300,10 @@ namespace CalreVik.Front.UI.Controllers.Abstraction
 
             if (applyProtection)
             {
-                return Regex.Replace(content, "[\"]", "\\\"").Replace("\\", "\\\\");
+                return Regex.Replace(content.Replace("\\", "\\\\"), "[\"]", "\\\"");
             }
 
-            return Regex.Replace(content, "[\\\"]", "\"").Replace("\\\\", "\\");
+            return Regex.Replace(content, "\\\\\"", "\"").Replace("\\\\", "\\");
         }
 
         protected string GetActiveMenu(INavigationRightsCache navigationRightsCache = null)

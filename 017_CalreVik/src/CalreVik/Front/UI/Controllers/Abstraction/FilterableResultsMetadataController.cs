@@ -381,11 +381,11 @@ namespace CalreVik.Front.UI.Controllers.Abstraction
 
             if (applyProtection)
             {
-                return Regex.Replace(content, "[\"]", "\\\"").Replace(@"\", @"\\");
+                return Regex.Replace(content.Replace(@"\", @"\\"), "[\"]", "\\\"");
             }
             else
             {
-                return Regex.Replace(content, "[\\\"]", "\"").Replace(@"\\", @"\");
+                return Regex.Replace(content, "\\\\\"", "\"").Replace(@"\\", @"\");
             }
         }
 
