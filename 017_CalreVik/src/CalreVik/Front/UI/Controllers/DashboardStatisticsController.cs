@@ -115,9 +115,9 @@ namespace CalreVik.Front.UI.Controllers
             INavigationRightsCache rightsCache = ActiveUserRightsProvider.GetNavigationRights();
             IEnumerable<DomainRoleMetadataRights> drmr = (from rights in rightsCache.AllUserDomainRoleMetadataRights where rights.MetadataTypeId == metadataTypeId && domainIds.Contains(rights.DomainId!.Value) && roleIds.Contains(rights.RoleId!.Value) && rights.AllowRead select rights);
             // This maps each field category to the distinct domains where the user holds read
-            // rights for it under the active domains and selected roles. A right with a null
-            // FieldCategoryId groups under a null key.
-            Dictionary<long?, List<long?>> domainsForCategoryWithRights = (from elem in drmr group elem by elem.FieldCategoryId into k select new { key = k.Key, values = k }).ToDictionary(k => k.key, drmr => drmr.values.Select(x => x.DomainId).Distinct().ToList());
+            // rights for it under the active domains and selected roles. Rights with a null
+            // FieldCategoryId are left out here and checked directly against the rights below.
+            Dictionary<long?, List<long?>> domainsForCategoryWithRights = (from elem in drmr where elem.FieldCategoryId != null group elem by elem.FieldCategoryId into k select new { key = k.Key, values = k }).ToDictionary(k => k.key, drmr => drmr.values.Select(x => x.DomainId).Distinct().ToList());
             Dictionary<string, long?> fieldCategories = _fieldService.GetAllForMetadataType(metadataType).ToDictionary(k => k.InternalName, v => v.FieldCategoryId);
             long? internalId = _fieldCategoryService.GetByName("Internal").Id;
             foreach (MetadataInstanceListGridServerViewModel item in metadataInstances)
@@ -129,7 +129,7 @@ namespace CalreVik.Front.UI.Controllers
                     // only when some read right grants it for the row's own domain. A field in a
                     // readable category still gets blanked on rows from a domain without that
                     // category's right.
-                    if(categoryId != internalId && (!domainsForCategoryWithRights.ContainsKey(categoryId) || !domainsForCategoryWithRights[categoryId].Contains(item.DomainId)))
+                    if(categoryId != internalId && (categoryId == null ? !drmr.Any(r => r.FieldCategoryId == null && r.DomainId == item.DomainId) : (!domainsForCategoryWithRights.ContainsKey(categoryId) || !domainsForCategoryWithRights[categoryId].Contains(item.DomainId))))
                     {
                         item.FieldRights[fieldInternalName] = false;
                         // The value is cleared as well as flagged, so a hidden value can't be read
