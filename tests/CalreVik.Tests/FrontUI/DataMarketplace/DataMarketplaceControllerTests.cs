@@ -87,5 +87,17 @@ namespace CalreVik.Tests.FrontUI.DataMarketplace
                 NewController<DataMarketplaceSearchController>().MetadataSearchResults(word, false)).Model);
             Assert.Contains(found.MetadataInstances, r => r.MetadataId == item.Id);
         }
+
+        [Fact]
+        public void The_page_filtered_on_a_type_names_the_type()
+        {
+            var type = _backEnd.Container.Resolve<IMetadataTypeService>().GetByName("Dashboard");
+            var controller = SearchResultViewsTests.NewController<DataMarketplaceSearchController>(_backEnd, out _, out _);
+
+            var model = Assert.IsType<ElementResultViewModel>(Assert.IsType<ViewResult>(
+                controller.GetFilteredDataMarketplace(type.Id, FilterMenuElementEnum.MetadataType)).Model);
+
+            Assert.EndsWith(" : " + type.GetLabel(), model.FilterLabel);
+        }
     }
 }

@@ -106,7 +106,7 @@ namespace CalreVik.Front.UI.Controllers.DataMarketplaceSearch
                 DisplayingAdvancedSearchButton = false
             };
 
-            if (id == 0)
+            if (id.HasValue && id.Value != 0)
             {
                 GetMarketplaceFilteredLabel(id, filterMenuElement, model);
             }
