@@ -358,9 +358,8 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             }
 
             // An element without ancestry uses its own metadata type; otherwise its Ancestry is
-            // split as dash-separated ids. A non-numeric
-            // segment makes Convert.ToInt64 throw, and UploadFiles reports that as a general
-            // failure.
+            // split as dash-separated ids. A non-numeric segment makes Convert.ToInt64 throw, and
+            // UploadFiles reports that as a general failure.
             var metadataTypeIds = inputModel.AssociationElements.ToList()
                 .SelectMany(m => string.IsNullOrEmpty(m.Ancestry)
                     ? new[] { m.Element.MetadataTypeId.GetValueOrThrow() }
