@@ -322,6 +322,10 @@ namespace CalreVik.Front.UI.Controllers
             var selectedDomain = domainService.GetById(selectedDomainId, true, false);
 
             var userRoleDomains = _securityService.GetOwnedRoleAndDomains(NavigationContextManager.User).ToList();
+            if (!userRoleDomains.Any(rd => rd.DomainId == selectedDomainId))
+            {
+                throw new RightsException("User does not have right for one or more of the requested objects.", NavigationContextManager.User.PrintableIdentifier);
+            }
             NavigationContextManager.ActiveDomain = selectedDomain ?? throw new InvalidOperationException("Unable to find domain with id " + selectedDomainId); ;
             NavigationContextManager.ActiveRoleIdsForCurrentDomain = NavigationContextManager.SelectedRoleIds.Intersect(userRoleDomains.Where(rd => rd.DomainId == selectedDomainId)
                                                                                      .SelectRoleIds());
