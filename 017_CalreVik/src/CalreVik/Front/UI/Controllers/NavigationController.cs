@@ -342,6 +342,11 @@ public class NavigationController : CalreVikControllerTracking
 
     private JsonResult ChangeDomainAndCalculateReturnUrl(long selectedDomainId, string currentUrl)
     {
+        if (!UserSecurityService.GetOwnedRoleAndDomains(NavigationContextManager.User).Any(rd => rd.DomainId == selectedDomainId))
+        {
+            throw new RightsException("User does not have right for one or more of the requested objects.", NavigationContextManager.User.PrintableIdentifier);
+        }
+
         IDomainService serv = GetService<IDomainService>();
         Domain? newDomain = serv.GetById(selectedDomainId)!;
         NavigationContextManager.ActiveDomain = newDomain ?? throw new InvalidOperationException("Unable to find domain with id " + selectedDomainId);
