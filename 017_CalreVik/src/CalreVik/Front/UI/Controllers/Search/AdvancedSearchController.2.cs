@@ -241,7 +241,7 @@ namespace CalreVik.Front.UI.Controllers.Search
                 ContextId = context.Id,
                 SessionId = NavigationContextManager.CurrentSessionUserId,
                 SearchContent = searchContent,
-                UrlAction = Request.Headers.Referer.First()
+                UrlAction = Request.Headers.Referer.FirstOrDefault() ?? string.Empty
             };
 
             // A failed save is only logged and never interrupts the search.
