@@ -349,7 +349,7 @@ namespace CalreVik.Front.UI.Controllers.Search
 
             long userId = NavigationContextManager.CurrentSessionUserId.GetValueOrThrow("Unable to resolve current session id of user");
             var context = Context;
-            string url = Request.Headers.Referer.First()!;
+            string url = Request.Headers.Referer.FirstOrDefault() ?? string.Empty;
             var searchContent = searchMetadataInstancesList.SearchContentParameters;
             AddTrackingAction(userId, context, url, null, searchContent);
 
@@ -395,9 +395,10 @@ namespace CalreVik.Front.UI.Controllers.Search
 
                 int thresholdResult = ApplicationSettingHelperService.GetDefaultThresholdSearchResult();
 
-                if (thresholdResult >= model.TotalResultDisplayedCount)
+                model.ThresholdExceeded = thresholdResult < model.TotalResultDisplayedCount;
+
+                if (!model.ThresholdExceeded)
                 {
-                    model.ThresholdExceeded = true;
                     BuildBlockMetadataForAll(ref model);
                 }
 
