@@ -106,8 +106,8 @@ namespace CalreVik.Front.UI.Controllers
             var groupedSessionIds = IEnumerableTools.SplitList(sessionIds, 2000);
 
             string searchControllerName = forDataMarketplace ? "DataMarketplaceSearch" : "SearchAction";
-            // Built once with empty content; each suggestion appends its raw search content as the
-            // query string.
+            // Built once with empty content; each suggestion appends its URL-encoded search content
+            // as the query string.
             string searchSuggestionUrl = UriGenerator.GetUriByAction("MetadataSearchByContent", searchControllerName, new { content = "" });
             foreach (List<long> sessionIdList in groupedSessionIds)
             {
@@ -143,7 +143,7 @@ namespace CalreVik.Front.UI.Controllers
                             var viewModel = new LastSearchViewModel
                             {
                                 SearchText = suggestionText,
-                                RedirectUrl = searchSuggestionUrl + '?' + "content=" + item.SearchContent,
+                                RedirectUrl = searchSuggestionUrl + '?' + "content=" + Uri.EscapeDataString(item.SearchContent),
                                 SearchDate = item.CreationTime
                             };
                             viewModelResult.Add(viewModel);
