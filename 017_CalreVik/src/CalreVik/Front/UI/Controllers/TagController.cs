@@ -150,6 +150,7 @@ public class TagController : CalreVikControllerBase
     }
 
     [HttpPost]
+    [RequireAuthentication]
     public IActionResult DeleteTagAssignments(long? tagId, List<long?> metadataIds)
     {
         if (metadataIds is not null && metadataIds.Any() && tagId is not null)
@@ -157,7 +158,12 @@ public class TagController : CalreVikControllerBase
             try
             {
                 var allTagAssignments = _tagAssignmentService.GetAllForTagId(tagId.Value, true);
-                var tagAssignmentsToDelete = allTagAssignments.Where(ta => metadataIds.Contains(ta.MetadataId)).ToList();
+                var activeUserRights = ActiveUserRightsProvider.GetNavigationRights(false);
+                var allowedMetadataIds = _tagAssignmentManagementService.GetMetadataForTagId(tagId.Value)
+                    .Where(m => metadataIds.Contains(m.Id) && _userSecurityService.CheckUserAccessForApplicationFeature(
+                        "FunctionalityAccess_TagAssignment", m.GetDomainId(), activeUserRights))
+                    .Select(m => (long?)m.Id).ToList();
+                var tagAssignmentsToDelete = allTagAssignments.Where(ta => metadataIds.Contains(ta.MetadataId) && allowedMetadataIds.Contains(ta.MetadataId)).ToList();
 
                 foreach (var tagAssignment in tagAssignmentsToDelete)
                 {
@@ -165,6 +171,7 @@ public class TagController : CalreVikControllerBase
                 }
 
                 _tagAssignmentService.SaveList(tagAssignmentsToDelete);
+                ContextAccessor.RemoveFromSession(SessionKeys.TagMetadata);
                 if (ContextAccessor.KeyExistsInSession(SessionKeys.PortalMenu))
                 {
                     ContextAccessor.RemoveFromSession(SessionKeys.PortalMenu);
