@@ -39,7 +39,7 @@ namespace CalreVik.Front.UI.Models.Shared.Messages
 					break;
 				case FileImportMessage fileImportMessage:
 					model = new FileImportMessageModel();
-					model.Load(fileImportMessage);
+					((FileImportMessageModel)model).Load(fileImportMessage);
 					break;
 				default:
 				    model = new ExecutionMessageModel();
