@@ -44,8 +44,9 @@ namespace CalreVik.Front.UI.Models.Shared.Messages
             }
             else  if (message is FileImportMessage)
             {
-                model = new FileImportMessageModel();
-                model.Load((FileImportMessage)message);
+                var fileImportModel = new FileImportMessageModel();
+                fileImportModel.Load((FileImportMessage)message);
+                model = fileImportModel;
             }
             else
             {
