@@ -359,6 +359,7 @@ namespace CalreVik.Connectivity.Api.Services
             return Task.Run(() =>
             {
                 ICartographyResult cartographyResult = new CartographyResult();
+                var failed = false;
                 try
                 {
                     // Checked before Traverse so that a cancel arriving between scheduling and
@@ -390,11 +391,13 @@ namespace CalreVik.Connectivity.Api.Services
                     };
                     cartographyResult.GlobalConnectivityMessages.Add(connectivityMessage);
                     SetConnectivityError(id);
+                    failed = true;
                 }
                 catch (OperationCanceledException)
                 {
                     _logger.Info($"Connectivity execution {id} aborted");
                     SetConnectivityAborted(id);
+                    failed = true;
                 }
                 catch (Exception ex)
                 {
@@ -407,6 +410,7 @@ namespace CalreVik.Connectivity.Api.Services
                     cartographyResult.GlobalConnectivityMessages.Add(connectivityMessage);
                     _logger.Error(ex, $"Error during execution of connectivity {id}");
                     SetConnectivityError(id);
+                    failed = true;
                 }
                 finally
                 {
@@ -427,7 +431,8 @@ namespace CalreVik.Connectivity.Api.Services
                     }
                     // The finally block runs on every outcome. Removing and disposing the token
                     // here keeps CancellationTokens limited to executions that are still running.
-                    SetConnectivitySucceded(id, filePath);
+                    if (!failed)
+                        SetConnectivitySucceded(id, filePath);
                     CancellationTokens.TryRemove(id, out var token);
                     token?.Dispose();
                 }
