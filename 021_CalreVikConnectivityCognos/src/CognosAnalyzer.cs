@@ -470,6 +470,9 @@ public class CognosAnalyzer
                                             //Info: le schema reçu et le schema de la table sont les memes sauf si un schéma explicite existe
                                         }
                                     };
+                                    if (existingTable == null)
+                                        schema.AddElement((TableElement)column.TableOrView);
+                                    ((TableElement)column.TableOrView).AddElement(column);
                                 }
 
                             }
@@ -477,7 +480,7 @@ public class CognosAnalyzer
                             if (!so.Columns.Any(c =>
                                     c.Name == column.Name
                                     && c.TableName == column.TableName
-                                    && c.TableOrView.Schema.Name == column.TableOrView.Schema.Name
+                                    && c.TableOrView?.Schema?.Name == column.TableOrView?.Schema?.Name
                                 ))
                             {
                                 so.AddElement(column);
