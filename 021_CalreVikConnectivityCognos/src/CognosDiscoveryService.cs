@@ -583,9 +583,9 @@ namespace CalreVik.Connectivity.Cognos
                     throw new InvalidOperationException("Report data have not been loaded");
                 
             }
-            // With a null repositoryUid the filter reads "PARENT_ID=", which DataTable.Select
-            // rejects as a malformed expression.
-            var filter = "PARENT_ID=" + repositoryUid;
+            // With a null repositoryUid the filter is empty and DataTable.Select returns every
+            // report row.
+            var filter = string.IsNullOrEmpty(repositoryUid) ? string.Empty : "PARENT_ID=" + repositoryUid;
             DataRow[] reportsRow = this._dataSet.Tables[CognosElementType.Report].Select(filter);
 
             foreach (var reportRow in reportsRow)
@@ -609,7 +609,7 @@ namespace CalreVik.Connectivity.Cognos
                 
             }
 
-            var filter = "PARENT_ID=" + repositoryUid;
+            var filter = string.IsNullOrEmpty(repositoryUid) ? string.Empty : "PARENT_ID=" + repositoryUid;
            DataRow[] explorationsRow = this._dataSet.Tables[CognosElementType.Exploration].Select(filter);
 
             foreach (var reportRow in explorationsRow)
