@@ -54,10 +54,10 @@ namespace CalreVik.Framework.DAL.EF6
                         }
                         else
                         {
-                            // A result with no member names gives a null name here, and the value
-                            // lookup fails for it.
+                            // A result with no member names gives a null name here, and no value
+                            // is looked up for it.
                             var propertyName = validationResult.MemberNames.FirstOrDefault();
-                            var propertyValue = entityValidationResult.EntityEntry.CurrentValues.GetValue<object>(propertyName);
+                            var propertyValue = propertyName != null ? entityValidationResult.EntityEntry.CurrentValues.GetValue<object>(propertyName) : null;
                             msgBuilder.AppendLine(string.Format("-- Property: \"{0}\", Value: \"{1}\", Error: \"{2}\"", propertyName, propertyValue, validationResult.ErrorMessage));
                         }
                     }
