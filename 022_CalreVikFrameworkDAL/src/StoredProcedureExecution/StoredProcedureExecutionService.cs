@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.Runtime.ExceptionServices;
 
 namespace CalreVik.Framework.DAL.StoredProcedureExecution
 {
@@ -18,6 +19,8 @@ namespace CalreVik.Framework.DAL.StoredProcedureExecution
         private readonly ILogger Logger = LogManager.GetCurrentClassLogger();
         private readonly object _lockExecution = new();
         private readonly object _lockQueue = new();
+        // Guarded by _lockExecution: failures of drained items, kept for the thread that queued them.
+        private readonly Dictionary<StoredProcedureInformations, Exception> _failedExecutions = new(ReferenceEqualityComparer.Instance);
 
         public StoredProcedureExecutionService()
         {
@@ -49,6 +52,11 @@ namespace CalreVik.Framework.DAL.StoredProcedureExecution
                 {
                     Logger.Info("NEW EXECUTION !!! ");
                     SafeExecute();
+                }
+
+                if (_failedExecutions.Remove(informations, out var failure))
+                {
+                    ExceptionDispatchInfo.Capture(failure).Throw();
                 }
             }
         }
@@ -90,9 +98,9 @@ namespace CalreVik.Framework.DAL.StoredProcedureExecution
                 catch(Exception ex)
                 {
                     Logger.Warn(ex, $"Error during execution of stored procedure {informations.GetStoredProcedureName()} with parameter {informations.ParameterName} = {informations.JsonParameter.GetSerializedParameters()}");
-                    // Rethrowing skips the recursive call, so items still queued stay there until
-                    // a later Execute drains them.
-                    throw;
+                    // The failure is kept for the thread that queued this item, which rethrows it;
+                    // draining continues with the remaining items.
+                    _failedExecutions[informations] = ex;
                 }
                 finally
                 {
