@@ -637,13 +637,14 @@ namespace SQLParser.CalreVik{
             if (ModuleOrigine.StartsWith("RENAME TABLE", StringComparison.OrdinalIgnoreCase))
             {
                 // \s is part of both name classes, so captured names can carry leading or trailing
-                // spaces. Add throws if the target key is already present in _tgtTblCol.
+                // spaces. A target key already present in _tgtTblCol is kept as it is.
                 string StringPattern = @"RENAME TABLE (?<SRC_TBL>[\s\w\.]*) AS (?<TGT_TBL>[\s\w\.]*)";
-                var matchModule = Regex.Match(ModuleOrigine, StringPattern);
+                var matchModule = Regex.Match(ModuleOrigine, StringPattern, RegexOptions.IgnoreCase);
                 if(matchModule.Success)
                 {
                     _srcTables.Add(matchModule.Groups["SRC_TBL"].Captures[0].Value);
-                    _tgtTblCol.Add(matchModule.Groups["TGT_TBL"].Captures[0].Value, new List<string>());
+                    if (!_tgtTblCol.ContainsKey(matchModule.Groups["TGT_TBL"].Captures[0].Value))
+                        _tgtTblCol.Add(matchModule.Groups["TGT_TBL"].Captures[0].Value, new List<string>());
                 }
             }
             else
