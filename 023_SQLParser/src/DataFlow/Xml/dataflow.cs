@@ -156,13 +156,16 @@ namespace SQLParser.DataFlow.Xml
 		}
 
 		/// <summary>
-		/// GetType never returns an interface type, so this override returns false for every
-		/// argument; callers passing a Target reach Equals(IColumnRelation) through overload
-		/// resolution instead.
+		/// A Relation is compared by its sources and target; a source or target argument is
+		/// compared through Equals(IColumnRelation).
 		/// </summary>
 		public override bool Equals(object obj)
 		{
-			if (obj.GetType() == typeof(IColumnRelation))
+			if (obj is Relation)
+			{
+				return Equals((Relation)obj);
+			}
+			if (obj is IColumnRelation)
 			{
 				return Equals((IColumnRelation)obj);
 			}
@@ -171,7 +174,7 @@ namespace SQLParser.DataFlow.Xml
 
 		public bool Equals(Relation relation)
 		{
-			return this.Source.Equals(relation.Source) && this.Target.Equals(relation.Target);
+			return (this.Source == relation.Source || (this.Source != null && relation.Source != null && this.Source.SequenceEqual(relation.Source))) && Equals(this.Target, relation.Target);
 		}
 
 		public bool Equals(IColumnRelation col)
@@ -186,7 +189,13 @@ namespace SQLParser.DataFlow.Xml
 		{
 			int hashCode = 1748489632;
 			hashCode = hashCode * -1521134295 + EqualityComparer<Target>.Default.GetHashCode(Target);
-			hashCode = hashCode * -1521134295 + EqualityComparer<List<Source>>.Default.GetHashCode(Source);
+			if (Source != null)
+			{
+				foreach (Source src in Source)
+				{
+					hashCode = hashCode * -1521134295 + src.GetHashCode();
+				}
+			}
 			return hashCode;
 		}
 	}
