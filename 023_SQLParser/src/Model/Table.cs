@@ -137,7 +137,7 @@ namespace SQLParser.Model
 
         public override int GetHashCode()
         {
-            return (unchecked(1576326590 * -1521134295) + EqualityComparer<Base>.Default.GetHashCode(Base)) * -1521134295 + EqualityComparer<string>.Default.GetHashCode(Name);
+            return StringComparer.CurrentCultureIgnoreCase.GetHashCode(FullName());
         }
     }
 }
