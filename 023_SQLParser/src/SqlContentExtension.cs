@@ -148,7 +148,7 @@ namespace SQLParser
                 sql = Regex.Replace(sql, @"\[|\]", string.Empty);
 
                 // Recherche des appels de procédures
-                Regex regExec = new Regex("EXEC[\\s]*(?<procstock>[^\\s]*)");
+                Regex regExec = new Regex("\\bEXEC(UTE)?\\b[\\s]*(?<procstock>[^\\s]*)");
                 MatchCollection matches = regExec.Matches(sql);
                 string call = string.Empty;
                 foreach (Match m in matches)
