@@ -98,7 +98,7 @@ public class PictureRescaleManager : IPictureRescaleManager
 
             // Canvas of the requested size in the fill colour; it forms the bands around the
             // picture.
-            using var finalImage = new MagickImage(new MagickImage(color, pictureFormat.Width, pictureFormat.Height));
+            using var finalImage = new MagickImage(color, pictureFormat.Width, pictureFormat.Height);
 
             // Centres the picture, e.g. 800 wide in 1000 gives 100. Integer division puts an odd
             // spare pixel on the right or bottom.
