@@ -45,8 +45,9 @@ namespace CalreVik.Connectivity.BigQuery
                 OpenConnection();
                 if(_client != null)
                 {
-                    // Success only means the client object could be built; no request is sent to
-                    // BigQuery at this point.
+                    // A dataset listing request is sent to BigQuery to verify access before
+                    // success is reported.
+                    _client.ListDatasets().Take(1).ToList();
                     result.IsConnectionOk = true;  
                     CloseConnection();
                 }
@@ -261,6 +262,7 @@ namespace CalreVik.Connectivity.BigQuery
                 view.Description = table.Reference.ETag;
                 view.ElementType = TableElementTypeEnum.View;
                 view.Uid = table.Reference.DatasetId  + "." + table.Reference.TableId;
+                view.InternalIdentifiant = parentPath +"."+table.Reference.TableId;
                 yield return view;
                 }
             }
