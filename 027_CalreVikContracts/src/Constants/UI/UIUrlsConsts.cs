@@ -41,7 +41,7 @@ public static class UIUrlsConsts
     public const string DataMarketplaceSearch = "/DataMarketplaceSearch/MetadataSearchByContent";
     public const string DataMarketplaceFiltered = "/DataMarketplaceSearch/GetFilteredDataMarketplace";
 
-    public const string DashboardPage = "Dashboard/Dashboard";
+    public const string DashboardPage = "/Dashboard/Dashboard";
 
     public const string AdvancedModuleMetadataInstancePage = "/AdvancedModule/Metadata/MetadataInstanceAction";
     public const string AdvancedModuleGridPage = "/AdvancedModule/MetadataGrid/ShowTypeServer";
