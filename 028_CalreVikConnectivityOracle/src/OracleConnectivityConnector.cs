@@ -89,7 +89,7 @@ namespace CalreVik.Connectivity.Oracle {
                 table.AddElements(DiscoveryService.GetColumns(schema.Name, table.Name, table.InternalIdentifiant));
             }
             foreach (var view in views) {
-                view.AddElements(DiscoveryService.GetColumns(schema.Name, view.Name, schema.InternalIdentifiant));
+                view.AddElements(DiscoveryService.GetColumns(schema.Name, view.Name, view.InternalIdentifiant));
             }
             secServer.AddElement(db);
             result.AddElement(secServer);
