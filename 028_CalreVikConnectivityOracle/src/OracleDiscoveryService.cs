@@ -147,7 +147,7 @@ namespace CalreVik.Connectivity.Oracle
                 cmdText = "" +
                     @"SELECT T.TABLE_NAME AS NAME, 'VIEW' AS TYPE, T.COMMENTS ,UPPER(T.OWNER) TABLE_OWNER, TEXT AS SQLVALUE " +
                     $@"FROM {_dbConnectionProvider.TableType}_TAB_COMMENTS T INNER JOIN {_dbConnectionProvider.TableType}_VIEWS " +
-                    $@"ON {_dbConnectionProvider.TableType}_VIEWS.VIEW_NAME = TABLE_NAME " +
+                    $@"ON {_dbConnectionProvider.TableType}_VIEWS.VIEW_NAME = TABLE_NAME AND {_dbConnectionProvider.TableType}_VIEWS.OWNER = T.OWNER " +
                     @"WHERE TABLE_TYPE = 'VIEW' AND TABLE_NAME NOT LIKE 'BIN$%' and UPPER(T.owner) = :schemaName " + noXML +
                     @"UNION ALL SELECT MV.MVIEW_NAME AS NAME, 'MATERIALIZED VIEW' AS TYPE, T.COMMENTS, UPPER(MV.OWNER) TABLE_OWNER, MV.QUERY AS SQLVALUE " +
                     $@"FROM {_dbConnectionProvider.TableType}_MVIEWS MV, ALL_MVIEW_COMMENTS T WHERE MV.MVIEW_NAME(+) = T.MVIEW_NAME and UPPER(MV.owner) = :schemaName";
@@ -177,7 +177,7 @@ namespace CalreVik.Connectivity.Oracle
                    $"from {_dbConnectionProvider.TableType}_SYNONYMS S  " +
                    $"left outer join {_dbConnectionProvider.TableType}_OBJECTS ob on ob.object_type IN('TABLE', 'SYNONYM', 'VIEW', 'MATERIALIZED VIEW') " +
                    "AND ob.owner = s.table_owner AND ob.object_name = s.TABLE_NAME  left outer join " +
-                   $"{_dbConnectionProvider.TableType}_TAB_COMMENTS T on T.OWNER =S.TABLE_OWNER AND T.TABLE_NAME =S.TABLE_NAME where upper(s.table_OWNER) = :schemaName";
+                   $"{_dbConnectionProvider.TableType}_TAB_COMMENTS T on T.OWNER =S.TABLE_OWNER AND T.TABLE_NAME =S.TABLE_NAME where upper(s.OWNER) = :schemaName";
                 // Public synonyms are appended only when the requested schema is the connected
                 // user's own schema. For any other schema, only that schema's own synonyms are
                 // returned.
@@ -295,7 +295,7 @@ namespace CalreVik.Connectivity.Oracle
                 // caller gets an empty list.
                 using (var nameCommand = new OracleCommand("SELECT DBMS_ASSERT.QUALIFIED_SQL_NAME(:tableName) FROM DUAL", _dbConnection))
                 {
-                    nameCommand.Parameters.Add("tableName", table ?? (object)DBNull.Value);
+                    nameCommand.Parameters.Add("tableName", string.IsNullOrEmpty(schema) ? table ?? (object)DBNull.Value : (object)(schema + "." + table));
                     tableName = (string)nameCommand.ExecuteScalar();
                 }
                 cmdText = $"SELECT * FROM {tableName}";
