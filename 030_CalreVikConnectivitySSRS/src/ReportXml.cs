@@ -22,7 +22,6 @@ namespace CalreVik.Connectivity.SSRS
             // The child element mappings below give no namespace of their own, so they are
             // resolved in this one namespace too.
             xRoot.Namespace = "http://schemas.microsoft.com/sqlserver/reporting/2008/01/reportdefinition";
-            xRoot.DataType = "xmlns:rd=\"http://schemas.microsoft.com/SQLServer/reporting/reportdesigner\"";
             // The serializer is built with a root override, which is not cached the way the plain
             // typeof constructor is. Each call generates a new serializer, so repeated calls over
             // many reports cost more than a reused instance would.
