@@ -42,9 +42,9 @@ namespace CalreVik.Connectivity.SSIS
             {
                 foreach (var fileRow in File.ReadAllLines(file))
                 {
-                    var keyValue = fileRow.Split('=');
-                    // A line with no '=' or with more than one (a value containing '=') yields a
-                    // length other than 2 and is skipped.
+                    var keyValue = fileRow.Split(new[] { '=' }, 2);
+                    // A line with no '=' yields a length other than 2 and is skipped; any further
+                    // '=' stays part of the value.
                     if (keyValue.Length == 2)
                     {
                         var p = new ParameterElement
@@ -109,11 +109,12 @@ namespace CalreVik.Connectivity.SSIS
                     }
                 }
 
-                var referencedParameters = _parameters.Where(p => value.Contains("context." + p.Name)).ToList();
+                var referencedParameters = _parameters.Where(p => value.Contains("context." + p.Name))
+                    .OrderByDescending(p => p.Name.Length).ToList();
                 foreach (var parameter in referencedParameters)
                 {
-                    // Plain replacement, so a name that is a prefix of a longer one, e.g. "db" and
-                    // "dbHost", also rewrites part of "context.dbHost".
+                    // Plain replacement, longest names first, so a name that is a prefix of a longer
+                    // one, e.g. "db" and "dbHost", does not rewrite part of "context.dbHost".
                     value = value.Replace("context." + parameter.Name, parameter.Value);
                 }
 
