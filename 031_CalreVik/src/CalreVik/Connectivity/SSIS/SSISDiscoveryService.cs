@@ -286,7 +286,7 @@ namespace CalreVik.Connectivity.SSIS
                 // Conditions de validation de l'existence du fichier
                 string ext = _pkgPath.Substring(_pkgPath.Length - 5, 5);
 
-                if (ext == @".dtsx")
+                if (string.Equals(ext, @".dtsx", StringComparison.OrdinalIgnoreCase))
                 {
                     if (File.Exists(_pkgPath))
                     {
@@ -301,6 +301,11 @@ namespace CalreVik.Connectivity.SSIS
                         Logger.Warn(@"Le fichier '" + _pkgPath + @"' n'existe pas.");
                         return;
                     }
+                }
+                else
+                {
+                    Logger.Warn(@"Le fichier '" + _pkgPath + @"' n'est pas un package.");
+                    return;
                 }
 
                 // chargement du package
@@ -678,10 +683,9 @@ namespace CalreVik.Connectivity.SSIS
                     case "OpenRowset":
                     case "OpenRowset à l'aide de FastLoad":
                     case "OpenRowset Using Fastload":
-                        // Each branch skips empty values but calls ToString on Value directly, so
-                        // a null Value throws out of the method and the catch in AnalyseTaskHost
-                        // ends the rest of that data flow.
-                        if (customproperty.Value.ToString() != "")
+                        // Each branch skips empty values; a null Value reads as empty through
+                        // Convert.ToString and is skipped as well.
+                        if (Convert.ToString(customproperty.Value) != "")
                         {
                             InsertTablesIntoMA(customproperty.Value.ToString(), _pipelineSOURCE, _pipelineCIBLE,
                                 _pipelineName, "IDE_TRA");
@@ -693,7 +697,7 @@ namespace CalreVik.Connectivity.SSIS
                     case "OpenRowsetVariable":
                     case "OpenRowset à l'aide de FastLoad à partir de Variable":
                     case "OpenRowset Using Fastload from Variable":
-                        if (customproperty.Value.ToString() != "")
+                        if (Convert.ToString(customproperty.Value) != "")
                         {
                             // The variable-based modes store a variable name, not a table, so the
                             // value is read through the package variables before insertion;
@@ -706,7 +710,7 @@ namespace CalreVik.Connectivity.SSIS
                     
                     case "Commande SQL":
                     case "SqlCommand":
-                        if (customproperty.Value.ToString() != "")
+                        if (Convert.ToString(customproperty.Value) != "")
                         {
                             // The trailing true marks the text as a SQL statement rather than a
                             // table name.
@@ -718,7 +722,7 @@ namespace CalreVik.Connectivity.SSIS
                     
                     case "Commande SQL à partir d'une variable":
                     case "SqlCommandVariable":
-                        if (customproperty.Value.ToString() != "")
+                        if (Convert.ToString(customproperty.Value) != "")
                         {
                             InsertTablesIntoMA(GetTableFromVariable(customproperty.Value.ToString()), _pipelineSOURCE,
                                 _pipelineCIBLE, _pipelineName, "IDE_TRA", true);
@@ -790,11 +794,11 @@ namespace CalreVik.Connectivity.SSIS
             {
                 Variables vars = _package.Variables;
                 string tableName = null;
-                // The comparison uses the bare Name, so a namespaced name such as "User::Table"
-                // will not match; when several variables share a name, the last one wins.
+                // The comparison accepts the bare Name or a namespaced name such as "User::Table";
+                // when several variables match, the last one wins.
                 foreach (Variable myVar in vars)
                 {
-                    if (myVar.Name == VariableName) tableName = myVar.Value.ToString();
+                    if (myVar.Name == VariableName || myVar.QualifiedName == VariableName) tableName = myVar.Value.ToString();
                 }
 
                 return tableName;
