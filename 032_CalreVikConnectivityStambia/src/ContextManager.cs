@@ -94,9 +94,9 @@ namespace CalreVik.Connectivity.Stambia
                 // File parameters are applied first, so they take precedence over instance
                 // parameters with the same name.
                 if (_fileParameters != null)
-                    foreach (var parameter in _fileParameters.Where(p => value.Contains("context." + p.Name)))
+                    foreach (var parameter in _fileParameters.Where(p => value.Contains("context." + p.Name)).OrderByDescending(p => p.Name.Length))
                         value = value.Replace("context." + parameter.Name, parameter.Value);
-                foreach (var parameter in _parameters.Where(p => value.Contains("context." + p.Name)))
+                foreach (var parameter in _parameters.Where(p => value.Contains("context." + p.Name)).OrderByDescending(p => p.Name.Length))
                     value = value.Replace("context." + parameter.Name, parameter.Value);
 
                 value = value.Replace("+\"", "").Replace("+ \"", "").Replace("\"+", "").Replace("\" +", "").Trim()
