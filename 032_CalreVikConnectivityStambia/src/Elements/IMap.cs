@@ -58,8 +58,8 @@ namespace CalreVik.Connectivity.Stambia.Elements
         }
 
         /// <summary>
-        /// Registers a graph element once per name; a name already present leaves
-        /// _currentEtlElementBase unchanged, pointing at whatever was set before.
+        /// Registers a graph element once per name; a name already present makes its
+        /// registered element the _currentEtlElementBase again.
         /// </summary>
         private void ImportToMeta(string name)
         {
@@ -73,6 +73,10 @@ namespace CalreVik.Connectivity.Stambia.Elements
 
                 _currentEtlElementBase = elementGraph;
                 _dicTransfoOfIde.Add(name, elementGraph);
+            }
+            else
+            {
+                _currentEtlElementBase = _dicTransfoOfIde[name];
             }
         }
     }
