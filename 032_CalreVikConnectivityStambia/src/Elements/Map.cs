@@ -74,6 +74,7 @@ namespace CalreVik.Connectivity.Stambia.Elements
             // logged.
             var treatment = ImportToMeta(name, id);
             treatment.PathFile = Path;
+            _currentEtlElementBase = treatment;
             try
             {
 
