@@ -269,9 +269,9 @@ namespace CalreVik.Connectivity.Stambia.Elements.ProcessSubElements
 
                 if (columResultElement == null)
                 {
-                    // Leaves the whole method, not just this element, so results after a
-                    // non-column element are dropped.
-                    return;
+                    // Skips only this element; results after a non-column element are still
+                    // processed.
+                    continue;
                 }
 
 
@@ -281,9 +281,9 @@ namespace CalreVik.Connectivity.Stambia.Elements.ProcessSubElements
 
                     if (columSourceElement == null)
                     {
-                        // Also a return: a non-column source ends the processing of every
-                        // remaining result.
-                        return;
+                        // Skips only this source; the other sources and results are still
+                        // processed.
+                        continue;
                     }
 
                     //creation d'un transformation de second niveau vers le SQL parser
