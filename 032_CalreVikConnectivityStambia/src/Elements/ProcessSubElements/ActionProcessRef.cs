@@ -89,11 +89,17 @@ namespace CalreVik.Connectivity.Stambia.Elements.ProcessSubElements
                 //Event d'analyse sur le fichier .proc
                 if (this.ProcessMap)
                 {
-                    process.LoadAction(process.path);
+                    try
+                    {
+                        process.LoadAction(process.path);
+                    }
+                    finally
+                    {
+                        PackageElement = tempPackageElement;
+                    }
                 }
 
-                // Skipped when LoadAction throws, so the sub-process package then stays current
-                // for the caller.
+                // Puts the caller's package back as the current one.
                 PackageElement = tempPackageElement;
             }
             catch (Exception e)
