@@ -434,7 +434,7 @@ namespace CalreVik.Connectivity.Stambia.Elements
             //Une query peut avoir pour alias le meme nom que la table
             //dans ce cas la fichier est suffixé par _1 a 5 alors il faut recupérer la query qui fournit les données telles quelles
             //on retourne la table de stagging référencé par la première query
-            List<Query> queriesWithSameAlias = map.Query.Where(q => q.Alias.Equals(tblOrAlias, StringComparison.OrdinalIgnoreCase)).ToList();
+            List<Query> queriesWithSameAlias = map.Query?.Where(q => q.Alias.Equals(tblOrAlias, StringComparison.OrdinalIgnoreCase)).ToList() ?? new List<Query>();
             if (map.Query != null && queriesWithSameAlias != null && queriesWithSameAlias.Any())
             {
 
@@ -521,9 +521,8 @@ namespace CalreVik.Connectivity.Stambia.Elements
             bool datastoreFind = false;
             string uidForDataStore = string.Empty;
             Datastore dataStore = null;
-            // map.Query is read here before the null check below, so a map without queries throws
-            // before that check runs.
-            List<Query> queriesWithSameAlias = map.Query.Where(q => q.Alias.Equals(tblOrAlias, StringComparison.OrdinalIgnoreCase)).ToList();
+            // A map without queries gives an empty list here.
+            List<Query> queriesWithSameAlias = map.Query?.Where(q => q.Alias.Equals(tblOrAlias, StringComparison.OrdinalIgnoreCase)).ToList() ?? new List<Query>();
             if (map.Query != null && queriesWithSameAlias != null && queriesWithSameAlias.Any())
             {
                 //Une query peut avoir pour alias le meme nom que la table
@@ -559,10 +558,8 @@ namespace CalreVik.Connectivity.Stambia.Elements
                 {
                     return lstCol;
                 }
-                // Every occurrence of the alias text in the column string is replaced, not only
-                // the prefix, so an alias that also appears inside the column name is replaced
-                // there too.
-                column = column.Replace(tblOrAlias, realNameForFile);
+                // Only the alias prefix of the column string is replaced.
+                column = realNameForFile + column.Substring(tblOrAlias.Length);
                 column = schemaForColumn.Name + "." + column; //On remet le nom du veritable schéma
                 if (schemaForColumn.IsDirectory())
                 {
@@ -612,6 +609,10 @@ namespace CalreVik.Connectivity.Stambia.Elements
                 List<ColumnsInBase> lstColInExp = new List<ColumnsInBase>();
                 foreach (string c in StambiaXmlHelper.ExtractColumnsFromExpression(field.Expression.SubExpression.Value))
                 {
+                    if (c.Equals(tblOrAlias + "." + col, StringComparison.OrdinalIgnoreCase))
+                    {
+                        continue;
+                    }
                     // Recursion follows query fields that reference other queries; fromFile is
                     // passed by ref, so the last nested lookup decides the flag seen by the
                     // caller.
