@@ -96,7 +96,7 @@ namespace CalreVik.Connectivity.Stambia
 
                 // Servers are sorted first (false sorts before true) so that schemas in separate
                 // files find their server already registered in AnalyzeFile.
-                dicOfNodeFiles = dicOfNodeFiles.OrderBy(n => n.DefType != "com.stambia.rdbms.server").ToList();
+                dicOfNodeFiles = dicOfNodeFiles.OrderBy(n => n.DefType != "com.stambia.rdbms.server" && n.DefType != DefTypeConsts.FileServer).ToList();
                 AnalyzeFile(dicOfNodeFiles);
             }
         }
