@@ -118,9 +118,12 @@ namespace CalreVik.Connectivity.Stambia
                 {
                     if (!string.IsNullOrEmpty(child))
                     {
-                        configuration = node.Configurations.FirstOrDefault(c => c.Name == child);
-                        if (configuration != null)
+                        var match = node.Configurations.FirstOrDefault(c => c.Name == child);
+                        if (match != null)
+                        {
+                            configuration = match;
                             break;
+                        }
                     }
                     else
                     {
