@@ -35,6 +35,7 @@ namespace CalreVik.Framework.ApplicationInfos
                 else output.Append(Environment.NewLine);
                 output.Append(" Build type : " + BuildTypeDetails.ToFormattedString(html));
             }
+            else if (html) output.Append("</strong>");
             return output.ToString();
         }
 
