@@ -102,7 +102,10 @@ namespace CalreVik.Framework.Cache
             Func<TBLLType, TKey> keySelector, int? lifetimeMinutes = null
         ) where TDALType : class where TBLLType : class
         {
-            return GetEnumerable(itemCollectionKey, loadDataMethod, itemMapper, keySelector, lifetimeMinutes).ToList();
+            lock(LockObject)
+            {
+                return GetEnumerable(itemCollectionKey, loadDataMethod, itemMapper, keySelector, lifetimeMinutes).ToList();
+            }
         }
 
         /// <summary>
@@ -126,8 +129,11 @@ namespace CalreVik.Framework.Cache
         ) where TDALType : class where TBLLType : class
         {
             // Loads the whole collection when needed, even to read a single item.
-            var dictionary = GetDictionary(itemCollectionKey, loadDataMethod, itemMapper, keySelector, lifetimeMinutes);
-            if (dictionary.TryGetValue(key, out var item)) return item;
+            lock(LockObject)
+            {
+                var dictionary = GetDictionary(itemCollectionKey, loadDataMethod, itemMapper, keySelector, lifetimeMinutes);
+                if (dictionary.TryGetValue(key, out var item)) return item;
+            }
             
             // Returns null for a missing key by default; MissingElementException is thrown only
             // when allowNonExisting is false.
