@@ -9,7 +9,7 @@ namespace CalreVik.Framework.Criteria.SortCriteria
 
         public string OrderByClause()
         {
-            if (!this.Sorts.Any())
+            if (this.Sorts == null || !this.Sorts.Any())
             {
                 return "";
             }
