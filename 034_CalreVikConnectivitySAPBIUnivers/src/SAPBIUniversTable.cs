@@ -278,7 +278,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
 
 
                     //Concat is used for find the column in derived table or univers
-                    c._strConcat += t.ToUpper() + "." + c._strColonne;
+                    c._strConcat += c._strTable + "." + c._strColonne;
 
 
                     _lstColumnsMa.Add(c);
