@@ -266,8 +266,9 @@ namespace CalreVik.Connectivity.SAPBIUnivers
         public void LinkBetweenSemanticLayerObject(ref SemanticLayerObjectElement semanticLayerObject, ref SemanticLayerElement semanticLayer)
         {
             // The folder part stops at the first backslash; the object name allows spaces,
-            // brackets and many punctuation marks, and the final ")" is found by backtracking.
-            var r = new Regex(@"(?i)@(SELECT|WHERE)\((?<directory>[^\\]*)\\(?<objectName>[\w\(\)\s\-\*\.\+\?\^\[\]\|\{\}\\\/\'\""=`<>]*)\)");
+            // brackets and many punctuation marks, and it ends at the first ")" outside a bracket pair
+            // of its own, so "Revenue (EUR)" stays whole.
+            var r = new Regex(@"(?i)@(SELECT|WHERE)\((?<directory>[^\\]*)\\(?<objectName>(?:[\w\s\-\*\.\+\?\^\[\]\|\{\}\\\/\'\""=`<>]|\([^()]*\))*?)\)");
             var script = semanticLayerObject.FormuleSelect + " " + semanticLayerObject.FormuleWhere;
             // Line breaks and tabs become spaces and the text is uppercased, so the case-sensitive
             // @SELECT( and @WHERE( checks work whatever the formula's case.
