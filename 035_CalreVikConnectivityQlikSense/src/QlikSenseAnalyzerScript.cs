@@ -119,6 +119,7 @@ namespace CalreVik.Connectivity.QlikSense
                     foreach (Match regexValue in regexValueInTable.Matches(file))
                     {
                         string tableName = regexValue.Groups["tableName"].Value;
+                        List<Field> loadFields = new List<Field> { };
 
                         if (regexValue.Groups["Value"].Captures.Any())
                         {
@@ -128,12 +129,13 @@ namespace CalreVik.Connectivity.QlikSense
 
                                 if (currentValue.StartsWith("LOAD"))
                                 {
-                                    fields.AddRange(AnalyzeLoadSection(currentValue.Replace("LOAD", ""), tableName, app));
+                                    loadFields = AnalyzeLoadSection(currentValue.Replace("LOAD", ""), tableName, app);
+                                    fields.AddRange(loadFields);
                                 }
 
-                                else if (currentValue.StartsWith("SELECT") && fields.Count > 0)
+                                else if (currentValue.StartsWith("SELECT") && loadFields.Count > 0)
                                 {
-                                    AnalyzeSelectSection(currentValue, currentConnection, fields);
+                                    AnalyzeSelectSection(currentValue, currentConnection, loadFields);
                                 }
                             }
                         }
@@ -173,7 +175,7 @@ namespace CalreVik.Connectivity.QlikSense
             {
                 // Matches bracketed names such as "[Customer Id] AS [Client]," and takes the alias
                 // when present, otherwise the bare name.
-                Regex regexSql = new Regex(@"(\[(?<name>(\w|\s)*)\])(\s*AS\s\[(?<alias>.*)\])*(,|;)");
+                Regex regexSql = new Regex(@"(\[(?<name>(\w|\s)*)\])(\s*AS\s\[(?<alias>[^\]]*)\])*(,|;)");
                 if (regexSql.IsMatch(script))
                 {
                     foreach (Match matchSqlValue in regexSql.Matches(script))
