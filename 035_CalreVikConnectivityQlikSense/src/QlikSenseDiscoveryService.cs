@@ -618,7 +618,7 @@ namespace CalreVik.Connectivity.QlikSense
             {
                 var semanticObject = new SemanticLayerObjectElement
                 {
-                    Uid = dim.Id,
+                    Uid = i == 0 ? dim.Id : dim.Id + "/" + dim.Properties.Dim.FieldDefs.ElementAt(i),
                     Name = dim.Properties.Dim.FieldLabels.ElementAt(i),
                     FormuleSelect = dim.Properties.Dim.FieldDefs.ElementAt(i),
                     Technology = "Qlik Sense"
