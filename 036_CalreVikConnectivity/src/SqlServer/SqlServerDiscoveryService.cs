@@ -498,6 +498,8 @@ public class SqlServerDiscoveryService : DatabaseDiscoveryServiceBase
             // database name. For example, dbo and "x]y" become [dbo].[x]]y].
             sqlRequest += "* FROM [" + schema?.Replace("]", "]]") + "].[" + table?.Replace("]", "]]") + "]";
             var da = new SqlDataAdapter(sqlRequest, _dbConnection);
+            if (_dataSet.Tables.Contains("PreviewValue"))
+                _dataSet.Tables.Remove("PreviewValue");
             da.Fill(_dataSet, "PreviewValue");
             var rows = _dataSet.Tables["PreviewValue"];
             var userRows = rows.Select();
