@@ -45,6 +45,8 @@ namespace CalreVik.Connectivity.DedicatedSqlPool
             switch (datatype.TypeName)
             {
                 case "NUMBER":
+                case "decimal":
+                case "numeric":
                     if (datatype.NumericPrecision != null
                         && datatype.NumericScale != null)
                     {
@@ -76,6 +78,28 @@ namespace CalreVik.Connectivity.DedicatedSqlPool
                         datatype.FullTypeName = datatype.TypeName;
                     }
                     break;
+                case "int":
+                case "bigint":
+                case "smallint":
+                case "tinyint":
+                case "bit":
+                case "money":
+                case "smallmoney":
+                case "real":
+                case "date":
+                case "datetime":
+                case "smalldatetime":
+                case "uniqueidentifier":
+                    datatype.FullTypeName = datatype.TypeName;
+                    break;
+                case "datetime2":
+                case "time":
+                case "datetimeoffset":
+                    datatype.FullTypeName = datatype.TypeName
+                        + "("
+                        + Convert.ToString(datatype.NumericScale)
+                        + ")";
+                    break;
                 case "TIME":
                 case "TIMESTAMP":
                 case "TIMESTAMP_NTZ":
@@ -95,7 +119,7 @@ namespace CalreVik.Connectivity.DedicatedSqlPool
                     {
                         datatype.FullTypeName = datatype.TypeName
                             + "("
-                            + Convert.ToString(datatype.Size)
+                            + (datatype.Size > 0 ? Convert.ToString(datatype.Size) : "max")
                             + ")";
                         break;
                     }
@@ -439,7 +463,7 @@ namespace CalreVik.Connectivity.DedicatedSqlPool
                 string dataType = column["DATA_TYPE"].ToString();
                 _ = int.TryParse(column["DATA_LENGTH"].ToString(), out int dataSize);
 
-                var nullable = column["NULLABLE"].ToString().Equals("Y");
+                var nullable = column["NULLABLE"].ToString().Equals("True");
                 sqlDataType = new SqlDataType
                 {
                     AllowsNull = nullable,
@@ -712,7 +736,11 @@ namespace CalreVik.Connectivity.DedicatedSqlPool
                 throw new InvalidOperationException("Schemata data have not been loaded");
             }
 
-            var row = _dataSet.Tables["Schemata"].Select().First();
+            var row = _dataSet.Tables["Schemata"].Select("name = '" + schema?.Replace("'", "''") + "'").FirstOrDefault();
+            if (row == null)
+            {
+                return null;
+            }
             var schemaDefinition = new SchemaElement
             {
                 Name = row["name"].ToString(),
