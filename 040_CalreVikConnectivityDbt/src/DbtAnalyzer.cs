@@ -329,7 +329,7 @@ public class DbtAnalyzer
         // {{ var }}. In the fallback path this runs last, so {{ source(...) }}, {{ ref(...) }} and
         // macro calls must be resolved before it, because their wrappers would not be removed
         // here.
-        Regex regexMacroRasmeroTag = new Regex(@"{%\s*\w+\s*.*?\s*%}");
+        Regex regexMacroRasmeroTag = new Regex(@"{%-?\s*\w+\s*.*?\s*%}");
         sqlClean = regexMacroRasmeroTag.Replace(sqlClean, "");
         Regex regexMacroFunctionTag = new Regex(@"{{\s*\w+\s*}}");
         sqlClean = regexMacroFunctionTag.Replace(sqlClean, "");
@@ -389,10 +389,9 @@ public class DbtAnalyzer
             if (matchRef.Groups.Count == 2)
             {
                 string source = matchRef.Groups["modelName"].Value;
-                // The first treatment whose key ends with the model name is taken. For example,
-                // "orders" matches "model.p.orders", but it can also match any key with that
-                // suffix.
-                string relationName = _treatments.FirstOrDefault(t => t.Key.EndsWith(source)).Value?.RelationName;
+                // The first treatment whose key ends with "." and the model name is taken. For
+                // example, "orders" matches "model.p.orders" but not "model.p.stg_orders".
+                string relationName = _treatments.FirstOrDefault(t => t.Key.EndsWith("." + source)).Value?.RelationName;
                 if (relationName != null)
                 {
                     sqlRef = sqlRef.Replace(matchRef.Value, relationName);
@@ -514,6 +513,7 @@ public class DbtAnalyzer
     private Dictionary<string, string?> GetFunctionParameter(string[] parameters, string[] defaultParameters)
     {
         Dictionary<string, string?> parameterInFunction = new Dictionary<string, string?>();
+        int position = 0;
         for (var i = 0; i < parameters.Length; i++)
         {
             string[] kvParameter = parameters[i].Split('=');
@@ -523,11 +523,11 @@ public class DbtAnalyzer
                 string value = GetAllArgument(kvParameter[1].Trim(), parameters, ref i);
                 parameterInFunction.Add(key, value);
             }
-            else if (defaultParameters.Length > i)
+            else if (defaultParameters.Length > position)
             {
                 // A positional argument past the declared count is dropped.
-                string key = defaultParameters[i].Split('=')[0].Trim();
-                string value = kvParameter[0].Trim();
+                string key = defaultParameters[position++].Split('=')[0].Trim();
+                string value = GetAllArgument(kvParameter[0].Trim(), parameters, ref i);
                 parameterInFunction.Add(key, value);
             }
         }
@@ -557,9 +557,10 @@ public class DbtAnalyzer
         //need to take into account multiple character " or ' but not "[" or "("
         if (value.StartsWith("[") || (value.Contains("(") && !value.Contains(")")))
         {
-            value = value.TrimStart('[');
+            bool closed = value.EndsWith("]");
+            value = value.TrimStart('[').TrimEnd(']');
             //need to get all argument after equal Sign
-            for (int j = index + 1; j < parameters.Length; j++)
+            for (int j = index + 1; !closed && j < parameters.Length; j++)
             {
                 string parameter = parameters[j];
                 if (parameter.EndsWith("]") || parameter.Contains(")"))
@@ -592,7 +593,7 @@ public class DbtAnalyzer
         {
             string macroSql = macro.MacroSql;
             // Getting function name and arguments
-            Regex regexMacro = new Regex(@"{%\s*macro\s+(?<functionName>\w+)[(](?<arguments>[^%]*)%}", RegexOptions.Singleline);
+            Regex regexMacro = new Regex(@"{%-?\s*macro\s+(?<functionName>\w+)[(](?<arguments>[^%]*)%}", RegexOptions.Singleline);
 
             Match match = regexMacro.Match(macroSql);
 
