@@ -75,8 +75,16 @@ namespace CalreVik.Connectivity.Dbt
                 {
                     if (manifestFile.Exists)
                     {
-                        // One malformed JSON file throws and stops the whole enumeration.
-                        var rootObject = JsonConvert.DeserializeObject<RootObject>(File.ReadAllText(manifestFile.FullName));
+                        // A JSON file that cannot be read as a manifest is skipped.
+                        RootObject rootObject = null;
+                        try
+                        {
+                            rootObject = JsonConvert.DeserializeObject<RootObject>(File.ReadAllText(manifestFile.FullName));
+                        }
+                        catch (JsonException e)
+                        {
+                            Logger.Debug("Skip non manifest file : " + manifestFile.FullName + " : " + e.Message);
+                        }
                         if (rootObject != null && rootObject.Metadata != null && rootObject.Metadata.ProjectName != null)
                         {
                             // Uid and InternalIdentifiant are both the manifest path, so each
