@@ -9,9 +9,11 @@ namespace CalreVik.Connectivity.Dbt.Model
     {
         public object Alias { get; set; }
         public object Database { get; set; }
+        [JsonProperty("incremental_strategy")]
         public string IncrementalStrategy { get; set; }
         public string Materialized { get; set; }
         public string Schema { get; set; }
-        public string UniqueKey { get; set; }
+        [JsonProperty("unique_key")]
+        public object UniqueKey { get; set; }
     }
 }
