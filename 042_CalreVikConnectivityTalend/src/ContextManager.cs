@@ -121,9 +121,9 @@ namespace CalreVik.Connectivity.Talend
                     }
                 }
 
-                // Plain text match: with parameters "a" and "ab", "context.ab" may be replaced by
-                // a's value followed by "b".
-                foreach (var param in _parameters.Where(p => value.Contains("context." + p.Name)).ToList())
+                // Plain text match: longer names are replaced first, so with parameters "a" and "ab",
+                // "context.ab" resolves to ab's value.
+                foreach (var param in _parameters.Where(p => value.Contains("context." + p.Name)).OrderByDescending(p => p.Name.Length).ToList())
                 {
                     value = value.Replace("context." + param.Name, param.Value);
                 }
