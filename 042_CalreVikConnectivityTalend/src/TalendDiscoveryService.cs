@@ -117,6 +117,7 @@ public class TalendDiscoveryService : EtlDiscoveryServiceBase
     public override IEnumerable<TreatmentElement> GetTraitements(ProjectElement project)
     {
         var treatmentList = new List<TreatmentElement>();
+        _treatementNodeLists.Clear();
         // Each .item file must have a sibling .properties file; a file that fails to load or parse
         // is logged at trace level and skipped, so one bad job never stops the scan.
         foreach (var file in Directory.EnumerateFiles(project.Folder, "*.item", SearchOption.AllDirectories))
@@ -137,8 +138,8 @@ public class TalendDiscoveryService : EtlDiscoveryServiceBase
 
         #region Analysis traitements
 
-        // Reads _treatementNodeLists, which ExtractDataTreatment appends to and nothing here
-        // clears, so entries from earlier calls are analysed again.
+        // Reads _treatementNodeLists, which ExtractDataTreatment appends to and which is cleared
+        // at the start of each call, so only this call's entries are analysed.
         foreach (var treatmentNodeList in _treatementNodeLists)
         {
             var talendAnalyseTools = new TalendAnalyseTools
