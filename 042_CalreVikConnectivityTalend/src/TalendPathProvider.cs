@@ -34,9 +34,9 @@ public class TalendPathProvider(string pathDirectory, ILogger logger = null)
 
     private IEnumerable<ProjectElement> ProjectElements(string directory)
     {
-        // Directories from EnumerateDirectories are already rooted, so Path.Combine discards
-        // PathDirectory for them and keeps it only for the root itself.
-        var testFile = Path.Combine(PathDirectory, directory, "talend.project");
+        // Directories from EnumerateDirectories already start with PathDirectory, as does the root
+        // itself, so the directory is used as given.
+        var testFile = Path.Combine(directory, "talend.project");
         {
             if (File.Exists(testFile))
             {
@@ -54,8 +54,8 @@ public class TalendPathProvider(string pathDirectory, ILogger logger = null)
                         Uid = xmiElements.Attributes["xmi:id"].Value,
                         Name = xmiElements.Attributes["label"].Value,
                         VersionNumber = xmiElements.Attributes["productVersion"].Value,
-                        Folder = Path.Combine(PathDirectory, directory),
-                        InternalIdentifiant = Path.Combine(PathDirectory, directory) + "." + xmiElements.Attributes["label"].Value
+                        Folder = directory,
+                        InternalIdentifiant = directory + "." + xmiElements.Attributes["label"].Value
                     };
                 }
             }
