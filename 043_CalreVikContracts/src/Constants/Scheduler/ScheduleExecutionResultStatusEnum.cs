@@ -6,10 +6,10 @@ namespace CalreVik.Contracts.Constants.Scheduler
     public enum ScheduleExecutionResultStatusEnum
     {
         /// <summary>
-        /// All and AllExceptDeleted are both 7, so they compare equal.
+        /// AllExceptDeleted has a value of its own, distinct from All and from every single status.
         /// </summary>
         All = 7,
-        AllExceptDeleted = 7,
+        AllExceptDeleted = 8,
         Added = 0,
         Deleted = 1,
         Updated = 2,
