@@ -20,8 +20,8 @@ public class MySqlCompatibilityConnectionProvider : IConnectionProvider<DbConnec
         Port = Convert.ToUInt32(port);
         Schema = schema;
         _logger = logger ?? LogManager.GetCurrentClassLogger();
-        // The connection string is built once here, so a later SetSchema changes Schema but not
-        // the string GetConnection uses.
+        // The connection string is built here and rebuilt by SetSchema, so GetConnection uses
+        // the current schema.
         ConnectionString = CreateConnectionString();
     }
     
@@ -31,7 +31,7 @@ public class MySqlCompatibilityConnectionProvider : IConnectionProvider<DbConnec
     public string Password { get; }
     public uint Port { get; }
     public string Schema { get; private set; }
-    public string ConnectionString { get; }
+    public string ConnectionString { get; private set; }
     
     private string CreateConnectionString()
     {
@@ -74,5 +74,6 @@ public class MySqlCompatibilityConnectionProvider : IConnectionProvider<DbConnec
     public void SetSchema(string schema)
     {
         Schema = schema;
+        ConnectionString = CreateConnectionString();
     }
 }
