@@ -17,7 +17,8 @@ namespace CalreVik.DAL.EntitiesConfigurations
             // type and association does not block a new one; SQL Server treats NULLs as equal
             // here, so only one live (NULL DeleteTime) row per combination is allowed.
             _ = builder.HasIndex(e => new { e.InternalName, e.MetadataTypeId, e.AssociationDefinitionId, e.DeleteTime }, "IX_FIELDS_NAME_METADATATYPE_ASSOCIATIONDEFINITION_UNIQUE")
-                .IsUnique();
+                .IsUnique()
+                .HasFilter(null);
 
             // Precision 4 stores time to a ten-thousandth of a second; the database fills the UTC
             // creation time when the insert omits it.
