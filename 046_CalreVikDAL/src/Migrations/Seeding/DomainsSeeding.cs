@@ -44,13 +44,12 @@ namespace CalreVik.DAL.Migrations.Seeding
             this.CreateCommonDomain();
 
             // Both sides of this filter select records whose IsCommon flag disagrees with whether
-            // their name is the Common key. Setting IsCommon to false is the right repair only for
-            // the first side. A record named Common with IsCommon false already holds false, so
-            // saving it changes nothing.
+            // their name is the Common key. Each record gets IsCommon set to whether its name is
+            // the Common key.
             this._domainRepository.GetList(d => d.IsCommon && d.InternalName != CalreVik.Contracts.Constants.DomainsKeys.Common || !d.IsCommon && d.InternalName == CalreVik.Contracts.Constants.DomainsKeys.Common)
                 .ForEach(d =>
                 {
-                    d.IsCommon = false;
+                    d.IsCommon = d.InternalName == CalreVik.Contracts.Constants.DomainsKeys.Common;
                     this._domainRepository.Save(d);
                 });
 
