@@ -398,7 +398,7 @@ namespace CalreVik.DAL.Migrations.Seeding
             var qualityIncident = _metadataCategorizationSeedingOperations.GetMetadataType("QualityIncidents");
             CreateSimpleCategoryField("Number", "Numéro", "Number", qualityIncident, _dataTypeInt, true, 3);
             CreateSimpleCategoryPredefinedListField("Prioritization", "Priorisation", "Prioritization", "Prioritization", qualityIncident, true, 4);
-            CreateSimpleCategoryField("LossFigures", "Chiffrage perte", "Automatic incrementation", qualityIncident, _dataTypeInt, true, 5);
+            CreateSimpleCategoryField("LossFigures", "Chiffrage perte", "Loss figures", qualityIncident, _dataTypeInt, true, 5);
             CreateSimpleCategoryPredefinedListField("State", "Etat", "State", "State", qualityIncident, true, 6);
         }
 
