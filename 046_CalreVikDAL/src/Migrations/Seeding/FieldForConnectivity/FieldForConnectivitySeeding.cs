@@ -291,7 +291,7 @@ public class FieldForConnectivitySeeding : DataSeedingBase
     /// </summary>
     private FieldsRecord MakeFieldInstance(MetadataTypesRecord metadataType, FieldCategoriesRecord fieldCategorySimple, string internalName, string internalDescription, DataTypesRecord dataType, bool isEditable, bool isTranslatable, bool isVisible, bool displayInList, int displayOrder, bool isMainLabel, bool isPartOfCompositeKey = false)
     {
-        return _fieldSeedingOperations.MakeFieldInstance(metadataType,
+        var field = _fieldSeedingOperations.MakeFieldInstance(metadataType,
                                                          fieldCategorySimple,
                                                          internalName,
                                                          internalDescription,
@@ -302,6 +302,8 @@ public class FieldForConnectivitySeeding : DataSeedingBase
                                                          isVisible,
                                                          displayInList,
                                                          displayOrder);
+        field.IsPartOfCompositeKey = isPartOfCompositeKey;
+        return field;
     }
 
     /// <summary>
