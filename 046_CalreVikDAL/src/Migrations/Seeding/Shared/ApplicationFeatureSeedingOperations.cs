@@ -64,7 +64,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Shared
         }
 
         /// <summary>
-        /// A new category never gets displayOrder, so it stays unset until a later call updates it.
+        /// A new category gets displayOrder when it is created; an existing one is updated to match.
         /// </summary>
         public ApplicationFeatureCategoriesRecord GetOrCreateApplicationFeatureCategory(string name, string description, int? displayOrder = null)
         {
@@ -74,6 +74,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Shared
                 applicationFeatureCategoriesRecord = new ApplicationFeatureCategoriesRecord();
                 applicationFeatureCategoriesRecord.InternalName = name;
                 applicationFeatureCategoriesRecord.InternalDescription = description;
+                applicationFeatureCategoriesRecord.DisplayOrder = displayOrder;
 
                 _applicationFeatureCategoriesRepository.Save(applicationFeatureCategoriesRecord);
                 // The log text says ApplicationFeaturesRecord although a category was saved.
