@@ -429,7 +429,7 @@ namespace CalreVik.DAL.Migrations.Seeding.TestData
             _transformations = _metadataCategorizationSeedingOperations.GetMetadataType("Transformations", "Cartography", "Technical", false);
 
             // Check types and families
-            if (_informations == null || _subjects == null || _informationsApplication == null || _campaigns == null  || _controls == null || _servers == null || _bases == null || _tables == null || _files == null || _columns == null || _views == null)
+            if (_informations == null || _subjects == null || _informationsApplication == null || _campaigns == null  || _controls == null || _servers == null || _bases == null || _tables == null || _files == null || _columns == null || _views == null || _transformations == null)
             {
                 Logger.Warn("Unable to find one of the metadata types");
                 return false;
@@ -463,7 +463,7 @@ namespace CalreVik.DAL.Migrations.Seeding.TestData
             _dataQualityDefinition = _associationDefinitionsSeedingOperations.GetAssociationDefinitionNElements(elements);
 
             // Check associations definitions
-            if (_subjectInformation == null || _informationInformation == null || _subjectSubject == null || _campaignControl == null || _controlInfoAppli == null || _baseServer == null || _fileServer == null || _columnFile == null || _columnTable == null)
+            if (_subjectInformation == null || _informationInformation == null || _subjectSubject == null || _campaignControl == null || _controlInfoAppli == null || _baseServer == null || _fileServer == null || _columnFile == null || _columnTable == null || _dataQualityDefinition == null)
             {
                 Logger.Warn("Unable to find one of the associations definitions");
                 return false;
