@@ -136,7 +136,8 @@ public partial class TranslationsSeeding : TranslationSeedingBase
         GetOrCreateLabel(translationItemBadFormatEmail, _english, "Email is wrong", false);
         GetOrCreateLabel(translationItemErrorInRequest, _english, "An error has occurred, please try again. If the problem persists, contact an administrator.", false);
         GetOrCreateLabel(translationItemErrorInPopInLoading, _english, "An error occurred during loading", false);
-        GetOrCreateLabel(translationItemTokenIsInvalid, _english, "Expired token", false);
+        GetOrCreateLabel(translationItemTokenIsInvalid, _english, "Invalid token", false);
+        GetOrCreateLabel(translationItemTokenHasExpired, _english, "Expired token", false);
         GetOrCreateLabel(translationItemError, _english, "An error has occured, please try again or contact an administrator", false);
         // This is the English counterpart of the French "Le champ {0} est requis". Both keep {0}
         // as the field name.
