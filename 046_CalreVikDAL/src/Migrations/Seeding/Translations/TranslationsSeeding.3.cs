@@ -570,6 +570,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             GetOrCreateLabel(itemWorkflow, _english, "Workflow");
             GetOrCreateLabel(roleGroup, _english, "Roles");
             GetOrCreateLabel(itemDomains, _english, "Domains");
+            GetOrCreateLabel(itemDomain, _english, "Domain");
             GetOrCreateLabel(itemRefData, _english, "Reference data");
             GetOrCreateLabel(itemInterface, _english, "Interface");
             GetOrCreateLabel(itemUserGroups, _english, "User Groups");
