@@ -157,7 +157,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
 			GetOrCreateLabel(deleteSuccessRoleDomainFromUserItem, _french, "Suppression avec succès du/des (Rôle(s), Domaine(s)) : ");
 			GetOrCreateLabel(deleteErrorRoleDomainFromUserItem, _french, "Echec lors de la suppression de(s) (Rôle(s), Domaine(s)) : ");
 			GetOrCreateLabel(deleteSuccessUIUGFromUserItem, _french, "Suppression confirmée de cet utilisateur de(s) groupe(s) d'utilisateur(s) : ");
-			GetOrCreateLabel(deleteErrorUIUGFromUserItem, _french, "Suppression confirmée de l'utilisateur de(s) groupe(s) d'utilisateur(s) : ");
+			GetOrCreateLabel(deleteErrorUIUGFromUserItem, _french, "Echec lors de la suppression de l'utilisateur de(s) groupe(s) d'utilisateur(s) : ");
 			GetOrCreateLabel(deleteRoleAndDomainNotPossibleItem, _french, "Impossible de supprimer le/les rôles choisis car aucun autre utilisateur ne dispose des mêmes droits");
 			GetOrCreateLabel(existingAssociationItem, _french, "Cette association existe déjà, veuillez en choisir une autre");
 			GetOrCreateLabel(invalidFormItem, _french, "Certaines informations nécessitent votre attention, merci de vérifier votre formulaire avant validation.");
