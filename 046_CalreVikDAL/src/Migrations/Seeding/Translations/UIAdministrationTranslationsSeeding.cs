@@ -118,7 +118,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Translations
             var invalidFileExtension = this.GetOrCreateItem(translationGroup, "InvalidFileExtension", "Non specified");
             var unableToReadCSV = this.GetOrCreateItem(translationGroup, "UnableToReadAsCSV", "Non specified");
             var languageMandatory = this.GetOrCreateItem(translationGroup, "LanguageMandatory", "Non specified");
-            var associationMandatory = this.GetOrCreateItem(translationGroup, "LanguageMandatory", "Non specified");
+            var associationMandatory = this.GetOrCreateItem(translationGroup, "AssociationMandatory", "Non specified");
             var fileMandatory = this.GetOrCreateItem(translationGroup, "FileMandatory", "Non specified");
             var fieldNotFound = this.GetOrCreateItem(translationGroup, "FieldNotFound", "Field not found error");
             // The key "missingColumn" begins with a lowercase letter, unlike most keys in this
