@@ -13,6 +13,11 @@ namespace CalreVik.DAL.Types.SpecializedTypes
         [XmlIgnore]
         public object Lock = new object();
         /// <summary>
+        /// Guards the Sources and Targets lists of every node: a link changes the lists of two
+        /// nodes, and callers already hold one node's Lock, so a second node's Lock could deadlock.
+        /// </summary>
+        private static readonly object LinksLock = new object();
+        /// <summary>
         /// Links are left out of serialization, so a deserialized node has only its scalar values.
         /// </summary>
         [NonSerialized]
@@ -33,7 +38,7 @@ namespace CalreVik.DAL.Types.SpecializedTypes
             {
                 // Returns a new list, so callers can enumerate it while other threads add links.
                 // Sources come first, then targets.
-                lock (Lock)
+                lock (LinksLock)
                 {
                     List<MetadataReport> metaDataReports = new List<MetadataReport>();
                     metaDataReports.AddRange(Sources);
@@ -87,8 +92,8 @@ namespace CalreVik.DAL.Types.SpecializedTypes
         /// <param name="specialMetaData"></param>
         public void AddTarget(MetadataReport metaDataReport, List<long> specialMetaData)
         {
-            // Only this node's Lock is taken, yet the target's Sources list is also changed. Two
-            // threads linking the same target from different nodes do not hold a common lock.
+            // Both lists of the link are changed under LinksLock, so no other thread changes the
+            // target's Sources list at the same time.
             lock (Lock)
             {
                 // A target whose descending analysis is done is skipped entirely, with no flag
@@ -106,10 +111,13 @@ namespace CalreVik.DAL.Types.SpecializedTypes
                     
                     // The Contains checks keep links unique. Adding the same target twice leaves
                     // one entry on each side.
-                    if (!Targets.Contains(metaDataReport))
-                        Targets.Add(metaDataReport);
-                    if (!metaDataReport.Sources.Contains(this))
-                        metaDataReport.Sources.Add(this);
+                    lock (LinksLock)
+                    {
+                        if (!Targets.Contains(metaDataReport))
+                            Targets.Add(metaDataReport);
+                        if (!metaDataReport.Sources.Contains(this))
+                            metaDataReport.Sources.Add(this);
+                    }
                 }
             }
         }
