@@ -90,8 +90,9 @@ namespace CalreVik.Connectivity.Tableau
             PopulateProjectRepository(_project);
             if (_project != null)
             {
-                // This appends to _allProjectImport. If GetAllProjects ran first, that list is the
-                // service's own project list, so the subtree is added to it a second time.
+                // The import list is rebuilt as this project and its subtree only, whether or not
+                // GetAllProjects ran first.
+                _allProjectImport = new List<Project>();
                 SearchProjectsImport(_project,_allProjectImport);
                 SearchWorkbookImport(_allProjectImport);
             }
