@@ -400,7 +400,7 @@ namespace CalreVik.Connectivity.Tableau
         /// </summary>
         private void AddSqlalacarteElementSource(string sourceName, string sqlQuery, XmlEntity.Workbook.DataSources.NamedConnection namedConnections)
         {
-            var schema = new SchemaElement()
+            var schema = namedConnections?.Connection == null ? null : new SchemaElement()
             {
                 Name = namedConnections.Connection.Schema,
                 Database = new DatabaseElement()
@@ -812,15 +812,15 @@ namespace CalreVik.Connectivity.Tableau
 
                         AddSqlalacarteElementSource(relation.Name, relation.Text, namedConnections);
                     }
-                    else if (namedConnections.Connection.Technology == "hyper")
+                    else if (namedConnections?.Connection?.Technology == "hyper")
                     {
                         AddDataPrepElementSource(relation.Name, namedConnections);
                     }
-                    else if (!string.IsNullOrEmpty(namedConnections.Connection.Dbname))
+                    else if (!string.IsNullOrEmpty(namedConnections?.Connection?.Dbname))
                     {
                         AddTableElementSource(relation.Name, relation.Table, namedConnections);
                     }
-                    else if (!string.IsNullOrEmpty(namedConnections.Connection.FileName))
+                    else if (!string.IsNullOrEmpty(namedConnections?.Connection?.FileName))
                     {
                         AddFileElementSource(relation.Name, namedConnections);
                     }
@@ -965,7 +965,7 @@ namespace CalreVik.Connectivity.Tableau
             // The Parameters reference has no query, so it gives no fields.
             if (dataSourceDependency.DataSourceReference != "Parameters")
             {
-                result = _queries.FirstOrDefault(q => q.Uid == dataSourceDependency.DataSourceReference).SemanticLayerObjects;
+                result = _queries.FirstOrDefault(q => q.Uid == dataSourceDependency.DataSourceReference)?.SemanticLayerObjects ?? result;
             }
             return result;
         }
