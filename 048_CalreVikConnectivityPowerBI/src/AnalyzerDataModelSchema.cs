@@ -190,6 +190,7 @@ namespace CalreVik.Connectivity.PowerBI
                             );
                         }
                     }
+                    semanticLayer.AddElement(colElement);
                 }
             }
             return semanticLayer;
@@ -335,8 +336,8 @@ namespace CalreVik.Connectivity.PowerBI
 
         /// <summary>
         /// Resolves added columns to their base columns depth-first; only the first add
-        /// transformation per target name is used, and a column defined from itself would recurse
-        /// without end.
+        /// transformation per target name is used, and a column defined from itself resolves to its
+        /// own name plus its other sources.
         /// </summary>
         public List<string> FindAncestor(List<string> targetCol, List<TransformationColumn> addTransformationColumns)
         {
@@ -346,7 +347,11 @@ namespace CalreVik.Connectivity.PowerBI
                 var matchCol = addTransformationColumns.FirstOrDefault(c => c.TargetColumn == col);
                 if (matchCol != null)
                 {
-                    List<string> colNames = FindAncestor(matchCol.SourceColumn, addTransformationColumns);
+                    if (matchCol.SourceColumn.Contains(col))
+                    {
+                        foundColNames.Add(col);
+                    }
+                    List<string> colNames = FindAncestor(matchCol.SourceColumn.Where(s => s != col).ToList(), addTransformationColumns);
                     // FindAncestor never returns null, so this check always passes.
                     if (colNames != null)
                     {
@@ -396,17 +401,20 @@ namespace CalreVik.Connectivity.PowerBI
         public List<TransformationColumn> GetRenameFunctionColumn(string expression)
         {
             List<TransformationColumn> transformationColumns = new List<TransformationColumn>();
-            // Matches a rename call holding a single {{"old","new"}} pair; calls renaming several
-            // columns at once do not match and yield nothing.
-            var renamePattern = @$"\b{PBIConsts.RenameColumnExpressionKey}\([^{{]+{{{{""(?<columnName>[^""]*)""\s*,\s*""(?<newColumnName>[^""]*)""\s*}}}}\)";
+            // Matches a rename call holding one or more {"old","new"} pairs; each pair yields one
+            // transformation.
+            var renamePattern = @$"\b{PBIConsts.RenameColumnExpressionKey}\([^{{]+{{(?:\s*{{""(?<columnName>[^""]*)""\s*,\s*""(?<newColumnName>[^""]*)""\s*}}\s*,?)+\s*}}\)";
             foreach (Match match in Regex.Matches(expression, renamePattern, RegexOptions.IgnoreCase))
             {
-                transformationColumns.Add(
-                    new TransformationColumn
-                    {
-                        SourceColumn = new List<string> { match.Groups["columnName"].Value },
-                        TargetColumn = match.Groups["newColumnName"].Value
-                    });
+                for (int i = 0; i < match.Groups["columnName"].Captures.Count; i++)
+                {
+                    transformationColumns.Add(
+                        new TransformationColumn
+                        {
+                            SourceColumn = new List<string> { match.Groups["columnName"].Captures[i].Value },
+                            TargetColumn = match.Groups["newColumnName"].Captures[i].Value
+                        });
+                }
             }
 
 
