@@ -66,8 +66,8 @@ namespace CalreVik.Connectivity.PowerBI {
                 if (dataset.Query != null) {
                     //look for dataSource of the report
                     var res = _report.DataSources.DataSource.FirstOrDefault(d => d.Name == dataset.Query.DataSourceName);
-                    string technology = GetDatabaseTechnology(res.ConnectionProperties.DataProvider);
-                    string databaseName = GetDatabaseName(res.ConnectionProperties.ConnectString, technology);
+                    string technology = res?.ConnectionProperties != null ? GetDatabaseTechnology(res.ConnectionProperties.DataProvider) : string.Empty;
+                    string databaseName = GetDatabaseName(res?.ConnectionProperties?.ConnectString, technology);
                     AnalyzeSemanticLayer(semanticLayer, dataset, databaseName, technology);
                 }
                 if (dataset.SharedDataSet != null) {
@@ -91,9 +91,9 @@ namespace CalreVik.Connectivity.PowerBI {
         /// Analyze the semantic layer
         /// </summary>
         private void AnalyzeSemanticLayer(SemanticLayerElement semanticLayer, DataSet dataset, string databaseName, string Technology) {
-            // The designer state must be present, because any missing link in this chain throws;
-            // only SelectedColumns.Columns may be null.
-            List<ColumnExpression> columnExpressions = dataset.Query.DesignerState.QueryDefinition.SelectedColumns.Columns;
+            // Any missing link in the designer state chain leaves the column list null, so no
+            // field is matched.
+            List<ColumnExpression> columnExpressions = dataset.Query.DesignerState?.QueryDefinition?.SelectedColumns?.Columns;
             string sqlValue = dataset.Query.CommandText;
 
             //for each field, find the column expression whose name matches the field name.
@@ -182,8 +182,8 @@ namespace CalreVik.Connectivity.PowerBI {
             // Captures the text between "Fields!" and ".Value", for example REF_AN from
             // Fields!REF_AN.Value; an expression with a dot in the field name does not match.
             string pattern = @"Fields!(?<fieldName>[^.]+)\.Value";
-            // Regex.Match throws on a null label, so every chart member needs a Label.
-            Match match = Regex.Match(label, pattern);
+            // A null label is matched as empty text, so it links to no object.
+            Match match = Regex.Match(label ?? string.Empty, pattern);
 
             if (match.Success) {
                 return match.Groups["fieldName"].Value;
