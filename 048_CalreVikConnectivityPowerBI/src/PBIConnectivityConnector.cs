@@ -157,6 +157,7 @@ public class PBIConnectivityConnector : ReportingConnectorBase
                     webUrl = CreateOnPremiseUrl(folder.Path, p.Name)
                 }).ToList();
                 ExtractDataModel extractDataModel = new ExtractDataModel();
+                var documentsBefore = _documents.Count;
                 semanticLayerElements = GetAllReportPbix(reports, folder.Id, folder.Path, extractDataModel, true);
                 semanticLayerElements =
                     semanticLayerElements.DistinctBy(e => e.InternalIdentifiant).ToList();
@@ -164,7 +165,7 @@ public class PBIConnectivityConnector : ReportingConnectorBase
                 
                 // Associates right after the pbix layers are built, because paginated report
                 // documents added below have no dataset entry.
-                AssociateWorkSheetToSemanticLayerObjects(_allLayoutFilesSections, _documents, semanticLayerElements, _dicOfDatasetForDocument);
+                AssociateWorkSheetToSemanticLayerObjects(_allLayoutFilesSections, _documents.Skip(documentsBefore).ToList(), semanticLayerElements, _dicOfDatasetForDocument);
             }
             #endregion
             
@@ -281,8 +282,8 @@ public class PBIConnectivityConnector : ReportingConnectorBase
                     globalConnectivityMessage.ComplementMessage = $"{HttpStatusCode.Unauthorized}";
                     globalConnectivityMessage.StatusMessage = ScheduleExecutionResultStatusEnum.InWarning;
                     result.GlobalConnectivityMessages.Add(globalConnectivityMessage);
-                    // Assumes the report list was returned; if it is null this loop throws.
-                    foreach (var report in allAccessibleReports.value)
+                    // When no report list was returned, no placeholders are added.
+                    foreach (var report in allAccessibleReports?.value ?? new List<Report>())
                     {
                         
                         var sl = new SemanticLayerElement
@@ -600,6 +601,7 @@ public class PBIConnectivityConnector : ReportingConnectorBase
             // The indexer throws when a document has no dataset entry, so every document must have
             // been registered in _dicOfDatasetForDocument first.
             var semanticLayerElement = SemanticLayerElements.FirstOrDefault(sl => sl.Uid == dicOfDatasetForDocument[document.Uid]);
+            if (semanticLayerElement == null) continue;
             // A document without worksheets is linked to its whole semantic layer instead of to
             // single objects.
             if (!document.Worksheets.Any())
@@ -982,8 +984,10 @@ public class PBIConnectivityConnector : ReportingConnectorBase
         {
             // A copy is made so that renaming it does not change the earlier table, which stays in
             // the list under its own name.
+            var ownColumns = virtualTable.columns;
             virtualTable = new ScanResultDataSetTables(newVirtualTable);
             virtualTable.name = virtualTableName;
+            virtualTable.columns = ownColumns;
                 
             databaseName = newVirtualTable.databaseName;
             databaseTechnology = newVirtualTable.databaseTechnology;
@@ -1036,7 +1040,7 @@ public class PBIConnectivityConnector : ReportingConnectorBase
 
         // An Excel source overrides the database and schema found above: the workbook file becomes
         // the database and the sheet becomes the schema.
-        if (tableSourceExpression.Contains("Excel.Workbook"))
+        if (!string.IsNullOrEmpty(tableSourceExpression) && tableSourceExpression.Contains("Excel.Workbook"))
         {
             databaseName = _powerQueryAnalyzerService.ExtractFileNameFromTableExpression(tableSourceExpression);
             databaseTechnology = "Excel";
