@@ -60,6 +60,12 @@ public class PBIDiscoveryService : ReportingDiscoveryServiceBase
     {
         var cartographyResult = new CartographyResult();
         var folders = GetAccessibleFolder();
+        if (folders == null)
+        {
+            return cartographyResult;
+        }
+
+        var repositoryElements = new List<(Folder Folder, RepositoryElement Element)>();
 
         foreach (var folder in folders.Value)
         {
@@ -87,8 +93,13 @@ public class PBIDiscoveryService : ReportingDiscoveryServiceBase
                 }
             }
 
+            repositoryElements.Add((folder, repositoryElement));
+        }
+
+        foreach (var (folder, repositoryElement) in repositoryElements)
+        {
             var itemParentfolder =
-                cartographyResult.CartographyElements.FirstOrDefault(e => e.Uid == folder.ParentFolderId);
+                repositoryElements.FirstOrDefault(e => e.Element.Uid == folder.ParentFolderId).Element;
             if (itemParentfolder != null)
             {
                 ((RepositoryElement)itemParentfolder).AddElement(repositoryElement);
@@ -370,7 +381,13 @@ public class PBIDiscoveryService : ReportingDiscoveryServiceBase
     private CartographyResult GenerateCartographyElementCloud()
     {
         var cartographyResult = new CartographyResult();
-        foreach (var workSpace in GetAccessibleWorkSpaces().value)
+        var workSpaces = GetAccessibleWorkSpaces();
+        if (workSpaces == null)
+        {
+            return cartographyResult;
+        }
+
+        foreach (var workSpace in workSpaces.value)
         {
             var repositoryElement = new RepositoryElement
             {
@@ -677,7 +694,7 @@ public class PBIDiscoveryService : ReportingDiscoveryServiceBase
     {
         Stream stream = null;
         var documentPath =
-            "C:\\Files\\PowerBI\\" + documentElement.Path + "\\" + documentElement.Name + ".pbix";
+            _workPath + "PowerBI\\" + documentElement.Path + "\\" + documentElement.Name + ".pbix";
 
         if (File.Exists(documentPath))
         {
