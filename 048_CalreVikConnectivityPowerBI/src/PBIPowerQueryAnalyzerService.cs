@@ -366,11 +366,11 @@ namespace CalreVik.Connectivity.PowerBI
                 return sqlValue;
             }
 
-            Match match = Regex.Match(tableSourceExpression, @"\[Query=""([^""]*)""\]");
+            Match match = Regex.Match(tableSourceExpression, @"\[Query=""((?:[^""]|"""")*)""\]");
 
             if (match.Success && match.Groups.Count > 1)
             {
-                sqlValue = match.Groups[1].Value.Replace("#(lf)", "\n").Replace("#(tab)", " ");
+                sqlValue = match.Groups[1].Value.Replace("\"\"", "\"").Replace("#(lf)", "\n").Replace("#(tab)", " ");
             }
             return sqlValue;
         }
@@ -388,7 +388,7 @@ namespace CalreVik.Connectivity.PowerBI
             string databaseName = string.Empty;
             // Pattern 1 only locates the Name= instance part. Pattern 2 also captures the quoted
             // SQL that follows [Data],.
-            string regexPattern1 = "\\bValue\\.NativeQuery\\([^{]+{\\[Name=(?<instance>[^\\]]+)\\]}\\[Data\\],\\s+";
+            string regexPattern1 = "\\bValue\\.NativeQuery\\([^{]+{\\[Name=(?<instance>[^\\],]+)[^\\]]*\\]}\\[Data\\],\\s+";
             string regexPattern2 = "\\bValue\\.NativeQuery\\([^{]+{\\[Name=(?<instance>[^\\]]+)\\]}\\[Data\\],\\s+\\\"(?<sql>[^\\\"]+)\\\",";
 
             // Try to get only the query itself
@@ -415,7 +415,7 @@ namespace CalreVik.Connectivity.PowerBI
                 // concatenation. It then removes any remaining `" & ... & "` splices so that the
                 // SQL reads as one quoted literal for pattern 2.
                 string replacedQuery = query.Replace("\" & " + nativeQueryQueryOnlyMatchResult.Groups["instance"].Value + " & \"", databaseName);
-                string removePattern = "\\\"\\s*& .*&\\s*\\\"";
+                string removePattern = "\\\"\\s*& .*?&\\s*\\\"";
                 var removedQuery = Regex.Replace(replacedQuery, removePattern, "");
                 var nativeQueryMatchResult = Regex.Match(removedQuery, regexPattern2, RegexOptions.IgnoreCase);
                 if (nativeQueryMatchResult.Success)
@@ -478,13 +478,13 @@ namespace CalreVik.Connectivity.PowerBI
         }
 
         /// <summary>
-        /// Returns the step named after the first "in" followed by whitespace. `in #"Changed Type"`
+        /// Returns the step named after the first word "in" followed by whitespace. `in #"Changed Type"`
         /// gives #"Changed Type".
         /// </summary>
         internal string ExtractVirtualTableName(string tableSourceExpression)
         {
             string valueAfter = string.Empty;
-            Regex regex = new Regex("in\\s+(?<TableOut>\\#\\\"[^\\\"]*\\\"|[^\\s]*)");
+            Regex regex = new Regex("\\bin\\s+(?<TableOut>\\#\\\"[^\\\"]*\\\"|[^\\s]*)");
 
             var match = regex.Match(tableSourceExpression);
             if (match.Success)
