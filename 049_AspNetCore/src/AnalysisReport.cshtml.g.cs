@@ -174,7 +174,7 @@ namespace AspNetCore
             EndContext();
             BeginContext(2110, 17, false);
 #line 73 "/Users/developer/Desktop/CalreVik/CalreVik.Front.UI/Areas/ImpactAnalysis/Views/AnalysisReport/AnalysisReport.cshtml"
-                             Write(Model.RedirectUrl);
+                             Write(Html.Raw(global::System.Text.Encodings.Web.JavaScriptEncoder.Default.Encode(Model.RedirectUrl ?? string.Empty)));
 
 #line default
 #line hidden
