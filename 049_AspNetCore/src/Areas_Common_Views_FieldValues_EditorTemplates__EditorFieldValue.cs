@@ -409,7 +409,8 @@ Write(Html.TextAreaFor(m => m.FieldValue.StringValue, htmlAttributes));
                     EndContext();
                     BeginContext(6392, 38, false);
 #line 152 "B:\Work\CalreVik2.2\Front\CalreVik.Front.UI\Areas\Common\Views\FieldValues\EditorTemplates\_EditorFieldValue.cshtml"
-                    Write(Html.Raw(Model.FieldValue.StringValue));
+                    // The rich text is shown as HTML, cleaned of the markup that could run a script.
+                    Write(Html.Raw(new Ganss.Xss.HtmlSanitizer().Sanitize(Model.FieldValue.StringValue ?? string.Empty)));
 
 #line default
 #line hidden
