@@ -97,7 +97,7 @@ Write(Html.Raw(labelSearch));
             WriteAttributeValue(" ", 1133, "instance.element[0].id", 1134, 23, true);
             WriteAttributeValue(" ", 1156, "#\',", 1157, 4, true);
             WriteAttributeValue(" ", 1160, "\'#:", 1161, 4, true);
-            WriteAttributeValue(" ", 1164, "instance.input.val()", 1165, 21, true);
+            WriteAttributeValue(" ", 1164, "instance.input.val().replace(/\\\\/g, \'\\\\\\\\\').replace(/\'/g, \'\\\\\\\'\')", 1165, 21, true);
             WriteAttributeValue(" ", 1185, "#\',", 1186, 4, true);
             WriteAttributeValue(" ", 1189, "\'", 1190, 2, true);
 #line 29 "/Areas/Common/Views/FieldValues/EditorTemplates/_EditorValueList.cshtml"
