@@ -383,30 +383,36 @@ WriteAttributeValue(" ", 5835, Model.FieldValuesInfos.FieldValuesInfoEntity == F
 #line default
 #line hidden
             // Runs once as this markup loads. It applies the current kendo.culture() to pickers
-            // created earlier in the page. When no element with the class has a widget, .data
-            // returns undefined and the call is skipped.
+            // created earlier in the page. When an element with the class has no widget, .data
+            // returns undefined and that element is skipped.
             BeginContext(7102, 660, true);
             WriteLiteral(@"    </table>
 </div>
 <script>
-    var datePicker = $("".datePicker"").data(""kendoDatePicker"");
-    if (typeof datePicker !== ""undefined"") {
-        datePicker.setOptions({
-            culture: kendo.culture()
-        });
-    }
-    var timePicker = $("".timePicker"").data(""kendoTimePicker"");
-    if (typeof timePicker !== ""undefined"") {
-        timePicker.setOptions({
-            culture: kendo.culture()
-        });
-    }
-    var dateTimePicker = $("".dateTimePicker"").data(""kendoDateTimePicker"");
-    if (typeof dateTimePicker !== ""undefined"") {
-        dateTimePicker.setOptions({
-            culture: kendo.culture()
-        });
-    }
+    $("".datePicker"").each(function () {
+        var datePicker = $(this).data(""kendoDatePicker"");
+        if (typeof datePicker !== ""undefined"") {
+            datePicker.setOptions({
+                culture: kendo.culture()
+            });
+        }
+    });
+    $("".timePicker"").each(function () {
+        var timePicker = $(this).data(""kendoTimePicker"");
+        if (typeof timePicker !== ""undefined"") {
+            timePicker.setOptions({
+                culture: kendo.culture()
+            });
+        }
+    });
+    $("".dateTimePicker"").each(function () {
+        var dateTimePicker = $(this).data(""kendoDateTimePicker"");
+        if (typeof dateTimePicker !== ""undefined"") {
+            dateTimePicker.setOptions({
+                culture: kendo.culture()
+            });
+        }
+    });
 </script>");
             EndContext();
         }
