@@ -75,7 +75,7 @@ function horizontalScrollOnTags() {
             scrollLeft.show();
             scrollRight.show();
 
-            scrollLeft.on('click',
+            scrollLeft.off('click.tagScroll').on('click.tagScroll',
                 function()
                 {
                     tagsContainer[0].scrollBy({
@@ -86,7 +86,7 @@ function horizontalScrollOnTags() {
                     })
                 })
 
-            scrollRight.on('click',
+            scrollRight.off('click.tagScroll').on('click.tagScroll',
                 function()
                 {
                     tagsContainer[0].scrollBy({
