@@ -142,7 +142,7 @@ namespace AspNetCore
         var saveBtn = document.getElementById(""metadataSaveButtonImpactAnalysis"");
         var importBtn = document.getElementById(""metadataImportButtonImpactAnalysis"");
 
-        if (metadataTypeSelected.Id != """") {
+        if (metadataTypeSelected.MetadataTypeId != """") {
 
             var selectedValue = metadataTypeSelected.MetadataTypeId;
             var url = '");
