@@ -244,9 +244,9 @@ using CalreVik.BLL.Core.Services.Globalization.Abstractions;
                     dataURI: group,
                     fileName: ""calendar.pdf""
                 });
+                // Clean DOM after export
+                selectorTemplateOut.empty();
             });
-            // Clean DOM after export
-            selectorTemplateOut.empty();
         });
     });
 </script>
@@ -269,7 +269,7 @@ using CalreVik.BLL.Core.Services.Globalization.Abstractions;
                     ]
                 }
             ];
-            var trs = $(""#grid"").find('tr');
+            var trs = $(""#grid"").find('tr[data-uid]');
             for (var i = 0; i < trs.length; i++) {
                 if ($(trs[i]).find("":checkbox"").is("":checked"")) {
                     var dataItem = grid.dataItem(trs[i]);
