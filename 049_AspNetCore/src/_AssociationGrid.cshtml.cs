@@ -287,7 +287,7 @@ namespace AspNetCore
             // toggles the column. Its data-index is used as the position in grid.columns.
             WriteLiteral(@"';
         //retrieve current grid for association
-        var grid = $(""#"" + gridName).data(""kendoGrid"");
+        var grid = e.sender;
         //loop all menu link for replace html
        for (var i = 0; i < elements.length; i++) {
             //retrieve input check box mandatory for display column in grid
@@ -542,7 +542,7 @@ WriteAttributeValue("", 10991, deleteDialogModel.PopInName, 10991, 28, false);
                                     .Hidden(!columnHidden)
                                     .ClientTemplate(string.Format("#=generateColumnBoolean(data.FieldValues[{0}]?.Value, '{1}', true)#", jField, field.InternalName))
                                     .HeaderHtmlAttributes(new { datatype = field.DataType })
-                                    .ClientHeaderTemplate("<i class='fa fa-link mx-2'></i><label class='m-0'>" + field.LabelName + "</label>")
+                                    .ClientHeaderTemplate("<i class='fa fa-link mx-2'></i><label class='m-0'>" + System.Net.WebUtility.HtmlEncode(field.LabelName) + "</label>")
                                     .Filterable(f => f.UI("booleanFilter").Extra(false).Operators(operators => operators.ForString(str => str.Clear().IsEqualTo(TranslationProvider.GetLabel("Generic.Labels", "Is equal to"))
                                     .IsNotEqualTo(TranslationProvider.GetLabel("Generic.Labels", "Is not equal to")))));
                             }
@@ -567,7 +567,7 @@ WriteAttributeValue("", 10991, deleteDialogModel.PopInName, 10991, 28, false);
                                     .IncludeInMenu(true)
                                     .Hidden(!field.DisplayInList)
                                     .ClientTemplate(string.Format("#=generateColumn(data.FieldValues[{0}].Value, data.MetadataInstanceId, data.PreviousMetadataInstance)#", jField))
-                                    .ClientHeaderTemplate("<i class='fa fa-link mx-2'></i><label class='m-0'>" + field.LabelName + "</label>");
+                                    .ClientHeaderTemplate("<i class='fa fa-link mx-2'></i><label class='m-0'>" + System.Net.WebUtility.HtmlEncode(field.LabelName) + "</label>");
                             }
                         }
                         else
