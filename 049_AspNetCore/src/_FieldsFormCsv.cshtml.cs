@@ -280,7 +280,7 @@ namespace AspNetCore
        Write((Html.Kendo().DropDownListFor(m => m.MetadataTypeAncestrySelected)
                           .DataTextField("Text")
                           .DataValueField("Value")
-                          .Value(Model.MetadataTypeId.ToString())
+                          .Value(string.IsNullOrEmpty(Model.MetadataTypeAncestrySelected) ? Model.MetadataTypeId.ToString() : Model.MetadataTypeAncestrySelected)
                           .Filter(FilterType.Contains)
                           .DataSource(source =>
                               {
