@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 
 [assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Areas_Administration_Views__ViewImports), @"mvc.1.0.view", @"/Areas/Administration/Views/_ViewImports.cshtml")]
-[assembly:global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"c0271e9b0abb5c92b9a81e2f4e446c4a4d5aae9a", @"/Areas/Administration/Views/_ViewImports.cshtml")]
 #pragma warning restore 1591
 
 namespace AspNetCore
