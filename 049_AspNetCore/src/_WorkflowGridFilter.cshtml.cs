@@ -275,6 +275,7 @@ else
 
             // EVENTS CLICK CHANGE TRANSITION UP GRIP
             $("".buttonGridTransition"")
+                .off(""click"", changeTransitionClick)
                 .on(""click"", changeTransitionClick);
 
             $("".buttonSelectChild"")
@@ -591,7 +592,7 @@ Write(Html.Kendo().TabStrip()
         columns.Select().Width(42);
         columns.Bound(p => p.State).Width(180).Title(TranslationProvider.GetLabel("UI.Organization.Workflow", "headerGridState")).ClientGroupHeaderTemplate("#=groupsTemplateHtml(data)#").Groupable(true).Filterable(true).Sortable(true);
         columns.Bound(p => p.MetadataType).ClientGroupHeaderTemplate("#=groupsTemplateHtml(data)#").Groupable(true).Filterable(true).Sortable(true).Title(TranslationProvider.GetLabel("UI.Organization.Workflow", "headerGridMetadataType"));
-        columns.Bound(p => p.MetadataInstanceLabel).Title(TranslationProvider.GetLabel("UI.Organization.Workflow", "headerGridMetadataInstance")).ClientTemplate("<div class='metadataInstanceLabel' data-instanceid='#=data.MetadataInstanceId#'>#=data.MetadataInstanceLabel#</div>").Groupable(false);
+        columns.Bound(p => p.MetadataInstanceLabel).Title(TranslationProvider.GetLabel("UI.Organization.Workflow", "headerGridMetadataInstance")).ClientTemplate("<div class='metadataInstanceLabel' data-instanceid='#=data.MetadataInstanceId#'>#:data.MetadataInstanceLabel#</div>").Groupable(false);
     }
 
 
