@@ -319,12 +319,12 @@ Write(Model.Id);
                                 <i class=""fas #=getFontAwesomeOfOperation(data.TargetOperation)# text-white""></i>
                             </div>
                             <span class=""workflowStateBtn"">
-                                #=data.State#
+                                #:data.State#
                             </span>
                         </button>
                         <ul class=""dropdown-menu"" aria-labelledby=""dropdownMenuButton"">
                             #for (var i = 0 ; i < data.Transitions.length ; i++){#
-                            <li class=""stateDropdown dropdown-item text-center"" data-value=""#=data.Transitions[i].Value#"">#=data.Transitions[i].Text#</li>
+                            <li class=""stateDropdown dropdown-item text-center"" data-value=""#=data.Transitions[i].Value#"">#:data.Transitions[i].Text#</li>
                             #}#
                         </ul>
                     </div>
@@ -337,7 +337,7 @@ Write(Model.Id);
                                 <i class=""fas #=getFontAwesomeOfOperation(data.TargetOperation)# text-white""></i>
                             </div>
                             <span class=""workflowStateBtn"">
-                                #=data.State#
+                                #:data.State#
                             </span>
                         </button>
                      </div>
