@@ -170,6 +170,10 @@ namespace CalreVik.Connectivity.DataBricks
     public DatabaseElement GetStorage(string databaseName)
     {
       DatabaseElement database = GetDatabase(databaseName);
+      if (database == null)
+      {
+        return null;
+      }
       List<SchemaElement> schemas = GetSchemas(databaseName);
       foreach (var schema in schemas)
       {
@@ -185,6 +189,11 @@ namespace CalreVik.Connectivity.DataBricks
     private DatabaseElement GetDatabase(string name)
     {
       var catalog = GetDefinitionOf<CatalogDefinitionResponse>(_provider.Url + "/api/2.1/unity-catalog/catalogs/" + name);
+      if (catalog == null)
+      {
+        Logger.Error($"No catalog found with name: {name}");
+        return null;
+      }
       DatabaseElement db = new()
       {
         Name = catalog.Name,
@@ -314,7 +323,7 @@ namespace CalreVik.Connectivity.DataBricks
                     // column name, read from schema.table of the view source. Example: expression
                     // "sum(amount)" on column "total" with source "cat.sales.orders" gives "select
                     // sum(amount) as total from sales.orders".
-                    string sqlQuery = $"select {columnDefinition.Metadata.MetricViewExpression} as {columnDefinition.Name} from {schemaName}.{tableName}";
+                    string sqlQuery = $"select {columnDefinition.Metadata.MetricViewExpression} as {columnDefinition.Name} from {schemaElement?.Name ?? schemaName}.{tableName}";
                     columnElement.SQLalacarte = new()
                     {
                       SqlQuery = sqlQuery,
@@ -362,10 +371,11 @@ namespace CalreVik.Connectivity.DataBricks
 
         // Kahn-style topological sort over TaskKey: each pass moves every task whose DependsOn
         // keys are all already sorted. A task depending on a key that is absent from the job, or a
-        // dependency cycle, leaves remainingTasks non-empty with nothing movable, so this loop
-        // never ends.
+        // dependency cycle, leaves remainingTasks non-empty with nothing movable; those tasks are
+        // then appended unsorted and the loop ends.
         while (remainingTasks.Count > 0)
         {
+          int sortedCount = sortedTasks.Count;
           foreach (var task in remainingTasks.Values.ToList())
           {
             if (task.DependsOn == null || task.DependsOn.All(dependency => sortedTasks.Any(t => t.TaskKey == dependency.TaskKey)))
@@ -373,6 +383,12 @@ namespace CalreVik.Connectivity.DataBricks
               sortedTasks.Add(task);
               remainingTasks.Remove(task.TaskKey);
             }
+          }
+          if (sortedTasks.Count == sortedCount)
+          {
+            Logger.Error($"Unresolvable task dependencies in job: {jobId}");
+            sortedTasks.AddRange(remainingTasks.Values);
+            remainingTasks.Clear();
           }
         }
 
@@ -538,7 +554,11 @@ namespace CalreVik.Connectivity.DataBricks
           {
             var directory = library.Glob.Include.EndsWith("/**") ? library.Glob.Include.Replace("/**", "") : library.Glob.Include;
             var objects = GetDefinitionOf<FileListResponse>($"{_provider.Url + "/api/2.0/workspace/list"}?path={directory}");
-            foreach (var file in objects.Objects)
+            if (objects == null || objects.Objects == null)
+            {
+              Logger.Error($"No objects found in directory: {directory}");
+            }
+            else foreach (var file in objects.Objects)
             {
               var content = GetFileContent(file.Path);
               var fileName = file.Path.Split('/').LastOrDefault() ?? "Untitled";
