@@ -128,12 +128,15 @@ namespace CalreVik.Framework.FileSystem.Excel
         {
 
             Row rowContent = new Row();
-            // Cells are ordered by the position of their key in the header. Cells whose key is
-            // missing get IndexOf -1 and sort before all others. Missing cells are not padded, so
-            // later values shift left.
-            var cellContentsOrdered = sheetRow.Cells.OrderBy(c => columnIdsOrdered.IndexOf(c.ColumnKey)).ToList();
-            foreach (var cellContent in cellContentsOrdered)
-                rowContent.Append(CreateCellForContent(cellContent.Content, cellContent.ColumnName, rowIndex, sheetRow.EntityId));
+            // Each header column gets one cell, in header order. A column with no matching cell
+            // is written as an empty cell, and cells whose key is not a header column are skipped.
+            foreach (var columnId in columnIdsOrdered)
+            {
+                var matchingCells = sheetRow.Cells.Where(c => c.ColumnKey == columnId).Take(1).ToList();
+                rowContent.Append(matchingCells.Count == 0
+                    ? new Cell()
+                    : CreateCellForContent(matchingCells[0].Content, matchingCells[0].ColumnName, rowIndex, sheetRow.EntityId));
+            }
 
             return rowContent;
         }
