@@ -2,6 +2,7 @@ using CalreVik.BLL.Core.Entities.Globalization;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace CalreVik.Framework.FileSystem.Excel.Type
 {
@@ -55,7 +56,8 @@ namespace CalreVik.Framework.FileSystem.Excel.Type
             // The uniqueness suffix is applied before truncation and then checked again on the
             // truncated name. The name is added to sheetNames, so callers must share the same set
             // across sheets.
-            name = UnicityName(name, sheetNames);
+            if (!string.IsNullOrEmpty(name))
+                name = UnicityName(name, sheetNames);
 
             if (string.IsNullOrEmpty(name))
             {
@@ -80,8 +82,13 @@ namespace CalreVik.Framework.FileSystem.Excel.Type
             // merely contain the name also count. For example, with {"Data", "Data_1"}, "Data"
             // matches twice and becomes "Data_2".
             int nameCount = System.Text.RegularExpressions.Regex.Count(string.Join(';', sheetNames), System.Text.RegularExpressions.Regex.Escape(name) + @"(_\d+)?");
-            if (nameCount > 0)
+            if (nameCount > 0 || sheetNames.Contains(name, StringComparer.OrdinalIgnoreCase))
+            {
+                nameCount = Math.Max(nameCount, 1);
+                while (sheetNames.Contains($"{name}_{nameCount}", StringComparer.OrdinalIgnoreCase))
+                    nameCount++;
                 name = $"{name}_{nameCount}";
+            }
 
             return name;
         }
