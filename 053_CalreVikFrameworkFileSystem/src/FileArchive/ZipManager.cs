@@ -29,6 +29,7 @@ namespace CalreVik.Framework.FileSystem.FileArchive
         public IDiskFile Create(string archivePath, IEnumerable<string> filePaths, bool faultTolerant = true)
         {
             List<string> erroredFiles = new List<string>();
+            bool archiveExisted = File.Exists(archivePath);
 
             try
             {
@@ -70,6 +71,7 @@ namespace CalreVik.Framework.FileSystem.FileArchive
             catch (Exception ex)
             {
                 //delete the incomplete zip because it is not possible to use it anymore and it will lock the file on the FS
+                if (!archiveExisted)
                 try
                 {
                     Logger.Info("Error detected, deleting partially generated zip");
@@ -97,9 +99,8 @@ namespace CalreVik.Framework.FileSystem.FileArchive
             try
             {
                 // All files are loaded eagerly with ToList, so a read failure surfaces here. In
-                // fault-tolerant mode that failure returns null for the whole archive instead of
-                // skipping one file.
-                files = filePathsList.Select(f => _fileManager.GetFile(f, false).GetAsMemoryFile(fileShareReadWrite: fileShareReadWrite)).ToList();
+                // fault-tolerant mode an unreadable file is logged and skipped.
+                files = filePathsList.Select(f => TryGetMemoryFile(f, faultTolerant, fileShareReadWrite)).Where(f => f != null).ToList();
             }
             catch (Exception ex)
             {
@@ -113,6 +114,19 @@ namespace CalreVik.Framework.FileSystem.FileArchive
             }
 
             return CreateInMemory(zipName, files, faultTolerant);
+        }
+
+        private IMemoryFile TryGetMemoryFile(string filePath, bool faultTolerant, bool fileShareReadWrite)
+        {
+            try
+            {
+                return _fileManager.GetFile(filePath, false).GetAsMemoryFile(fileShareReadWrite: fileShareReadWrite);
+            }
+            catch (Exception ex) when (faultTolerant)
+            {
+                Logger.Warn(ex, $"Unable to retrieve {filePath} from disk. Not all the files requested will be available in generated archive.");
+                return null;
+            }
         }
 
         public IMemoryFile CreateInMemory(string zipName, IEnumerable<IMemoryFile> memoryFiles, bool faultTolerant = true)
