@@ -11,7 +11,7 @@ namespace CalreVik.Framework.FileSystem.FileImport.FlatFile
         /// The arguments follow the constructor order: header flag, then separator, then string
         /// delimiter.
         /// </summary>
-        public FileParsingSettings() : this(true, '"', ';') { }
+        public FileParsingSettings() : this(true, ';', '"') { }
         /// <summary>
         /// Mapping and AssociationElementAncestries start empty, never null. The optional flags
         /// default to false.
