@@ -20,6 +20,8 @@ namespace CalreVik.Framework.FileSystem.FileImport.Result
 
         private readonly ILogger _logger;
 
+        private readonly string _instanceId = Guid.NewGuid().ToString("N");
+
         #endregion
 
         #region Constructors
@@ -101,7 +103,7 @@ namespace CalreVik.Framework.FileSystem.FileImport.Result
             // "${basedir}/logs"), then timestamp_CSV_name.log.
             var fileTarget = new FileTarget
             {
-                Name = "CSVImportTarget",
+                Name = "CSVImportTarget_" + _instanceId,
                 FileName = LogFilePath = logDir?.Render(LogEventInfo.CreateNullEvent()) + Path.DirectorySeparatorChar + dateStamp + "_CSV_" + cleanedFileName + ".log",
                 Layout = verboseLayout
             };
@@ -109,11 +111,11 @@ namespace CalreVik.Framework.FileSystem.FileImport.Result
 
             // final=true keeps CSVImportLogger entries out of any rules after this one. Debug
             // through Fatal all reach the file.
-            LogManager.Configuration.AddRule(LogLevel.Debug, LogLevel.Fatal, fileTarget, "CSVImportLogger", true);
+            LogManager.Configuration.AddRule(LogLevel.Debug, LogLevel.Fatal, fileTarget, "CSVImportLogger." + _instanceId, true);
             // Existing logger instances only pick up the new rule after this reconfiguration.
             LogManager.ReconfigExistingLoggers();
 
-            return LogManager.GetLogger("CSVImportLogger");
+            return LogManager.GetLogger("CSVImportLogger." + _instanceId);
         }
 
         /// <summary>
@@ -128,8 +130,8 @@ namespace CalreVik.Framework.FileSystem.FileImport.Result
 
             // The rules are copied to a list first so the collection can be changed while it is
             // iterated.
-            LogManager.Configuration.LoggingRules.Where(lr => lr.Targets.FirstOrDefault(t => t.Name == "CSVImportTarget") != null).ToList().ForEach(lr => { LogManager.Configuration.LoggingRules.Remove(lr); });
-            LogManager.Configuration.RemoveTarget("CSVImportTarget");
+            LogManager.Configuration.LoggingRules.Where(lr => lr.Targets.FirstOrDefault(t => t.Name == "CSVImportTarget_" + _instanceId) != null).ToList().ForEach(lr => { LogManager.Configuration.LoggingRules.Remove(lr); });
+            LogManager.Configuration.RemoveTarget("CSVImportTarget_" + _instanceId);
         }
 
         #endregion
