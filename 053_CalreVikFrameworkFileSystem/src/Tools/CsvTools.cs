@@ -15,7 +15,7 @@ namespace CalreVik.Framework.FileSystem.Tools
         public void AppendValue(System.Text.StringBuilder stringBuilder, string value, string fieldSeparator = ";", bool isLast = false)
         {
             if (value.Contains(";"))
-                value = "\"" + value + "\"";
+                value = "\"" + value.Replace("\"", "\"\"") + "\"";
 
             stringBuilder.Append(value);
             if (!isLast)
