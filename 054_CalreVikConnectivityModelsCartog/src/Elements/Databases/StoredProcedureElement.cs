@@ -76,8 +76,8 @@ public class StoredProcedureElement : TableElementBase, IHasTargetElements
     /// </summary>
     public override List<ICartographyElement?> GetSourceElements()
     {
-        // A null stored through the bulk adder would make e.GetType() throw here.
-        return _sourceElements.Where(e => new Type[]
+        // Nulls stored through the bulk adder are skipped here.
+        return _sourceElements.Where(e => e is not null && new Type[]
                 {
                     typeof(TableElement),
                     typeof(StoredProcedureElement)
@@ -86,11 +86,11 @@ public class StoredProcedureElement : TableElementBase, IHasTargetElements
     }
 
     /// <summary>
-    /// Only exact TableElement targets are returned; the same null caveat applies.
+    /// Only exact TableElement targets are returned; nulls are skipped likewise.
     /// </summary>
     public List<ICartographyElement?> GetTargetElements()
     {
-        return _targetElements.Where(e => new Type[]
+        return _targetElements.Where(e => e is not null && new Type[]
                 {
                     typeof(TableElement)
                 }.Contains(e.GetType()))
