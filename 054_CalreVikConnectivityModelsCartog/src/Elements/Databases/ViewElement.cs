@@ -26,18 +26,17 @@ public class ViewElement : TableElementBase
     public bool IsSecure { get; set; }
 
     /// <summary>
-    /// Recomputed on every read; a null SqlDefinition makes Contains throw.
+    /// Recomputed on every read; null when SqlDefinition is null.
     /// </summary>
     public string? SqlDefinitionToAnalyse
     {
         get
         {
             _sqlDefinitionToAnalyse = SqlDefinition;
-            if (SqlDefinition.Contains("OFFSET"))
+            if (SqlDefinition != null && SqlDefinition.Contains("OFFSET"))
             {
-                // The bracket is a character class, so the match runs from "OFFSET" to the last O,
-                // N, L, Y, R, W, S or pipe on the line.
-                Regex rgx = new Regex(@"OFFSET.*[ONLY|ROWS|ROW]");
+                // The match covers "OFFSET n [ROW|ROWS]" and an optional "FETCH FIRST|NEXT n ROW|ROWS ONLY".
+                Regex rgx = new Regex(@"OFFSET\s+\S+(\s+ROWS?\b)?(\s+FETCH\s+(FIRST|NEXT)\s+\S+\s+ROWS?\s+ONLY\b)?");
                 Match match = rgx.Match(SqlDefinition);
                 if (match.Success)
                     _sqlDefinitionToAnalyse = SqlDefinition.Replace(match.ToString(), string.Empty);
