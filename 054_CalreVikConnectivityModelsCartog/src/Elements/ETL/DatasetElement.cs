@@ -24,6 +24,7 @@ namespace CalreVik.Connectivity.Models.Cartography.Elements.ETL
         [DataMember]
         public string Path { get; set; }
     }
+    [DataContract]
     public class DatasetElement : EtlElementBase, IHasChildElements
     {
         /// <summary>
