@@ -70,7 +70,7 @@ namespace CalreVik.Connectivity.Models.Cartography.Elements.ETL
         }
 
         /// <summary>
-        /// Neutral elements are stored here but never read back by the shown code.
+        /// Neutral elements are stored here and read back by GetNeutralElements.
         /// </summary>
         public void AddNeutralElement(ICartographyElement element)
         {
@@ -138,12 +138,11 @@ namespace CalreVik.Connectivity.Models.Cartography.Elements.ETL
         }
 
         /// <summary>
-        /// Reads the general element collection from the base class, not the neutral list filled by
-        /// AddNeutralElement.
+        /// Returns the neutral list filled by AddNeutralElement.
         /// </summary>
         public List<ICartographyElement> GetNeutralElements()
         {
-            return GetElements().ToList();
+            return _neutralElements;
         }
 
 
