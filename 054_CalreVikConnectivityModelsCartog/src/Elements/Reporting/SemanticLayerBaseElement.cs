@@ -9,6 +9,7 @@ namespace CalreVik.Connectivity.Models.Cartography.Elements.Reporting
     /// Semantic layer objects and datasets share the inherited child list; each setter appends
     /// rather than replaces.
     /// </summary>
+    [DataContract]
     public class SemanticLayerBaseElement : ReportingElementBase
     {
         [DataMember]
