@@ -77,9 +77,14 @@ namespace CalreVik.Front.BLL.Authentication
         public bool IsPersistentAuthentication()
         {
             if (!VerifyCookieExistence()) throw new InvalidOperationException("No authentication ticket found. Call VerifyCookieExistence() before to attempt to access it");
-            // Unlike ExtractUserId, this does not check the ticket for null, so a cookie that is
-            // present but cannot be read throws here.
-            return ReadCookie().Properties.IsPersistent;
+            // A cookie that is present but cannot be read is treated as not persistent.
+            AuthenticationTicket ticket = ReadCookie();
+            if (ticket == null)
+            {
+                Logger.Warn("Authentication cookie found, but it could not be read");
+                return false;
+            }
+            return ticket.Properties.IsPersistent;
         }
 
         string GetRawAuthenticationCookie()
