@@ -147,7 +147,7 @@ public class WebNavigationContextManager(
             if (userId != null)
             {
                 using var scope = DependencyLocator.Container.BeginLifetimeScope();
-                var userManagementServiceScope = DependencyLocator.Container.Resolve<IUserService>();
+                var userManagementServiceScope = scope.Resolve<IUserService>();
                 return userManagementServiceScope.GetById(userId.Value, false, false);
             }
             return null;
