@@ -103,8 +103,11 @@ public class UserContextManager : IUserContextManager
             {
                 Logger.Warn($"The user {user.Id} has lost some rights since his last connection, so we remove the inaccessible roles from the parameter");
                 UserSetting rolesSetting = userSettings.FirstOrDefault(us => us.SettingKey == "Usr_SelectedStartupRoles" && us.UserId == user.Id);
-                rolesSetting.SettingRawValue = string.Join(',', startupRolesFilteredWithExistingRights);
-                _userSettingService.Save(rolesSetting);
+                if (rolesSetting != null)
+                {
+                    rolesSetting.SettingRawValue = string.Join(',', startupRolesFilteredWithExistingRights);
+                    _userSettingService.Save(rolesSetting);
+                }
                 //if it's now empty, the default roles will be included later on in this method
                 if (!startupRolesFilteredWithExistingRights.Any())
                 {
@@ -140,8 +143,11 @@ public class UserContextManager : IUserContextManager
                 {
                     Logger.Warn($"The user {user.Id} has lost some rights since his last connection, so we remove the inaccessible domains from the parameter");
                     UserSetting portalDomainSetting = userSettings.FirstOrDefault(us => us.SettingKey == "Usr_SelectedPortalStartupDomains" && us.UserId == user.Id);
-                    portalDomainSetting.SettingRawValue = string.Join(',', validActiveDomainsForPortal);
-                    _userSettingService.Save(portalDomainSetting);
+                    if (portalDomainSetting != null)
+                    {
+                        portalDomainSetting.SettingRawValue = string.Join(',', validActiveDomainsForPortal);
+                        _userSettingService.Save(portalDomainSetting);
+                    }
                 }
                 //if it's now empty, the default domains will be included later on in this method
                 if (!validActiveDomainsForPortal.Any())
