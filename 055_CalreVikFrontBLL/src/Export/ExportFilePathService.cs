@@ -33,7 +33,7 @@ namespace CalreVik.Front.BLL.Export
         public bool IsValidPath(string path)
         {
             string exportFilesPathBase = GetExportFilesPathBase();
-            return path.StartsWith(exportFilesPathBase, StringComparison.InvariantCultureIgnoreCase);
+            return Path.GetFullPath(path).StartsWith(Path.GetFullPath(exportFilesPathBase), StringComparison.InvariantCultureIgnoreCase);
         }
 
         private string GetFullPathFile(string filename, long userId)
