@@ -19,6 +19,7 @@ namespace CalreVik.Front.BLL.FileAttachment
     {
         private static readonly ILogger Logger = LogManager.GetCurrentClassLogger();
         private static string FileAttachmentPath = UIPathsConsts.UploadedFilesPath;
+        private static readonly object StoreLock = new object();
 
         private readonly IFileManager _fileManager;
         private readonly IWebsiteHostingHelper _hostingHelper;
@@ -131,8 +132,12 @@ namespace CalreVik.Front.BLL.FileAttachment
             try
             {
                 // On commence par calculer la clé associée au fichier
-                string fileKey = ComputeFileKey(file);
-                StoreFile(fileKey, file);
+                string fileKey;
+                lock (StoreLock)
+                {
+                    fileKey = ComputeFileKey(file);
+                    StoreFile(fileKey, file);
+                }
 
                 result.PhysicalFileName = fileKey;
                 result.Result = FileAttachmentUpdateResultEnum.Success;
@@ -188,7 +193,14 @@ namespace CalreVik.Front.BLL.FileAttachment
         private string ComputeFileKey(IMemoryFile file)
         {
             // On utilise d'abord le datetime seul pour s'assurer d'avoir un nom non conflictuel
-            return DateTime.Now.ToString("yyyy-MM-dd-T-HH-mm-ss") + "_" + file.Filename;
+            DateTime timestamp = DateTime.Now;
+            string key = timestamp.ToString("yyyy-MM-dd-T-HH-mm-ss") + "_" + file.Filename;
+            while (_fileManager.Exists(Path.Combine(GetPhysicalPathForUploadedFiles().FullName, key)))
+            {
+                timestamp = timestamp.AddSeconds(1);
+                key = timestamp.ToString("yyyy-MM-dd-T-HH-mm-ss") + "_" + file.Filename;
+            }
+            return key;
         }
 
         private void StoreFile(string fileName, IMemoryFile file)
