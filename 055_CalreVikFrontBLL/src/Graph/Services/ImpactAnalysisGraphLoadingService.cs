@@ -213,6 +213,8 @@ namespace CalreVik.Front.BLL.Graph.Services
         private GraphModel LoadGraph(MetadataInstance metadataInstance, List<MetadataType> metadataTypes, string searchDirection, short deepness, IUserExtendedInfos user, IFieldValueEvaluator fieldValueEvaluator, ILanguage targetLanguage, long? fallbackLanguageId, List<AssociationDefinition> associationDefinitions = null, bool displayLegend = true, short? limitChildren = null, bool isNewImpactAnalysis = false)
         {
             var graphModel = new GraphModel();
+            _yPosition = 0;
+            _deployableLink.Clear();
 
             if (displayLegend) graphModel.Legend = _impactAnalysisLegendMapping.GetImpactAnalysisLegend(metadataTypes);
 
