@@ -337,7 +337,7 @@ namespace CalreVik.Front.BLL.ImportCsvModelService
                 importFilesViewModel.MetadataTypeAncestrySelected = metadataTypeAncestryScheduleSetting.GetStringValue();
                 // The label is built from MetadataTypeAncestrySelected, so that value must be
                 // assigned first, as on the line above.
-                importFilesViewModel.MetadataTypeAncestryLabelSelected = LoadingSelectedAncestryLabel(importFilesViewModel);
+                importFilesViewModel.MetadataTypeAncestryLabelSelected = string.IsNullOrEmpty(importFilesViewModel.MetadataTypeAncestrySelected) ? metadataType.GetLabel() : LoadingSelectedAncestryLabel(importFilesViewModel);
             }
             // Association and DataQuality both need the stored association definition id. Only
             // Association restores the elements and their ancestries. Only DataQuality restores a
@@ -414,7 +414,7 @@ namespace CalreVik.Front.BLL.ImportCsvModelService
                     importFilesViewModel.MetadataTypeAncestrySelected = metadataTypeAncestryScheduleSetting.GetStringValue();
                     // Same order as in the translation branch: the selection is stored before its
                     // label is built.
-                    importFilesViewModel.MetadataTypeAncestryLabelSelected = LoadingSelectedAncestryLabel(importFilesViewModel);
+                    importFilesViewModel.MetadataTypeAncestryLabelSelected = string.IsNullOrEmpty(importFilesViewModel.MetadataTypeAncestrySelected) ? metadataType.GetLabel() : LoadingSelectedAncestryLabel(importFilesViewModel);
                 }
             }
 
