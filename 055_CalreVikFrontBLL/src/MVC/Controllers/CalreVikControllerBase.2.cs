@@ -496,11 +496,11 @@ namespace CalreVik.Front.BLL.MVC.Controllers
             var rafs = navRightsCache.UserDomainRoleApplicationFeature;
 
             if (domainIds != null) { 
-                // DomainId is nullable and read with .Value, so a rights row without a domain
-                // throws InvalidOperationException here whenever a domain filter is given. With a
+                // DomainId is nullable, so a rights row without a domain does not pass a domain
+                // filter whenever one is given. With a
                 // null filter such rows are still considered. Contains on a List is a linear scan
                 // per row, so a long domainIds list costs rows times ids.
-                rafs = rafs.Where(draf => domainIds.Contains(draf.DomainId.Value)).ToList();
+                rafs = rafs.Where(draf => draf.DomainId.HasValue && domainIds.Contains(draf.DomainId.Value)).ToList();
             }
 
             // Any match is enough. Duplicate rights rows for the same feature across roles or
