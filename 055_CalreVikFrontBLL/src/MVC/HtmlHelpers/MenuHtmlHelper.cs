@@ -163,7 +163,7 @@ namespace CalreVik.Front.BLL.MVC.HtmlHelpers
 
         private static string GetScript(IMenuItem root, string breadcrumb)
         {
-            return $"var currentMenuPath = {{ breadcrumb: '{breadcrumb}', level1:{ root.Id} }};";
+            return $"var currentMenuPath = {{ breadcrumb: '{JavaScriptEncoder.Default.Encode(breadcrumb ?? string.Empty)}', level1:{ root.Id} }};";
         }
     }
 }
