@@ -93,7 +93,7 @@ namespace CalreVik.Front.BLL.MVC.TagHelpers
                 output.TagName = "img";
             }
             // Force close tag for Img
-            output.TagMode = TagMode.SelfClosing;
+            output.TagMode = picturePath == null ? TagMode.StartTagAndEndTag : TagMode.SelfClosing;
 
             if (picturePath != null)
             {
