@@ -73,7 +73,7 @@ namespace CalreVik.Front.BLL.MVC.TagHelpers
 
                 // The initials are the upper-cased first letters of the first and last names, e.g.
                 // "first" and "last" give "FL".
-                string shortName = user.FirstName.Substring(0, 1).ToUpper() + user.LastName.Substring(0, 1).ToUpper();
+                string shortName = (string.IsNullOrEmpty(user.FirstName) ? "" : user.FirstName.Substring(0, 1).ToUpper()) + (string.IsNullOrEmpty(user.LastName) ? "" : user.LastName.Substring(0, 1).ToUpper());
 
                 output.Content.SetContent(shortName);
 
