@@ -92,7 +92,7 @@ public class ScheduleSettingsListModelService : IScheduleSettingsListModelServic
     }
 
     /// <summary>
-    /// CSV path: every setting is kept. Only the keys listed in the switch get relabelled; any
+    /// CSV path: every setting except ProtectedString ones is kept. Only the keys listed in the switch get relabelled; any
     /// other key keeps the values Load copied.
     /// </summary>
     private List<SettingItemModel> GenerateScheduleSettingConnectivityCSV(List<ScheduleSetting> scheduleSettings, ScheduleTechnology scheduleTechnology)
@@ -102,6 +102,11 @@ public class ScheduleSettingsListModelService : IScheduleSettingsListModelServic
         foreach (var scheduleSetting in scheduleSettings)
         {
             
+            if (scheduleSetting.SettingDefinition.DataType.InternalName == "ProtectedString")
+            {
+                continue; //the password must not be displayed
+            }
+
             SettingItemModel settingItemModel = new SettingItemModel();
             settingItemModel.Load(scheduleSetting);
             switch (scheduleSetting.SettingDefinition.SettingKey)
@@ -412,6 +417,12 @@ public class ScheduleSettingsListModelService : IScheduleSettingsListModelServic
     {
         var ascoDef = this._associaltionDefinitionService.GetById(Convert.ToInt64(settingModel.StringValue), true)?.ElementDefinitions;
         var renderingResult = new List<ScheduleSettingsAssociationElementDefinitionsModel>();
+
+        if (ascoDef == null)
+        {
+            settingModel.JsonDeserialise = renderingResult;
+            return;
+        }
 
         foreach (var element in ascoDef)
         {
