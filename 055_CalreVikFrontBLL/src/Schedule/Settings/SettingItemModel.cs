@@ -115,12 +115,12 @@ namespace CalreVik.Front.BLL.Schedule.Settings
             ConditionSettingDefinitionId = definition.ConditionSettingDefinitionId;
             ConditionSettingDefinitionValue = definition.ConditionSettingDefinitionValue;
             IsMandatory = definition.IsMandatory;
-            // IntegerValue is taken from the definition's default value here, not from the stored
-            // value. The default must fit the Int32 range, or Convert.ToInt32 throws
-            // OverflowException.
-            if(definition.DataType.InternalName.Equals("LongInteger") && !string.IsNullOrEmpty(SettingDefaultValue))
+            // IntegerValue is taken from the stored value when there is one, otherwise from the
+            // definition's default value.
+            string integerText = string.IsNullOrEmpty(StringValue) ? SettingDefaultValue : StringValue;
+            if(definition.DataType.InternalName.Equals("LongInteger") && !string.IsNullOrEmpty(integerText))
             {
-                IntegerValue = Convert.ToInt32(SettingDefaultValue);
+                IntegerValue = Convert.ToInt64(integerText);
             }
             // A null StringValue converts to false. Text other than "true" or "false" (any case)
             // throws FormatException.
