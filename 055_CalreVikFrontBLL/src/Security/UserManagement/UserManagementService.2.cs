@@ -190,7 +190,7 @@ namespace CalreVik.Front.BLL.Security.UserManagement
 
             // Gives the new Id back to the caller's object once creation succeeds.
             registrationInfos.Id = editedUser.Id;
-            return new UserOperationResult( isNewAccount ? RegistrationResultEnum.SuccessCreation : RegistrationResultEnum.SuccessUpdate , editedUser );
+            return new UserOperationResult( isNewAccount ? RegistrationResultEnum.InsertUserSuccess : RegistrationResultEnum.UpdateUserAccountStateSuccess , editedUser );
         }
 
         /// <summary>
