@@ -47,7 +47,7 @@ namespace CalreVik.Front.BLL.Security.UserMetadataRights
             }
 
             if (metadataTypeIds != null) //this null check is because metadatatype may be null in some cases: example a domain root 
-                userRights = userRights.Where(drmr => metadataTypeIds.Contains(drmr.MetadataTypeId.GetValueOrThrow())).ToList();
+                userRights = userRights.Where(drmr => drmr.MetadataTypeId.HasValue && metadataTypeIds.Contains(drmr.MetadataTypeId.Value)).ToList();
 
             return userRights;
         }
