@@ -439,10 +439,9 @@ public class SnowflakeDiscoveryService : DatabaseDiscoveryServiceBase
             int.TryParse(pRow["ORDINAL_POSITION"].ToString(), out var ordinalPosition);
             int.TryParse(pRow["DATETIME_PRECISION"].ToString(), out var datetimePrecision);
             int.TryParse(pRow["CHARACTER_MAXIMUM_LENGTH"].ToString(), out var length);
-            // A datetime precision of 0 covers non-temporal columns too, because TryParse gives 0
-            // for an empty value. The choice of type follows this parsed value, not the declared
-            // type.
-            if (datetimePrecision == 0)
+            // TryParse gives 0 for an empty value, so the choice of type follows whether a
+            // datetime precision is present, not the parsed value.
+            if (!string.IsNullOrEmpty(pRow["DATETIME_PRECISION"].ToString()))
             { 
                 sqlDataType = new SqlDateTimeDataType
                 {
@@ -576,7 +575,7 @@ public class SnowflakeDiscoveryService : DatabaseDiscoveryServiceBase
                     var schemaElement = new SchemaElement { Name = schemaStr!, Database = new DatabaseElement { Name = databaseStr!, Technology = "Snowflake", ToolTechnologyOrigin = TechnologyEnum.Snowflake } };
                     // Anything not granted on a table, including views and materialized views, is
                     // mapped as a view.
-                    if (grant["granted_on"]?.ToString() == TableElementTypeEnum.Table.ToString())
+                    if (string.Equals(grant["granted_on"]?.ToString(), TableElementTypeEnum.Table.ToString(), StringComparison.OrdinalIgnoreCase))
                     {
                         dP.AddElement(new TableElement { Name = tableOrViewStr!, Schema = schemaElement });
                     }
