@@ -119,8 +119,8 @@ namespace CalreVik.Connectivity.SAPBIUniversApp
                 _outputContract = FileSystemUtils.ReadJsonFileAsync<ExtractContract.Connectivity>(_contractJsonPath);
 
                 var universInput = string.Empty;
-                if(args.Length > 2)
-                    universInput = string.Join(" " , args.Skip(3));
+                if(args.Length > 4)
+                    universInput = string.Join(" " , args.Skip(4));
 
                 TracingLog.Trace(MethodBase.GetCurrentMethod(), $"Universe data: {universInput}");
 
