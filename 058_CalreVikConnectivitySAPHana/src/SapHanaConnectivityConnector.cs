@@ -94,14 +94,13 @@ public class SapHanaConnectivityConnector : DatabaseConnectivityConnectorBase
             var storedProcedures = this.DiscoveryService.GetStoredProcedures(schema.Name, schema.InternalIdentifiant).ToList();
             foreach (var table in tables)
             {
-                // Columns are filtered by schema name and parent name, so passing an empty schema
-                // matches only rows whose SCHEMA_NAME is empty.
-                table.AddElements(this.DiscoveryService.GetColumns(string.Empty, table.Name, table.InternalIdentifiant));
+                // Columns are filtered by schema name and parent name.
+                table.AddElements(this.DiscoveryService.GetColumns(schema.Name, table.Name, table.InternalIdentifiant));
             }
 
             foreach (var viewElement in views)
             {
-                viewElement.AddElements(this.DiscoveryService.GetColumns(string.Empty, viewElement.Name, viewElement.InternalIdentifiant));
+                viewElement.AddElements(this.DiscoveryService.GetColumns(schema.Name, viewElement.Name, viewElement.InternalIdentifiant));
             }
 
             // Children are attached after their columns are added, so each table and view is
