@@ -54,8 +54,8 @@ namespace CalreVik.Connectivity.SAPBIIdt.Analyse
                 _dicOfPrompt.Add(promptNode.Attributes["xmi:id"].InnerXml, promptNode.Attributes["businessName"].InnerXml);
             }
 
-            // At root level, only folders, dimensions and measures are handled; filters are picked
-            // up only inside folders.
+            // At root level, folders, dimensions, measures and filters are handled, as inside
+            // folders.
             var folderNodes = Document.DocumentElement.SelectNodes("rootFolder/businessItems");
             foreach (XmlNode folderNode in folderNodes)
             {
@@ -66,6 +66,7 @@ namespace CalreVik.Connectivity.SAPBIIdt.Analyse
                         break;
                     case "business:Dimension":
                     case "business:Measure":
+                    case "business:Filter":
                         AnalyseXmlObjetNode(folderNode, semanticLayerElement);
                         break;
                 }
