@@ -152,6 +152,8 @@ namespace CalreVik.Connectivity.SAPBIIdt
             };
             // This provider gets no PortRestFull, unlike the one built in the connector.
             ccms.Connect();
+            try
+            {
 
             ccms.SaveAllConnectionId();
             var semanticLayerElement = ccms.GetInfoUnivers(SemanticLayerIdentifiant);
@@ -189,6 +191,12 @@ namespace CalreVik.Connectivity.SAPBIIdt
             anlzBlx?.Analyze(anlzDfx, semanticLayerElement);
 
             return semanticLayerElement;
+            }
+            finally
+            {
+                // Disconnect only logs its own errors.
+                ccms.Disconnect();
+            }
         }
 
         /// <summary>
