@@ -228,8 +228,8 @@ public class JobElementSapBods : SapBodsElement
             foreach (var sourceCol  in destColumn.GetSourceElements()) 
             {
                 var sourceColumnColumnElement = sourceCol as ColumnElement;
-                // The first non-column source ends the whole method, not just this column.
-                if( sourceColumnColumnElement == null) return; //If not column for exemple variable.. don't create the association.
+                // A non-column source is skipped; the other sources are still linked.
+                if( sourceColumnColumnElement == null) continue; //If not column for exemple variable.. don't create the association.
                 transformationElement.AddSourceElement(sourceCol);
             }
         }
