@@ -62,7 +62,7 @@ namespace CalreVik.Connectivity.SSIS.Net48Application
                     var p = new ParameterElement
                     {
                         Name = "Project::" + it.Name,
-                        Value = it.Properties.Property.FirstOrDefault(prop => prop.Name.Equals("Value")).Text,
+                        Value = it.Properties.Property.FirstOrDefault(prop => prop.Name.Equals("Value"))?.Text,
                         Technology = "SSIS"
                     };
                     _fileParameters.Add(p);
