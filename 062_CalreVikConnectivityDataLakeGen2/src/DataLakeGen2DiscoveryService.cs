@@ -308,7 +308,7 @@ namespace CalreVik.Connectivity.DataLakeGen2
         {
             List<FileElement> fileToReturn = new List<FileElement>();
 
-            var grouped = files.GroupBy(f => f.Name);
+            var grouped = files.GroupBy(f => f.Container);
 
             foreach(var group in grouped)
             {
