@@ -69,10 +69,11 @@ namespace CalreVik.BLL.Services.AnalysisReport
          string analysisReportAvailability = _uiTranslationProvider.GetLabel("GenericAnalysisReportMailLabels", "analysisReportAvailability");
          string linkSentenceToAccessTheAnalysisReportResult = _uiTranslationProvider.GetLabel("GenericAnalysisReportMailLabels", "linkSentenceToAccessTheAnalysisReportResult");
          string buttonAccess = _uiTranslationProvider.GetLabel("GenericAnalysisReportMailLabels", "buttonAccess");
-         // Joins the segments with extra slashes, e.g. root +
-         // "//ImpactAnalysis/AnalysisReport/GetAnalysisReport//" + 15.
-         string analysisReportUrl = _websiteUrlProvider.ResolveWebsiteUrl() + "/" +
-             "/ImpactAnalysis/AnalysisReport/GetAnalysisReport/" + "/" +
+         // Joins the segments with single slashes, e.g. root +
+         // "/ImpactAnalysis/AnalysisReport/GetAnalysisReport/" + 15; a root resolved from the
+         // request ends with a slash.
+         string analysisReportUrl = _websiteUrlProvider.ResolveWebsiteUrl().TrimEnd('/') +
+             "/ImpactAnalysis/AnalysisReport/GetAnalysisReport/" +
              analysisReportResult.MetadataId;
 
          // Keys must not repeat the base keys added in BuildSubstitutionsDictionnary, because
