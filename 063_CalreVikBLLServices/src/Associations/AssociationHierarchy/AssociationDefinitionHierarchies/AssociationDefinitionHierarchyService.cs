@@ -58,6 +58,7 @@ namespace CalreVik.BLL.Services.Associations.AssociationHierarchy.AssociationDef
         /// <returns>Arbre de définition d'association</returns>
         public AssociationDefinitionHierarchy GetHierarchyDefinitionFor(AssociationDefinitionHierarchyCriteria associationHierarchyCriteria)
         {
+            Prepare();
             return new AssociationDefinitionHierarchy()
             {
                 InitialMetadataType = associationHierarchyCriteria.MetadataType,
@@ -104,7 +105,7 @@ namespace CalreVik.BLL.Services.Associations.AssociationHierarchy.AssociationDef
                         && !associationDefinitionHierarchyNode.ParentsContain(otherMetadataType) /* On évite les boucles infinies */)
                     {
                         var nested = GetNestedNodes(associationHierarchyCriteria, otherMetadataType, associationDefinitionHierarchyNode).ToList();
-                        associationDefinitionHierarchyNode.Subnodes = nested;
+                        associationDefinitionHierarchyNode.Subnodes.AddRange(nested);
                     }
                 }
 
