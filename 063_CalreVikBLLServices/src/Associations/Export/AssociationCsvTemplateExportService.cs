@@ -80,10 +80,10 @@ public class AssociationCsvTemplateExportService : CsvExportServiceBase, IAssoci
         if (associationDataStructure.AssociationDefinition.IsDataQuality)
         {
             // Load the ancestries of each element definition.
+            ElementAncestries.Clear();
             associationDataStructure.AssociationDefinition.ElementDefinitions.ForEach(e =>
             {
-                // Throws on an element definition without an id, and on a duplicate key if
-                // ElementAncestries already holds it from an earlier call.
+                // Throws on an element definition without an id.
                 ElementAncestries.Add(e.Id.GetValueOrThrow(), new List<MetadataType>() { e.MetadataType });
             });
 
