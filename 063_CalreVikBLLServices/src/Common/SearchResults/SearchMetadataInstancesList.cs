@@ -78,7 +78,7 @@ namespace CalreVik.BLL.Services.Common.SearchResults
 				MetadataId = CastRowValue<long>(row, "MetadataId"),
 				MetadataTypeId = CastRowValue<long>(row, "MetadataTypeId"),
 				MetadataCategoryId = CastRowValue<long>(row, "MetadataCategoryId"),
-				DomainId = CastRowValue<long>(row, "DomainId"),
+				DomainId = CastRowValue<long?>(row, "DomainId"),
 				MainLabel = CastRowValue<string>(row, "MetadataMainLabel"),
 				Score = 100
 			};
@@ -86,7 +86,7 @@ namespace CalreVik.BLL.Services.Common.SearchResults
 			if (forDataMarketplace)
 			{
 				filterableMetadataResult.RankingId = CastRowValue<long>(row, "RankingId");
-				filterableMetadataResult.RankingOrder = CastRowValue<int>(row, "RankingOrder");
+				filterableMetadataResult.RankingOrder = CastRowValue<int?>(row, "RankingOrder");
 				filterableMetadataResult.TechnologyId = CastRowValue<long>(row, "TechnologyId");
 				filterableMetadataResult.CreateDateInTool = CastRowValue<DateTime?>(row, "CreateDateInTool");
 				filterableMetadataResult.LastUpdateDateInTool = CastRowValue<DateTime?>(row, "UpdateDateInTool");
