@@ -185,8 +185,9 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Bdd
         /// </summary>
         private MetadataInstance FindInstanceFromElement(ICartographyElement element, string databaseKey, string schemaName, Common.ElementForEngineMapping.ElementForEngineMapping dataBaseElementForEngineMapping, MetadataInstance metadataInstance)
         {
+            schemaName ??= string.Empty;
             string key = $"{databaseKey.ToUpper()}.{schemaName.ToUpper()}.{element.Name.ToUpper()}";
-            // A null schemaName throws here. The dbo fallback only applies to one technology, so
+            // A null schemaName is treated as empty. The dbo fallback only applies to one technology, so
             // other technologies can pass null.
             string lookingKey = databaseKey.ToUpper() + "." + schemaName.ToUpper();
             if (_dicElementToMetadataInstance.ContainsKey(key))
