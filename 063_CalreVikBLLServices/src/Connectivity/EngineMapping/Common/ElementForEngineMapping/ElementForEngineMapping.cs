@@ -44,13 +44,12 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Common.ElementForEngi
 
         /// <summary>
         /// This replaces all children with leaf nodes grouped by the active value of field in the
-        /// given language. Instances whose values differ only in case make ToDictionary throw on a
-        /// duplicate key.
+        /// given language. Instances whose values differ only in case share one group.
         /// </summary>
         public void AddFinalElement(List<MetadataInstance> instances, ILanguage language, Dictionary<string, List<long>> dicOfSourceIds, Field field)
         {
             ChildElement.Clear();
-            var groupeElement = instances.GroupBy(obj => obj.FieldValues.GetActiveFieldValue(field,language.Id).Value)
+            var groupeElement = instances.GroupBy(obj => obj.FieldValues.GetActiveFieldValue(field,language.Id).Value.ToUpper())
                                                                 .ToDictionary(id => id.Key.ToUpper(), elt => elt.ToList());
 
             foreach (KeyValuePair<string, List<MetadataInstance>> elt in groupeElement)
