@@ -50,14 +50,18 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Common
             // here, before any mapping state is built.
             Schedule = ScheduleService.GetById(ScheduleExecution.ScheduleId.GetValueOrThrow());
 
-            // CurrentDomain is assigned only when the schedule has a domain. Otherwise it keeps
-            // whatever value it already held, because it is not reset here.
+            // CurrentDomain is assigned only when the schedule has a domain. Otherwise it is
+            // reset to null.
             if (Schedule.DomainId.HasValue)
             {
                 // The trace text says the domain was null, yet it is written on the branch where
                 // DomainId has a value.
                 Logger.Trace($"Current domain for the schedule was null, schedule id is equal to {Schedule.Id}");
                 CurrentDomain = DomainService.GetById(Schedule.DomainId.Value);
+            }
+            else
+            {
+                CurrentDomain = null;
             }
             #endregion
 
