@@ -50,7 +50,7 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Common
                     // parent in this run, not against the database.
                     metadataToUper = FindMetadataHavingSameUidInScheduleLocalList(uid, parentMetadataInstance, relatedMetadata);
 
-                    if (authorizeSearchInDatabase)
+                    if (authorizeSearchInDatabase && metadataToUper == null)
                     {
                         metadataToUper = FindMetadataHavingSameUidInDatabase(uid);
                     }
