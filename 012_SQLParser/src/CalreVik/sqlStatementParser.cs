@@ -582,17 +582,17 @@ public class sqlStatementParser
         if (currentStatement.StartsWith("RENAME TABLE",StringComparison.OrdinalIgnoreCase))
         {
             var pattern = "RENAME TABLE (?<SRC_TBL>[\\s\\w\\.]*) AS (?<TGT_TBL>[\\s\\w\\.]*)";
-            var resultMatch = Regex.Match(currentStatement, pattern);
+            var resultMatch = Regex.Match(currentStatement, pattern, RegexOptions.IgnoreCase);
             if (resultMatch.Success)
             {
                 _srcTables.Add(
                     resultMatch.Groups["SRC_TBL"].Captures[0].Value
                 );
-                // Uses Add rather than a key check, so a target already present throws an
-                // exception.
-                _tgtTblCol.Add(
-                    resultMatch.Groups["TGT_TBL"].Captures[0].Value, new List<string>()
-                );
+                // A target already present is kept as it is.
+                if (!_tgtTblCol.ContainsKey(resultMatch.Groups["TGT_TBL"].Captures[0].Value))
+                    _tgtTblCol.Add(
+                        resultMatch.Groups["TGT_TBL"].Captures[0].Value, new List<string>()
+                    );
             }
         }
         else
