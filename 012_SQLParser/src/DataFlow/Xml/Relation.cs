@@ -36,17 +36,19 @@ namespace SQLParser.DataFlow.Xml
         }
 
         /// <summary>
-        /// Matches only when the runtime type is exactly IColumnRelation, which no instance can
-        /// have, so this always returns false.
+        /// A Relation is compared by its sources and target; a source or target argument is
+        /// compared through Equals(IColumnRelation).
         /// </summary>
         public override bool Equals(object obj)
         {
-            return obj.GetType() == typeof(IColumnRelation) ? Equals((IColumnRelation)obj) : false;
+            if (obj is Relation)
+                return Equals((Relation)obj);
+            return obj is IColumnRelation ? Equals((IColumnRelation)obj) : false;
         }
 
         public bool Equals(Relation relation)
         {
-            return this.Source.Equals(relation.Source) && this.Target.Equals(relation.Target);
+            return (this.Source == relation.Source || (this.Source != null && relation.Source != null && this.Source.SequenceEqual(relation.Source))) && Equals(this.Target, relation.Target);
         }
 
         /// <summary>
@@ -61,7 +63,9 @@ namespace SQLParser.DataFlow.Xml
         {
             var hashCode = 1748489632;
             hashCode = hashCode * -1521134295 + EqualityComparer<Target>.Default.GetHashCode(Target);
-            hashCode = hashCode * -1521134295 + EqualityComparer<List<Source>>.Default.GetHashCode(Source);
+            if (Source != null)
+                foreach (Source src in Source)
+                    hashCode = hashCode * -1521134295 + src.GetHashCode();
             return hashCode;
         }
     }
