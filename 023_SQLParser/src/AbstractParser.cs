@@ -219,14 +219,14 @@ namespace SQLParser
         /// <summary>
         /// Returns the qualifier of the first "alias.column" match in SqlAfterModif, ignoring case,
         /// or empty for null, nameless, constant or star columns and for unqualified use. The
-        /// column name goes into the pattern as raw regex text.
+        /// column name goes into the pattern as escaped literal text.
         /// </summary>
         public string FindAlias(Column column)
         {
             if (column == null || string.IsNullOrEmpty(column.Name) || column.IsConstant || column.IsSqlStar)
                 return string.Empty;
 
-            Regex regex = new Regex(string.Format(@"(?i)(?<columnWithAlias>(?<alias>[\w]*)\.(?<column>{0})(?!\w))", column.Name));
+            Regex regex = new Regex(string.Format(@"(?i)(?<columnWithAlias>(?<alias>[\w]*)\.(?<column>{0})(?!\w))", Regex.Escape(column.Name)));
             Match m = regex.Match(SqlAfterModif);
             string Alias = string.Empty;
             if (m != null && m.Success)
