@@ -301,9 +301,9 @@ namespace SQLParser
             if (column == null || String.IsNullOrEmpty(column.Name) || column.IsConstant || column.IsSqlStar)
                 return String.Empty;
 
-            // The column name goes into the pattern unescaped, and only the first "prefix.column"
+            // The column name goes into the pattern escaped, and only the first "prefix.column"
             // match is used; "t1.id" gives "t1".
-            var regular = new Regex(String.Format(@"(?i)(?<columnWithAlias>(?<alias>[\w]*)\.(?<column>{0})(?!\w))",column.Name));
+            var regular = new Regex(String.Format(@"(?i)(?<columnWithAlias>(?<alias>[\w]*)\.(?<column>{0})(?!\w))",Regex.Escape(column.Name)));
             Match lst = regular.Match(SqlAfterModif);
 
             var title = String.Empty;
