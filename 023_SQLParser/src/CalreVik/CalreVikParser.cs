@@ -619,7 +619,7 @@ namespace SQLParser.CalreVik
                     Table tableConst = new Table("CONSTANT");
                     // Looks one step back: a relation whose target is this constant's source gives
                     // the constant's real name or literal value.
-                    Relation relationSource = dataFlowParser.Relations.Where(r => !r.Target.Table.IsResultSet).Where(candidate => relationDataflow.Source.Id.Equals(candidate.Target.Id)).FirstOrDefault();
+                    Relation relationSource = dataFlowParser.Relations.Where(r => r.Target != null && r.Target.Table != null && !r.Target.Table.IsResultSet).Where(candidate => relationDataflow.Source.Id.Equals(candidate.Target.Id)).FirstOrDefault();
                     Table tableTarget;
                     if (relationDataflow.Target.Table.Base != null)
                     {
@@ -745,8 +745,8 @@ namespace SQLParser.CalreVik
                 return;
             Table unionTableDelete = null;
 
-            string regexUnion = @"DELETE\s+FROM\s*(?<table>[\w.\._])+";
-            string regexManyDeleteTable = @"DELETE+\s+(?<deleteTable>[\w\._])+\s*FROM\s*(?<alias>[\w\._])+\s*((?!WHERE)(?<tables>[\w\._])*\s*((AS)?\s*(?<alias>[\w\._])+)?\s*,?)*";
+            string regexUnion = @"DELETE\s+FROM\s*(?<table>[\w.\._]+)";
+            string regexManyDeleteTable = @"DELETE+\s+(?<deleteTable>[\w\._]+)\s*FROM\s*(?<alias>[\w\._])+\s*((?!WHERE)(?<tables>[\w\._])*\s*((AS)?\s*(?<alias>[\w\._])+)?\s*,?)*";
             MatchCollection unionMatcher = Regex.Matches(parser.SqlAfterModif, regexUnion, RegexOptions.IgnoreCase);
             MatchCollection matcherManyTableDelete = Regex.Matches(parser.SqlAfterModif, regexManyDeleteTable, RegexOptions.IgnoreCase);
 
@@ -756,9 +756,8 @@ namespace SQLParser.CalreVik
             }
             if (unionMatcher.Count > 0)
             {
-                // The table name here is the whole SQL with the DELETE ... FROM prefix replaced by
-                // a space, so it can include the WHERE clause.
-                unionTableDelete = new Table(Regex.Replace(parser.SqlAfterModif, @"DELETE\s+(?<deleteTable>[\w\._])+\s*FROM\s*", " ", RegexOptions.IgnoreCase));
+                // The table name here is the name captured right after DELETE FROM.
+                unionTableDelete = new Table(unionMatcher[0].Groups["table"].Value);
             }
             if (unionMatcher.Count > 0 || matcherManyTableDelete.Count > 0)
             {
@@ -833,7 +832,7 @@ namespace SQLParser.CalreVik
             foreach (Relation relation in lstRelations)
             {
 
-                if (!String.IsNullOrEmpty(relation.Target.Table.Name))
+                if (relation.Target.Table != null && !String.IsNullOrEmpty(relation.Target.Table.Name))
                 {
                     if (matchs.Count > 0)
                     {
@@ -945,7 +944,7 @@ namespace SQLParser.CalreVik
                 Table table = null;
                 foreach (Relation _relation in lstRelations)
                 {
-                    if (!String.IsNullOrEmpty(_relation.Target.Table.Name))
+                    if (_relation.Target.Table != null && !String.IsNullOrEmpty(_relation.Target.Table.Name))
                     {
                         if (matchs[0].Groups.Count > 0)
                         {
