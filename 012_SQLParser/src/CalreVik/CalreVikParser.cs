@@ -685,7 +685,7 @@ namespace SQLParser.CalreVik
                 // The constant may be an intermediate value: the first non result-set relation
                 // whose target id equals this source id gives the real origin, and its name or,
                 // failing that, its value becomes the constant column name.
-                Relation relationSource = dataFlowParser.Relations.Where(r => !r.Target.Table.IsResultSet).Where(relationSource => relationDataflow.Source.Id.Equals(relationSource.Target.Id)).FirstOrDefault();
+                Relation relationSource = dataFlowParser.Relations.Where(r => r.Target != null && r.Target.Table != null && !r.Target.Table.IsResultSet).Where(relationSource => relationDataflow.Source.Id.Equals(relationSource.Target.Id)).FirstOrDefault();
                 Table tableDataFlowNew;
                 if (relationDataflow.Target.Table.Base != null)
                 {
@@ -819,7 +819,7 @@ namespace SQLParser.CalreVik
             var regexSimpleInstructionTable = @"DELETE\s+FROM\s+(?<table>[\w\._]+)";
             // This pattern recognises DELETE alias FROM table list forms, where the deleted table
             // is named by an alias from the FROM list.
-            var regexMultipleInstructionTable = @"DELETE+\s+(?<deleteTable>[\w\._])+\s*FROM\s*(?<alias>[\w\._])+\s*((?!WHERE)(?<tables>[\w\._])*\s*((AS)?\s*(?<alias>[\w\._])+)?\s*,?)*";
+            var regexMultipleInstructionTable = @"DELETE+\s+(?<deleteTable>[\w\._]+)\s*FROM\s*(?<alias>[\w\._])+\s*((?!WHERE)(?<tables>[\w\._])*\s*((AS)?\s*(?<alias>[\w\._])+)?\s*,?)*";
             
             Table tableDelete = null;
             MatchCollection matchsTable = Regex.Matches(parser.SqlAfterModif, regexSimpleInstructionTable, RegexOptions.IgnoreCase);
@@ -906,7 +906,7 @@ namespace SQLParser.CalreVik
             _lstRelationTables = new List<RelationTable>();
             foreach (Relation relation in lstRelations)
             {
-                if (!String.IsNullOrEmpty(relation.Target.Table.Name))
+                if (relation.Target.Table != null && !String.IsNullOrEmpty(relation.Target.Table.Name))
                 {
                     if (matchs.Count > 0)
                     {                        
@@ -1012,7 +1012,7 @@ namespace SQLParser.CalreVik
                 Table tableInsert = null;
                 foreach (Relation relation in lstRelations)
                 {
-                    if (!String.IsNullOrEmpty(relation.Target.Table.Name))
+                    if (relation.Target.Table != null && !String.IsNullOrEmpty(relation.Target.Table.Name))
                     {
                         if (matchs[0].Groups.Count > 0)
                         {
