@@ -42,9 +42,8 @@ namespace CalreVik.Connectivity.Stambia
             foreach (var file in Directory.EnumerateFiles(propertiesPath, "*.csv", SearchOption.AllDirectories))
                 foreach (var line in File.ReadAllLines(file))
                 {
-                    var elements = line.Split('=');
-                    // Lines with no '=' or with more than one are skipped, so a value that itself
-                    // contains '=' is never loaded.
+                    var elements = line.Split(new[] { '=' }, 2);
+                    // Lines with no '=' are skipped; any further '=' stays part of the value.
                     if (elements.Length != 2) continue;
 
                     var parameter = new ParameterElement

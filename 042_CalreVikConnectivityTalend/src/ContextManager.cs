@@ -57,10 +57,9 @@ namespace CalreVik.Connectivity.Talend
 
                 foreach (var line in allLines)
                 {
-                    var keyvalue = line.Split('=');
+                    var keyvalue = line.Split(new[] { '=' }, 2);
 
-                    // Lines with no '=' or with more than one are skipped, so a value that itself
-                    // holds '=' is never loaded.
+                    // Lines with no '=' are skipped; any further '=' stays part of the value.
                     if (keyvalue.Length == 2)
                     {
                         var param = new ParameterElement
