@@ -112,7 +112,7 @@ namespace CalreVik.Connectivity.Talend
                 {
                     // File parameters are applied before job ones, so a name in both files and
                     // context resolves to the file value.
-                    foreach (var param in _fileParameters.Where(p => value.Contains("context." + p.Name)).ToList())
+                    foreach (var param in _fileParameters.Where(p => value.Contains("context." + p.Name)).OrderByDescending(p => p.Name.Length).ToList())
                     {
                         // Also removes a '+' on either side of the placeholder. The name is not
                         // escaped, so '.' in it matches any character.

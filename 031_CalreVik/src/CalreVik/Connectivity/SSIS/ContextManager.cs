@@ -99,7 +99,7 @@ namespace CalreVik.Connectivity.SSIS
                 if (_fileParameters != null)
                 {
                     var referencedFileParameters = _fileParameters.Where(p => value.Contains("context." + p.Name))
-                        .ToList();
+                        .OrderByDescending(p => p.Name.Length).ToList();
                     foreach (var parameter in referencedFileParameters)
                     {
                         // The name is inserted into the pattern unescaped, and a surrounding "+"
