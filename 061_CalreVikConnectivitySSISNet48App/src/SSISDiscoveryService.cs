@@ -276,10 +276,10 @@ namespace CalreVik.Connectivity.SSIS.Net48Application
                 {
                 _pkgPath = project.Uid;
                 // A project Uid without an extension is taken as a package path; any other
-                // extension skips loading, so _package stays the one from the previous project.
+                // extension than .dtsx, in any case, is not a package and is skipped.
                 if (String.IsNullOrEmpty(Path.GetExtension(_pkgPath)))
                     _pkgPath = _pkgPath + ".dtsx";
-                if (Path.GetExtension(_pkgPath).Equals(".dtsx"))
+                if (Path.GetExtension(_pkgPath).Equals(".dtsx", StringComparison.OrdinalIgnoreCase))
                 {
                     if (File.Exists(_pkgPath))
                     {
@@ -291,6 +291,11 @@ namespace CalreVik.Connectivity.SSIS.Net48Application
                         Logger.Warn("Le fichier '" + _pkgPath + "' n'existe pas.");
                         return;
                     }
+                }
+                else
+                {
+                    Logger.Warn("Le fichier '" + _pkgPath + "' n'est pas un package.");
+                    return;
                 }
 
                 Logger.Info("Creation du traitement:" + _package.Name + " ");
@@ -837,7 +842,7 @@ namespace CalreVik.Connectivity.SSIS.Net48Application
                 // Every custom property value goes through context replacement and variable
                 // lookup, but only the OpenRowset and SqlCommand names below, in French or
                 // English, are used.
-                var table = GetTableFromVariable(_contextManager.ReplaceContextValue(item.Value.ToString()));
+                var table = GetTableFromVariable(_contextManager.ReplaceContextValue(Convert.ToString(item.Value)));
                 if (!String.IsNullOrEmpty(table))
                 {
                     switch (item.Name)
@@ -875,7 +880,7 @@ namespace CalreVik.Connectivity.SSIS.Net48Application
             {
                 if (item.Name == "SqlCommand")
                 {
-                    if (item.Value.ToString() != "")
+                    if (Convert.ToString(item.Value) != "")
                     {
                         InsertTablesIntoMA(item.Value.ToString(), isSource, isTarget, _pipelineName, ref transformation, true);
                     }
@@ -966,7 +971,7 @@ namespace CalreVik.Connectivity.SSIS.Net48Application
                 while (enumerator.MoveNext())
                 {
                     Variable var = enumerator.Current;
-                    if (var.Name == VariableName)
+                    if (var.Name == VariableName || var.QualifiedName == VariableName)
                     {
                         RetValue = var.Value.ToString();
                     }
