@@ -11,8 +11,8 @@ namespace CalreVik.Framework.ApplicationInfos
         public AssemblyBuildTypeInfo BuildTypeDetails { get; set; }
 
         /// <summary>
-        /// In HTML mode the opening &lt;strong&gt; is closed only when build-type details are
-        /// present.
+        /// In HTML mode the opening &lt;strong&gt; is closed before the build-type details, or at
+        /// the end when there are none.
         /// </summary>
         public string ToFormattedString(bool html = false)
         {
@@ -51,6 +51,10 @@ namespace CalreVik.Framework.ApplicationInfos
                 }
 
                 sb.Append(" Build type : " + BuildTypeDetails.ToFormattedString(html));
+            }
+            else if (html)
+            {
+                sb.Append("</strong>");
             }
 
             return sb.ToString();
