@@ -11,7 +11,7 @@ namespace CalreVik.Framework.Criteria.SortCriteria
         public string OrderByClause()
         {
 
-            if (!Sorts.Any())
+            if (Sorts == null || !Sorts.Any())
                 return "";
 
             return string.Join(",", Sorts.Select(s => s.OrderByClause()));
