@@ -166,9 +166,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
 
                     uColumn._strConcat = "";
                     if (!string.IsNullOrEmpty(uColumn._strBase)) uColumn._strConcat = uColumn._strBase + ".";
-                    // The concatenation always uses the table parsed from the table's own name,
-                    // even for aliases whose table and base come from the original table.
-                    uColumn._strConcat += strTable.ToUpper() + "." + uColumn._strColonne;
+                    uColumn._strConcat += uColumn._strTable + "." + uColumn._strColonne;
                     _lstColumnsMa.Add(uColumn);
                 }
                 catch (Exception ex)
