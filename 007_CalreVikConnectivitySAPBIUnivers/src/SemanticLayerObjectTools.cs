@@ -275,9 +275,8 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             public void LinkBetweenSemanticLayerObject(ref SemanticLayerObjectElement semanticLayerObject, ref SemanticLayerElement semanticLayer)
             {
                 // The directory is everything up to the first backslash and the object name is the
-                // rest up to the closing parenthesis. A name containing ")" is cut short at the
-                // last ")" that the greedy match can reach.
-                var regex = new Regex(@"(?i)@(SELECT|WHERE)\((?<directory>[^\\]*)\\(?<objectName>[\w\(\)\s\-\*\.\+\?\^\[\]\|\{\}\\\/\'\""=`<>]*)\)");
+                // rest up to the first ")" outside a bracket pair of its own.
+                var regex = new Regex(@"(?i)@(SELECT|WHERE)\((?<directory>[^\\]*)\\(?<objectName>(?:[\w\s\-\*\.\+\?\^\[\]\|\{\}\\\/\'\""=`<>]|\([^()]*\))*?)\)");
                 MatchCollection ms;
                 // Select and where are joined with a space so that a reference at the end of one
                 // cannot run into the start of the other.
