@@ -100,8 +100,8 @@ namespace CalreVik.Connectivity.SSIS.Net48Application
 
         /// <summary>
         /// File parameters are applied before package variables, so a name in both takes the file
-        /// value. Replacement is plain substring matching, so "User::A" also rewrites the start of
-        /// "User::AB".
+        /// value. Replacement is plain substring matching, longest names first, so "User::A" does not
+        /// rewrite the start of "User::AB".
         /// </summary>
         public string ReplaceContextValue(string value)
         {
@@ -115,13 +115,13 @@ namespace CalreVik.Connectivity.SSIS.Net48Application
                 if (_fileParameters != null)
                 {
                     // Snapshot the matches first because value is reassigned inside the loop.
-                    foreach (var parameter in _fileParameters.Where(p => value.Contains(p.Name)).ToList())
+                    foreach (var parameter in _fileParameters.Where(p => value.Contains(p.Name)).OrderByDescending(p => p.Name.Length).ToList())
                     {
                         value = value.Replace(parameter.Name, parameter.Value);
                     }
                 }
 
-                foreach (var parameter in _parameters.Where(p => value.Contains(p.Name)).ToList())
+                foreach (var parameter in _parameters.Where(p => value.Contains(p.Name)).OrderByDescending(p => p.Name.Length).ToList())
                 {
                     value = value.Replace(parameter.Name, parameter.Value);
                 }
