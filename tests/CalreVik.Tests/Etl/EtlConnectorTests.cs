@@ -282,6 +282,53 @@ public class EtlConnectorTests
     }
 
     [Fact]
+    public void Ssis_analysis_loads_a_package_whose_extension_is_written_in_capitals()
+    {
+        var folder = NewFolder();
+        try
+        {
+            var package = Path.Combine(folder, "LoadOrders.DTSX");
+            File.WriteAllText(package, JoinPackageXml);
+
+            var project = new ProjectElement { Name = package, Uid = package };
+            new CalreVik.Connectivity.SSIS.SSISDiscoveryService(folder, string.Empty).AnalyseEntity(new[] { project });
+            Assert.Equal("LoadOrders", Assert.Single(project.Treatments).Name);
+
+            var net48Project = new ProjectElement { Name = package, Uid = package };
+            var provider = new CalreVik.Connectivity.SSIS.Net48Application.SSISPathProvider(folder, string.Empty, Logger);
+            new CalreVik.Connectivity.SSIS.Net48Application.SSISDiscoveryService(provider, Logger).AnalyseEntity(new[] { net48Project });
+            Assert.Equal("LoadOrders", Assert.Single(net48Project.Treatments).Name);
+        }
+        finally
+        {
+            Directory.Delete(folder, true);
+        }
+    }
+
+    [Fact]
+    public void Ssis_context_resolves_a_properties_value_holding_equals_signs_and_the_longer_of_two_names_with_one_start()
+    {
+        var folder = NewFolder();
+        try
+        {
+            var name = "dsn" + Guid.NewGuid().ToString("N")[..8];
+            File.WriteAllText(Path.Combine(folder, "global.properties"), name + "=Data Source=dw;Initial Catalog=Sales");
+            CalreVik.Connectivity.SSIS.ContextManager.LoadGlobalContext(folder);
+            var context = new System.Xml.XmlDocument();
+            context.LoadXml("""<context><contextParameter name="db" value="Sales"/><contextParameter name="dbHost" value="dw01"/></context>""");
+            var manager = new CalreVik.Connectivity.SSIS.ContextManager(Logger);
+            manager.LoadContext(context.DocumentElement.ChildNodes);
+
+            Assert.Equal("Data Source=dw;Initial Catalog=Sales", manager.ReplaceContextValue("context." + name));
+            Assert.Equal("dw01", manager.ReplaceContextValue("context.dbHost"));
+        }
+        finally
+        {
+            Directory.Delete(folder, true);
+        }
+    }
+
+    [Fact]
     public void Stambia_traverse_of_a_process_gives_its_mappings_and_warns_of_a_missing_one()
     {
         var folder = NewFolder();
