@@ -7,6 +7,8 @@ using CalreVik.Connectivity.Api.Settings;
 using CalreVik.Connectivity.Common;
 using CalreVik.Connectivity.Common.Enums;
 using CalreVik.Connectivity.Core.DependencyInjection;
+using CalreVik.Connectivity.Models.Cartography.Elements.Reporting;
+using CalreVik.Connectivity.SAPBIUnivers;
 using CalreVik.Framework.Cryptography.Abstractions;
 using CalreVik.Framework.DependencyInjection;
 using CalreVik.Framework.FileSystem.DependencyInjection;
@@ -73,6 +75,24 @@ namespace CalreVik.Tests.Connectivity
             using var zip = new ZipArchive(service.GetConnectivityResult(id).FileContent);
             var json = new StreamReader(Assert.Single(zip.Entries).Open()).ReadToEnd();
             Assert.Contains("Error while opening the connection to designer", json);
+        }
+
+        [Fact]
+        public void An_object_is_linked_to_the_objects_its_formula_names_whatever_follows_and_whatever_brackets_their_names_hold()
+        {
+            var layer = new SemanticLayerElement { Name = "Sales" };
+            var revenue = new SemanticLayerObjectElement { Name = "Revenue", LastDirectory = "Orders" };
+            var revenueEur = new SemanticLayerObjectElement { Name = "Revenue (EUR)", LastDirectory = "Orders" };
+            var margin = new SemanticLayerObjectElement { Name = "Margin", LastDirectory = "Orders", FormuleSelect = @"@Select(Orders\Revenue) * (1 - 0.2)" };
+            var marginEur = new SemanticLayerObjectElement { Name = "Margin (EUR)", LastDirectory = "Orders", FormuleSelect = @"@Select(Orders\Revenue (EUR)) * (1 - 0.2)" };
+            layer.AddElements(new List<SemanticLayerObjectElement> { revenue, revenueEur, margin, marginEur });
+            var tools = new SemanticLayerObjectTools();
+
+            tools.LinkBetweenSemanticLayerObject(ref margin, ref layer);
+            tools.LinkBetweenSemanticLayerObject(ref marginEur, ref layer);
+
+            Assert.Same(revenue, Assert.Single(margin.SemanticLayerObjects));
+            Assert.Same(revenueEur, Assert.Single(marginEur.SemanticLayerObjects));
         }
     }
 }
