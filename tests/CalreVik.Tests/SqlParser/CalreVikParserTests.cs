@@ -62,6 +62,16 @@ namespace CalreVik.Tests.SqlParser
         }
 
         [Fact]
+        public void DeleteThroughAnAliasOfSeveralLetters_TargetsTheAliasedTable()
+        {
+            var parser = new CalreVikParser();
+            parser.ParseSqlRequest("DELETE ord FROM dbo.Orders AS ord, dbo.Archive AS arc WHERE ord.id = arc.id", EDbVendorEnum.SqlServer, true, false);
+
+            Assert.Equal(new[] { "dbo.Orders <- dbo.Archive", "dbo.Orders <- dbo.Orders" },
+                parser.RelationTables.Select(r => r.Target.FullName() + " <- " + r.Source.FullName()).OrderBy(s => s).ToArray());
+        }
+
+        [Fact]
         public void ScriptWithSyntaxError_ThrowsSyntaxErrorCarryingTheScript()
         {
             var parser = new CalreVikParser();
