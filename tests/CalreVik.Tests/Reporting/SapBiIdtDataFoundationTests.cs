@@ -34,5 +34,28 @@ namespace CalreVik.Tests.Reporting
             Assert.Equal("ORDERS_2023", aliasColumn.TableOrView.Alias);
             Assert.Same(aliasColumn.TableOrView, Assert.Single(analyzer.GetSchemaElement().Tables));
         }
+
+        [Fact]
+        public void A_business_layer_gives_a_filter_placed_under_the_root_folder_as_one_inside_a_folder()
+        {
+            var analyzer = new AnalyzeBlx(new FileInfo(Path.Combine(Path.GetTempPath(), "sales.blx")));
+            analyzer.Document.LoadXml(@"<?xml version=""1.0"" encoding=""UTF-8""?>
+<business:BusinessLayer xmlns:xmi=""http://www.omg.org/XMI"" xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"" xmlns:business=""http://com.businessobjects.mds.universe.business"">
+  <rootFolder>
+    <businessItems xsi:type=""business:Folder"" businessName=""Sales"">
+      <businessItems xsi:type=""business:Filter"" businessName=""Last year"" identifier=""F1"" />
+    </businessItems>
+    <businessItems xsi:type=""business:Filter"" businessName=""Open orders"" identifier=""F2"" />
+  </rootFolder>
+</business:BusinessLayer>");
+            var semanticLayer = new SemanticLayerElement { InternalIdentifiant = "U1" };
+
+            analyzer.Analyze(null, semanticLayer);
+
+            var filters = semanticLayer.GetChildElements().Cast<SemanticLayerObjectElement>().ToList();
+            Assert.Equal(new[] { "Last year", "Open orders" }, filters.Select(f => f.Name));
+            Assert.All(filters, f => Assert.Equal("Filter", f.Qualification));
+            Assert.Equal(new[] { "Sales", "" }, filters.Select(f => f.Directory));
+        }
     }
 }
