@@ -222,6 +222,47 @@ public class EtlConnectorTests
         }
     }
 
+    [Fact]
+    public void Ssis_traverse_reads_the_project_parameters_past_a_sensitive_one_saved_without_value()
+    {
+        var folder = NewFolder();
+        var context = NewFolder();
+        try
+        {
+            File.WriteAllText(Path.Combine(context, "Project.params"), """
+            <?xml version="1.0"?>
+            <SSIS:Parameters xmlns:SSIS="www.microsoft.com/SqlServer/SSIS">
+              <SSIS:Parameter SSIS:Name="ArchivePassword">
+                <SSIS:Properties>
+                  <SSIS:Property SSIS:Name="Sensitive">1</SSIS:Property>
+                </SSIS:Properties>
+              </SSIS:Parameter>
+              <SSIS:Parameter SSIS:Name="ArchiveServer">
+                <SSIS:Properties>
+                  <SSIS:Property SSIS:Name="Sensitive">0</SSIS:Property>
+                  <SSIS:Property SSIS:Name="Value">arch01</SSIS:Property>
+                </SSIS:Properties>
+              </SSIS:Parameter>
+            </SSIS:Parameters>
+            """);
+            var package = Path.Combine(folder, "LoadOrders.dtsx");
+            File.WriteAllText(package, PackageXml);
+
+            var provider = new CalreVik.Connectivity.SSIS.Net48Application.SSISPathProvider(folder, context, Logger);
+            var connector = new CalreVik.Connectivity.SSIS.Net48Application.SSISConnectivityConnector(
+                new CalreVik.Connectivity.SSIS.Net48Application.SSISDiscoveryService(provider, Logger), Logger);
+            var project = Assert.IsType<ProjectElement>(Assert.Single(connector.EtlTraverse(package).CartographyElements));
+
+            Assert.Equal("LoadOrders", Assert.Single(project.Treatments).Name);
+            Assert.Equal("Server=arch01", new CalreVik.Connectivity.SSIS.Net48Application.ContextManager(Logger).ReplaceContextValue("Server=Project::ArchiveServer"));
+        }
+        finally
+        {
+            Directory.Delete(folder, true);
+            Directory.Delete(context, true);
+        }
+    }
+
     /// <summary>
     /// The package whose source reads two tables joined by its SQL command.
     /// </summary>
