@@ -83,6 +83,8 @@ namespace CalreVik.Connectivity.SqlServer
             switch (datatype.TypeName)
             {
                 case "NUMBER":
+                case "decimal":
+                case "numeric":
                     // Precision and scale give "NUMBER(10,2)", precision alone "NUMBER(10)"; size
                     // is used only when precision is null.
                     if (datatype.NumericPrecision != null && datatype.NumericScale != null)
@@ -102,6 +104,25 @@ namespace CalreVik.Connectivity.SqlServer
                     else
                         datatype.FullTypeName = datatype.TypeName;
                     break;
+                case "int":
+                case "bigint":
+                case "smallint":
+                case "tinyint":
+                case "bit":
+                case "money":
+                case "smallmoney":
+                case "real":
+                case "date":
+                case "datetime":
+                case "smalldatetime":
+                case "uniqueidentifier":
+                    datatype.FullTypeName = datatype.TypeName;
+                    break;
+                case "datetime2":
+                case "time":
+                case "datetimeoffset":
+                    datatype.FullTypeName = datatype.TypeName + "(" + Convert.ToString(datatype.NumericScale) + ")";
+                    break;
                 case "TIME":
                 case "TIMESTAMP":
                 case "TIMESTAMP_NTZ":
@@ -114,9 +135,9 @@ namespace CalreVik.Connectivity.SqlServer
                     }
                     break;
                 default:
-                    // Size 50 on "VARCHAR2" gives "VARCHAR2(50)".
+                    // Size 50 on "VARCHAR2" gives "VARCHAR2(50)"; a max length (0 or -1) gives "(max)".
                     if (datatype.Size != null)
-                        datatype.FullTypeName = datatype.TypeName + "(" + Convert.ToString(datatype.Size) + ")";
+                        datatype.FullTypeName = datatype.TypeName + "(" + (datatype.Size > 0 ? Convert.ToString(datatype.Size) : "max") + ")";
                     else
                         datatype.FullTypeName = datatype.TypeName;
                     break;
