@@ -903,9 +903,11 @@ public class SqlServerDiscoveryService : DatabaseDiscoveryServiceBase
             throw new InvalidOperationException("Schemata data have not been loaded");
         }
 
-        // The first loaded schema row is returned whatever schema is requested. First throws
-        // InvalidOperationException when the "Schemata" table has no rows.
-        var row = _dataSet.Tables["Schemata"].Select().First();
+        var row = _dataSet.Tables["Schemata"].Select("name = '" + schema?.Replace("'", "''") + "'").FirstOrDefault();
+        if (row == null)
+        {
+            return null;
+        }
 
         var element = new SchemaElement()
         {
