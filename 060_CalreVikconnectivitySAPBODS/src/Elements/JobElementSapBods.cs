@@ -221,9 +221,8 @@ public class JobElementSapBods : SapBodsElement
         foreach (var element in resultCartographyElementsSqlParsing)
         {
             var destColumn = element as ColumnElement;
-            // The first non-column element ends the whole loop, so later columns in the parse
-            // result are not linked.
-            if(destColumn == null) return;
+            // A non-column element is skipped; later columns in the parse result are still linked.
+            if(destColumn == null) continue;
             transformationElement.AddTargetElement(element);
             foreach (var sourceCol  in destColumn.GetSourceElements()) 
             {
