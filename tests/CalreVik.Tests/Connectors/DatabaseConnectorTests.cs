@@ -106,6 +106,21 @@ public class DatabaseConnectorTests
         }
     }
 
+    [Theory]
+    [InlineData("decimal", 18, 18, 2, "decimal(18,2)")]
+    [InlineData("int", 10, 10, 0, "int")]
+    [InlineData("datetime2", 8, 27, 7, "datetime2(7)")]
+    [InlineData("nvarchar", 0, 0, 0, "nvarchar(max)")]
+    [InlineData("varchar", 40, 0, 0, "varchar(40)")]
+    public void Sql_Server_column_types_read_from_sys_types_get_their_full_names(string type, int length, int precision, int scale, string fullName)
+    {
+        // The values the column query of the SQL Server discovery service reads from sys.columns and sys.types.
+        var dataType = new CalreVik.Connectivity.SqlServer.SqlServerTools(Logger).SqlDataTypeRedefinition(
+            new SqlDataType { TypeName = type, Size = length, NumericPrecision = precision, NumericScale = scale });
+
+        Assert.Equal(fullName, dataType.FullTypeName);
+    }
+
     [Fact]
     public void Test_connection_to_a_missing_host_reports_the_connector_error()
     {

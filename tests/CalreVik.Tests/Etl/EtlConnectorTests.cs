@@ -85,6 +85,91 @@ public class EtlConnectorTests
     }
 
     [Fact]
+    public void Dbt_discover_skips_other_json_files_and_reads_a_manifest_with_a_composite_unique_key()
+    {
+        var folder = NewFolder();
+        try
+        {
+            // An unrelated JSON file whose top level is an array, as tools leave in project subfolders.
+            Directory.CreateDirectory(Path.Combine(folder, "logs"));
+            File.WriteAllText(Path.Combine(folder, "logs", "runs.json"), """[ { "run": 1 } ]""");
+            File.WriteAllText(Path.Combine(folder, "manifest.json"), """
+            {
+              "metadata": { "adapter_type": "postgres", "project_name": "shop" },
+              "sources": {},
+              "nodes": {
+                "model.shop.orders": { "name": "orders", "package_name": "shop", "original_file_path": "models/orders.sql",
+                                       "raw_code": "select 1 as id", "relation_name": "db.public.orders", "database": "db", "schema": "public",
+                                       "config": { "materialized": "incremental", "incremental_strategy": "merge", "unique_key": [ "id", "day" ] },
+                                       "columns": {}, "depends_on": { "macros": [], "nodes": [] } }
+              },
+              "macros": {},
+              "child_map": { "model.shop.orders": [] },
+              "parent_map": { "model.shop.orders": [] }
+            }
+            """);
+
+            var connector = new DbtConnectivityConnector(new DbtDiscoveryService(new DbtProvider(folder, Logger), Logger), Parameters(), Logger);
+
+            Assert.Equal("shop", Assert.IsType<ProjectElement>(Assert.Single(connector.Discover().CartographyElements)).Name);
+        }
+        finally
+        {
+            Directory.Delete(folder, true);
+        }
+    }
+
+    [Fact]
+    public void Dbt_traverse_of_raw_models_resolves_refs_tags_and_macro_lists()
+    {
+        var folder = NewFolder();
+        try
+        {
+            var manifest = Path.Combine(folder, "manifest.json");
+            // No compiled folder: the raw code is resolved. stg_orders comes first and its name ends with "orders";
+            // report uses whitespace-control tags; pick is called with a positional list and a keyword argument.
+            File.WriteAllText(manifest, """
+            {
+              "metadata": { "adapter_type": "postgres", "project_name": "shop" },
+              "sources": {},
+              "nodes": {
+                "model.shop.stg_orders": { "name": "stg_orders", "package_name": "shop", "original_file_path": "models/stg_orders.sql",
+                                           "raw_code": "select id from db.staging.raw_orders", "relation_name": "db.staging.stg_orders",
+                                           "database": "db", "schema": "staging", "columns": {}, "depends_on": { "macros": [], "nodes": [] } },
+                "model.shop.orders": { "name": "orders", "package_name": "shop", "original_file_path": "models/orders.sql",
+                                       "raw_code": "select id from db.sales.raw", "relation_name": "db.sales.orders",
+                                       "database": "db", "schema": "sales", "columns": {}, "depends_on": { "macros": [], "nodes": [] } },
+                "model.shop.report": { "name": "report", "package_name": "shop", "original_file_path": "models/report.sql",
+                                       "raw_code": "{%- set unused = 1 -%}\nselect id from {{ ref('orders') }}", "relation_name": "db.sales.report",
+                                       "database": "db", "schema": "sales", "columns": {}, "depends_on": { "macros": [], "nodes": [ "model.shop.orders" ] } },
+                "model.shop.picked": { "name": "picked", "package_name": "shop", "original_file_path": "models/picked.sql",
+                                       "raw_code": "select {{ pick([\"id\", \"day\"], tbl=\"db.sales.orders\") }}", "relation_name": "db.sales.picked",
+                                       "database": "db", "schema": "sales", "columns": {}, "depends_on": { "macros": [ "macro.shop.pick" ], "nodes": [] } }
+              },
+              "macros": {
+                "macro.shop.pick": { "name": "pick", "macro_sql": "{% macro pick(cols, tbl) %}\n{% for c in cols %}{{ c }}{% endfor %} from {{ tbl }}\n{%- endmacro %}",
+                                     "depends_on": { "macros": [] } }
+              },
+              "child_map": { "model.shop.stg_orders": [], "model.shop.orders": [ "model.shop.report" ], "model.shop.report": [], "model.shop.picked": [] },
+              "parent_map": { "model.shop.stg_orders": [], "model.shop.orders": [], "model.shop.report": [ "model.shop.orders" ], "model.shop.picked": [] }
+            }
+            """);
+
+            var connector = new DbtConnectivityConnector(new DbtDiscoveryService(new DbtProvider(folder, Logger), Logger), Parameters(), Logger);
+            var project = Assert.IsType<ProjectElement>(Assert.Single(connector.Traverse(manifest).CartographyElements));
+
+            var report = project.Treatments.Single(t => t.Name == "model.shop.report");
+            var id = report.TargetTransformations.Single(t => t.Name == "model.shop.report.id");
+            Assert.Equal("orders", Assert.IsType<ColumnElement>(Assert.Single(id.GetSourceElements())).TableOrView.Name);
+            Assert.Contains(project.Treatments, t => t.Name == "model.shop.picked");
+        }
+        finally
+        {
+            Directory.Delete(folder, true);
+        }
+    }
+
+    [Fact]
     public void Talend_traverse_of_a_job_gives_the_tables_its_query_reads_and_its_output_writes()
     {
         var folder = NewFolder();
@@ -140,6 +225,99 @@ public class EtlConnectorTests
         finally
         {
             Directory.Delete(folder, true);
+        }
+    }
+
+    /// <summary>
+    /// Writes a Talend project with one job whose context holds the given parameters and whose output writes the given table.
+    /// </summary>
+    private static void WriteTalendProject(string folder, string contextParameters, string table)
+    {
+        File.WriteAllText(Path.Combine(folder, "talend.project"), """
+        <xmi:XMI xmi:version="2.0" xmlns:xmi="http://www.omg.org/XMI" xmlns:TalendProperties="http://www.talend.org/properties">
+          <TalendProperties:Project xmi:id="_prj1" label="SALES" productVersion="8.0.1"/>
+        </xmi:XMI>
+        """);
+        Directory.CreateDirectory(Path.Combine(folder, "process"));
+        File.WriteAllText(Path.Combine(folder, "process", "LoadOrders_0.1.properties"), """
+        <xmi:XMI xmi:version="2.0" xmlns:xmi="http://www.omg.org/XMI" xmlns:TalendProperties="http://www.talend.org/properties">
+          <TalendProperties:Property xmi:id="_p1" id="_job1" label="LoadOrders" description="copies the orders">
+            <additionalProperties key="created_date" value="2024-01-02T10:00:00"/>
+            <additionalProperties key="modified_date" value="2024-02-03T11:00:00"/>
+          </TalendProperties:Property>
+        </xmi:XMI>
+        """);
+        File.WriteAllText(Path.Combine(folder, "process", "LoadOrders_0.1.item"), $"""
+        <talendfile:ProcessType xmlns:talendfile="platform:/resource/org.talend.model/model/TalendFile.xsd" defaultContext="Default">
+          <context name="Default">{contextParameters}</context>
+          <node componentName="tDBOutput">
+            <elementParameter name="UNIQUE_NAME" value="tDBOutput_1"/>
+            <elementParameter name="TABLE" value="{table}"/>
+          </node>
+        </talendfile:ProcessType>
+        """);
+    }
+
+    [Fact]
+    public void Talend_context_parameter_whose_name_begins_with_another_resolves_to_its_own_value()
+    {
+        var folder = NewFolder();
+        try
+        {
+            WriteTalendProject(folder, """<contextParameter name="out" value="staging"/><contextParameter name="out_table" value="orders_copy"/>""", "context.out_table");
+
+            var connector = new TalendConnectivityConnector(new TalendDiscoveryService(new TalendPathProvider(folder, Logger), Logger), Parameters(), Logger);
+            var project = Assert.IsType<ProjectElement>(Assert.Single(connector.Traverse("_prj1").CartographyElements));
+
+            Assert.Equal("orders_copy", Assert.Single(Assert.Single(Assert.Single(project.Treatments).TargetTransformations).TargetTables).Name);
+        }
+        finally
+        {
+            Directory.Delete(folder, true);
+        }
+    }
+
+    [Fact]
+    public void Talend_traverse_of_two_copies_of_a_project_gives_each_job_its_transformations_once()
+    {
+        var folder = NewFolder();
+        try
+        {
+            foreach (var copy in new[] { "v1", "v2" })
+            {
+                Directory.CreateDirectory(Path.Combine(folder, copy));
+                WriteTalendProject(Path.Combine(folder, copy), """<contextParameter name="target" value="orders_copy"/>""", "context.target");
+            }
+
+            var connector = new TalendConnectivityConnector(new TalendDiscoveryService(new TalendPathProvider(folder, Logger), Logger), Parameters(), Logger);
+            var projects = connector.Traverse("_prj1").CartographyElements.OfType<ProjectElement>().ToList();
+
+            Assert.Equal(2, projects.Count);
+            Assert.All(projects, p => Assert.Single(Assert.Single(p.Treatments).TargetTransformations));
+        }
+        finally
+        {
+            Directory.Delete(folder, true);
+        }
+    }
+
+    [Fact]
+    public void Talend_discover_under_a_relative_root_finds_the_project_of_a_subfolder()
+    {
+        // A root given relative to the working directory, with the project one level down.
+        var root = "etl_" + Guid.NewGuid().ToString("N")[..8];
+        try
+        {
+            Directory.CreateDirectory(Path.Combine(root, "sales"));
+            WriteTalendProject(Path.Combine(root, "sales"), """<contextParameter name="target" value="orders_copy"/>""", "context.target");
+
+            var connector = new TalendConnectivityConnector(new TalendDiscoveryService(new TalendPathProvider(root, Logger), Logger), Parameters(), Logger);
+
+            Assert.Equal("SALES", Assert.IsType<ProjectElement>(Assert.Single(connector.Discover().CartographyElements)).Name);
+        }
+        finally
+        {
+            Directory.Delete(root, true);
         }
     }
 
