@@ -162,11 +162,9 @@ namespace CalreVik.Front.BLL.Authentication.NavigationContext
                 long? id = UserId;
                 if (id != null)
                 {
-                    // The user service is resolved from the root container, not from the scope
-                    // opened here, so the using block does not govern that instance.
-                    using (DependencyLocator.Container.BeginLifetimeScope())
+                    using (var scope = DependencyLocator.Container.BeginLifetimeScope())
                     {
-                        var userService = DependencyLocator.Container.Resolve<IUserService>();
+                        var userService = scope.Resolve<IUserService>();
                         return userService.GetById(id.Value);
                     }
                 }
