@@ -830,9 +830,9 @@ namespace CalreVik.Front.BLL.MVC.Controllers
             // those domains.
             if (domainIds != null)
             {
-                // With a filter, a grant whose DomainId is null throws InvalidOperationException
-                // when Value is read. Without a filter such grants still count.
-                draf = draf.Where(draf => domainIds.Contains(draf.DomainId.Value)).ToList();
+                // With a filter, a grant whose DomainId is null does not pass it. Without a filter
+                // such grants still count.
+                draf = draf.Where(draf => draf.DomainId.HasValue && domainIds.Contains(draf.DomainId.Value)).ToList();
             }
 
             // Matching is by feature id, so the grants only need to carry ids, not the feature
