@@ -186,8 +186,8 @@ namespace CalreVik.Front.UI.Controllers
         {
             var tagMenuAppFeatureId = _applicationFeatureService.GetByName("FunctionalityAccess_TagInPortal")!.Id;
 
-            // DomainId.Value throws for a feature right that has no domain.
-            var result = userRights.UserDomainRoleApplicationFeature.Any(draf => draf.ApplicationFeatureId == tagMenuAppFeatureId && portalDomainIds.Contains(draf.DomainId.Value));
+            // A feature right that has no domain is in none of the portal domains.
+            var result = userRights.UserDomainRoleApplicationFeature.Any(draf => draf.ApplicationFeatureId == tagMenuAppFeatureId && draf.DomainId.HasValue && portalDomainIds.Contains(draf.DomainId.Value));
 
             return result;
         }
