@@ -52,7 +52,7 @@ namespace CalreVik.Front.BLL.Security.UserMetadataRights
             if (metadataTypeIds != null)
             {
                 userMetadataRights = userMetadataRights
-                    .Where(drmr => metadataTypeIds.Contains(drmr.MetadataTypeId.GetValueOrThrow())).ToList();
+                    .Where(drmr => drmr.MetadataTypeId.HasValue && metadataTypeIds.Contains(drmr.MetadataTypeId.Value)).ToList();
             }
 
             return userMetadataRights;
