@@ -90,7 +90,7 @@ namespace CalreVik.Front.BLL.MVC.TagHelpers
                 output.TagName = "img";
             }
             // To force close tag for Img 
-            output.TagMode = TagMode.SelfClosing;
+            output.TagMode = picturePath == null ? TagMode.StartTagAndEndTag : TagMode.SelfClosing;
 
             if (picturePath != null)
             {

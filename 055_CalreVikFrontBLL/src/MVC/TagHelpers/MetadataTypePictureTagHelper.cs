@@ -82,7 +82,7 @@ namespace CalreVik.Front.BLL.MVC.TagHelpers
                 output.TagName = "img";
             }
 
-            output.TagMode = TagMode.SelfClosing;
+            output.TagMode = picturePath == null ? TagMode.StartTagAndEndTag : TagMode.SelfClosing;
 
             if (picturePath != null)
             {
