@@ -40,7 +40,7 @@ namespace CalreVik.Front.BLL.MVC.Models
             UserFullName = user.FullName;
             // First letter of the first name plus first letter of the last name, upper-cased. For
             // example, "mary" and "jones" give "MJ".
-            UserInitial = user.FirstName.Substring(0, 1).ToUpper() + user.LastName.Substring(0, 1).ToUpper();
+            UserInitial = (string.IsNullOrEmpty(user.FirstName) ? "" : user.FirstName.Substring(0, 1).ToUpper()) + (string.IsNullOrEmpty(user.LastName) ? "" : user.LastName.Substring(0, 1).ToUpper());
             var userPicture = _userPictureService.GetForUser(user, pictureFormat);
 
             // UserPicture and UserColor are exclusive; for a non-null user, exactly one of them is
