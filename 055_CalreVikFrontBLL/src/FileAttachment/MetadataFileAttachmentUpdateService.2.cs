@@ -18,6 +18,7 @@ namespace CalreVik.Front.BLL.FileAttachment
         private readonly IWebsiteHostingHelper _hostingHelper;
         private readonly IDirectoryManager _directoryManager;
         private static string FileAttachmentPath = UIPathsConsts.UploadedFilesPath;
+        private static readonly object StoreLock = new object();
 
         public MetadataFileAttachmentUpdateService(IFileManager fileManager, IWebsiteHostingHelper hostingHelper,
             IDirectoryManager directoryManager)
@@ -84,8 +85,12 @@ namespace CalreVik.Front.BLL.FileAttachment
 
             try
             {
-                var fileName = ComputeFileKey(file);
-                StoreFile(fileName, file);
+                string fileName;
+                lock (StoreLock)
+                {
+                    fileName = ComputeFileKey(file);
+                    StoreFile(fileName, file);
+                }
                 updateResult.PhysicalFileName = fileName;
                 updateResult.Result = FileAttachmentUpdateResultEnum.Success;
                 return updateResult;
@@ -150,7 +155,14 @@ namespace CalreVik.Front.BLL.FileAttachment
         /// <returns></returns>
         private string ComputeFileKey(IMemoryFile file)
         {
-            return DateTime.Now.ToString("yyyy-MM-dd-T-HH-mm-ss") + "_" + file.Filename;
+            var timestamp = DateTime.Now;
+            var key = timestamp.ToString("yyyy-MM-dd-T-HH-mm-ss") + "_" + file.Filename;
+            while (_fileManager.Exists(Path.Combine(GetPhysicalPathForUploadedFiles().FullName, key)))
+            {
+                timestamp = timestamp.AddSeconds(1);
+                key = timestamp.ToString("yyyy-MM-dd-T-HH-mm-ss") + "_" + file.Filename;
+            }
+            return key;
         }
 
         /// <summary>
