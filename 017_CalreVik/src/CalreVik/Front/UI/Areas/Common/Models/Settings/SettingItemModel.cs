@@ -135,12 +135,13 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Settings
             SettingDefaultValue = definition.DefaultValue;
             ConditionSettingDefinitionId = definition.ConditionSettingDefinitionId;
             ConditionSettingDefinitionValue = definition.ConditionSettingDefinitionValue;
-            // A LongInteger default always overwrites IntegerValue, even when a stored value
-            // exists; for example a default of "30" gives 30. Convert.ToInt32 throws for text that
-            // is not a number or is outside the Int32 range.
-            if (definition.DataType.InternalName.Equals("LongInteger") && !string.IsNullOrEmpty(SettingDefaultValue))
+            // A LongInteger takes the stored value, or the default when nothing is stored; for
+            // example a default of "30" gives 30. Convert.ToInt64 throws for text that is not a
+            // number.
+            var integerText = string.IsNullOrEmpty(StringValue) ? SettingDefaultValue : StringValue;
+            if (definition.DataType.InternalName.Equals("LongInteger") && !string.IsNullOrEmpty(integerText))
             {
-                IntegerValue = Convert.ToInt32(SettingDefaultValue);
+                IntegerValue = Convert.ToInt64(integerText);
             }
         }
 
