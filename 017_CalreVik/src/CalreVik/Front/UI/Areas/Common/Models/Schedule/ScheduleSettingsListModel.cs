@@ -107,6 +107,11 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Schedule
             {
                 var settingModel = new SettingItemModel();
                 settingModel.Load(scheduleSetting, settingDefinition: null);
+                // A ProtectedString setting is masked as in the generic path.
+                if (scheduleSetting.SettingDefinition.DataType.InternalName == "ProtectedString" && settingModel.StringValue != null)
+                {
+                    settingModel.StringValue = Regex.Replace(settingModel.StringValue, "(.*)*", "*");
+                }
                 // Keys without a case keep the raw value that SettingItemModel.Load produced.
                 switch (scheduleSetting.SettingDefinition.SettingKey)
                 {
