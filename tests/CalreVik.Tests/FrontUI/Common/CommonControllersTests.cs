@@ -131,5 +131,25 @@ namespace CalreVik.Tests.FrontUI.Common
 
             Assert.Empty(Assert.IsType<List<AutoCompleteSuggestionModel>>(json.Value));
         }
+
+        [Fact]
+        public void Two_attachments_of_one_name_sent_within_a_second_are_both_kept()
+        {
+            var webRoot = new Start.AccountControllerTests.WebRoot { WebRootPath = System.IO.Directory.CreateTempSubdirectory("attachments").FullName };
+            var attachments = new CalreVik.Front.BLL.FileAttachment.MetadataFileAttachmentUpdateService(new CalreVik.Framework.FileSystem.FileManager(),
+                new CalreVik.Front.BLL.MVC.WebsiteHostingHelper(webRoot), new CalreVik.Framework.FileSystem.DirectoryManager());
+            CalreVik.Framework.FileSystem.Types.MemoryFile Notes(string text) =>
+                new("notes.txt", "text/plain", new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(text)));
+            // Both are sent early in the same second.
+            while (DateTime.Now.Millisecond > 500)
+                System.Threading.Thread.Sleep(10);
+
+            var first = attachments.UpdateMetadataFileAttachment(Notes("first"));
+            var second = attachments.UpdateMetadataFileAttachment(Notes("second"));
+
+            Assert.NotEqual(first.PhysicalFileName, second.PhysicalFileName);
+            Assert.Equal("first", System.IO.File.ReadAllText(attachments.GetAttachedFile(first.PhysicalFileName).FullName));
+            Assert.Equal("second", System.IO.File.ReadAllText(attachments.GetAttachedFile(second.PhysicalFileName).FullName));
+        }
     }
 }

@@ -192,6 +192,33 @@ namespace CalreVik.Tests.FrontUI.Import
         }
 
         [Fact]
+        public void The_history_page_of_a_csv_schedule_shows_its_stored_number_hides_its_password_and_an_association_no_longer_there()
+        {
+            var container = _backEnd.Container;
+            var scheduleId = NewSchedule("settings-" + Guid.NewGuid().ToString("N"));
+            var definitions = container.Resolve<ISettingDefinitionService>();
+            var stored = container.Resolve<IScheduleSettingService>();
+            void Store(Func<CalreVik.BLL.Core.Entities.Settings.Abstractions.ISettingDefinition, bool> which, string value)
+            {
+                var setting = new CalreVik.BLL.Core.Entities.Scheduler.ScheduleSetting(definitions) { ScheduleId = scheduleId, SettingDefinitionId = definitions.GetAll().First(which).Id };
+                setting.SetValue(value);
+                stored.Save(setting);
+            }
+            var metadataTypeId = container.Resolve<IMetadataTypeService>().GetAll().First().Id.Value;
+            var removedAssociationId = container.Resolve<CalreVik.BLL.Core.Services.Abstractions.Associations.IAssociationDefinitionService>().GetAll().Max(d => d.Id.Value) + 1000;
+            Store(d => d.SettingKey == "MetadataType", metadataTypeId.ToString());
+            Store(d => d.SettingKey == "AssociationDefinition", removedAssociationId.ToString());
+            Store(d => d.DataType.Is("ProtectedString"), "Secret-1");
+
+            var view = Assert.IsType<ViewResult>(NewController<ScheduleHistoryController>().History(scheduleId));
+
+            var settings = Assert.IsType<ScheduleHistoryViewModel>(view.Model).ScheduleParameters.Settings;
+            Assert.Equal(metadataTypeId, settings.Single(s => s.SettingName == "MetadataType").IntegerValue);
+            Assert.Empty((System.Collections.IEnumerable)settings.Single(s => s.SettingName == "AssociationDefinition").JsonDeserialise);
+            Assert.DoesNotContain(settings, s => s.ValueType == "ProtectedString");
+        }
+
+        [Fact]
         public void An_unknown_schedule_sends_the_history_page_home()
         {
             var redirect = Assert.IsType<RedirectToActionResult>(NewController<ScheduleHistoryController>().History(long.MaxValue));
