@@ -204,6 +204,8 @@ namespace CalreVik.Front.BLL.Graph.Services
     {
       var metadataInstance = _metadataInstanceService.GetById(metadataId);
       GraphModel graphModel = new GraphModel();
+      _yPosition = 0;
+      _deployableLink.Clear();
       if (displayLegend)
         graphModel.Legend = _impactAnalysisLegendMapping.GetImpactAnalysisLegend(metadataTypes);
 
