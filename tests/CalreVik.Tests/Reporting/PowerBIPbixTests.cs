@@ -41,13 +41,37 @@ namespace CalreVik.Tests.Reporting
   }
 }";
 
-        private static MemoryStream MakePbix()
+        // The partition renames two columns in one step, and the table defines a measure.
+        private const string DataModelSchemaWithRenamesAndMeasure = @"{
+  ""name"": ""model1"",
+  ""model"": {
+    ""tables"": [
+      {
+        ""name"": ""Orders"",
+        ""columns"": [
+          { ""name"": ""Amount"", ""dataType"": ""double"", ""sourceColumn"": ""Amount"" },
+          { ""name"": ""Region"", ""dataType"": ""string"", ""sourceColumn"": ""Region"" }
+        ],
+        ""measures"": [ { ""name"": ""Total amount"", ""expression"": ""SUM(Orders[Amount])"" } ],
+        ""partitions"": [ { ""name"": ""Orders"", ""source"": { ""type"": ""m"", ""expression"": [
+          ""let"",
+          ""    Source = Sql.Database(\""srv\"", \""sales\""),"",
+          ""    dbo_Orders = Source{[Schema=\""dbo\"",Item=\""Orders\""]}[Data],"",
+          ""    #\""Renamed Columns\"" = Table.RenameColumns(dbo_Orders,{{\""amt\"", \""Amount\""}, {\""reg\"", \""Region\""}})"",
+          ""in"",
+          ""    #\""Renamed Columns\"""" ] } } ]
+      }
+    ]
+  }
+}";
+
+        private static MemoryStream MakePbix(string dataModelSchema = DataModelSchema)
         {
             var pbix = new MemoryStream();
             using (var zip = new ZipArchive(pbix, ZipArchiveMode.Create, true))
             {
                 using var writer = new StreamWriter(zip.CreateEntry("DataModelSchema").Open(), Encoding.Unicode);
-                writer.Write(DataModelSchema);
+                writer.Write(dataModelSchema);
             }
             pbix.Position = 0;
             return pbix;
@@ -69,6 +93,26 @@ namespace CalreVik.Tests.Reporting
             Assert.Equal("Orders", column.TableOrView.Name);
             Assert.Equal("dbo", column.TableOrView.Schema.Name);
             Assert.Equal("sales", column.TableOrView.Schema.Database.Name);
+        }
+
+        [Fact]
+        public void Columns_renamed_together_come_from_their_source_columns_and_a_measure_is_kept_in_the_layer()
+        {
+            var service = new PBIDiscoveryService(new PBIConnectionProvider(), LogManager.GetCurrentClassLogger());
+            var files = service.UnzipAndReadReportFile(MakePbix(DataModelSchemaWithRenamesAndMeasure));
+            var model = service.TransformDataModelFileToJson(files.Single(f => f.Filename == "DataModelSchema"));
+
+            var layer = new AnalyzerDataModelSchema().GetSemanticLayer(model, "Sales report", "r1");
+
+            var amount = layer.SemanticLayerObjects.Single(o => o.Uid == "r1@Orders@Amount");
+            Assert.Equal("amt", Assert.IsType<ColumnElement>(Assert.Single(amount.GetSourceElements())).Name);
+            var region = layer.SemanticLayerObjects.Single(o => o.Uid == "r1@Orders@Region");
+            Assert.Equal("reg", Assert.IsType<ColumnElement>(Assert.Single(region.GetSourceElements())).Name);
+            var total = layer.SemanticLayerObjects.Single(o => o.Uid == "r1@Orders@Total amount");
+            Assert.Equal("SUM(Orders[Amount])", total.FormuleSelect);
+            var column = Assert.IsType<ColumnElement>(Assert.Single(total.GetSourceElements()));
+            Assert.Equal("amt", column.Name);
+            Assert.Equal("Orders", column.TableOrView.Name);
         }
     }
 }
