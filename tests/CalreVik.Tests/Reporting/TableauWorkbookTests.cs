@@ -121,11 +121,15 @@ namespace CalreVik.Tests.Reporting
         }
 
         [Fact]
-        public void A_relation_without_its_named_connection_leaves_a_queries_warning()
+        public void A_relation_without_its_named_connection_still_gives_its_query_and_sheets()
         {
-            var document = Analyze(Twb.Replace("_.fcp.ObjectModelEncapsulateLegacy.true...relation connection='sqlserver.1'", "relation connection='missing'"));
+            var document = Analyze(Twb.Replace("_.fcp.ObjectModelEncapsulateLegacy.true...relation connection='sqlserver.1'", "relation connection='missing'"), "Sheet 1");
 
-            Assert.Contains(document.MessageElements.WarningMessages, m => m.Key == "QueriesRecoveryError");
+            Assert.DoesNotContain(document.MessageElements.WarningMessages, m => m.Key == "QueriesRecoveryError");
+            var query = Assert.Single(document.Queries);
+            Assert.Equal("Orders (sales)", query.Name);
+            Assert.Contains(query.SemanticLayerObjects, o => o.Name == "amount");
+            Assert.Single(document.Worksheets);
         }
     }
 }
