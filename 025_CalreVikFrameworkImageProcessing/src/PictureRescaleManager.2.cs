@@ -89,7 +89,7 @@ public class PictureRescaleManager : IPictureRescaleManager
                 Logger.Debug("Actual computed size for existing image : " + pictureFormat.ResolutionAsString());
 
                 using (var container =
-                        new MagickImage((IMagickImage<byte>)(new MagickImage(fill, (uint)pictureFormat.Width, (uint)pictureFormat.Height))))
+                        new MagickImage(fill, (uint)pictureFormat.Width, (uint)pictureFormat.Height))
                 {
                     // Centres the resized image; e.g. 800x450 inside 800x600 gives x=0, y=75.
                     // Integer division drops an odd leftover pixel.
