@@ -54,7 +54,7 @@ namespace CalreVik.Contracts.Constants.UI
     }
 
     /// <summary>
-    /// Page addresses are app-relative and start with a slash, except DashboardPage.
+    /// Page addresses are app-relative and start with a slash.
     /// </summary>
     public static class UIUrlsConsts
     {
@@ -78,7 +78,7 @@ namespace CalreVik.Contracts.Constants.UI
         /// Has no leading slash, unlike the other pages, so it resolves relative to the current
         /// address.
         /// </summary>
-        public const string DashboardPage = "Dashboard/Dashboard";
+        public const string DashboardPage = "/Dashboard/Dashboard";
         public const string AdvancedModuleMetadataInstancePage = "/AdvancedModule/Metadata/MetadataInstanceAction";
         public const string AdvancedModuleGridPage = "/AdvancedModule/Metadata/ShowTypeServer";
         public const string ScheduleByTechnologyPage = "/Import/ScheduleByTechnology/Schedule";
