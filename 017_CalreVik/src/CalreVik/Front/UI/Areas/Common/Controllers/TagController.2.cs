@@ -170,6 +170,13 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                 return;
             }
 
+            var metadata = _metadataInstanceService.GetByIdFromDataBase(metadataId.Value);
+            if (!_userSecurityService.CheckUserAccessForApplicationFeature("FunctionalityAccess_TagAssignment", metadata.GetDomainId(), ActiveUserRightsProvider.GetNavigationRights()))
+            {
+                Logger.Error($"No right to delete TagAssignments for metadata with id {metadataId} and tag with id {tagId}");
+                return;
+            }
+
             var tagsAssignments = _tagAssignmentService.GetAllForTagIdAndMetadataId(tagId.Value, metadataId.Value, true);
 
             foreach (var t in tagsAssignments)

@@ -178,6 +178,16 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                     RequirePortalRefresh = false
                 });
             }
+            var metadata = _metadataInstanceService.GetByIdFromDataBase(metadataId.Value);
+            if (!_userSecurityService.CheckUserAccessForApplicationFeature("FunctionalityAccess_TagAssignment", metadata.GetDomainId(), ActiveUserRightsProvider.GetNavigationRights(false)))
+            {
+                Logger.Error($"No right to delete TagAssignments for metadata with id {metadataId} and tag with id {tagId}");
+
+                return Json(new
+                {
+                    RequirePortalRefresh = false
+                });
+            }
             var allTagAssignmentForTag = _tagAssignmentService.GetAllForTagId(tagId.Value, true);
             var tagAssignmentsToDelete = allTagAssignmentForTag.Where(ta => ta.MetadataId == metadataId).ToList();
             bool resultAtLastAssignment = allTagAssignmentForTag.Count - tagAssignmentsToDelete.Count == 0;
