@@ -64,6 +64,20 @@ namespace CalreVik.Tests.Connectivity
         }
 
         [Fact]
+        public void Traverse_of_a_csv_file_that_another_program_holds_open_ends_in_error()
+        {
+            var csv = Path.Combine(_folder, "orders.csv");
+            File.WriteAllText(csv, "Id;Amount\n1;10\n");
+            var service = _container.Resolve<IConnectivityService>();
+            using var heldOpen = new FileStream(csv, FileMode.Open, FileAccess.Read, FileShare.None);
+
+            var id = service.ExecuteConnectivity(ConnectorTypeEnum.CSV, "Orders", new Dictionary<string, string> { { "Path", csv } }, null, false);
+
+            Assert.Equal(ProcessingStatus.Error, service.GetStatus(id).ProcessingStatus);
+            Assert.Empty(service.GetStatuses(ProcessingStatus.Success));
+        }
+
+        [Fact]
         public void Statuses_filtered_by_status_list_the_runs_of_that_status()
         {
             var csv = Path.Combine(_folder, "a.csv");
