@@ -285,5 +285,24 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
             var listed = (global::Kendo.Mvc.UI.DataSourceResult)NewController<CalreVik.Front.UI.Controllers.TagController>().GetMetadata(new global::Kendo.Mvc.UI.DataSourceRequest(), tagId).Value;
             Assert.Equal(items.OrderBy(i => i), listed.Data.Cast<CalreVik.Front.UI.Models.Tag.TaggedMetadataGridViewModel>().Select(m => m.Id).OrderBy(i => i));
         }
+
+        [Fact]
+        public void A_tag_taken_off_one_of_its_items_on_the_tags_page_lists_only_the_other_item_when_the_grid_reloads()
+        {
+            var items = new[] { Create("Assets " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value, Create("Debts " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value };
+            var tagId = PersonalSpace.PersonalSpaceControllersTests.Member<long?>(Assert.IsType<JsonResult>(
+                NewController<TagController>().AddNewTag("balance" + Guid.NewGuid().ToString("N").Substring(0, 6))).Value, "TagId").Value;
+            foreach (var item in items)
+            {
+                Assert.IsType<PartialViewResult>(NewController<TagController>().AddTagAssignment(tagId, item));
+            }
+            NewController<CalreVik.Front.UI.Controllers.TagController>().GetMetadata(new global::Kendo.Mvc.UI.DataSourceRequest(), tagId);
+
+            var deleted = Assert.IsType<JsonResult>(NewController<CalreVik.Front.UI.Controllers.TagController>().DeleteTagAssignments(tagId, new List<long?> { items[0] })).Value;
+
+            Assert.Equal("success", PersonalSpace.PersonalSpaceControllersTests.Member<UserNotification>(deleted, "notif").Type);
+            var listed = (global::Kendo.Mvc.UI.DataSourceResult)NewController<CalreVik.Front.UI.Controllers.TagController>().GetMetadata(new global::Kendo.Mvc.UI.DataSourceRequest(), tagId).Value;
+            Assert.Equal(new[] { items[1] }, listed.Data.Cast<CalreVik.Front.UI.Models.Tag.TaggedMetadataGridViewModel>().Select(m => m.Id));
+        }
     }
 }
