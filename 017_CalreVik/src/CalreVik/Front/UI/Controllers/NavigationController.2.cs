@@ -123,7 +123,7 @@ namespace CalreVik.Front.UI.Controllers
             var activeRolesIdsForCurrentDomain = userRoleDomains.Where(d => d.DomainId == model.SelectedDomainId)
                                                                 .Select(rd => rd.RoleId!.Value);
 
-            var allUserCanBrowse = _securityService.VerifyIfUserCanBrowse(NavigationContextManager.User, activeRolesIdsForCurrentDomain, model.SelectedDomainId.Value);
+            var allUserCanBrowse = activeRolesIdsForCurrentDomain.Any() && _securityService.VerifyIfUserCanBrowse(NavigationContextManager.User, activeRolesIdsForCurrentDomain, model.SelectedDomainId.Value);
             if (!allUserCanBrowse) {
                 throw new RightsException("User does not have right for one or more of the requested objects.", NavigationContextManager.User.PrintableIdentifier);
             }

@@ -112,7 +112,7 @@ public class NavigationController : CalreVikControllerTracking
         //et les coupes éventuelles de ce domaine
         IEnumerable<RoleAndDomain> roleAndDomains = UserSecurityService.GetOwnedRoleAndDomains(NavigationContextManager.User);
         IEnumerable<long> roleIds = roleAndDomains.Where(d => d.DomainId == model.SelectedDomainId).Select(rd => rd.RoleId!.Value);
-        bool verifyRights = UserSecurityService.VerifyIfUserCanBrowse(NavigationContextManager.User, roleIds, model.SelectedDomainId.Value);
+        bool verifyRights = roleIds.Any() && UserSecurityService.VerifyIfUserCanBrowse(NavigationContextManager.User, roleIds, model.SelectedDomainId.Value);
 
         if (!verifyRights)
         {
