@@ -223,7 +223,8 @@ switch (Model.Field.DataType.InternalName)
         if (readonlyField)
         {
        Write(Html.HiddenFor(m => Model.FieldValue.StringValue, Model.FieldValue.StringValue));
-            Write(Html.Raw(Model.FieldValue.StringValue));
+            // The rich text is shown as HTML, cleaned of the markup that could run a script.
+            Write(Html.Raw(new Ganss.Xss.HtmlSanitizer().Sanitize(Model.FieldValue.StringValue ?? string.Empty)));
             break;
         }
             if (htmlAttributes.ContainsKey("style"))
