@@ -260,7 +260,7 @@ namespace AspNetCoreGeneratedDocument
 #nullable disable
             WriteLiteral(@"';
                 //retrieve current grid for association
-                var grid = $(""#"" + gridName).data(""kendoGrid"");
+                var grid = e.sender;
                 //loop all menu link for replace html
                 for (var i = 0; i < elements.length; i++) {
                     //retrieve input check box mandatory for display column in grid
@@ -498,7 +498,7 @@ WriteAttributeValue("", 13263, buttonDeleteId, 13263, 15, false);
                                         .Hidden(!displayColumn)
                                         .ClientTemplate($"#=generateColumnBoolean(data.FieldValues[{jField}]?.Value, '{field.InternalName}', true)#")
                                         .HeaderHtmlAttributes(new { data_datatype = field.DataType, data_column_type_id = field.Id }, true)
-                                        .ClientHeaderTemplate("<i class='fa fa-link mx-2'></i><label class='m-0 cut-text d-inline'>" + field.LabelName + "</label>")
+                                        .ClientHeaderTemplate("<i class='fa fa-link mx-2'></i><label class='m-0 cut-text d-inline'>" + System.Net.WebUtility.HtmlEncode(field.LabelName) + "</label>")
                                         .Filterable(f =>
                                         {
                                             f.UI("booleanFilter")
@@ -525,7 +525,7 @@ WriteAttributeValue("", 13263, buttonDeleteId, 13263, 15, false);
                                                 .Hidden(!field.DisplayInList)
                                                 .HeaderHtmlAttributes(new { data_column_type_id = field.Id }, true)
                                                 .ClientTemplate("#=generateColumn(data.FieldValues[" + jField + "].Value, data.MetadataInstanceId, data.PreviousMetadataInstance, false)#")
-                                                .ClientHeaderTemplate("<i class='fa fa-link mx-2'></i><label class='m-0 cut-text d-inline'>" + field.LabelName + "</label>");
+                                                .ClientHeaderTemplate("<i class='fa fa-link mx-2'></i><label class='m-0 cut-text d-inline'>" + System.Net.WebUtility.HtmlEncode(field.LabelName) + "</label>");
                                 }
                             }
                             else

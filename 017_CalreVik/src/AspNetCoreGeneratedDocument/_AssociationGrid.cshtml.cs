@@ -223,7 +223,7 @@ namespace AspNetCoreGeneratedDocument
                 Write(gridName);
                 WriteLiteral(@"';
         //retrieve current grid for association
-        var grid = $(""#"" + gridName).data(""kendoGrid"");
+        var grid = e.sender;
         //loop all menu link for replace html
        for (var i = 0; i < elements.length; i++) {
             //retrieve input check box mandatory for display column in grid
@@ -391,7 +391,7 @@ namespace AspNetCoreGeneratedDocument
                                         .Hidden(!visible)
                                         .ClientTemplate($"#=generateColumnBoolean(data.FieldValues[{jField}]?.Value, '{field.InternalName}', true)#")
                                         .HeaderHtmlAttributes(new { data_type = field.DataType })
-                                        .ClientHeaderTemplate("<i class='fa fa-link mx-2'></i><label class='m-0'>" + field.LabelName + "</label>")
+                                        .ClientHeaderTemplate("<i class='fa fa-link mx-2'></i><label class='m-0'>" + System.Net.WebUtility.HtmlEncode(field.LabelName) + "</label>")
                                         .Filterable(f =>
                                         {
                                             f.UI("booleanFilter").Extra(false).Operators(operators => operators
@@ -416,7 +416,7 @@ namespace AspNetCoreGeneratedDocument
                                         .IncludeInMenu(true)
                                         .Hidden(!field.DisplayInList)
                                         .ClientTemplate($"#=generateColumn(data.FieldValues[{jField}].Value, data.MetadataInstanceId, data.PreviousMetadataInstance)#")
-                                        .ClientHeaderTemplate("<i class='fa fa-link mx-2'></i><label class='m-0'>" + field.LabelName + "</label>");
+                                        .ClientHeaderTemplate("<i class='fa fa-link mx-2'></i><label class='m-0'>" + System.Net.WebUtility.HtmlEncode(field.LabelName) + "</label>");
                                 }
                             }
                             else
