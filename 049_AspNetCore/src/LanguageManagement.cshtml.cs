@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 
 [assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Areas_Administration_Views_Language_LanguageManagement), @"mvc.1.0.view", @"/Areas/Administration/Views/Language/LanguageManagement.cshtml")]
-[assembly:global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"10f2cfa444a6d9a3768b0a75e7516bf6ed55254f", @"/Areas/Administration/Views/Language/LanguageManagement.cshtml")]
 #pragma warning restore 1591
 
 namespace AspNetCore
