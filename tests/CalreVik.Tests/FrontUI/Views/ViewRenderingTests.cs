@@ -361,6 +361,32 @@ namespace CalreVik.Tests.FrontUI.Views
             Assert.Contains(inputs, i => i.Contains("type=\"text\"") && !i.Contains("required"));
         }
 
+        [Fact]
+        public async Task The_analysis_report_page_hands_its_script_the_metadata_address_whole()
+        {
+            var httpContext = SignedInAdminHttpContext(_backEnd, out var navigation, builder => builder.RegisterType<CalreVik.Front.BLL.MVC.Navigation.UriGenerator>());
+            var metadataInstances = _backEnd.Container.Resolve<IMetadataInstanceService>();
+            var metadata = _backEnd.Container.Resolve<CalreVik.BLL.Core.Services.Abstractions.Associations.IAssociationInstanceService>().GetAll()
+                .Where(a => !a.IsDeleted)
+                .SelectMany(a => a.InstanceElements)
+                .Select(e => metadataInstances.GetById(e.MetadataId.Value, true))
+                .First(m => m != null && !m.IsDeleted && m.GetDomainId() == navigation.ActiveDomain.Id);
+            var urlHelper = new Microsoft.AspNetCore.Mvc.Routing.UrlHelper(new ActionContext(httpContext, new RouteData(), new ActionDescriptor()));
+            var controller = ActivatorUtilities.CreateInstance<CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers.AnalysisReportController>(httpContext.RequestServices, urlHelper);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext, RouteData = new RouteData() };
+            controller.Url = urlHelper;
+            var result = Assert.IsType<ViewResult>(controller.GetAnalysisReport(metadata.Id, "breadcrumb"));
+            // The metadata's address as MetadataUrlProvider makes it in the app (here no endpoint is routed).
+            var redirectUrl = $"/Portal/PortalMetadata/PortalMetadataInstanceAction/{metadata.Id}?forDataMarketplace=False&fromUserFavorites=False";
+            ((CalreVik.Front.UI.Areas.ImpactAnalysis.Models.AnalysisReportViewModel)result.Model).RedirectUrl = redirectUrl;
+
+            var html = await Render(httpContext, "ImpactAnalysis", "AnalysisReport", result.ViewName, result.Model);
+
+            // The script string, read as the browser's script reads it, is the address with all its parameters.
+            var literal = Regex.Match(html, "redirectUrl : '([^']*)'").Groups[1].Value;
+            Assert.Equal(redirectUrl, Regex.Unescape(literal));
+        }
+
         private sealed class NoView : IView
         {
             public string Path => string.Empty;
