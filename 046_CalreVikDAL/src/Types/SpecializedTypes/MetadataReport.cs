@@ -134,10 +134,13 @@ namespace CalreVik.DAL.Types.SpecializedTypes
                 {
                     metaDataReport.NeedAnalyseAsc = true;
                     
-                    if (!Sources.Contains(metaDataReport))
-                        Sources.Add(metaDataReport);
-                    if (!metaDataReport.Targets.Contains(this))
-                        metaDataReport.Targets.Add(this);
+                    lock (LinksLock)
+                    {
+                        if (!Sources.Contains(metaDataReport))
+                            Sources.Add(metaDataReport);
+                        if (!metaDataReport.Targets.Contains(this))
+                            metaDataReport.Targets.Add(this);
+                    }
                 }
             }
         }
