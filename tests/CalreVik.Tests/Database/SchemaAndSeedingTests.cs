@@ -16,10 +16,9 @@ namespace CalreVik.Tests.Database
 {
     public class SchemaAndSeedingTests
     {
-        [Fact]
-        public void Starting_on_an_empty_database_applies_the_schema_then_seeds_it()
+        // The DAL's container as the back end registers it; its build applies the schema and seeds the database.
+        private static IContainer SeededContainer(PostgreSqlDatabase database)
         {
-            using var database = new PostgreSqlDatabase(applySchema: false);
             var builder = new ContainerBuilder();
             builder.RegisterModule<DALCoreDependenciesModule>();
             builder.RegisterInstance(Options.Create(database.Configuration)).As<IOptions<CalreVik.Framework.SettingsFile.ApplicationConfigurationObject>>();
@@ -29,9 +28,15 @@ namespace CalreVik.Tests.Database
                    .Where(t => t.Name.EndsWith("Repository"))
                    .AsImplementedInterfaces();
             builder.RegisterInstance(database.ContextProvider).As<CalreVikContextProvider>();
+            return builder.Build();
+        }
 
+        [Fact]
+        public void Starting_on_an_empty_database_applies_the_schema_then_seeds_it()
+        {
+            using var database = new PostgreSqlDatabase(applySchema: false);
             // Building the container runs the startable: the schema, then the seeding.
-            using var container = builder.Build();
+            using var container = SeededContainer(database);
 
             using var context = database.ContextProvider.GetContextInstance<CalreVik7Entities>();
             Assert.True(context.Users.Any(u => u.Login == "Admin"));
@@ -45,16 +50,7 @@ namespace CalreVik.Tests.Database
         public void The_seeded_items_get_their_own_labels_and_flags_and_a_rerun_flags_the_Common_domain_common_again()
         {
             using var database = new PostgreSqlDatabase(applySchema: false);
-            var builder = new ContainerBuilder();
-            builder.RegisterModule<DALCoreDependenciesModule>();
-            builder.RegisterInstance(Options.Create(database.Configuration)).As<IOptions<CalreVik.Framework.SettingsFile.ApplicationConfigurationObject>>();
-            builder.RegisterModule<DatabaseModule>();
-            builder.RegisterModule<SeedingModule>();
-            builder.RegisterAssemblyTypes(typeof(SynonymsRecordRepository).Assembly)
-                   .Where(t => t.Name.EndsWith("Repository"))
-                   .AsImplementedInterfaces();
-            builder.RegisterInstance(database.ContextProvider).As<CalreVikContextProvider>();
-            using var container = builder.Build();
+            using var container = SeededContainer(database);
 
             using (var context = database.ContextProvider.GetContextInstance<CalreVik7Entities>())
             {
