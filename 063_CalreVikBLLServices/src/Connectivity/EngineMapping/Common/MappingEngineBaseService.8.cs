@@ -317,8 +317,8 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Common
             }
             else
             {
-                // Unlike the technology lookup, this dereferences Schema.Database directly.
-                var resultCartographyElementsSqlParsing = SqlParserService.Parsing(columnElement.SQLalacarte.SqlQuery, technology, columnElement.SQLalacarte.Schema.Database);
+                // Like the technology lookup, the database falls back to the owning table's database.
+                var resultCartographyElementsSqlParsing = SqlParserService.Parsing(columnElement.SQLalacarte.SqlQuery, technology, columnElement.SQLalacarte.Schema?.Database ?? columnElement.TableOrView?.Schema?.Database);
                 resultOfSqlalacarte.AddRange(resultCartographyElementsSqlParsing);
                 dicResultOfSqlalacarte.Add(columnElement.SQLalacarte.SqlQuery, resultOfSqlalacarte);
             }
@@ -398,6 +398,7 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Common
                 {
                     try
                     {
+                        MetadataInstance sourceInstance = metadataInstance;
                         // A star column that forces transformation creation gets an intermediate
                         // transformation between the current instance and each matched column. The
                         // transformation is named "<current label>.<matched label>" and its
@@ -448,12 +449,12 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Common
                             }
 
                             // On remplace la source par la transformation qui a été crée
-                            metadataInstance = existingTransformations;
+                            sourceInstance = existingTransformations;
                         }
                         // If the matched instance already lists this instance's id among its
                         // sources, the association is flagged as already created.
-                        bool associationAlreadyCreatedForSwaggerFile = metadataInstance.Id.HasValue && elementForEngineMapping.SourceIds.Contains(metadataInstance.Id.Value);
-                        RegisterAssociationToBeSaved(metadataInstance, elementForEngineMapping.Instance, linkTerminationForMetadataInstance,
+                        bool associationAlreadyCreatedForSwaggerFile = sourceInstance.Id.HasValue && elementForEngineMapping.SourceIds.Contains(sourceInstance.Id.Value);
+                        RegisterAssociationToBeSaved(sourceInstance, elementForEngineMapping.Instance, linkTerminationForMetadataInstance,
                             associationAlreadyCreatedForSwaggerFile);
                         anyLinkDone = true;
                     }
