@@ -477,6 +477,7 @@ public class CsvMappingEngineService : IMappingEngineService
             Logger.Error($"Error in processing CSV import with id {scheduleExecutionId}");
             Logger.Error("The exception message of the error in processing CSV import is :  " + e.Message);
             Logger.Error("The StackTrace of the error in processing CSV import is :  " + e.StackTrace);
+            throw;
         }
         return importCsvResult;
     }
