@@ -27,13 +27,12 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Restitution
 
         /// <summary>
         /// Rebuilds the children from scratch. Uids that differ only in case fall into one group
-        /// only if they were already grouped as equal strings; otherwise ToDictionary throws on the
-        /// duplicate upper-cased key.
+        /// under their upper-cased key.
         /// </summary>
         public void AddSemanticLayerObject(List<MetadataInstance> instances, ILanguage language, Dictionary<string, List<long>> dicOfSourceIds, Field ObjectQualificationField, long currentLanguage)
         {
             ChildElement.Clear();
-            foreach (KeyValuePair<string, List<MetadataInstance>> kvp in instances.GroupBy(obj => obj.FieldValues.GetActiveFieldValue(_fieldKey, language.Id, false).Value)
+            foreach (KeyValuePair<string, List<MetadataInstance>> kvp in instances.GroupBy(obj => obj.FieldValues.GetActiveFieldValue(_fieldKey, language.Id, false).Value.ToUpper())
                 .ToDictionary(elt => elt.Key.ToUpper(), elt => elt.ToList()))
             {
                 List<ElementForEngineMapping> list = new List<ElementForEngineMapping>();
