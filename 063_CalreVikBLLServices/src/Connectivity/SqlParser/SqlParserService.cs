@@ -174,8 +174,8 @@ namespace CalreVik.BLL.Services.Connectivity.SqlParser
                         };
                     }
                     
-                    // A known database replaces the schema set above, so the split is lost here
-                    // and the raw base name is used.
+                    // A known database replaces the schema set above but keeps its name, so the
+                    // schema part of a two-part SQL Server base is kept.
                     if (databaseElement != null)
                     {
                         if (databaseElement.Schemata.Count == 1 && string.IsNullOrEmpty(relation.Target.Base?.Name))
@@ -188,7 +188,7 @@ namespace CalreVik.BLL.Services.Connectivity.SqlParser
                         {
                             targetColumn.TableOrView.Schema = new SchemaElement
                             {
-                                Name = relation.Target.Base?.Name,
+                                Name = targetColumn.TableOrView.Schema.Name,
                                 Database = databaseElement
                             };
                         }
