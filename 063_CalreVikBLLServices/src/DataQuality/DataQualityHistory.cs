@@ -44,9 +44,10 @@ namespace CalreVik.BLL.Services.DataQuality
         {
             get
             {
-                // Anything that is neither the control nor a campaign counts as observed. This
-                // throws a NullReferenceException when Metadata has no control.
-                return Metadata.Where(m => m.Id != Control.Id && Campaigns.All(c => c.Id != m.Id));
+                // Anything that is neither the control nor a campaign counts as observed. When
+                // Metadata has no control, only campaigns are excluded.
+                var control = Control;
+                return Metadata.Where(m => (control == null || m.Id != control.Id) && Campaigns.All(c => c.Id != m.Id));
             }
         }
 
