@@ -160,7 +160,7 @@ namespace CalreVik.BLL.Services.Export.Builder
                     }
                     fieldAndFieldValue.FieldValueId = fieldValue.Id;
                 }
-                else if(fieldsRights.Where(fr=> fr.FieldId == fieldValue.FieldId && fr.DomainId == metadataDomainId).ToList().Any())
+                else if(fieldsRights.Where(fr=> fr.FieldId == fieldValue.FieldId && fr.DomainId == metadataDomainId && fr.AllowRead).ToList().Any())
                 {
                     //we have more a read right for the field / domain
                     fieldAndFieldValue.FieldValue = GetFieldValueString(fieldValue, fieldValueEvaluator, ref dictValueListChoicesLabels, metadataDomainId);
