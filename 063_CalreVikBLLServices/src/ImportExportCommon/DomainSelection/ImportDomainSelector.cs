@@ -53,9 +53,9 @@ namespace CalreVik.BLL.Services.ImportExportCommon.DomainSelection
 				{
 					importDomainSelection.Result = DomainSelectionResult.UnknownName;
 					importDomainSelection.Messages.Add(new FileImportMessage(MessageLevelEnum.Warning,	"Unknown domain name : " + rowDomainString));
-					// An unknown name returns null, not the selection, so the warning added just
-					// above never reaches the caller.
-					return null;
+					// An unknown name returns the selection with Domain left null, so the warning added
+					// just above reaches the caller.
+					return importDomainSelection;
 				}
 				else
 				{
