@@ -725,7 +725,7 @@ namespace CalreVik.BLL.Services.ImportExportCommon
         {
 
 
-            // When any mandatory, non-domain field is unreadable, the row is rejected. The message
+            // When any composite-key, non-domain field is unreadable, the row is rejected. The message
             // lists the unreadable composite-key fields.
             if (!userRightForMetadataDomain.AllowReadOnCompositeKeyFields)
             {
@@ -775,9 +775,9 @@ namespace CalreVik.BLL.Services.ImportExportCommon
                     FieldVisibilityFilter.ShowAll,
                     CategoryVisibilityFilter.ShowAll), roleIds, true);
 
-                    // Mandatory, non-domain fields are taken as the composite key fields for the
+                    // Composite-key, non-domain fields are taken as the composite key fields for the
                     // read check.
-                    var compositKeyField = structure.AllFields().Where(f => f.IsMandatory && !f.IsDomainIdField);
+                    var compositKeyField = structure.AllFields().Where(f => f.IsPartOfCompositeKey && !f.IsDomainIdField);
                     var readableFields = structure.AllReadableFields().ToList();
                     var importMetadataTypeRights = new ImportMetadataTypeRights
                     {
