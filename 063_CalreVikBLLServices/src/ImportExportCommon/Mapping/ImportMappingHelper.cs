@@ -93,7 +93,7 @@ namespace CalreVik.BLL.Services.ImportExportCommon.Mapping
                 var column = dataTable.Columns[i];
 
                 var columnName = column.ColumnName;
-                var columnNameWithoutPrefix = string.Empty;
+                var columnNameWithoutPrefix = columnName;
                 Language language = null;
 
                 // Association columns are claimed first, so a column matched to a mandatory
@@ -108,12 +108,12 @@ namespace CalreVik.BLL.Services.ImportExportCommon.Mapping
                         if (!columnName.StartsWith(prefix)) continue;
 
                         columnNameWithoutPrefix = columnName.Replace(prefix, null);
-
-                        // A header like "Title->Translation" maps to field "Title" in the target
-                        // language. "Title->fr" maps to field "Title" in the default language. A
-                        // header with two arrows keeps its whole name.
-                        ParseFieldNameAndLanguage(targetLanguage, ref columnNameWithoutPrefix, ref language);
                     }
+
+                    // A header like "Title->Translation" maps to field "Title" in the target
+                    // language. "Title->fr" maps to field "Title" in the default language. A
+                    // header with two arrows keeps its whole name.
+                    ParseFieldNameAndLanguage(targetLanguage, ref columnNameWithoutPrefix, ref language);
 
                     // The flat-file reader's raw content column carries no field and must not be
                     // reported as unknown.
