@@ -128,9 +128,12 @@ namespace CalreVik.BLL.Services.Logs.Common
 
         public IMemoryFile GetArchiveContent(string logArchive)
         {
-            //NOTE : We don't validate the argument here because this is the archive manager that
-            // created the archive and have a strong control over file name (archive is not 
-            // part of the user input)
+            //NOTE : The archive manager created the archive and has a strong control over file name,
+            // so only a plain file name inside the working folder is accepted here
+            if (Path.GetFileName(logArchive) != logArchive || logArchive == "." || logArchive == "..")
+            {
+                throw new ArgumentException("Invalid archive name : " + logArchive, nameof(logArchive));
+            }
             return _fileManager.GetFile(Path.Combine(_logsArchiveWorkingFolder,logArchive)).GetAsMemoryFile("application/zip");
         }
 
