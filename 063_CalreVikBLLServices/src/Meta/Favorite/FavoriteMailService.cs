@@ -108,7 +108,7 @@ namespace CalreVik.BLL.Services.Meta.Favorite
             }
             else
             {
-                title = "<a style = 'width: 100 %; 'href = '{{BlockUrl}}'>{{BlockTitle}}</ a >";
+                title = "<a style = 'width: 100 %; 'href = '{{BlockUrl}}'>{{BlockTitle}}</a>";
             }
 
             // {{RowTitle}} is filled with text that itself holds {{BlockTitle}} and {{BlockUrl}},
