@@ -45,9 +45,16 @@ namespace CalreVik.BLL.Services.Meta.Fields
             var field = new Field(_dataTypeService, _weightService, _fieldCategoryService, _entityTranslationProvider);
             field.SetInternalFields("DomainId", "Domain of the metadata");
             field.FieldCategoryId = internalCategory.Id;
-            // Set from the element id whatever its type, so an association definition's id also
+            // An association definition's id goes to AssociationDefinitionId; any other element id
             // lands in MetadataTypeId.
-            field.MetadataTypeId = fieldAssociable.ElementId;
+            if (fieldAssociable.ElementType == FieldAssociableElementTypes.AssociationDefinition)
+            {
+                field.AssociationDefinitionId = fieldAssociable.ElementId;
+            }
+            else
+            {
+                field.MetadataTypeId = fieldAssociable.ElementId;
+            }
             field.IsMandatory = true;
             field.InsertOnly = false;
             field.DataTypeId = longIntegerDataType.Id;
