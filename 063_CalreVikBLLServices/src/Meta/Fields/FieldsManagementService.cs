@@ -564,12 +564,12 @@ namespace CalreVik.BLL.Services.Meta.Fields
                 if (!isDefaultCreation && existingField == null)
                 {
                     // New non-default fields go after the last non-deleted field of their category
-                    // and type. Example: orders 1, 2, 4 give 5. If the category is empty, Max of
-                    // nullable ints is null and null + 1 stays null.
-                    fieldInCreation.DisplayOrder = _fieldService.GetAllOrdered().Where(f =>
+                    // and type. Example: orders 1, 2, 4 give 5. If the category is empty, the
+                    // order starts at 1.
+                    fieldInCreation.DisplayOrder = (_fieldService.GetAllOrdered().Where(f =>
                             f.FieldCategoryId == fieldInCreation.FieldCategoryId &&
                             f.MetadataTypeId == fieldInCreation.MetadataTypeId &&
-                            !f.IsDeleted).Max(f => f.DisplayOrder) + 1;
+                            !f.IsDeleted).Max(f => f.DisplayOrder) ?? 0) + 1;
                 }
             }
 
