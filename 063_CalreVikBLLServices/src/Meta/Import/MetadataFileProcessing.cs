@@ -76,9 +76,8 @@ namespace CalreVik.BLL.Services.Meta.Import
         /// </summary>
         private List<ImportMetadataTypeRights> _userMetadataTypeRights = new List<ImportMetadataTypeRights>();
         /// <summary>
-        /// Column index to field for every level of the hierarchy. LoadLines adds to it and never
-        /// clears it, so a second LoadLines on the same instance throws on the first repeated
-        /// column index.
+        /// Column index to field for every level of the hierarchy. LoadLines clears and refills it
+        /// on each call.
         /// </summary>
         private Dictionary<int, Field> _columnFieldMapping = new Dictionary<int, Field>();
         private FieldValueFactory _fieldValueFactory;
@@ -258,6 +257,7 @@ namespace CalreVik.BLL.Services.Meta.Import
 
             // Walks from the imported type's rule up through each parent rule. Two levels that map
             // the same column index make Add throw.
+            _columnFieldMapping.Clear();
             for (MetadataMappingRule metadataMappingRule = _mappingRule; metadataMappingRule != null; metadataMappingRule = metadataMappingRule.ParentStructure)
             {
                 foreach (var field in metadataMappingRule.Fields)
@@ -694,9 +694,8 @@ namespace CalreVik.BLL.Services.Meta.Import
                         metadataInstance = new MetadataInstance(_translationContext, _fieldService, _metadataTypeService, _stateService, _domainService);
 
                         metadataInstance.MetadataTypeId = metadataType.Id;
-                        // The raw row values are merged, not the adjusted collection that was
-                        // checked above.
-                        metadataInstance.FieldValues.MergeFromCollection(metadataInfos[metadataType.InternalName].FieldValueCollection);
+                        // The adjusted collection that was checked above is merged.
+                        metadataInstance.FieldValues.MergeFromCollection(fieldValueCollection);
                         metadataInstance.CompositeKey = compositeKey;
                         metadataInstance.EventTriggerId = _creationFromCsvEventTrigger.Id;
                         metadataInstance.CreationUserId = actingUser.Id;
