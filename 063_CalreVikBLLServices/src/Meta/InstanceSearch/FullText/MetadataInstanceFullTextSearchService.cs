@@ -397,7 +397,7 @@ namespace CalreVik.BLL.Services.Meta.InstanceSearch.FullText
         InclusiveSearchModeEnum inclusive)
         {
             string contentFormatted = contentToSearch;
-            if (phraseMode == ExactPhraseModeEnum.ExactPhrase)
+            if (phraseMode != ExactPhraseModeEnum.ExactPhrase)
             {
                 var words = Regex.Split(contentFormatted, @"\s").Select(Regex.Escape);
                 string wordJoinIithOR = string.Join("|", words);
@@ -419,7 +419,7 @@ namespace CalreVik.BLL.Services.Meta.InstanceSearch.FullText
             }
             else
             {
-                // Outside exact-phrase mode the escaped words are rejoined with single spaces, so
+                // In exact-phrase mode the escaped words are rejoined with single spaces, so
                 // the regex matches the whole text in order.
                 contentFormatted = string.Join(" ", Regex.Split(contentFormatted, @"\s").Select(Regex.Escape));
             }
