@@ -3,6 +3,7 @@ using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Services.Associations.AssociationHierarchy;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace CalreVik.BLL.Services.Meta.InstanceSearch.Hierarchy
@@ -99,17 +100,17 @@ namespace CalreVik.BLL.Services.Meta.InstanceSearch.Hierarchy
                 value = fieldValue?.Value;
             }
 
-            // Numeric fields compare as Int64 so "10" sorts after "9". Parsing uses the raw value,
-            // so a decimal like "3.5" fails and goes last with unparsable or missing values.
+            // Numeric fields compare as Decimal so "10" sorts after "9". Parsing uses the raw value;
+            // unparsable or missing values go last.
             if (field.DataType.InternalName == "LongInteger" || field.DataType.InternalName == "Decimal")
             {
-                if (Int64.TryParse(fieldValue?.Value, out Int64 valueToSort))
+                if (Decimal.TryParse(fieldValue?.Value, NumberStyles.Number, CultureInfo.InvariantCulture, out Decimal valueToSort))
                 {
                     return valueToSort;
                 }
                 else
                 {
-                    return Int64.MaxValue;
+                    return Decimal.MaxValue;
                 }
             }
 
