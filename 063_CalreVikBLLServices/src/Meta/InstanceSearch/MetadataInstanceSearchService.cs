@@ -522,11 +522,21 @@ public class MetadataInstanceSearchService
     public IList<MetadataInstance> GetByCompositeKey(string compositeKey, MetadataRightFilter metadataRightFilter = null, bool allowDeleted = false)
     {
         // A deleted record is returned only when allowDeleted is true.
-        CalreVik.DAL.Criteria.MetadataCriteria metadataCriteria = new(allowDeleted: allowDeleted)
+        CalreVik.DAL.Criteria.MetadataCriteria metadataCriteria = new(stateIds: metadataRightFilter?.StateIds, allowDeleted: allowDeleted)
         {
             CompositeKey = compositeKey
         };
-        return _metadataInstanceService.GetAllFor(metadataCriteria);
+        IList<MetadataInstance> metadataInstances = _metadataInstanceService.GetAllFor(metadataCriteria);
+
+        if (metadataRightFilter?.DomainIds != null && metadataRightFilter.DomainIds.Any())
+        {
+            SortedSet<long> sortedDomainIds = new SortedSet<long>(metadataRightFilter.DomainIds!);
+
+            return metadataInstances.Where(
+                m => m.GetDomainId().HasValue && sortedDomainIds.Contains(m.GetDomainId().Value)).ToList();
+        }
+
+        return metadataInstances;
     }
 
     public IList<MetadataInstance> GetAllFor(Core.Entities.Meta.MetadataType metadataType,
