@@ -368,9 +368,13 @@ namespace CalreVik.BLL.Services.Meta.MetadataInstances
                     throw new Exception("Metadata instance no exist");
                 }
                 result.MetadataInstanceName = metadataInstance.GetMainLabel();
-                // The result returned by the inner delete is discarded. Its own catch swallows
-                // failures, so such a failure still reports DeletionRequestSuccess here.
-                MetadataInstanceDelete(metadataInstance, user, metadataDeleteTypeKey);
+                // The inner delete swallows failures in its own catch, so its result is checked
+                // and such a failure reports DeleteError here.
+                var deleteResult = MetadataInstanceDelete(metadataInstance, user, metadataDeleteTypeKey);
+                if (deleteResult.Result == MetadataInstanceResultEnum.DeleteError)
+                {
+                    result.Result = MetadataInstanceResultEnum.DeleteError;
+                }
             }
             catch (Exception e)
             {
