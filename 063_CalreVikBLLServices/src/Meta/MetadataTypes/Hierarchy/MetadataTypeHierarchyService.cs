@@ -167,7 +167,7 @@ namespace CalreVik.BLL.Services.Meta.MetadataTypes.Hierarchy
                         var subHierarchy = LoadHierarchy(searchedMetadataType, newParentsMetadataType, newAssociationDefinitionBrowsed, allowedMetadataTypeIds, searchDirection, allowedAutoAssociations, ad);
                         hierarchy.AddHierarchy(subHierarchy);
                     }
-                    else if (allowedAutoAssociations && metadataTypeBrowsed.Count() == 0)
+                    else if (allowedAutoAssociations && searchedMetadataType.Id == metadataType.Id)
                     {
                         var subHierarchy = new MetadataTypeHierarchy();
                         subHierarchy.MetadataType = searchedMetadataType;
