@@ -158,10 +158,9 @@ namespace CalreVik.BLL.Services.Meta.MetadataTypes
                     metadataType = new MetadataType(_entityTranslationProvider, _metadataCategoryService);
                     metadataType.SetInternalFields(metadataTypeModel.InternalName, metadataTypeModel.InternalDescription);
                     metadataType.IsVisible = true;
-                    // New types go after the last type of the target category. Max throws on an
-                    // empty sequence, so creating the first type of an empty category fails here
-                    // and is reported as AddError by the catch block.
-                    metadataType.DisplayOrder = _metadataTypeService.GetByMetadataCategory(metadataCategoryId).Max(x => x.DisplayOrder) + 1;
+                    // New types go after the last type of the target category; the first type of
+                    // an empty category starts at 1.
+                    metadataType.DisplayOrder = (_metadataTypeService.GetByMetadataCategory(metadataCategoryId).Max(x => x.DisplayOrder) ?? 0) + 1;
                 }
                 else
                 {
