@@ -525,14 +525,17 @@ namespace CalreVik.BLL.Services.Meta.Subscription
                 var parentsOrSources = _metadataInstanceSearchService.GetParentsOrSourcesOfMetadata(metadataInstance.Value);
                 var metadataSubscriptionsOfParentsOrSourcesFromRegistry = _metadataSubscriptionService.GetByMetadata(new HashSet<long>(parentsOrSources.Select(m => m.Id.Value))).Where(e => e.IsParentMetadata).ToList();
 
-                // Direct subscribers of an instance are added only when no subscription with
-                // IsParentMetadata exists on any of its parents or sources. Once a parent or
-                // source subscription is found, the direct subscriptions on this instance are not
-                // used for it.
+                // Subscriptions with IsParentMetadata on any parent or source of an instance are
+                // added for it. Direct subscribers of the instance are added for every user who
+                // has no such parent or source subscription.
                 if (metadataSubscriptionsOfParentsOrSourcesFromRegistry.Any())
                 {
                     metadataInstanceWithSubscriptions.AddRange(from ms in metadataSubscriptionsOfParentsOrSourcesFromRegistry
                                                                select new MetadataInstanceSubscribedByUser { UserId = ms.UserId.Value, MetadataInstance = metadataInstance.Value, MetadataEventType = metadataInstance.Key, MetadataParentOrSource = parentsOrSources.FirstOrDefault(ps => ps.Id.Value == ms.MetadataId) });
+                    metadataInstanceWithSubscriptions.AddRange(from ms in metadataSubscriptionsFromRegistry
+                                                               where ms.MetadataId == metadataInstance.Value.Id
+                                                               && !metadataSubscriptionsOfParentsOrSourcesFromRegistry.Any(p => p.UserId == ms.UserId)
+                                                               select new MetadataInstanceSubscribedByUser() { UserId = ms.UserId.Value, MetadataInstance = metadataInstance.Value, MetadataEventType = metadataInstance.Key });
 
                 }
                 else
