@@ -151,9 +151,9 @@ namespace CalreVik.BLL.Services.Portal
                 }
             }
 
-            // On the first call for a type the computed id is stored before the comparison below,
-            // so that comparison sees no change and the cached menu is left alone.
-            if (!_portalAssociationDefinitionIdsByMetadataType.ContainsKey(metadataType.Id!.Value))
+            // On the first call for a type the computed id is stored, and the comparison below
+            // uses the previously stored id, or null when there was none.
+            if (!_portalAssociationDefinitionIdsByMetadataType.TryGetValue(metadataType.Id!.Value, out var storedAssociationDefinitionId))
             {
                 _portalAssociationDefinitionIdsByMetadataType[metadataType.Id.Value] = associationDefinitionId;
             }
@@ -161,7 +161,7 @@ namespace CalreVik.BLL.Services.Portal
             // The cached menu is dropped only when the chosen link differs from the stored one. A
             // null choice removes the entry, so ApplyAssociationInstancesChanges then no longer
             // finds the type.
-            if (associationDefinitionId != _portalAssociationDefinitionIdsByMetadataType[metadataType.Id!.Value])
+            if (associationDefinitionId != storedAssociationDefinitionId)
             {
                 _portalMenuByMetadataType.Remove(metadataType.Id.Value, out _);
 
