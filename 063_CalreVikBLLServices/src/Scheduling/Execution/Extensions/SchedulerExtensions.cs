@@ -50,7 +50,7 @@ public static class SchedulerExtensions
             Logger.Info($"Removing schedule with ID {triggerKey.Name} from scheduler for job {jobDetail.Result.Key}");
             // Any existing trigger is removed first, so rescheduling replaces rather than
             // duplicates it.
-            scheduler.UnscheduleJob(triggerKey);
+            scheduler.UnscheduleJob(triggerKey).GetAwaiter().GetResult();
         }
 
         if (!cancelScheduleJob)
@@ -64,7 +64,15 @@ public static class SchedulerExtensions
             var trigger = triggerBuilder.Build().AddOrUpdateParams(triggerParamValuesByKey);
 
             Logger.Info($"Adding schedule with ID {triggerKey.Name} to scheduler for job {jobDetail.Result.Key}");        
-            scheduler.ScheduleJob(trigger);
+            try
+            {
+                scheduler.ScheduleJob(trigger).GetAwaiter().GetResult();
+            }
+            catch (SchedulerException e)
+            {
+                Logger.Error(e, $"Failed to add schedule with ID {triggerKey.Name} for job {jobDetail.Result.Key}");
+                return false;
+            }
         }
 
         return true;
