@@ -103,7 +103,7 @@ namespace CalreVik.BLL.Services.Scheduling.Management.Schedules
                 //schedule
                 Core.Entities.Scheduler.Schedule schedule = null;
                 // An update always gets a new trigger; the old trigger is deleted physically after
-                // the schedule is saved, so the schedule never points to a missing trigger.
+                // the schedule is saved, when no other schedule uses it, so no schedule points to a missing trigger.
                 if (schedulesEntry.Id.HasValue)
                 {
                     // A missing schedule here throws after the new trigger is already saved,
@@ -127,8 +127,9 @@ namespace CalreVik.BLL.Services.Scheduling.Management.Schedules
 
                     _scheduleService.Save(schedule);
 
-                    //delete old trigger
-                    _scheduleTriggerService.DeletePhysical(oldTriggerId);
+                    //delete old trigger if no other schedule uses it
+                    if (!_scheduleService.GetAll().Any(s => s.ScheduleTriggerId == oldTriggerId))
+                        _scheduleTriggerService.DeletePhysical(oldTriggerId);
 
                     result.ScheduleManagementResultEnum = ScheduleManagementResultEnum.UpdateSuccess;
                     result.Alias = schedule.Alias;
@@ -445,9 +446,10 @@ namespace CalreVik.BLL.Services.Scheduling.Management.Schedules
                 // delete the schedule
                 _scheduleService.DeletePhysical(id);
 
-                // The trigger is deleted without checking whether other schedules share it, as
+                // The trigger is deleted only when no other schedule shares it, as
                 // UpdateTrigger can make them do.
-                _scheduleTriggerService.DeletePhysical(schedule.ScheduleTriggerId);
+                if (!_scheduleService.GetAll().Any(s => s.ScheduleTriggerId == schedule.ScheduleTriggerId))
+                    _scheduleTriggerService.DeletePhysical(schedule.ScheduleTriggerId);
             }
             catch (Exception ex)
             {
