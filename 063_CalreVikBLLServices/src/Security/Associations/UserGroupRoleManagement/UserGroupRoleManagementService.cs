@@ -122,10 +122,10 @@ namespace CalreVik.BLL.Services.Security.Associations.UserGroupRoleManagement
             if (GetUsersHavingAccessToApplicationFeatures(applicationFeatures).Any())
                 return true;
 
-            var allGroups = GetGroupsByApplicationFeaturesWithoutChilds(applicationFeatures).ToList();
+            var allGroups = GetGroupsByApplicationFeaturesWithoutChilds(applicationFeatures).Where(g => g.Id != userGroupId).ToList();
             var allUserInGroups = _userInUserGroupService.GetAllUsersByUserGroup(allGroups.Select(u => u.Id.Value));
-            // Groups are matched on any shared feature, and the group itself is not excluded, so
-            // it can count as one of them. At least one user must sit in one of those groups.
+            // Groups are matched on any shared feature, and the group itself is excluded, so it
+            // cannot count as one of them. At least one user must sit in one of those groups.
             return allGroups.Any() && allUserInGroups.Any();
         }
 
@@ -184,9 +184,9 @@ namespace CalreVik.BLL.Services.Security.Associations.UserGroupRoleManagement
                 allDeepChildrenGroups.AddRange(_userGroupInUserGroupService.GetNestedGroupsInParent(childrenId).Select(x => x.Id.Value));
             }
 
-            var deepChilds = allDeepChildrenGroups.Except(allChildrenGroups);
-            // Keeps descendants of the parent that are not reached only through a sibling outside
-            // the removed set, and drops the removed children themselves. For example, parent 1
+            var deepChilds = allChildrenGroups.Except(allDeepChildrenGroups);
+            // Drops the descendants of the removed children that no remaining sibling also reaches,
+            // and drops the removed children themselves. For example, parent 1
             // with children 2 and 3, 2 holding 4 and 3 holding 5: removing [2] leaves {3, 5}.
             return childrenGroups.Except(deepChilds).Except(children);
         }
