@@ -227,8 +227,12 @@ public class UserRoleManagementService : IUserRoleManagementService
         var userRoles = _userRoleService.GetAll().Where(x => !userRolesIdsToDelete.Contains(x.Id.Value));
 
         //Find all securityFeatures for other user than the user that will be delete
+        // Each remaining user-role row counts with its own role and the roles its user holds
+        // through visible groups, not with the rows being removed.
         var securityFeaturesOnOtherUsers = users.Join(userRoles, user => user.Id, userRole => userRole.UserId, (user, userRole) => new { user, userRole })
-            .Select(a => new { a, roles = _userSecurityService.GetOwnedRoles(a.user) })
+            .Select(a => new { a, roles = _userRoleService.GetRolesIds(new[] { a.userRole.Id.Value })
+                .Concat(_userService.GetById(a.user.Id.Value, false, true).UserInUserGroups.Where(ug => ug.UserGroup.IsVisible)
+                    .SelectMany(ug => _userSecurityService.GetOwnedRolesAndDomainsForUserGroup(ug.UserGroupId.Value)).Select(rd => rd.RoleId.Value)).ToList() })
             .SelectMany(a => _userSecurityService.GetAllowedApplicationFeatures(a.roles)
                 .Where(af => af.IsAdministrationSecurityFeature)
                 .Select(securityApplicationFeature => securityApplicationFeature)).Distinct().ToList();
