@@ -101,10 +101,6 @@ public class DomainManagementService: IDomainManagementService
                 // touched.
                 if (domain.UserDeletable)
                 {
-                    // Runs in the background and is not awaited, so a failure there does not
-                    // change the returned status.
-                    ManageMetadataInstanceOnDomainDeletion(userId, domainIdToTransfer, domainId);
-
                     // Associations are removed before the domain is marked deleted, so no group,
                     // role or schedule is left pointing at a deleted domain.
                     DeleteDomainAssociationsWithDomainGroups(domain.Id.Value);
@@ -117,10 +113,10 @@ public class DomainManagementService: IDomainManagementService
 
                     DeleteAllSchedulesWithSpecificDomainId(domain.Id.Value, userId);
 
-                    // Deletion is logical: the domain row stays and is only marked, while the
-                    // associations above are removed physically.
-                    domain.MarkForDeletion(userId);
-                    _domainService.Save(domain);
+                    // Runs in the background and is not awaited (the page tells the user the
+                    // deletion may take a few minutes); the domain is marked deleted there, only
+                    // once its metadata was transferred or removed.
+                    ManageMetadataInstanceOnDomainDeletion(userId, domainIdToTransfer, domain);
 
                     result.DomainManagementResultEnum = DomainManagementResultEnum.DeleteSuccess;
                 }
@@ -139,25 +135,43 @@ public class DomainManagementService: IDomainManagementService
         return result;
     }
     /// <summary>
-    /// Starts the metadata work on a pool thread and returns at once; exceptions inside the task
-    /// are not observed here.
+    /// Starts the metadata work on a pool thread and returns at once. When that work fails it is
+    /// logged and the domain is not marked deleted, so its deletion can be asked again.
     /// </summary>
-    private void ManageMetadataInstanceOnDomainDeletion(long userId, long? transferDomainId, long? domainId) {
+    private void ManageMetadataInstanceOnDomainDeletion(long userId, long? transferDomainId, Domain domain) {
         
+        var domainId = domain.Id;
         var task = new Task(() =>
         {
-
-            // With a transfer domain the metadata is moved there; without one it is deleted with
-            // the domain.
-            if (transferDomainId != null)
-            {   
-                _metadataDomainTransferManagementService.TransferAllMetadataFromDomain(domainId, transferDomainId, userId);
-            }
-            else
+            try
             {
-                _metadataInstanceManagementService.DeleteForDomain(domainId, userId);
-            }
+                MetadataInstanceResultEnum metadataResult;
+                // With a transfer domain the metadata is moved there; without one it is deleted with
+                // the domain.
+                if (transferDomainId != null)
+                {   
+                    metadataResult = _metadataDomainTransferManagementService.TransferAllMetadataFromDomain(domainId, transferDomainId, userId);
+                }
+                else
+                {
+                    metadataResult = _metadataInstanceManagementService.DeleteForDomain(domainId, userId);
+                }
 
+                if (metadataResult == MetadataInstanceResultEnum.TransferError || metadataResult == MetadataInstanceResultEnum.DeleteListError)
+                {
+                    Logger.Error($"The metadata of the domain with the id {domainId} could not be transferred or deleted ({metadataResult}), the domain is not marked deleted");
+                    return;
+                }
+
+                // Deletion is logical: the domain row stays and is only marked, while the
+                // associations are removed physically.
+                domain.MarkForDeletion(userId);
+                _domainService.Save(domain);
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex, $"Error while transferring or deleting the metadata of the domain with the id {domainId}, the domain is not marked deleted");
+            }
         });
     
         task.Start();
