@@ -345,7 +345,7 @@ namespace CalreVik.BLL.Services.Security.RoleManagement
             foreach (UserGroupRole userGroupRole in userGroupRoles)
             {
                 // if this role is the only one for this group
-                if(_userGroupRoleService.GetForUserGroup(userGroupRole.UserGroupId).Count() == 1)
+                if(_userGroupRoleService.GetForUserGroup(userGroupRole.UserGroupId).All(ugr => ugr.RoleId == role.Id))
                 {
                     groupRolesToAdd.Add(new UserGroupRole(userGroupRole.UserGroupId, 
                         defaultRoleInApplication.Id.Value, userGroupRole.DomainId));
