@@ -376,7 +376,7 @@ namespace CalreVik.BLL.Services.Security
             var allRolesDomains = GetOwnedRoleAndDomains(user).ToList();
             var definedRoleAndDomains = ReadUserStartupInfo(user, allRolesDomains);
             var domainId = user.UserSettings.StartupDomain;
-            var roleIds = user.UserSettings.StartupRoles.ToList();
+            var roleIds = user.UserSettings.StartupRoles?.ToList() ?? new List<long>();
             IEnumerable<RoleAndDomain> usefulRoleAndDomains;
 
             // Priority order: first the exact saved startup combination, then the saved domain
@@ -392,7 +392,7 @@ namespace CalreVik.BLL.Services.Security
                 {
                     roleIds = allRolesDomains.Select(rd => rd.RoleId.Value).ToList();
                 }
-                usefulRoleAndDomains = allRolesDomains.Where(rd => roleIds.Contains(rd.RoleId.Value));
+                usefulRoleAndDomains = allRolesDomains.Where(rd => rd.DomainId == domainId && roleIds.Contains(rd.RoleId.Value));
             }
             else if (!roleIds.Any())
             {
