@@ -64,7 +64,7 @@ public class StatisticsService : ServiceWithContextBase, IStatisticsService
         // Now, we need to get the data quality state for each of the metadata.
         DataQualityStatisticsResult statisticsResult = new()
         {
-            NumberOfMetadataWithDataQuality = allMetadataInstanceWithDataQuality.Count,
+            NumberOfMetadataWithDataQuality = metadataInstancesWithDataQuality.Count,
             NumberOfMetadataWithoutDataQualityEntries = allMetadataInstanceWithoutDataQuality.Count()
         };
 
