@@ -103,7 +103,7 @@ namespace CalreVik.BLL.Services.Tasks
                             ManageSendMailForCreationOrUpdate(metadataId, newTaskAssignment, navigationRightsCache);
                         }
 
-                        return GetServiceResult(taskEntityToUpdate, TaskManagementResultEnum.UpdateSuccess, currentTaskAssignment, roleLabelAssignment);
+                        return GetServiceResult(taskEntityToUpdate, TaskManagementResultEnum.UpdateSuccess, newTaskAssignment, roleLabelAssignment);
                     }
                 }
 
