@@ -438,6 +438,10 @@ namespace CalreVik.BLL.Services.UserComments
                 {
                     // For an existing comment, Id must be set, because .Value is read here.
                     var comment = this._userCommentService.GetById(userCommentElementModel.Id.Value, true);
+                    if (comment != null)
+                    {
+                        metadata = comment.MetadataId == null ? null : this._metadataInstanceService.GetById(comment.MetadataId.Value, false, false);
+                    }
                     //Right at comment level 
                     var rightIndd = this._userCommentsRightService.GetRightForCommentOfUser(comment, metadata, this._navigationRightsCache, navigationContext);
                     access = metadata.MetadataType.AllowComments && rightIndd.Edit;
