@@ -458,13 +458,13 @@ namespace CalreVik.BLL.Services.UserGridOptions
             UserGridOptionManagementServiceResult result = new UserGridOptionManagementServiceResult();
             try
             {
-                // Only the base domain (domainId null) is cleaned first. Every option of this user
-                // and metadata type is removed, including those with a domain, so the lookup below
-                // finds none and a new row is created.
+                // Only the base domain (domainId null) is cleaned first. Every base-domain option of
+                // this user and metadata type is removed, so the lookup below finds none and a new
+                // row is created.
                 if(domainId == null)
                 {
                     //User can have only one setting for given metadata type for base entity domain id == null.
-                    var allSettingsByGivenUser = _userGridOptionService.GetAllByMetadataTypeIdUserId(metadataTypeId, userId);
+                    var allSettingsByGivenUser = _userGridOptionService.GetAllByMetadataTypeIdUserId(metadataTypeId, userId).Where(o => o.DomainId == null).ToList();
                     if(allSettingsByGivenUser.Any())
                     {
                         //Duplicates should be removed
