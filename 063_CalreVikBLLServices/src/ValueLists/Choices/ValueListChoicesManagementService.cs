@@ -464,10 +464,10 @@ namespace CalreVik.BLL.Services.ValueLists.Choices
 
         private ValueListChoice CreateValueListChoice(ListChoice listChoice, long valueListId, IUserInfos user, ILanguage language = null)
         {
-            // InternalName is taken from Name, not from the ListChoice's InternalName.
+            // InternalName is taken from the ListChoice's InternalName, or from Name when it has none.
             var valueListChoice = new ValueListChoice(_entityTranslationProvider, _valueListService)
             {
-                InternalName = listChoice.Name,
+                InternalName = listChoice.InternalName ?? listChoice.Name,
                 IsDefault = listChoice.IsDefault,
                 ValueListId = valueListId,
                 InternalDescription = listChoice.Description,
@@ -557,7 +557,11 @@ namespace CalreVik.BLL.Services.ValueLists.Choices
                             return;
                         }
                         var choice = _valueListChoiceService.GetDefaultChoiceForValueList(fieldDomainProperty.ValueListId.Value);
-                        var defaultFieldValue = _fieldValueTransformation.ClientToServer(field, choice, user);
+                        if (choice == null)
+                        {
+                            return;
+                        }
+                        var defaultFieldValue = _fieldValueTransformation.ClientToServer(field, new List<long> { choice.Id.Value }, user);
                         var defaultFieldValueToSave = _fieldValueFactory.Create(null, field, defaultFieldValue, user.Id);
 
                         associationInstance.FieldValues.AddOrUpdate(defaultFieldValueToSave, user.Id);
@@ -673,6 +677,10 @@ namespace CalreVik.BLL.Services.ValueLists.Choices
                     // forceCheck is false because the UserCanAddValues rule was already checked
                     // just above.
                     ValueListChoicesResult valueListChoicesResult = this.Save(newListChoice, valueListId, user, forceCheck: false, language: language);
+                    if (valueListChoicesResult.ValueListChoice == null)
+                    {
+                        throw new InvalidValueListChoiceException(valueListId, "Unable to add value \"" + choiceLabel + "\" to the valueList with ID : " + valueListId + " and field with ID : " + field.Id);
+                    }
                     valueListChoices.Add(valueListChoicesResult.ValueListChoice);
                 }
                 else
