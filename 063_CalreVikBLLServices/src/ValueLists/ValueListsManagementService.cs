@@ -95,10 +95,10 @@ namespace CalreVik.BLL.Services.ValueLists {
 				ValueList valueList;
 				// create mode
 				if (!entry.Id.HasValue) {
-                    // New lists take InternalName from entry.Name, not entry.InternalName, so the
-                    // value checked for duplicates is not the one stored.
+                    // New lists take InternalName from the trimmed entry.InternalName, the same
+                    // value checked for duplicates.
                     valueList = new ValueList(_entityTranslationProvider) {
-						InternalName = entry.Name,
+						InternalName = entry.InternalName,
 						InternalDescription = entry.Description,
 						UserCanAddValues = entry.UserCanAddValues, 
                         MaxSelectionCount = entry.MaxSelectionCount,
