@@ -284,7 +284,7 @@ namespace CalreVik.BLL.Services.Workflows.Management
 
                 // The data type ids are collected before the links are deleted, because the report
                 // refresh below needs them.
-                var metadataTypesIds = metaDataTypesWorkflowForDeletion.Select(mtw => mtw.MetadataTypeId.Value).ToList();
+                var metadataTypesIds = metaDataTypesWorkflowForDeletion.Where(mtw => mtw.MetadataTypeId.HasValue).Select(mtw => mtw.MetadataTypeId.Value).ToList();
 
                 _metadataTypesWorkflowService.DeleteListPhysical(metaDataTypesWorkflowForDeletion);
 
