@@ -176,7 +176,7 @@ namespace CalreVik.BLL.Services.Workflows.TransitionsManagement
 
         /// <summary>
         /// Removes a transition together with its expiration links, role rights, actions and start
-        /// states, and clears the workflow's default transition.
+        /// states, and clears the workflow's default transition when it points to it.
         /// </summary>
         internal void DeleteTransitionWithDependencies(Transition transition, long workFlowId)
         {
@@ -184,9 +184,9 @@ namespace CalreVik.BLL.Services.Workflows.TransitionsManagement
 
             var workflowStates = _stateService.GetByExpirationTransitionId(transitionId).ToList();
             RemoveExpirationTransitionForConcernedStates(null, workflowStates);
-            // This clears the workflow's default transition whatever it pointed to, not only when
-            // it was this transition; validation has already refused to delete the default one.
-            RemoveDefaultTransitionFromWorkflows(workFlowId);
+            // The workflow's default transition is cleared only when it points to this transition.
+            if (_workflowService.GetById(workFlowId, false, false, false).DefaultTransitionId == transitionId)
+                RemoveDefaultTransitionFromWorkflows(workFlowId);
             _stateService.SaveList(workflowStates.ToList());
 
             // Role rights, actions and start-state links are physically deleted before the
