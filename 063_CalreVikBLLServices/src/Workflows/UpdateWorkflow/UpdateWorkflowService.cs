@@ -29,6 +29,9 @@ public class UpdateWorkflowService : IUpdateWorkflowService
     {
         var workflowApplicable = _workflowApplicableFactory.WorkflowApplicableOfFieldValue(fieldValue);
 
+        if (workflowApplicable == null)
+            return false;
+
         var updateWorkflows = GetFieldValueUpdateWorkflowFromCache(workflowApplicable);
 
         // The record match alone is not enough: a value needs validation only while the owning
