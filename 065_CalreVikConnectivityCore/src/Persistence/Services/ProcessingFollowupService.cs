@@ -4,6 +4,7 @@ using CalreVik.Connectivity.Core.Persistence.Models;
 using NLog;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Linq.Expressions;
 
 namespace CalreVik.Connectivity.Core.Persistence.Services
@@ -77,15 +78,14 @@ namespace CalreVik.Connectivity.Core.Persistence.Services
         }
 
         /// <summary>
-        /// The results come from a database that is disposed on return, so enumerating them later
-        /// may fail.
+        /// The results are read in full before the database is disposed on return.
         /// </summary>
         public IEnumerable<ProcessingFollowup> FindProcessingFollowup(Expression<Func<ProcessingFollowup, bool>> predicate)
         {
             using var db = _liteDbProvider.GetContextInstance();
             var col = db.GetCollection<ProcessingFollowup>("ProcessingFollowup");
 
-            return col.Find(predicate);
+            return col.Find(predicate).ToList();
         }
 
         public IEnumerable<ProcessingFollowup> GetAllProcessingFollowup()
@@ -94,8 +94,8 @@ namespace CalreVik.Connectivity.Core.Persistence.Services
             
             var col = db.GetCollection<ProcessingFollowup>("ProcessingFollowup");
 
-            // Same disposal concern as the search above applies to these results.
-            return col.FindAll();
+            // As in the search above, these results are read in full before disposal.
+            return col.FindAll().ToList();
         }
 
         /// <summary>
