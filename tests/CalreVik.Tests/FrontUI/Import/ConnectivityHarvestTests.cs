@@ -18,10 +18,17 @@ using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.BLL.Core.Services.Scheduler;
 using CalreVik.BLL.Services.Connectivity.ApiClient;
 using CalreVik.BLL.Services.Connectivity.BackgroundProcessing;
+using CalreVik.BLL.Services.Connectivity.EngineMapping.Common;
+using CalreVik.BLL.Services.Scheduling.Management.ScheduleExecutionHistories;
 using CalreVik.BLL.Services.Scheduling.Management.ScheduleAgent;
 using CalreVik.BLL.Services.Scheduling.Management.Schedules;
 using CalreVik.BLL.Services.Scheduling.Management.ScheduleSettings;
+using CalreVik.Connectivity.Models.Cartography.Result;
+using CalreVik.Front.BLL.DependencyInjection;
 using CalreVik.Tests.Database;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Routing;
+using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
 using Npgsql;
 using Xunit;
@@ -129,6 +136,41 @@ namespace CalreVik.Tests.FrontUI.Import
                 Assert.Single(items.GetByMetadataUid(database + uid));
             }
             Assert.NotNull(container.Resolve<IScheduleExecutionService>().GetLastExecutingOk(scheduleId));
+        }
+
+        [Fact]
+        public void A_scheduled_csv_import_missing_its_settings_fails_instead_of_returning_an_empty_result()
+        {
+            var container = _backEnd.Container;
+            var technology = container.Resolve<IScheduleTechnologyService>().GetByCategory("Csv").First(t => t.InternalName == "Csv_Metadata_Automatic");
+            var userId = container.Resolve<IUserService>().GetByLogin("Admin").Id;
+            var agentId = container.Resolve<IScheduleAgentManagementService>().Save(new ScheduleAgent(container.Resolve<IEntityTranslationProvider>())
+            {
+                InternalName = "agent-" + Guid.NewGuid().ToString("N"), Url = "http://localhost", Port = 1
+            }).ScheduleAgentId;
+            // A scheduled CSV import, run by its agent, whose schedule holds none of its CSV settings.
+            var scheduleId = container.Resolve<ISchedulesManagementService>().Save(new SchedulesEntry
+            {
+                ScheduleFrequencyId = container.Resolve<IScheduleFrequencyService>().GetByName("Immediate").Id, UserId = userId,
+                ScheduleTechnologyId = technology.Id, ScheduleAgentId = agentId, DomainId = container.Resolve<IDomainService>().GetAllOrdered().First().Id,
+                Alias = "csv-" + Guid.NewGuid().ToString("N"), SelectedDays = new List<DayOfWeek>()
+            }).Id;
+            var executionId = container.Resolve<IScheduleExecutionHistoriesManagementService>()
+                .Save(scheduleId, userId, "BeingImported", startTime: DateTime.UtcNow);
+
+            // The web host adds the front registrations, which hold the address provider of the import's email.
+            using var scope = container.BeginLifetimeScope(builder =>
+            {
+                builder.RegisterModule<WebResourcesModule>();
+                builder.RegisterInstance(new ServiceCollection().AddLogging().AddRouting().BuildServiceProvider().GetRequiredService<LinkGenerator>());
+                builder.RegisterInstance(new HttpContextAccessor()).As<IHttpContextAccessor>();
+                builder.RegisterType<CalreVik.Front.BLL.MVC.Navigation.UriGenerator>();
+            });
+            var engine = scope.ResolveKeyed<IMappingEngineService>("Csv");
+
+            // The connectivity job records a thrown error as the run's InError status; an empty result would read as Ok.
+            var error = Assert.ThrowsAny<Exception>(() => engine.MapAndSave(new CartographyResult(), executionId, CancellationToken.None, userId, technology.InternalName));
+            Assert.Contains("is missing", error.Message);
         }
     }
 }
