@@ -582,10 +582,10 @@ namespace CalreVik.BLL.Services.Meta.Fields
 
                 if (!isDefaultCreation)
                 {
-                    fieldInCreation.DisplayOrder = _fieldService.GetAllOrdered()
+                    fieldInCreation.DisplayOrder = (_fieldService.GetAllOrdered()
                     .Where(f => f.FieldCategoryId == fieldInCreation.FieldCategoryId &&
                         f.AssociationDefinitionId == fieldInCreation.AssociationDefinitionId &&
-                        !f.IsDeleted).Max(f => f.DisplayOrder) + 1;
+                        !f.IsDeleted).Max(f => f.DisplayOrder) ?? 0) + 1;
                 }
             }
 
