@@ -131,7 +131,7 @@ namespace CalreVik.BLL.Services.Meta.Subscription
             }
             else
             {
-                rowTitle = "<a style = 'width: 100 %; 'href = '{{BlockUrl}}'>{{BlockTitle}}</ a >";
+                rowTitle = "<a style = 'width: 100 %; 'href = '{{BlockUrl}}'>{{BlockTitle}}</a>";
             }
 
             // The RowTitle value itself contains {{BlockTitle}} and {{BlockUrl}}. Those must be
