@@ -78,6 +78,33 @@ namespace CalreVik.Tests.FrontUI.Administration
         }
 
         [Fact]
+        public void The_first_field_made_in_an_empty_category_of_a_type_is_ordered_first_and_the_next_one_after_it()
+        {
+            var container = _backEnd.Container;
+            NewController<FieldCategoriesController>(AdministrationRequest.UrlHelper()).CreateOrUpdateFieldCategory(
+                new FieldCategoryGridViewModel { Label = "j62 terms", Description = "j62 terms", IsVisible = true, UserUpdatable = true, UserDeletable = true });
+            var categoryId = container.Resolve<IFieldCategoryService>().GetByName("j62 terms").Id.Value;
+            var saved = Assert.IsType<RedirectToActionResult>(NewController<MetadataStructureController>().MetadataDetails(new MetadataStructureViewModel
+            {
+                MetadataType = new MetadataTypeViewModel { InternalName = "j62 contracts", InternalDescription = "j62 contracts", IsVisible = true, MetadataCategoryId = container.Resolve<IMetadataCategoryService>().GetAll().First().Id.Value }
+            }));
+            var typeId = (long)saved.RouteValues["id"];
+            var stringTypeId = container.Resolve<IDataTypeService>().GetAllForFieldsOrdered().First(d => d.InternalName == "String").Id.Value;
+
+            foreach (var label in new[] { "j62 term", "j62 notice" })
+            {
+                NewController<FieldController>().CreateField(new FieldActionViewModel
+                {
+                    Label = label, MetadataTypeId = typeId, DataTypeId = stringTypeId, FieldCategoryId = categoryId, IsEditable = true
+                });
+            }
+
+            var fields = container.Resolve<IFieldService>().GetAllForMetadataTypeId(typeId);
+            Assert.Equal(1, fields.Single(f => f.GetLabel() == "j62 term").DisplayOrder);
+            Assert.Equal(2, fields.Single(f => f.GetLabel() == "j62 notice").DisplayOrder);
+        }
+
+        [Fact]
         public void A_workflow_made_on_its_page_takes_a_state_and_a_transition()
         {
             var saved = Assert.IsType<RedirectToActionResult>(NewController<WorkflowsController>()
