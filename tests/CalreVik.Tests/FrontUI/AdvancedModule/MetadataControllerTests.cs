@@ -160,6 +160,21 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
         }
 
         [Fact]
+        public void The_favourites_mail_closes_the_link_of_a_block_title_before_the_blocks_rows()
+        {
+            NewController<FavoriteController>();
+            var block = new BlockMailModel { ParentRowMail = new RowMailModel { RowLabel = "Orders", RowUrl = "http://calrevik.example/orders" }, Icon = "" };
+            block.UnderlyingMetadata[MetadataEventType.MetadataAdded] = new List<RowMailModel> { new RowMailModel { RowLabel = "Order 7", RowUrl = "http://calrevik.example/order7" } };
+            var model = new MailModel { Body = new BodyMailModel() };
+            model.Body.ParentOrSourceBlockModels["Orders"] = block;
+
+            var body = ((FavoriteMailService)_httpContext.RequestServices.GetRequiredService<IFavoriteMailService>())
+                .CreateEmail(_backEnd.Container.Resolve<IUserService>().GetByLogin("Admin"), "FavoritesEmail", model);
+
+            Assert.Contains("'http://calrevik.example/orders'>Orders</a>", body);
+        }
+
+        [Fact]
         public void An_item_ticked_in_its_grid_is_exported_to_a_file_that_holds_it()
         {
             var item = Create("Invoices " + Guid.NewGuid().ToString("N").Substring(0, 6));
