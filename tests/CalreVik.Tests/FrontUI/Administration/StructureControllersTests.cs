@@ -8,7 +8,10 @@ using CalreVik.BLL.Core.Authentication;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Associations;
 using CalreVik.BLL.Core.Services.Abstractions.Workflows;
+using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
+using CalreVik.BLL.Services.Associations.AssociationHierarchy;
+using CalreVik.BLL.Services.Meta.InstanceSearch.Hierarchy;
 using CalreVik.Front.BLL.Notification;
 using CalreVik.Front.UI.Areas.Administration.Controllers;
 using CalreVik.Front.UI.Areas.Administration.Controllers.Associations;
@@ -102,6 +105,37 @@ namespace CalreVik.Tests.FrontUI.Administration
             var fields = container.Resolve<IFieldService>().GetAllForMetadataTypeId(typeId);
             Assert.Equal(1, fields.Single(f => f.GetLabel() == "j62 term").DisplayOrder);
             Assert.Equal(2, fields.Single(f => f.GetLabel() == "j62 notice").DisplayOrder);
+        }
+
+        [Fact]
+        public void Items_sorted_by_a_decimal_field_of_their_type_come_in_the_order_of_its_values()
+        {
+            var container = _backEnd.Container;
+            var saved = Assert.IsType<RedirectToActionResult>(NewController<MetadataStructureController>().MetadataDetails(new MetadataStructureViewModel
+            {
+                MetadataType = new MetadataTypeViewModel { InternalName = "j62 parcels", InternalDescription = "j62 parcels", IsVisible = true, MetadataCategoryId = container.Resolve<IMetadataCategoryService>().GetAll().First().Id.Value }
+            }));
+            var typeId = (long)saved.RouteValues["id"];
+            NewController<FieldController>().CreateField(new FieldActionViewModel
+            {
+                Label = "j62 weight", MetadataTypeId = typeId, FieldCategoryId = container.Resolve<IFieldCategoryService>().GetByName("General").Id.Value, IsEditable = true,
+                DataTypeId = container.Resolve<IDataTypeService>().GetAllForFieldsOrdered().First(d => d.InternalName == "Decimal").Id.Value
+            });
+            var fieldService = container.Resolve<IFieldService>();
+            var weight = fieldService.GetAllForMetadataTypeId(typeId).Single(f => f.GetLabel() == "j62 weight");
+            var values = new CalreVik.BLL.Core.Factories.Meta.FieldValueFactory(fieldService);
+            values.SetContext(null, container.Resolve<IUserService>().GetByLogin("Admin"));
+            var root = new MetadataInstanceHierarchyNode<SimplifyAssociationInstance>();
+            foreach (var value in new[] { 10m, 2.5m, 9.75m })
+            {
+                var item = new MetadataInstance(container.Resolve<ITranslationContext>(), fieldService, container.Resolve<IMetadataTypeService>(), container.Resolve<IStateService>(), container.Resolve<IDomainService>()) { MetadataTypeId = typeId };
+                item.FieldValues.AddOrUpdate(values.Create(item, weight, value));
+                root.Subnodes.Add(new MetadataInstanceHierarchyNode<SimplifyAssociationInstance> { MetadataInstance = item, Parent = root });
+            }
+
+            root.SortRecursively(weight, 0);
+
+            Assert.Equal(new[] { "2.5", "9.75", "10" }, root.Subnodes.Select(n => n.MetadataInstance.FieldValues.GetActiveFieldValue(weight).Value));
         }
 
         [Fact]
