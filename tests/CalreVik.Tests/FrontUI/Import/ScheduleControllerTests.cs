@@ -89,6 +89,35 @@ namespace CalreVik.Tests.FrontUI.Import
         }
 
         [Fact]
+        public void A_schedule_whose_trigger_is_shared_after_a_trigger_update_is_saved_and_the_other_keeps_the_trigger()
+        {
+            var container = _backEnd.Container;
+            var first = NewSchedule("shared-" + Guid.NewGuid().ToString("N"));
+            var second = NewSchedule("shared-" + Guid.NewGuid().ToString("N"));
+            var management = container.Resolve<ISchedulesManagementService>();
+            var frequencies = container.Resolve<IScheduleFrequencyService>();
+            management.UpdateTriggers(new[] { first, second }, new SchedulesEntry { ScheduleFrequencyId = frequencies.GetByName("Daily").Id, ScheduleTime = new TimeSpan(4, 17, 0), SelectedDays = new List<DayOfWeek>() });
+            var schedules = container.Resolve<IScheduleService>();
+            var sharedTriggerId = schedules.GetById(second).ScheduleTriggerId;
+            Assert.Equal(sharedTriggerId, schedules.GetById(first).ScheduleTriggerId);
+
+            var result = management.Save(new SchedulesEntry
+            {
+                Id = first,
+                ScheduleFrequencyId = frequencies.GetByName("Immediate").Id,
+                UserId = container.Resolve<IUserService>().GetAll().First().Id,
+                ScheduleTechnologyId = schedules.GetById(first).ScheduleTechnologyId,
+                DomainId = container.Resolve<IDomainService>().GetAllOrdered().First().Id,
+                Alias = "moved-" + Guid.NewGuid().ToString("N"),
+                SelectedDays = new List<DayOfWeek>()
+            });
+
+            Assert.Equal(ScheduleManagementResultEnum.UpdateSuccess, result.ScheduleManagementResultEnum);
+            Assert.Equal(sharedTriggerId, schedules.GetById(second).ScheduleTriggerId);
+            Assert.NotNull(container.Resolve<IScheduleTriggerService>().GetById(sharedTriggerId, true, true));
+        }
+
+        [Fact]
         public void The_filters_saved_for_a_schedule_are_read_back_with_its_settings_and_lead_to_its_history()
         {
             var scheduleId = NewSchedule("filters-" + Guid.NewGuid().ToString("N"));
