@@ -57,6 +57,21 @@ namespace CalreVik.Tests.BLLServices
         }
 
         [Fact]
+        public async Task A_schedule_that_never_fires_is_not_added_and_reported_as_not_scheduled()
+        {
+            var scheduler = await NewSchedulerWithJob("Connectivity");
+            try
+            {
+                Assert.False(scheduler.ScheduleOrRescheduleJob("Connectivity", 43, CronScheduleBuilder.CronSchedule("0 0 9 1 1 ? 2000")));
+                Assert.False(await scheduler.CheckExists(new TriggerKey("43")));
+            }
+            finally
+            {
+                await scheduler.Shutdown();
+            }
+        }
+
+        [Fact]
         public async Task Favorite_mail_job_is_never_run_on_demand_and_a_missing_trigger_id_is_refused()
         {
             var scheduler = await NewSchedulerWithJob("FavoriteMail");
