@@ -237,6 +237,24 @@ namespace CalreVik.Tests.FrontUI.PersonalSpace
         }
 
         [Fact]
+        public void A_task_given_to_a_role_answers_with_its_new_assignment()
+        {
+            var container = _backEnd.Container;
+            var metadataId = UserCommentsTestData.AnyMetadataInstance(container);
+            var navigation = SignedInAdmin(container, container.Resolve<IMetadataInstanceService>().GetById(metadataId).GetDomainId());
+            var created = Assert.IsType<JsonResult>(NewController<MetadataTasksController>(container, navigation)
+                .MetadataTaskAction(null, metadataId, "Review the owner", "", "U" + navigation.UserId, DateTime.UtcNow.AddDays(7)));
+            var taskId = Member<long>(created.Value, "taskId");
+            var roleId = navigation.SelectedRoleIds.First();
+
+            var updated = Assert.IsType<JsonResult>(NewController<MetadataTasksController>(container, navigation)
+                .MetadataTaskAction(taskId, metadataId, "Review the owner", "", "R" + roleId, DateTime.UtcNow.AddDays(7)));
+
+            var result = Member<CalreVik.BLL.Services.Tasks.TaskManagementResult>(updated.Value, "TaskManagementResult");
+            Assert.Equal(((long?)roleId, (long?)null), (result.Assignment.RoleId, result.Assignment.UserId));
+        }
+
+        [Fact]
         public void A_task_without_a_name_is_not_saved()
         {
             var container = _backEnd.Container;
