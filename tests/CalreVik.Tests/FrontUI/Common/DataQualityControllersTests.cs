@@ -12,6 +12,8 @@ using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Services.Associations.AssociationInstanceManagement;
 using CalreVik.BLL.Services.Associations.DefinitionSearch;
 using CalreVik.BLL.Services.Associations.Import;
+using CalreVik.BLL.Services.DataQuality;
+using CalreVik.BLL.Services.Statistics;
 using CalreVik.Contracts.Constants.DataQuality;
 using CalreVik.Framework.DependencyInjection;
 using CalreVik.Framework.FileSystem.FileImport.FlatFile;
@@ -129,6 +131,26 @@ namespace CalreVik.Tests.FrontUI.Common
             Assert.Equal(new[] { 72.0, 88.0 }, Assert.Single(view.SparkLineSets).Values);
             var gauge = Assert.Single(view.ArcGaugeSets);
             Assert.Equal((88, 80, 85, DataQualityStateEnum.Good), (gauge.Value, gauge.ThresholdValue, gauge.OptimumThresholdValue, gauge.QualityState));
+        }
+
+        [Fact]
+        public void The_statistics_of_a_type_count_its_items_with_readouts_apart_from_the_items_without()
+        {
+            var (item, control, campaign) = Campaign();
+            Campaign();
+            Import(_container.Resolve<IAssociationDefinitionSearchService>().FindDataQualityAssociationDefinitionForMetadataType(item.MetadataType).First(),
+                "ApplicationInformation->Neutral_0->Name;Controls->Neutral_1->Name;Campaigns->Neutral_2->Name;Association->Comment;Association->QualityValue;Association->QualityDate\n"
+                + $"{item.GetMainLabel()};{control.GetMainLabel()};{campaign.GetMainLabel()};;72;01/11/2026\n",
+                item.MetadataTypeId.ToString());
+            var scope = ((AutofacServiceProvider)_httpContext.RequestServices).LifetimeScope;
+            var rights = scope.Resolve<IActiveUserRightsProvider>().GetNavigationRights().AllUserDomainRoleMetadataRights;
+            var statistics = scope.Resolve<IStatisticsService>();
+            statistics.SetContext(scope.Resolve<INavigationContextManager>().ActiveDomain);
+
+            var result = statistics.GetDataQualityStatisticsForType(item.MetadataType, rights);
+
+            Assert.Equal(scope.Resolve<IDataQualityReadoutService>().FindAllMetadataInstancesWithDataQuality(rights).Count(),
+                result.NumberOfMetadataWithDataQuality + result.NumberOfMetadataWithoutDataQualityEntries);
         }
 
         [Fact]
