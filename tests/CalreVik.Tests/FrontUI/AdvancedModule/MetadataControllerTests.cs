@@ -266,6 +266,27 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
         }
 
         [Fact]
+        public void A_direct_subscriber_of_an_item_is_notified_when_another_user_subscribes_to_its_source()
+        {
+            var source = _metadataInstances.GetById(Create("Ledger " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value, false, true);
+            var item = _metadataInstances.GetById(Create("Journal " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value, false, true);
+            var definition = _backEnd.Container.Resolve<CalreVik.BLL.Services.Associations.DefinitionSearch.IAssociationDefinitionSearchService>().GetSourceTargetAssociationDefinitionFor(source.MetadataType, item.MetadataType);
+            _backEnd.Container.Resolve<CalreVik.BLL.Services.Associations.AssociationInstanceManagement.IAssociationInstanceManagementService>()
+                .SaveWithoutFieldValues(definition, source, item, definition.ElementDefinitions.Single(e => e.AssociationLinkTermination.InternalName == "Target").AssociationLinkTerminationId.Value, 1);
+            var users = _backEnd.Container.Resolve<IUserService>().GetAll().Take(2).Select(u => u.Id.Value).ToList();
+            _backEnd.Container.Resolve<IMetadataSubscriptionService>().SaveList(new List<CalreVik.BLL.Core.Entities.Meta.MetadataSubscription>
+            {
+                new() { UserId = users[0], MetadataId = source.Id, IsParentMetadata = true },
+                new() { UserId = users[1], MetadataId = item.Id }
+            });
+
+            var notified = ((AutofacServiceProvider)_httpContext.RequestServices).LifetimeScope.Resolve<CalreVik.BLL.Services.Meta.Subscription.ISubscriptionManager>()
+                .GetMetadataWithSubscriptionGroupingByUser(new[] { KeyValuePair.Create(CalreVik.BLL.Services.Meta.Subscription.MetadataEventType.MetadataUpdated, item) });
+
+            Assert.Equal(users, notified.Select(g => g.Key).OrderBy(id => users.IndexOf(id)));
+        }
+
+        [Fact]
         public void A_comment_of_an_items_tab_is_answered_edited_and_the_answer_deleted()
         {
             var item = Create("Budgets " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id;
