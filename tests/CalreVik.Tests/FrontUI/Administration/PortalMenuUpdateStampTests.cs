@@ -1,6 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using Autofac;
+using CalreVik.BLL.Core.Entities.Associations;
+using CalreVik.BLL.Core.Services.Abstractions;
+using CalreVik.BLL.Core.Services.Abstractions.Associations;
+using CalreVik.BLL.Core.Services.Globalization.Abstractions;
+using CalreVik.BLL.Services.Associations.AssociationHierarchy;
+using CalreVik.BLL.Services.Associations.DefinitionSearch;
+using CalreVik.BLL.Services.Meta.InstanceSearch.Hierarchy;
 using CalreVik.BLL.Core.Services.Abstractions.Settings;
 using CalreVik.BLL.Services.Portal;
 using CalreVik.Tests.Database;
@@ -35,6 +43,30 @@ namespace CalreVik.Tests.FrontUI.Administration
                 CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
             Assert.Equal(DateTimeKind.Utc, stamp.Kind);
             Assert.InRange(stamp, before, DateTime.UtcNow);
+        }
+
+        [Fact]
+        public void A_self_link_chosen_after_the_link_was_cleared_rebuilds_the_cached_menu()
+        {
+            var type = _backEnd.Container.Resolve<IMetadataTypeService>().GetByName("Subjects");
+            AssociationDefinition SelfLink(long id) => new(_backEnd.Container.Resolve<IAssociationLinkTypeService>(), _backEnd.Container.Resolve<IEntityTranslationProvider>()) { Id = id };
+            var links = new List<AssociationDefinition> { SelfLink(1) };
+            var builds = 0;
+            var search = Import.ScheduleControllerTests.Answering<IAssociationDefinitionSearchService>.With((method, args) => method.Name == nameof(IAssociationDefinitionSearchService.GetPortalMenuAutoAssociationsForMetadataType)
+                ? new List<AssociationDefinition>(links) : throw new NotSupportedException(method.Name));
+            var hierarchy = Import.ScheduleControllerTests.Answering<IMetadataInstanceHierarchyService>.With((method, args) => method.Name == nameof(IMetadataInstanceHierarchyService.GetPortalHierarchyMetadataInstanceForMetadataType) && ++builds > 0
+                ? new MetadataInstanceHierarchy<SimplifyAssociationInstance>() : throw new NotSupportedException(method.Name));
+            var portal = new PortalMenuCalculationService(hierarchy, search, null);
+            portal.GetMetadataInstanceHierarchyForMetadataType(type);
+            links.Clear();
+            portal.UpdateAssociationDefinitionUsedInPortalForMetadataType(type);
+            portal.GetMetadataInstanceHierarchyForMetadataType(type);
+
+            links.Add(SelfLink(2));
+            portal.UpdateAssociationDefinitionUsedInPortalForMetadataType(type);
+            portal.GetMetadataInstanceHierarchyForMetadataType(type);
+
+            Assert.Equal(3, builds);
         }
     }
 }
