@@ -6,6 +6,8 @@ using CalreVik.BLL.Core.Entities.Security.Associations;
 using CalreVik.BLL.Core.Entities.Users;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Services.Security;
+using CalreVik.BLL.Services.Security.Associations.UserGroupRoleManagement;
+using CalreVik.BLL.Services.Security.Associations.UserRoleManagement;
 using CalreVik.BLL.Services.Security.UserGroupManagement;
 using CalreVik.Tests.Database;
 using Xunit;
@@ -76,6 +78,70 @@ namespace CalreVik.Tests.BLLServices
             memberships.ModifyProfilesForUser(mover.Id, new List<UserInUserGroup> { moved });
 
             Assert.Equal(new long?[] { to }, memberships.GetForUser(mover.Id).Select(m => m.UserGroupId));
+        }
+
+        [Fact]
+        public void The_administrator_role_of_the_only_administrator_may_go_only_while_a_group_still_gives_it()
+        {
+            var container = _backEnd.Container;
+            var admin = container.Resolve<IUserService>().GetByLogin("Admin");
+            var roles = container.Resolve<IRoleService>();
+            var domains = container.Resolve<IDomainService>();
+            var userRoles = container.Resolve<IUserRoleService>();
+            var groupRoles = container.Resolve<IUserGroupRoleService>();
+            var memberships = container.Resolve<IUserInUserGroupService>();
+            var administrator = roles.GetByName("Administrator").Id.Value;
+            var everyone = new UserRole(roles, domains) { UserId = admin.Id, RoleId = roles.GetByName("Everyone").Id, DomainId = domains.GetCommonDomain().Id };
+            userRoles.Save(everyone);
+            long group = SaveGroup("h71 administrators");
+            var groupRole = new UserGroupRole(group, administrator, domains.GetCommonDomain().Id.Value);
+            groupRoles.Save(groupRole);
+            var membership = new UserInUserGroup(container.Resolve<IUserGroupService>()) { UserId = admin.Id, UserGroupId = group };
+            try
+            {
+                var adminRows = userRoles.GetForUser(admin.Id).Where(ur => ur.RoleId == administrator).Select(ur => ur.Id.Value).ToList();
+                var check = container.Resolve<IUserRoleManagementService>();
+
+                Assert.False(check.CheckIfOtherUsersHaveSameSecurityAccessByRoles(adminRows));
+                memberships.Save(membership);
+                Assert.True(check.CheckIfOtherUsersHaveSameSecurityAccessByRoles(adminRows));
+            }
+            finally
+            {
+                if (membership.Id.HasValue)
+                    memberships.DeletePhysical(membership);
+                groupRoles.DeleteListPhysical(new List<UserGroupRole> { groupRole });
+                userRoles.DeletePhysical(everyone);
+            }
+        }
+
+        [Fact]
+        public void Detaching_one_child_group_keeps_the_members_of_the_groups_nested_in_its_siblings()
+        {
+            var container = _backEnd.Container;
+            var links = container.Resolve<IUserGroupInUserGroupService>();
+            var groups = container.Resolve<IUserGroupService>();
+            var users = container.Resolve<IUserService>();
+            var domains = container.Resolve<IDomainService>();
+            long parent = SaveGroup("h71 parent"), detached = SaveGroup("h71 detached child"), kept = SaveGroup("h71 kept child"),
+                underDetached = SaveGroup("h71 under detached"), underKept = SaveGroup("h71 under kept");
+            foreach (var (from, to) in new[] { (parent, detached), (parent, kept), (detached, underDetached), (kept, underKept) })
+                links.Save(new UserGroupInUserGroup(groups) { ParentUserGroupId = from, ChildUserGroupId = to });
+            var member = new User { Login = "h71 member", Email = "h71@company.example", FirstName = "H", LastName = "Member", AccountEnabled = true, PasswordHash = "-", DefaultLanguageId = users.GetByLogin("Admin").DefaultLanguageId };
+            users.Save(member);
+            container.Resolve<IUserInUserGroupService>().ModifyProfilesForUser(member.Id, new List<UserInUserGroup> { new UserInUserGroup(groups) { UserGroupId = underKept } });
+            // The parent gives the administration features to every group below it.
+            var groupRoles = container.Resolve<IUserGroupRoleService>();
+            var administration = new UserGroupRole(parent, container.Resolve<IRoleService>().GetByName("Administrator").Id.Value, domains.GetCommonDomain().Id.Value);
+            groupRoles.Save(administration);
+            try
+            {
+                Assert.True(container.Resolve<IUserGroupRoleManagementService>().CheckIfWeCanDeleteChildrenFromParent(parent, new List<long> { detached }));
+            }
+            finally
+            {
+                groupRoles.DeleteListPhysical(new List<UserGroupRole> { administration });
+            }
         }
     }
 }
