@@ -2,13 +2,18 @@ using System.Collections.Generic;
 using System.Linq;
 using Autofac;
 using CalreVik.BLL.Core.Authentication;
+using CalreVik.BLL.Core.Entities.Security;
+using CalreVik.BLL.Core.Entities.Security.Associations;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Workflows;
+using CalreVik.BLL.Services.Security.DomainManagement;
 using CalreVik.BLL.Services.Security.RoleManagement;
+using CalreVik.BLL.Services.Security.UserGroupManagement;
 using CalreVik.Framework.Helpers;
 using CalreVik.Front.BLL.Notification;
 using CalreVik.Front.UI.Areas.Administration.Controllers;
 using CalreVik.Front.UI.Areas.Administration.Controllers.Workflows;
+using CalreVik.Front.UI.Areas.Administration.Models.Domains;
 using CalreVik.Front.UI.Areas.Administration.Models.Workflows;
 using CalreVik.Front.UI.Areas.Administration.Models.Roles;
 using CalreVik.Front.UI.Areas.Common.Models.Security;
@@ -119,6 +124,25 @@ namespace CalreVik.Tests.FrontUI.Administration
             var usage = Assert.Single(((RoleUsageViewModel)popin.Model).AssignedWorkflows);
             Assert.Equal("c22 transition role", usage.RoleLabel);
             Assert.Equal(workflowId, Assert.Single(usage.Workflows).WorkflowId);
+        }
+
+        [Fact]
+        public void A_group_whose_only_role_is_deleted_in_two_domains_is_given_the_default_role_in_both()
+        {
+            var container = _backEnd.Container;
+            var roleId = SaveRole("h71 two domains role");
+            var group = new UserGroup();
+            group.SetInternalFields("h71 two domains group", "h71");
+            var groupId = container.Resolve<IUserGroupManagementService>().Update(group).UserGroupId.Value;
+            var common = container.Resolve<IDomainService>().GetCommonDomain().Id.Value;
+            var other = container.Resolve<IDomainManagementService>().Save(new DomainActionViewModel { InternalName = "h71 second domain", InternalDescription = "h71" }).DomainId.Value;
+            var groupRoles = container.Resolve<IUserGroupRoleService>();
+            groupRoles.SaveList(new List<UserGroupRole> { new UserGroupRole(groupId, roleId, common), new UserGroupRole(groupId, roleId, other) });
+
+            NewRolesController().RolesDelete(new List<long> { roleId });
+
+            var everyone = container.Resolve<IRoleService>().GetByName("Everyone").Id;
+            Assert.Equal(new[] { common, other }, groupRoles.GetForUserGroup(groupId).Where(r => r.RoleId == everyone).Select(r => r.DomainId).OrderBy(d => d));
         }
 
         [Fact]
