@@ -2,10 +2,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Autofac;
 using CalreVik.BLL.Core.Authentication;
+using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Workflows;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Workflows;
+using CalreVik.BLL.Services.Workflows.UpdateWorkflow;
 using CalreVik.BLL.Services.Workflows.WorkflowsValidation;
 using CalreVik.Tests.Database;
 using Xunit;
@@ -82,6 +84,14 @@ namespace CalreVik.Tests.BLLServices
             {
                 actingUser.SetExplicitUser(null);
             }
+        }
+
+        [Fact]
+        public void A_field_value_of_neither_an_item_nor_an_association_needs_no_validation()
+        {
+            var container = _backEnd.Container;
+
+            Assert.False(container.Resolve<IUpdateWorkflowService>().FieldValueMustBeValidated(new FieldValue(container.Resolve<IFieldService>())));
         }
     }
 }
