@@ -347,7 +347,7 @@ namespace CalreVik.BLL.Services.Workflows.Management
                 return false;
             }
 
-            var itemsMetadataTypes = _metadataTypesWorkflowService.GetByWorkflowId(workflow.Id.Value)?.Select(e => e.MetadataTypeId.Value)?.Distinct();
+            var itemsMetadataTypes = _metadataTypesWorkflowService.GetByWorkflowId(workflow.Id.Value)?.Where(e => e.MetadataTypeId.HasValue).Select(e => e.MetadataTypeId.Value)?.Distinct();
             if (itemsMetadataTypes == null)
             {
                 return true;
