@@ -521,7 +521,7 @@ namespace CalreVik.BLL.Services.ValueLists.Choices
                         if (choice != null)
                         {
                             var choiceId = choice.Id.Value;
-                            var defaultFieldValue = _fieldValueTransformation.ClientToServer(field, choiceId, user);
+                            var defaultFieldValue = _fieldValueTransformation.ClientToServer(field, new List<long> { choiceId }, user);
 
                             var defaultFieldValueToSave = _fieldValueFactory.Create(null, field, defaultFieldValue, user.Id);
 
