@@ -167,6 +167,10 @@ namespace CalreVik.BLL.Services.ImportExportCommon
                     };
 
                     var result = _valueListChoicesManagementService.Save(choice, valueListId, _actingUser, false, targetLanguage);
+                    if (result.ValueListChoice == null)
+                    {
+                        throw new InvalidValueListChoiceException(valueListId, "Unable to add value \"" + choiceLabel + "\" to the valueList with ID : " + valueListId + " and field with ID : " + field.Id);
+                    }
                     // and add it to the list of choices
 
                     selectedValueListChoiceIds.Add(result.ValueListChoice.Id.Value);
