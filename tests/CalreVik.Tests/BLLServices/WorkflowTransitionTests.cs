@@ -6,9 +6,14 @@ using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Workflows;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
+using CalreVik.BLL.Core.Services.Abstractions.Associations;
 using CalreVik.BLL.Core.Services.Abstractions.Workflows;
 using CalreVik.BLL.Services.Workflows.UpdateWorkflow;
+using CalreVik.BLL.Services.Abstractions;
+using CalreVik.BLL.Services.Workflows.Management;
+using CalreVik.BLL.Services.Workflows.TransitionsManagement;
 using CalreVik.BLL.Services.Workflows.WorkflowsValidation;
+using CalreVik.Contracts.Constants.Workflows;
 using CalreVik.Tests.Database;
 using Xunit;
 
@@ -92,6 +97,77 @@ namespace CalreVik.Tests.BLLServices
             var container = _backEnd.Container;
 
             Assert.False(container.Resolve<IUpdateWorkflowService>().FieldValueMustBeValidated(new FieldValue(container.Resolve<IFieldService>())));
+        }
+
+        private class WorkflowModel : IParameterElementModel
+        {
+            public long? Id { get; set; }
+            public string InternalName { get; set; }
+            public string InternalDescription { get; set; }
+        }
+
+        // A new workflow comes with its initial and final states and transitions.
+        private static Workflow NewWorkflow(IContainer container, string name) =>
+            container.Resolve<IWorkflowManagementService>().UpsertWorkflow(new WorkflowModel { InternalName = name, InternalDescription = name },
+                TargetWorkflowEnum.MetadataInstance, false, new List<long>(), new List<long>(), container.Resolve<IUserService>().GetByLogin("Admin").Id.Value).Workfow;
+
+        [Fact]
+        public void Deleting_a_transition_keeps_the_workflow_default_transition_that_points_to_another_one()
+        {
+            var container = _backEnd.Container;
+            var actingUser = container.Resolve<IActingUserManager>();
+            actingUser.SetExplicitUser(container.Resolve<IUserService>().GetByLogin("Admin"));
+            try
+            {
+                var workflows = container.Resolve<IWorkflowService>();
+                var transitions = container.Resolve<ITransitionService>();
+                var workflow = NewWorkflow(container, "h65 default kept");
+                var states = container.Resolve<IStateService>().GetByWorkflowId(workflow.Id.Value).ToList();
+                var initialTransition = transitions.GetByWorkflowId(workflow.Id.Value).Single(t => t.IsStart);
+                var shortcut = new Transition(container.Resolve<IEntityTranslationProvider>(), container.Resolve<IStateService>()) { ArrivalStateId = states.Single(s => s.IsFinal).Id };
+                shortcut.SetInternalFields("h65 shortcut", "h65 shortcut");
+                transitions.Save(shortcut);
+                container.Resolve<ITransitionsStartStateService>().Save(new TransitionsStartState { TransitionId = shortcut.Id, StateId = states.Single(s => s.IsStart).Id });
+                var stored = workflows.GetById(workflow.Id.Value, false, false, false);
+                stored.DefaultTransitionId = initialTransition.Id;
+                workflows.Save(stored);
+
+                var result = container.Resolve<ITransitionsManagementService>().DeleteTransition(shortcut.Id.Value);
+
+                Assert.Equal(TransitionsManagementServiceResultEnum.DeleteSuccess, result.TransitionsManagementServiceResultEnum);
+                Assert.Equal(initialTransition.Id, workflows.GetById(workflow.Id.Value, false, false, false).DefaultTransitionId);
+            }
+            finally
+            {
+                actingUser.SetExplicitUser(null);
+            }
+        }
+
+        [Fact]
+        public void A_workflow_linked_to_an_association_definition_is_deleted()
+        {
+            var container = _backEnd.Container;
+            var actingUser = container.Resolve<IActingUserManager>();
+            actingUser.SetExplicitUser(container.Resolve<IUserService>().GetByLogin("Admin"));
+            try
+            {
+                var workflow = NewWorkflow(container, "h65 association workflow");
+                container.Resolve<IMetadataTypesWorkflowService>().Save(new MetadataTypesWorkflow(container.Resolve<IEventTriggerService>())
+                {
+                    WorkflowId = workflow.Id,
+                    AssociationDefinitionId = container.Resolve<IAssociationDefinitionService>().GetAll().First().Id,
+                    EventTriggerId = container.Resolve<IEventTriggerService>().GetAll().First().Id
+                });
+
+                var result = container.Resolve<IWorkflowManagementService>().DeleteWorkflow(workflow.Id.Value);
+
+                Assert.Equal(WorkflowManagementResultEnum.DeleteSuccess, result.WorkflowManagementResultEnum);
+                Assert.DoesNotContain(container.Resolve<IWorkflowService>().GetAll(), w => w.Id == workflow.Id);
+            }
+            finally
+            {
+                actingUser.SetExplicitUser(null);
+            }
         }
     }
 }
