@@ -210,6 +210,21 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
         }
 
         [Fact]
+        public void Saving_the_columns_of_a_type_keeps_the_ones_saved_for_a_domain()
+        {
+            var container = _backEnd.Container;
+            var adminId = container.Resolve<IUserService>().GetByLogin("Admin").Id.Value;
+            var domainId = container.Resolve<IDomainService>().GetAll().First().Id.Value;
+            var domainColumns = "{\"ColumnsDisplayed\":[{\"Field\":\"Name\",\"Width\":\"80px\"}]}";
+            container.Resolve<CalreVik.BLL.Services.UserGridOptions.IUserGridOptionManagementService>().Save(_typeId, adminId, domainColumns,
+                container.Resolve<CalreVik.BLL.Core.Services.Globalization.Abstractions.ILanguageService>().GetByISO("en").Id.Value, domainId);
+
+            NewController<ProfileUserController>().SaveUSerGridOption(_typeId, "{\"ColumnsDisplayed\":[]}");
+
+            Assert.Equal(domainColumns, container.Resolve<IUserGridOptionService>().GetByMetadataTypeIdUserIdAndDomainId(_typeId, adminId, domainId)?.Parameters);
+        }
+
+        [Fact]
         public void An_item_ticked_in_its_grid_may_be_deleted_and_goes_to_the_recycle_bin()
         {
             var item = Create("Payments " + Guid.NewGuid().ToString("N").Substring(0, 6));
