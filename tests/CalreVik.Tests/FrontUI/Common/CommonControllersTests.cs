@@ -54,6 +54,36 @@ namespace CalreVik.Tests.FrontUI.Common
         }
 
         [Fact]
+        public void A_value_list_keeps_its_internal_name_and_its_choices_keep_theirs_from_one_save_to_the_next()
+        {
+            var container = _backEnd.Container;
+            var actingUser = container.Resolve<CalreVik.BLL.Core.Authentication.IActingUserManager>();
+            var admin = container.Resolve<CalreVik.BLL.Core.Services.Abstractions.IUserService>().GetByLogin("Admin");
+            actingUser.SetExplicitUser(admin);
+            try
+            {
+                var lists = container.Resolve<CalreVik.BLL.Services.ValueLists.IValueListsManagementService>();
+                var internalName = "h65_list_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                var created = lists.Save(new CalreVik.BLL.Services.ValueLists.ValueListsEntry { InternalName = internalName, Name = "h65 list label", Description = "h65" });
+                var again = lists.Save(new CalreVik.BLL.Services.ValueLists.ValueListsEntry { InternalName = internalName, Name = "h65 other label", Description = "h65" });
+                var listId = created.ValueList.Id.Value;
+                var choices = new List<ListChoice> { new ListChoice { InternalName = "h65_low", Name = "h65 Low" } };
+                var choicesManagement = container.Resolve<IValueListChoicesManagementService>();
+                choicesManagement.SaveList(choices, listId, admin);
+                var firstId = Assert.Single(container.Resolve<IValueListChoiceService>().GetAllByValueListId(listId)).Id;
+                choicesManagement.SaveList(choices, listId, admin);
+
+                Assert.Equal(internalName, created.ValueList.InternalName);
+                Assert.Equal(CalreVik.BLL.Services.ValueLists.ValueListsResultEnum.AlreadyExist, again.ValueListsResultEnum);
+                Assert.Equal(firstId, Assert.Single(container.Resolve<IValueListChoiceService>().GetAllByValueListId(listId)).Id);
+            }
+            finally
+            {
+                actingUser.SetExplicitUser(null);
+            }
+        }
+
+        [Fact]
         public void The_help_window_gets_the_seeded_help_of_the_page_it_names()
         {
             var container = _backEnd.Container;
