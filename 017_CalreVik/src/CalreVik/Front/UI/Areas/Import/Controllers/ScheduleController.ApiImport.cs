@@ -10,7 +10,7 @@ using CalreVik.Front.UI.Areas.Import.Models.Schedule;
 namespace CalreVik.Front.UI.Areas.Import.Controllers
 {
     /// <summary>
-    /// Schedule of an import through a technology's API client (ScheduleImportAction in part 9).
+    /// Schedule of an import through a technology's API client (ScheduleImportAction in ScheduleController.SettingEntries.cs).
     /// </summary>
     public partial class ScheduleController : CalreVikControllerBase
     {

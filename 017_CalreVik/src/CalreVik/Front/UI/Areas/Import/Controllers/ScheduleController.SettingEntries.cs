@@ -40,8 +40,9 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
         private string GetTrimmedSettingValue(SettingItemModel s) => s.GetValue(base.SettingDefinitionService.GetById(s.SettingDefinitionId, false, false).DataType)?.ToString().Trim();
             
 
-        // Not routed: POST ScheduleImportAction is the form save of part 2 (with the filters), which
-        // the schedule pages post; two POST actions of that name would make the request ambiguous.
+        // Not routed: POST ScheduleImportAction is the form save in ScheduleController.SaveAction.cs
+        // (with the filters), which the schedule pages post; two POST actions of that name would
+        // make the request ambiguous.
         [NonAction]
         [ValidateAntiForgeryToken]
         [HttpPost]
