@@ -1,9 +1,0 @@
-namespace CalreVik.Front.BLL.FileAttachment
-{
-    public class FileAttachmentUpdateResult
-    {
-        public FileAttachmentUpdateResultEnum Result;
-        public string PhysicalFileName;
-        public string LogicalName;
-    }
-}
