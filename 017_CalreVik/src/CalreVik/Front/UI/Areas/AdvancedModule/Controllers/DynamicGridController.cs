@@ -159,9 +159,9 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
                 var fieldValue = item.FieldValues;
                 var joinedFiels = fields.Join(fieldValue, f => new { f.Id.Value }, fv => new { Value = fv.FieldId }, (f, fv) => new FieldAndValue { FiledName = f.InternalName.Replace(" ", string.Empty),FieldValue= fv.Value.ToString() ,FieldId = $"m{f.Id.ToString()}" });
 
-                var obj = joinedFiels.ToList().ToDictionary(x => x.FieldId, x => x.FieldValue);
-                obj.Add("MetadataID", metadataId.ToString());
-                resultList.Add(obj);
+                var valuesByFieldId = joinedFiels.ToList().ToDictionary(x => x.FieldId, x => x.FieldValue);
+                valuesByFieldId.Add("MetadataID", metadataId.ToString());
+                resultList.Add(valuesByFieldId);
             }
 
             outputString = JsonConvert.SerializeObject(resultList);
@@ -204,15 +204,15 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
                 var fieldValue = item.FieldValues;
                 var joinedFiels = fields.Join(fieldValue, f => new { f.Id.Value }, fv => new { Value = fv.FieldId }, (f, fv) => new FieldAndValue { FiledName = f.InternalName.Replace(" ", string.Empty), FieldValue = fv.Value.ToString(), FieldId = $"m{f.Id.ToString()}" });
        
-                var obj = joinedFiels.ToList().ToDictionary(x => x.FieldId, x => x.FieldValue);
-                obj.Add("MetadataID", metadataId.ToString());
-                foreach (var val in obj)
+                var valuesByFieldId = joinedFiels.ToList().ToDictionary(x => x.FieldId, x => x.FieldValue);
+                valuesByFieldId.Add("MetadataID", metadataId.ToString());
+                foreach (var val in valuesByFieldId)
                 {
                     ((IDictionary<string, object>)row)[val.Key] = val.Value;
                 }
                 resultList.Add(row);
                 row = new ExpandoObject();
-                actual.Add(obj);
+                actual.Add(valuesByFieldId);
 
             }
 
