@@ -450,14 +450,14 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                                                            || "DataMarketplaceFilter" == parameter.ExportContextKey)
                                                                     ? Front.BLL.Session.SessionKeys.DataMarketplaceMetadataSearchResult
                                                                     : Front.BLL.Session.SessionKeys.FullTextMetadataSearchResult;
-                        var tmp = new List<long>();
+                        var filteredMetadataIds = new List<long>();
                         // Without results in session the list stays empty, which leads to the
                         // "empty request" warning.
                         if (ContextAccessor.KeyExistsInSession(sessionKeyToGetSearchResultsForExport))
                         {
                             var searchResult = ContextAccessor.GetElementInSession<List<CalreVik.BLL.Services.Common.SearchResults.FilterableMetadataResult>>(sessionKeyToGetSearchResultsForExport);
 
-                            var m1 = searchResult.Select(r => new MetadataFiltrable()
+                            var filterableResults = searchResult.Select(r => new MetadataFiltrable()
                             {
                                 DomainId = r.DomainId,
                                 MetadataTypeId = r.MetadataTypeId,
@@ -467,15 +467,15 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                             }).ToList();
                             var metadataFilterParam = MetadataFilterService.GenerateMetadataFilterParameter(parameter.TagIdsFilter
                            , parameter.DomainIdsFilter, parameter.MetadataTypeIdsFilter, parameter.RankingIdsFilter, parameter.TechnologyIdsFilter);
-                            var resultsFilteredIds = MetadataFilterService.ApplyFilter(m1, metadataFilterParam).Select(r => r.MetadataId).ToList();
+                            var resultsFilteredIds = MetadataFilterService.ApplyFilter(filterableResults, metadataFilterParam).Select(r => r.MetadataId).ToList();
 
                             // Filtering searchResult, not the filtered output, keeps the search
                             // ranking order.
-                            tmp = searchResult.Where(r => resultsFilteredIds.Contains(r.MetadataId)).Select(r => r.MetadataId).ToList();
+                            filteredMetadataIds = searchResult.Where(r => resultsFilteredIds.Contains(r.MetadataId)).Select(r => r.MetadataId).ToList();
 
                         }
 
-                        result = tmp;
+                        result = filteredMetadataIds;
                         break;
                     case "AnalysisReport":
                         var export = new List<long>();
@@ -483,7 +483,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                         {
                             var searchResult = ContextAccessor.GetElementInSession<List<CalreVik.BLL.Services.Common.SearchResults.FilterableMetadataResult>>(Front.BLL.Session.SessionKeys.AnalysisReportResult);
 
-                            var m1 = searchResult.Select(r => new MetadataFiltrable()
+                            var filterableResults = searchResult.Select(r => new MetadataFiltrable()
                             {
                                 DomainId = r.DomainId,
                                 MetadataTypeId = r.MetadataTypeId,
@@ -494,7 +494,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                             // and technology are passed as null.
                             var metadataFilterParam = MetadataFilterService.GenerateMetadataFilterParameter(parameter.TagIdsFilter
                             , parameter.DomainIdsFilter, parameter.MetadataTypeIdsFilter, null, null);
-                            var resultsFilteredIds = MetadataFilterService.ApplyFilter(m1, metadataFilterParam).Select(r => r.MetadataId).ToList();
+                            var resultsFilteredIds = MetadataFilterService.ApplyFilter(filterableResults, metadataFilterParam).Select(r => r.MetadataId).ToList();
 
                             export = searchResult.Where(r => resultsFilteredIds.Contains(r.MetadataId)).Select(r => r.MetadataId).ToList();
                         }
