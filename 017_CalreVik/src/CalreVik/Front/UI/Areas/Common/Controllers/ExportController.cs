@@ -529,9 +529,9 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
             var metadata = TagAssignmentManagementService.GetMetadataForTagId(originEntityId); // Récupérer les métadonnées pour le TagId
 
-            foreach (var metadata1 in metadata)
+            foreach (var taggedMetadata in metadata)
             {
-                var metadataDomainId = metadata1.GetDomainId();
+                var metadataDomainId = taggedMetadata.GetDomainId();
                 // A metadata is kept only if it has a domain among the selected domains and the
                 // user holds a right on that domain, for a selected role and for its metadata
                 // type.
@@ -541,15 +541,15 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                         drmr.DomainId == metadataDomainId
                         && domainIdsSelected.Contains(drmr.DomainId.GetValueOrThrow())
                         && selectedRoleIds.Contains(drmr.RoleId.Value)
-                        &&  metadata1.MetadataTypeId == drmr.MetadataTypeId)
+                        &&  taggedMetadata.MetadataTypeId == drmr.MetadataTypeId)
                         )
                         {
                     metadataFiltrables.Add(new MetadataFiltrable()
                     {
                         DomainId = metadataDomainId,
-                        MetadataTypeLabel = metadata1.MetadataType.GetLabel(activeLanguage),
-                        MetadataId = metadata1.Id,
-                        MetadataMainLabel = metadata1.GetMainLabel(activeLanguage.Id)
+                        MetadataTypeLabel = taggedMetadata.MetadataType.GetLabel(activeLanguage),
+                        MetadataId = taggedMetadata.Id,
+                        MetadataMainLabel = taggedMetadata.GetMainLabel(activeLanguage.Id)
                     });
                 }
             }
