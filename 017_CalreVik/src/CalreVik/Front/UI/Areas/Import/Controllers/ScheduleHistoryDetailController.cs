@@ -136,8 +136,8 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
         {
             var models = new List<ScheduleHistoryDetailGeneralGridViewModel>();
             object lockList = new object();
-            var tmp = ScheduleExecutionResultService.GetAllUnboundResults(scheduleExecutionId).ToList();
-            foreach (var result in tmp)
+            var unboundResults = ScheduleExecutionResultService.GetAllUnboundResults(scheduleExecutionId).ToList();
+            foreach (var result in unboundResults)
             {
                 var model = new ScheduleHistoryDetailGeneralGridViewModel(MetadataUrlProvider, FieldValueHistoryService);
                 model.Load(result);
