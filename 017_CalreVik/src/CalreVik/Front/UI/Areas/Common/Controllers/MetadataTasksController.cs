@@ -241,12 +241,12 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                 notifications.Add(notification);
             }
 
-            var obj = new
+            var result = new
             {
                 Notifications = notifications,
                 TaskId = taskId.FirstOrDefault()
             };
-            return Json(obj);
+            return Json(result);
         }
 
         private List<TaskState> GetPossibleNextTaskStates(string currentTaskState,
