@@ -126,13 +126,13 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 try
                 {
                     //to show messages
-                    var lista3 = lista.Select(y => y.Domain.GetLabel()).ToList();
+                    var domainLabels = lista.Select(y => y.Domain.GetLabel()).ToList();
                     _domainInDomainGroupService.SaveList(lista);
                     // Linking changes which screens the current user may reach, so navigation
                     // rights are reloaded only after the save succeeded; a failed save leaves them
                     // untouched.
                     ActiveUserRightsProvider.ReloadNavigationRights();
-                    result = Notification("success", UITranslationProvider.GetLabelFormat("Generic.Notifications", "insertSuccessDIDGFromDG", string.Join(", ", lista3)), domainGroup.GetLabel());
+                    result = Notification("success", UITranslationProvider.GetLabelFormat("Generic.Notifications", "insertSuccessDIDGFromDG", string.Join(", ", domainLabels)), domainGroup.GetLabel());
                 }
                 catch (Exception ex)
                 {
@@ -230,13 +230,13 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 // Labels are captured before the physical delete, since the entities are removed
                 // afterwards; the message lists what was actually matched, possibly fewer than
                 // requested.
-                var lista3 = domainInDomainGroupToDelete.Select(y => y.Domain.GetLabel())
+                var domainLabels = domainInDomainGroupToDelete.Select(y => y.Domain.GetLabel())
                     .ToList();
                 // Physical delete: the links are removed outright, not flagged.
                 _domainInDomainGroupService.DeleteListPhysical(domainInDomainGroupToDelete);
                 ActiveUserRightsProvider.ReloadNavigationRights();
                 return Notification("success", UITranslationProvider.GetLabel("Generic.Notifications", "deleteSuccessDIDGFromDG"),
-                    string.Join(", ", lista3));
+                    string.Join(", ", domainLabels));
             }
             catch (Exception ex)
             {
@@ -346,10 +346,10 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 try
                 {
                     //to show messages
-                    var lista3 = lista.Select(y => y.DomainGroup.GetLabel()).ToList();
+                    var domainGroupLabels = lista.Select(y => y.DomainGroup.GetLabel()).ToList();
                     _domainInDomainGroupService.SaveList(lista);
                     ActiveUserRightsProvider.ReloadNavigationRights();
-                    result = Notification("success", UITranslationProvider.GetLabelFormat("Generic.Notifications", "insertSuccessDIDGFromDomain", string.Join(", ", lista3)), domain.GetLabel());
+                    result = Notification("success", UITranslationProvider.GetLabelFormat("Generic.Notifications", "insertSuccessDIDGFromDomain", string.Join(", ", domainGroupLabels)), domain.GetLabel());
                 }
                 catch (Exception ex)
                 {
@@ -395,12 +395,12 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             {
                 // This lists domain labels even though the screen is keyed by domain, so every
                 // entry names the same domain.
-                var lista3 = domainInDomainGroupToDelete.Select(y => y.Domain.GetLabel())
+                var domainLabels = domainInDomainGroupToDelete.Select(y => y.Domain.GetLabel())
                     .ToList();
                 _domainInDomainGroupService.DeleteListPhysical(domainInDomainGroupToDelete);
                 ActiveUserRightsProvider.ReloadNavigationRights();
                 return Notification("success", UITranslationProvider.GetLabel("Generic.Notifications", "deleteSuccessDIDGFromDomain"),
-                    string.Join(", ", lista3));
+                    string.Join(", ", domainLabels));
             }
             catch (Exception ex)
             {
