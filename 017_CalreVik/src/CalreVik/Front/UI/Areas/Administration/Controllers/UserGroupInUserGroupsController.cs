@@ -526,12 +526,12 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                     UserGroup group = _userGroupService.GetById(item);
 
                     bool isCompanyToExclude = false;
-                    List<UserGroupInUserGroup> userGroupInUserGroup1 = new List<UserGroupInUserGroup>();
+                    List<UserGroupInUserGroup> descendantLinks = new List<UserGroupInUserGroup>();
 
                     // Descendants are read before anything is saved, so parents chosen in the same
                     // request are not checked against each other.
-                    userGroupInUserGroup1 = SecurityAddParent(currentGroup, userGroupInUserGroup1);
-                    foreach (UserGroupInUserGroup association in userGroupInUserGroup1)
+                    descendantLinks = SecurityAddParent(currentGroup, descendantLinks);
+                    foreach (UserGroupInUserGroup association in descendantLinks)
                     {
                         if (association.ChildUserGroupId == item)
                         {
@@ -598,12 +598,12 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 }
             }
 
-            List<UserGroupInUserGroup> t = new List<UserGroupInUserGroup>();
+            List<UserGroupInUserGroup> descendantLinks = new List<UserGroupInUserGroup>();
 
             // Each descendant found is the child side of an association below id; it is removed
             // because making it a parent would create a loop.
-            t = SecurityAddParent(id, t);
-            foreach (UserGroupInUserGroup userGroupInUserGroup in t)
+            descendantLinks = SecurityAddParent(id, descendantLinks);
+            foreach (UserGroupInUserGroup userGroupInUserGroup in descendantLinks)
             {
                 UserGroup company = userGroupInUserGroup.ChildUserGroup;
                 userGroups.Remove(company);
