@@ -81,10 +81,10 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers.Workflows
                         model.StartStates.Add(state.GetLabel());
                 }
 
-                var state2 = transition.ArrivalState;
+                var arrivalState = transition.ArrivalState;
                 // A transition without an arrival state keeps the view model's default end state.
-                if (state2 != null)
-                    model.EndState = state2.GetLabel();
+                if (arrivalState != null)
+                    model.EndState = arrivalState.GetLabel();
 
                 model.Load(transition);
 
