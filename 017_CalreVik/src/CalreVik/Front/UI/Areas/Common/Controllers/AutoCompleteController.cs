@@ -131,7 +131,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             // Only read rights held through roles active in the current domain count, which can be
             // narrower than the domain list used in the search filter.
             var activeRoleIds = NavigationContextManager.ActiveRoleIdsForCurrentDomain.ToList();
-            var userRights2 = ActiveUserRightsProvider.GetNavigationRights().AllUserDomainRoleMetadataRights.Where(ur => ur.AllowRead && activeRoleIds.Contains(ur.RoleId.GetValueOrThrow("Impossible to retrieve the role ID")));
+            var readableRights = ActiveUserRightsProvider.GetNavigationRights().AllUserDomainRoleMetadataRights.Where(ur => ur.AllowRead && activeRoleIds.Contains(ur.RoleId.GetValueOrThrow("Impossible to retrieve the role ID")));
 
             var functional = _metadataFamilyService.GetByName("Functional");
 
@@ -142,7 +142,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             // Each instance must match a readable right on both its domain and its metadata type,
             // and its main label must start with the parsed text, ignoring case. A match found
             // only inside the label is dropped.
-            autoCompleteMetadata = autoCompleteMetadata.Where(m => userRights2.Any(ur =>
+            autoCompleteMetadata = autoCompleteMetadata.Where(m => readableRights.Any(ur =>
                     ur.DomainId == m.GetDomainId() && ur.MetadataTypeId == m.MetadataTypeId) &&
                     m.GetMainLabel().StartsWith(parsedSearch, StringComparison.OrdinalIgnoreCase)).OrderBy(m => m.GetMainLabel()).ToList();
 
