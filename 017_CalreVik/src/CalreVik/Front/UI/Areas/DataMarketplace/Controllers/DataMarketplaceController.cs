@@ -118,12 +118,12 @@ namespace CalreVik.Front.UI.Areas.DataMarketplace.Controllers
 
             // Field values hold choice ids in brackets, so choice 42 matches the value "[42]".
             // Only choices used by at least one field value become filters.
-            var choices2 = choices.Where(vlc => topValuesHash.Contains($"[{vlc.Id}]")).ToList();
+            var usedChoices = choices.Where(vlc => topValuesHash.Contains($"[{vlc.Id}]")).ToList();
             // An empty category is not added, so the menu shows no heading without filters.
-            if (choices2.Count > 0)
+            if (usedChoices.Count > 0)
             {
                 var category = new PredefinedFilterCategoryViewModel { Label = filterMenuElement.GetDescription(), FilterType = filterMenuElement };
-                foreach (var choice in choices2)
+                foreach (var choice in usedChoices)
                 {
                     if (choice != null)
                     {
