@@ -352,8 +352,8 @@ namespace CalreVik.Front.UI.Controllers.Search
             Dictionary<long, List<long>> workflowStates = null)
         {
             var resultsFullTextSearch = new List<FullTextSearchMetadataInstancesList>();
-            var filter1 = filters.FirstOrDefault();
-            var currentResult = Search(filter1, languageId, rightsUserAll, null, workflowStates);
+            var firstFilter = filters.FirstOrDefault();
+            var currentResult = Search(firstFilter, languageId, rightsUserAll, null, workflowStates);
 
             for (var i = 1; i < filters.Count; i++)
             {
