@@ -273,15 +273,15 @@ namespace CalreVik.Front.UI.Controllers
             var claimGroup = _configuration.GetValue<string>(setting + ":ClaimTypeGroup");
             try
             {
-                foreach (var cl1 in base.User.Claims)
+                foreach (var claim in base.User.Claims)
                 {
-                    Logger.Debug("Claims = '" + cl1.Type + "' : '" + cl1.Value + "'");
+                    Logger.Debug("Claims = '" + claim.Type + "' : '" + claim.Value + "'");
                 }
                 // A missing email claim makes FirstOrDefault return null and .Value throw. The
                 // catch below then shows the login page as a failed authentication.
-                string email1 = base.User.Claims.FirstOrDefault(c => c.Type == claimTypesEmail).Value;
-                Logger.Debug("email :" + email1);
-                bool isValidEmail = EmailAddressTools.ValidEmailAddressByRegex(email1);
+                string email = base.User.Claims.FirstOrDefault(c => c.Type == claimTypesEmail).Value;
+                Logger.Debug("email :" + email);
+                bool isValidEmail = EmailAddressTools.ValidEmailAddressByRegex(email);
                 // Email format is enforced only for Azure AD. For ADFS and OpenID the claim value
                 // is used as is.
                 if (model.AzureAdAuthentificationEnabled && !isValidEmail)
@@ -312,7 +312,7 @@ namespace CalreVik.Front.UI.Controllers
                         }
                     }
                 }
-                UserAuthenticationResult userToLogin = _userAuthenticationService.GetByEmail(email1);
+                UserAuthenticationResult userToLogin = _userAuthenticationService.GetByEmail(email);
                 // Found-but-refused states end the attempt. The account is not recreated and its
                 // state is not changed here.
                 if (userToLogin.Result == AuthenticationResultEnum.AccountDeleted || userToLogin.Result == AuthenticationResultEnum.AccountDisabled)
@@ -343,23 +343,23 @@ namespace CalreVik.Front.UI.Controllers
                     // The account still needs a password to be saved. A random 10-character one is
                     // generated and never shown, so the user signs in through SSO only.
                     string generatePassword = StringGenerationTools.GenerateRandomString(10);
-                    RegisterViewModel model2 = new RegisterViewModel
+                    RegisterViewModel registerModel = new RegisterViewModel
                     {
                         ClearPassword = generatePassword,
                         ConfirmPassword = generatePassword,
-                        Email = email1,
+                        Email = email,
                         FirstName = base.HttpContext.User.Claims.FirstOrDefault(c => c.Type == claimTypesGivenName)?.Value,
                         LastName = base.HttpContext.User.Claims.FirstOrDefault(c => c.Type == claimTypesSurname)?.Value,
-                        Login = email1,
+                        Login = email,
                         DefaultLanguageId = _languageService.GetDefaultLanguageId()
                     };
-                    UserOperationResult createResult = _userRegistrationService.SaveUser(model2, mgtParameters);
+                    UserOperationResult createResult = _userRegistrationService.SaveUser(registerModel, mgtParameters);
                     if (createResult.Result == RegistrationResultEnum.InsertUserSuccess)
                     {
                         // The account is saved awaiting validation (disabled), so it is not signed
                         // in: the user is told, as the sign-in form tells a local account not yet
                         // validated.
-                        Logger.Trace("user created : " + email1);
+                        Logger.Trace("user created : " + email);
                         TempData["UserLoginFailedMsg"] = string.Format(UITranslationProvider.GetLabel("UI.LoginPage", "errorAccountNotValidated"), AuthenticationResultEnum.AccountDisabled.GetDescription());
                         _authenticationManager.SignOut();
                         return View("LogIn", LoadingExternalAuthenticationAuthorization(new LoginViewModel()));
