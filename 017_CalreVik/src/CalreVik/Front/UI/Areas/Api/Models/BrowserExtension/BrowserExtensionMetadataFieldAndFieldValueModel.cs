@@ -17,8 +17,8 @@ using System.Globalization;
 using CalreVik.BLL.Core.Utilities.DataTypes;
 using CalreVik.BLL.Services.ValueLists;
 using Microsoft.Extensions.DependencyInjection;
-using StandardDataTypeCatalog = CalreVik.Contracts.Constants.Fields.DataTypeKeys;
-using StandardFieldCatalog = CalreVik.Contracts.Constants.Meta.FieldsKeys;
+using CalreVik.Contracts.Constants.Fields;
+using CalreVik.Contracts.Constants.Meta;
 
 namespace CalreVik.Front.UI.Areas.Api.Models.BrowserExtension;
 
@@ -49,7 +49,7 @@ public class BrowserExtensionMetadataFieldAndFieldValueModel
     {
         CalreVik.BLL.Core.Entities.Meta.Field field = fieldValue.Field;
         this.FieldLabel = field.GetLabel(language);
-        if (field.DataType.Is(StandardDataTypeCatalog.PredefinedList))
+        if (field.DataType.Is(DataTypeKeys.PredefinedList))
         {
             IsPredefinedList = true;
 
@@ -89,7 +89,7 @@ public class BrowserExtensionMetadataFieldAndFieldValueModel
                                
             }
         }       
-        else if (field.DataType.Is(StandardDataTypeCatalog.DateTime))
+        else if (field.DataType.Is(DataTypeKeys.DateTime))
         {
             var currentDateTime = fieldValue.GetValueAs<DateTime>(true);
             if (currentDateTime != null)
@@ -104,7 +104,7 @@ public class BrowserExtensionMetadataFieldAndFieldValueModel
                 this.Value = string.Empty;
             }
         }
-        else if (field.DataType.Is(StandardDataTypeCatalog.Boolean))
+        else if (field.DataType.Is(DataTypeKeys.Boolean))
         {
             // Booleans put an image, not text, into Value.
             GetValueForBooleanField(fieldValue, browserExtensionService);
@@ -116,7 +116,7 @@ public class BrowserExtensionMetadataFieldAndFieldValueModel
             this.Value = dataTypeConversionManager.GetStringValue(field.DataType, valueTransformed);
 
             // IsUrl is set only in this branch, so lists, dates and booleans leave it false.
-            this.IsUrl = field.DataType.Is(StandardDataTypeCatalog.Url);
+            this.IsUrl = field.DataType.Is(DataTypeKeys.Url);
         }
     }
 
@@ -132,15 +132,15 @@ public class BrowserExtensionMetadataFieldAndFieldValueModel
         var valueFormatted = Convert.ToBoolean(fieldValue.Value);
         if (valueFormatted)
         {
-            if (fieldValue.Field.InternalName == StandardFieldCatalog.KPI)
+            if (fieldValue.Field.InternalName == FieldsKeys.KPI)
             {
                 this.Value = browserExtensionService.GetBase64ForImage("media/FieldValues/kpiData.png");
             }
-            else if (fieldValue.Field.InternalName == StandardFieldCatalog.PersonalData)
+            else if (fieldValue.Field.InternalName == FieldsKeys.PersonalData)
             {
                 this.Value = browserExtensionService.GetBase64ForImage("media/FieldValues/personalData.png");
             }
-            else if (fieldValue.Field.InternalName == StandardFieldCatalog.ReferenceData)
+            else if (fieldValue.Field.InternalName == FieldsKeys.ReferenceData)
             {
                 this.Value = browserExtensionService.GetBase64ForImage("media/FieldValues/refDataMetadata.png");
             }
