@@ -109,8 +109,8 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             SettingsListByCategoryModel model = new SettingsListByCategoryModel(ContextAccessor);
             model.MenuEntry = menuEntry;
             var menuService = GetService<IMenuService>();
-            var icmsMailMenu = menuService.GetByInternalName(menuEntry);
-            model.ResetLink = Url.Action(icmsMailMenu.Action, icmsMailMenu.Controller, new { area = icmsMailMenu.Area });
+            var menu = menuService.GetByInternalName(menuEntry);
+            model.ResetLink = Url.Action(menu.Action, menu.Controller, new { area = menu.Area });
 
             CalreVik.BLL.Core.Entities.Settings.SettingCategory category = SettingCategoryService.GetByName(categoryName);
             ApplicationSettingService.ClearCache();
