@@ -544,15 +544,15 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
 
             if(list.Any())
             {
-                var str = string.Concat(list.Select(u => u.SettingDefinition.GetLabel() + ";"));
-                userNotification = new UserNotification("success", GetTranslation("updateDone"), str);
+                var settingLabels = string.Concat(list.Select(u => u.SettingDefinition.GetLabel() + ";"));
+                userNotification = new UserNotification("success", GetTranslation("updateDone"), settingLabels);
                 UserNotificationManager.RegisterNotification(userNotification);
             }
 
             if (error.Any())
             {
-                var str = string.Concat(error.Select(u => u.SettingDefinition.GetLabel() + ";"));
-                userNotification = new UserNotification("error", GetTranslation("saveError"), str);
+                var settingLabels = string.Concat(error.Select(u => u.SettingDefinition.GetLabel() + ";"));
+                userNotification = new UserNotification("error", GetTranslation("saveError"), settingLabels);
                 UserNotificationManager.RegisterNotification(userNotification);
             }
 
