@@ -952,11 +952,11 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
             var images = root.SelectNodes("//*[local-name()='image']");
             foreach (XmlNode image in images)
             {
-                XmlAttribute ha = this.GetImagePathAttributeFromSvgNode(image);
-                if (ha != null)
+                XmlAttribute imagePathAttribute = this.GetImagePathAttributeFromSvgNode(image);
+                if (imagePathAttribute != null)
                 {
                     // fix cache images
-                    var imagePath = this.CleanupSuffixOnPicturePathForSvg(ha.Value);
+                    var imagePath = this.CleanupSuffixOnPicturePathForSvg(imagePathAttribute.Value);
 
                     string curDir = Directory.GetCurrentDirectory();
                     var relativeImagePath = imagePath.Substring(1);
@@ -965,14 +965,14 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
                     {
                         byte[] imageArray = System.IO.File.ReadAllBytes(pathFile);
                         var base64ImageRepresentation = Convert.ToBase64String(imageArray);
-                        var ab = "data:image/" + Path.GetExtension(pathFile).Substring(1) + ";charset=utf-8;base64," + base64ImageRepresentation;
+                        var dataUri = "data:image/" + Path.GetExtension(pathFile).Substring(1) + ";charset=utf-8;base64," + base64ImageRepresentation;
 
-                        var hb = xDoc.CreateAttribute("href");
-                        hb.Value = ab;
-                        image.Attributes.Append(hb);
+                        var dataHrefAttribute = xDoc.CreateAttribute("href");
+                        dataHrefAttribute.Value = dataUri;
+                        image.Attributes.Append(dataHrefAttribute);
 
                         // remove old href
-                        image.Attributes.Remove(ha);
+                        image.Attributes.Remove(imagePathAttribute);
                     }
                 }
             }
