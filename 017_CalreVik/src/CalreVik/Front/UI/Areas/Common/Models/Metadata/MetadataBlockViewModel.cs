@@ -132,13 +132,13 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Metadata
                 }
 
                 string displayedFieldValue = string.Empty;
-                MatchCollection t = null; 
+                MatchCollection matches = null; 
 
                 // Only clear-string and predefined-list fields are searched. Any other type leaves
-                // t null, so the check below skips the field.
+                // matches null, so the check below skips the field.
                 if (fieldValue?.Field?.DataType?.IsClearString() ?? false)
                 {
-                    t = pattern.Matches(fieldValue.Value);
+                    matches = pattern.Matches(fieldValue.Value);
                     displayedFieldValue = fieldValue.Value;
                 }
                 else if (fieldValue?.Field?.DataType?.IsPredefinedList() ?? false)
@@ -153,13 +153,13 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Metadata
                     // Labels are joined with spaces, so a pattern can also match across two
                     // adjacent labels.
                     var listChoices = String.Join(" ", listChoiceLabels);
-                    t = pattern.Matches(listChoices);
+                    matches = pattern.Matches(listChoices);
                     displayedFieldValue = listChoices;
                 }
 
-                // A field is shown only when the pattern matched at least once. A null t counts as
+                // A field is shown only when the pattern matched at least once. A null collection counts as
                 // no match.
-                if (t?.Count > 0)
+                if (matches?.Count > 0)
                 {
                     // The highlight tags are added after the client transformation for block
                     // display, which neutralises the value's own tags.
