@@ -571,8 +571,8 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
             // pageIndex is 1-based with pages of 50, so page 3 skips 100. Below 1 the skip count
             // is not positive and Skip drops nothing, so the first page is returned. Past the last
             // page the result is empty.
-            var numberIgnore = 50 * (pageIndex - 1);
-            var associations = associationInstancesAllowed.Skip(numberIgnore).Take(50).ToList();
+            var numberIgnore = ApiConstants.NumberItemsPerPage * (pageIndex - 1);
+            var associations = associationInstancesAllowed.Skip(numberIgnore).Take(ApiConstants.NumberItemsPerPage).ToList();
             
             var apiAssociationInstanceModels = new List<ApiAssociationInstanceModel>();
             foreach (var associationInstance in associations)
@@ -625,9 +625,9 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
         protected long GetNumberOfPages(long numberItems)
         {
             // Decimal division keeps the fraction for Ceiling: 101 items gives 3 pages, 100 gives
-            // 2, 0 gives 0. The 50 must match the page size used in
+            // 2, 0 gives 0. ApiConstants.NumberItemsPerPage is also the page size used in
             // GetAllowedAssociationInstancesForUserFromAssociationInstances.
-            var givenValue = Decimal.Divide(numberItems, 50);
+            var givenValue = Decimal.Divide(numberItems, ApiConstants.NumberItemsPerPage);
             
             return (long)Math.Ceiling(givenValue);
         }
