@@ -974,7 +974,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
             List<long> stateIds = WorkflowEngine.GetAllowedState(user).ToList();
             // Pages hold a fixed 50 rows; page 1 skips 0 and page 3 skips 100, taking rows 101 to
             // 150. Keep this size in step with the Take below.
-            int skip = 50 * (page - 1);
+            int skip = ApiConstants.NumberItemsPerPage * (page - 1);
 
             MetadataInstanceListForApiParameters parameters = new MetadataInstanceListForApiParameters
             {
@@ -982,7 +982,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                 DomainIds = domainIds,
                 StateIds = stateIds,
                 Skip = skip,
-                Take = 50
+                Take = ApiConstants.NumberItemsPerPage
             };
 
             return parameters;
