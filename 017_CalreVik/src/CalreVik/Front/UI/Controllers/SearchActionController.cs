@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CalreVik.Framework.Exceptions.Technical.Connectivity;
 using CalreVik.Framework.Helpers;
+using CalreVik.Contracts.Constants;
 using NullableExtensions = CalreVik.Framework.Extensions.NullableExtensions;
 using CalreVik.BLL.Services.NavigationUrl;
 using CalreVik.BLL.Services.Security;
@@ -103,7 +104,7 @@ namespace CalreVik.Front.UI.Controllers
 
             // Sessions come newest first, so the first batch of 2000 holds the most recent
             // sessions.
-            var groupedSessionIds = IEnumerableTools.SplitList(sessionIds, 2000);
+            var groupedSessionIds = IEnumerableTools.SplitList(sessionIds, SettingConsts.MaximumElementsForCriteria);
 
             string searchControllerName = forDataMarketplace ? "DataMarketplaceSearch" : "SearchAction";
             // Built once with empty content; each suggestion appends its URL-encoded search content

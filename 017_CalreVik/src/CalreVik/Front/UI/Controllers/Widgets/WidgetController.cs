@@ -1,4 +1,5 @@
 using CalreVik.BLL.Core.Entities.Features;
+using CalreVik.Contracts.Constants;
 using CalreVik.BLL.Core.Entities.Export;
 using CalreVik.BLL.Core.Entities.Users;
 using CalreVik.BLL.Core.Services.Abstractions.Common;
@@ -78,7 +79,7 @@ namespace CalreVik.Front.UI.Controllers.Widgets
             restrictedDomainIds.Contains(dr.DomainId!.Value) &&
             userSelectedRoleIds.Contains(dr.RoleId!.Value));
             // Session ids are handled in groups of 2000, newest sessions first.
-            var groupedSessionsTrackingIds = sessionsTrackingIds.SplitList(2000);
+            var groupedSessionsTrackingIds = sessionsTrackingIds.SplitList(SettingConsts.MaximumElementsForCriteria);
             foreach (var sessionTrackingIds in groupedSessionsTrackingIds)
             {
                 // Action trackings are paged 500 at a time. The offset i grows by one page per
