@@ -119,7 +119,7 @@ namespace CalreVik.Front.UI.Controllers
                 {
                     // Caps the loop at 500 fetches. On reaching it, the method logs and keeps
                     // whatever suggestions were already collected.
-                    if (loopCount > 500)
+                    if (loopCount > SettingConsts.MaximumWhileIteration)
                     {
                         var ex = new InfiniteLoopException(nameof(GetLastSearchPerformed));
                         Logger.Error(ex, "Impossible to load last search performed");

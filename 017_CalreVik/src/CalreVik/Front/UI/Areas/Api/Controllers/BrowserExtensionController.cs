@@ -1,6 +1,7 @@
 using System.Net;
 using System.Text.Json;
 using CalreVik.BLL.Core.Entities.Abstractions;
+using CalreVik.Contracts.Constants;
 using CalreVik.BLL.Core.Entities.Globalization;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Statistic;
@@ -846,7 +847,7 @@ namespace CalreVik.Front.UI.Areas.Api.Controllers
                 {
                     // The guard allows 501 pages, up to 250,500 actions read. It then logs an
                     // InfiniteLoopException and keeps the suggestions gathered so far.
-                    if (securityGuard > 500)
+                    if (securityGuard > SettingConsts.MaximumWhileIteration)
                     {
                         var ex = new CalreVik.Framework.Exceptions.Technical.Connectivity.InfiniteLoopException("GetLastSearchPerformed");
                         Logger.Error(ex, "Impossible to load last search performed");
