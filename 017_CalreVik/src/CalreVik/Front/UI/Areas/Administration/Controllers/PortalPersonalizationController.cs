@@ -88,10 +88,10 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             {
                 if (metadataTypesToOrder.Any(m => m.PortalDisplayOrder.HasValue))
                 {
-                    var tempMetadataType = metadataTypesToOrder.Where(v => v.PortalDisplayOrder.HasValue).ToList();
+                    var orderedMetadataTypes = metadataTypesToOrder.Where(v => v.PortalDisplayOrder.HasValue).ToList();
                     // Only items that have a value reach this point, so max is never null when the
                     // increments start.
-                    var max = tempMetadataType.Max(x => x.PortalDisplayOrder);
+                    var max = orderedMetadataTypes.Max(x => x.PortalDisplayOrder);
 
                     foreach (var model in metadataTypesToOrder.Where(y => !y.PortalDisplayOrder.HasValue))
                     {
