@@ -290,13 +290,13 @@ namespace CalreVik.Front.UI.Controllers
                     // from direct hits.
                     suggestionNotInSearchResult.Each(r => r.IsSuggestionResult = true);
 
-                    var tmpSearchKey =
+                    var sessionSearchKey =
                         ContextAccessor.GetElementInSession<string>(SessionKeys.FullTextSearchKey);
 
                     // The suggestion is stored only if the session still holds the search key this
                     // call ran with. If a newer search has replaced that key in the meantime, this
                     // stale suggestion does not overwrite the session.
-                    if (tmpSearchKey == fullTextSearchSuggestionResult.SearchKey)
+                    if (sessionSearchKey == fullTextSearchSuggestionResult.SearchKey)
                     {
                         ContextAccessor.SetElementInSession(ResultForSuggestionSessionKey,
                                                             suggestionNotInSearchResult);
