@@ -85,7 +85,7 @@ namespace CalreVik.BLL.Core.Services.Meta.BusinessReport
 
             
             watch.Stop();
-            TimeSpan result = watch.Elapsed;
+            TimeSpan elapsed = watch.Elapsed;
 
 
             List<long> ids = metaDataReportscompute.Select(m => m.Id).Distinct().ToList();
@@ -95,13 +95,13 @@ namespace CalreVik.BLL.Core.Services.Meta.BusinessReport
             // Only these fields go into the serialized report, under the names the report page
             // reads (MetadataCardViewModel); MetadataTypeId and MetadataCategoryId must have values
             // or the projection throws.
-            var toto  = metaDataInstances.Select( m => new { MetadataId = m.Id, DomainId=m.GetDomainId(),Label = m.GetMainLabel() , metaDataTypeId = m.MetadataTypeId.Value ,metaDataCategoryId = m.MetadataType.MetadataCategoryId.Value } ).ToList();
+            var metadataCards  = metaDataInstances.Select( m => new { MetadataId = m.Id, DomainId=m.GetDomainId(),Label = m.GetMainLabel() , metaDataTypeId = m.MetadataTypeId.Value ,metaDataCategoryId = m.MetadataType.MetadataCategoryId.Value } ).ToList();
             
             
             // One result is kept per start item: reusing the previous Id makes Save update it
             // instead of adding another row.
             var previous = _analysisReportResultService.GetByMetadataId(ideFrom);
-            var toSave  = new AnalysisReportResult { Id = previous?.Id , CreationUserId = userId, MetadataId = ideFrom, Result = JsonConvert.SerializeObject(toto), DurationTimeTicks = result.Ticks };
+            var toSave  = new AnalysisReportResult { Id = previous?.Id , CreationUserId = userId, MetadataId = ideFrom, Result = JsonConvert.SerializeObject(metadataCards), DurationTimeTicks = elapsed.Ticks };
             
             _analysisReportResultService.Save(toSave);
             
