@@ -268,15 +268,13 @@ namespace CalreVik.BLL.Core.Services.Meta.BusinessReport
             // A Hashtable returns null for an unknown key, so an item with no associations yields
             // an empty list.
             var childId = (IEnumerable<long>)assoData.TableTarget[report.Id] ;
-            IEnumerable<long> toto = childId ?? new List<long>();
-            return toto;
+            return childId ?? new List<long>();
         }
         
         private static IEnumerable<long> GetAllTargetFor(MetadataReport report, BuisnessReportAssociations assoData)
         {
             var childId = (IEnumerable<long>)assoData.TableSource[report.Id] ;
-            IEnumerable<long> toto = childId ?? new List<long>();
-            return toto;
+            return childId ?? new List<long>();
         }
         
         private static MetadataReport GetReport(long id, Hashtable metaDataReports)
