@@ -105,7 +105,7 @@ namespace CalreVik.BLL.Core.Services.Meta.BusinessReport
             
             _analysisReportResultService.Save(toSave);
             
-            Logger.Warn("metaDataReports count null : " + metaDataReports.Count(mdr => (object)mdr == null));
+            Logger.Warn("metaDataReports count null : " + metaDataReports.Count(mdr => mdr == null));
             
             return toSave;
 
@@ -216,7 +216,7 @@ namespace CalreVik.BLL.Core.Services.Meta.BusinessReport
                 // The children list is read outside the lock; only children still waiting on a
                 // direction are followed.
                 reports  = report.MetaDataReports.Where( e=> e != null &&  ( ( !e.AnalysedAsc && e.NeedAnalyseAsc) || ( !e.AnalysedDesc && e.NeedAnalyseDesc ) ) ).ToList();
-                int countSubreportNull = report.MetaDataReports.Count(e => (object)e == null);
+                int countSubreportNull = report.MetaDataReports.Count(e => e == null);
 
                 if( countSubreportNull != 0 )
                 {
