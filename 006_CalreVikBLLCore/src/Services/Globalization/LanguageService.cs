@@ -185,13 +185,13 @@ namespace CalreVik.BLL.Core.Services.Globalization
             List<LanguagesRecord> dalObjs = _mapper.ReverseMapList(languages);
 
             _repository.DeleteList(dalObjs);
-            foreach (var obj in languages)
+            foreach (var language in languages)
             {
                 // Deletes cache
-                _cacheService.RemoveItem<long?, Language>(CacheableItemKey, obj.Id);
+                _cacheService.RemoveItem<long?, Language>(CacheableItemKey, language.Id);
 
                 // Remove reference
-                obj.Id = null;
+                language.Id = null;
             }
         }
 
