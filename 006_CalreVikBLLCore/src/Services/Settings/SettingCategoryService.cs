@@ -207,11 +207,11 @@ namespace CalreVik.BLL.Core.Services.Settings
 			{
 			// Only the id is set, which is enough because DeletePhysical(SettingCategory) reloads
 			// the full record by id.
-			var obj = new SettingCategory()
+			var settingCategory = new SettingCategory()
 				{
 				Id = settingCategoryId,
 				};
-			DeletePhysical(obj);
+			DeletePhysical(settingCategory);
 			}
 
 		public void DeleteListPhysical(IList<SettingCategory> settingCategorys)
