@@ -84,20 +84,20 @@ namespace CalreVik.BLL.Core.Services.Meta
         public void Save(MetadataCreationOrigin metadataCreationOrigin)
         {
             Logger.Trace("Attempts to save MetadataCreationOrigin with id " + metadataCreationOrigin.Id);
-            List<IEntityModelError> list = ValidateBeforeSave(metadataCreationOrigin).ToList();
-            if (list.Any())
+            List<IEntityModelError> errors = ValidateBeforeSave(metadataCreationOrigin).ToList();
+            if (errors.Any())
             {
                 throw new DataValidationException(
                     metadataCreationOrigin.PrintableIdentifier,
                     "The object can't be saved with its current values",
-                    list);
+                    errors);
             }
             // Validation runs first, so nothing reaches the repository when there are errors.
-            MetadataCreationOriginsRecord value = _mapper.ReverseMap(metadataCreationOrigin);
-            _repository.Save(value);
+            MetadataCreationOriginsRecord record = _mapper.ReverseMap(metadataCreationOrigin);
+            _repository.Save(record);
             // The id assigned by the repository is copied back before caching, so the cache key is
             // the real database id even for a new entity.
-            metadataCreationOrigin.Id = value.MetadataCreationOriginId;
+            metadataCreationOrigin.Id = record.MetadataCreationOriginId;
 
             _cacheService.AddOrUpdateItem(CacheableItemKey, metadataCreationOrigin.Id, metadataCreationOrigin);
         }
@@ -108,25 +108,25 @@ namespace CalreVik.BLL.Core.Services.Meta
             // whole list and nothing is saved.
             foreach (MetadataCreationOrigin item in metadataCreationOrigins)
             {
-                List<IEntityModelError> list = ValidateBeforeSave(item).ToList();
-                if (list.Any())
+                List<IEntityModelError> errors = ValidateBeforeSave(item).ToList();
+                if (errors.Any())
                 {
                     throw new DataValidationException(
                         item.PrintableIdentifier,
                         "The object can't be saved with its current values",
-                        list);
+                        errors);
                 }
             }
 
-            List<MetadataCreationOriginsRecord> list2 = _mapper.ReverseMapList(metadataCreationOrigins);
-            _repository.SaveList(list2);
+            List<MetadataCreationOriginsRecord> records = _mapper.ReverseMapList(metadataCreationOrigins);
+            _repository.SaveList(records);
             // Records are paired with inputs by position, so the repository must return one record
             // per input in the same order. Example: inputs with ids null and 7 must come back as
             // records 12 and 7.
-            for (int i = 0; i < list2.Count; i++)
+            for (int i = 0; i < records.Count; i++)
             {
                 MetadataCreationOrigin metadataCreationOrigin = metadataCreationOrigins[i];
-                MetadataCreationOriginsRecord metadataCreationOriginRECORD = list2[i];
+                MetadataCreationOriginsRecord metadataCreationOriginRECORD = records[i];
                 // Earlier items in the loop have already been given their ids and put in the cache
                 // when a later item throws here.
                 if (metadataCreationOriginRECORD == null)
