@@ -250,11 +250,11 @@ namespace CalreVik.BLL.Core.Services.Scheduler
 		/// </summary>
 		public void DeletePhysical(long scheduleAgentId)
 		{
-			var s = new ScheduleAgent(_entityTranslationProvider)
+			var scheduleAgent = new ScheduleAgent(_entityTranslationProvider)
 			{
 				Id = scheduleAgentId
 			};
-			DeletePhysical(s);
+			DeletePhysical(scheduleAgent);
 		}
 
 		public void DeleteListPhysical(IList<ScheduleAgent> scheduleAgents)
