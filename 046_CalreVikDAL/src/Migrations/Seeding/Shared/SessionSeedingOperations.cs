@@ -32,8 +32,7 @@ namespace CalreVik.DAL.Migrations.Seeding.Shared
                 return session;
             }
             // If the user already has sessions, the first one is returned and roleIds are ignored.
-            var s = allSessions.Where(s => s.UserId == userId).First();
-            return s;
+            return allSessions.Where(s => s.UserId == userId).First();
         }
     }
 }
