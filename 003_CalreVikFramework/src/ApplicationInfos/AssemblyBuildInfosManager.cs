@@ -117,25 +117,25 @@ namespace CalreVik.Framework.ApplicationInfos
                 const int LinkerTimestampOffset = 8;
                 // Only the first 2048 bytes are read, so a PE header beyond that point makes the
                 // index below throw, which gives null.
-                var b = new byte[2048];
-                Stream s = null;
+                var headerBytes = new byte[2048];
+                Stream stream = null;
 
                 try
                 {
-                    s = new FileStream(filePath, FileMode.Open, FileAccess.Read);
-                    s.Read(b, 0, 2048);
+                    stream = new FileStream(filePath, FileMode.Open, FileAccess.Read);
+                    stream.Read(headerBytes, 0, 2048);
                 }
                 finally
                 {
-                    s?.Close();
+                    stream?.Close();
                 }
 
                 // Stream will be closed successfully at this point
 
-                int i = BitConverter.ToInt32(b, PeHeaderOffset);
+                int peSignatureOffset = BitConverter.ToInt32(headerBytes, PeHeaderOffset);
                 // The value is Unix seconds. Example: 1,500,000,000 is 17,361 days after
                 // 1970-01-01.
-                int secondsSince1970 = BitConverter.ToInt32(b, i + LinkerTimestampOffset);
+                int secondsSince1970 = BitConverter.ToInt32(headerBytes, peSignatureOffset + LinkerTimestampOffset);
                 var dt = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
                 dt = dt.AddSeconds(secondsSince1970);
                 dt = dt.ToLocalTime();
