@@ -1063,10 +1063,10 @@ public class FieldValueCollection
             {
                 // The stored value is a bracketed comma list of ids; only the first id is kept.
                 // Example: "[12,7]" gives 12. A part that is not a number makes long.Parse throw.
-                var temp = rankingFieldValue.Replace("[", "").Replace("]", "");
-                if (!string.IsNullOrEmpty(temp))
+                var commaSeparatedIds = rankingFieldValue.Replace("[", "").Replace("]", "");
+                if (!string.IsNullOrEmpty(commaSeparatedIds))
                 {
-                    var listValueIds = temp.Split(',').Select(long.Parse)
+                    var listValueIds = commaSeparatedIds.Split(',').Select(long.Parse)
                         .ToList(); // with current model, we assume a multi value will be possible, we keep the id
                     id = listValueIds.FirstOrDefault();
                 }
