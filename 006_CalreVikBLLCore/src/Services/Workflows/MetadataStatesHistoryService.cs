@@ -272,8 +272,7 @@ namespace CalreVik.BLL.Core.Services.Workflows
       // order. Every item must have a non-null Id, since Id.Value throws otherwise.
       foreach (var chunkedList in workflowApplicables.Select(e => e.Id.Value).ToList().Chunk(CalreVik.Framework.Consts.SqlExecutionConsts.OptimizedNumberOfItemsForSqlInClause))
       {
-        var templist = _repository.GetLastForEntityIds(chunkedList.ToList(), currentWorkflow);
-        recordResults.AddRange(templist);
+        recordResults.AddRange(_repository.GetLastForEntityIds(chunkedList.ToList(), currentWorkflow));
       }
       return _mapper.MapList(recordResults);
     }
