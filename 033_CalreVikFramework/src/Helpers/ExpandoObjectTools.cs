@@ -18,17 +18,17 @@ public static class ExpandoObjectTools
     {
         // ExpandoObject implements both interfaces; counts are compared first so that the one-way
         // key lookup below proves equal key sets.
-        ICollection<KeyValuePair<string, object>> o1 = obj1;
-        IDictionary<string, object> o2 = obj2;
+        ICollection<KeyValuePair<string, object>> obj1AsCollection = obj1;
+        IDictionary<string, object> obj2AsDictionary = obj2;
 
-        if (o1.Count != o2.Count)
+        if (obj1AsCollection.Count != obj2AsDictionary.Count)
         {
             return false;
         }
-        foreach (var item in o1)
+        foreach (var item in obj1AsCollection)
         {
             object value;
-            if (!o2.TryGetValue(item.Key, out value))
+            if (!obj2AsDictionary.TryGetValue(item.Key, out value))
             {
                 return false;
             }
