@@ -8,7 +8,7 @@ namespace CalreVik.Framework.Helpers
 
         public static TimeSpan GetRandomTime()
         {
-            return new TimeSpan((long) (864000000000 * Rnd.NextDouble()));
+            return new TimeSpan((long) (TimeSpan.TicksPerDay * Rnd.NextDouble()));
         }
 
         public static TimeSpan ToUtcTime(this TimeSpan localTime, string userTimeZone)
