@@ -9,7 +9,7 @@ namespace CalreVik.BLL.Core.CacheManagement
         public int GetCollectionLifetime(string collectionKey)
         {
             // Every collection gets this same lifetime, and the key is ignored.
-            return 1440;
+            return CacheConstants.CacheItemsLifetimeMinutes;
         }
     }
 }
