@@ -1,6 +1,7 @@
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Meta.Abstractions;
 using CalreVik.BLL.Core.Services.AISearch;
+using CalreVik.Contracts.Constants.AISearch;
 using CalreVik.Framework.DAL.AISearch;
 using OpenAI.Embeddings;
 
@@ -37,8 +38,8 @@ namespace CalreVik.BLL.Core.Mapping.BLLToAISearch
 
                     // Only the embedded text is capped at 10,000 characters; the document still
                     // stores the full FullTextComputedValue. A null value would throw here.
-                    if (text.Length > 10000)
-                        text = text.Substring(0, 10000);
+                    if (text.Length > AiSearchConsts.MaximumSizeOfVectorizableText)
+                        text = text.Substring(0, AiSearchConsts.MaximumSizeOfVectorizableText);
 
                     return text;
 
