@@ -59,7 +59,7 @@ namespace CalreVik.BLL.Core.Mapping.DALToBLL.Statistic
             
             // A session record must have a user; a null UserId throws here instead of being
             // written as a default.
-            target.UserId = ((long?) source.UserId).GetValueOrThrow();
+            target.UserId = source.UserId.GetValueOrThrow();
 
             if (source.RoleIds != null)
             {
