@@ -157,7 +157,6 @@ public class RoleService : IRoleService
             var toSave = roles[i];
             var currentSavedObject = dalObjectList[i];
 
-            var isNew = toSave.IsNew;
             // the current list entry should have the generated primary key or default if it exists
             if (currentSavedObject == null)
                 throw new TechnicalException(TechnicalExceptionCodesEnum.UndefinedError, "Null object returned from DAL after Save");
