@@ -4,6 +4,7 @@ using CalreVik.BLL.Core.Mapping.DALToBLL;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions.Associations;
 using CalreVik.BLL.Core.Services.Abstractions.Settings;
+using CalreVik.Contracts.Constants;
 using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.Framework.Exceptions.Functional;
@@ -87,7 +88,7 @@ namespace CalreVik.BLL.Core.Services.Associations
 
             /* 2023-07-10 Add splitting the call into chunks of a certain size, in order not to blow up the memory of the server
              * due to the size of SQL statement issued by this method, for high volume of data */
-            Parallel.ForEach(IEnumerableTools.SplitList(metadataIds, 2000), new ParallelOptions { MaxDegreeOfParallelism = 2 },
+            Parallel.ForEach(IEnumerableTools.SplitList(metadataIds, SettingConsts.MaximumElementsForCriteria), new ParallelOptions { MaxDegreeOfParallelism = 2 },
                 ids =>
                 {
                     var records = _repository.GetList(e => ids.Contains(e.MetadataId));

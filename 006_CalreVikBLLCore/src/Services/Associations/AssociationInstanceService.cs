@@ -12,6 +12,7 @@ using CalreVik.BLL.Core.Services.Abstractions.Associations;
 using CalreVik.BLL.Core.Services.Abstractions.Common;
 using CalreVik.BLL.Core.Services.Abstractions.Settings;
 using CalreVik.BLL.Core.Services.Abstractions.Workflows;
+using CalreVik.Contracts.Constants;
 using CalreVik.DAL.Criteria;
 using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository.Abstractions;
@@ -98,7 +99,7 @@ namespace CalreVik.BLL.Core.Services.Associations
             var daoExistingAssociations = new List<AssociationsRecord>();
             // Ids are queried in chunks of 2000 so each Contains stays within the database
             // parameter limits.
-            foreach (var ids in associationIds.SplitList(2000))
+            foreach (var ids in associationIds.SplitList(SettingConsts.MaximumElementsForCriteria))
             {
                 daoExistingAssociations.AddRange(
                     _repository.GetList(
@@ -116,7 +117,7 @@ namespace CalreVik.BLL.Core.Services.Associations
 
             // At most two chunks run at once; results is shared across threads, so every add is
             // under its lock and the final order is not fixed.
-            Parallel.ForEach(associationIds.SplitList(2000), new ParallelOptions { MaxDegreeOfParallelism = 2 }, (ids) =>
+            Parallel.ForEach(associationIds.SplitList(SettingConsts.MaximumElementsForCriteria), new ParallelOptions { MaxDegreeOfParallelism = 2 }, (ids) =>
             {
                 var records = _repository.GetList(
                     e => ids.Contains(e.AssociationId));

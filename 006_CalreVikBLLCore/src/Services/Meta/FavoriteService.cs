@@ -1,6 +1,7 @@
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Mapping.DALToBLL;
 using CalreVik.BLL.Core.ModelValidation;
+using CalreVik.Contracts.Constants;
 using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.Framework.Exceptions.Functional;
@@ -65,7 +66,7 @@ namespace CalreVik.BLL.Core.Services.Meta
 
             // Ids are de-duplicated and queried in chunks of 2000 so each repository query's
             // Contains list stays bounded; an empty input makes no query and yields an empty list.
-            foreach (var idsList in IEnumerableTools.SplitList(ids, 2000))
+            foreach (var idsList in IEnumerableTools.SplitList(ids, SettingConsts.MaximumElementsForCriteria))
             {
                 records.AddRange(this._repository.GetList(e => idsList.Contains(e.FavoriteId)));
             }

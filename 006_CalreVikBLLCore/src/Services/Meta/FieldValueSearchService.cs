@@ -1,3 +1,4 @@
+using CalreVik.Contracts.Constants;
 using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.BLL.Core.Entities.Meta;
@@ -44,7 +45,7 @@ namespace CalreVik.BLL.Core.Services.Meta
             var fieldValueRecords = new List<FieldValuesRecord>();
 
             // we need to iterate because of sql max number of parameters...
-            foreach (var ids in metadataIds.SplitList(2000))
+            foreach (var ids in metadataIds.SplitList(SettingConsts.MaximumElementsForCriteria))
             {
                 fieldValueRecords.AddRange(_fieldValuesRecordRepository.GetList(fv =>
                     fv.MetadataId != null &&

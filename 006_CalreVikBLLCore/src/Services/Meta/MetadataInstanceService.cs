@@ -15,6 +15,7 @@ using CalreVik.BLL.Core.Services.Abstractions.Settings;
 using CalreVik.BLL.Core.Services.Abstractions.Workflows;
 using CalreVik.BLL.Core.Services.AISearch;
 using CalreVik.BLL.Core.StoredProcedure;
+using CalreVik.Contracts.Constants;
 using CalreVik.DAL.Criteria;
 using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository.Abstractions;
@@ -157,7 +158,7 @@ namespace CalreVik.BLL.Core.Services.Meta
         public List<MetadataInstance> GetByIdsFromDataBaseWithDeletedInstances(List<long> metadataIds)
         {
             List<MetadataRecord> results = new List<MetadataRecord>();
-            Parallel.ForEach(metadataIds.SplitList(2000), new ParallelOptions { MaxDegreeOfParallelism = 2 }, (ids) =>
+            Parallel.ForEach(metadataIds.SplitList(SettingConsts.MaximumElementsForCriteria), new ParallelOptions { MaxDegreeOfParallelism = 2 }, (ids) =>
             {
                 var records = _repository.GetList(e => ids.Contains(e.MetadataId), null);
                 lock (results)
@@ -173,7 +174,7 @@ namespace CalreVik.BLL.Core.Services.Meta
         {
             var securityGroups = new List<MetadataRecord>();
             // Ids are made distinct and split into chunks of 2000 to keep each IN list small.
-            foreach (var ids in metadataIds.Distinct().ToList().SplitList(2000))
+            foreach (var ids in metadataIds.Distinct().ToList().SplitList(SettingConsts.MaximumElementsForCriteria))
             {
                 securityGroups.AddRange(_repository.GetList(e => ids.Contains(e.MetadataId) && (!excludeDeleted || (e.DeleteUserId == null && e.DeleteTime == null)), null));
             }

@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using CalreVik.BLL.Core.Entities.RecycleBin;
 using CalreVik.BLL.Core.Mapping.DALToBLL.RecycleBin;
 using CalreVik.BLL.Core.Services.Abstractions.RecycleBin;
+using CalreVik.Contracts.Constants;
 using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.Framework.Criteria.Criteria;
 using CalreVik.Framework.Exceptions.Technical;
@@ -53,7 +54,7 @@ public class DeletionService(IDeletionsRecordRepository repository, DeletionsRec
         List<DAL.Model.DeletionsRecord> results = [];
         // Ids are queried in chunks of 2000 with at most two chunks at once, so each repository
         // query gets a bounded Contains list.
-        Parallel.ForEach(deletionIds.SplitList(2000), new ParallelOptions()
+        Parallel.ForEach(deletionIds.SplitList(SettingConsts.MaximumElementsForCriteria), new ParallelOptions()
         {
             MaxDegreeOfParallelism = 2
         }, ids =>
@@ -72,7 +73,7 @@ public class DeletionService(IDeletionsRecordRepository repository, DeletionsRec
     public List<Deletion> GetByScheduleExecutionIds(List<long> scheduleExecutionIds)
     {
         List<DAL.Model.DeletionsRecord> results = [];
-        Parallel.ForEach(scheduleExecutionIds.SplitList(2000), new ParallelOptions()
+        Parallel.ForEach(scheduleExecutionIds.SplitList(SettingConsts.MaximumElementsForCriteria), new ParallelOptions()
         {
             MaxDegreeOfParallelism = 2
         }, ids =>

@@ -12,6 +12,7 @@ using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Associations;
 using CalreVik.BLL.Core.Services.Abstractions.Settings;
+using CalreVik.Contracts.Constants;
 using CalreVik.Contracts;
 using CalreVik.Contracts.Constants.Scheduler;
 using CalreVik.DAL.Model;
@@ -293,7 +294,7 @@ namespace CalreVik.BLL.Core.Services.Scheduler
 			// The Deleted status is read once and used for every chunk query below.
 			var statusDeleted = _scheduleExecutionResultStatusService.GetByName(ScheduleExecutionResultStatusEnum.Deleted);
 			// The ids are queried in chunks of 2000 to keep the number of query parameters limited
-			foreach(var ids in IEnumerableTools.SplitList(scheduleExecutionIds, 2000))
+			foreach(var ids in IEnumerableTools.SplitList(scheduleExecutionIds, SettingConsts.MaximumElementsForCriteria))
 			{
 				results.AddRange(_repository.GetList(e => ids.Contains(e.ScheduleExecutionId) && e.ScheduleExecutionResultStatusId != statusDeleted.Id && e.MetadataId != null));
 			}
@@ -310,7 +311,7 @@ namespace CalreVik.BLL.Core.Services.Scheduler
 			var results = new List<ScheduleExecutionResultsRecord>();
 			var statusDeleted = _scheduleExecutionResultStatusService.GetByName(ScheduleExecutionResultStatusEnum.Deleted);
 			// The ids are queried in chunks of 2000 to keep the number of query parameters limited
-			foreach (var ids in IEnumerableTools.SplitList(scheduleExecutionIds, 2000))
+			foreach (var ids in IEnumerableTools.SplitList(scheduleExecutionIds, SettingConsts.MaximumElementsForCriteria))
 			{
 				results.AddRange(_repository.GetList(e => ids.Contains(e.ScheduleExecutionId) && e.ScheduleExecutionResultStatusId != statusDeleted.Id && e.MetadataId != null));
 			}
@@ -326,7 +327,7 @@ namespace CalreVik.BLL.Core.Services.Scheduler
             var results = new List<ScheduleExecutionResultsRecord>();
             var statusDeleted = _scheduleExecutionResultStatusService.GetByName(ScheduleExecutionResultStatusEnum.Deleted);
             // The ids are queried in chunks of 2000 to keep the number of query parameters limited
-            foreach(var ids in IEnumerableTools.SplitList(scheduleExecutionIds, 2000))
+            foreach(var ids in IEnumerableTools.SplitList(scheduleExecutionIds, SettingConsts.MaximumElementsForCriteria))
             {
                 results.AddRange(_repository.GetList(e => ids.Contains(e.ScheduleExecutionId) && e.ScheduleExecutionResultStatusId != statusDeleted.Id && e.AssociationId != null));
 			}
@@ -342,7 +343,7 @@ namespace CalreVik.BLL.Core.Services.Scheduler
             var results = new List<ScheduleExecutionResultsRecord>();
             var statusDeleted = _scheduleExecutionResultStatusService.GetByName(ScheduleExecutionResultStatusEnum.Deleted);
             // The ids are queried in chunks of 2000 to keep the number of query parameters limited
-            foreach (var ids in IEnumerableTools.SplitList(scheduleExecutionIds, 2000))
+            foreach (var ids in IEnumerableTools.SplitList(scheduleExecutionIds, SettingConsts.MaximumElementsForCriteria))
             {
                 results.AddRange(_repository.GetList(e => ids.Contains(e.ScheduleExecutionId) && e.ScheduleExecutionResultStatusId != statusDeleted.Id && e.AssociationId != null));
             }

@@ -2,6 +2,7 @@ using CalreVik.BLL.Core.Entities.Statistic;
 using CalreVik.BLL.Core.Mapping.DALToBLL.Statistic;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions.Statistic;
+using CalreVik.Contracts.Constants;
 using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.Framework.Exceptions.Functional;
 using CalreVik.Framework.Exceptions.Technical;
@@ -104,7 +105,7 @@ namespace CalreVik.BLL.Core.Services.Statistic
 		{
 			var actionTrackingRecords = new List<CalreVik.DAL.Model.ActionTrackingRecord>();
 
-			var actionIdsPartitions = actionIds.SplitList(2000);
+			var actionIdsPartitions = actionIds.SplitList(SettingConsts.MaximumElementsForCriteria);
 
 			foreach (var ids in actionIdsPartitions)
 			{

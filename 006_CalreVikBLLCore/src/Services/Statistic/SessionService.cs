@@ -4,6 +4,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using CalreVik.BLL.Core.Entities.Statistic;
 using CalreVik.BLL.Core.ModelValidation;
+using CalreVik.Contracts.Constants;
 using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.BLL.Core.Mapping.DALToBLL.Statistic;
@@ -66,7 +67,7 @@ public class SessionService : ISessionService
         var resultObj = new List<SessionsRecord>();
         // Ids are queried in chunks of at most 2000 so each repository query gets a bounded id
         // list; an empty input runs no query and maps an empty list.
-        foreach (var ids in sessionIds.SplitList(2000))
+        foreach (var ids in sessionIds.SplitList(SettingConsts.MaximumElementsForCriteria))
             resultObj.AddRange(_repository.GetList(e => ids.Contains(e.SessionId)));
         return _mapper.MapList(resultObj);
     }

@@ -1,3 +1,4 @@
+using CalreVik.Contracts.Constants;
 using NLog;
 using CalreVik.BLL.Core.Entities.Tags;
 using CalreVik.BLL.Core.ModelValidation;
@@ -84,7 +85,7 @@ namespace CalreVik.BLL.Core.Services.Tags
         {
             var dalTagList = new List<TagsRecord>();
 
-            foreach (var ids in tagIds.SplitList(2000))
+            foreach (var ids in tagIds.SplitList(SettingConsts.MaximumElementsForCriteria))
             {
                 dalTagList.AddRange(_repository.GetList(e => ids.Contains(e.TagId) && e.DeleteUserId == null && e.DeleteTime == null));
             }
@@ -100,7 +101,7 @@ namespace CalreVik.BLL.Core.Services.Tags
         {
             var dalTags = new List<TagsRecord>();
 
-            foreach (var ids in tagCategoryIds.SplitList(2000))
+            foreach (var ids in tagCategoryIds.SplitList(SettingConsts.MaximumElementsForCriteria))
             {
                 dalTags.AddRange(_repository.GetList(e => e.TagCategoryId != null && ids.Contains(e.TagCategoryId.Value)));
             }

@@ -2,6 +2,7 @@ using CalreVik.BLL.Core.Entities.Tasks;
 using CalreVik.BLL.Core.Mapping.DALToBLL.Task;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions.Task;
+using CalreVik.Contracts.Constants;
 using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.Framework.DAL.Base;
@@ -116,7 +117,7 @@ public class TaskService : ITaskService
 		// We extract ids from the list in groups of less than 2100 at a time since the IN clause for linq2sql has a limit
 		// of less than 2100 entries
 
-		foreach (List<long> ids in IEnumerableTools.SplitList(taskIds, 2000))
+		foreach (List<long> ids in IEnumerableTools.SplitList(taskIds, SettingConsts.MaximumElementsForCriteria))
 		{
 			// With excludeDeleted true, a record is kept only when both DeleteUserId and
 			// DeleteTime are null. An empty id list runs no query and returns an empty list.

@@ -3,6 +3,7 @@ using CalreVik.BLL.Core.Mapping.DALToBLL.Technical;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Settings;
+using CalreVik.Contracts.Constants;
 using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.Framework.Exceptions.Functional;
@@ -74,7 +75,7 @@ namespace CalreVik.BLL.Core.Services.Technical
             var results = new List<StoredProcedureExecutionsFailedRecord>();
             // Ids are queried in chunks of 2000 so each repository call gets a bounded Contains
             // list; 4500 ids make three calls of 2000, 2000 and 500.
-            foreach (var ids in storedProcedureExecutionIds.SplitList(2000))
+            foreach (var ids in storedProcedureExecutionIds.SplitList(SettingConsts.MaximumElementsForCriteria))
             {
                 // With excludeDeleted true a record is kept only when both DeleteUserId and
                 // DeleteTime are null; with false every matching record is returned.

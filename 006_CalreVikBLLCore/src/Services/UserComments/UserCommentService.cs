@@ -1,4 +1,5 @@
 using Autofac;
+using CalreVik.Contracts.Constants;
 using LinqKit;
 using CalreVik.BLL.Core.Entities.UserComments;
 using CalreVik.BLL.Core.ModelValidation;
@@ -74,7 +75,7 @@ public class UserCommentService : IUserCommentService
         var commentRecords = new List<MetadataCommentsRecord>();
         // Ids are queried in chunks of 2000 to keep each query's id list bounded; an empty list
         // runs no query and returns an empty result.
-        foreach (List<long> ids in metadataIds.SplitList(2000))
+        foreach (List<long> ids in metadataIds.SplitList(SettingConsts.MaximumElementsForCriteria))
         {
             // When excludeDeleted is true, a comment counts as deleted if either the delete user
             // or the delete time is set.

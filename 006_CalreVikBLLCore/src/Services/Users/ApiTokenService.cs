@@ -5,6 +5,7 @@ using CalreVik.BLL.Core.Entities.Users;
 using CalreVik.BLL.Core.Mapping.DALToBLL.Users;
 using CalreVik.BLL.Core.ModelValidation;
 using CalreVik.BLL.Core.Services.Abstractions.Users;
+using CalreVik.Contracts.Constants;
 using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository.Abstractions;
 using CalreVik.Framework.Exceptions.Functional;
@@ -73,7 +74,7 @@ public class ApiTokenService : IApiTokenService
     {
         var repositoryList = new List<ApiTokensRecord>();
 
-        foreach (List<long> ids in IEnumerableTools.SplitList(apiTokenIds, 2000))
+        foreach (List<long> ids in IEnumerableTools.SplitList(apiTokenIds, SettingConsts.MaximumElementsForCriteria))
         {
             repositoryList.AddRange(_repository.GetList(e => ids.Contains(e.TokenId), null));
         }
