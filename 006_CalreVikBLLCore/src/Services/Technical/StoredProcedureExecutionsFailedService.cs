@@ -90,11 +90,11 @@ namespace CalreVik.BLL.Core.Services.Technical
             if (modelErrors.Any())
                 throw new DataValidationException(storedProcedureExecutionFailed.PrintableIdentifier,
                 "The object can't be saved with its current values", modelErrors);
-            var sp = this._mapper.ReverseMap(storedProcedureExecutionFailed);
-            _repository.Save(sp);
+            var record = this._mapper.ReverseMap(storedProcedureExecutionFailed);
+            _repository.Save(record);
             // The id assigned by the repository is copied back so a new entity can be saved again
             // as an update.
-            storedProcedureExecutionFailed.Id = sp.StoredProcedureExecutionsFailedId;
+            storedProcedureExecutionFailed.Id = record.StoredProcedureExecutionsFailedId;
         }
         public void SaveList(IList<StoredProcedureExecutionFailed> storedProcedureExecutionsFailed)
         {
@@ -145,8 +145,8 @@ namespace CalreVik.BLL.Core.Services.Technical
                 throw new ArgumentNullException(nameof(storedProcedureExecutionFailed));
             if (storedProcedureExecutionFailed.Id == null)
                 throw new ArgumentException("Unable to delete StoredProcedureExecutionFailed object with primary key = null");
-            var t = this._mapper.ReverseMap(storedProcedureExecutionFailed);
-            _repository.Delete(t);
+            var record = this._mapper.ReverseMap(storedProcedureExecutionFailed);
+            _repository.Delete(record);
             // Resetting the id marks the entity as no longer persisted.
             storedProcedureExecutionFailed.Id = default;
         }
