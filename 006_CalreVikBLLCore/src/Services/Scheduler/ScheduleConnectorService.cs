@@ -143,11 +143,11 @@ namespace CalreVik.BLL.Core.Services.Scheduler
 		public ScheduleConnector GetById(long id, bool allowNonExisting = false, bool forceReload = false)
 		{
 			// forceReload has no effect here because every lookup already reads the repository.
-			var e = _repository.GetById(id);
-			if (e != null)
+			var record = _repository.GetById(id);
+			if (record != null)
 			{
 
-				var bllObject = _mapper.Map(e);
+				var bllObject = _mapper.Map(record);
 				return bllObject;
 			}
 
