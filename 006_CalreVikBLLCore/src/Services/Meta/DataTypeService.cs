@@ -44,10 +44,10 @@ public class DataTypeService(
             var record = repository.GetById(id);
             if (record != null)
             {
-                var e = mapper.Map(record);
+                var dataType = mapper.Map(record);
                 // Only a found record is written to the cache; a record deleted in the database
                 // stays cached here.
-                cacheService.AddOrUpdateItem(CacheableItemKey, e.Id, e);
+                cacheService.AddOrUpdateItem(CacheableItemKey, dataType.Id, dataType);
             }
         }
         
