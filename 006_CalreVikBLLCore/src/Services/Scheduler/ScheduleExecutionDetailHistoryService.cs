@@ -179,27 +179,27 @@ namespace CalreVik.BLL.Core.Services.Scheduler
             // so extra BLL items would be left without an id.
             for (var i = 0; i < tabScheduleExecutionDetails.Count; i++)
             {
-                var e = scheduleExecutionDetails[i];
-                var tabE = tabScheduleExecutionDetails[i];
-                if (tabE == null)
+                var detail = scheduleExecutionDetails[i];
+                var record = tabScheduleExecutionDetails[i];
+                if (record == null)
                 {
                     throw new TechnicalException(TechnicalExceptionCodesEnum.AutomaticallyGeneratedIdZero, "Null object returned from DAL after Save");
                 }
                 // Zero is taken to mean the repository did not assign an id. Caching under id 0
                 // would file the item under a wrong key.
-                if (tabE.ScheduleExecutionDetailHistoryId == 0)
+                if (record.ScheduleExecutionDetailHistoryId == 0)
                 {
                     throw new TechnicalException(TechnicalExceptionCodesEnum.AutomaticallyGeneratedIdZero, "Null id or default value id returned from DAL after Save");
                 }
                 // An item that already had an id must come back with the same one. A new item
                 // (null id) takes whatever id the repository assigned.
-                if (e.Id != null && e.Id.Value != tabE.ScheduleExecutionDetailHistoryId)
+                if (detail.Id != null && detail.Id.Value != record.ScheduleExecutionDetailHistoryId)
                 {
                     throw new TechnicalException(TechnicalExceptionCodesEnum.AutomaticallyGeneratedIdZero, "Id mismatch between DAL list and BLL list, unable to reassign DAL ids to BLL items");
                 }
 
-                e.Id = tabE.ScheduleExecutionDetailHistoryId;
-                _cacheService.AddOrUpdateItem(CacheableItemKey, e.Id, e);
+                detail.Id = record.ScheduleExecutionDetailHistoryId;
+                _cacheService.AddOrUpdateItem(CacheableItemKey, detail.Id, detail);
             }
 
         }
