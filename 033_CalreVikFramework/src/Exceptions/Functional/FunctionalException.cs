@@ -32,17 +32,17 @@ public class FunctionalException : CalreVikExceptionBase
         {
             // Formatting the nullable Code with X8 formats its underlying value, giving the same
             // hex text as the technical form.
-            var r = Code.HasValue
+            var fullMessage = Code.HasValue
                 ? $"Functional error with code 0x{Code:X8} ({(FunctionalExceptionCodesEnum) Code.Value}) : {base.Message}"
                 : $"Functional error : {base.Message}";
             
             // Only inner errors from this hierarchy are appended; others are left out of the text.
             if (InnerException is CalreVikExceptionBase)
             {
-                r += $". Inner exception : {InnerException.Message}";
+                fullMessage += $". Inner exception : {InnerException.Message}";
             }
 
-            return r;
+            return fullMessage;
         }
     }
 }

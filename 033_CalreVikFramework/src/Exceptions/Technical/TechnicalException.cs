@@ -35,7 +35,7 @@ public class TechnicalException : CalreVikExceptionBase
         get
         {
             // The code is printed as eight hex digits, e.g. code 5 gives "0x00000005".
-            var r = Code.HasValue
+            var fullMessage = Code.HasValue
                 ? $"Technical error with code 0x{Code.Value:X8} ({(TechnicalExceptionCodesEnum) Code.Value}) : {base.Message}"
                 : $"Technical error : {base.Message}";
 
@@ -43,10 +43,10 @@ public class TechnicalException : CalreVikExceptionBase
             // reachable through InnerException but is left out of the text.
             if (InnerException is CalreVikExceptionBase)
             {
-                r += $". Inner exception : {InnerException.Message}";
+                fullMessage += $". Inner exception : {InnerException.Message}";
             }
 
-            return r;
+            return fullMessage;
         }
     }
 }
