@@ -108,9 +108,9 @@ namespace CalreVik.BLL.Core.Services.Users
         {
             // Runs Save on a thread-pool task; exceptions from validation or the repository
             // surface only when the task is awaited.
-            var t = new System.Threading.Tasks.Task(() =>Save(userAction));
-            t.Start();
-            return t;
+            var saveTask = new System.Threading.Tasks.Task(() =>Save(userAction));
+            saveTask.Start();
+            return saveTask;
         }
 
         public IEnumerable<IEntityModelError> GetViolationsBeforeSave(UserAction userAction)
