@@ -444,16 +444,16 @@ public class FieldValueCollection
 
             // Compute simple state : update or creation for processing context
             // Given value is not in the list, if the list is empty it represent a creation (empty collection) else an update, even if value is null (soft delete)
-            var rq = existingValues.Any()
+            var updateStatus = existingValues.Any()
                 ? FieldValueUpdateStatus.Modified
                 : string.IsNullOrWhiteSpace(fieldValue.Value)
                     ? FieldValueUpdateStatus.RemovedOrNoValue
                     : FieldValueUpdateStatus.Added;
 
             // We compute the max of all status based on hierachy established by enum values
-            _updateStatus = (FieldValueUpdateStatus)Math.Max((int)_updateStatus, (int)rq);
+            _updateStatus = (FieldValueUpdateStatus)Math.Max((int)_updateStatus, (int)updateStatus);
 
-            return rq;
+            return updateStatus;
         }
     }
 
