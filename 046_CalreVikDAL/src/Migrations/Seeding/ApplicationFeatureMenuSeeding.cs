@@ -621,15 +621,15 @@ namespace CalreVik.DAL.Migrations.Seeding
             var list = new List<ApplicationFeatureMenusRecord>();
             foreach (var menuId in menuIds)
             {
-                var e = _menuRightsAssociationsSeedingOperations.GetApplicationFeatureMenu(featureId, menuId);
-                if (e == null)
+                var featureMenu = _menuRightsAssociationsSeedingOperations.GetApplicationFeatureMenu(featureId, menuId);
+                if (featureMenu == null)
                 {
-                    e = new ApplicationFeatureMenusRecord
+                    featureMenu = new ApplicationFeatureMenusRecord
                     {
                         ApplicationFeatureId = featureId,
                         MenuId = menuId
                     };
-                    list.Add(e);
+                    list.Add(featureMenu);
                 }
             }
 
