@@ -142,8 +142,7 @@ namespace CalreVik.BLL.Core.Services.Scheduler
             var anomalies = ValidateBeforeSave(scheduleExecutionDetail).ToList();
             if (anomalies.Any())
             {
-                var ex = new DataValidationException(scheduleExecutionDetail.PrintableIdentifier, "The object can't be saved with its current values", anomalies);
-                throw ex;
+                throw new DataValidationException(scheduleExecutionDetail.PrintableIdentifier, "The object can't be saved with its current values", anomalies);
             }
 
             var tabScheduleExecutionDetail = _mapper.ReverseMap(scheduleExecutionDetail);
@@ -166,8 +165,7 @@ namespace CalreVik.BLL.Core.Services.Scheduler
                 var anomalies = ValidateBeforeSave(detail).ToList();
                 if (anomalies.Any())
                 {
-                    var ex = new DataValidationException(detail.PrintableIdentifier, "The object can't be saved with its current values", anomalies);
-                    throw ex;
+                    throw new DataValidationException(detail.PrintableIdentifier, "The object can't be saved with its current values", anomalies);
                 }
             }
 
