@@ -37,8 +37,8 @@ namespace CalreVik.BLL.Core.Services.Technical
         }
         public IEnumerable<StoredProcedureExecutionFailed> GetAll()
         {
-            var businessities = _repository.GetAll();
-            return _mapper.MapList(businessities);
+            var records = _repository.GetAll();
+            return _mapper.MapList(records);
         }
         /// <summary>
         /// Get all the stored procedures instances that hasn't been retried by the user and
@@ -50,14 +50,14 @@ namespace CalreVik.BLL.Core.Services.Technical
             // When expiration days are not applied, 0 is passed to the repository in place of the
             // configured setting.
             int expirationDays = applyExpirationDays ? _applicationSettingHelperService.GetDefaultStoredProcedureExpirationDays() : 0;
-            var businessities = _repository.GetAllProcedureInError(expirationDays);
-            return _mapper.MapList(businessities);
+            var records = _repository.GetAllProcedureInError(expirationDays);
+            return _mapper.MapList(records);
         }
         public StoredProcedureExecutionFailed GetById(long id, bool allowNonExisting = false, bool forceReload = false)
         {
-            StoredProcedureExecutionsFailedRecord businessity = _repository.GetById(id);
-            if (businessity != null)
-                return _mapper.Map(businessity);
+            StoredProcedureExecutionsFailedRecord record = _repository.GetById(id);
+            if (record != null)
+                return _mapper.Map(record);
             else
             {
                 // With allowNonExisting false a missing record throws MissingElementException;
