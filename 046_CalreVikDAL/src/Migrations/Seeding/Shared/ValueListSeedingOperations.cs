@@ -61,9 +61,9 @@ public class ValueListSeedingOperations : IValueListSeedingOperations
      // The English description becomes the internal description, and the choice is stored with
      // IsTranslatable set to false.
      var result = GetOrCreateValueListChoice(valueList.ValueListId, internalName, englishDescription, displayOrder, pictureKey, false);
-     var rtsn = result.ValueListChoice;
+     var choice = result.ValueListChoice;
      if(result.Operation == EntitiesOperationEnum.Creation)
-       _translationSeedingOperations.CreateTranslationForEntity(rtsn, rtsn.InternalName, frenchName, englishName, frenchDescription, englishDescription);
+       _translationSeedingOperations.CreateTranslationForEntity(choice, choice.InternalName, frenchName, englishName, frenchDescription, englishDescription);
      return result.ValueListChoice;
   }
 
