@@ -193,13 +193,13 @@ namespace CalreVik.BLL.Core.Services.Associations
 
 
                 // Collect field instances that are to be created or updated
-                var fvbds = associationInstance.FieldValues.GetList(FieldValuesFilterEnum.OnlyAddedAndModified).ToList();
+                var changedFieldValues = associationInstance.FieldValues.GetList(FieldValuesFilterEnum.OnlyAddedAndModified).ToList();
 
                 // idempotency
-                fvbds.ForEach(b => b.AssociationId = associationInstance.Id);
+                changedFieldValues.ForEach(b => b.AssociationId = associationInstance.Id);
 
                 // List of FieldValues must be created or updated into de DB
-                _fieldValueService.Value.SaveList(fvbds);
+                _fieldValueService.Value.SaveList(changedFieldValues);
             }
         }
         
