@@ -356,8 +356,8 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                         throw;
                     }
                     NewLateBinding.LateSetComplex(_designer, null, "Interactive", new object[1] { false }, null, null, OptimisticSet: false, RValueBase: true);
-                    bool flag = Conversions.ToBoolean(TryToLogon());
-                    if (!flag)
+                    bool loggedOn = Conversions.ToBoolean(TryToLogon());
+                    if (!loggedOn)
                     {
                         throw new Exception("Unable to logon after 2 hours");
                     }
@@ -377,10 +377,10 @@ namespace CalreVik.Connectivity.SAPBIUnivers
         private object TryToLogon()
         {
             DateTime now = DateTime.Now;
-            bool flag = false;
+            bool loggedOn = false;
             try
             {
-                flag = Logon();
+                loggedOn = Logon();
             }
             catch (COMException ex)
             {
@@ -394,13 +394,13 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                 ProjectData.ClearProjectError();
             }
 
-            while (!flag)
+            while (!loggedOn)
             {
                 if (!(DateTime.Compare(System.DateTime.Now, now.AddHours(2.0)) < 0))
                     break;
                 try
                 {
-                    flag = Logon();
+                    loggedOn = Logon();
                 }
                 catch (COMException ex3)
                 {
@@ -411,12 +411,12 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                     {
                         throw;
                     }
-                    flag = false;
+                    loggedOn = false;
                     ProjectData.ClearProjectError();
                 }
             }
 
-            return flag;
+            return loggedOn;
         }
 
         private bool Logon()
@@ -494,9 +494,9 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             }
             finally
             {
-                object obj = RuntimeHelpers.GetObjectValue(_designer);
-                FreeMemory(ref obj);
-                _designer = RuntimeHelpers.GetObjectValue(obj);
+                object designer = RuntimeHelpers.GetObjectValue(_designer);
+                FreeMemory(ref designer);
+                _designer = RuntimeHelpers.GetObjectValue(designer);
             }
         }
 
@@ -532,10 +532,10 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             {
                 if (_designer != null)
                 {
-                    string text = Conversions.ToString(NewLateBinding.LateGet(_designer, null, "GetInstallDirectory", new object[1] { 3 }, null, null, null));
-                    if (Directory.Exists(text))
+                    string installDirectory = Conversions.ToString(NewLateBinding.LateGet(_designer, null, "GetInstallDirectory", new object[1] { 3 }, null, null, null));
+                    if (Directory.Exists(installDirectory))
                     {
-                        string[] files = Directory.GetFiles(text, "*.unv");
+                        string[] files = Directory.GetFiles(installDirectory, "*.unv");
                         string[] array = files;
                         foreach (string path in array)
                         {
@@ -555,24 +555,24 @@ namespace CalreVik.Connectivity.SAPBIUnivers
 
         private bool GetDirectoryUnivers(string Cuid, object universFolders, ref string directoryName, ref string universName, ref string directoryUid)
         {
-            object obj = null; // StoredUniverses folder
+            object storedUniverse = null; // StoredUniverses folder
             try
             {
-                int num = Conversions.ToInteger(NewLateBinding.LateGet(NewLateBinding.LateGet(universFolders, null, "StoredUniverses", new object[0], null, null, null), null, "Count", new object[0], null, null, null));
-                for (int i = 1; i <= num; i = checked(i + 1))
+                int storedUniverseCount = Conversions.ToInteger(NewLateBinding.LateGet(NewLateBinding.LateGet(universFolders, null, "StoredUniverses", new object[0], null, null, null), null, "Count", new object[0], null, null, null));
+                for (int i = 1; i <= storedUniverseCount; i = checked(i + 1))
                 {
                     object arg = NewLateBinding.LateGet(universFolders, null, "StoredUniverses", new object[0], null, null, null);
                     object[] obj2 = new object[1] { i };
                     object[] array = obj2;
                     bool[] array2 = new bool[1] { true };
                     bool[] array3 = array2;
-                    object obj3 = NewLateBinding.LateGet(arg, null, "Item", obj2, null, null, array2);
+                    object storedUniverseItem = NewLateBinding.LateGet(arg, null, "Item", obj2, null, null, array2);
                     if (array3[0])
                         i = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array[0]), typeof(int));
-                    obj = RuntimeHelpers.GetObjectValue(obj3);
-                    if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(obj, null, "CUID", new object[0], null, null, null), Cuid, TextCompare: false))
+                    storedUniverse = RuntimeHelpers.GetObjectValue(storedUniverseItem);
+                    if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(storedUniverse, null, "CUID", new object[0], null, null, null), Cuid, TextCompare: false))
                     {
-                        universName = Conversions.ToString(NewLateBinding.LateGet(obj, null, "Name", new object[0], null, null, null));
+                        universName = Conversions.ToString(NewLateBinding.LateGet(storedUniverse, null, "Name", new object[0], null, null, null));
                         return true;
                     }
                 }
@@ -587,30 +587,30 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             }
             finally
             {
-                FreeMemory(ref obj);
+                FreeMemory(ref storedUniverse);
             }
 
-            object obj4 = null; // Folders folder
+            object folder = null; // Folders folder
             try
             {
-                int num2 = Conversions.ToInteger(NewLateBinding.LateGet(NewLateBinding.LateGet(universFolders, null, "Folders", new object[0], null, null, null), null, "Count", new object[0], null, null, null));
-                for (int j = 1; j <= num2; j = checked(j + 1))
+                int folderCount = Conversions.ToInteger(NewLateBinding.LateGet(NewLateBinding.LateGet(universFolders, null, "Folders", new object[0], null, null, null), null, "Count", new object[0], null, null, null));
+                for (int j = 1; j <= folderCount; j = checked(j + 1))
                 {
                     object arg2 = NewLateBinding.LateGet(universFolders, null, "Folders", new object[0], null, null, null);
                     object[] obj5 = new object[1] { j };
                     object[] array4 = obj5;
                     bool[] array5 = new bool[1] { true };
                     bool[] array6 = array5;
-                    object obj6 = NewLateBinding.LateGet(arg2, null, "Item", obj5, null, null, array5);
+                    object folderItem = NewLateBinding.LateGet(arg2, null, "Item", obj5, null, null, array5);
                     if (array6[0])
                         j = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array4[0]), typeof(int));
-                    obj4 = RuntimeHelpers.GetObjectValue(obj6);
-                    if (GetDirectoryUnivers(Cuid, RuntimeHelpers.GetObjectValue(obj4), ref directoryName, ref universName, ref directoryUid))
+                    folder = RuntimeHelpers.GetObjectValue(folderItem);
+                    if (GetDirectoryUnivers(Cuid, RuntimeHelpers.GetObjectValue(folder), ref directoryName, ref universName, ref directoryUid))
                     {
                         if (string.IsNullOrEmpty(directoryName))
                         {
-                            directoryUid = Conversions.ToString(NewLateBinding.LateGet(obj4, null, "CUID", new object[0], null, null, null));
-                            directoryName = Conversions.ToString(NewLateBinding.LateGet(obj4, null, "Path", new object[0], null, null, null));
+                            directoryUid = Conversions.ToString(NewLateBinding.LateGet(folder, null, "CUID", new object[0], null, null, null));
+                            directoryName = Conversions.ToString(NewLateBinding.LateGet(folder, null, "Path", new object[0], null, null, null));
                         }
                         return true;
                     }
@@ -626,7 +626,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             }
             finally
             {
-                FreeMemory(ref obj4);
+                FreeMemory(ref folder);
             }
             return false;
         }
@@ -646,16 +646,16 @@ namespace CalreVik.Connectivity.SAPBIUnivers
 
         private object ImportUnivers(ref string directoryUid, ref string universName, SemanticLayerElement semanticLayer)
         {
-            object obj = null;
+            object univers = null;
             try
             {
                 Logger.Info("Import univers : " + universName);
-                object arg = NewLateBinding.LateGet(_designer, null, "Universes", new object[0], null, null, null);
+                object universes = NewLateBinding.LateGet(_designer, null, "Universes", new object[0], null, null, null);
                 object[] array = new object[2] { directoryUid, universName };
                 object[] array2 = array;
                 bool[] array3 = new bool[2] { true, true };
                 bool[] array4 = array3;
-                NewLateBinding.LateCall(arg, null, "Import", array, null, null, array3, IgnoreReturn: true);
+                NewLateBinding.LateCall(universes, null, "Import", array, null, null, array3, IgnoreReturn: true);
                 if (array4[0])
                     directoryUid = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array2[0]), typeof(string));
                 if (array4[1])
@@ -674,17 +674,17 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             try
             {
                 Logger.Info("Open univers : " + universName);
-                object arg2 = NewLateBinding.LateGet(_designer, null, "universes", new object[0], null, null, null);
+                object universes = NewLateBinding.LateGet(_designer, null, "universes", new object[0], null, null, null);
                 object[] array5 = new object[2] { directoryUid, universName };
                 object[] array6 = array5;
                 bool[] array7 = new bool[2] { true, true };
                 bool[] array8 = array7;
-                object obj2 = NewLateBinding.LateGet(arg2, null, "OpenFromEnterprise", array5, null, null, array7);
+                object openedUnivers = NewLateBinding.LateGet(universes, null, "OpenFromEnterprise", array5, null, null, array7);
                 if (array8[0])
                     directoryUid = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array6[0]), typeof(string));
                 if (array8[1])
                     universName = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array6[1]), typeof(string));
-                obj = RuntimeHelpers.GetObjectValue(obj2);
+                univers = RuntimeHelpers.GetObjectValue(openedUnivers);
                 Logger.Info("Univers is open : " + universName);
             }
             catch (Exception ex3)
@@ -696,7 +696,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                 ProjectData.ClearProjectError();
                 return null;
             }
-            return obj;
+            return univers;
         }
 
         public SemanticLayerElement GetSemanticLayer(string semanticLayerIdentifiant)
@@ -731,17 +731,17 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                         try
                         {
                             Logger.Info("Get Univers Connection");
-                            object obj = RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(univers, null, "Connection", new object[0], null, null, null));
-                            Logger.Info("Search Univers Connection :" + obj.ToString());
+                            object connectionName = RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(univers, null, "Connection", new object[0], null, null, null));
+                            Logger.Info("Search Univers Connection :" + connectionName.ToString());
                             object arg = _designer;
-                            object[] obj2 = new object[1] { obj };
+                            object[] obj2 = new object[1] { connectionName };
                             object[] array = obj2;
                             bool[] array2 = new bool[1] { true };
                             bool[] array3 = array2;
-                            object obj3 = NewLateBinding.LateGet(arg, null, "Connections", obj2, null, null, array2);
+                            object connectionItem = NewLateBinding.LateGet(arg, null, "Connections", obj2, null, null, array2);
                             if (array3[0])
-                                obj = RuntimeHelpers.GetObjectValue(array[0]);
-                            oDatabaseSource = RuntimeHelpers.GetObjectValue(obj3);
+                                connectionName = RuntimeHelpers.GetObjectValue(array[0]);
+                            oDatabaseSource = RuntimeHelpers.GetObjectValue(connectionItem);
                             Logger.Warn("Convert Univers Connection");
                             Convert(ref oDatabaseSource, ref database);
                         }
@@ -798,43 +798,43 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                 database.Technology = null;
                 return;
             }
-            string textA = databaseEngine.ToLowerInvariant();
-            if (textA.Contains("oracle"))
+            string engine = databaseEngine.ToLowerInvariant();
+            if (engine.Contains("oracle"))
             {
                 database.Technology = "Oracle";
                 return;
             }
-            if (textA.Contains("sql server"))
+            if (engine.Contains("sql server"))
             {
                 database.Technology = "Sql Server";
                 return;
             }
-            if (textA.Contains("mysql"))
+            if (engine.Contains("mysql"))
             {
                 database.Technology = "MySql";
                 return;
             }
-            if (textA.Contains("ms access"))
+            if (engine.Contains("ms access"))
             {
                 database.Technology = "MS_ACCESS";
                 return;
             }
-            if (textA.Contains("ms excel"))
+            if (engine.Contains("ms excel"))
             {
                 database.Technology = "MS_EXCEL";
                 return;
             }
-            if (textA.Contains("db2"))
+            if (engine.Contains("db2"))
             {
                 database.Technology = "DB2";
                 return;
             }
-            if (textA.Contains("sybase iq"))
+            if (engine.Contains("sybase iq"))
             {
                 database.Technology = "Sybase Iq";
                 return;
             }
-            if (textA.Contains("teradata"))
+            if (engine.Contains("teradata"))
             {
                 database.Technology = "Teradata";
                 return;
@@ -844,29 +844,29 @@ namespace CalreVik.Connectivity.SAPBIUnivers
 
         private void Convert(ref object connection, ref DatabaseElement database)
         {
-            string text = "";
-            string text2 = "";
-            string text3 = "";
-            string text4 = "";
-            string text5 = "";
-            string text6 = "";
+            string databaseEngine = "";
+            string userName = "";
+            string databaseSource = "";
+            string serverName = "";
+            string connectionName = "";
+            string networkLayer = "";
             try
             {
-                text = NewLateBinding.LateGet(connection, null, "DatabaseEngine", new object[0], null, null, null).ToString();
+                databaseEngine = NewLateBinding.LateGet(connection, null, "DatabaseEngine", new object[0], null, null, null).ToString();
                 var dBServerElement = new DBServerElement();
-                text2 = NewLateBinding.LateGet(connection, null, "UserName", new object[0], null, null, null).ToString().ToUpper();
-                text3 = NewLateBinding.LateGet(connection, null, "DataBaseSource", new object[0], null, null, null).ToString().ToUpper();
-                text4 = NewLateBinding.LateGet(connection, null, "Server", new object[0], null, null, null).ToString();
-                dBServerElement.Name = text4;
-                database.Name = text3;
-                database.User = text2;
-                text5 = Conversions.ToString(NewLateBinding.LateGet(connection, null, "Name", new object[0], null, null, null));
-                text6 = Conversions.ToString(NewLateBinding.LateGet(connection, null, "NetworkLayer", new object[0], null, null, null));
-                SetTechnologyByEngine(database, text);
-                if (text6.Contains("ODBC"))
+                userName = NewLateBinding.LateGet(connection, null, "UserName", new object[0], null, null, null).ToString().ToUpper();
+                databaseSource = NewLateBinding.LateGet(connection, null, "DataBaseSource", new object[0], null, null, null).ToString().ToUpper();
+                serverName = NewLateBinding.LateGet(connection, null, "Server", new object[0], null, null, null).ToString();
+                dBServerElement.Name = serverName;
+                database.Name = databaseSource;
+                database.User = userName;
+                connectionName = Conversions.ToString(NewLateBinding.LateGet(connection, null, "Name", new object[0], null, null, null));
+                networkLayer = Conversions.ToString(NewLateBinding.LateGet(connection, null, "NetworkLayer", new object[0], null, null, null));
+                SetTechnologyByEngine(database, databaseEngine);
+                if (networkLayer.Contains("ODBC"))
                 {
                     var odbcSourcesReader = new OdbcSourcesReader();
-                    OdbcSource dataSourceNameInformation = odbcSourcesReader.GetSystemDataSourceNames(text5, database.Technology);
+                    OdbcSource dataSourceNameInformation = odbcSourcesReader.GetSystemDataSourceNames(connectionName, database.Technology);
                     if (dataSourceNameInformation != null)
                     {
                         database.Technology = dataSourceNameInformation.Technology;
@@ -884,8 +884,8 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                     }
                     else
                     {
-                        Logger.Debug("OdbcSource not found for the bddName : " + text5);
-                        SetTechnologyByEngine(database, text);
+                        Logger.Debug("OdbcSource not found for the bddName : " + connectionName);
+                        SetTechnologyByEngine(database, databaseEngine);
                     }
                 }
                 if (!string.IsNullOrEmpty(dBServerElement.Name))
@@ -898,10 +898,10 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                 ProjectData.SetProjectError(ex);
                 Exception ex2 = ex;
                 Logger.Debug(ex2.Message + " " + ex2.StackTrace);
-                Logger.Debug("UserName : " + text2);
-                Logger.Debug("DataBaseSource : " + text3);
-                Logger.Debug("Server : " + text4);
-                Logger.Debug("DatabaseEngine : " + text);
+                Logger.Debug("UserName : " + userName);
+                Logger.Debug("DataBaseSource : " + databaseSource);
+                Logger.Debug("Server : " + serverName);
+                Logger.Debug("DatabaseEngine : " + databaseEngine);
                 ProjectData.ClearProjectError();
             }
         }
@@ -924,10 +924,10 @@ namespace CalreVik.Connectivity.SAPBIUnivers
         private List<SAPBIUniversTable> AnalyseTable(ref object univers, ref DatabaseElement database)
         {
             var list = new List<SAPBIUniversTable>();
-            int num = Conversions.ToInteger(NewLateBinding.LateGet(NewLateBinding.LateGet(univers, null, "Tables", new object[0], null, null, null), null, "Count", new object[0], null, null, null));
-            for (int i = 1; i <= num; i = checked(i + 1))
+            int tableCount = Conversions.ToInteger(NewLateBinding.LateGet(NewLateBinding.LateGet(univers, null, "Tables", new object[0], null, null, null), null, "Count", new object[0], null, null, null));
+            for (int i = 1; i <= tableCount; i = checked(i + 1))
             {
-                object obj = null; // BOUniversTable object
+                object universTable = null; // BOUniversTable object
                 try
                 {
                     object arg = NewLateBinding.LateGet(univers, null, "Tables", new object[0], null, null, null);
@@ -935,13 +935,13 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                     object[] array = obj2;
                     bool[] array2 = new bool[1] { true };
                     bool[] array3 = array2;
-                    object obj3 = NewLateBinding.LateGet(arg, null, "Item", obj2, null, null, array2);
+                    object tableItem = NewLateBinding.LateGet(arg, null, "Item", obj2, null, null, array2);
                     if (array3[0])
                         i = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array[0]), typeof(int));
-                    obj = RuntimeHelpers.GetObjectValue(obj3);
+                    universTable = RuntimeHelpers.GetObjectValue(tableItem);
                     var item = new SAPBIUniversTable();
                     var sqlParser = new SqlParserService();
-                    item.IniWithBoObject(ref obj, Logger, sqlParser, ref database);
+                    item.IniWithBoObject(ref universTable, Logger, sqlParser, ref database);
                     list.Add(item);
                 }
                 catch (Exception ex)
@@ -953,7 +953,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                 }
                 finally
                 {
-                    FreeMemory(ref obj);
+                    FreeMemory(ref universTable);
                 }
             }
             return list;
@@ -962,68 +962,68 @@ namespace CalreVik.Connectivity.SAPBIUnivers
         // Recursive method to add the semantic layer objects of the Class
         private void AddSemanticLayerObject(object classes, string parent, ref SemanticLayerElement semanticLayer, ref List<SAPBIUniversTable> tables, ref DatabaseElement database)
         {
-            object obj = null; // BOClass
-            object obj2 = null; // SAPBusinessObject
-            object obj3 = null; // SAPConditionObject
+            object boClass = null; // BOClass
+            object businessObject = null; // SAPBusinessObject
+            object condition = null; // SAPConditionObject
             try
             {
-                int num = Conversions.ToInteger(NewLateBinding.LateGet(classes, null, "Count", new object[0], null, null, null));
-                for (int i = 1; i <= num; i = checked(i + 1))
+                int classCount = Conversions.ToInteger(NewLateBinding.LateGet(classes, null, "Count", new object[0], null, null, null));
+                for (int i = 1; i <= classCount; i = checked(i + 1))
                 {
                     object arg = classes;
                     object[] obj4 = new object[1] { i };
                     object[] array2 = obj4;
                     bool[] array3 = new bool[1] { true };
                     bool[] array4 = array3;
-                    object obj5 = NewLateBinding.LateGet(arg, null, "Item", obj4, null, null, array3);
+                    object item = NewLateBinding.LateGet(arg, null, "Item", obj4, null, null, array3);
                     if (array4[0])
                         i = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array2[0]), typeof(int));
-                    obj = RuntimeHelpers.GetObjectValue(obj5);
-                    string text;
-                    Logger.Trace(Operators.AddObject("Analyse des objets (" + NewLateBinding.LateGet(NewLateBinding.LateGet(obj, null, "Objects", new object[0], null, null, null), null, "Count", new object[0], null, null, null).ToString() + ") pour la classe ", NewLateBinding.LateGet(obj, null, "Name", new object[0], null, null, null)));
+                    boClass = RuntimeHelpers.GetObjectValue(item);
+                    string classPath;
+                    Logger.Trace(Operators.AddObject("Analyse des objets (" + NewLateBinding.LateGet(NewLateBinding.LateGet(boClass, null, "Objects", new object[0], null, null, null), null, "Count", new object[0], null, null, null).ToString() + ") pour la classe ", NewLateBinding.LateGet(boClass, null, "Name", new object[0], null, null, null)));
                     if (Operators.CompareString(parent, "", false) == 0)
                     {
-                        text = Conversions.ToString(NewLateBinding.LateGet(obj, null, "Name", new object[0], null, null, null));
+                        classPath = Conversions.ToString(NewLateBinding.LateGet(boClass, null, "Name", new object[0], null, null, null));
                     }
                     else
                     {
-                        text = Conversions.ToString(Operators.AddObject(parent + "\\", NewLateBinding.LateGet(obj, null, "Name", new object[0], null, null, null)));
+                        classPath = Conversions.ToString(Operators.AddObject(parent + "\\", NewLateBinding.LateGet(boClass, null, "Name", new object[0], null, null, null)));
                     }
-                    int num2 = Conversions.ToInteger(NewLateBinding.LateGet(NewLateBinding.LateGet(obj, null, "Objects", new object[0], null, null, null), null, "Count", new object[0], null, null, null));
-                    for (int j = 1; j <= num2; j = checked(j + 1))
+                    int objectCount = Conversions.ToInteger(NewLateBinding.LateGet(NewLateBinding.LateGet(boClass, null, "Objects", new object[0], null, null, null), null, "Count", new object[0], null, null, null));
+                    for (int j = 1; j <= objectCount; j = checked(j + 1))
                     {
-                        object arg2 = obj;
+                        object arg2 = boClass;
                         object[] obj6 = new object[1] { j };
                         array2 = obj6;
                         array3 = new bool[1] { true };
                         array4 = array3;
-                        obj5 = NewLateBinding.LateGet(arg2, null, "Objects", obj6, null, null, array3);
+                        item = NewLateBinding.LateGet(arg2, null, "Objects", obj6, null, null, array3);
                         if (array4[0])
                             j = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array2[0]), typeof(int));
-                        obj2 = RuntimeHelpers.GetObjectValue(obj5);
-                        Logger.Trace(Operators.AddObject(Operators.AddObject(Operators.AddObject("Analyse de l'objet ", NewLateBinding.LateGet(obj2, null, "Name", new object[0], null, null, null)), " pour la classe "), NewLateBinding.LateGet(obj, null, "Name", new object[0], null, null, null)));
-                        semanticLayer.AddElement(_semanticLayerObjectTools.GetSemanticLayerObject(RuntimeHelpers.GetObjectValue(obj), RuntimeHelpers.GetObjectValue(obj2), text, ref tables, ref database));
-                        FreeMemory(ref obj2);
+                        businessObject = RuntimeHelpers.GetObjectValue(item);
+                        Logger.Trace(Operators.AddObject(Operators.AddObject(Operators.AddObject("Analyse de l'objet ", NewLateBinding.LateGet(businessObject, null, "Name", new object[0], null, null, null)), " pour la classe "), NewLateBinding.LateGet(boClass, null, "Name", new object[0], null, null, null)));
+                        semanticLayer.AddElement(_semanticLayerObjectTools.GetSemanticLayerObject(RuntimeHelpers.GetObjectValue(boClass), RuntimeHelpers.GetObjectValue(businessObject), classPath, ref tables, ref database));
+                        FreeMemory(ref businessObject);
                     }
-                    int num3 = Conversions.ToInteger(NewLateBinding.LateGet(NewLateBinding.LateGet(obj, null, "PredefinedConditions", new object[0], null, null, null), null, "Count", new object[0], null, null, null));
-                    for (int k = 1; k <= num3; k = checked(k + 1))
+                    int conditionCount = Conversions.ToInteger(NewLateBinding.LateGet(NewLateBinding.LateGet(boClass, null, "PredefinedConditions", new object[0], null, null, null), null, "Count", new object[0], null, null, null));
+                    for (int k = 1; k <= conditionCount; k = checked(k + 1))
                     {
-                        object arg3 = obj;
+                        object arg3 = boClass;
                         object[] obj7 = new object[1] { k };
                         array2 = obj7;
                         array3 = new bool[1] { true };
                         array4 = array3;
-                        obj5 = NewLateBinding.LateGet(arg3, null, "PredefinedConditions", obj7, null, null, array3);
+                        item = NewLateBinding.LateGet(arg3, null, "PredefinedConditions", obj7, null, null, array3);
                         if (array4[0])
                             k = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array2[0]), typeof(int));
-                        obj3 = RuntimeHelpers.GetObjectValue(obj5);
-                        Logger.Trace(Operators.AddObject(Operators.AddObject(Operators.AddObject("Analyse de la condition ", NewLateBinding.LateGet(obj3, null, "Name", new object[0], null, null, null)), " pour la classe "), NewLateBinding.LateGet(obj, null, "Name", new object[0], null, null, null)));
-                        semanticLayer.AddElement(_semanticLayerObjectTools.GetSemanticLayerObjectFromCondition(RuntimeHelpers.GetObjectValue(obj), RuntimeHelpers.GetObjectValue(obj3), text));
-                        FreeMemory(ref obj3);
+                        condition = RuntimeHelpers.GetObjectValue(item);
+                        Logger.Trace(Operators.AddObject(Operators.AddObject(Operators.AddObject("Analyse de la condition ", NewLateBinding.LateGet(condition, null, "Name", new object[0], null, null, null)), " pour la classe "), NewLateBinding.LateGet(boClass, null, "Name", new object[0], null, null, null)));
+                        semanticLayer.AddElement(_semanticLayerObjectTools.GetSemanticLayerObjectFromCondition(RuntimeHelpers.GetObjectValue(boClass), RuntimeHelpers.GetObjectValue(condition), classPath));
+                        FreeMemory(ref condition);
                     }
-                    if (Operators.ConditionalCompareObjectGreater(NewLateBinding.LateGet(NewLateBinding.LateGet(obj, null, "Classes", new object[0], null, null, null), null, "Count", new object[0], null, null, null), 0, false))
-                        AddSemanticLayerObject(RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(obj, null, "Classes", new object[0], null, null, null)), text, ref semanticLayer, ref tables, ref database);
-                    FreeMemory(ref obj);
+                    if (Operators.ConditionalCompareObjectGreater(NewLateBinding.LateGet(NewLateBinding.LateGet(boClass, null, "Classes", new object[0], null, null, null), null, "Count", new object[0], null, null, null), 0, false))
+                        AddSemanticLayerObject(RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(boClass, null, "Classes", new object[0], null, null, null)), classPath, ref semanticLayer, ref tables, ref database);
+                    FreeMemory(ref boClass);
                 }
             }
             catch (Exception ex)
@@ -1035,9 +1035,9 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             }
             finally
             {
-                FreeMemory(ref obj2);
-                FreeMemory(ref obj3);
-                FreeMemory(ref obj);
+                FreeMemory(ref businessObject);
+                FreeMemory(ref condition);
+                FreeMemory(ref boClass);
             }
         }
 
