@@ -424,28 +424,26 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             try
             {
                 Logger.Info("Logon start");
-                object[] array = new object[4]
+                object[] logonArguments = new object[4]
                 {
                     Login,
                     Password,
                     ServerName + ":" + PortCms,
                     Authentication
                 };
-                var array2 = array;
-                bool[] array3 = new bool[4] {
+                bool[] copyBack = new bool[4] {
                     true,
                     true,
                     false,
                     true
                 };
-                bool[] array4 = array3;
-                NewLateBinding.LateCall(_designer, null, "Logon", array, null, null, array3, IgnoreReturn: true);
-                if (array4[0])
-                    Login = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array2[0]), typeof(string));
-                if (array4[1])
-                    Password = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array2[1]), typeof(string));
-                if (array4[3])
-                    Authentication = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array2[3]), typeof(string));
+                NewLateBinding.LateCall(_designer, null, "Logon", logonArguments, null, null, copyBack, IgnoreReturn: true);
+                if (copyBack[0])
+                    Login = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(logonArguments[0]), typeof(string));
+                if (copyBack[1])
+                    Password = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(logonArguments[1]), typeof(string));
+                if (copyBack[3])
+                    Authentication = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(logonArguments[3]), typeof(string));
                 Logger.Info("logon : OK");
             }
             catch (COMException ex)
@@ -536,8 +534,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                     if (Directory.Exists(installDirectory))
                     {
                         string[] files = Directory.GetFiles(installDirectory, "*.unv");
-                        string[] array = files;
-                        foreach (string path in array)
+                        foreach (string path in files)
                         {
                             File.Delete(path);
                         }
@@ -561,14 +558,12 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                 int storedUniverseCount = Conversions.ToInteger(NewLateBinding.LateGet(NewLateBinding.LateGet(universFolders, null, "StoredUniverses", new object[0], null, null, null), null, "Count", new object[0], null, null, null));
                 for (int i = 1; i <= storedUniverseCount; i = checked(i + 1))
                 {
-                    object arg = NewLateBinding.LateGet(universFolders, null, "StoredUniverses", new object[0], null, null, null);
-                    object[] obj2 = new object[1] { i };
-                    object[] array = obj2;
-                    bool[] array2 = new bool[1] { true };
-                    bool[] array3 = array2;
-                    object storedUniverseItem = NewLateBinding.LateGet(arg, null, "Item", obj2, null, null, array2);
-                    if (array3[0])
-                        i = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array[0]), typeof(int));
+                    object storedUniverses = NewLateBinding.LateGet(universFolders, null, "StoredUniverses", new object[0], null, null, null);
+                    object[] itemArguments = new object[1] { i };
+                    bool[] copyBack = new bool[1] { true };
+                    object storedUniverseItem = NewLateBinding.LateGet(storedUniverses, null, "Item", itemArguments, null, null, copyBack);
+                    if (copyBack[0])
+                        i = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(itemArguments[0]), typeof(int));
                     storedUniverse = RuntimeHelpers.GetObjectValue(storedUniverseItem);
                     if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(storedUniverse, null, "CUID", new object[0], null, null, null), Cuid, TextCompare: false))
                     {
@@ -596,14 +591,12 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                 int folderCount = Conversions.ToInteger(NewLateBinding.LateGet(NewLateBinding.LateGet(universFolders, null, "Folders", new object[0], null, null, null), null, "Count", new object[0], null, null, null));
                 for (int j = 1; j <= folderCount; j = checked(j + 1))
                 {
-                    object arg2 = NewLateBinding.LateGet(universFolders, null, "Folders", new object[0], null, null, null);
-                    object[] obj5 = new object[1] { j };
-                    object[] array4 = obj5;
-                    bool[] array5 = new bool[1] { true };
-                    bool[] array6 = array5;
-                    object folderItem = NewLateBinding.LateGet(arg2, null, "Item", obj5, null, null, array5);
-                    if (array6[0])
-                        j = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array4[0]), typeof(int));
+                    object folders = NewLateBinding.LateGet(universFolders, null, "Folders", new object[0], null, null, null);
+                    object[] itemArguments = new object[1] { j };
+                    bool[] copyBack = new bool[1] { true };
+                    object folderItem = NewLateBinding.LateGet(folders, null, "Item", itemArguments, null, null, copyBack);
+                    if (copyBack[0])
+                        j = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(itemArguments[0]), typeof(int));
                     folder = RuntimeHelpers.GetObjectValue(folderItem);
                     if (GetDirectoryUnivers(Cuid, RuntimeHelpers.GetObjectValue(folder), ref directoryName, ref universName, ref directoryUid))
                     {
@@ -651,15 +644,13 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             {
                 Logger.Info("Import univers : " + universName);
                 object universes = NewLateBinding.LateGet(_designer, null, "Universes", new object[0], null, null, null);
-                object[] array = new object[2] { directoryUid, universName };
-                object[] array2 = array;
-                bool[] array3 = new bool[2] { true, true };
-                bool[] array4 = array3;
-                NewLateBinding.LateCall(universes, null, "Import", array, null, null, array3, IgnoreReturn: true);
-                if (array4[0])
-                    directoryUid = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array2[0]), typeof(string));
-                if (array4[1])
-                    universName = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array2[1]), typeof(string));
+                object[] importArguments = new object[2] { directoryUid, universName };
+                bool[] copyBack = new bool[2] { true, true };
+                NewLateBinding.LateCall(universes, null, "Import", importArguments, null, null, copyBack, IgnoreReturn: true);
+                if (copyBack[0])
+                    directoryUid = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(importArguments[0]), typeof(string));
+                if (copyBack[1])
+                    universName = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(importArguments[1]), typeof(string));
                 Logger.Info("Start analyse univers : " + universName);
             }
             catch (Exception ex)
@@ -675,15 +666,13 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             {
                 Logger.Info("Open univers : " + universName);
                 object universes = NewLateBinding.LateGet(_designer, null, "universes", new object[0], null, null, null);
-                object[] array5 = new object[2] { directoryUid, universName };
-                object[] array6 = array5;
-                bool[] array7 = new bool[2] { true, true };
-                bool[] array8 = array7;
-                object openedUnivers = NewLateBinding.LateGet(universes, null, "OpenFromEnterprise", array5, null, null, array7);
-                if (array8[0])
-                    directoryUid = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array6[0]), typeof(string));
-                if (array8[1])
-                    universName = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array6[1]), typeof(string));
+                object[] openArguments = new object[2] { directoryUid, universName };
+                bool[] copyBack = new bool[2] { true, true };
+                object openedUnivers = NewLateBinding.LateGet(universes, null, "OpenFromEnterprise", openArguments, null, null, copyBack);
+                if (copyBack[0])
+                    directoryUid = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(openArguments[0]), typeof(string));
+                if (copyBack[1])
+                    universName = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(openArguments[1]), typeof(string));
                 univers = RuntimeHelpers.GetObjectValue(openedUnivers);
                 Logger.Info("Univers is open : " + universName);
             }
@@ -733,14 +722,11 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                             Logger.Info("Get Univers Connection");
                             object connectionName = RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(univers, null, "Connection", new object[0], null, null, null));
                             Logger.Info("Search Univers Connection :" + connectionName.ToString());
-                            object arg = _designer;
-                            object[] obj2 = new object[1] { connectionName };
-                            object[] array = obj2;
-                            bool[] array2 = new bool[1] { true };
-                            bool[] array3 = array2;
-                            object connectionItem = NewLateBinding.LateGet(arg, null, "Connections", obj2, null, null, array2);
-                            if (array3[0])
-                                connectionName = RuntimeHelpers.GetObjectValue(array[0]);
+                            object[] connectionArguments = new object[1] { connectionName };
+                            bool[] copyBack = new bool[1] { true };
+                            object connectionItem = NewLateBinding.LateGet(_designer, null, "Connections", connectionArguments, null, null, copyBack);
+                            if (copyBack[0])
+                                connectionName = RuntimeHelpers.GetObjectValue(connectionArguments[0]);
                             oDatabaseSource = RuntimeHelpers.GetObjectValue(connectionItem);
                             Logger.Warn("Convert Univers Connection");
                             Convert(ref oDatabaseSource, ref database);
@@ -876,9 +862,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                         if (Operators.CompareString(dataSourceNameInformation.SchemaName, string.Empty, false) != 0)
                         {
                             var schemaElement = new SchemaElement();
-                            var schemaElement2 = schemaElement;
-                            schemaElement2.Name = dataSourceNameInformation.SchemaName;
-                            schemaElement2 = null;
+                            schemaElement.Name = dataSourceNameInformation.SchemaName;
                             database.AddElement(schemaElement);
                         }
                     }
@@ -930,14 +914,12 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                 object universTable = null; // BOUniversTable object
                 try
                 {
-                    object arg = NewLateBinding.LateGet(univers, null, "Tables", new object[0], null, null, null);
-                    object[] obj2 = new object[1] { i };
-                    object[] array = obj2;
-                    bool[] array2 = new bool[1] { true };
-                    bool[] array3 = array2;
-                    object tableItem = NewLateBinding.LateGet(arg, null, "Item", obj2, null, null, array2);
-                    if (array3[0])
-                        i = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array[0]), typeof(int));
+                    object universTables = NewLateBinding.LateGet(univers, null, "Tables", new object[0], null, null, null);
+                    object[] itemArguments = new object[1] { i };
+                    bool[] copyBack = new bool[1] { true };
+                    object tableItem = NewLateBinding.LateGet(universTables, null, "Item", itemArguments, null, null, copyBack);
+                    if (copyBack[0])
+                        i = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(itemArguments[0]), typeof(int));
                     universTable = RuntimeHelpers.GetObjectValue(tableItem);
                     var item = new SAPBIUniversTable();
                     var sqlParser = new SqlParserService();
@@ -970,14 +952,11 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                 int classCount = Conversions.ToInteger(NewLateBinding.LateGet(classes, null, "Count", new object[0], null, null, null));
                 for (int i = 1; i <= classCount; i = checked(i + 1))
                 {
-                    object arg = classes;
-                    object[] obj4 = new object[1] { i };
-                    object[] array2 = obj4;
-                    bool[] array3 = new bool[1] { true };
-                    bool[] array4 = array3;
-                    object item = NewLateBinding.LateGet(arg, null, "Item", obj4, null, null, array3);
-                    if (array4[0])
-                        i = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array2[0]), typeof(int));
+                    object[] itemArguments = new object[1] { i };
+                    bool[] copyBack = new bool[1] { true };
+                    object item = NewLateBinding.LateGet(classes, null, "Item", itemArguments, null, null, copyBack);
+                    if (copyBack[0])
+                        i = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(itemArguments[0]), typeof(int));
                     boClass = RuntimeHelpers.GetObjectValue(item);
                     string classPath;
                     Logger.Trace(Operators.AddObject("Analyse des objets (" + NewLateBinding.LateGet(NewLateBinding.LateGet(boClass, null, "Objects", new object[0], null, null, null), null, "Count", new object[0], null, null, null).ToString() + ") pour la classe ", NewLateBinding.LateGet(boClass, null, "Name", new object[0], null, null, null)));
@@ -992,14 +971,11 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                     int objectCount = Conversions.ToInteger(NewLateBinding.LateGet(NewLateBinding.LateGet(boClass, null, "Objects", new object[0], null, null, null), null, "Count", new object[0], null, null, null));
                     for (int j = 1; j <= objectCount; j = checked(j + 1))
                     {
-                        object arg2 = boClass;
-                        object[] obj6 = new object[1] { j };
-                        array2 = obj6;
-                        array3 = new bool[1] { true };
-                        array4 = array3;
-                        item = NewLateBinding.LateGet(arg2, null, "Objects", obj6, null, null, array3);
-                        if (array4[0])
-                            j = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array2[0]), typeof(int));
+                        itemArguments = new object[1] { j };
+                        copyBack = new bool[1] { true };
+                        item = NewLateBinding.LateGet(boClass, null, "Objects", itemArguments, null, null, copyBack);
+                        if (copyBack[0])
+                            j = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(itemArguments[0]), typeof(int));
                         businessObject = RuntimeHelpers.GetObjectValue(item);
                         Logger.Trace(Operators.AddObject(Operators.AddObject(Operators.AddObject("Analyse de l'objet ", NewLateBinding.LateGet(businessObject, null, "Name", new object[0], null, null, null)), " pour la classe "), NewLateBinding.LateGet(boClass, null, "Name", new object[0], null, null, null)));
                         semanticLayer.AddElement(_semanticLayerObjectTools.GetSemanticLayerObject(RuntimeHelpers.GetObjectValue(boClass), RuntimeHelpers.GetObjectValue(businessObject), classPath, ref tables, ref database));
@@ -1008,14 +984,11 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                     int conditionCount = Conversions.ToInteger(NewLateBinding.LateGet(NewLateBinding.LateGet(boClass, null, "PredefinedConditions", new object[0], null, null, null), null, "Count", new object[0], null, null, null));
                     for (int k = 1; k <= conditionCount; k = checked(k + 1))
                     {
-                        object arg3 = boClass;
-                        object[] obj7 = new object[1] { k };
-                        array2 = obj7;
-                        array3 = new bool[1] { true };
-                        array4 = array3;
-                        item = NewLateBinding.LateGet(arg3, null, "PredefinedConditions", obj7, null, null, array3);
-                        if (array4[0])
-                            k = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array2[0]), typeof(int));
+                        itemArguments = new object[1] { k };
+                        copyBack = new bool[1] { true };
+                        item = NewLateBinding.LateGet(boClass, null, "PredefinedConditions", itemArguments, null, null, copyBack);
+                        if (copyBack[0])
+                            k = (int)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(itemArguments[0]), typeof(int));
                         condition = RuntimeHelpers.GetObjectValue(item);
                         Logger.Trace(Operators.AddObject(Operators.AddObject(Operators.AddObject("Analyse de la condition ", NewLateBinding.LateGet(condition, null, "Name", new object[0], null, null, null)), " pour la classe "), NewLateBinding.LateGet(boClass, null, "Name", new object[0], null, null, null)));
                         semanticLayer.AddElement(_semanticLayerObjectTools.GetSemanticLayerObjectFromCondition(RuntimeHelpers.GetObjectValue(boClass), RuntimeHelpers.GetObjectValue(condition), classPath));
