@@ -285,7 +285,7 @@ namespace CalreVik.Connectivity.SAPBI
         {
             // Pages start at 1. Callers stop paging at the first page with no entries.
             string url = _baseUrl + $"v1/cmsquery?page={page}&pageSize=50";
-            JObject obj = null;
+            JObject queryResult = null;
             try
             {
                 string response;
@@ -332,7 +332,7 @@ namespace CalreVik.Connectivity.SAPBI
                     }
                 }
 
-                obj = JObject.Parse(response);
+                queryResult = JObject.Parse(response);
             }
             catch (Exception ex)
             {
@@ -340,7 +340,7 @@ namespace CalreVik.Connectivity.SAPBI
                 Logger.Debug("Exception : " + ex.Message + " " + ex.StackTrace);
 
             }
-            return obj;
+            return queryResult;
 
 
         }
@@ -1436,23 +1436,23 @@ namespace CalreVik.Connectivity.SAPBI
                                             foreach (XmlNode node in xmlDocDp.DocumentElement.SelectNodes("dictionary/expression"))
                                             {
                                                 string objectCuid = string.Empty;
-                                                var tmp1 = node.SelectSingleNode("dataSourceObjectId");
-                                                if (!string.IsNullOrEmpty(tmp1?.InnerText))
+                                                var dataSourceObjectIdNode = node.SelectSingleNode("dataSourceObjectId");
+                                                if (!string.IsNullOrEmpty(dataSourceObjectIdNode?.InnerText))
                                                 {
-                                                    objectCuid = tmp1.InnerText;
+                                                    objectCuid = dataSourceObjectIdNode.InnerText;
                                                 }
                                                 string uid = string.Empty;
-                                                var tmp2 = node.SelectSingleNode("id");
-                                                if (!string.IsNullOrEmpty(tmp2?.InnerText))
+                                                var idNode = node.SelectSingleNode("id");
+                                                if (!string.IsNullOrEmpty(idNode?.InnerText))
                                                 {
-                                                    uid = tmp2.InnerText;
+                                                    uid = idNode.InnerText;
                                                 }
 
                                                 string associationId = string.Empty;
-                                                var tmp3 = node.SelectSingleNode("associatedDimensionId");
-                                                if (!string.IsNullOrEmpty(tmp3?.InnerText))
+                                                var associatedDimensionIdNode = node.SelectSingleNode("associatedDimensionId");
+                                                if (!string.IsNullOrEmpty(associatedDimensionIdNode?.InnerText))
                                                 {
-                                                    associationId = tmp3.InnerText;
+                                                    associationId = associatedDimensionIdNode.InnerText;
                                                 }
                                                 SemanticLayerObjectElement slo = new SemanticLayerObjectElement();
                                                 slo.Name = node.SelectSingleNode("name").InnerText;
@@ -1747,9 +1747,9 @@ namespace CalreVik.Connectivity.SAPBI
                     if (cuidObj.Contains("."))
                     {
                         //association
-                        var tmp = cuidObj.Split('.');
-                        dsCuid = tmp[0];
-                        ObjId = tmp[1];
+                        var cuidParts = cuidObj.Split('.');
+                        dsCuid = cuidParts[0];
+                        ObjId = cuidParts[1];
 
                         // A '#' in the object part marks an object that is not in the universe.
                         // The caller's own element is returned instead, with its associated
