@@ -195,8 +195,7 @@ public class PBIDiscoveryService : ReportingDiscoveryServiceBase
                 using var reader = new StringReader(file);
 
                 // Désérialiser le contenu du fichier en objet
-                var obj = serializer.Deserialize(reader);
-                return (ReportRdl)obj;
+                return (ReportRdl)serializer.Deserialize(reader);
             }
         }
         catch (Exception e)
@@ -303,8 +302,7 @@ public class PBIDiscoveryService : ReportingDiscoveryServiceBase
                 using (var reader = new StringReader(result))
                 {
                     // Désérialiser le contenu du fichier en objet SharedDataSetFile
-                    var obj = (SharedDataSetFile)serializer.Deserialize(reader);
-                    return obj;
+                    return (SharedDataSetFile)serializer.Deserialize(reader);
                 }
             }
 
@@ -363,8 +361,7 @@ public class PBIDiscoveryService : ReportingDiscoveryServiceBase
                 using (var reader = new StringReader(result))
                 {
                     // Désérialiser le contenu du fichier en objet DataSourceDefinition
-                    var obj = (DataSourceDefinition)serializer.Deserialize(reader);
-                    return obj;
+                    return (DataSourceDefinition)serializer.Deserialize(reader);
                 }
             }
 
@@ -675,10 +672,10 @@ public class PBIDiscoveryService : ReportingDiscoveryServiceBase
 
         ZipFile.ExtractToDirectory(reportPath, destinationPath);
 
-        var tmp = Directory.GetFiles(destinationPath, "Layout", SearchOption.AllDirectories);
+        var layoutFiles = Directory.GetFiles(destinationPath, "Layout", SearchOption.AllDirectories);
 
         var memoryStream = new MemoryStream();
-        using (var fileStream = File.OpenRead(tmp[0]))
+        using (var fileStream = File.OpenRead(layoutFiles[0]))
         {
             fileStream.CopyTo(memoryStream);
         }
