@@ -35,14 +35,14 @@ namespace CalreVik.Connectivity.Stambia.Elements
             {
                 Technology = server.Technology;
                 ServerName = server.Name;
-                var temp = Node.Name.Split(".");
-                if (temp.Length > 0)
+                var nameParts = Node.Name.Split(".");
+                if (nameParts.Length > 0)
                 {
                     // The database name comes from the server's configuration for this schema. The
                     // last dotted segment of the node name is the schema part, e.g. "X.Y.SALES"
                     // with database DB gives "DB.SALES".
                     var dbName = server.GetRealDataBaseName(Node.Id, CONFIG);
-                    Name = $"{dbName}.{temp[temp.Length - 1]}";
+                    Name = $"{dbName}.{nameParts[nameParts.Length - 1]}";
                 }
             }
             else if (Node.DefType == "com.stambia.variable.set")//mode variable

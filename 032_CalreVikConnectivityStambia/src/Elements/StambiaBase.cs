@@ -348,40 +348,40 @@ namespace CalreVik.Connectivity.Stambia.Elements
             string table = string.Empty;
             string column = string.Empty;
 
-            var temp = new List<string>();
+            var nameParts = new List<string>();
             string fullname = colInBase.FullName;
             // The "DBO." check is case-sensitive and removes every occurrence in the name, so
             // "DB.DBO.T.C" falls to three parts.
             if (fullname.Contains("DBO."))
                 fullname = fullname.Replace("DBO.","");
-            temp.AddRange(fullname.Split('.'));
+            nameParts.AddRange(fullname.Split('.'));
 
             // With three parts, the database name is also used as the schema. With five or more
             // parts, nothing is assigned, and the warning below fires.
-            switch (temp.Count)
+            switch (nameParts.Count)
             {
                 case 1:
-                    column = temp[0];
+                    column = nameParts[0];
                     break;
 
                 case 2:
-                    table = temp[0];
-                    column = temp[1];
+                    table = nameParts[0];
+                    column = nameParts[1];
                     break;
 
                 case 3:
-                    bdd = temp[0];
+                    bdd = nameParts[0];
 
                     schema = bdd;
-                    table = temp[1];
-                    column = temp[2];
+                    table = nameParts[1];
+                    column = nameParts[2];
                     break;
 
                 case 4:
-                    bdd = temp[0];
-                    schema = temp[1];
-                    table = temp[2];
-                    column = temp[3];
+                    bdd = nameParts[0];
+                    schema = nameParts[1];
+                    table = nameParts[2];
+                    column = nameParts[3];
                     break;
             }
 
