@@ -516,12 +516,12 @@ namespace CalreVik.Connectivity.QlikSense
 
             foreach (var measure in measures)
             {
-                var obj = GetMeasureExpression(measure, app);
+                var measureObject = GetMeasureExpression(measure, app);
                 // The first object seen with a given Uid in the sheet is kept; later duplicates
                 // are dropped.
-                if (!_semanticObjectInSheet.ContainsKey(obj.Uid))
+                if (!_semanticObjectInSheet.ContainsKey(measureObject.Uid))
                 {
-                    _semanticObjectInSheet.Add(obj.Uid, obj);
+                    _semanticObjectInSheet.Add(measureObject.Uid, measureObject);
                 }
             }
         }
