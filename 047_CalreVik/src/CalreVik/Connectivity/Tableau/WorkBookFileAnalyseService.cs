@@ -854,14 +854,14 @@ namespace CalreVik.Connectivity.Tableau
                                 string searchCaption = wsColumn.Caption?.Trim(']').Trim('[');
                                 // A column matches a field by its bracket-stripped name or
                                 // caption.
-                                var obj = dataSourceObjects.FirstOrDefault(s => s.Name.Equals(searchName) || s
+                                var dataSourceObject = dataSourceObjects.FirstOrDefault(s => s.Name.Equals(searchName) || s
                                 .Name.Equals(searchCaption));
                                 // Each field is linked once per sheet, even when several
                                 // dependencies use it.
-                                if (obj != null && !resultCallObjects.Contains(obj.Uid))
+                                if (dataSourceObject != null && !resultCallObjects.Contains(dataSourceObject.Uid))
                                 {
-                                    resultCallObjects.Add(obj.Uid);
-                                    newSheet.AddElement(obj);
+                                    resultCallObjects.Add(dataSourceObject.Uid);
+                                    newSheet.AddElement(dataSourceObject);
                                 }
                             }
                         }
