@@ -157,43 +157,43 @@ namespace SQLParser
             Table tbl = null;
             if (name.Contains("."))
             {
-                var tmp = name.Split('.');
-                if (tmp.Length == 2)
+                var nameParts = name.Split('.');
+                if (nameParts.Length == 2)
                 {
                     // An existing equal base is reused, so every table in the same base shares one
                     // Base instance in lstBases.
-                    Base tmpBase = new Base(tmp[0]);
-                    if (!lstBases.Contains(tmpBase))
-                        lstBases.Add(tmpBase);
+                    Base tableBase = new Base(nameParts[0]);
+                    if (!lstBases.Contains(tableBase))
+                        lstBases.Add(tableBase);
                     else
-                        tmpBase = lstBases.Where(b => b.Equals(tmpBase)).FirstOrDefault();
-                    tbl = new Table(tmp[1], alias, tmpBase);
+                        tableBase = lstBases.Where(b => b.Equals(tableBase)).FirstOrDefault();
+                    tbl = new Table(nameParts[1], alias, tableBase);
                 }
-                else if (tmp.Length == 3)
+                else if (nameParts.Length == 3)
                 {
                     // For Databricks and Snowflake, "cat.sch.tbl" gives base "cat.sch" and table
                     // "tbl"; the early return skips the Oracle link handling below.
                     if (Vendor == EDbVendorEnum.Databricks || Vendor == EDbVendorEnum.Snowflake)
                     {
-                        Base tmpBase = new Base(tmp[0] + "." + tmp[1]);
-                        if (!lstBases.Contains(tmpBase))
-                            lstBases.Add(tmpBase);
+                        Base tableBase = new Base(nameParts[0] + "." + nameParts[1]);
+                        if (!lstBases.Contains(tableBase))
+                            lstBases.Add(tableBase);
                         else
-                            tmpBase = lstBases.Where(b => b.Equals(tmpBase)).FirstOrDefault();
-                        tbl = new Table(tmp[2], alias, tmpBase);
+                            tableBase = lstBases.Where(b => b.Equals(tableBase)).FirstOrDefault();
+                        tbl = new Table(nameParts[2], alias, tableBase);
                         return tbl;
                     }
                 }
                 // For other vendors, "db.owner.tbl" keeps only "owner" as the base; names with
                 // four or more parts leave tbl null.
-                if (tmp.Length == 3)
+                if (nameParts.Length == 3)
                 {
-                    Base tmpBase = new Base(tmp[1]);
-                    if (!lstBases.Contains(tmpBase))
-                        lstBases.Add(tmpBase);
+                    Base tableBase = new Base(nameParts[1]);
+                    if (!lstBases.Contains(tableBase))
+                        lstBases.Add(tableBase);
                     else
-                        tmpBase = lstBases.Where(b => b.Equals(tmpBase)).FirstOrDefault();
-                    tbl = new Table(tmp[2], alias, tmpBase);
+                        tableBase = lstBases.Where(b => b.Equals(tableBase)).FirstOrDefault();
+                    tbl = new Table(nameParts[2], alias, tableBase);
                 }
             }
             else
