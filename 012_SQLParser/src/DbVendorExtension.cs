@@ -68,36 +68,36 @@ namespace SQLParser
         {
             // Unlike GetBddType this matches substrings and the order matters: a name holding both
             // "ORACLE" and another vendor returns Oracle.
-            string tmp = bdd.ToUpper();
-            if(tmp.Contains("ORACLE"))
+            string vendorName = bdd.ToUpper();
+            if(vendorName.Contains("ORACLE"))
             {
                 return EDbVendorEnum.Oracle;
             }
-            else if(tmp == "SQL SERVER" || tmp == "SQLSERVER" || tmp == "SQLSERVEROLD" || tmp.Contains("SQLSERVER"))
+            else if(vendorName == "SQL SERVER" || vendorName == "SQLSERVER" || vendorName == "SQLSERVEROLD" || vendorName.Contains("SQLSERVER"))
             {
                 return EDbVendorEnum.SqlServer;
             }
-            else if (tmp.Contains("TERADATA"))
+            else if (vendorName.Contains("TERADATA"))
             {
                 return EDbVendorEnum.TeraData;
             }
-            else if (tmp.Contains("MARIADB") || tmp.Contains("MYSQL"))
+            else if (vendorName.Contains("MARIADB") || vendorName.Contains("MYSQL"))
             {
                 return EDbVendorEnum.MySql;
             }
-            else if (tmp.Contains("DB2"))
+            else if (vendorName.Contains("DB2"))
             {
                 return EDbVendorEnum.Db2;
             }
-            else if (tmp.Contains("POSTGRESQL"))
+            else if (vendorName.Contains("POSTGRESQL"))
             {
                 return EDbVendorEnum.PostgreSql;
             }
-            else if (tmp.Contains("SNOWFLAKE"))
+            else if (vendorName.Contains("SNOWFLAKE"))
             {
                 return EDbVendorEnum.Snowflake;
             }
-            else if (tmp.Contains("DATABRICKS"))
+            else if (vendorName.Contains("DATABRICKS"))
             {
                 return EDbVendorEnum.Databricks;
             }
