@@ -563,9 +563,9 @@ public class sqlStatementParser
             statementList.Add(stmt);
         }
 
-        foreach (var obj in stmt.getStatements())
+        foreach (var childStatement in stmt.getStatements())
         {
-            if (obj is TCustomSqlStatement tStmt)
+            if (childStatement is TCustomSqlStatement tStmt)
             {
                 IterateStmt(tStmt, ref statementList);
             }
