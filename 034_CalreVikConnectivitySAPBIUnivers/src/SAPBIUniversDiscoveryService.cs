@@ -207,9 +207,8 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                Logger.Error(ex2.Message + " " + ex2.StackTrace);
-                throw new Exception("An error has occured during the SAP BI connection opening", ex2);
+                Logger.Error(ex.Message + " " + ex.StackTrace);
+                throw new Exception("An error has occured during the SAP BI connection opening", ex);
             }
         }
 
@@ -280,18 +279,16 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                     catch (Exception ex)
                     {
                         ProjectData.SetProjectError(ex);
-                        Exception ex2 = ex;
-                        Logger.Debug("Error in communicating with Server" + ex2.Message);
+                        Logger.Debug("Error in communicating with Server" + ex.Message);
                         ProjectData.ClearProjectError();
                         return false;
                     }
                 }
             }
-            catch (Exception ex3)
+            catch (Exception ex)
             {
-                ProjectData.SetProjectError(ex3);
-                Exception ex4 = ex3;
-                Logger.Debug("Processing reporting serveur " + ServerName + " " + ex4.Message + " " + ex4.StackTrace);
+                ProjectData.SetProjectError(ex);
+                Logger.Debug("Processing reporting serveur " + ServerName + " " + ex.Message + " " + ex.StackTrace);
                 ProjectData.ClearProjectError();
                 return false;
             }
@@ -308,8 +305,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                Logger.Warn(ex2, "An error has occured during the SAP BI connection closing");
+                Logger.Warn(ex, "An error has occured during the SAP BI connection closing");
                 ProjectData.ClearProjectError();
             }
         }
@@ -332,8 +328,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                Logger.Debug("Disconnect : " + ex2.Message + " " + ex2.StackTrace);
+                Logger.Debug("Disconnect : " + ex.Message + " " + ex.StackTrace);
                 ProjectData.ClearProjectError();
             }
         }
@@ -351,8 +346,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                     catch (Exception ex)
                     {
                         ProjectData.SetProjectError(ex);
-                        Exception ex2 = ex;
-                        Logger.Warn(ex2, "An error occurred while the creation of designer");
+                        Logger.Warn(ex, "An error occurred while the creation of designer");
                         throw;
                     }
                     NewLateBinding.LateSetComplex(_designer, null, "Interactive", new object[1] { false }, null, null, OptimisticSet: false, RValueBase: true);
@@ -364,12 +358,11 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                     Logger.Debug("New designer created");
                 }
             }
-            catch (Exception ex3)
+            catch (Exception ex)
             {
-                ProjectData.SetProjectError(ex3);
-                Exception ex4 = ex3;
-                Logger.Warn(ex4, "An error occurred while login to the server while creation of designer");
-                throw new CalreVik.Framework.Exceptions.Technical.TechnicalException(CalreVik.Framework.Exceptions.Technical.TechnicalExceptionCodesEnum.PROVIDER_CONNECTIVITY_ERROR, "Error while opening the connection to designer", ex4);
+                ProjectData.SetProjectError(ex);
+                Logger.Warn(ex, "An error occurred while login to the server while creation of designer");
+                throw new CalreVik.Framework.Exceptions.Technical.TechnicalException(CalreVik.Framework.Exceptions.Technical.TechnicalExceptionCodesEnum.PROVIDER_CONNECTIVITY_ERROR, "Error while opening the connection to designer", ex);
             }
             return true;
         }
@@ -385,9 +378,8 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             catch (COMException ex)
             {
                 ProjectData.SetProjectError(ex);
-                COMException ex2 = ex;
-                Console.Error.WriteLine(ex2);
-                if (ex2.ErrorCode == 31)
+                Console.Error.WriteLine(ex);
+                if (ex.ErrorCode == 31)
                 {
                     throw;
                 }
@@ -402,12 +394,11 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                 {
                     loggedOn = Logon();
                 }
-                catch (COMException ex3)
+                catch (COMException ex)
                 {
-                    ProjectData.SetProjectError(ex3);
-                    COMException ex4 = ex3;
-                    Console.Error.WriteLine(ex4);
-                    if (ex4.ErrorCode == 31)
+                    ProjectData.SetProjectError(ex);
+                    Console.Error.WriteLine(ex);
+                    if (ex.ErrorCode == 31)
                     {
                         throw;
                     }
@@ -449,21 +440,19 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             catch (COMException ex)
             {
                 ProjectData.SetProjectError(ex);
-                COMException ex2 = ex;
-                if (ex2.ErrorCode == 31)
+                if (ex.ErrorCode == 31)
                 {
                     throw;
                 }
-                Logger.Warn(ex2, "Failed to logon, waiting 10 minutes");
+                Logger.Warn(ex, "Failed to logon, waiting 10 minutes");
                 Thread.Sleep(600000);
                 ProjectData.ClearProjectError();
                 return false;
             }
-            catch (Exception ex3)
+            catch (Exception ex)
             {
-                ProjectData.SetProjectError(ex3);
-                Exception ex4 = ex3;
-                Logger.Warn(ex4, "Failed to logon, waiting 10 minutes");
+                ProjectData.SetProjectError(ex);
+                Logger.Warn(ex, "Failed to logon, waiting 10 minutes");
                 Thread.Sleep(600000);
                 ProjectData.ClearProjectError();
                 return false;
@@ -485,8 +474,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    Exception ex2 = ex;
-                    Logger.Warn(ex2, "An error occurred while close the Designer application of SAP BI");
+                    Logger.Warn(ex, "An error occurred while close the Designer application of SAP BI");
                     ProjectData.ClearProjectError();
                 }
             }
@@ -512,8 +500,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    Exception ex2 = ex;
-                    Logger.Warn(ex2, "An error occurred while closing the univers");
+                    Logger.Warn(ex, "An error occurred while closing the univers");
                     ProjectData.ClearProjectError();
                 }
             }
@@ -544,8 +531,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                Logger.Warn(ex2, "An error occurred while ClearLocalUniversDirector the Designer application of SAP BI");
+                Logger.Warn(ex, "An error occurred while ClearLocalUniversDirector the Designer application of SAP BI");
                 throw;
             }
         }
@@ -575,8 +561,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                Logger.Warn(ex2, "A problem was encountered while searching for the name of the universe.");
+                Logger.Warn(ex, "A problem was encountered while searching for the name of the universe.");
                 ProjectData.ClearProjectError();
                 return false;
             }
@@ -609,11 +594,10 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                     }
                 }
             }
-            catch (Exception ex3)
+            catch (Exception ex)
             {
-                ProjectData.SetProjectError(ex3);
-                Exception ex4 = ex3;
-                Logger.Warn(ex4, "A problem was encountered while searching for the name of the universe folder");
+                ProjectData.SetProjectError(ex);
+                Logger.Warn(ex, "A problem was encountered while searching for the name of the universe folder");
                 ProjectData.ClearProjectError();
                 return false;
             }
@@ -656,9 +640,8 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                semanticLayer.MessageElements.WarningMessages.Add(new KeyValuePair<string, string>("ProcessingConnectivityError", ex2.Message));
-                Logger.Warn(ex2, "Impossible to import univers " + universName);
+                semanticLayer.MessageElements.WarningMessages.Add(new KeyValuePair<string, string>("ProcessingConnectivityError", ex.Message));
+                Logger.Warn(ex, "Impossible to import univers " + universName);
                 ProjectData.ClearProjectError();
                 return null;
             }
@@ -676,12 +659,11 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                 univers = RuntimeHelpers.GetObjectValue(openedUnivers);
                 Logger.Info("Univers is open : " + universName);
             }
-            catch (Exception ex3)
+            catch (Exception ex)
             {
-                ProjectData.SetProjectError(ex3);
-                Exception ex4 = ex3;
-                semanticLayer.MessageElements.WarningMessages.Add(new KeyValuePair<string, string>("ProcessingConnectivityError", ex4.Message));
-                Logger.Warn(ex4, "Impossible to open univers");
+                ProjectData.SetProjectError(ex);
+                semanticLayer.MessageElements.WarningMessages.Add(new KeyValuePair<string, string>("ProcessingConnectivityError", ex.Message));
+                Logger.Warn(ex, "Impossible to open univers");
                 ProjectData.ClearProjectError();
                 return null;
             }
@@ -734,9 +716,8 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                         catch (Exception ex)
                         {
                             ProjectData.SetProjectError(ex);
-                            Exception ex2 = ex;
                             Logger.Warn("Impossible to get connexion information");
-                            Logger.Warn(ex2.Message + " " + ex2.StackTrace);
+                            Logger.Warn(ex.Message + " " + ex.StackTrace);
                             database = null;
                             ProjectData.ClearProjectError();
                         }
@@ -753,11 +734,10 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                     Logger.Warn("Univers " + universName + " is null");
                 }
             }
-            catch (Exception ex3)
+            catch (Exception ex)
             {
-                ProjectData.SetProjectError(ex3);
-                Exception ex4 = ex3;
-                Logger.Error(ex4.Message + " " + ex4.StackTrace);
+                ProjectData.SetProjectError(ex);
+                Logger.Error(ex.Message + " " + ex.StackTrace);
                 throw;
             }
             finally
@@ -880,8 +860,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                Logger.Debug(ex2.Message + " " + ex2.StackTrace);
+                Logger.Debug(ex.Message + " " + ex.StackTrace);
                 Logger.Debug("UserName : " + userName);
                 Logger.Debug("DataBaseSource : " + databaseSource);
                 Logger.Debug("Server : " + serverName);
@@ -929,8 +908,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    Exception ex2 = ex;
-                    Logger.Warn("Problem during analyse table number: " + i.ToString() + " " + ex2.Message);
+                    Logger.Warn("Problem during analyse table number: " + i.ToString() + " " + ex.Message);
                     ProjectData.ClearProjectError();
                 }
                 finally
@@ -1002,8 +980,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                Logger.Warn("Problem while adding of semantic layer object : " + ex2.Message);
+                Logger.Warn("Problem while adding of semantic layer object : " + ex.Message);
                 ProjectData.ClearProjectError();
             }
             finally
@@ -1047,7 +1024,6 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
                 semanticLayer.UpdatedAt = DateTime.ParseExact(Conversions.ToString(NewLateBinding.LateGet(univers, null, "ModificationDate", new object[0], null, null, null)), "d/M/yyyy", CultureInfo.InvariantCulture);
                 ProjectData.ClearProjectError();
             }
@@ -1055,10 +1031,9 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             {
                 semanticLayer.CreatedAt = DateTime.ParseExact(Conversions.ToString(NewLateBinding.LateGet(univers, null, "CreationDate", new object[0], null, null, null)), "M/d/yyyy", CultureInfo.InvariantCulture);
             }
-            catch (Exception ex3)
+            catch (Exception ex)
             {
-                ProjectData.SetProjectError(ex3);
-                Exception ex4 = ex3;
+                ProjectData.SetProjectError(ex);
                 semanticLayer.CreatedAt = DateTime.ParseExact(Conversions.ToString(NewLateBinding.LateGet(univers, null, "CreationDate", new object[0], null, null, null)), "d/M/yyyy", CultureInfo.InvariantCulture);
                 ProjectData.ClearProjectError();
             }
