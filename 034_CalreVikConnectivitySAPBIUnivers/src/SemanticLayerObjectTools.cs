@@ -23,40 +23,39 @@ namespace CalreVik.Connectivity.SAPBIUnivers
         /// when both tables and database are given, adds the columns referenced by its select and
         /// where formulas.
         /// </summary>
-        public SemanticLayerObjectElement GetSemanticLayerObject(object classe, object obj, string root, ref List<SAPBIUniversTable> tables, ref DatabaseElement database)
+        public SemanticLayerObjectElement GetSemanticLayerObject(object classe, object businessObject, string root, ref List<SAPBIUniversTable> tables, ref DatabaseElement database)
         {
             SemanticLayerObjectElement semanticLayerObject = new SemanticLayerObjectElement();
 
             try
             {
-                var qualification = GetQualification(Conversions.ToString(NewLateBinding.LateGet(obj, null, "Qualification", new object[] { }, null, null, null)));
-                var result = semanticLayerObject;
-                result.Name = HttpUtility.HtmlDecode(Conversions.ToString(NewLateBinding.LateGet(obj, null, "Name", new object[] { }, null, null, null)));
-                result.Description = Conversions.ToString(NewLateBinding.LateGet(obj, null, "Description", new object[] { }, null, null, null));
-                result.Qualification = qualification;
-                result.TypeObject = GetTypeB(Conversions.ToString(NewLateBinding.LateGet(obj, null, "Type", new object[] { }, null, null, null)));
-                result.Aggregate = GetAggregateFunction(Conversions.ToString(NewLateBinding.LateGet(obj, null, "AggregateFunction", new object[] { }, null, null, null)));
-                result.Visible = Conversions.ToBoolean(NewLateBinding.LateGet(obj, null, "Show", new object[] { }, null, null, null));
-                result.Uid = Conversions.ToString(NewLateBinding.LateGet(obj, null, "ID", new object[] { }, null, null, null));
-                result.FormuleSelect = Conversions.ToString(NewLateBinding.LateGet(obj, null, "Select", new object[] { }, null, null, null));
-                result.FormuleWhere = Conversions.ToString(NewLateBinding.LateGet(obj, null, "Where", new object[] { }, null, null, null));
-                result.Directory = root;
-                result.DirectoryDescription = Conversions.ToString(NewLateBinding.LateGet(classe, null, "Description", new object[] { }, null, null, null));
-                result.DirectoryVisible = Conversions.ToBoolean(NewLateBinding.LateGet(classe, null, "Show", new object[] { }, null, null, null));
-                result.LastDirectory = Conversions.ToString(NewLateBinding.LateGet(NewLateBinding.LateGet(obj, null, "RootClass", new object[] { }, null, null, null), null, "Name", new object[] { }, null, null, null));
-                result.Technology = "SAP BI";
+                var qualification = GetQualification(Conversions.ToString(NewLateBinding.LateGet(businessObject, null, "Qualification", new object[] { }, null, null, null)));
+                semanticLayerObject.Name = HttpUtility.HtmlDecode(Conversions.ToString(NewLateBinding.LateGet(businessObject, null, "Name", new object[] { }, null, null, null)));
+                semanticLayerObject.Description = Conversions.ToString(NewLateBinding.LateGet(businessObject, null, "Description", new object[] { }, null, null, null));
+                semanticLayerObject.Qualification = qualification;
+                semanticLayerObject.TypeObject = GetTypeB(Conversions.ToString(NewLateBinding.LateGet(businessObject, null, "Type", new object[] { }, null, null, null)));
+                semanticLayerObject.Aggregate = GetAggregateFunction(Conversions.ToString(NewLateBinding.LateGet(businessObject, null, "AggregateFunction", new object[] { }, null, null, null)));
+                semanticLayerObject.Visible = Conversions.ToBoolean(NewLateBinding.LateGet(businessObject, null, "Show", new object[] { }, null, null, null));
+                semanticLayerObject.Uid = Conversions.ToString(NewLateBinding.LateGet(businessObject, null, "ID", new object[] { }, null, null, null));
+                semanticLayerObject.FormuleSelect = Conversions.ToString(NewLateBinding.LateGet(businessObject, null, "Select", new object[] { }, null, null, null));
+                semanticLayerObject.FormuleWhere = Conversions.ToString(NewLateBinding.LateGet(businessObject, null, "Where", new object[] { }, null, null, null));
+                semanticLayerObject.Directory = root;
+                semanticLayerObject.DirectoryDescription = Conversions.ToString(NewLateBinding.LateGet(classe, null, "Description", new object[] { }, null, null, null));
+                semanticLayerObject.DirectoryVisible = Conversions.ToBoolean(NewLateBinding.LateGet(classe, null, "Show", new object[] { }, null, null, null));
+                semanticLayerObject.LastDirectory = Conversions.ToString(NewLateBinding.LateGet(NewLateBinding.LateGet(businessObject, null, "RootClass", new object[] { }, null, null, null), null, "Name", new object[] { }, null, null, null));
+                semanticLayerObject.Technology = "SAP BI";
                 // The internal identifier joins the ID and the qualification, e.g. ID 42 as a
                 // dimension gives "42(Dimension)".
-                result.InternalIdentifiant = Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(NewLateBinding.LateGet(obj, null, "ID", new object[] { }, null, null, null), "("), qualification), ")"));
+                semanticLayerObject.InternalIdentifiant = Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(NewLateBinding.LateGet(businessObject, null, "ID", new object[] { }, null, null, null), "("), qualification), ")"));
 
                 // The non-short-circuit & still evaluates both sides; either being null skips
                 // lineage parsing.
                 if (tables != null & database != null)
                     try
                     {
-                        if (Operators.ConditionalCompareObjectNotEqual(NewLateBinding.LateGet(NewLateBinding.LateGet(obj, null, "tables", new object[] { }, null, null, null), null, "count", new object[] { }, null, null, null), 0, false) == true)
+                        if (Operators.ConditionalCompareObjectNotEqual(NewLateBinding.LateGet(NewLateBinding.LateGet(businessObject, null, "tables", new object[] { }, null, null, null), null, "count", new object[] { }, null, null, null), 0, false) == true)
                         {
-                            foreach (var table in (IEnumerable)NewLateBinding.LateGet(obj, null, "tables", new object[] { }, null, null, null))
+                            foreach (var table in (IEnumerable)NewLateBinding.LateGet(businessObject, null, "tables", new object[] { }, null, null, null))
                             {
                                 // Pour chaque table de la formule
                                 string script = Conversions.ToString(NewLateBinding.LateGet(table, null, "Name", new object[] { }, null, null, null));
@@ -88,7 +87,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                                 // act as regex text; it matches "table.column" in the select
                                 // formula, with the same optional database and schema prefixes.
                                 string pattern2 = @"(((?<database>\[?" + databaseBalise + @"\]?)\.)?(?<schemaOrDatabase>\[?" + schemaBalise + @"\]?)\.)?\[?" + tableBalise + @"\]?\.(?<column>\[?\w+\]?)";
-                                Match m2 = Regex.Match(result.FormuleSelect, pattern2, RegexOptions.IgnoreCase);
+                                Match m2 = Regex.Match(semanticLayerObject.FormuleSelect, pattern2, RegexOptions.IgnoreCase);
                                 var column = string.Empty;
                                 TableElement objectTable = null;
                                 var schema = new SchemaElement();
@@ -141,17 +140,13 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                                     // and table "T".
                                     if (physicalTableName.Contains("."))
                                     {
-                                        var db2 = physicalTableName.Split('.').ToList();
-                                        schema.Name = db2[db2.Count - 2];
-                                        physicalTableName = db2[db2.Count - 1];
+                                        var physicalNameParts = physicalTableName.Split('.').ToList();
+                                        schema.Name = physicalNameParts[physicalNameParts.Count - 2];
+                                        physicalTableName = physicalNameParts[physicalNameParts.Count - 1];
                                     }
 
                                     objectTable = new TableElement();
-                                    var tableFromServices = objectTable;
-                                    tableFromServices.Name = physicalTableName;
-                                    // Clearing the alias does not touch objectTable; both names
-                                    // point to the same instance.
-                                    tableFromServices = null;
+                                    objectTable.Name = physicalTableName;
                                     objectTable.Schema = schema;
                                     // For a derived table the column in the formula is replaced by
                                     // its source column; other tables keep the name as written.
@@ -160,13 +155,13 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                                     objectColumn.TableOrView = objectTable;
 
                                     // Update the element
-                                    result.AddElement(objectColumn);
+                                    semanticLayerObject.AddElement(objectColumn);
                                     m2 = m2.NextMatch();
                                 }
                                 // Unlike the select pass this match is case-sensitive, and columns
                                 // keep the name written in the formula instead of the physical
                                 // column name.
-                                m2 = Regex.Match(result.FormuleWhere, pattern2); // same groups as previously to find the columns in the Where clause of the query
+                                m2 = Regex.Match(semanticLayerObject.FormuleWhere, pattern2); // same groups as previously to find the columns in the Where clause of the query
                                 while (m2.Success)
                                 {
                                     column = m2.Groups["column"].Value;
@@ -180,7 +175,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                                     objectTable.Schema = schema;
                                     var objectColumn = CreateColumnElement(column);
                                     objectColumn.TableOrView = objectTable;
-                                    result.AddElement(objectColumn);
+                                    semanticLayerObject.AddElement(objectColumn);
                                     m2 = m2.NextMatch();
                                 }
                             }
@@ -191,7 +186,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                             // the formulas is taken as is, with up to two optional prefixes in
                             // front of the table.
                             string pattern3 = @"(((?<database>\[?\w+\]?)\.)?(?<schemaOrDatabase>\[?\w+\]?)\.)?(?<table>\[?\w+\]?)\.(?<column>\[?\w+\]?)";
-                            Match m3 = Regex.Match(result.FormuleSelect, pattern3, RegexOptions.IgnoreCase);
+                            Match m3 = Regex.Match(semanticLayerObject.FormuleSelect, pattern3, RegexOptions.IgnoreCase);
                             var column = string.Empty;
                             TableElement objectTable = null;
                             // The schema starts with the database name and is replaced by the
@@ -220,10 +215,10 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                                 objectTable.Schema = schema;
                                 var objectColumn = CreateColumnElement(column);
                                 objectColumn.TableOrView = objectTable;
-                                result.AddElement(objectColumn);
+                                semanticLayerObject.AddElement(objectColumn);
                                 m3 = m3.NextMatch();
                             }
-                            m3 = Regex.Match(result.FormuleWhere, pattern3);
+                            m3 = Regex.Match(semanticLayerObject.FormuleWhere, pattern3);
                             while (m3.Success)
                             {
                                 column = m3.Groups["column"].Value;
@@ -240,7 +235,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                                     objectTable.Schema = schema;
                                 var objectColumn = CreateColumnElement(column);
                                 objectColumn.TableOrView = objectTable;
-                                result.AddElement(objectColumn);
+                                semanticLayerObject.AddElement(objectColumn);
                                 m3 = m3.NextMatch();
                             }
                         }
@@ -253,7 +248,6 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                         // columns added before the failure.
                         var message = ex.Message;
                     }
-                result = null;
             }
             catch (Exception ex)
             {
@@ -304,26 +298,22 @@ namespace CalreVik.Connectivity.SAPBIUnivers
         private SchemaElement CreateObjectSchemaElement(string name)
         {
             SchemaElement result = new SchemaElement();
-            var schemaService = result;
-            schemaService.Name = name;
-            schemaService = null;
+            result.Name = name;
             return result;
         }
 
         private TableElement CreateObjectTableElement(string name, ref List<SAPBIUniversTable> tables, string colName)
         {
             TableElement result = new TableElement();
-            var tableElementService = result;
             var tableName = GetPhysicalTableName(name, ref tables, colName);
             // Only the last dot-separated part is kept, so any schema or database prefix is
             // dropped from the table element.
             if (tableName.Contains("."))
             {
-                var tables2 = tableName.Split('.').ToList();
-                tableName = tables2[tables2.Count - 1];
+                var tableNameParts = tableName.Split('.').ToList();
+                tableName = tableNameParts[tableNameParts.Count - 1];
             }
-            tableElementService.Name = tableName;
-            tableElementService = null;
+            result.Name = tableName;
             return result;
         }
 
@@ -358,9 +348,7 @@ namespace CalreVik.Connectivity.SAPBIUnivers
         private ColumnElement CreateColumnElement(string columnName)
         {
             ColumnElement result = new ColumnElement();
-            var columnService = result;
-            columnService.Name = columnName;
-            columnService = null;
+            result.Name = columnName;
             return result;
         }
 
@@ -371,20 +359,18 @@ namespace CalreVik.Connectivity.SAPBIUnivers
         public SemanticLayerObjectElement GetSemanticLayerObjectFromCondition(object classe, object predCond, string root)
         {
             SemanticLayerObjectElement semanticLayerObject = new SemanticLayerObjectElement();
-            var result = semanticLayerObject;
-            result.Name = HttpUtility.HtmlDecode(Conversions.ToString(NewLateBinding.LateGet(predCond, null, "Name", new object[] { }, null, null, null)));
-            result.Description = Conversions.ToString(NewLateBinding.LateGet(predCond, null, "Description", new object[] { }, null, null, null));
-            result.Qualification = "Condition";
-            result.TypeObject = GetTypeB(Conversions.ToString(NewLateBinding.LateGet(predCond, null, "FilterType", new object[] { }, null, null, null)));
-            result.Visible = Conversions.ToBoolean(NewLateBinding.LateGet(predCond, null, "Show", new object[] { }, null, null, null));
-            result.Uid = Conversions.ToString(NewLateBinding.LateGet(predCond, null, "ID", new object[] { }, null, null, null));
-            result.FormuleWhere = Conversions.ToString(NewLateBinding.LateGet(predCond, null, "Where", new object[] { }, null, null, null));
-            result.Directory = root;
-            result.DirectoryDescription = Conversions.ToString(NewLateBinding.LateGet(classe, null, "Description", new object[] { }, null, null, null));
-            result.DirectoryVisible = Conversions.ToBoolean(NewLateBinding.LateGet(classe, null, "Show", new object[] { }, null, null, null));
-            result.LastDirectory = Conversions.ToString(NewLateBinding.LateGet(NewLateBinding.LateGet(predCond, null, "RootClass", new object[] { }, null, null, null), null, "Name", new object[] { }, null, null, null));
-            result.InternalIdentifiant = Conversions.ToString(Operators.ConcatenateObject(NewLateBinding.LateGet(predCond, null, "ID", new object[] { }, null, null, null), "(Condition)"));
-            result = null;
+            semanticLayerObject.Name = HttpUtility.HtmlDecode(Conversions.ToString(NewLateBinding.LateGet(predCond, null, "Name", new object[] { }, null, null, null)));
+            semanticLayerObject.Description = Conversions.ToString(NewLateBinding.LateGet(predCond, null, "Description", new object[] { }, null, null, null));
+            semanticLayerObject.Qualification = "Condition";
+            semanticLayerObject.TypeObject = GetTypeB(Conversions.ToString(NewLateBinding.LateGet(predCond, null, "FilterType", new object[] { }, null, null, null)));
+            semanticLayerObject.Visible = Conversions.ToBoolean(NewLateBinding.LateGet(predCond, null, "Show", new object[] { }, null, null, null));
+            semanticLayerObject.Uid = Conversions.ToString(NewLateBinding.LateGet(predCond, null, "ID", new object[] { }, null, null, null));
+            semanticLayerObject.FormuleWhere = Conversions.ToString(NewLateBinding.LateGet(predCond, null, "Where", new object[] { }, null, null, null));
+            semanticLayerObject.Directory = root;
+            semanticLayerObject.DirectoryDescription = Conversions.ToString(NewLateBinding.LateGet(classe, null, "Description", new object[] { }, null, null, null));
+            semanticLayerObject.DirectoryVisible = Conversions.ToBoolean(NewLateBinding.LateGet(classe, null, "Show", new object[] { }, null, null, null));
+            semanticLayerObject.LastDirectory = Conversions.ToString(NewLateBinding.LateGet(NewLateBinding.LateGet(predCond, null, "RootClass", new object[] { }, null, null, null), null, "Name", new object[] { }, null, null, null));
+            semanticLayerObject.InternalIdentifiant = Conversions.ToString(Operators.ConcatenateObject(NewLateBinding.LateGet(predCond, null, "ID", new object[] { }, null, null, null), "(Condition)"));
             return semanticLayerObject;
         }
 
