@@ -64,11 +64,11 @@ namespace CalreVik.Connectivity.SAPBIUnivers
 
                 foreach (object column in (System.Collections.IEnumerable)tableU.GetType().InvokeMember("Columns", System.Reflection.BindingFlags.GetProperty, null, tableU, null))
                 {
-                    object s = column;
-                    _realColumnList.Add(s.GetType().InvokeMember("Name", System.Reflection.BindingFlags.GetProperty, null, s, null).ToString().ToUpper());
+                    object columnObject = column;
+                    _realColumnList.Add(columnObject.GetType().InvokeMember("Name", System.Reflection.BindingFlags.GetProperty, null, columnObject, null).ToString().ToUpper());
                     // Each column COM object is released as soon as its name is copied, so the
                     // loop holds no references afterwards.
-                    FreeMemory(ref s);
+                    FreeMemory(ref columnObject);
                 }
 
                 if (_isDerived)
@@ -182,10 +182,10 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             foreach (string col in _realColumnList)
             {
                 SAPBIUniversColumns c = new SAPBIUniversColumns();
-                string t = "";
-                string x = "";
-                string b = "";
-                string y = "";
+                string tableName = "";
+                string baseName = "";
+                string originBaseName = "";
+                string originTableName = "";
 
 
                 try
@@ -201,13 +201,13 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                         MatchCollection results1 = regex1.Matches(_strTableOrigine);
                         if (results1.Count != 0)
                         {
-                            y = results1[results1.Count - 1].Value;
+                            originTableName = results1[results1.Count - 1].Value;
                             if (results1.Count == 2)
-                                b = results1[results1.Count - 2].Value;
+                                originBaseName = results1[results1.Count - 2].Value;
                         }
                         else
                         {
-                            y = "";
+                            originTableName = "";
                         }
 
                     }
@@ -218,13 +218,13 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                     MatchCollection results = regex.Matches(_strName);
                     if (results.Count != 0)
                     {
-                        t = results[results.Count - 1].Value;
+                        tableName = results[results.Count - 1].Value;
                         if (results.Count == 2)
-                            x = results[results.Count - 2].Value;
+                            baseName = results[results.Count - 2].Value;
                     }
                     else
                     {
-                        t = "";
+                        tableName = "";
                     }
 
 
@@ -259,15 +259,15 @@ namespace CalreVik.Connectivity.SAPBIUnivers
 
                     if (_isAlias)
                     {
-                        c._strTable = y.ToUpper();
+                        c._strTable = originTableName.ToUpper();
                         Console.WriteLine("c._strTable : " + c._strTable);
-                        c._strBase = b.ToUpper();
+                        c._strBase = originBaseName.ToUpper();
                         Console.WriteLine("c._strBase : " + c._strBase);
                     }
                     else
                     {
-                        c._strTable = t.ToUpper();
-                        c._strBase = x.ToUpper();
+                        c._strTable = tableName.ToUpper();
+                        c._strBase = baseName.ToUpper();
                     }
 
 
