@@ -883,13 +883,13 @@ namespace CalreVik.Connectivity.SAPBI
             {
                 var document = getData("connections?limit=50&offset=0");
 
-                int z = 0;
+                int connectionCount = 0;
                 // Each page holds at most 50 entries. The loop goes on while the running count is
                 // a multiple of 50, so a short page ends it, and an empty page also stops it
                 // through the test below.
-                while (document != null && document.DocumentElement != null && z % 50 == 0)
+                while (document != null && document.DocumentElement != null && connectionCount % 50 == 0)
                 {
-                    int countBefore = z;
+                    int countBefore = connectionCount;
                     foreach (XmlNode connectionNode in document.DocumentElement.SelectNodes("connection"))
                     {
                         String uidConnection = connectionNode.SelectSingleNode("cuid").InnerText;
@@ -897,11 +897,11 @@ namespace CalreVik.Connectivity.SAPBI
                         // A duplicate CUID throws, which the catch ends up treating as the end of
                         // the listing.
                         _dicOfConnectionId.Add(uidConnection, idConnection);
-                        z++;
+                        connectionCount++;
                     }
-                    if (z == countBefore)
+                    if (connectionCount == countBefore)
                         break;
-                    document = getData($"connections?limit=50&offset={z}");
+                    document = getData($"connections?limit=50&offset={connectionCount}");
                 }
             }
             catch (Exception ex)
