@@ -44,9 +44,9 @@ namespace CalreVik.Connectivity.SAPBIUniversApp
             // and reads the universe's cartography result from "<uid>.json" beside the program.
             if (args.Length > 0 && args[0] == "-login")
             {
-                var a = Enumerable.Range(0, args.Length / 2).ToDictionary(i => args[2 * i], i => args[2 * i + 1]);
-                var connector = new SAPBIUniversConnectivityConnector(new SAPBIUniversDiscoveryService(a["-login"], a["-psw"], a["-srv"], a["-cms"], a["-rest"], a["-auth"]));
-                File.WriteAllText(Path.Combine(AppContext.BaseDirectory, a["-uid"] + ".json"), Newtonsoft.Json.JsonConvert.SerializeObject(connector.ReportingTraverse(a["-uid"]),
+                var options = Enumerable.Range(0, args.Length / 2).ToDictionary(i => args[2 * i], i => args[2 * i + 1]);
+                var connector = new SAPBIUniversConnectivityConnector(new SAPBIUniversDiscoveryService(options["-login"], options["-psw"], options["-srv"], options["-cms"], options["-rest"], options["-auth"]));
+                File.WriteAllText(Path.Combine(AppContext.BaseDirectory, options["-uid"] + ".json"), Newtonsoft.Json.JsonConvert.SerializeObject(connector.ReportingTraverse(options["-uid"]),
                     new Newtonsoft.Json.JsonSerializerSettings { TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto, PreserveReferencesHandling = Newtonsoft.Json.PreserveReferencesHandling.Objects }));
                 Environment.Exit(0);
             }
