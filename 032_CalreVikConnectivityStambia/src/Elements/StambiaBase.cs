@@ -294,7 +294,7 @@ namespace CalreVik.Connectivity.Stambia.Elements
         /// </summary>
         protected void LinkWithTbl(string tablename, bool isSource)
         {
-                var test = tablename;
+                var name = tablename;
                 string bdd = string.Empty;
                 string schema = string.Empty;
              var table = "@"+tablename;
@@ -305,11 +305,11 @@ namespace CalreVik.Connectivity.Stambia.Elements
 
                 // Only the first two dot-separated parts are used, so "a.b.c" links table "b" and
                 // drops "c". A name without a dot gets an empty database and an empty schema.
-                if (test.Contains("."))
+                if (name.Contains("."))
                 {
-                    bdd = test.Split('.')[0];
+                    bdd = name.Split('.')[0];
                     schema = bdd;
-                    test = test.Split('.')[1];
+                    name = name.Split('.')[1];
                 }
 
                 var tempBdd = new DatabaseElement();
@@ -322,7 +322,7 @@ namespace CalreVik.Connectivity.Stambia.Elements
                 tempSchema.Database = tempBdd;
 
                 var tempTable = new TableElementBase();
-                tempTable.Name = test.Trim('"').Trim('[').Trim(']');
+                tempTable.Name = name.Trim('"').Trim('[').Trim(']');
                 tempTable.Schema = tempSchema;
                 
 
