@@ -263,16 +263,16 @@ namespace CalreVik.Connectivity.SAPBIUnivers
                             (enumerator as IDisposable).Dispose();
                         }
                     }
-                    var webRequest2 = (HttpWebRequest)WebRequest.Create(requestUri);
-                    webRequest2.ContentType = "application/XML";
-                    webRequest2.Method = "POST";
+                    var logonRequest = (HttpWebRequest)WebRequest.Create(requestUri);
+                    logonRequest.ContentType = "application/XML";
+                    logonRequest.Method = "POST";
                     byte[] bytes = Encoding.Default.GetBytes(xmlDocument.OuterXml);
-                    Stream requestStream = webRequest2.GetRequestStream();
+                    Stream requestStream = logonRequest.GetRequestStream();
                     requestStream.Write(bytes, 0, bytes.Length);
                     requestStream.Close();
                     try
                     {
-                        webResponse = webRequest2.GetResponse();
+                        webResponse = logonRequest.GetResponse();
                         _rwsLogonToken = webResponse.Headers["X-SAP-LogonToken"].ToString();
                         _tokenValidity = DateTime.Now.AddMinutes(60.0);
                     }
@@ -316,10 +316,10 @@ namespace CalreVik.Connectivity.SAPBIUnivers
             try
             {
                 Logger.Debug($"Close connection to the server {ServerName}");
-                string textA = "xml";
+                string responseFormat = "xml";
                 HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(requestUri);
                 httpWebRequest.Method = "POST";
-                httpWebRequest.Accept = "application/" + textA;
+                httpWebRequest.Accept = "application/" + responseFormat;
                 httpWebRequest.Headers.Set("X-SAP-LogonToken", _rwsLogonToken);
                 HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                 Stream responseStream = httpWebResponse.GetResponseStream();
