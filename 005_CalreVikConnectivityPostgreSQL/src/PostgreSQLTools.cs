@@ -64,8 +64,7 @@ namespace CalreVik.Connectivity.PostgreSQL
         
         public string TypeConverter(string type)
         {
-            var result = type;
-            return result;
+            return type;
         }
 
         /// <summary>
