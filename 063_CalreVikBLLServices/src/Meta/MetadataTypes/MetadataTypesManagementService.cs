@@ -648,7 +648,7 @@ namespace CalreVik.BLL.Services.Meta.MetadataTypes
                     FindDeleteParentFieldsForMetadataType(metadataType);
                     _metadataTypeService.Save(metadataType);
 
-                    //#404 Also delete related menu if exists
+                    //Also delete related menu if exists
                     var relatedMetadataTypeMenu = _metadataTypeMenuService.GetByMetadataTypeId(metadataType.Id.Value);
 
                     //the metadatatypeMenu contains the menu
