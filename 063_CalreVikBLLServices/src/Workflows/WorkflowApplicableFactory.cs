@@ -101,36 +101,36 @@ public class WorkflowApplicableFactory : IWorkflowApplicableFactory
         }
     }
 
-    private void GenericSave(IWorkflowApplicable obj)
+    private void GenericSave(IWorkflowApplicable workflowApplicable)
     {
         // An unrecognised target falls through, so nothing is saved and no error is raised.
-        switch (WorkflowHelper.GetTargetWorkflow(obj))
+        switch (WorkflowHelper.GetTargetWorkflow(workflowApplicable))
         {
             case TargetWorkflowEnum.MetadataInstance:
                 // The AI search licence state is read again on each save, so a licence change
                 // applies from the next call.
-                _metadataInstanceService.Save((MetadataInstance)obj, _licenceManagementService.AiSearchModuleIsActivate());
+                _metadataInstanceService.Save((MetadataInstance)workflowApplicable, _licenceManagementService.AiSearchModuleIsActivate());
                 return;
             case TargetWorkflowEnum.AssociationInstance:
-                _associationInstanceService.Save((AssociationInstance)obj);
+                _associationInstanceService.Save((AssociationInstance)workflowApplicable);
                 return;
         }
     }
     
-    private void GenericSaveList(List<IWorkflowApplicable> obj)
+    private void GenericSaveList(List<IWorkflowApplicable> workflowApplicables)
     {
         // A null or empty list does nothing.
-        if(obj is not null && obj.Any()){
+        if(workflowApplicables is not null && workflowApplicables.Any()){
             // The target is taken from the first item only; the whole list is cast to that type,
             // so a mixed list throws InvalidCastException before anything is saved.
-            switch (WorkflowHelper.GetTargetWorkflow(obj.FirstOrDefault()))
+            switch (WorkflowHelper.GetTargetWorkflow(workflowApplicables.FirstOrDefault()))
             {
                 case TargetWorkflowEnum.MetadataInstance:
-                    _metadataInstanceService.BulkSaveList(obj.Cast<MetadataInstance>().ToList(),
+                    _metadataInstanceService.BulkSaveList(workflowApplicables.Cast<MetadataInstance>().ToList(),
                         _licenceManagementService.AiSearchModuleIsActivate());
                     return;
                 case TargetWorkflowEnum.AssociationInstance:
-                    _associationInstanceService.BulkSaveList(obj.Cast<AssociationInstance>().ToList());
+                    _associationInstanceService.BulkSaveList(workflowApplicables.Cast<AssociationInstance>().ToList());
                     return;
             }
         }
