@@ -131,9 +131,9 @@ namespace CalreVik.BLL.Services.Meta.Import
 
             try
             {
-                var ftes = new FileEncodingTools();
+                var fileEncodingTools = new FileEncodingTools();
                 var result = new ImportReadFileResult(ImportStatusEnum.Ok);
-                var encodingInfos = ftes.GetEncoding(fileContent);
+                var encodingInfos = fileEncodingTools.GetEncoding(fileContent);
                 var data = _metadataFileProcessing.ReadFile(fileContent, encodingInfos, fileParsingSettings);
                 if (data.HasErrors)
                 {
