@@ -400,7 +400,7 @@ namespace CalreVik.BLL.Services.Meta.InstanceSearch.FullText
             if (phraseMode != ExactPhraseModeEnum.ExactPhrase)
             {
                 var words = Regex.Split(contentFormatted, @"\s").Select(Regex.Escape);
-                string wordJoinIithOR = string.Join("|", words);
+                string wordsJoinedWithOr = string.Join("|", words);
 
                 var regexPattern = "({0})";
                 if (inclusive == InclusiveSearchModeEnum.Inclusive || inclusive == InclusiveSearchModeEnum.NotDefined)
@@ -415,7 +415,7 @@ namespace CalreVik.BLL.Services.Meta.InstanceSearch.FullText
                     }
                 }
 
-                contentFormatted = string.Format(regexPattern, wordJoinIithOR);
+                contentFormatted = string.Format(regexPattern, wordsJoinedWithOr);
             }
             else
             {
