@@ -23,12 +23,12 @@ namespace CalreVik.Front.BLL.Api.Cache
         {
             var finalKey = DefineKey(key, userId);
             
-            if (!_memoryCache.TryGetValue(finalKey, out TElement cicAssociationDefinitions))
+            if (!_memoryCache.TryGetValue(finalKey, out TElement element))
             {
                 Logger.Warn($"Cache key not found: {finalKey}");
             }
 
-            return cicAssociationDefinitions;
+            return element;
         }
 
         public void SetElements<TElement>(string key, long userId, TElement elements)
