@@ -178,8 +178,8 @@ namespace CalreVik.BLL.Services.Security.Associations.UserGroupRoleManagement
 
             // Depth 1 gives the direct children of the parent; those not being removed are the
             // siblings whose subtrees stay attached.
-            var ptendialChildrens = _userGroupInUserGroupService.GetNestedGroupsInParent(currentParentGroupId, 1).Select(x => x.Id.Value).OrderByDescending(p => p).Except(children);
-            foreach (var childrenId in ptendialChildrens)
+            var remainingChildren = _userGroupInUserGroupService.GetNestedGroupsInParent(currentParentGroupId, 1).Select(x => x.Id.Value).OrderByDescending(p => p).Except(children);
+            foreach (var childrenId in remainingChildren)
             {
                 allDeepChildrenGroups.AddRange(_userGroupInUserGroupService.GetNestedGroupsInParent(childrenId).Select(x => x.Id.Value));
             }
