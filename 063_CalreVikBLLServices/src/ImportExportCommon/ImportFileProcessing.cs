@@ -257,9 +257,9 @@ namespace CalreVik.BLL.Services.ImportExportCommon
                     if (field.InternalName == "DomainId")
                     {
                         Logger.Trace("loading domain field value");
-                        var domainIdtemp = _domainService.GetByLabel(convertedValue, targetLanguage).FirstOrDefault();
+                        var domain = _domainService.GetByLabel(convertedValue, targetLanguage).FirstOrDefault();
 
-                        if (domainIdtemp == null)
+                        if (domain == null)
                         {
                             Logger.Warn(new MetadataImportMessage(MessageLevelEnum.WarningError, "Unable to find the domain with the value \"" + convertedValue + "\" of column " + column.ColumnName, rawLine, rowId));
                             // Null here means the row was rejected. This is different from the
@@ -270,11 +270,11 @@ namespace CalreVik.BLL.Services.ImportExportCommon
 
                         if (metadataType != null)
                         {
-                            fieldValue = _fieldValueFactory.Create(metadataType, field, domainIdtemp.Id.Value, null, null, null);
+                            fieldValue = _fieldValueFactory.Create(metadataType, field, domain.Id.Value, null, null, null);
                         }
                         else
                         {
-                            fieldValue = _fieldValueFactory.Create(associationDefinition, field, domainIdtemp.Id.Value, null, null, null);
+                            fieldValue = _fieldValueFactory.Create(associationDefinition, field, domain.Id.Value, null, null, null);
                         }
                         Logger.Trace("end loading domain field value");
                     }
@@ -383,14 +383,14 @@ namespace CalreVik.BLL.Services.ImportExportCommon
                     {
                         // The domain label is looked up with a null language, unlike
                         // ReadAndLoadFieldValue, which passes the target language.
-                        var domainIdtemp = _domainService.GetByLabel(convertedValue, null).FirstOrDefault();
+                        var domain = _domainService.GetByLabel(convertedValue, null).FirstOrDefault();
 
-                        if (domainIdtemp == null)
+                        if (domain == null)
                         {
                             Logger.Warn(new MetadataImportMessage(MessageLevelEnum.WarningError, "Unable to find the domain with the value \"" + convertedValue + "\"", rawLine, rowId));
                             return null;
                         }
-                        domainId = domainIdtemp.Id.Value;
+                        domainId = domain.Id.Value;
                     }
                 }
             }
