@@ -150,14 +150,13 @@ namespace CalreVik.BLL.Services.Connectivity.ApiClient
         {
             foreach (var scheduleSetting in scheduleSettings)
             {
-                var s = (ScheduleSetting)scheduleSetting;
-                var key = s.SettingKey;
-                var value = s.GetStringValue();
+                var key = scheduleSetting.SettingKey;
+                var value = scheduleSetting.GetStringValue();
 
 
                 // Protected values are encrypted and masked in the log; every other value is
                 // logged in plain text at Debug level.
-                if (s.SettingDefinition.DataType.Is("ProtectedString"))
+                if (scheduleSetting.SettingDefinition.DataType.Is("ProtectedString"))
                 {
                     value = EncryptConnectivityPassword(value);
                     Logger.Debug(@"Setting key : " + key + ", Setting value : ******");
