@@ -61,13 +61,13 @@ namespace CalreVik.BLL.Services.Export
             if (filterMenuElement == FilterMenuElementEnum.MetadataType)
             {
                 // Assumes OriginEntityId is set for these filter kinds; .Value throws on null.
-                var metadataType = (MetadataType)_metadataTypeService.GetById(exportFile.OriginEntityId.Value, true, false);
+                var metadataType = _metadataTypeService.GetById(exportFile.OriginEntityId.Value, true, false);
 
                 origin += metadataType.GetLabel();
             }
             else if (filterMenuElement == FilterMenuElementEnum.Technology || filterMenuElement == FilterMenuElementEnum.Ranking)
             {
-                var choice = (ValueListChoice)_valueListChoiceService.GetById(exportFile.OriginEntityId.Value, true, false);
+                var choice = _valueListChoiceService.GetById(exportFile.OriginEntityId.Value, true, false);
 
                 origin += choice.GetLabel();
             }
