@@ -91,7 +91,7 @@ namespace CalreVik.BLL.Services.Globalization
 
                 // The index outlives the request. It therefore resolves its data services in its
                 // own short lifetime scope, and that scope is disposed after the build.
-                using var lifetimeScope = ((ILifetimeScope)DependencyLocator.Container).BeginLifetimeScope();
+                using var lifetimeScope = DependencyLocator.Container.BeginLifetimeScope();
                 var translationLabelService = lifetimeScope.Resolve<ITranslationLabelService>();
                 var translationItemService = lifetimeScope.Resolve<ITranslationItemService>();
                 var languageService = lifetimeScope.Resolve<ILanguageService>();
