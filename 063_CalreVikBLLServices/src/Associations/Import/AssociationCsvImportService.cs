@@ -202,7 +202,7 @@ namespace CalreVik.BLL.Services.Associations.Import
                 // The result of ReadFile is ignored. If verification fails, LoadLines still runs,
                 // and the failure shows only through the error messages already in _messages.
                 ReadFile(memoryFile, fileParsingSettings);
-                stats = (StatisticalImportResult)_associationFileProcessing.LoadLines(TargetLanguage, AssociationDefinition, UserDomainRoleMetadataRights.ToList(), Domain, ActingUser, fileParsingSettings, ScheduleExecutionId);
+                stats = _associationFileProcessing.LoadLines(TargetLanguage, AssociationDefinition, UserDomainRoleMetadataRights.ToList(), Domain, ActingUser, fileParsingSettings, ScheduleExecutionId);
 
                 try
                 {
