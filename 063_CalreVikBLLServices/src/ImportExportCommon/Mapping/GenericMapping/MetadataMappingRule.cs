@@ -39,7 +39,7 @@ namespace CalreVik.BLL.Services.ImportExportCommon.Mapping.GenericMapping
         {
             if (string.IsNullOrEmpty(_ancestryKey))
 			{
-				var ancestryKey = ((ParameterElementBase)MetadataStructure.MetadataType).Id.ToString();
+				var ancestryKey = MetadataStructure.MetadataType.Id.ToString();
 
 				if (ParentStructure != null)
 				{
