@@ -144,7 +144,7 @@ namespace CalreVik.Front.BLL.Graph.Services
                     // The other end of the association. If every element belongs to this instance,
                     // the result is null and the association is skipped.
                     var left = associationInstancePerMetadata.InstanceElements.Where(ie => ie.MetadataId != metadataInstance.Id)
-                        .Select(ie => (long?)ie.MetadataId).FirstOrDefault();
+                        .Select(ie => ie.MetadataId).FirstOrDefault();
 
                     if (left != null)
                     {

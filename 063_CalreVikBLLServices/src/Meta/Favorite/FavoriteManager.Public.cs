@@ -499,7 +499,7 @@ namespace CalreVik.BLL.Services.Meta.Favorite
 
             // List user comment rights
             var userCommentRights = userCommentFeatureRoles.Join(userDomainRoles,
-                a => (long?)a.RoleId,
+                a => a.RoleId,
                 b => b.RoleId,
                 (a, b) => new { a.ApplicationFeatureId, a.RoleId, b.DomainId }).ToList();
 

@@ -148,7 +148,7 @@ namespace CalreVik.BLL.Services.Security.RoleManagement
                 // out by id, so its own rights never vouch for it.
                 var otherRolesSecurityAccess = roleRightsAcces
                     .Join(rolesAvail,
-                        right => (long?)right.RoleId,
+                        right => right.RoleId,
                         role => role.Id,
                         (right, role) =>
                             new
@@ -158,7 +158,7 @@ namespace CalreVik.BLL.Services.Security.RoleManagement
                             })
                     .Where(a => a.role.Id != currentRole.Id.Value)
                     .Join(rolesSecurityFeatures,
-                        a => (long?)a.right.ApplicationFeatureId,
+                        a => a.right.ApplicationFeatureId,
                         feature => feature.Id,
                         (a, feature) => a.right)
                     .ToList();
