@@ -60,9 +60,8 @@ namespace CalreVik.BLL.Services.Portal
 		{
 			if (Parent == null) return false;
 
-			// The cast assumes every ancestor is a portal metadata node; nodes without an
-			// association instance never match.
-			return Parent.AscendantsAndSelf().Any(p => ((PortalMetadataHierarchyNode)p).AssociationInstance?.Id == associationInstance.Id);
+			// Nodes without an association instance never match.
+			return Parent.AscendantsAndSelf().Any(p => p.AssociationInstance?.Id == associationInstance.Id);
 		}
 	}
 }

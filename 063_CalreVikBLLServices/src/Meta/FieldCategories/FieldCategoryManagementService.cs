@@ -280,9 +280,7 @@ public class FieldCategoryManagementService : IFieldCategoryManagementService
         Logger.Debug($"Deleting rights for the field category with id {id}");
         
         var rolesRightsMetadata = _roleRightMetadataService.GetForFieldCategoryId(fieldCategory.Id!.Value).ToList();
-        // The cast assumes ToList's List implements IList of RoleRightMetadata, which holds only
-        // if the service returns that element type.
-        _roleRightMetadataService.DeleteListPhysical((IList<RoleRightMetadata>)rolesRightsMetadata);
+        _roleRightMetadataService.DeleteListPhysical(rolesRightsMetadata);
     }
 
     /// <summary>
