@@ -251,9 +251,9 @@ namespace CalreVik.BLL.Services.Meta.Favorite
             {
                 if (ex.Code.HasValue)
                 {
-                    // A TechnicalException carrying code 10 is reported as a successful removal.
+                    // A TechnicalException carrying ElementNotExistByPrimaryKey is reported as a successful removal.
                     // Other technical exceptions fall through to false and are not logged.
-                    if (ex.Code.Value == 10)
+                    if (ex.Code.Value == (int)TechnicalExceptionCodesEnum.ElementNotExistByPrimaryKey)
                     {
                         return true;
                     }

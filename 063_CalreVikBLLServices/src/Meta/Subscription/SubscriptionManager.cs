@@ -120,9 +120,9 @@ namespace CalreVik.BLL.Services.Meta.Subscription
             {
                 if (e.Code.HasValue)
                 {
-                    // A TechnicalException with code 10 counts as a successful unsubscribe. Any
+                    // A TechnicalException with code ElementNotExistByPrimaryKey counts as a successful unsubscribe. Any
                     // other technical exception returns false and is not logged.
-                    if (e.Code.Value == 10)
+                    if (e.Code.Value == (int)TechnicalExceptionCodesEnum.ElementNotExistByPrimaryKey)
                     {
                         return true;
                     }
