@@ -69,19 +69,19 @@ namespace CalreVik.BLL.Services.Security.RoleManagement
             foreach (RoleRightFeature otherRolesSecurityAccesses in otherRolesSecurityAccess)
             {
                 var userRoles = _userRoleService.GetByRoleId(otherRolesSecurityAccesses.RoleId);
-                var userCount = new List<User>();
+                var enabledRoleUsers = new List<User>();
                 foreach (UserRole ur in userRoles)
                 {
                     var user = _userService.GetById(ur.UserId.Value, false, false);
                     if (user.AccountEnabled)
-                        userCount.Add(user);
+                        enabledRoleUsers.Add(user);
                 }
                 // The feature is keyed on its first visit even when the count is zero, so a
                 // feature reached only through roles without enabled users ends up in the result.
                 if (!featureIdAndUserCount.ContainsKey(otherRolesSecurityAccesses.ApplicationFeatureId))
-                    featureIdAndUserCount.Add(otherRolesSecurityAccesses.ApplicationFeatureId, userCount.Count());
+                    featureIdAndUserCount.Add(otherRolesSecurityAccesses.ApplicationFeatureId, enabledRoleUsers.Count());
                 else
-                    featureIdAndUserCount[otherRolesSecurityAccesses.ApplicationFeatureId] = featureIdAndUserCount[otherRolesSecurityAccesses.ApplicationFeatureId] + userCount.Count();
+                    featureIdAndUserCount[otherRolesSecurityAccesses.ApplicationFeatureId] = featureIdAndUserCount[otherRolesSecurityAccesses.ApplicationFeatureId] + enabledRoleUsers.Count();
 
                 // Grouping by UserGroupId counts each group once per role, even if the role is
                 // linked to that group in several domains.
@@ -92,7 +92,7 @@ namespace CalreVik.BLL.Services.Security.RoleManagement
                 foreach (var role in rolesGroup)
                 {
                     var userInUserGroup = _userInUserGroupService.GetByUserGroupId(role.UsergroupId);
-                    var userCount2 = new List<User>();
+                    var enabledGroupUsers = new List<User>();
                     foreach (UserInUserGroup uiug in userInUserGroup)
                     {
                         // A user who is in a group and also holds the role directly is counted
@@ -100,12 +100,12 @@ namespace CalreVik.BLL.Services.Security.RoleManagement
                         // counts.
                         var user = _userService.GetById(uiug.UserId.Value, false, false);
                         if (user.AccountEnabled)
-                            userCount2.Add(user);
+                            enabledGroupUsers.Add(user);
                     }
                     if (!featureIdAndUserCount.ContainsKey(otherRolesSecurityAccesses.ApplicationFeatureId))
-                        featureIdAndUserCount.Add(otherRolesSecurityAccesses.ApplicationFeatureId, userCount2.Count());
+                        featureIdAndUserCount.Add(otherRolesSecurityAccesses.ApplicationFeatureId, enabledGroupUsers.Count());
                     else
-                        featureIdAndUserCount[otherRolesSecurityAccesses.ApplicationFeatureId] = featureIdAndUserCount[otherRolesSecurityAccesses.ApplicationFeatureId] + userCount2.Count();
+                        featureIdAndUserCount[otherRolesSecurityAccesses.ApplicationFeatureId] = featureIdAndUserCount[otherRolesSecurityAccesses.ApplicationFeatureId] + enabledGroupUsers.Count();
                 }
             }
             foreach (var i in featureIdAndUserCount)
@@ -182,9 +182,9 @@ namespace CalreVik.BLL.Services.Security.RoleManagement
                         // before any users are counted.
                         if (!otherRolesSecurityAccess.Any(o => o.ApplicationFeatureId == itemOSA.ApplicationFeatureId))
                         {
-                            var a = _applicationFeatureService.GetById(itemOSA.ApplicationFeatureId);
+                            var applicationFeature = _applicationFeatureService.GetById(itemOSA.ApplicationFeatureId);
 
-                            applicationFeaturesListClean.Add(a);
+                            applicationFeaturesListClean.Add(applicationFeature);
                         }
                     }
 
