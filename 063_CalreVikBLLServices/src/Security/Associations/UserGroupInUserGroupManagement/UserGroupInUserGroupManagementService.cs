@@ -45,11 +45,11 @@ namespace CalreVik.BLL.Services.Security.Associations.UserGroupInUserGroupManage
             {
                 // Links where the group is the child go first, then links where it is the parent;
                 // the two lists are fetched and deleted separately.
-                var l1 = _userGroupInUserGroupService.GetByChildId(userGroupId);
-                _userGroupInUserGroupService.DeleteListPhysical(l1.ToList());
+                var childLinks = _userGroupInUserGroupService.GetByChildId(userGroupId);
+                _userGroupInUserGroupService.DeleteListPhysical(childLinks.ToList());
 
-                var l2 = _userGroupInUserGroupService.GetByParentId(userGroupId);
-                _userGroupInUserGroupService.DeleteListPhysical(l2.ToList());
+                var parentLinks = _userGroupInUserGroupService.GetByParentId(userGroupId);
+                _userGroupInUserGroupService.DeleteListPhysical(parentLinks.ToList());
 
                 result.UserGroupInUserGroupManagementResultEnum = UserGroupInUserGroupManagementResultEnum.DeleteListSuccess;
             }
