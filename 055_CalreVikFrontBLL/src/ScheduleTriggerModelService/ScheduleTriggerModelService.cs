@@ -60,8 +60,8 @@ namespace CalreVik.Front.BLL.ScheduleTriggerModelService
             }
             // Text still holds the internal name at this point, which the rank lookup needs.
             // Labels replace it only after sorting.
-            var orderedFrequencies2 = orderedFrequencies.OrderBy(e=> scheduleFrequencyByOrderRank.First(ed=>ed.Key==e.Text).Value);
-            foreach(var sli in orderedFrequencies2.Select( e => new SelectListItem
+            var sortedFrequencies = orderedFrequencies.OrderBy(e=> scheduleFrequencyByOrderRank.First(ed=>ed.Key==e.Text).Value);
+            foreach(var sli in sortedFrequencies.Select( e => new SelectListItem
             {
                 Text = _scheduleFrequencyService.GetByName(e.Text).GetLabel(),
                 Value = e.Value
