@@ -136,11 +136,11 @@ namespace CalreVik.BLL.Services.Menu
                     var previousMenu = _metadataTypeMenuService.GetByMetadataTypeId(metadataType.Id.Value);
                     if (previousMenu != null)
                     {
-                        var newCreatedMenu2 = _menuService.GetById(previousMenu.MenuId);
-                        newCreatedMenu2.ParentMenuId = currentCategoryMenuId;
-                        newCreatedMenu2.SetInternalFields(menuInternalName);
-                        _menuService.Save(newCreatedMenu2);
-                        newCreatedMenu = newCreatedMenu2;
+                        var existingMenu = _menuService.GetById(previousMenu.MenuId);
+                        existingMenu.ParentMenuId = currentCategoryMenuId;
+                        existingMenu.SetInternalFields(menuInternalName);
+                        _menuService.Save(existingMenu);
+                        newCreatedMenu = existingMenu;
                     }
                 }
                 else
