@@ -130,9 +130,9 @@ namespace CalreVik.BLL.Services.Meta.Export
                     var fields = category.Fields.Where(f => (f.IsVisible && (f.IsPartOfCompositeKey || (f.IsMandatory && CreateParentOption))) || f.IsDomainIdField).ToList();
 
 
-                    for (var index1 = 0; index1 < fields.Count; index1++)
+                    for (var fieldIndex = 0; fieldIndex < fields.Count; fieldIndex++)
                     {
-                        var field = fields[index1];
+                        var field = fields[fieldIndex];
 
                         // Parent columns are never marked as last, so the exported type's own
                         // fields always end the row.
