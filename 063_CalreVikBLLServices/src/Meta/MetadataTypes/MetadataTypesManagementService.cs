@@ -407,11 +407,11 @@ namespace CalreVik.BLL.Services.Meta.MetadataTypes
         {
             // Runs on a thread-pool task that is never awaited, so Save returns before the tables
             // exist and exceptions thrown inside are not observed by the caller.
-            Task t1 = new Task(() =>
+            Task tableCreationTask = new Task(() =>
                                    {
                                        _uncrossedTableUpdateService.CreateTemporaryTablesAfterMetadataTypeCreation(new MetadataTypesParameters { MetadataTypeIds = new List<long> { metadataTypeId } });
                                    });
-            t1.Start();
+            tableCreationTask.Start();
         }
 
         /// <summary>
