@@ -32,7 +32,7 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Restitution
         public void AddSemanticLayerObject(List<MetadataInstance> instances, ILanguage language, Dictionary<string, List<long>> dicOfSourceIds, Field ObjectQualificationField, long currentLanguage)
         {
             ChildElement.Clear();
-            foreach (KeyValuePair<string, List<MetadataInstance>> kvp in instances.GroupBy(obj => obj.FieldValues.GetActiveFieldValue(_fieldKey, language.Id, false).Value.ToUpper())
+            foreach (KeyValuePair<string, List<MetadataInstance>> kvp in instances.GroupBy(instance => instance.FieldValues.GetActiveFieldValue(_fieldKey, language.Id, false).Value.ToUpper())
                 .ToDictionary(elt => elt.Key.ToUpper(), elt => elt.ToList()))
             {
                 List<ElementForEngineMapping> list = new List<ElementForEngineMapping>();

@@ -49,7 +49,7 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Common.ElementForEngi
         public void AddFinalElement(List<MetadataInstance> instances, ILanguage language, Dictionary<string, List<long>> dicOfSourceIds, Field field)
         {
             ChildElement.Clear();
-            var groupeElement = instances.GroupBy(obj => obj.FieldValues.GetActiveFieldValue(field,language.Id).Value.ToUpper())
+            var groupeElement = instances.GroupBy(instance => instance.FieldValues.GetActiveFieldValue(field,language.Id).Value.ToUpper())
                                                                 .ToDictionary(id => id.Key.ToUpper(), elt => elt.ToList());
 
             foreach (KeyValuePair<string, List<MetadataInstance>> elt in groupeElement)
