@@ -1,6 +1,6 @@
 // Stand-in for the two services of the AI search, which cannot be had here: Azure AI Search (indexes, synonym maps,
 // documents, search) and the OpenAI embeddings endpoint. It answers only the requests that the Azure.Search.Documents
-// and OpenAI clients send for the calls of AiSearchService (022_CalreVikFrameworkDAL), keeps what it is sent in
+// and OpenAI clients send for the calls of AiSearchService (src/CalreVik.Framework.DAL), keeps what it is sent in
 // memory, and checks the key it was started with (the api-key header of the search, the bearer token of the
 // embeddings).
 //   dotnet run --project stubs/AiSearchServices -- --ApiKey <key> [--urls https://localhost:5234]

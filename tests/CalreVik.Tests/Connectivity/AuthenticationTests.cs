@@ -16,10 +16,10 @@ namespace CalreVik.Tests.Connectivity
         private static AuthenticationController Controller()
         {
             var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "018_CalreVikConnectivityApi", "appsettings.json")))
+            while (!File.Exists(Path.Combine(dir.FullName, "src/CalreVik.Connectivity.Api", "appsettings.json")))
                 dir = dir.Parent;
             var configuration = new ConfigurationBuilder()
-                .AddJsonFile(Path.Combine(dir.FullName, "018_CalreVikConnectivityApi", "appsettings.json"))
+                .AddJsonFile(Path.Combine(dir.FullName, "src/CalreVik.Connectivity.Api", "appsettings.json"))
                 .Build();
             var tokenManagement = configuration.GetSection("tokenManagement").Get<TokenManagement>();
             var users = new UserManagementService(configuration, new KeyedHashService());

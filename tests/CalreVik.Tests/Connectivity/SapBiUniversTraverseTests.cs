@@ -32,9 +32,9 @@ namespace CalreVik.Tests.Connectivity
             // The universe program as the API's build puts it: <API output>/Net48Applications/SAPBIUnivers.
             var output = new DirectoryInfo(AppContext.BaseDirectory);
             var root = output;
-            while (!Directory.Exists(Path.Combine(root.FullName, "018_CalreVikConnectivityApi")))
+            while (!Directory.Exists(Path.Combine(root.FullName, "src/CalreVik.Connectivity.Api")))
                 root = root.Parent;
-            var applications = Path.Combine(root.FullName, "018_CalreVikConnectivityApi", "bin", output.Parent.Name, output.Name, "Net48Applications");
+            var applications = Path.Combine(root.FullName, "src/CalreVik.Connectivity.Api", "bin", output.Parent.Name, output.Name, "Net48Applications");
 
             // The registrations of the connectivity API's start, over a folder of this test.
             var builder = new ContainerBuilder();

@@ -76,10 +76,10 @@ namespace CalreVik.Tests.FrontUI.Import
             // own, with its settings and the archive's credentials.
             var contentRoot = Directory.CreateTempSubdirectory("agent").FullName;
             var root = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(root.FullName, "018_CalreVikConnectivityApi", "appsettings.json")))
+            while (!File.Exists(Path.Combine(root.FullName, "src/CalreVik.Connectivity.Api", "appsettings.json")))
                 root = root.Parent;
             foreach (var file in new[] { "appsettings.json", "NLog.Production.config" })
-                File.Copy(Path.Combine(root.FullName, "018_CalreVikConnectivityApi", file), Path.Combine(contentRoot, file));
+                File.Copy(Path.Combine(root.FullName, "src/CalreVik.Connectivity.Api", file), Path.Combine(contentRoot, file));
             var start = new ProcessStartInfo("dotnet") { WorkingDirectory = contentRoot };
             foreach (var argument in new[] { Path.Combine(AppContext.BaseDirectory, "CalreVik.Connectivity.Api.dll"), "--contentRoot", contentRoot,
                          "--urls", $"http://localhost:{port}", "--apiCredentials:UserName=" + credentials["UserName"], "--apiCredentials:Password=" + credentials["Password"] })

@@ -182,9 +182,9 @@ namespace CalreVik.Tests.FrontUI.Import
             _backEnd.Container.Resolve<IScheduleExecutionResultsManagementService>()
                 .CreateScheduleExecutionResult(executionId, ScheduleExecutionResultStatusEnum.InWarning, "ErrorLoadingFieldValue", "2");
             var root = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(root.FullName, "017_CalreVik")))
+            while (!Directory.Exists(Path.Combine(root.FullName, "src/CalreVik.Front.UI")))
                 root = root.Parent;
-            var page = File.ReadAllText(Path.Combine(root.FullName, "017_CalreVik/src/Web/FenneLia.Import.UI/Areas/Import/Views/ScheduleHistoryDetail/ScheduleHistoryDetail.cshtml"));
+            var page = File.ReadAllText(Path.Combine(root.FullName, "src/CalreVik.Front.UI/Areas/Import/Views/ScheduleHistoryDetail/ScheduleHistoryDetail.cshtml"));
 
             // Each result grid reads the run under the name of its action's parameter, as MVC binds it.
             var reads = Regex.Matches(page, @"read\.Action\(""(\w+)"", ""ScheduleHistoryDetail"", new \{ area = ""Import"", (\w+) = Model\.ScheduleExecutionId");
@@ -286,7 +286,7 @@ namespace CalreVik.Tests.FrontUI.Import
         private static string Source(string path)
         {
             var root = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(root.FullName, "017_CalreVik")))
+            while (!Directory.Exists(Path.Combine(root.FullName, "src/CalreVik.Front.UI")))
                 root = root.Parent;
             return File.ReadAllText(Path.Combine(root.FullName, path));
         }
@@ -335,7 +335,7 @@ namespace CalreVik.Tests.FrontUI.Import
             }, "100");
 
             // The tree's script reads result.success and the folder with its children in result.discoverElements.
-            var script = Source("017_CalreVik/src/Areas/Import/Views/Schedule/_DiscoverElements.cshtml");
+            var script = Source("src/CalreVik.Front.UI/Areas/Import/Views/Schedule/_DiscoverElements.cshtml");
             Assert.Contains("if(!result.success)", script);
             Assert.Contains("var parentModel = result.discoverElements;", script);
             var answer = Assert.IsType<JsonResult>(result).Value;
@@ -419,7 +419,7 @@ namespace CalreVik.Tests.FrontUI.Import
             var executionId = _backEnd.Container.Resolve<IScheduleExecutionHistoriesManagementService>()
                 .Save(scheduleId, userId, "Ok", followUp, startTime: DateTime.UtcNow.AddMinutes(-1), endTime: DateTime.UtcNow).Value;
             var webRoot = new Start.AccountControllerTests.WebRoot { WebRootPath = Directory.CreateTempSubdirectory("webroot").FullName };
-            var page = Source("017_CalreVik/src/Web/FenneLia.Import.UI/Areas/Import/Views/ScheduleHistoryDetail/ScheduleHistoryDetail.cshtml");
+            var page = Source("src/CalreVik.Front.UI/Areas/Import/Views/ScheduleHistoryDetail/ScheduleHistoryDetail.cshtml");
             foreach (var name in new[] { "data.errorMessage", "var file = data.file;", "file.content", "file.contentType", "file.filename" })
             {
                 Assert.Contains(name, page);

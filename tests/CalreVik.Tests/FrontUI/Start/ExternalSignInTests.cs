@@ -129,7 +129,7 @@ namespace CalreVik.Tests.FrontUI.Start
             plain.RegisterType<CalreVik.BLL.Core.Authentication.SimpleNavigationContextManager>().As<CalreVik.BLL.Core.Authentication.INavigationContextManager>();
             DependencyLocator.SetContainer(plain.Build());
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CalreVik.BLL.Core.Utilities.DataTypes.DataTypeConversionManager).TypeHandle);
-            var webRoot = Path.Combine(StandIn.Root, "017_CalreVik");
+            var webRoot = Path.Combine(StandIn.Root, "src/CalreVik.Front.UI");
             var args = new[]
             {
                 "--environment", "StandIn" + mode, "--contentRoot", webRoot,

@@ -36,9 +36,9 @@ namespace CalreVik.Tests.FrontUI.Start
             DependencyLocator.SetContainer(plain.Build());
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CalreVik.BLL.Core.Utilities.DataTypes.DataTypeConversionManager).TypeHandle);
             var root = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(root.FullName, "017_CalreVik", "wwwroot")))
+            while (!Directory.Exists(Path.Combine(root.FullName, "src/CalreVik.Front.UI", "wwwroot")))
                 root = root.Parent;
-            var contentRoot = Path.Combine(root.FullName, "017_CalreVik");
+            var contentRoot = Path.Combine(root.FullName, "src/CalreVik.Front.UI");
             // Startup reads the style sheets' folder from the working directory, as the web app runs in its folder.
             Directory.SetCurrentDirectory(contentRoot);
             using var host = CalreVik.Front.UI.Program.CreateHostBuilder(new[]

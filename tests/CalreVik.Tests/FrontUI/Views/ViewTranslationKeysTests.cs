@@ -10,7 +10,7 @@ using Xunit;
 namespace CalreVik.Tests.FrontUI.Views
 {
     /// <summary>
-    /// The views written since the first commit (017_CalreVik/Views and Areas) ask their labels by keys that the
+    /// The views written since the first commit (src/CalreVik.Front.UI/Views and Areas) ask their labels by keys that the
     /// seeded database holds, so no page of the app shows "Missing translation".
     /// </summary>
     [Collection("BackEnd")]
@@ -34,13 +34,13 @@ namespace CalreVik.Tests.FrontUI.Views
         public void The_written_views_ask_only_keys_the_seeding_holds()
         {
             var root = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(root.FullName, "017_CalreVik", "Views")))
+            while (!Directory.Exists(Path.Combine(root.FullName, "src/CalreVik.Front.UI", "Views")))
                 root = root.Parent;
             var english = _backEnd.Container.Resolve<ILanguageService>().GetAll().Single(l => l.ISOName == "en");
             var translations = _backEnd.Container.Resolve<IUITranslationProvider>();
 
             var missing = new[] { "Views", "Areas" }
-                .SelectMany(folder => Directory.EnumerateFiles(Path.Combine(root.FullName, "017_CalreVik", folder), "*.cshtml", SearchOption.AllDirectories))
+                .SelectMany(folder => Directory.EnumerateFiles(Path.Combine(root.FullName, "src/CalreVik.Front.UI", folder), "*.cshtml", SearchOption.AllDirectories))
                 .SelectMany(file => Call.Matches(File.ReadAllText(file)).Select(call => (
                     file: Path.GetRelativePath(root.FullName, file),
                     group: call.Groups["group"].Success ? call.Groups["group"].Value : "UI.PagesTitles",
