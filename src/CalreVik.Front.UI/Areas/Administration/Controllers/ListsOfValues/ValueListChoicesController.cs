@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Kendo.Mvc.Extensions;
 using Kendo.Mvc.UI;
 using CalreVik.BLL.Core.Entities.Users;
+using CalreVik.BLL.Core.Entities.ValueLists;
 using CalreVik.BLL.Core.Services.Abstractions.ValueList;
 using CalreVik.BLL.Services.ValueLists.Choices;
 using CalreVik.Front.BLL.MVC.Controllers;
@@ -64,10 +65,11 @@ public class ValueListChoicesController : CalreVikControllerBase
             var newValueListChoiceContext = Unload(valueListChoicesViewModel);
 
             ValueListChoicesResult resultSaveVLC;
+            ValueListChoice availableValueListChoice = null;
 
             if (newValueListChoiceContext.IsDefault)
             {
-                var availableValueListChoice = _valueListChoiceService.GetAllByValueListId(valueListId).FirstOrDefault(vl => vl.IsDefault);
+                availableValueListChoice = _valueListChoiceService.GetAllByValueListId(valueListId).FirstOrDefault(vl => vl.IsDefault);
 
                 if (availableValueListChoice != null)
                 {
@@ -82,6 +84,13 @@ public class ValueListChoicesController : CalreVikControllerBase
             }
 
             resultSaveVLC = _valueListChoicesManagementService.Save(newValueListChoiceContext, valueListId);
+
+            // A choice that was not saved gives the list its previous default back.
+            if (resultSaveVLC.ValueListChoicesResultEnum != ValueListChoicesResultEnum.AddSuccess && availableValueListChoice != null)
+            {
+                availableValueListChoice.IsDefault = true;
+                _valueListChoiceService.Save(availableValueListChoice);
+            }
 
             UserNotification notification = null;
 
@@ -118,10 +127,11 @@ public class ValueListChoicesController : CalreVikControllerBase
             var updatedvalueListChoice = Unload(valueListChoicesViewModel);
 
             ValueListChoicesResult resultSaveVLC;
+            ValueListChoice availableValueListChoice = null;
 
             if (updatedvalueListChoice.IsDefault)
             {
-                var availableValueListChoice = _valueListChoiceService.GetAllByValueListId(valueListId).FirstOrDefault(vl => vl.IsDefault);
+                availableValueListChoice = _valueListChoiceService.GetAllByValueListId(valueListId).FirstOrDefault(vl => vl.IsDefault);
 
                 if (availableValueListChoice != null)
                 {
@@ -136,6 +146,13 @@ public class ValueListChoicesController : CalreVikControllerBase
             }
 
             resultSaveVLC = _valueListChoicesManagementService.Save(updatedvalueListChoice, valueListId);
+
+            // A choice that was not saved gives the list its previous default back.
+            if (resultSaveVLC.ValueListChoicesResultEnum != ValueListChoicesResultEnum.UpdateSuccess && availableValueListChoice != null)
+            {
+                availableValueListChoice.IsDefault = true;
+                _valueListChoiceService.Save(availableValueListChoice);
+            }
 
             if (resultSaveVLC.ValueListChoicesResultEnum == ValueListChoicesResultEnum.UpdateSuccess)
             {
