@@ -327,10 +327,14 @@ namespace CalreVik.BLL.Services.APITokens
          }
 
          // The lookup excludes expired and revoked rows, so revocation takes effect here even
-         // though the encrypted token itself never changes.
+         // though the encrypted token itself never changes. The row must also match the token's
+         // type and expiration day, so a token revoked and then issued again under the same name
+         // on another day or with another type does not revive the revoked one.
          var tokenInDb = GetApiTokenForUser(decryptToken.UserId, false, false, forExtension)
                                                 .FirstOrDefault(ut => ut.TokenName == decryptToken.TokenName
-                                                                      && ut.ExtensionUsage == decryptToken.ExtensionUsage);
+                                                                      && ut.ExtensionUsage == decryptToken.ExtensionUsage
+                                                                      && ut.Type == decryptToken.Type
+                                                                      && (ut.ExtensionUsage || ut.ExpirationDate?.Date == decryptToken.ExpirationDate));
 
          /*Verify if token exist into database*/
          if (tokenInDb is null)

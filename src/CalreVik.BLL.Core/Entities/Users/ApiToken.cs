@@ -36,9 +36,8 @@ namespace CalreVik.BLL.Core.Entities.Users
         }
         public bool ExtensionUsage { get; set; }
         /// <summary>
-        /// Validation throws instead of yielding errors. A null name, a missing CreationDate, a
-        /// name over 20 characters or a Type name over 5 characters each raise an exception,
-        /// including when it is called from IsValid.
+        /// A null name, a missing CreationDate, a name over 20 characters or a Type name over 5
+        /// characters each yield an error, so IsValid returns false for them.
         /// </summary>
         public IEnumerable<IEntityModelError> Validate(IEntityModelErrorFactory modelAnomalyFactory)
         {
@@ -46,15 +45,13 @@ namespace CalreVik.BLL.Core.Entities.Users
                 throw new NullReferenceException("modelAnomalyFactory");
 
             if (TokenName == null)
-                throw new NullReferenceException("TokenName");
+                yield return modelAnomalyFactory.Create(this, EntityModelErrorsEnum.RequiredNotSet, nameof(TokenName));
             if (!CreationDate.HasValue)
-                throw new NullReferenceException("CreationDate");
-            if (TokenName.Length > 20)
-                throw new OverflowException("TokenName");
+                yield return modelAnomalyFactory.Create(this, EntityModelErrorsEnum.RequiredNotSet, nameof(CreationDate));
+            if (TokenName != null && TokenName.Length > 20)
+                yield return modelAnomalyFactory.Create(this, EntityModelErrorsEnum.LenghtExceeded, nameof(TokenName));
             if (Type.ToString().Length > 5)
-                throw new OverflowException("Type");
-
-            yield break;
+                yield return modelAnomalyFactory.Create(this, EntityModelErrorsEnum.LenghtExceeded, nameof(Type));
         }
         public bool IsValid()
         {
