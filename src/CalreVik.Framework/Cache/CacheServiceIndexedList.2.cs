@@ -33,35 +33,40 @@ namespace CalreVik.Framework.Cache
         /// </summary>
         public Dictionary<TKey, TBLLType> GetDictionary<TDALType, TBLLType, TKey>(string itemCollectionKey, Func<IList<TDALType>> loadDataMethod, BaseMapper<TDALType, TBLLType> itemMapper, Func<TBLLType, TKey> keySelector, int? lifetimeMinutes=null) where TDALType:class where TBLLType:class
         {
-            // A null lifetime is resolved per collection key here, because CacheUtils rejects a
-            // null lifetime with a CacheSystemException.
-            if (!lifetimeMinutes.HasValue)
+            // The same lock as the item edits, so the collection is not read while an item is
+            // being added, replaced or removed.
+            lock (LockObject)
             {
-                lifetimeMinutes = LifetimeManager.GetCollectionLifetime(itemCollectionKey);
+                // A null lifetime is resolved per collection key here, because CacheUtils rejects a
+                // null lifetime with a CacheSystemException.
+                if (!lifetimeMinutes.HasValue)
+                {
+                    lifetimeMinutes = LifetimeManager.GetCollectionLifetime(itemCollectionKey);
+                }
+                // The loader runs only when the key is absent from the cache, so the data source is
+                // hit once per lifetime rather than once per call.
+                Func<ICollection> loadEntireCollectionMethod = () =>
+                {
+                    var baseList = loadDataMethod();
+
+                    // ToDictionary throws on a duplicate key, so the key selector must give a distinct
+                    // key for every mapped item.
+                    var baseCollection = itemMapper.MapKeyValuePairList(baseList, keySelector).ToDictionary(x => x.Key, x => x.Value);
+
+                    return baseCollection;
+                };
+
+                // Cache events are passed on to the shared hub, so subscribers hear of first load,
+                // expiry and removal of this collection.
+                CacheEventsHub.CacheModifiedCallback cacheEventCallback = (sender, cacheEvent, item) =>
+                {
+                    CacheEventsHub.OnCacheModified(sender, cacheEvent, item);
+                };
+
+                // This LOAD STRATEGY is for operations on the entire collection. If expiracy is active, it shold reload the entire collection at expiracd time.
+                var itemCollection = CacheUtils.AddOrRetrieveCollectionFromCache<Dictionary<TKey, TBLLType>>(itemCollectionKey, loadEntireCollectionMethod, cacheEventCallback, lifetimeMinutes);
+                return itemCollection;
             }
-            // The loader runs only when the key is absent from the cache, so the data source is
-            // hit once per lifetime rather than once per call.
-            Func<ICollection> loadEntireCollectionMethod = () =>
-            {
-                var baseList = loadDataMethod();
-
-                // ToDictionary throws on a duplicate key, so the key selector must give a distinct
-                // key for every mapped item.
-                var baseCollection = itemMapper.MapKeyValuePairList(baseList, keySelector).ToDictionary(x => x.Key, x => x.Value);
-
-                return baseCollection;
-            };
-
-            // Cache events are passed on to the shared hub, so subscribers hear of first load,
-            // expiry and removal of this collection.
-            CacheEventsHub.CacheModifiedCallback cacheEventCallback = (sender, cacheEvent, item) =>
-            {
-                CacheEventsHub.OnCacheModified(sender, cacheEvent, item);
-            };
-
-            // This LOAD STRATEGY is for operations on the entire collection. If expiracy is active, it shold reload the entire collection at expiracd time.
-            var itemCollection = CacheUtils.AddOrRetrieveCollectionFromCache<Dictionary<TKey, TBLLType>>(itemCollectionKey, loadEntireCollectionMethod, cacheEventCallback, lifetimeMinutes);
-            return itemCollection;
         }
 
         /// <summary>
@@ -82,8 +87,11 @@ namespace CalreVik.Framework.Cache
         {
             // ToList makes a copy, so adding to or removing from the returned list leaves the
             // cache unchanged.
-            var enumerableList = GetEnumerable(itemCollectionKey, loadDataMethod, itemMapper, keySelector, lifetimeMinutes);
-            return enumerableList.ToList();
+            lock (LockObject)
+            {
+                var enumerableList = GetEnumerable(itemCollectionKey, loadDataMethod, itemMapper, keySelector, lifetimeMinutes);
+                return enumerableList.ToList();
+            }
         }
 
         /// <summary>
@@ -94,10 +102,13 @@ namespace CalreVik.Framework.Cache
         public TBLLType GetItem<TDALType, TBLLType, TKey>(string itemCollectionKey, Func<IList<TDALType>> loadDataMethod, BaseMapper<TDALType, TBLLType> itemMapper, Func<TBLLType, TKey> keySelector, TKey key, bool allowNonExisting = true, int? lifetimeMinutes = null) where TDALType : class where TBLLType : class
         {
             // A single missing key still loads the entire collection when it is not yet cached.
-            var dictionary = GetDictionary(itemCollectionKey, loadDataMethod, itemMapper, keySelector, lifetimeMinutes);
-            if (dictionary.TryGetValue(key, out var item))
+            lock (LockObject)
             {
-                return item;
+                var dictionary = GetDictionary(itemCollectionKey, loadDataMethod, itemMapper, keySelector, lifetimeMinutes);
+                if (dictionary.TryGetValue(key, out var item))
+                {
+                    return item;
+                }
             }
 
             // With allowNonExisting set, a missing key gives null; otherwise it raises
@@ -143,8 +154,8 @@ namespace CalreVik.Framework.Cache
         /// </summary>
         public void AddOrUpdateItem<TKey, TItem>(string itemCollectionKey, TKey key, TItem item)
         {
-            // The lock serialises item edits made through this service on the shared dictionary;
-            // reads of the same dictionary elsewhere are not under this lock.
+            // The lock serialises item edits made through this service on the shared dictionary,
+            // and the reads of GetDictionary, GetList and GetItem take the same lock.
             lock (LockObject)
             {
                 var collection = CacheUtils.GetCollection<Dictionary<TKey, TItem>>(itemCollectionKey);
