@@ -357,7 +357,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
         public IActionResult DownloadAttachedFile(string filepath, long fieldId, long metadataInstanceId)
         {
-            if (!HaveReadAccess(fieldId, metadataInstanceId))
+            if (!HaveReadAccess(fieldId, metadataInstanceId, filepath))
             {
                 Logger.Error("The requested file " + filepath + " doesn't seem to be accessible with your rights. Abort the operation");
                 return RedirectToAction("RightError", "Errors");
@@ -369,7 +369,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             return File(memoryFile.FileContent, memoryFile.FileMIMEType, memoryFile.Filename);
         }
 
-        private bool HaveReadAccess(long fieldId, long metadataInstanceId)
+        private bool HaveReadAccess(long fieldId, long metadataInstanceId, string filepath)
         {
             MetadataInstance metadata = MetadataInstanceService!.GetById(metadataInstanceId, false, false);
             var activeRoles = NavigationContextManager!.ActiveRoleIdsForCurrentDomain.ToList();
@@ -380,7 +380,8 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                                     && r.DomainId == metadata.GetDomainId()
                                     && activeRoles.Contains(r.RoleId!.Value)
                                     && r.AllowRead);
-            return haveReadAccess;
+            // The file must be one this field of the element stores, which the rights above cover.
+            return haveReadAccess && metadata.FieldValues.GetList(FieldValuesFilterEnum.OnlyActive).Any(fv => fv.FieldId == fieldId && fv.Value == filepath);
         }
 
         protected bool CheckNavigationRights(CalreVik.BLL.Services.NavigationContext.INavigationRightsCache navigationRights, MetadataInstance metadataInstance, out IActionResult? localRedirect)

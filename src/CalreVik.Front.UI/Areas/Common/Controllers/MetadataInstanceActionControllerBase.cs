@@ -430,7 +430,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
         /// <param name="metadataInstanceId"></param>
         public IActionResult DownloadAttachedFile(string filepath, long fieldId, long metadataInstanceId)
         {
-            if (!HaveReadAccess(fieldId, metadataInstanceId))
+            if (!HaveReadAccess(fieldId, metadataInstanceId, filepath))
             {
                 Logger.Error("The requested file " + filepath + " doesn't seem to be accessible with your rights. Abort the operation");
                 return RedirectToAction("RightError", "Errors");
@@ -445,7 +445,7 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             return File(mem.FileContent, mem.FileMIMEType, mem.Filename);
         }
 
-        private bool HaveReadAccess(long fieldId, long metadataInstanceId)
+        private bool HaveReadAccess(long fieldId, long metadataInstanceId, string filepath)
         {
             CalreVik.BLL.Core.Entities.Meta.MetadataInstance metadata = MetadataInstanceService.GetById(metadataInstanceId);
             var activeRoles = NavigationContextManager.ActiveRoleIdsForCurrentDomain.ToList();
@@ -456,7 +456,8 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                                                                                                             && r.DomainId == metadata.GetDomainId()
                                                                                                             && activeRoles.Contains(r.RoleId.Value)
                                                                                                             && r.AllowRead);
-            return haveRight;
+            // The file must be one this field of the element stores, which the rights above cover.
+            return haveRight && metadata.FieldValues.GetList(FieldValuesFilterEnum.OnlyActive).Any(fv => fv.FieldId == fieldId && fv.Value == filepath);
         }
 
         /// <summary>
