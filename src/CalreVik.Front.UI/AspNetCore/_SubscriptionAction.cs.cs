@@ -244,7 +244,10 @@ using CalreVik.Front.BLL;
             BeginContext(1922, 102, true);
             // subscriptionId is global to the page, so only one copy of this partial can be used
             // per page without the copies overwriting each other's Id and element ids.
-            WriteLiteral("        </ul>\r\n    </div>\r\n</div>\r\n<script type=\"text/javascript\">\r\n\r\n    var subscriptionId = \'\';\r\n\r\n");
+            // The antiforgery token the unsubscribe call posts.
+            WriteLiteral("        </ul>\r\n    </div>\r\n</div>\r\n");
+            Write(Html.AntiForgeryToken());
+            WriteLiteral("\r\n<script type=\"text/javascript\">\r\n\r\n    var subscriptionId = \'\';\r\n\r\n");
             EndContext();
 #line 45 "/Areas/Common/Views/MetadataSubscription/_SubscriptionAction.cshtml"
      // subscriptionId stays '' unless the model carries an existing subscription Id. Unsubscribe
@@ -381,15 +384,15 @@ using CalreVik.Front.BLL;
 #line hidden
             EndContext();
             BeginContext(3855, 581, true);
-            // The unsubscribe call is a GET with the Id in the subscribeId query parameter. Its
-            // success response is handed to loadNotification as it is, unlike the subscribe
-            // response, which wraps notifications in a Notifications property. subscriptionId
-            // keeps its old value after success.
+            // The unsubscribe call is a POST with the Id in the subscribeId field and the page's
+            // antiforgery token. Its success response is handed to loadNotification as it is,
+            // unlike the subscribe response, which wraps notifications in a Notifications
+            // property. subscriptionId keeps its old value after success.
             WriteLiteral(@"';
             $.ajax({
-                type: ""GET"",
+                type: ""POST"",
                 url: url,
-                data: 'subscribeId=' + subscriptionId,
+                data: { subscribeId: subscriptionId, __RequestVerificationToken: $(""input[name=__RequestVerificationToken]"").val() },
                 dataType: ""json"",
                 success: function (notifications) {
                     loadNotification(notifications);

@@ -6,6 +6,7 @@ using CalreVik.Front.UI.Areas.Common.Models.MetadataSubscription;
 using CalreVik.Framework.Exceptions;
 using Microsoft.AspNetCore.Mvc;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace CalreVik.Front.UI.Areas.Common.Controllers
 {
@@ -35,11 +36,14 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
             return Json(subscriptionActionViewModel);
         }
 
-        [HttpGet]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult UnsubscribeMetadata(long subscribeId)
         {
             IList<UserNotification> userNotifications = new List<UserNotification>();
-            var isSuccess = _subscriptionManager.MetadataUnsubscribe(subscribeId);
+            // Only a subscription of the signed-in user is removed.
+            var isSuccess = _subscriptionManager.GetAllSubscriptionsForUser(NavigationContextManager.UserId.Value).Any(s => s.Id == subscribeId)
+                            && _subscriptionManager.MetadataUnsubscribe(subscribeId);
             if (isSuccess)
             {
                 userNotifications.Add(new UserNotification("success", UITranslationProvider.GetLabel("Generic.Notifications", "unsubscriptionSuccess", null), null));
