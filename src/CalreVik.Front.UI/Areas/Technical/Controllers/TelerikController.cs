@@ -14,6 +14,7 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers
 {
     [Area("Technical")]
     [RequireAuthentication]
+    [FeatureRequirement("Security_Users")]
     public class TelerikController : Controller
     {
         private readonly IUserService _userService;
