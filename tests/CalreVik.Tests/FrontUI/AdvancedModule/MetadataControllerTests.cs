@@ -15,6 +15,9 @@ using CalreVik.Front.UI.Areas.Common.Controllers;
 using CalreVik.Front.UI.Areas.AdvancedModule.Models;
 using CalreVik.Front.UI.Areas.Common.Models;
 using CalreVik.Front.UI.Areas.Common.Models.Metadata;
+using CalreVik.Front.UI.Areas.Common.Models.MetadataSubscription;
+using CalreVik.Front.BLL.FileAttachment;
+using CalreVik.Framework.FileSystem.Types;
 using CalreVik.Front.UI.Models.Shared.Metadata.MetadataInstance;
 using CalreVik.Tests.Database;
 using CalreVik.Tests.FrontUI.Views;
@@ -65,12 +68,12 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
             model.FieldValuesInfos.FieldCategories.SelectMany(c => c.FieldsAndValues).Single(f => f.Field.InternalName == "Name");
 
         // The create page's model with a name, saved as its form posts it; the model carries the new item's id.
-        private MetadataInstanceActionViewModel Create(string name)
+        private MetadataInstanceActionViewModel Create(string name, string responsible = "Admin")
         {
             var model = (MetadataInstanceActionViewModel)Assert.IsType<ViewResult>(NewController<MetadataController>().MetadataInstanceCreate(_typeId)).Model;
             Name(model).FieldValue.StringValue = name;
             // The test data makes the type's text field Responsible mandatory.
-            model.FieldValuesInfos.FieldCategories.SelectMany(c => c.FieldsAndValues).Single(f => f.Field.InternalName == "Responsible").FieldValue.StringValue = "Admin";
+            model.FieldValuesInfos.FieldCategories.SelectMany(c => c.FieldsAndValues).Single(f => f.Field.InternalName == "Responsible").FieldValue.StringValue = responsible;
             var saved = Assert.IsType<JsonResult>(NewController<MetadataController>().MetadataInstanceAction(model)).Value;
             Assert.Equal("success", PersonalSpace.PersonalSpaceControllersTests.Member<List<UserNotification>>(saved, "Notifications").Last().Type);
             return model;
@@ -299,6 +302,43 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
                 .GetMetadataWithSubscriptionGroupingByUser(new[] { KeyValuePair.Create(CalreVik.BLL.Services.Meta.Subscription.MetadataEventType.MetadataUpdated, item) });
 
             Assert.Equal(users, notified.Select(g => g.Key).OrderBy(id => users.IndexOf(id)));
+        }
+
+        [Fact]
+        public void Unsubscribing_takes_off_the_signed_in_users_subscription_and_leaves_another_users_one()
+        {
+            var item = Create("Ledger " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value;
+            var subscriptions = _backEnd.Container.Resolve<IMetadataSubscriptionService>();
+            var own = ((SubscriptionActionViewModel)Assert.IsType<JsonResult>(NewController<MetadataSubscriptionController>()
+                .SubscribeMetadata(new SubscriptionActionViewModel { MetadataId = item })).Value).Id.Value;
+            var otherUser = _backEnd.Container.Resolve<IUserService>().GetAll().First(u => u.Login != "Admin").Id.Value;
+            var others = new CalreVik.BLL.Core.Entities.Meta.MetadataSubscription { UserId = otherUser, MetadataId = item };
+            subscriptions.SaveList(new List<CalreVik.BLL.Core.Entities.Meta.MetadataSubscription> { others });
+
+            var refused = (List<UserNotification>)Assert.IsType<JsonResult>(NewController<MetadataSubscriptionController>().UnsubscribeMetadata(others.Id.Value)).Value;
+            var done = (List<UserNotification>)Assert.IsType<JsonResult>(NewController<MetadataSubscriptionController>().UnsubscribeMetadata(own)).Value;
+
+            Assert.Equal("error", refused.Single().Type);
+            Assert.Equal("success", done.Single().Type);
+            Assert.Equal(new[] { otherUser }, subscriptions.GetForUser(otherUser).Concat(subscriptions.GetForUser(_backEnd.Container.Resolve<IUserService>().GetByLogin("Admin").Id.Value))
+                .Where(s => s.MetadataId == item).Select(s => s.UserId.Value));
+        }
+
+        [Fact]
+        public void An_attached_file_is_downloaded_through_the_item_that_holds_it_and_refused_through_another()
+        {
+            var attachments = _httpContext.RequestServices.GetRequiredService<IMetadataFileAttachmentUpdateService>();
+            var stored = attachments.UpdateMetadataFileAttachment(new MemoryFile("minutes.txt", "text/plain", new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes("h61 minutes"))));
+            var holder = Create("Minutes " + Guid.NewGuid().ToString("N").Substring(0, 6), stored.PhysicalFileName);
+            var other = Create("Agenda " + Guid.NewGuid().ToString("N").Substring(0, 6));
+            var fieldId = holder.FieldValuesInfos.FieldCategories.SelectMany(c => c.FieldsAndValues).Single(f => f.Field.InternalName == "Responsible").Field.Id.Value;
+
+            var file = Assert.IsType<FileStreamResult>(NewController<MetadataController>().DownloadAttachedFile(stored.PhysicalFileName, fieldId, holder.Id.Value));
+            var refused = Assert.IsType<RedirectToActionResult>(NewController<MetadataController>().DownloadAttachedFile(stored.PhysicalFileName, fieldId, other.Id.Value));
+
+            Assert.Equal("minutes.txt", file.FileDownloadName);
+            Assert.Equal("h61 minutes", new System.IO.StreamReader(file.FileStream).ReadToEnd());
+            Assert.Equal(("RightError", "Errors"), (refused.ActionName, refused.ControllerName));
         }
 
         [Fact]
