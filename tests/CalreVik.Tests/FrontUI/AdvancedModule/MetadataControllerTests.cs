@@ -325,6 +325,39 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
         }
 
         [Fact]
+        public async Task The_subscription_buttons_post_the_unsubscribe_with_the_antiforgery_token_they_render()
+        {
+            var item = Create("Ledger " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value;
+            var own = ((SubscriptionActionViewModel)Assert.IsType<JsonResult>(NewController<MetadataSubscriptionController>()
+                .SubscribeMetadata(new SubscriptionActionViewModel { MetadataId = item })).Value).Id.Value;
+
+            var html = await ViewRenderingTests.Render(_httpContext, "Common", "MetadataSubscription", "~/Areas/Common/Views/MetadataSubscription/_SubscriptionAction.cshtml",
+                new SubscriptionActionViewModel { MetadataId = item, Id = own, IsMetadataFunctional = true }, false);
+
+            // The unsubscribe script posts the id with the token the buttons hold, as jQuery sends an object.
+            var script = html.Substring(html.IndexOf("function Unsubscribe()", StringComparison.Ordinal));
+            Assert.Contains("type: \"POST\"", script);
+            Assert.Contains("data: { subscribeId: subscriptionId, __RequestVerificationToken: $(\"input[name=__RequestVerificationToken]\").val() }", script);
+            var token = System.Text.RegularExpressions.Regex.Match(html, "<input name=\"__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]+)\"").Groups[1].Value;
+            var post = new DefaultHttpContext { RequestServices = _httpContext.RequestServices };
+            post.Request.Method = "POST";
+            post.Request.ContentType = "application/x-www-form-urlencoded";
+            post.Request.Headers.Cookie = _httpContext.Response.Headers.SetCookie.ToString().Split(';')[0];
+            post.Request.Body = new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes($"subscribeId={own}&__RequestVerificationToken={Uri.EscapeDataString(token)}"));
+            // The action's own antiforgery check lets the post through.
+            var check = (Microsoft.AspNetCore.Mvc.Filters.IAsyncAuthorizationFilter)System.Reflection.CustomAttributeExtensions.GetCustomAttribute<ValidateAntiForgeryTokenAttribute>(
+                typeof(MetadataSubscriptionController).GetMethod(nameof(MetadataSubscriptionController.UnsubscribeMetadata))).CreateInstance(post.RequestServices);
+            var authorization = new Microsoft.AspNetCore.Mvc.Filters.AuthorizationFilterContext(new ActionContext(post, new RouteData(), new ActionDescriptor()),
+                new List<Microsoft.AspNetCore.Mvc.Filters.IFilterMetadata> { check });
+            await check.OnAuthorizationAsync(authorization);
+            Assert.Null(authorization.Result);
+
+            var done = (List<UserNotification>)Assert.IsType<JsonResult>(NewController<MetadataSubscriptionController>().UnsubscribeMetadata(long.Parse(post.Request.Form["subscribeId"]))).Value;
+
+            Assert.Equal("success", done.Single().Type);
+        }
+
+        [Fact]
         public void An_attached_file_is_downloaded_through_the_item_that_holds_it_and_refused_through_another()
         {
             var attachments = _httpContext.RequestServices.GetRequiredService<IMetadataFileAttachmentUpdateService>();
