@@ -338,8 +338,9 @@ Write(await Html.PartialAsync("Popins/_SummaryPopin"));
             WriteLiteral("\r\n\r\n\r\n<div class=\"row pl-4 pr-3\">\r\n    <div class=\"col-7 text-left px-4\">\r\n        <h1 class=\"ml-3 pt-2 cut-text\"  \r\n           data-toggle=\"tooltip\" \r\n           data-html=true");
             EndContext();
             BeginWriteAttribute("title", "\r\n           title=\"", 2020, "\"", 2072, 1);
+// The tooltip shows its title as HTML (html: true below), so the label is encoded once more to show as text.
 #line 120 "aspNetCore\Areas\ImpactAnalysis\Views\ImpactAnalysis\IndexGoJS.cshtml"
-WriteAttributeValue("", 2040, Model.MetadataInstanceLabelName, 2040, 32, false);
+WriteAttributeValue("", 2040, HtmlEncoder.Default.Encode(Model.MetadataInstanceLabelName ?? string.Empty), 2040, 32, false);
 
 #line default
 #line hidden
@@ -349,7 +350,7 @@ WriteAttributeValue("", 2040, Model.MetadataInstanceLabelName, 2040, 32, false);
             EndContext();
             BeginContext(2177, 31, false);
 #line 123 "aspNetCore\Areas\ImpactAnalysis\Views\ImpactAnalysis\IndexGoJS.cshtml"
-                               Write(Model.MetadataInstanceLabelName);
+                               Write(HtmlEncoder.Default.Encode(Model.MetadataInstanceLabelName ?? string.Empty));
 
 #line default
 #line hidden
