@@ -109,6 +109,7 @@ namespace AspNetCore
         success: function (result)
         {
             loadNotification(result.notifications);
+            var grid = $(""#StandardTable_"").data(""kendoGrid""); // the grid of the instances deleted
             grid.clearSelection(); // call delete selection the grid
             grid.dataSource.read(); // call read to refresh the grid
         },

@@ -109,6 +109,7 @@ namespace AspNetCoreGeneratedDocument
         success: function (result)
         {
             loadNotification(result);
+            var grid = $(""#StandardTable_"").data(""kendoGrid""); // the grid of the instances deleted
             grid.clearSelection(); // call delete selection the grid
             grid.dataSource.read(); // call read to refresh the grid
         },
