@@ -95,11 +95,11 @@ Write(Html.Kendo<CalreVik.Front.BLL.ImpactAnalysis.PopInNodeAppearanceContextEnu
             WriteLiteral("\r\n        </div>\r\n        <div class=\"col-12 mb-5\">\r\n\r\n            <div class=\"row d-flex justify-content-center\">\r\n");
             // Positions form a three-by-three grid of radios that all share the name
             // text-position-radio, so only one can be checked at a time. The markup writes the
-            // Bottom row first and the Top row last. Moving a call moves that value to another
-            // cell.
-            WritePositionItem(CalreVik.Framework.ImpactAnalysis.TextPositionImpactAnalysisEnum.BottomLeft);
-            WritePositionItem(CalreVik.Framework.ImpactAnalysis.TextPositionImpactAnalysisEnum.BottomCenter);
-            WritePositionItem(CalreVik.Framework.ImpactAnalysis.TextPositionImpactAnalysisEnum.BottomRight);
+            // Top row first and the Bottom row last, as they show around the node. Moving a call
+            // moves that value to another cell.
+            WritePositionItem(CalreVik.Framework.ImpactAnalysis.TextPositionImpactAnalysisEnum.TopLeft);
+            WritePositionItem(CalreVik.Framework.ImpactAnalysis.TextPositionImpactAnalysisEnum.TopCenter);
+            WritePositionItem(CalreVik.Framework.ImpactAnalysis.TextPositionImpactAnalysisEnum.TopRight);
             WriteLiteral("            </div>\r\n            <div class=\"row d-flex justify-content-center\">\r\n");
             // The middle row keeps the grid square. Its values disabled-1 to disabled-3 differ
             // from every position name, and the inputs are disabled, so they cannot be picked.
@@ -107,9 +107,9 @@ Write(Html.Kendo<CalreVik.Front.BLL.ImpactAnalysis.PopInNodeAppearanceContextEnu
             WriteDisabledPositionItem(2);
             WriteDisabledPositionItem(3);
             WriteLiteral("            </div><div class=\"row d-flex justify-content-center\">\r\n");
-            WritePositionItem(CalreVik.Framework.ImpactAnalysis.TextPositionImpactAnalysisEnum.TopLeft);
-            WritePositionItem(CalreVik.Framework.ImpactAnalysis.TextPositionImpactAnalysisEnum.TopCenter);
-            WritePositionItem(CalreVik.Framework.ImpactAnalysis.TextPositionImpactAnalysisEnum.TopRight);
+            WritePositionItem(CalreVik.Framework.ImpactAnalysis.TextPositionImpactAnalysisEnum.BottomLeft);
+            WritePositionItem(CalreVik.Framework.ImpactAnalysis.TextPositionImpactAnalysisEnum.BottomCenter);
+            WritePositionItem(CalreVik.Framework.ImpactAnalysis.TextPositionImpactAnalysisEnum.BottomRight);
             WriteLiteral("            </div>\r\n        </div>\r\n");
         }
         if (Model == CalreVik.Front.BLL.ImpactAnalysis.PopInNodeAppearanceContextEnum.Annotation)
