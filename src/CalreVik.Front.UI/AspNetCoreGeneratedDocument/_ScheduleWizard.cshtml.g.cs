@@ -182,7 +182,7 @@ using Kendo.Mvc.Extensions;
             {
                 steps.Add()
                     .Title(TranslationProvider.GetLabel("Scheduler", "informationTitleConnection"))
-                    .ContentUrl(Url.Action("ScheduleInformationView", "Schedule", new { selectedCategory = Model.ScheduleTechnologyCategory, technologyId = Model.ScheduleTechnologySelected  }))
+                    .ContentUrl(Url.Action("ScheduleInformationView", "Schedule", new { scheduleTechnologyCategory = Model.ScheduleTechnologyCategory, scheduleTechnologySelected = Model.ScheduleTechnologySelected  }))
                     .Buttons(b =>
                     {
                         b.Next()
@@ -191,7 +191,7 @@ using Kendo.Mvc.Extensions;
 
                 steps.Add()
                     .Title(TranslationProvider.GetLabel("Scheduler", "triggerTitleConnection"))
-                    .ContentUrl(Url.Action("ScheduleTriggerView", "Schedule", new { model = Model }))
+                    .ContentUrl(Url.Action("ScheduleTriggerView", "Schedule", new { scheduleId = Model.ScheduleId, idTrigger = Model.IdTrigger, centeredElement = Model.CenteredElement, autoBindFrenquencies = Model.AutoBindFrenquencies }))
                     .Buttons(b =>
                     {
                         b.Previous()
