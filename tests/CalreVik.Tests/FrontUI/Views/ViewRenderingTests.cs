@@ -37,6 +37,7 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Abstractions;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
 using Microsoft.AspNetCore.Mvc.Rendering;
+using Microsoft.AspNetCore.Mvc.Routing;
 using Microsoft.AspNetCore.Mvc.ViewEngines;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using Microsoft.AspNetCore.Routing;
@@ -385,6 +386,67 @@ namespace CalreVik.Tests.FrontUI.Views
             // The script string, read as the browser's script reads it, is the address with all its parameters.
             var literal = Regex.Match(html, "redirectUrl : '([^']*)'").Groups[1].Value;
             Assert.Equal(redirectUrl, Regex.Unescape(literal));
+        }
+
+        [Fact]
+        public async Task The_text_position_grid_of_the_group_appearance_pop_in_shows_the_top_positions_in_its_top_row()
+        {
+            var httpContext = SignedInAdminHttpContext(_backEnd, out _);
+
+            var html = await Render(httpContext, "ImpactAnalysis", "ImpactAnalysis", "~/Areas/ImpactAnalysis/Views/ImpactAnalysis/_PopInNodeAppearanceChange.cshtml",
+                CalreVik.Front.BLL.ImpactAnalysis.PopInNodeAppearanceContextEnum.LogicalGroup, isMainPage: false);
+
+            // The rows, as the page shows them from top to bottom, and the positions each one submits.
+            var rows = Regex.Matches(html, "<div class=\"row d-flex justify-content-center\">(.*?)</div>", RegexOptions.Singleline)
+                .Select(row => Regex.Matches(row.Groups[1].Value, "name=\"text-position-radio\" value=\"([^\"]*)\"").Select(m => m.Groups[1].Value).ToList())
+                .ToList();
+            Assert.Equal(3, rows.Count);
+            Assert.Equal(new[] { "TopLeft", "TopCenter", "TopRight" }, rows[0]);
+            Assert.Equal(new[] { "BottomLeft", "BottomCenter", "BottomRight" }, rows[2]);
+        }
+
+        [Fact]
+        public async Task The_schedule_wizard_reads_its_first_steps_with_the_values_their_actions_take()
+        {
+            var httpContext = SignedInAdminHttpContext(_backEnd, out _, builder => builder.RegisterInstance<IUrlHelperFactory>(new QueryUrlHelperFactory()));
+            var model = new CalreVik.Front.UI.Areas.Import.Models.Schedule.ScheduleImportActionViewModel
+            {
+                ScheduleId = 42, IdTrigger = 7, CenteredElement = false, ScheduleTechnologyCategory = "Database", ScheduleTechnologySelected = 3
+            };
+
+            var html = await Render(httpContext, "Import", "Schedule", "~/Areas/Import/Views/Schedule/_ScheduleWizard.cshtml", model, isMainPage: false);
+
+            var urls = Regex.Matches(html, "data-content-url=\"([^\"]*)\"").Select(m => System.Net.WebUtility.HtmlDecode(m.Groups[1].Value)).ToList();
+            Assert.Contains("ScheduleInformationView?scheduleTechnologyCategory=Database&scheduleTechnologySelected=3", urls);
+            var trigger = Assert.Single(urls, u => u.StartsWith("ScheduleTriggerView?"));
+            Assert.Contains("scheduleId=42", trigger);
+            Assert.Contains("idTrigger=7", trigger);
+            Assert.Contains("centeredElement=False", trigger);
+            Assert.DoesNotContain("ScheduleImportActionViewModel", trigger);
+        }
+
+        // Makes each action's address its name and its route values as the query, the route values being what the action binds.
+        private sealed class QueryUrlHelperFactory : IUrlHelperFactory
+        {
+            public IUrlHelper GetUrlHelper(ActionContext context) => new QueryUrlHelper(context);
+
+            private sealed class QueryUrlHelper : IUrlHelper
+            {
+                public QueryUrlHelper(ActionContext actionContext) => ActionContext = actionContext;
+
+                public ActionContext ActionContext { get; }
+
+                public string Action(UrlActionContext actionContext) =>
+                    actionContext.Action + "?" + string.Join("&", new RouteValueDictionary(actionContext.Values).Select(v => v.Key + "=" + v.Value));
+
+                public string Content(string contentPath) => contentPath;
+
+                public bool IsLocalUrl(string url) => true;
+
+                public string Link(string routeName, object values) => null;
+
+                public string RouteUrl(UrlRouteContext routeContext) => null;
+            }
         }
 
         private sealed class NoView : IView
