@@ -142,9 +142,10 @@ namespace AspNetCoreGeneratedDocument
                 WriteLiteral("\r\n\r\n    ");
 #nullable restore
 #line 76 "CalreVik/CalreVik.Front.UI/Areas/Administration/Views/ApplicationSettings/_BrowserExtensionUrlDetectionPopInContent.cshtml"
-// The Id travels as a hidden field, so it is part of the serialized POST even though the user
-// never edits it.
+// The Id and the antiforgery token travel as hidden fields, so they are part of the serialized
+// POST even though the user never edits them.
 Write(Html.HiddenFor(model => model.Id));
+Write(Html.AntiForgeryToken());
 
 #line default
 #line hidden

@@ -312,7 +312,7 @@ WriteLiteral("\r\n<div class=\"row d-flex justify-content-center h-100\">\r\n   
             items.push(item.Id);
         }
 
-        var request = { selectedItems: items };
+        var request = { selectedItems: items, __RequestVerificationToken: $(""input[name=__RequestVerificationToken]"").val() };
         $.ajax({
             type: ""POST"",
             url: """);

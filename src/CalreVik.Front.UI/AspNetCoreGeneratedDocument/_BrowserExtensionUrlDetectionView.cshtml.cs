@@ -108,10 +108,11 @@ namespace AspNetCoreGeneratedDocument
                Write(Url.Action("DeleteUrlDetection", "ApplicationSettings", new { Area = "Administration" }));
             WriteLiteral(@"';
             var parameter = {
-                guid: guid
+                guid: guid,
+                __RequestVerificationToken: $(""input[name=__RequestVerificationToken]"").val()
             };
             $.ajax({
-                type: ""GET"",
+                type: ""POST"",
                 url: url,
                 data: parameter,
                 beforeSend: function () {
@@ -205,7 +206,8 @@ namespace AspNetCoreGeneratedDocument
         var parameter = 
         {
             guid : guid,
-            url : url
+            url : url,
+            __RequestVerificationToken: $(""input[name=__RequestVerificationToken]"").val()
         };
         var url = '");
                // The parameter object captured the entered address before url is reassigned to

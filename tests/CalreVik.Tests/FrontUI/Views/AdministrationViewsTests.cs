@@ -10,13 +10,17 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Autofac;
 using CalreVik.BLL.Core.Authentication;
+using CalreVik.BLL.Core.Entities.Security;
+using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.BLL.Core.Services.Scheduler;
 using CalreVik.BLL.Services.Logs.Application;
+using CalreVik.BLL.Services.Security.UserGroupManagement;
 using CalreVik.Framework.FileSystem;
 using CalreVik.Framework.FileSystem.FileArchive;
 using CalreVik.Framework.FileSystem.Types;
 using CalreVik.Framework.Logging;
+using CalreVik.Front.BLL.BrowserExtension;
 using CalreVik.Front.BLL.Authentication;
 using CalreVik.Front.BLL.Notification;
 using CalreVik.Front.UI.Areas.Administration.Controllers;
@@ -240,6 +244,102 @@ namespace CalreVik.Tests.FrontUI.Views
             // It reads back the names the action answers (notifications, ableToConfigureSecurity).
             Assert.Contains("loadNotification(result.notifications);", script);
             Assert.Contains("if (result.ableToConfigureSecurity) {", script);
+        }
+
+        // The form fields given, posted with the antiforgery token the rendered page holds and its cookie, through the
+        // action's own checks: the action answers POST only, and its token check lets the post through.
+        internal static async Task<HttpContext> PostWithPageToken(HttpContext page, string html, MethodInfo action, string form)
+        {
+            Assert.Equal(new[] { "POST" }, action.GetCustomAttribute<HttpPostAttribute>()?.HttpMethods);
+            Assert.NotNull(action.GetCustomAttribute<ValidateAntiForgeryTokenAttribute>());
+            var token = Regex.Match(html, "<input name=\"__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]+)\"").Groups[1].Value;
+            var post = new DefaultHttpContext { RequestServices = page.RequestServices };
+            post.Request.Method = "POST";
+            post.Request.ContentType = "application/x-www-form-urlencoded";
+            post.Request.Headers.Cookie = page.Response.Headers.SetCookie.ToString().Split(';')[0];
+            post.Request.Body = new MemoryStream(Encoding.UTF8.GetBytes(form + "&__RequestVerificationToken=" + Uri.EscapeDataString(token)));
+            var check = (IAsyncAuthorizationFilter)action.GetCustomAttribute<ValidateAntiForgeryTokenAttribute>().CreateInstance(post.RequestServices);
+            var authorization = new AuthorizationFilterContext(new ActionContext(post, new RouteData(), new ActionDescriptor()), new List<IFilterMetadata> { check });
+            await check.OnAuthorizationAsync(authorization);
+            Assert.Null(authorization.Result);
+            return post;
+        }
+
+        [Fact]
+        public async Task The_user_groups_list_deletes_the_ticked_groups_with_the_antiforgery_token_it_renders()
+        {
+            var ids = new[] { "h62 ticked group 1", "h62 ticked group 2" }.Select(name =>
+            {
+                var group = new UserGroup();
+                group.SetInternalFields(name, name + " description");
+                return _backEnd.Container.Resolve<IUserGroupManagementService>().Update(group).UserGroupId.Value;
+            }).ToList();
+            var httpContext = ViewRenderingTests.SignedInAdminHttpContext(_backEnd, out _, builder => builder.RegisterInstance(AdministrationRequest.UrlHelper()).As<IUrlHelper>());
+            var controller = ActivatorUtilities.CreateInstance<UserGroupsController>(httpContext.RequestServices);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext, RouteData = new RouteData() };
+            var result = Assert.IsType<ViewResult>(controller.UserGroupsList());
+
+            var html = await ViewRenderingTests.Render(httpContext, "Administration", "UserGroups", result.ViewName, result.Model);
+
+            // The confirmation's script posts the ticked ids with the token the page holds, as jQuery sends an object.
+            var script = html.Substring(html.IndexOf("function ConfirmDeleteUserGroups()", StringComparison.Ordinal));
+            Assert.Contains("var request = { selectedItems: items, __RequestVerificationToken: $(\"input[name=__RequestVerificationToken]\").val() };", script);
+            var post = await PostWithPageToken(httpContext, html, typeof(UserGroupsController).GetMethod(nameof(UserGroupsController.UserGroupsDelete)),
+                string.Join("&", ids.Select(id => "selectedItems%5B%5D=" + id)));
+
+            var ok = Assert.IsType<OkObjectResult>(controller.UserGroupsDelete(post.Request.Form["selectedItems[]"].Select(long.Parse).ToList(), new DataSourceRequest()));
+
+            Assert.Equal("success", Assert.Single(Assert.IsAssignableFrom<IEnumerable<UserNotification>>(ok.Value)).Type);
+            Assert.DoesNotContain(_backEnd.Container.Resolve<IUserGroupService>().GetAllOrdered(), group => ids.Contains(group.Id.Value));
+        }
+
+        [Fact]
+        public async Task The_browser_extension_page_adds_edits_and_deletes_a_url_detection_with_the_antiforgery_token_it_renders()
+        {
+            var httpContext = ViewRenderingTests.SignedInAdminHttpContext(_backEnd, out _, builder => builder.RegisterInstance(AdministrationRequest.UrlHelper()).As<IUrlHelper>());
+            var controller = ActivatorUtilities.CreateInstance<ApplicationSettingsController>(httpContext.RequestServices);
+            var routeData = new RouteData();
+            routeData.Routers.Add(new RouteCollection());
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext, RouteData = routeData };
+            controller.Url = new Microsoft.AspNetCore.Mvc.Routing.UrlHelper(new ActionContext(httpContext, routeData, new ActionDescriptor()));
+            var page = Assert.IsType<ViewResult>(controller.SetupBrowserExtension());
+            var html = await ViewRenderingTests.Render(httpContext, "Administration", "ApplicationSettings", page.ViewName, page.Model);
+            var popInView = Assert.IsType<PartialViewResult>(controller.CreateUrlDetection());
+            var popIn = await ViewRenderingTests.Render(httpContext, "Administration", "ApplicationSettings", popInView.ViewName, popInView.Model, isMainPage: false);
+            var detection = (BrowserExtensionUrlDetection)popInView.Model;
+            string Script(string from, string to)
+            {
+                var start = html.IndexOf(from, StringComparison.Ordinal);
+                return html.Substring(start, html.IndexOf(to, start, StringComparison.Ordinal) - start);
+            }
+            const string token = "__RequestVerificationToken: $(\"input[name=__RequestVerificationToken]\").val()";
+
+            // The pop-in posts its form serialized: the token is one of its fields.
+            var form = popIn.Substring(popIn.IndexOf("<form id=\"url-detection-form\"", StringComparison.Ordinal));
+            Assert.Matches("<input name=\"__RequestVerificationToken\" type=\"hidden\" value=\"[^\"]+\"", form.Substring(0, form.IndexOf("</form>", StringComparison.Ordinal)));
+            var created = await PostWithPageToken(httpContext, popIn, typeof(ApplicationSettingsController).GetMethod(nameof(ApplicationSettingsController.CreateUrlDetection), new[] { typeof(BrowserExtensionUrlDetection) }),
+                $"Id={detection.Id}&Name=h62+intranet&UrlBase={Uri.EscapeDataString("https://h62.example/")}");
+            Assert.Equal("success", Result(controller.CreateUrlDetection(new BrowserExtensionUrlDetection { Id = Guid.Parse(created.Request.Form["Id"]), Name = created.Request.Form["Name"], UrlBase = created.Request.Form["UrlBase"] })));
+
+            // A row's save and the delete confirmation post the row's id with the token the page holds.
+            Assert.Contains(token, Script("function saveUpdateUrl(", "function deleteUrl("));
+            var edited = await PostWithPageToken(httpContext, html, typeof(ApplicationSettingsController).GetMethod(nameof(ApplicationSettingsController.UpdateUrlDetection)),
+                $"guid={detection.Id}&url={Uri.EscapeDataString("https://h62-edited.example/")}");
+            Assert.Equal("success", Result(controller.UpdateUrlDetection(edited.Request.Form["guid"], edited.Request.Form["url"])));
+            var confirm = Script("function confirmDeleteUrl()", "function updateUrl(");
+            Assert.Contains("type: \"POST\"", confirm);
+            Assert.Contains(token, confirm);
+            var deleted = await PostWithPageToken(httpContext, html, typeof(ApplicationSettingsController).GetMethod(nameof(ApplicationSettingsController.DeleteUrlDetection)), $"guid={detection.Id}");
+            Assert.Equal("success", Result(controller.DeleteUrlDetection(deleted.Request.Form["guid"])));
+
+            var model = (CalreVik.Front.UI.Areas.Administration.Models.ApplicationSettings.BrowserExtensionSettingsViewModel)Assert.IsType<ViewResult>(controller.SetupBrowserExtension()).Model;
+            Assert.DoesNotContain(model.UrlDetectionList, u => u.Id == detection.Id);
+        }
+
+        private static string Result(IActionResult answer)
+        {
+            var value = Assert.IsType<JsonResult>(answer).Value;
+            return (string)value.GetType().GetProperty("Result").GetValue(value);
         }
     }
 }

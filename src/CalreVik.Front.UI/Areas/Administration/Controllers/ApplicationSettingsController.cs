@@ -306,6 +306,8 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
         }
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
+        [RequireAuthentication]
         public IActionResult CreateUrlDetection(BrowserExtensionUrlDetection urlDetection)
         {
             string comment = "";
@@ -344,6 +346,10 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             UserNotification userNotification = new UserNotification(type, comment);
             return new JsonResult(new { Notification = userNotification, Result = type });
         }
+
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        [RequireAuthentication]
         public IActionResult UpdateUrlDetection(string guid, string url)
         {
             string comment = "";
@@ -403,6 +409,9 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             return PartialView("~/Areas/Administration/Views/ApplicationSettings/_BrowserExtensionUrlDetectionItems.cshtml", urlDetection);
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        [RequireAuthentication]
         public IActionResult DeleteUrlDetection(string guid)
         {
             string comment = "";

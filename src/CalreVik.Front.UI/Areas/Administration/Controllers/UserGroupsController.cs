@@ -185,7 +185,7 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
             return RedirectToAction("UserGroupsList");
         }
         
-        [HttpPost]
+        [HttpPost, ValidateAntiForgeryToken]
         public IActionResult UserGroupsDelete(List<long> selectedItems, [DataSourceRequest] DataSourceRequest request)
         {
             UserNotification userNotification;
