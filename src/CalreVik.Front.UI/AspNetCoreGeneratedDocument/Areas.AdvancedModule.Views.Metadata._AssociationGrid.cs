@@ -114,7 +114,7 @@ namespace AspNetCoreGeneratedDocument
             // We return the association instances ID to delete
             items.push(item.AssociationInstanceId);
         }
-        var request = { selectedItems: items };
+        var request = { selectedItems: items, __RequestVerificationToken: $(""input[name=__RequestVerificationToken]"").val() };
 
         $.ajax({
             type: ""POST"",

@@ -284,6 +284,46 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
         }
 
         [Fact]
+        public async Task A_link_is_deleted_from_its_edit_page_and_from_the_items_association_grid_by_posts_with_the_antiforgery_token()
+        {
+            var first = _metadataInstances.GetById(Create("Ledger " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value, false, true);
+            var links = new[] { "Journal ", "Invoice " }.Select(name =>
+            {
+                var second = _metadataInstances.GetById(Create(name + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value, false, true);
+                var definition = _backEnd.Container.Resolve<CalreVik.BLL.Services.Associations.DefinitionSearch.IAssociationDefinitionSearchService>().GetSourceTargetAssociationDefinitionFor(first.MetadataType, second.MetadataType);
+                return _backEnd.Container.Resolve<CalreVik.BLL.Services.Associations.AssociationInstanceManagement.IAssociationInstanceManagementService>()
+                    .SaveWithoutFieldValues(definition, first, second, definition.ElementDefinitions.First().AssociationLinkTerminationId.Value, 1).AssociationInstanceId.Value;
+            }).ToList();
+            var associations = _backEnd.Container.Resolve<CalreVik.BLL.Core.Services.Abstractions.Associations.IAssociationInstanceService>();
+
+            // The edit page's delete is a form posting the link with the page's token.
+            var edit = Assert.IsType<ViewResult>(NewController<AssociationController>().AssociationInstanceAction(first.Id.Value, links[0], _typeId, null, 0, 0));
+            var html = await ViewRenderingTests.Render(_httpContext, "AdvancedModule", "Association", edit.ViewName, edit.Model);
+            var label = _backEnd.Container.Resolve<CalreVik.BLL.Core.Services.Globalization.Abstractions.IUITranslationProvider>().GetLabel("Generic.Labels", "deleteButton");
+            var button = html.IndexOf("<button type=\"submit\">" + System.Text.Encodings.Web.HtmlEncoder.Default.Encode(label) + "</button>", StringComparison.Ordinal);
+            Assert.True(button >= 0, "no delete button on the edit page");
+            var form = html.Substring(html.LastIndexOf("<form", button, StringComparison.Ordinal), html.IndexOf("</form>", button, StringComparison.Ordinal) - html.LastIndexOf("<form", button, StringComparison.Ordinal));
+            Assert.Contains("method=\"post\"", form);
+            Assert.Matches("<input name=\"__RequestVerificationToken\" type=\"hidden\" value=\"[^\"]+\"", form);
+            var post = await AdministrationViewsTests.PostWithPageToken(_httpContext, form, typeof(AssociationController).GetMethod(nameof(AssociationController.AssociationInstanceDelete)),
+                $"id={links[0]}&initialMetadataInstanceId={first.Id}");
+            var redirect = Assert.IsType<RedirectToActionResult>(NewController<AssociationController>().AssociationInstanceDelete(long.Parse(post.Request.Form["id"]), long.Parse(post.Request.Form["initialMetadataInstanceId"])));
+            Assert.Equal(("MetadataInstanceAction", first.Id), (redirect.ActionName, (long?)redirect.RouteValues["id"]));
+            Assert.True(associations.GetById(links[0], true).IsDeleted);
+
+            // The grid's confirmation posts the ticked links with the token the page holds.
+            var grid = Assert.IsType<PartialViewResult>(NewController<AssociationController>().GetAssociationForMetadata(first.Id.Value));
+            var script = await ViewRenderingTests.Render(_httpContext, "AdvancedModule", "Association", grid.ViewName, grid.Model, isMainPage: false);
+            Assert.Contains("var request = { selectedItems: items, __RequestVerificationToken: $(\"input[name=__RequestVerificationToken]\").val() };",
+                script.Substring(script.IndexOf("function ConfirmDeleteAssociatedMetadataInstances(", StringComparison.Ordinal)));
+            post = await AdministrationViewsTests.PostWithPageToken(_httpContext, html, typeof(AssociationController).GetMethod(nameof(AssociationController.DeleteAssociatedMetadataList)),
+                $"selectedItems%5B%5D={links[1]}");
+            var answer = Assert.IsType<JsonResult>(NewController<AssociationController>().DeleteAssociatedMetadataList(post.Request.Form["selectedItems[]"].Select(long.Parse).ToList())).Value;
+            Assert.Equal("success", PersonalSpace.PersonalSpaceControllersTests.Member<List<UserNotification>>(answer, "notifications").Single().Type);
+            Assert.True(associations.GetById(links[1], true).IsDeleted);
+        }
+
+        [Fact]
         public void A_direct_subscriber_of_an_item_is_notified_when_another_user_subscribes_to_its_source()
         {
             var source = _metadataInstances.GetById(Create("Ledger " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value, false, true);

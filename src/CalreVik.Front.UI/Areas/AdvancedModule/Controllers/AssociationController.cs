@@ -796,6 +796,8 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
             return savedAssociations;
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult AssociationInstanceDelete(long id, long initialMetadataInstanceId)
         {
             var userNotificationManager = GetService<IUserNotificationManager>();
@@ -813,6 +815,8 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
             });
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult DeleteAssociatedMetadataList(List<long> selectedItems)
         {
             var removeResult = GenericAssociationInstancesDelete(selectedItems, true);
