@@ -482,8 +482,8 @@ WriteAttributeValue(" ", 10068, Model.DisplayFilter ? "pb-2" : "", 10069, 34, fa
                                              // checked in this order. First, a named connection: a
                                              // link when AuthorizeGoToConnection is set, plain
                                              // text otherwise. Else, an existing connection with
-                                             // the same parameters, offered as a link that
-                                             // attaches it. Else, for users allowed to open
+                                             // the same parameters, offered as a link whose form
+                                             // posts to attach it. Else, for users allowed to open
                                              // connections, a warning with a create button. Else,
                                              // a plain notice that no matching connection exists.
                                              if (Model.ScheduleBaseInfos.ConnectionName != null)                                       
@@ -546,17 +546,21 @@ WriteAttributeValue("", 12584, Url.Action("GotoConnection", "ScheduleHistory", n
             WriteLiteral(@"</label>
 
                                                     </div>
-                                                    <a class=""wrapperBtnTop col-auto p-1 d-flex justify-content-end""");
-            BeginWriteAttribute("href", " href='", 14013, "'", 14240, 1);
+                                                    <form id=""link-connection-to-schedule-form"" method=""post"" class=""d-none""");
+            BeginWriteAttribute("action", " action='", 14013, "'", 14240, 1);
 #nullable restore
-// ConnectionIdWithSameParameters was checked with HasValue just above, so this link always carries
-// a connection id next to the schedule id.
+// ConnectionIdWithSameParameters was checked with HasValue just above, so this form always posts
+// a connection id next to the schedule id, with the page's antiforgery token.
 WriteAttributeValue("", 14020, Url.Action("LinkConnectionToSchedule", "Schedule", new { area = "Import", scheduleId = Model.ScheduleBaseInfos.ScheduleId, connectionId = Model.ScheduleBaseInfos.ConnectionIdWithSameParameters }), 14020, 220, false);
 
 #line default
 #line hidden
 #nullable disable
             EndWriteAttribute();
+            WriteLiteral(">");
+            Write(Html.AntiForgeryToken());
+            WriteLiteral(@"</form>
+                                                    <a class=""wrapperBtnTop col-auto p-1 d-flex justify-content-end"" href=""#"" onclick=""$('#link-connection-to-schedule-form').submit(); return false;""");
             WriteLiteral(">\r\n\r\n                                                        <div class=\"icon-btn-light icon-blue kendo-button-tooltip\" data-tooltip=\"");
 #nullable restore
                                                                                                             Write(Html.Translation("Generic.Labels", "addButton"));

@@ -248,6 +248,52 @@ namespace CalreVik.Tests.FrontUI.Import
         }
 
         [Fact]
+        public async Task The_history_page_links_the_connection_of_the_same_settings_by_a_post_with_its_antiforgery_token()
+        {
+            // A database schedule and a connection of its agent and technology holding the same server, as their pages save them.
+            var container = _backEnd.Container;
+            var technology = container.Resolve<IScheduleTechnologyService>().GetAll().Single(t => t.InternalName == "PostgreSQL");
+            var agentId = container.Resolve<CalreVik.BLL.Services.Scheduling.Management.ScheduleAgent.IScheduleAgentManagementService>().Save(
+                new CalreVik.BLL.Core.Entities.Scheduler.ScheduleAgent(container.Resolve<IEntityTranslationProvider>()) { InternalName = "agent-" + Guid.NewGuid().ToString("N"), Url = "http://localhost", Port = 49062 }).ScheduleAgentId.Value;
+            var connector = new CalreVik.BLL.Core.Entities.Scheduler.ScheduleConnector(container.Resolve<IDomainService>(), container.Resolve<IScheduleAgentService>(), container.Resolve<IScheduleTechnologyService>())
+            {
+                ScheduleTechnologyId = technology.Id, AgentId = agentId, Name = "connection " + Guid.NewGuid().ToString("N"), IsShared = true,
+                DomainIds = container.Resolve<IDomainService>().GetAllOrdered().Select(d => d.Id.Value).ToList()
+            };
+            container.Resolve<IScheduleConnectorService>().Save(connector);
+            var scheduleId = container.Resolve<ISchedulesManagementService>().Save(new SchedulesEntry
+            {
+                ScheduleFrequencyId = container.Resolve<IScheduleFrequencyService>().GetByName("Immediate").Id, UserId = container.Resolve<IUserService>().GetByLogin("Admin").Id,
+                ScheduleTechnologyId = technology.Id, ScheduleAgentId = agentId, DomainId = container.Resolve<IDomainService>().GetAllOrdered().First().Id,
+                Alias = "link-" + Guid.NewGuid().ToString("N"), SelectedDays = new List<DayOfWeek>()
+            }).Id.Value;
+            var server = container.Resolve<ISettingDefinitionService>().GetByCategoryAndSettingKey(container.Resolve<ISettingCategoryService>().GetByName("PostgreSQL").Id.Value, "Server").Id.Value;
+            var settings = container.Resolve<CalreVik.BLL.Services.Scheduling.Management.ScheduleSettings.IScheduleSettingsManagementService>();
+            settings.Save(new CalreVik.BLL.Services.Scheduling.Management.ScheduleSettings.ScheduleSettingsEntry { SettingDefinitionId = server, SettingValue = "h62-host", ConnectorId = connector.Id });
+            settings.Save(new CalreVik.BLL.Services.Scheduling.Management.ScheduleSettings.ScheduleSettingsEntry { SettingDefinitionId = server, SettingValue = "h62-host", ScheduleId = scheduleId });
+            var httpContext = Views.ViewRenderingTests.SignedInAdminHttpContext(_backEnd, out _, builder => builder.RegisterInstance(Administration.AdministrationRequest.UrlHelper()).As<IUrlHelper>());
+            var controller = Microsoft.Extensions.DependencyInjection.ActivatorUtilities.CreateInstance<ScheduleHistoryController>(httpContext.RequestServices);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext, RouteData = new RouteData() };
+            controller.Url = new NoRouteUrlHelper();
+            var view = Assert.IsType<ViewResult>(controller.History(scheduleId));
+            var model = Assert.IsType<ScheduleHistoryViewModel>(view.Model);
+            Assert.Equal(connector.Id, model.ScheduleBaseInfos.ConnectionIdWithSameParameters);
+
+            var html = await Views.ViewRenderingTests.Render(httpContext, "Import", "ScheduleHistory", view.ViewName, model);
+
+            // Its add button submits a form that posts with the page's token.
+            Assert.Contains("onclick=\"$('#link-connection-to-schedule-form').submit(); return false;\"", html);
+            var form = html.Substring(html.IndexOf("<form id=\"link-connection-to-schedule-form\"", StringComparison.Ordinal));
+            form = form.Substring(0, form.IndexOf("</form>", StringComparison.Ordinal));
+            Assert.Contains("method=\"post\"", form);
+            var post = await Views.AdministrationViewsTests.PostWithPageToken(httpContext, form, typeof(ScheduleController).GetMethod(nameof(ScheduleController.LinkConnectionToSchedule)),
+                $"scheduleId={scheduleId}&connectionId={connector.Id}");
+            var redirect = Assert.IsType<RedirectToActionResult>(NewController<ScheduleController>().LinkConnectionToSchedule(long.Parse(post.Request.Form["scheduleId"]), long.Parse(post.Request.Form["connectionId"])));
+            Assert.Equal(("History", "ScheduleHistory", (object)scheduleId), (redirect.ActionName, redirect.ControllerName, redirect.RouteValues["id"]));
+            Assert.Equal(connector.Id, container.Resolve<IScheduleService>().GetById(scheduleId, false, true).ScheduleConnectorId);
+        }
+
+        [Fact]
         public void An_unknown_schedule_sends_the_history_page_home()
         {
             var redirect = Assert.IsType<RedirectToActionResult>(NewController<ScheduleHistoryController>().History(long.MaxValue));

@@ -80,7 +80,8 @@ namespace CalreVik.Front.UI.Areas.Import.Controllers
             }
         }
 
-        [HttpGet]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult LinkConnectionToSchedule(long scheduleId, long connectionId)
         {
             // The link is made before the settings are removed. If a delete fails partway, the
