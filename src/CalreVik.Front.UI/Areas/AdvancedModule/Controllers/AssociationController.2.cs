@@ -659,6 +659,8 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
             _associationInstanceManagementService.SaveList(associationsToSave, userId);
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult AssociationInstanceDelete(long id, long InitialMetadataInstanceId)
         {
             var notificationRegistrator = GetService<IUserNotificationManager>();
@@ -674,6 +676,8 @@ namespace CalreVik.Front.UI.Areas.AdvancedModule.Controllers
             return RedirectToAction("MetadataInstanceAction", "Metadata", new { metadataInstanceId = InitialMetadataInstanceId, displayBackButton = true });
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult DeleteAssociatedMetadataList(List<long> selectedItems)
         {
             var notifications = new List<UserNotification>();

@@ -279,6 +279,8 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
         }
 
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult AssociationInstanceDelete(long id, long InitialMetadataInstanceId)
         {
             var notification = this.GenericAssociationInstanceDelete(id, InitialMetadataInstanceId, true);

@@ -213,6 +213,8 @@ namespace CalreVik.Front.UI.Areas.ImpactAnalysis.Controllers
 			return RedirectToAction("AssociationInstanceAction", new { associationInstanceId = association.Id, forEdition = false, requiredPortalRefresh });
 		}
 
+		[HttpPost]
+		[ValidateAntiForgeryToken]
 		public IActionResult AssociationInstanceDelete(long id)
 		{
 			var deletionResult = GenericAssociationInstancesDelete(new List<long>() { id }, true);

@@ -214,6 +214,8 @@ namespace CalreVik.Front.UI.Areas.Portal.Controllers
         /// Deletes a link and goes back to the origin entry. No notification is registered when the
         /// shared delete returns null.
         /// </summary>
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult AssociationInstanceDelete(long id, long InitialMetadataInstanceId, string portalBreadCrumb)
         {
             var userNotificationManager = GetService<IUserNotificationManager>();

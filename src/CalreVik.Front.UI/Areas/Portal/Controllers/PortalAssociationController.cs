@@ -206,6 +206,8 @@ namespace CalreVik.Front.UI.Areas.Portal.Controllers
 
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult AssociationInstanceDelete(long id, long initialMetadataInstanceId, string portalBreadCrumb)
         {
             var notificationsManager = this.GetService<IUserNotificationManager>();
