@@ -54,26 +54,26 @@ namespace CalreVik.Tests.FrontUI.Administration
         [Fact]
         public void A_default_choice_refused_for_its_taken_name_leaves_the_list_its_default()
         {
-            var listId = NewListWithDefaultChoice("h75 create list");
+            var listId = NewListWithDefaultChoice("Colours list");
 
             var refused = Assert.IsType<JsonResult>(NewChoicesController().ValueListChoices_Create(listId,
-                new ValueListChoicesGridViewModel { LabelName = "h75 create list other", IsDefault = true }, new DataSourceRequest()));
+                new ValueListChoicesGridViewModel { LabelName = "Colours list other", IsDefault = true }, new DataSourceRequest()));
 
             Assert.Equal("warn", Assert.IsType<UserNotification>(refused.Value).Type);
-            Assert.Equal("h75 create list default", DefaultChoiceLabel(listId));
+            Assert.Equal("Colours list default", DefaultChoiceLabel(listId));
         }
 
         [Fact]
         public void A_choice_made_default_under_a_taken_name_leaves_the_list_its_default()
         {
-            var listId = NewListWithDefaultChoice("h75 update list");
+            var listId = NewListWithDefaultChoice("Sizes list");
             var other = _backEnd.Container.Resolve<IValueListChoiceService>().GetAllByValueListId(listId).Single(c => !c.IsDefault);
 
             var refused = Assert.IsType<OkObjectResult>(NewChoicesController().ValueListChoices_Update(listId,
-                new ValueListChoicesGridViewModel { Id = other.Id.Value, LabelName = "h75 update list default", IsDefault = true }, new DataSourceRequest()));
+                new ValueListChoicesGridViewModel { Id = other.Id.Value, LabelName = "Sizes list default", IsDefault = true }, new DataSourceRequest()));
 
             Assert.Equal("warn", Assert.IsType<UserNotification>(refused.Value).Type);
-            Assert.Equal("h75 update list default", DefaultChoiceLabel(listId));
+            Assert.Equal("Sizes list default", DefaultChoiceLabel(listId));
         }
     }
 }

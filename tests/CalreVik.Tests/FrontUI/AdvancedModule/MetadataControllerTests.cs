@@ -401,7 +401,7 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
         public void An_attached_file_is_downloaded_through_the_item_that_holds_it_and_refused_through_another()
         {
             var attachments = _httpContext.RequestServices.GetRequiredService<IMetadataFileAttachmentUpdateService>();
-            var stored = attachments.UpdateMetadataFileAttachment(new MemoryFile("minutes.txt", "text/plain", new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes("h61 minutes"))));
+            var stored = attachments.UpdateMetadataFileAttachment(new MemoryFile("minutes.txt", "text/plain", new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes("Meeting minutes"))));
             var holder = Create("Minutes " + Guid.NewGuid().ToString("N").Substring(0, 6), stored.PhysicalFileName);
             var other = Create("Agenda " + Guid.NewGuid().ToString("N").Substring(0, 6));
             var fieldId = holder.FieldValuesInfos.FieldCategories.SelectMany(c => c.FieldsAndValues).Single(f => f.Field.InternalName == "Responsible").Field.Id.Value;
@@ -410,7 +410,7 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
             var refused = Assert.IsType<RedirectToActionResult>(NewController<MetadataController>().DownloadAttachedFile(stored.PhysicalFileName, fieldId, other.Id.Value));
 
             Assert.Equal("minutes.txt", file.FileDownloadName);
-            Assert.Equal("h61 minutes", new System.IO.StreamReader(file.FileStream).ReadToEnd());
+            Assert.Equal("Meeting minutes", new System.IO.StreamReader(file.FileStream).ReadToEnd());
             Assert.Equal(("RightError", "Errors"), (refused.ActionName, refused.ControllerName));
         }
 

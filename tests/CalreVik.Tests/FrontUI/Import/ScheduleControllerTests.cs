@@ -269,8 +269,8 @@ namespace CalreVik.Tests.FrontUI.Import
             }).Id.Value;
             var server = container.Resolve<ISettingDefinitionService>().GetByCategoryAndSettingKey(container.Resolve<ISettingCategoryService>().GetByName("PostgreSQL").Id.Value, "Server").Id.Value;
             var settings = container.Resolve<CalreVik.BLL.Services.Scheduling.Management.ScheduleSettings.IScheduleSettingsManagementService>();
-            settings.Save(new CalreVik.BLL.Services.Scheduling.Management.ScheduleSettings.ScheduleSettingsEntry { SettingDefinitionId = server, SettingValue = "h62-host", ConnectorId = connector.Id });
-            settings.Save(new CalreVik.BLL.Services.Scheduling.Management.ScheduleSettings.ScheduleSettingsEntry { SettingDefinitionId = server, SettingValue = "h62-host", ScheduleId = scheduleId });
+            settings.Save(new CalreVik.BLL.Services.Scheduling.Management.ScheduleSettings.ScheduleSettingsEntry { SettingDefinitionId = server, SettingValue = "reporting-db-host", ConnectorId = connector.Id });
+            settings.Save(new CalreVik.BLL.Services.Scheduling.Management.ScheduleSettings.ScheduleSettingsEntry { SettingDefinitionId = server, SettingValue = "reporting-db-host", ScheduleId = scheduleId });
             var httpContext = Views.ViewRenderingTests.SignedInAdminHttpContext(_backEnd, out _, builder => builder.RegisterInstance(Administration.AdministrationRequest.UrlHelper()).As<IUrlHelper>());
             var controller = Microsoft.Extensions.DependencyInjection.ActivatorUtilities.CreateInstance<ScheduleHistoryController>(httpContext.RequestServices);
             controller.ControllerContext = new ControllerContext { HttpContext = httpContext, RouteData = new RouteData() };

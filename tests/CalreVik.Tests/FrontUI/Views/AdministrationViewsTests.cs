@@ -268,7 +268,7 @@ namespace CalreVik.Tests.FrontUI.Views
         [Fact]
         public async Task The_user_groups_list_deletes_the_ticked_groups_with_the_antiforgery_token_it_renders()
         {
-            var ids = new[] { "h62 ticked group 1", "h62 ticked group 2" }.Select(name =>
+            var ids = new[] { "Ticked group 1", "Ticked group 2" }.Select(name =>
             {
                 var group = new UserGroup();
                 group.SetInternalFields(name, name + " description");
@@ -318,13 +318,13 @@ namespace CalreVik.Tests.FrontUI.Views
             var form = popIn.Substring(popIn.IndexOf("<form id=\"url-detection-form\"", StringComparison.Ordinal));
             Assert.Matches("<input name=\"__RequestVerificationToken\" type=\"hidden\" value=\"[^\"]+\"", form.Substring(0, form.IndexOf("</form>", StringComparison.Ordinal)));
             var created = await PostWithPageToken(httpContext, popIn, typeof(ApplicationSettingsController).GetMethod(nameof(ApplicationSettingsController.CreateUrlDetection), new[] { typeof(BrowserExtensionUrlDetection) }),
-                $"Id={detection.Id}&Name=h62+intranet&UrlBase={Uri.EscapeDataString("https://h62.example/")}");
+                $"Id={detection.Id}&Name=Intranet&UrlBase={Uri.EscapeDataString("https://intranet.example/")}");
             Assert.Equal("success", Result(controller.CreateUrlDetection(new BrowserExtensionUrlDetection { Id = Guid.Parse(created.Request.Form["Id"]), Name = created.Request.Form["Name"], UrlBase = created.Request.Form["UrlBase"] })));
 
             // A row's save and the delete confirmation post the row's id with the token the page holds.
             Assert.Contains(token, Script("function saveUpdateUrl(", "function deleteUrl("));
             var edited = await PostWithPageToken(httpContext, html, typeof(ApplicationSettingsController).GetMethod(nameof(ApplicationSettingsController.UpdateUrlDetection)),
-                $"guid={detection.Id}&url={Uri.EscapeDataString("https://h62-edited.example/")}");
+                $"guid={detection.Id}&url={Uri.EscapeDataString("https://intranet-edited.example/")}");
             Assert.Equal("success", Result(controller.UpdateUrlDetection(edited.Request.Form["guid"], edited.Request.Form["url"])));
             var confirm = Script("function confirmDeleteUrl()", "function updateUrl(");
             Assert.Contains("type: \"POST\"", confirm);
