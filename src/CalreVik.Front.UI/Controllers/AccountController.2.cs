@@ -331,11 +331,11 @@ namespace CalreVik.Front.UI.Controllers
                         TempData["UserLoginFailedMsg"] = userMessageNoLicence;
                         return View("LogIn", LoadingExternalAuthenticationAuthorization(new LoginViewModel()));
                     }
-                    // Auto-created accounts are saved Disabled, by the system, with no welcome
+                    // Auto-created accounts are saved Enabled, by the system, with no welcome
                     // email. Login and email are both the claim email.
                     UserOperationParameters mgtParameters = new UserOperationParameters
                     {
-                        AccountState = AccountStatesEnum.AwaitingValidation,
+                        AccountState = AccountStatesEnum.Enabled,
                         OperationDoneBy = AccountManagedByEnum.ByFinalUser,
                         SendWelcomeEmail = false,
                         ActingUser = NavigationContextManager.User
@@ -356,13 +356,10 @@ namespace CalreVik.Front.UI.Controllers
                     UserOperationResult createResult = _userRegistrationService.SaveUser(registerModel, mgtParameters);
                     if (createResult.Result == RegistrationResultEnum.InsertUserSuccess)
                     {
-                        // The account is saved awaiting validation (disabled), so it is not signed
-                        // in: the user is told, as the sign-in form tells a local account not yet
-                        // validated.
+                        // Looked up again so userToLogin holds the saved user with its Id. The
+                        // group sync and LogUser below need that Id.
+                        userToLogin = _userAuthenticationService.GetByEmail(email);
                         Logger.Trace("user created : " + email);
-                        TempData["UserLoginFailedMsg"] = string.Format(UITranslationProvider.GetLabel("UI.LoginPage", "errorAccountNotValidated"), AuthenticationResultEnum.AccountDisabled.GetDescription());
-                        _authenticationManager.SignOut();
-                        return View("LogIn", LoadingExternalAuthenticationAuthorization(new LoginViewModel()));
                     }
                     else
                     {

@@ -58,7 +58,7 @@ namespace CalreVik.Tests.FrontUI.Start
         }
 
         [Fact]
-        public async Task OpenID_Connect_signs_a_known_account_in_and_out_and_tells_an_unknown_one_its_account_awaits_validation()
+        public async Task OpenID_Connect_signs_a_known_account_in_and_out_and_an_unknown_one_in_with_the_enabled_account_made_for_it()
         {
             var app = await StartApp("OpenIDConnect", "App_ExternalConnections_OpenIdAuthentication",
                 $"--OpenIDConnect:Issuer={_standIn.Url}/calrevik/v2.0", $"--OpenIDConnect:PostLogoutRedirectUri={_standIn.AppUrl}/signout-callback-oidc");
@@ -68,8 +68,9 @@ namespace CalreVik.Tests.FrontUI.Start
             await browser.Go($"{_standIn.AppUrl}/Account/LogIn");
             await browser.Submit(("login", "newcomer"), ("password", "Secret-4"));
 
-            Assert.Matches("<p class=\"error\">[^<]*(attente de validation|awaiting validation)", browser.Html);
-            Assert.False(app.Services.GetRequiredService<IUserService>().GetByLogin("newcomer@company.example").AccountEnabled);
+            Assert.Equal(_standIn.AppUrl, browser.Url.GetLeftPart(UriPartial.Authority));
+            Assert.DoesNotContain("/Account/", browser.Url.AbsolutePath);
+            Assert.True(app.Services.GetRequiredService<IUserService>().GetByLogin("newcomer@company.example").AccountEnabled);
         }
 
         [Fact]
