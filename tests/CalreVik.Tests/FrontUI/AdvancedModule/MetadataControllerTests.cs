@@ -468,5 +468,39 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
             var listed = (global::Kendo.Mvc.UI.DataSourceResult)NewController<CalreVik.Front.UI.Controllers.TagController>().GetMetadata(new global::Kendo.Mvc.UI.DataSourceRequest(), tagId).Value;
             Assert.Equal(new[] { items[1] }, listed.Data.Cast<CalreVik.Front.UI.Models.Tag.TaggedMetadataGridViewModel>().Select(m => m.Id));
         }
+
+        [Fact]
+        public void A_tag_grid_export_filtered_on_a_label_that_no_tagged_item_has_exports_nothing()
+        {
+            var items = new[] { Create("Assets " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value, Create("Debts " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value };
+            var tagId = PersonalSpace.PersonalSpaceControllersTests.Member<long?>(Assert.IsType<JsonResult>(
+                NewController<TagController>().AddNewTag("balance" + Guid.NewGuid().ToString("N").Substring(0, 6))).Value, "TagId").Value;
+            foreach (var item in items)
+            {
+                Assert.IsType<PartialViewResult>(NewController<TagController>().AddTagAssignment(tagId, item));
+            }
+            // The tags page exports from the portal's domains: the admin's active one.
+            var navigation = (CalreVik.BLL.Core.Authentication.SimpleNavigationContextManager)_httpContext.RequestServices.GetRequiredService<CalreVik.BLL.Core.Authentication.INavigationContextManager>();
+            navigation.ActiveDomainsForPortal = new List<long> { navigation.ActiveDomain.Id.Value };
+            var labelFilter = new CalreVik.Framework.Criteria.FilterCriteria.FilterCriteria { Field = "MetadataLabel", Operator = global::Kendo.Mvc.FilterOperator.IsContainedIn, Value = "Liabilities" };
+
+            var answer = Assert.IsType<JsonResult>(NewController<ExportController>().ExportFile(new CalreVik.Front.UI.Areas.Common.Models.Export.ExportParameterViewModel
+            {
+                OriginEntityId = tagId, ExportContextKey = "TagGrid", ExportEntityKey = "MetadataList", ExportType = CalreVik.Framework.Export.ExportTypeEnum.Csv, ExtractAllFields = true,
+                FilterDTO = new CalreVik.DAL.Criteria.FilterDTO
+                {
+                    Filter = new CalreVik.Framework.Criteria.FilterCriteria.TelerikFilter
+                    {
+                        Filters = new List<CalreVik.Framework.Criteria.FilterCriteria.MultipleFilterCriteria>
+                        {
+                            new CalreVik.Framework.Criteria.FilterCriteria.MultipleFilterCriteria { Filters = new List<CalreVik.Framework.Criteria.FilterCriteria.FilterCriteria> { labelFilter } }
+                        }
+                    }
+                }
+            })).Value;
+
+            // No tagged item matches, so nothing is exported and the pop-in warns of an empty export.
+            Assert.Equal("warn", PersonalSpace.PersonalSpaceControllersTests.Member<string>(answer, "Result"));
+        }
     }
 }

@@ -560,18 +560,18 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
             // Both filters found: keep ids matching both. Only the label filter found: use it
             // alone.
-            if (idsFilteredOnType.Count > 0 && idsFilteredOnMainLabel.Count > 0)
+            if (idsFilteredOnType != null && idsFilteredOnMainLabel != null)
             {
                 idsFilteredOnType = idsFilteredOnType.Intersect(idsFilteredOnMainLabel).ToList();
             }
-            else if (idsFilteredOnMainLabel.Count > 0)
+            else if (idsFilteredOnMainLabel != null)
             {
                 idsFilteredOnType = idsFilteredOnMainLabel;
             }
 
-            // When neither filter yields ids, every tag metadata that passed the rights check is
+            // When neither filter is given, every tag metadata that passed the rights check is
             // exported.
-            if (idsFilteredOnType.Count == 0)
+            if (idsFilteredOnType == null)
             {
                 idsFilteredOnType = metadataFiltrables.Select(m => m.MetadataId).OfType<long>().ToList();
             }
@@ -580,8 +580,8 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
 
         }
         /// <summary>
-        /// Reads at most two criteria for one field, with the same shapes as the domain filter. An
-        /// empty list means no criterion for the field was found. Only MetadataFiltrable items
+        /// Reads at most two criteria for one field, with the same shapes as the domain filter. Null
+        /// means no criterion for the field was found. Only MetadataFiltrable items
         /// produce ids.
         /// </summary>
         private List<long> ApplyStringFilter<T>(ExportParameterViewModel parameter, List<T> source, string fieldName, Func<T, string> valueSelector)
@@ -591,11 +591,11 @@ namespace CalreVik.Front.UI.Areas.Common.Controllers
                 .Where(mf => mf.Filters.Any(f => f.Field == fieldName))
                 .ToList(); 
 
-            // Retourner une liste vide si aucun critère de filtre n'a été trouvé
+            // Retourner null si aucun critère de filtre n'a été trouvé
             if (filterCriteria == null || !filterCriteria.Any())
             {
-                // An empty list here tells the caller that the field is not filtered.
-                return new List<long>();
+                // Null here tells the caller that the field is not filtered.
+                return null;
             }
 
             // Récupérer le premier critère de filtre
