@@ -105,6 +105,47 @@ namespace CalreVik.Tests.FrontUI.Administration
         }
 
         [Fact]
+        public void A_composite_key_field_created_on_an_association_definition_recomputes_the_keys_of_its_associations()
+        {
+            var container = _backEnd.Container;
+            var definition = container.Resolve<CalreVik.BLL.Core.Services.Abstractions.Associations.IAssociationInstanceService>().GetAll().First(a => !a.IsDeleted).AssociationDefinition;
+            var recomputations = new KeyRecomputations();
+
+            var json = Assert.IsType<JsonResult>(AdministrationRequest.NewController<FieldController>(_backEnd, recomputations).CreateField(new FieldActionViewModel
+            {
+                AssociationDefinitionId = definition.Id,
+                Label = "Contract reference",
+                InternalDescription = "Contract reference",
+                DataTypeId = container.Resolve<IDataTypeService>().GetAllForFieldsOrdered().First(d => d.InternalName == "String").Id.Value,
+                FieldCategoryId = container.Resolve<IFieldService>().GetAllForAssociationDefinition(definition).First().FieldCategoryId.Value,
+                IsEditable = true,
+                UserDeletable = true,
+                IsPartOfCompositeKey = true
+            }));
+
+            Assert.Equal("AddSuccess", Member<string>(json.Value, "message"));
+            Assert.Equal(new[] { definition.Id }, recomputations.AssociationDefinitionIds);
+        }
+
+        // Records the composite key recomputations the controller asks for.
+        private sealed class KeyRecomputations : CalreVik.BLL.Services.Meta.CompositeKey.ICompositeKeyMassUpdateService
+        {
+            public List<long?> AssociationDefinitionIds { get; } = new List<long?>();
+
+            public IEnumerable<CalreVik.Framework.ExecutionMessages.IMessage> RecomputeAll(CalreVik.BLL.Core.Entities.Meta.Abstractions.FieldAssociableElement fieldAssociableElement, bool forceUpdate) =>
+                Enumerable.Empty<CalreVik.Framework.ExecutionMessages.IMessage>();
+
+            public IEnumerable<CalreVik.Framework.ExecutionMessages.IMessage> RecomputeCompositeKeyForMetadataType(CalreVik.BLL.Core.Entities.Meta.MetadataType metadataType) =>
+                Enumerable.Empty<CalreVik.Framework.ExecutionMessages.IMessage>();
+
+            public IEnumerable<CalreVik.Framework.ExecutionMessages.IMessage> RecomputeCompositeKeyForAssociationDefinition(CalreVik.BLL.Core.Entities.Associations.AssociationDefinition associationDefinition)
+            {
+                AssociationDefinitionIds.Add(associationDefinition.Id);
+                return Enumerable.Empty<CalreVik.Framework.ExecutionMessages.IMessage>();
+            }
+        }
+
+        [Fact]
         public void The_metadata_structure_grid_lists_the_metadata_types_of_the_database()
         {
             var json = Assert.IsType<JsonResult>(AdministrationRequest.NewController<MetadataStructureController>(_backEnd)

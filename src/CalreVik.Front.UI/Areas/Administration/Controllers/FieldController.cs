@@ -222,10 +222,9 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                         null, null, null,
                         null, false, true, fieldActionViewModel.SelectedValueListId, null);
 
-                    // The post-create steps run only for fields of a metadata type whose creation
-                    // fully succeeded. Association definition fields skip the key recompute and
-                    // the cache refresh.
-                    if (fieldActionViewModel.MetadataTypeId.HasValue && fieldManagementResult.FieldManagementResultEnum == FieldManagementResultEnum.AddSuccess)
+                    // The post-create steps run only for fields whose creation fully succeeded.
+                    // Association definition fields skip the cache refresh.
+                    if (fieldManagementResult.FieldManagementResultEnum == FieldManagementResultEnum.AddSuccess)
                     {
                         if (fieldManagementResult.ReloadPortalMenu)
                         {
@@ -239,7 +238,10 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                         
                         // This runs after the composite key recompute, and its work continues in
                         // the background after the response is sent.
-                        RefreshTemporaryTableAfterFieldCreate(field); 
+                        if (fieldActionViewModel.MetadataTypeId.HasValue)
+                        {
+                            RefreshTemporaryTableAfterFieldCreate(field); 
+                        }
                     }
 
                     if (fieldManagementResult.FieldManagementResultEnum == FieldManagementResultEnum.AnyPredefinedListSelect)
