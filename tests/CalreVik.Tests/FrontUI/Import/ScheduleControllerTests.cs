@@ -457,6 +457,27 @@ namespace CalreVik.Tests.FrontUI.Import
         }
 
         [Fact]
+        public async Task A_flow_table_discovery_run_again_lists_the_new_table_under_the_database_already_in_the_tree()
+        {
+            var technology = _backEnd.Container.Resolve<IScheduleTechnologyService>().GetAll().Single(t => t.InternalName == "FlowTable");
+            var sales = new DatabaseElement { Name = "sales", Uid = "sales" };
+            sales.Tables = new List<TableElementBase> { new TableElement { Name = "orders", Uid = "orders" } };
+            var agent = Answering<IConnectivityApiClient>.With((method, args) => method.Name == nameof(IConnectivityApiClient.DiscoverElements)
+                ? Task.FromResult(new HttpClientDetailedResponse<DiscoverElementsResponse> { IsSuccess = true, ResponseObject = new DiscoverElementsResponse { Elements = { sales } } })
+                : throw new NotSupportedException(method.Name));
+            var views = Answering<ICompositeViewEngine>.With((method, args) => ViewEngineResult.NotFound((string)args[1], Array.Empty<string>()));
+            var controller = NewController<ScheduleController>();
+            controller.HttpContext.RequestServices = new RequestServices(controller.HttpContext.RequestServices, agent, views);
+            // The tree of the first discovery holds the database, not yet its new table.
+            var model = new ScheduleImportActionViewModel { ScheduleTechnologySelected = technology.Id, ScheduleTechnologyCategory = technology.CategoryInternalName, ScheduleAgentSelected = 1 };
+            model.DiscoverElements.Add(new DiscoverElementsActionViewModel { Id = "sales", InternalName = "sales" });
+
+            await controller.DiscoverElements(model, new List<ConnectivityParameters> { new ConnectivityParameters("Instance", "localhost") });
+
+            Assert.Equal("orders", Assert.Single(Assert.Single(model.DiscoverElements).ChildElement).InternalName);
+        }
+
+        [Fact]
         public void The_run_detail_download_answers_the_run_log_or_its_message_by_the_names_the_page_reads()
         {
             var scheduleId = NewSchedule("download-" + Guid.NewGuid().ToString("N"));

@@ -184,8 +184,6 @@ public partial class ScheduleController : CalreVikControllerBase
                         ReadOnly = scheduleAlreadyExisting
                     };
 
-                    AddToDiscoverElementIfNoExist(scheduleImportActionModel.DiscoverElements, discoverElement);
-
                     // Tables are attached one level below their database node, each with its own
                     // read-only check.
                     foreach (TableElementBase childElement in element.Tables)
@@ -209,6 +207,8 @@ public partial class ScheduleController : CalreVikControllerBase
 
                         #endregion
                     }
+
+                    AddToDiscoverElementIfNoExist(scheduleImportActionModel.DiscoverElements, discoverElement);
 
                     #endregion
                 }
