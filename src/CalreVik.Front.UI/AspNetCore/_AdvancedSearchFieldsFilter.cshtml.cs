@@ -150,7 +150,7 @@ namespace AspNetCore
         var metadataTypeId = """";
         var textFilter = """";
 
-        if (val.filter !== ""undefined"" && typeof val.filter.filters[0] !== ""undefined"") {
+        if (typeof val.filter !== ""undefined"" && typeof val.filter.filters[0] !== ""undefined"") {
             for (var i = 0; i < val.filter.filters.length; i++) {
                 var filter = val.filter.filters[i];
                 if (filter.field === ""MetadataTypeId"") {

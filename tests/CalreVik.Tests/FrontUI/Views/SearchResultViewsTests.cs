@@ -8,6 +8,7 @@ using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.Front.BLL.Enums;
 using CalreVik.Front.UI.Controllers;
+using CalreVik.Front.UI.Controllers.Search;
 using CalreVik.Front.UI.Models.Result;
 using CalreVik.Front.UI.Models.Search;
 using CalreVik.Tests.Database;
@@ -116,6 +117,23 @@ namespace CalreVik.Tests.FrontUI.Views
             var html = await ViewRenderingTests.Render(httpContext, null, "FullTextSearch", "~/Views/Result/_FilterResultView.cshtml", model, isMainPage: false);
 
             Assert.Contains("id=\"cb_Domain_7\" name=\"Data Lake\"", html);
+        }
+
+        [Fact]
+        public async Task The_field_list_of_an_advanced_search_filter_reads_its_fields_with_no_filter_typed()
+        {
+            NewController<AdvancedSearchController>(out var httpContext, out _);
+
+            var html = await ViewRenderingTests.Render(httpContext, null, "AdvancedSearch", "~/Views/AdvancedSearch/_AdvancedSearchFieldsFilter.cshtml", null, isMainPage: false);
+
+            // The field list's read, before a type is chosen or a text typed, hands its Data function no filter.
+            var start = html.IndexOf("function GetParamsForField(val)", System.StringComparison.Ordinal);
+            var function = html.Substring(start, html.IndexOf("function GetParamsForMetadataType", start, System.StringComparison.Ordinal) - start);
+            using var node = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("node", new[] { "-e", function + "console.log(JSON.stringify(GetParamsForField({})));" })
+                { RedirectStandardOutput = true, RedirectStandardError = true });
+            var output = await node.StandardOutput.ReadToEndAsync();
+            await node.WaitForExitAsync();
+            Assert.Equal("{\"text\":\"\",\"metadataTypeId\":\"\"}", output.Trim());
         }
 
         [Fact]
