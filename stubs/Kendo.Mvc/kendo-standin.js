@@ -318,6 +318,10 @@
             select: function () {
                 return $element.find('tbody tr').filter(function () { return jQuery(this).find('input.k-select-checkbox').prop('checked'); });
             },
+            // The model ids (Model(m => m.Id(...))) of the checked rows, as strings, as Kendo's.
+            selectedKeyNames: function () {
+                return widget.select().map(function () { return String(widget.dataItem(this).id); }).get();
+            },
             clearSelection: function () {
                 $element.find('input.k-select-checkbox').prop('checked', false).closest('tr').removeClass('k-selected');
                 widget.trigger('change');

@@ -159,9 +159,9 @@ WriteAttributeValue("", 3147, deleteDialogModel.PopInName, 3147, 28, false);
                     })
                     .Columns(columns =>
                     {
-                        // The checkbox column drives grid.select(), which confirmDeleteSynonyms
-                        // reads to collect Ids. PersistSelection(true) depends on model.Id being
-                        // set below.
+                        // The checkbox column drives the selection, whose Ids on every page
+                        // confirmDeleteSynonyms reads with grid.selectedKeyNames().
+                        // PersistSelection(true) depends on model.Id being set below.
                         columns.Select().Width(42);
                         columns.Bound(p => p.Name).Title(TranslationProvider.GetLabel("UI.Administration.SynonymsAction", "nameColumnLabel")).Width(300);
                         // Values travels as one comma-separated string. The client template with
@@ -280,12 +280,7 @@ WriteAttributeValue("", 3147, deleteDialogModel.PopInName, 3147, 28, false);
 
     function confirmDeleteSynonyms() {
         var grid = $(""#synonyms-grid"").data(""kendoGrid"");
-        var selectedElements = grid.select();
-        var items = [];
-        for (var i = 0; i < selectedElements.length; i++) {
-            var item = grid.dataItem(selectedElements[i]);
-            items.push(item.Id);
-        }
+        var items = grid.selectedKeyNames();
 
         var request = { synonymIds: items };
         $.ajax({

@@ -173,6 +173,30 @@ namespace CalreVik.Tests.FrontUI.Views
             Assert.Equal(new long?[] { null, null, ids[2] }, ids.Select(id => agents.GetById(id, true, false)?.Id));
         }
 
+        [Fact]
+        public async Task The_synonyms_page_deletes_the_synonyms_ticked_on_every_page_of_its_grid()
+        {
+            var httpContext = ViewRenderingTests.SignedInAdminHttpContext(_backEnd, out _, builder => builder.RegisterInstance(AdministrationRequest.UrlHelper()).As<IUrlHelper>());
+            var controller = ActivatorUtilities.CreateInstance<SynonymsController>(httpContext.RequestServices);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext, RouteData = new RouteData() };
+            var result = Assert.IsType<ViewResult>(controller.Index());
+
+            var html = await ViewRenderingTests.Render(httpContext, "Administration", "Synonyms", result.ViewName, result.Model);
+
+            // The grid keeps its selection across its pages (PersistSelection): synonyms 11 and 12 ticked on the first page,
+            // 21 on the second one, shown now. The confirmation posts what it reads of the grid.
+            var start = html.IndexOf("function confirmDeleteSynonyms()", System.StringComparison.Ordinal);
+            var function = html.Substring(start, html.IndexOf("function addSynonym()", start, System.StringComparison.Ordinal) - start);
+            var grid = "var grid = { select: function () { return ['row of 21']; }, dataItem: function () { return { Id: 21 }; }, selectedKeyNames: function () { return ['11', '12', '21']; } };"
+                + "function $() { return { data: function () { return grid; } }; }"
+                + "$.ajax = function (request) { console.log(JSON.stringify(request.data.synonymIds)); };";
+            using var node = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("node", new[] { "-e", grid + function + "confirmDeleteSynonyms();" })
+                { RedirectStandardOutput = true, RedirectStandardError = true });
+            var output = await node.StandardOutput.ReadToEndAsync();
+            await node.WaitForExitAsync();
+            Assert.Equal(new[] { 11L, 12L, 21L }, Newtonsoft.Json.JsonConvert.DeserializeObject<long[]>(output));
+        }
+
         // The log viewer's folder of logs, as the NLog file targets give it in the web app.
         private sealed class LogFolder : ILoggingConfigurationManager
         {
