@@ -303,7 +303,7 @@ Write(Html.Kendo().Sortable()
         } else if (e.action == ""sort"") {
             dataItem = grid.dataSource.getByUid(e.item.data(""uid""));
 
-            // grid.dataSource.remove(dataItem);
+            grid.dataSource.remove(dataItem);
             grid.dataSource.insert(newIndex, dataItem);
         }
 

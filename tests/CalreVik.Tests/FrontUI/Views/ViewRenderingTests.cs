@@ -324,6 +324,31 @@ namespace CalreVik.Tests.FrontUI.Views
         }
 
         [Fact]
+        public async Task A_row_dragged_to_another_place_of_the_dynamic_grid_moves_there_once()
+        {
+            var httpContext = SignedInAdminHttpContext(_backEnd, out _);
+            var controller = ActivatorUtilities.CreateInstance<CalreVik.Front.UI.Areas.AdvancedModule.Controllers.DynamicGridController>(httpContext.RequestServices);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext, RouteData = new RouteData() };
+            var result = Assert.IsType<ViewResult>(controller.Index());
+
+            var html = await Render(httpContext, "AdvancedModule", "DynamicGrid", result.ViewName ?? "Index", result.Model);
+
+            // The sortable's change handler, with a grid of the rows First, Second, Third: First dragged to the last place.
+            var start = html.IndexOf("var dataItem = null;", StringComparison.Ordinal);
+            var handler = html.Substring(start, html.IndexOf("function insertNoRecordsRow()", start, StringComparison.Ordinal) - start);
+            var grid = "var rows = ['First', 'Second', 'Third'];"
+                + "var grid = { saveChanges: function () { }, dataSource: { skip: function () { return 0; }, getByUid: function (uid) { return uid; },"
+                + " remove: function (row) { rows.splice(rows.indexOf(row), 1); }, insert: function (index, row) { rows.splice(index, 0, row); } } };"
+                + "var sortable = { element: { closest: function () { return { data: function () { return grid; } }; } } };";
+            var drag = "onChange.call(sortable, { action: 'sort', oldIndex: 0, newIndex: 2, item: { data: function () { return 'First'; } } });"
+                + "console.log(JSON.stringify(rows));";
+            using var node = Process.Start(new ProcessStartInfo("node", new[] { "-e", grid + handler + drag }) { RedirectStandardOutput = true, RedirectStandardError = true });
+            var output = await node.StandardOutput.ReadToEndAsync();
+            await node.WaitForExitAsync();
+            Assert.Equal("[\"Second\",\"Third\",\"First\"]", output.Trim());
+        }
+
+        [Fact]
         public async Task The_csv_results_page_draws_its_grids_count_columns_under_their_group_titles()
         {
             var httpContext = SignedInAdminHttpContext(_backEnd, out _);
