@@ -525,10 +525,10 @@ namespace CalreVik.Connectivity.Oracle
                 throw new InvalidOperationException("Primary key data have not been loaded");
             }
 
-            // This walks every primary-key row loaded for the schema, not only the rows for the
-            // table argument. Rows are ordered by table and then by position, so columns are added
+            // This walks the primary-key rows loaded for the schema that belong to the table
+            // argument. Rows are ordered by table and then by position, so columns are added
             // to each key in key order.
-            var Prows = _dataSet.Tables["PrimaryKey"].Select();
+            var Prows = _dataSet.Tables["PrimaryKey"].Select("TABLE_NAME = '" + table + "'");
 
             foreach (var pRow in Prows)
             {
