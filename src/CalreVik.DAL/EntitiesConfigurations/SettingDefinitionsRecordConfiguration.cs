@@ -48,9 +48,9 @@ namespace CalreVik.DAL.EntitiesConfigurations
                 .OnDelete(DeleteBehavior.ClientSetNull)
                 .HasConstraintName("FK_SETTINGDEFINITIONS_SETTINGUSAGES");
 
-            // This self-reference uses the primary key SettingDefinitionId as its foreign key.
+            // This self-reference uses ConditionSettingDefinitionId as its foreign key.
             builder.HasOne(d => d.ConditionSettingDefinition).WithMany(p => p.SettingDefinitions)
-                .HasForeignKey(d => d.SettingDefinitionId)
+                .HasForeignKey(d => d.ConditionSettingDefinitionId)
                 .OnDelete(DeleteBehavior.ClientSetNull)
                 .HasConstraintName("FK_SETTINGDEFINITIONS_SETTINGDEFINITIONS");
         }

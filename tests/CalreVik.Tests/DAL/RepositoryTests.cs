@@ -4,6 +4,7 @@ using CalreVik.DAL;
 using CalreVik.DAL.Model;
 using CalreVik.DAL.Repository;
 using CalreVik.Framework.Criteria.Criteria;
+using Microsoft.EntityFrameworkCore;
 using Xunit;
 
 namespace CalreVik.Tests.DAL
@@ -74,5 +75,22 @@ namespace CalreVik.Tests.DAL
 
             Assert.Equal(2, repository.Count(s => s.InternalName == "x" || s.InternalName == "y"));
         }
+
+        [Fact]
+        public void A_setting_definition_reads_back_the_other_definition_it_depends_on()
+        {
+            var provider = new InMemoryContextProvider();
+            var repository = new SettingDefinitionsRecordRepository(provider);
+            var condition = new SettingDefinitionsRecord { SettingKey = "ExportEnabled", SettingCategoryId = 1, SettingUsageId = 1, DataTypeId = 1 };
+            repository.Save(condition);
+            var dependent = new SettingDefinitionsRecord { SettingKey = "ExportFolder", SettingCategoryId = 1, SettingUsageId = 1, DataTypeId = 1, ConditionSettingDefinitionId = condition.SettingDefinitionId, ConditionSettingDefinitionValue = "true" };
+            repository.Save(dependent);
+
+            using var context = provider.GetContextInstance<CalreVik7Entities>();
+            var read = context.SettingDefinitions.Include(d => d.ConditionSettingDefinition).Single(d => d.SettingKey == "ExportFolder");
+
+            Assert.Equal("ExportEnabled", read.ConditionSettingDefinition.SettingKey);
+        }
+
     }
 }
