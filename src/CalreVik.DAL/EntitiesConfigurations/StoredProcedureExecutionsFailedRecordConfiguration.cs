@@ -58,8 +58,8 @@ namespace CalreVik.DAL.EntitiesConfigurations
                 .HasForeignKey(d => d.CatchUpUserId)
                 .HasConstraintName("FK_STOREDPROCEDUREEXECUTIONSFAILED_USERS_CREATE");
 
-            builder.HasOne(d => d.CatchUpUser)
-                .WithMany(p => p.StoredProcedureExecutionsFailedReExecuted)
+            builder.HasOne<UsersRecord>()
+                .WithMany()
                 .HasForeignKey(d => d.DeleteUserId)
                 .HasConstraintName("FK_STOREDPROCEDUREEXECUTIONSFAILED_USERS_DELETE");
         }

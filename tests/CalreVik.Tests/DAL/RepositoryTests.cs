@@ -92,5 +92,30 @@ namespace CalreVik.Tests.DAL
             Assert.Equal("ExportEnabled", read.ConditionSettingDefinition.SettingKey);
         }
 
+        [Fact]
+        public void A_failed_execution_reads_back_the_user_who_caught_it_up()
+        {
+            var provider = new InMemoryContextProvider();
+            using (var context = provider.GetContextInstance<CalreVik7Entities>())
+            {
+                context.Users.AddRange(
+                    new UsersRecord { UserId = 1, Login = "catchup.user", CreationTime = DateTime.UtcNow },
+                    new UsersRecord { UserId = 2, Login = "delete.user", CreationTime = DateTime.UtcNow });
+                context.Set<StoredProcedureExecutionsFailedRecord>().Add(new StoredProcedureExecutionsFailedRecord
+                {
+                    Schema = "search", StoredProcedure = "RefreshIndex", ParameterName = "metadataId", Parameter = "5", ParameterType = "System.Int64",
+                    ExecutionTime = DateTime.UtcNow, CatchUpTime = DateTime.UtcNow, CatchUpUserId = 1, DeleteTime = DateTime.UtcNow, DeleteUserId = 2
+                });
+                context.SaveChanges();
+            }
+
+            using (var context = provider.GetContextInstance<CalreVik7Entities>())
+            {
+                var read = context.Set<StoredProcedureExecutionsFailedRecord>().Include(e => e.CatchUpUser).Single();
+
+                Assert.Equal(1, read.CatchUpUserId);
+                Assert.Equal("catchup.user", read.CatchUpUser.Login);
+            }
+        }
     }
 }
