@@ -33,7 +33,7 @@ namespace CalreVik.BLL.Services.Meta.MetadataInstances
         /// </summary>
         public bool OnError
         {
-            // Only the six error codes listed below count as a failure; any other result value,
+            // Only the seven error codes listed below count as a failure; any other result value,
             // including codes not listed here, reads as success. A new error code must be added to
             // this list or callers will treat it as a success.
             get
@@ -45,6 +45,7 @@ namespace CalreVik.BLL.Services.Meta.MetadataInstances
                     Result == MetadataInstanceResultEnum.AddError ||
                     Result == MetadataInstanceResultEnum.UpdateError ||
                     Result == MetadataInstanceResultEnum.DeleteError ||
+                    Result == MetadataInstanceResultEnum.RestoreError ||
                     Result == MetadataInstanceResultEnum.DeleteListError ||
                     Result == MetadataInstanceResultEnum.TransferError;
             }

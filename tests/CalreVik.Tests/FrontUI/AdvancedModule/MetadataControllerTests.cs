@@ -324,6 +324,18 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
         }
 
         [Fact]
+        public void Restoring_an_item_that_is_not_in_the_recycle_bin_is_answered_with_the_restore_error_under_its_name()
+        {
+            var name = "Budget " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var item = Create(name);
+
+            var answer = Assert.IsType<JsonResult>(NewController<CalreVik.Front.UI.Areas.Organization.Controllers.RecycleBinController>().RestoreMetadata(new List<long> { item.Id.Value }, false)).Value;
+
+            var notice = Assert.Single(PersonalSpace.PersonalSpaceControllersTests.Member<List<UserNotification>>(answer, "notifications"));
+            Assert.Equal(("error", name), (notice.Type, notice.NameEntity));
+        }
+
+        [Fact]
         public void A_direct_subscriber_of_an_item_is_notified_when_another_user_subscribes_to_its_source()
         {
             var source = _metadataInstances.GetById(Create("Ledger " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value, false, true);

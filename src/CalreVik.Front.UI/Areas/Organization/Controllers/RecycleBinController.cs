@@ -144,7 +144,7 @@ namespace CalreVik.Front.UI.Areas.Organization.Controllers
                     notifications.Add(restoreSuccessNotification);
                 }
 
-                var metadataInstanceRestoreErrors = resultsToDisplayAfterRestore.Where(r => r.Result == MetadataInstanceResultEnum.Error).ToList();
+                var metadataInstanceRestoreErrors = resultsToDisplayAfterRestore.Where(r => r.OnError).ToList();
                 if (metadataInstanceRestoreErrors.Any())
                 {
                     var notificationHeader = metadataInstanceRestoreErrors.First().Result.GetDescription();
