@@ -324,6 +324,23 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
         }
 
         [Fact]
+        public void A_second_hierarchy_search_of_the_same_service_keeps_to_the_domains_of_its_own_criteria()
+        {
+            var source = _metadataInstances.GetById(Create("Ledger " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value, false, true);
+            var item = _metadataInstances.GetById(Create("Journal " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value, false, true);
+            var definition = _backEnd.Container.Resolve<CalreVik.BLL.Services.Associations.DefinitionSearch.IAssociationDefinitionSearchService>().GetSourceTargetAssociationDefinitionFor(source.MetadataType, item.MetadataType);
+            _backEnd.Container.Resolve<CalreVik.BLL.Services.Associations.AssociationInstanceManagement.IAssociationInstanceManagementService>()
+                .SaveWithoutFieldValues(definition, source, item, definition.ElementDefinitions.Single(e => e.AssociationLinkTermination.InternalName == "Target").AssociationLinkTerminationId.Value, 1);
+            var itemsDomain = item.GetDomainId().Value;
+            var otherDomain = _backEnd.Container.Resolve<IDomainService>().GetAll().First(d => d.Id != itemsDomain).Id.Value;
+            var hierarchy = _backEnd.Container.Resolve<CalreVik.BLL.Services.Meta.InstanceSearch.Hierarchy.IMetadataInstanceHierarchyService>();
+            CalreVik.BLL.Services.Meta.InstanceSearch.Hierarchy.MetadataInstanceHierarchyCriteria Within(long domainId) => new() { Domains = new List<long> { domainId }, MaxDeepness = 1 };
+
+            Assert.Empty(hierarchy.GetHierarchyForMetadataInstance(Within(otherDomain), source).Subnodes);
+            Assert.Equal(item.Id, Assert.Single(hierarchy.GetHierarchyForMetadataInstance(Within(itemsDomain), source).Subnodes).MetadataInstance.Id);
+        }
+
+        [Fact]
         public void Restoring_an_item_that_is_not_in_the_recycle_bin_is_answered_with_the_restore_error_under_its_name()
         {
             var name = "Budget " + Guid.NewGuid().ToString("N").Substring(0, 6);

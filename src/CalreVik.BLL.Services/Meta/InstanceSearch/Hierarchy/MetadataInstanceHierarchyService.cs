@@ -46,9 +46,8 @@ namespace CalreVik.BLL.Services.Meta.InstanceSearch.Hierarchy
         private Dictionary<long, AssociationDefinition> _allAssociationDefinitions;
 
         /// <summary>
-        /// Caches the accessible domains for each domain and is never cleared, so the criteria
-        /// domains intersected on the first call stay in force for later calls on the same
-        /// instance.
+        /// Caches the accessible domains for each domain, intersected with the criteria domains.
+        /// Prepare clears it because the answer depends on the criteria.
         /// </summary>
         private readonly ConcurrentDictionary<long, List<long>> _allAccessibleDomainsByDomainAcrossDomainGroup = new();
         /// <summary>
@@ -384,8 +383,8 @@ namespace CalreVik.BLL.Services.Meta.InstanceSearch.Hierarchy
         }
 
         /// <summary>
-        /// Cached by the child's domain id. The first caller's criteria domains decide the cached
-        /// intersection, and GetDomainId throws through .Value when it is null.
+        /// Cached by the child's domain id for the current search, and GetDomainId throws through
+        /// .Value when it is null.
         /// </summary>
         private List<long> GetAccessibleDomainAccrossDomainGroups(MetadataInstance childMetadataInstance, IEnumerable<long> criteriaDomains)
         {
@@ -807,6 +806,7 @@ namespace CalreVik.BLL.Services.Meta.InstanceSearch.Hierarchy
             }
 
             _existingAssociationDefinitionForType.Clear();
+            _allAccessibleDomainsByDomainAcrossDomainGroup.Clear();
         }
 
         /// <summary>
