@@ -43,7 +43,7 @@ namespace CalreVik.Front.BLL.Security.Emailing
         {
             _user = user;
 
-            var mailTemplate = _mailTemplateService.GetByKey("AccountCreationByEndUserEmail");
+            var mailTemplate = _mailTemplateService.GetByKey("AccountCreationByAdminEmail");
             string websiteRootUrl = _websiteUrlHelper.ResolveWebsiteUrl();
             var actualLogo = _logoPictureService.GetActualLogo();
 

@@ -144,6 +144,41 @@ namespace CalreVik.Tests.FrontUI.Start
             Assert.Contains("Welcome-1", bodies[1]);
         }
 
+        [Fact]
+        public void The_account_creation_mail_services_build_on_the_template_of_whoever_made_the_account()
+        {
+            using var container = BuildWebContainer();
+            NewController(container, out var httpContext);
+            httpContext.Request.Scheme = "http";
+            httpContext.Request.Host = new HostString("calrevik.example");
+            var builder = new TemplateKeptMailBuildingService();
+            using var scope = container.BeginLifetimeScope(b => b.RegisterInstance<CalreVik.BLL.Services.Mail.IMailBuildingService>(builder));
+            var newcomer = new RegisterViewModel { Login = "Newcomer", FirstName = "New", LastName = "Comer", Email = "new@company.example", ClearPassword = "Welcome-1" };
+            var accountMails = container.Resolve<AccountCreationMailService>();
+
+            foreach (var managedBy in new[] { AccountManagedByEnum.ByAnotherUser, AccountManagedByEnum.ByFinalUser })
+            {
+                scope.Resolve<IAccountCreationMailServiceFactory>().GetService(managedBy).CreateEmail(newcomer);
+                Assert.Equal(accountMails.GetTemplateKey(managedBy), builder.TemplateKey);
+            }
+        }
+
+        /// <summary>The mail building service, keeping the key of the last template it built a body on.</summary>
+        private sealed class TemplateKeptMailBuildingService : CalreVik.BLL.Services.Mail.MailBuildingService
+        {
+            public TemplateKeptMailBuildingService() : base(null)
+            {
+            }
+
+            public string TemplateKey { get; private set; }
+
+            public override string CreateEmailBody(CalreVik.BLL.Core.Entities.Email.IMailTemplateContent emailTemplate, Dictionary<string, string> substitutions)
+            {
+                TemplateKey = emailTemplate.TemplateKey;
+                return base.CreateEmailBody(emailTemplate, substitutions);
+            }
+        }
+
         internal sealed class WebRoot : IWebHostEnvironment
         {
             public string ApplicationName { get; set; } = "CalreVik.Front.UI";
