@@ -2,20 +2,25 @@ using System.Collections.Generic;
 using System.Linq;
 using Autofac;
 using CalreVik.BLL.Core.Authentication;
+using CalreVik.BLL.Core.Entities.Abstractions.SpecializedTypes;
 using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Workflows;
 using CalreVik.BLL.Core.Services.Abstractions;
 using CalreVik.BLL.Core.Services.Globalization.Abstractions;
 using CalreVik.BLL.Core.Services.Abstractions.Associations;
 using CalreVik.BLL.Core.Services.Abstractions.Workflows;
+using CalreVik.BLL.Services.Workflows;
 using CalreVik.BLL.Services.Workflows.UpdateWorkflow;
 using CalreVik.BLL.Services.Abstractions;
 using CalreVik.BLL.Services.Workflows.Management;
 using CalreVik.BLL.Services.Workflows.TransitionsManagement;
+using CalreVik.BLL.Services.Workflows.WorkflowsEngine;
 using CalreVik.BLL.Services.Workflows.WorkflowsValidation;
 using CalreVik.Contracts.Constants.Workflows;
+using CalreVik.DAL.Criteria;
 using CalreVik.Tests.Database;
 using Xunit;
+using static CalreVik.Tests.FrontUI.Import.ScheduleControllerTests;
 
 namespace CalreVik.Tests.BLLServices
 {
@@ -168,6 +173,61 @@ namespace CalreVik.Tests.BLLServices
             {
                 actingUser.SetExplicitUser(null);
             }
+        }
+
+        [Fact]
+        public void Applying_two_workflows_runs_the_delete_action_of_one_initial_transition_only_on_the_items_of_that_workflow()
+        {
+            var container = _backEnd.Container;
+            var translations = container.Resolve<IEntityTranslationProvider>();
+            var stateService = Answering<IStateService>.With((method, args) => new State(translations) { Id = (long)args[0] });
+            var eventTriggers = container.Resolve<IEventTriggerService>();
+            // Workflow 1 deletes what enters its initial state 10; workflow 2 starts its items in state 20 with no action.
+            Workflow NewWorkflow(long id, long metadataTypeId) => new Workflow(translations)
+            {
+                Id = id, DefaultTransitionId = id * 100, States = new List<State> { new State(translations) { Id = id * 10 } },
+                MetadataTypesWorkflows = new List<MetadataTypesWorkflow> { new MetadataTypesWorkflow(eventTriggers) { WorkflowId = id, MetadataTypeId = metadataTypeId, EventTriggerId = 1 } }
+            };
+            var workflows = new[] { NewWorkflow(1, 101), NewWorkflow(2, 102) };
+            MetadataInstance NewItem(long id, long metadataTypeId, long? stateId) => new MetadataInstance(container.Resolve<ITranslationContext>(), container.Resolve<IFieldService>(),
+                container.Resolve<IMetadataTypeService>(), container.Resolve<IStateService>(), container.Resolve<IDomainService>()) { Id = id, MetadataTypeId = metadataTypeId, StateId = stateId };
+            var itemOfFirst = NewItem(1001, 101, null);
+            var itemOfSecond = NewItem(2001, 102, null);
+            // An item still in the second workflow's state whose type is no longer linked to it: the workflow leaves it.
+            var itemLeavingSecond = NewItem(2002, 103, 20);
+            var deleted = new List<long>();
+            var applicables = Answering<IWorkflowApplicableFactory>.With((method, args) => method.Name == nameof(IWorkflowApplicableFactory.GetDeleteAction)
+                ? new System.Action<long, TargetWorkflowEnum>((id, target) => deleted.Add(id))
+                : new System.Action<List<IWorkflowApplicable>>(list => { }));
+            var items = Answering<IMetadataInstanceService>.With((method, args) =>
+            {
+                var criteria = (MetadataWorkflowCriteria)args[0];
+                var found = criteria.StateIds.Any()
+                    ? new[] { itemLeavingSecond }.Where(i => criteria.StateIds.Contains(i.StateId.Value))
+                    : new[] { itemOfFirst, itemOfSecond }.Where(i => criteria.MetadataTypeIds.Contains(i.MetadataTypeId.Value));
+                return found.Cast<IWorkflowApplicable>().ToList();
+            });
+            var deleteAction = new CalreVik.BLL.Core.Entities.Workflows.Action { Id = 7, ActionCategoryId = 8 };
+            var deleteCategory = new ActionCategory { Id = 8 };
+            deleteCategory.SetInternalFields("Delete");
+            var engine = new WorkflowEngine(
+                Answering<IWorkflowService>.With((method, args) => workflows.Single(w => w.Id == (long)args[0])),
+                Answering<IMetadataStatesHistoryService>.With((method, args) => new List<MetadataStatesHistory>()),
+                Answering<ITransitionService>.With((method, args) => new Transition(translations, stateService) { Id = (long)args[0], ArrivalStateId = (long)args[0] / 10 }),
+                null,
+                Answering<ITransitionActionService>.With((method, args) => (long)args[0] == 100
+                    ? new List<TransitionAction> { new TransitionAction(Answering<IActionService>.With((m, a) => deleteAction)) { Id = 5, TransitionId = 100, ActionId = 7 } }
+                    : new List<TransitionAction>()),
+                Answering<IActionCategoryService>.With((method, args) => deleteCategory),
+                applicables, stateService, null, null,
+                Answering<IEventTriggerService>.With((method, args) => false),
+                null, null, null,
+                Answering<IUpdateWorkflowService>.With((method, args) => null),
+                null, null, null, null, items, null, null, null, null);
+
+            engine.ApplyWorkflows(new List<long> { 1, 2 }, TargetWorkflowEnum.MetadataInstance, 1);
+
+            Assert.Equal(new long[] { 1001 }, deleted);
         }
     }
 }

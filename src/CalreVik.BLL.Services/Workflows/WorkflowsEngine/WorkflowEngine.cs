@@ -1009,8 +1009,8 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
             SaveHistories(applyWorkflowResult.MetadataStatesHistories);
 
             // This is the same list object as TargetInstanceToSave, so AddRange also changes the
-            // caller's result. ApplyDefaultTransitions then runs actions on the disapplied
-            // instances too.
+            // caller's result. ApplyDefaultTransitions only acts on the instances in each
+            // workflow's initial state, so the disapplied ones are left alone.
             var instances = applyWorkflowResult.TargetInstanceToSave;
             instances.AddRange(applyWorkflowResult.TargetInstanceToDesapply);
             _updateWorkflowService.RemoveUpdatedFieldValues(instances);
@@ -1032,7 +1032,7 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
                 Transition initialTransition = GetDefaultTransition(workflow);
                 var transitionActions = _transitionActionService.GetByTransitionId(initialTransition.Id.Value).ToList();
 
-                ExecuteActions(transitionActions, metadataInstancesToUpdate);
+                ExecuteActions(transitionActions, metadataInstancesToUpdate.Where(m => m.StateId == initialTransition.ArrivalStateId));
             }
         }
 
