@@ -23,6 +23,7 @@ using CalreVik.BLL.Services.Scheduling.Management.ScheduleExecutionHistories;
 using CalreVik.BLL.Services.Scheduling.Management.ScheduleAgent;
 using CalreVik.BLL.Services.Scheduling.Management.Schedules;
 using CalreVik.BLL.Services.Scheduling.Management.ScheduleSettings;
+using CalreVik.Connectivity.Models.Cartography.Elements.Databases;
 using CalreVik.Connectivity.Models.Cartography.Result;
 using CalreVik.Front.BLL.DependencyInjection;
 using CalreVik.Tests.Database;
@@ -171,6 +172,33 @@ namespace CalreVik.Tests.FrontUI.Import
             // The connectivity job records a thrown error as the run's InError status; an empty result would read as Ok.
             var error = Assert.ThrowsAny<Exception>(() => engine.MapAndSave(new CartographyResult(), executionId, CancellationToken.None, userId, technology.InternalName));
             Assert.Contains("is missing", error.Message);
+        }
+
+        [Fact]
+        public void A_database_harvest_cancelled_while_mapping_stops_instead_of_mapping_on()
+        {
+            var container = _backEnd.Container;
+            var technology = container.Resolve<IScheduleTechnologyService>().GetAll().Single(t => t.InternalName == "PostgreSQL");
+            var userId = container.Resolve<IUserService>().GetByLogin("Admin").Id;
+            var agentId = container.Resolve<IScheduleAgentManagementService>().Save(new ScheduleAgent(container.Resolve<IEntityTranslationProvider>())
+            {
+                InternalName = "agent-" + Guid.NewGuid().ToString("N"), Url = "http://localhost", Port = 1
+            }).ScheduleAgentId;
+            var scheduleId = container.Resolve<ISchedulesManagementService>().Save(new SchedulesEntry
+            {
+                ScheduleFrequencyId = container.Resolve<IScheduleFrequencyService>().GetByName("Immediate").Id, UserId = userId,
+                ScheduleTechnologyId = technology.Id, ScheduleAgentId = agentId, DomainId = container.Resolve<IDomainService>().GetAllOrdered().First().Id,
+                Alias = "cancelled-" + Guid.NewGuid().ToString("N"), SelectedDays = new List<DayOfWeek>()
+            }).Id;
+            var executionId = container.Resolve<IScheduleExecutionHistoriesManagementService>()
+                .Save(scheduleId, userId, "BeingImported", startTime: DateTime.UtcNow);
+            var engine = container.ResolveKeyed<IMappingEngineService>("Bdd");
+            // The harvested database and its schema, as the agent's result holds them.
+            var result = new CartographyResult();
+            result.AddElement(new DatabaseElement { Name = "sales", Schemata = new List<SchemaElement> { new SchemaElement { Name = "public" } } });
+
+            // The run was aborted: the connectivity job records the cancellation as the run's Aborted status.
+            Assert.Throws<OperationCanceledException>(() => engine.MapAndSave(result, executionId, new CancellationToken(true), userId, technology.InternalName));
         }
     }
 }

@@ -516,7 +516,7 @@ namespace CalreVik.BLL.Services.Connectivity.EngineMapping.Common
 
                     #endregion
                 }
-                catch (Exception e)
+                catch (Exception e) when (e is not OperationCanceledException)
                 {
                     Logger.Warn($" Warnning during treatment of {cartographyElement.Name} {e.Message} {e.StackTrace}");
                     MappingEngineResult.WarningScheduledMetadata.Add(new ScheduleExecutionResultBase
