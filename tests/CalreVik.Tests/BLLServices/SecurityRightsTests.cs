@@ -1,16 +1,22 @@
 using System.Collections.Generic;
 using System.Linq;
 using Autofac;
+using CalreVik.BLL.Core.Authentication;
+using CalreVik.BLL.Core.Criteria.Meta;
+using CalreVik.BLL.Core.Entities.Meta;
 using CalreVik.BLL.Core.Entities.Security;
 using CalreVik.BLL.Core.Entities.Security.Associations;
 using CalreVik.BLL.Core.Entities.Users;
 using CalreVik.BLL.Core.Services.Abstractions;
+using CalreVik.BLL.Core.Services.Globalization.Abstractions;
+using CalreVik.BLL.Services.Meta.Structure;
 using CalreVik.BLL.Services.Security;
 using CalreVik.BLL.Services.Security.Associations.UserGroupRoleManagement;
 using CalreVik.BLL.Services.Security.Associations.UserRoleManagement;
 using CalreVik.BLL.Services.Security.UserGroupManagement;
 using CalreVik.Tests.Database;
 using Xunit;
+using static CalreVik.Tests.FrontUI.Import.ScheduleControllerTests;
 
 namespace CalreVik.Tests.BLLServices
 {
@@ -142,6 +148,47 @@ namespace CalreVik.Tests.BLLServices
             {
                 groupRoles.DeleteListPhysical(new List<UserGroupRole> { administration });
             }
+        }
+
+        [Fact]
+        public void A_mandatory_field_kept_out_of_the_grid_in_a_category_the_user_cannot_edit_denies_edition_of_its_type()
+        {
+            var container = _backEnd.Container;
+            var translations = container.Resolve<IEntityTranslationProvider>();
+            var realFields = container.Resolve<IFieldService>();
+            var realCategories = container.Resolve<IFieldCategoryService>();
+            var tables = container.Resolve<IMetadataTypeService>().GetAll().Single(t => t.InternalName == "Tables");
+            var general = realCategories.GetAllOrdered().Single(c => c.InternalName == "General");
+            // A visible category of its own holding a mandatory field shown in forms but not in the grid.
+            var details = new FieldCategory(translations) { Id = 9001, IsVisible = true };
+            details.SetInternalFields("Details", "Details");
+            var reviewer = new Field(container.Resolve<IDataTypeService>(), null, realCategories, translations)
+            {
+                Id = 9002, MetadataTypeId = tables.Id, FieldCategoryId = details.Id, IsMandatory = true, IsVisible = true, DisplayInList = false
+            };
+            reviewer.SetInternalFields("Reviewer");
+            var fields = Answering<IFieldService>.With((method, args) => method.Name == nameof(IFieldService.GetByFilter)
+                ? realFields.GetByFilter((FieldCriteria)args[0], (bool)args[1]).Concat(new[] { reviewer }.Where(((FieldCriteria)args[0]).WherePredicate())).ToList()
+                : method.Invoke(realFields, args));
+            var categories = Answering<IFieldCategoryService>.With((method, args) => method.Name == nameof(IFieldCategoryService.GetAllOrdered)
+                ? realCategories.GetAllOrdered().Append(details).ToList()
+                : method.Invoke(realCategories, args));
+            // The user's role edits the general category and only reads the details.
+            var rights = new IMetadataRight[]
+            {
+                new MetadataRight(tables.Id.Value, general.Id.Value) { AllowRead = true, AllowEdition = true },
+                new MetadataRight(tables.Id.Value, details.Id.Value) { AllowRead = true }
+            };
+            var security = Answering<IUserSecurityService>.With((method, args) => method.Name == nameof(IUserSecurityService.GetAggregateMetadataRightsForRoles)
+                ? rights
+                : throw new NotSupportedException(method.Name));
+            var navigation = Answering<INavigationContextManager>.With((method, args) => method.Name == "get_" + nameof(INavigationContextManager.ActiveRoleIdsForCurrentDomain)
+                ? new long[] { 1 }
+                : throw new NotSupportedException(method.Name));
+            var structures = new MetadataStructureWithRightsService(new MetadataStructureService(fields, categories), security, navigation);
+
+            Assert.True(structures.CurrentUserHasMetadataTypeReadRight(tables));
+            Assert.False(structures.CurrentUserHasMetadataTypeRightEdition(tables));
         }
     }
 }

@@ -96,7 +96,7 @@ namespace CalreVik.BLL.Services.Meta.Structure
         private IEnumerable<MetadataFieldCategoryStructure> GetMetadataFieldCategoryStructureForCurrentUser(MetadataType metadataType)
         {
             // Loads field details, since the edit check reads each field's IsMandatory.
-            var parameters = new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.ShowOnlyVisibleInList, CategoryVisibilityFilter.ShowOnlyVisible);
+            var parameters = new MetadataStructureParameters(metadataType, true, FieldVisibilityFilter.ShowOnlyVisible, CategoryVisibilityFilter.ShowOnlyVisible);
             var metadataStructure = GetMetadataStructureForRights(parameters, _navigationContextManager.ActiveRoleIdsForCurrentDomain);
             return metadataStructure.FieldCategories.Where(x => x.FieldCategory.IsVisible);
 
