@@ -148,7 +148,7 @@ public class CompositeKeyComputationService : ICompositeKeyComputationService
             for (int i = 0; i < fieldList.Count; i++)
             {
                 var field = fieldList[i];
-                var activeFieldValue = fieldValueCollection.GetActiveFieldValue(field, defaultLanguageId);
+                var activeFieldValue = fieldValueCollection.GetActiveFieldValue(field, defaultLanguageId, allowMissing: true);
                 // A missing mandatory value aborts the whole key; a missing optional one is
                 // written as NULL so the field's position still counts.
                 if (activeFieldValue == null && field.IsMandatory)

@@ -108,10 +108,12 @@ namespace CalreVik.Tests.FrontUI.Administration
         public void A_composite_key_field_created_on_an_association_definition_recomputes_the_keys_of_its_associations()
         {
             var container = _backEnd.Container;
-            var definition = container.Resolve<CalreVik.BLL.Core.Services.Abstractions.Associations.IAssociationInstanceService>().GetAll().First(a => !a.IsDeleted).AssociationDefinition;
-            var recomputations = new KeyRecomputations();
+            var associations = container.Resolve<CalreVik.BLL.Core.Services.Abstractions.Associations.IAssociationInstanceService>();
+            var association = associations.GetAll().First(a => !a.IsDeleted);
+            var definition = association.AssociationDefinition;
+            var keyBefore = associations.GetByIdsFromDataBase(new List<long> { association.Id.Value }).Single().CompositeKey;
 
-            var json = Assert.IsType<JsonResult>(AdministrationRequest.NewController<FieldController>(_backEnd, recomputations).CreateField(new FieldActionViewModel
+            var json = Assert.IsType<JsonResult>(AdministrationRequest.NewController<FieldController>(_backEnd).CreateField(new FieldActionViewModel
             {
                 AssociationDefinitionId = definition.Id,
                 Label = "Contract reference",
@@ -124,25 +126,8 @@ namespace CalreVik.Tests.FrontUI.Administration
             }));
 
             Assert.Equal("AddSuccess", Member<string>(json.Value, "message"));
-            Assert.Equal(new[] { definition.Id }, recomputations.AssociationDefinitionIds);
-        }
-
-        // Records the composite key recomputations the controller asks for.
-        private sealed class KeyRecomputations : CalreVik.BLL.Services.Meta.CompositeKey.ICompositeKeyMassUpdateService
-        {
-            public List<long?> AssociationDefinitionIds { get; } = new List<long?>();
-
-            public IEnumerable<CalreVik.Framework.ExecutionMessages.IMessage> RecomputeAll(CalreVik.BLL.Core.Entities.Meta.Abstractions.FieldAssociableElement fieldAssociableElement, bool forceUpdate) =>
-                Enumerable.Empty<CalreVik.Framework.ExecutionMessages.IMessage>();
-
-            public IEnumerable<CalreVik.Framework.ExecutionMessages.IMessage> RecomputeCompositeKeyForMetadataType(CalreVik.BLL.Core.Entities.Meta.MetadataType metadataType) =>
-                Enumerable.Empty<CalreVik.Framework.ExecutionMessages.IMessage>();
-
-            public IEnumerable<CalreVik.Framework.ExecutionMessages.IMessage> RecomputeCompositeKeyForAssociationDefinition(CalreVik.BLL.Core.Entities.Associations.AssociationDefinition associationDefinition)
-            {
-                AssociationDefinitionIds.Add(associationDefinition.Id);
-                return Enumerable.Empty<CalreVik.Framework.ExecutionMessages.IMessage>();
-            }
+            // The new optional key field has no value yet: it enters each key as NULL.
+            Assert.NotEqual(keyBefore, associations.GetByIdsFromDataBase(new List<long> { association.Id.Value }).Single().CompositeKey);
         }
 
         [Fact]
