@@ -539,7 +539,7 @@ namespace CalreVik.Front.UI.Controllers.Search
                 .Select(drmr => drmr.FieldCategoryId)
                 .ToList();
             // On sélectionne le métadonnées actif
-            var metadataType = MetadataTypeService.GetById(metadataTypeId);
+            var metadataType = MetadataTypeService.GetById(metadataTypeId, allowNonExisting: true);
             // An unknown metadata type gives an empty list rather than an error.
             if (metadataType is null) return fields;
 

@@ -498,7 +498,7 @@ namespace CalreVik.Front.UI.Controllers.Search
             // have no category.
             List<long?> fieldCategoryIds = drmrInfos.Select(drmr => drmr.FieldCategoryId).ToList();
 
-            MetadataType? metadataType = MetadataTypeService.GetById(metadataTypeId);
+            MetadataType? metadataType = MetadataTypeService.GetById(metadataTypeId, allowNonExisting: true);
 
             if(metadataType == null)
             {

@@ -122,7 +122,7 @@ namespace CalreVik.Tests.FrontUI.Views
         [Fact]
         public async Task The_field_list_of_an_advanced_search_filter_reads_its_fields_with_no_filter_typed()
         {
-            NewController<AdvancedSearchController>(out var httpContext, out _);
+            var controller = NewController<AdvancedSearchController>(out var httpContext, out _);
 
             var html = await ViewRenderingTests.Render(httpContext, null, "AdvancedSearch", "~/Views/AdvancedSearch/_AdvancedSearchFieldsFilter.cshtml", null, isMainPage: false);
 
@@ -134,6 +134,8 @@ namespace CalreVik.Tests.FrontUI.Views
             var output = await node.StandardOutput.ReadToEndAsync();
             await node.WaitForExitAsync();
             Assert.Equal("{\"text\":\"\",\"metadataTypeId\":\"\"}", output.Trim());
+            // The action answers that read, with no type chosen, with no field.
+            Assert.Empty(controller.GetFields(0, ""));
         }
 
         [Fact]
