@@ -92,7 +92,7 @@ namespace CalreVik.DAL.Migrations.Seeding.TestData
         }
 
         /// <summary>
-        /// This runs at 34000, far after MetadataInstanceExampleSeeding at -10000; the Responsible
+        /// This runs at 34000, far before MetadataInstanceExampleSeeding at -10000 (the highest priority runs first); the Responsible
         /// value those instances set depends on this field existing.
         /// </summary>
         public override int Priority => 34000;
