@@ -145,19 +145,8 @@ namespace CalreVik.Tests.FrontUI.Import
             var container = _backEnd.Container;
             var technology = container.Resolve<IScheduleTechnologyService>().GetByCategory("Csv").First(t => t.InternalName == "Csv_Metadata_Automatic");
             var userId = container.Resolve<IUserService>().GetByLogin("Admin").Id;
-            var agentId = container.Resolve<IScheduleAgentManagementService>().Save(new ScheduleAgent(container.Resolve<IEntityTranslationProvider>())
-            {
-                InternalName = "agent-" + Guid.NewGuid().ToString("N"), Url = "http://localhost", Port = 1
-            }).ScheduleAgentId;
             // A scheduled CSV import, run by its agent, whose schedule holds none of its CSV settings.
-            var scheduleId = container.Resolve<ISchedulesManagementService>().Save(new SchedulesEntry
-            {
-                ScheduleFrequencyId = container.Resolve<IScheduleFrequencyService>().GetByName("Immediate").Id, UserId = userId,
-                ScheduleTechnologyId = technology.Id, ScheduleAgentId = agentId, DomainId = container.Resolve<IDomainService>().GetAllOrdered().First().Id,
-                Alias = "csv-" + Guid.NewGuid().ToString("N"), SelectedDays = new List<DayOfWeek>()
-            }).Id;
-            var executionId = container.Resolve<IScheduleExecutionHistoriesManagementService>()
-                .Save(scheduleId, userId, "BeingImported", startTime: DateTime.UtcNow);
+            var executionId = NewRunningExecution(technology, userId, "csv-");
 
             // The web host adds the front registrations, which hold the address provider of the import's email.
             using var scope = container.BeginLifetimeScope(builder =>
@@ -180,6 +169,20 @@ namespace CalreVik.Tests.FrontUI.Import
             var container = _backEnd.Container;
             var technology = container.Resolve<IScheduleTechnologyService>().GetAll().Single(t => t.InternalName == "PostgreSQL");
             var userId = container.Resolve<IUserService>().GetByLogin("Admin").Id;
+            var executionId = NewRunningExecution(technology, userId, "cancelled-");
+            var engine = container.ResolveKeyed<IMappingEngineService>("Bdd");
+            // The harvested database and its schema, as the agent's result holds them.
+            var result = new CartographyResult();
+            result.AddElement(new DatabaseElement { Name = "sales", Schemata = new List<SchemaElement> { new SchemaElement { Name = "public" } } });
+
+            // The run was aborted: the connectivity job records the cancellation as the run's Aborted status.
+            Assert.Throws<OperationCanceledException>(() => engine.MapAndSave(result, executionId, new CancellationToken(true), userId, technology.InternalName));
+        }
+
+        // A schedule of the technology, run by its own agent, with an execution being imported; answers the execution's id.
+        private long? NewRunningExecution(ScheduleTechnology technology, long? userId, string aliasPrefix)
+        {
+            var container = _backEnd.Container;
             var agentId = container.Resolve<IScheduleAgentManagementService>().Save(new ScheduleAgent(container.Resolve<IEntityTranslationProvider>())
             {
                 InternalName = "agent-" + Guid.NewGuid().ToString("N"), Url = "http://localhost", Port = 1
@@ -188,17 +191,10 @@ namespace CalreVik.Tests.FrontUI.Import
             {
                 ScheduleFrequencyId = container.Resolve<IScheduleFrequencyService>().GetByName("Immediate").Id, UserId = userId,
                 ScheduleTechnologyId = technology.Id, ScheduleAgentId = agentId, DomainId = container.Resolve<IDomainService>().GetAllOrdered().First().Id,
-                Alias = "cancelled-" + Guid.NewGuid().ToString("N"), SelectedDays = new List<DayOfWeek>()
+                Alias = aliasPrefix + Guid.NewGuid().ToString("N"), SelectedDays = new List<DayOfWeek>()
             }).Id;
-            var executionId = container.Resolve<IScheduleExecutionHistoriesManagementService>()
+            return container.Resolve<IScheduleExecutionHistoriesManagementService>()
                 .Save(scheduleId, userId, "BeingImported", startTime: DateTime.UtcNow);
-            var engine = container.ResolveKeyed<IMappingEngineService>("Bdd");
-            // The harvested database and its schema, as the agent's result holds them.
-            var result = new CartographyResult();
-            result.AddElement(new DatabaseElement { Name = "sales", Schemata = new List<SchemaElement> { new SchemaElement { Name = "public" } } });
-
-            // The run was aborted: the connectivity job records the cancellation as the run's Aborted status.
-            Assert.Throws<OperationCanceledException>(() => engine.MapAndSave(result, executionId, new CancellationToken(true), userId, technology.InternalName));
         }
     }
 }
