@@ -98,6 +98,28 @@ namespace CalreVik.Tests.FrontUI.Administration
         }
 
         [Fact]
+        public void A_selected_role_refused_in_a_bulk_delete_stays_selected()
+        {
+            var container = _backEnd.Container;
+            var roles = container.Resolve<IRoleService>();
+            var reviewer = SaveRole("Reviewer role");
+            container.Resolve<IUserRoleService>().SaveList(new List<UserRole> { new UserRole(roles, container.Resolve<IDomainService>())
+            {
+                RoleId = reviewer, UserId = container.Resolve<IUserService>().GetByLogin("Admin").Id, DomainId = container.Resolve<IDomainService>().GetCommonDomain().Id
+            } });
+            var controller = NewRolesController();
+            var navigation = (INavigationContextManager)controller.HttpContext.RequestServices.GetService(typeof(INavigationContextManager));
+            var administrator = roles.GetByName("Administrator").Id.Value;
+            navigation.SelectedRoleIds = new List<long> { administrator, reviewer };
+
+            controller.RolesDelete(new List<long> { administrator });
+
+            var selected = navigation.SelectedRoleIds.ToList();
+            NewRolesController().RolesDelete(new List<long> { reviewer });
+            Assert.Equal(new[] { administrator, reviewer }, selected);
+        }
+
+        [Fact]
         public void A_role_given_to_a_workflow_transition_lists_that_workflow_in_its_usage_popin()
         {
             // The workflow's records take the acting user, whom the web app reads from the request.

@@ -605,21 +605,23 @@ namespace CalreVik.Front.UI.Areas.Administration.Controllers
                 return Ok(notifications);
             }
 
-            // Navigation state only needs updating when at least one of the roles being deleted is
-            // part of the user's current selection.
-            var hasCurrentRolesChange = NavigationContextManager.SelectedRoleIds.Intersect(roleIds).Any();
-            // This is true when every selected role is in the deletion list. With no selected
-            // roles, Except yields nothing and this is also true, but hasCurrentRolesChange is
-            // then false, so nothing is refreshed.
-            var shouldRefreshContext = !NavigationContextManager.SelectedRoleIds.Except(roleIds).Any();
-
             var currentUserId = NavigationContextManager.UserId.Value;
             // The deletions are done before the navigation update, so that the reloaded rights no
             // longer include the deleted roles.
             var results = _roleManagementService.RolesDelete(roleIds, currentUserId).ToList();
+            // A refused or failed role stays selected; the results come one per id, in order.
+            var deletedRoleIds = roleIds.Where((id, index) => results[index].ActionStatus == RoleManageResultEnum.DeleteSuccess).ToList();
+
+            // Navigation state only needs updating when at least one of the roles deleted is
+            // part of the user's current selection.
+            var hasCurrentRolesChange = NavigationContextManager.SelectedRoleIds.Intersect(deletedRoleIds).Any();
+            // This is true when every selected role was deleted. With no selected
+            // roles, Except yields nothing and this is also true, but hasCurrentRolesChange is
+            // then false, so nothing is refreshed.
+            var shouldRefreshContext = !NavigationContextManager.SelectedRoleIds.Except(deletedRoleIds).Any();
 
             //Update navigation context
-            ManageNavigationRightsOnRolesDelete(roleIds, hasCurrentRolesChange, shouldRefreshContext);
+            ManageNavigationRightsOnRolesDelete(deletedRoleIds, hasCurrentRolesChange, shouldRefreshContext);
             // A portal menu is only dropped when it exists in the session. It is rebuilt on the
             // next request.
             if (results.Any(r => r.RefreshPortal))
