@@ -324,6 +324,29 @@ namespace CalreVik.Tests.FrontUI.AdvancedModule
         }
 
         [Fact]
+        public void A_link_left_without_its_source_side_still_loads_its_tracking_details_on_its_page()
+        {
+            var source = _metadataInstances.GetById(Create("Ledger " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value, false, true);
+            var item = _metadataInstances.GetById(Create("Journal " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value, false, true);
+            var definition = _backEnd.Container.Resolve<CalreVik.BLL.Services.Associations.DefinitionSearch.IAssociationDefinitionSearchService>().GetSourceTargetAssociationDefinitionFor(source.MetadataType, item.MetadataType);
+            var link = _backEnd.Container.Resolve<CalreVik.BLL.Services.Associations.AssociationInstanceManagement.IAssociationInstanceManagementService>()
+                .SaveWithoutFieldValues(definition, source, item, definition.ElementDefinitions.Single(e => e.AssociationLinkTermination.InternalName == "Target").AssociationLinkTerminationId.Value, 1).AssociationInstanceId.Value;
+            var services = _httpContext.RequestServices;
+            var association = services.GetRequiredService<CalreVik.BLL.Core.Services.Abstractions.Associations.IAssociationInstanceService>().GetById(link, true, true);
+            association.InstanceElements.RemoveAll(e => e.ElementDefinition.IsParentOrSource);
+            var structure = services.GetRequiredService<CalreVik.BLL.Services.Associations.Structure.IAssociationDefinitionStructureService>().GetAssociationDefinitionStructure(
+                new CalreVik.BLL.Services.Associations.Structure.AssociationDefinitionStructureParameters(association.AssociationDefinition, loadFieldDetails: true));
+            var model = new CalreVik.Front.UI.Areas.Common.Models.Associations.AssociationInstanceActionViewModel(services.GetRequiredService<CalreVik.BLL.Services.FieldValues.IFieldValueEvaluator>(),
+                services.GetRequiredService<CalreVik.Front.BLL.MVC.Navigation.UriGenerator>(), services.GetRequiredService<IHttpContextAccessor>());
+
+            model.Load(association, structure, services.GetRequiredService<CalreVik.BLL.Core.Authentication.ITranslationContext>(), services.GetRequiredService<IUserService>(),
+                services.GetRequiredService<CalreVik.Front.BLL.Authentication.NavigationContext.IActiveUserRightsProvider>().GetNavigationRights(), _metadataInstances,
+                services.GetRequiredService<IMetadataUrlProvider>(), services.GetRequiredService<CalreVik.BLL.Services.Workflows.UpdateWorkflow.IUpdateWorkflowService>(), MetadataConsultationModes.AdvancedModule);
+
+            Assert.NotNull(model.TrackingDetails.CreationTime);
+        }
+
+        [Fact]
         public void A_second_hierarchy_search_of_the_same_service_keeps_to_the_domains_of_its_own_criteria()
         {
             var source = _metadataInstances.GetById(Create("Ledger " + Guid.NewGuid().ToString("N").Substring(0, 6)).Id.Value, false, true);

@@ -246,9 +246,8 @@ namespace CalreVik.Front.UI.Areas.Common.Models.Associations
             // Only null or empty falls back; a whitespace-only label is kept as is.
             if (displayableName == null || displayableName == "")
             {
-                // If no element matches, FirstOrDefault yields null and reading Metadata throws.
-                // Load's catch then logs the exception.
-                var initialMetadataInstanceForDefineAssociationName = associationInstance.InstanceElements.Where(ie => ie.ElementDefinition.IsParentOrSource || ie.ElementDefinition.AssociationLinkTermination.InternalName == "Neutral").FirstOrDefault().Metadata;
+                // If no element matches, there is no initial item and the label below stays as it is.
+                var initialMetadataInstanceForDefineAssociationName = associationInstance.InstanceElements.Where(ie => ie.ElementDefinition.IsParentOrSource || ie.ElementDefinition.AssociationLinkTermination.InternalName == "Neutral").FirstOrDefault()?.Metadata;
                 if(InitialMetadataInstance == null)
                 {
                     InitialMetadataInstance = initialMetadataInstanceForDefineAssociationName;
