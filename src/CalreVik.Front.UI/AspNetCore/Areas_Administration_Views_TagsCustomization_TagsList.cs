@@ -282,7 +282,7 @@ namespace AspNetCore
             );
             EndContext();
             // EditGrid sets IsVisible to true only on a new, untouched row. Calling change() after
-            // val() is what pushes the value into the bound model; without it the new tag keeps
+            // ticking the box is what pushes the value into the bound model; without it the new tag keeps
             // the model's own IsVisible value. It also expects a DescriptionLabel input in the
             // edited row.
             BeginContext(12688, 2199, true);
@@ -339,7 +339,7 @@ namespace AspNetCore
         if (e.model.isNew() && !e.model.dirty) {
             e.container
                 .find(""input[name=IsVisible]"") // get the input element for the field
-                .val(true) // set the value
+                .prop(""checked"", true) // tick the check box
                 .change(); // trigger change in order to notify the model binding
         }
 

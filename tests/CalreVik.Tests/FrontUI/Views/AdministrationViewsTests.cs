@@ -197,6 +197,33 @@ namespace CalreVik.Tests.FrontUI.Views
             Assert.Equal(new[] { 11L, 12L, 21L }, Newtonsoft.Json.JsonConvert.DeserializeObject<long[]>(output));
         }
 
+        [Fact]
+        public async Task A_new_tag_row_of_the_tags_list_starts_visible_in_its_model()
+        {
+            var httpContext = ViewRenderingTests.SignedInAdminHttpContext(_backEnd, out _, builder => builder.RegisterInstance(AdministrationRequest.UrlHelper()).As<IUrlHelper>());
+            var controller = ActivatorUtilities.CreateInstance<CalreVik.Front.UI.Areas.Administration.Controllers.TagsCustomization.TagsCustomizationController>(httpContext.RequestServices);
+            controller.ControllerContext = new ControllerContext { HttpContext = httpContext, RouteData = new RouteData() };
+            var result = Assert.IsType<ViewResult>(controller.TagsList());
+
+            var html = await ViewRenderingTests.Render(httpContext, "Administration", "TagsCustomization", result.ViewName, result.Model);
+
+            // The grid's edit handler on a new, untouched row. As in the browser, the visible check box is checked by its
+            // checked property (its value is only what it posts), and its change hands the model binding that state.
+            var start = html.IndexOf("function EditGrid(e)", StringComparison.Ordinal);
+            var function = html.Substring(start, html.IndexOf("function ConfirmHideTag()", start, StringComparison.Ordinal) - start);
+            var page = "function ChangeGrid() { } function $() { return { tooltip: function () { } }; }"
+                + "var box = { value: 'true', checked: false };"
+                + "var input = { val: function (v) { box.value = String(v); return input; }, prop: function (n, v) { box[n] = v; return input; },"
+                + " change: function () { console.log(JSON.stringify({ IsVisible: box.checked })); return input; } };"
+                + "var container = { find: function (s) { return s.indexOf('IsVisible') >= 0 ? input : [{ setAttribute: function () { } }]; } };";
+            var edit = "EditGrid({ model: { isNew: function () { return true; }, dirty: false }, container: container });";
+            using var node = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("node", new[] { "-e", page + function + edit })
+                { RedirectStandardOutput = true, RedirectStandardError = true });
+            var output = await node.StandardOutput.ReadToEndAsync();
+            await node.WaitForExitAsync();
+            Assert.Equal("{\"IsVisible\":true}", output.Trim());
+        }
+
         // The log viewer's folder of logs, as the NLog file targets give it in the web app.
         private sealed class LogFolder : ILoggingConfigurationManager
         {
