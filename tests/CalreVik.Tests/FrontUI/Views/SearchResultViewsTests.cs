@@ -139,6 +139,30 @@ namespace CalreVik.Tests.FrontUI.Views
         }
 
         [Fact]
+        public async Task Two_advanced_search_filters_added_before_the_first_one_arrives_each_get_their_own_handlers()
+        {
+            var controller = NewController<AdvancedSearchController>(out var httpContext, out _);
+
+            var html = await ViewRenderingTests.Render(httpContext, null, "AdvancedSearch", "~/Views/AdvancedSearch/_AdvancedSearchFieldsFilter.cshtml", null, isMainPage: false);
+
+            // The add button raises the counter and asks for a row; the two answers arrive once both rows are asked for.
+            var start = html.IndexOf("function createFilter()", System.StringComparison.Ordinal);
+            var function = html.Substring(start, html.IndexOf("function GetParamsForField(val)", start, System.StringComparison.Ordinal) - start);
+            var page = "var bound = [], requests = [], fieldFiltersCount = 0;"
+                + "function $(selector) { return { append: function () { }, on: function (name) { bound.push(selector + ' ' + name); } }; }"
+                + "$.ajax = function (request) { requests.push(request); };"
+                + "function showSpinner() { } function hideSpinner() { } function hideFirstOperator() { } function DefineHeightResult() { }"
+                + "function removeFilter() { } function validateText() { }";
+            var clicks = "createFilter(); fieldFiltersCount++; createFilter(); requests[0].success('row'); requests[1].success('row');"
+                + "console.log(JSON.stringify(bound));";
+            using var node = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("node", new[] { "-e", page + function + clicks })
+                { RedirectStandardOutput = true, RedirectStandardError = true });
+            var output = await node.StandardOutput.ReadToEndAsync();
+            await node.WaitForExitAsync();
+            Assert.Equal(new[] { "#Delete_0 click", "#Value_0 input", "#Delete_1 click", "#Value_1 input" }, Newtonsoft.Json.JsonConvert.DeserializeObject<string[]>(output));
+        }
+
+        [Fact]
         public void The_search_bars_action_redirects_to_a_search_by_content_that_answers_the_get_of_the_redirect()
         {
             var controller = NewController<SearchActionController>(out var httpContext, out _);
