@@ -1093,7 +1093,7 @@ WriteAttributeValue("", 7864, Model.RedirectUrl, 7864, 18, false);
             EndContext();
             BeginContext(21418, 124, false);
 #line 652 "aspNetCore\Areas\ImpactAnalysis\Views\ImpactAnalysis\IndexGoJS.cshtml"
-                                       Write(Html.Raw(Html.TranslationString("UI.AdvancedModule.ImpactAnalysis", "hidePropertiesView")));
+                                       Write(Html.Raw(JavaScriptEncoder.Default.Encode(Html.TranslationString("UI.AdvancedModule.ImpactAnalysis", "hidePropertiesView"))));
 
 #line default
 #line hidden
@@ -1114,7 +1114,7 @@ WriteAttributeValue("", 7864, Model.RedirectUrl, 7864, 18, false);
             EndContext();
             BeginContext(21944, 124, false);
 #line 661 "aspNetCore\Areas\ImpactAnalysis\Views\ImpactAnalysis\IndexGoJS.cshtml"
-                                       Write(Html.Raw(Html.TranslationString("UI.AdvancedModule.ImpactAnalysis", "showPropertiesView")));
+                                       Write(Html.Raw(JavaScriptEncoder.Default.Encode(Html.TranslationString("UI.AdvancedModule.ImpactAnalysis", "showPropertiesView"))));
 
 #line default
 #line hidden

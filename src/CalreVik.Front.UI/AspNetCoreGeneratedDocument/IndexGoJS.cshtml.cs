@@ -585,7 +585,7 @@ WriteAttributeValue("", 9035, Model.RedirectUrl, 9035, 18, false);
             WriteLiteral("\",\r\n                data: parameters,\r\n                success: function (data) {\r\n                    $(\'#content-properties\').html(data);\r\n                    editPropertiesView = true;\r\n                    showPropertyView();\r\n                },\r\n                error: function () {\r\n                    console.log(\"error\");\r\n                }\r\n            });\r\n        }\r\n        else if (propertyViewEnum == parameter) {\r\n            editPropertiesView = false;\r\n            hidePropertyView();\r\n        }\r\n    }\r\n\r\n    function ShowPropertiesViewBtnAction() {\r\n        var spanLabelButton = document.getElementById(\'btnPropertiesViewLabel\')\r\n        if (showPropertiesView == false) {\r\n            $(\'#iconPropertiesView\').removeClass(\"iconBtn\")\r\n            $(\'#iconPropertiesView\').addClass(\"iconBtn-info\")\r\n            showPropertiesView = true;\r\n            spanLabelButton.innerText = \'");
 #nullable restore
 #line 513 "C:\Tree\META_MODELS_DEV\FRONT\Areas\ImpactAnalysis\Views\ImpactAnalysis\IndexGoJS.cshtml"
-                                    Write(Html.Raw(Html.TranslationString("UI.AdvancedModule.ImpactAnalysis", "hidePropertiesView")));
+                                    Write(Html.Raw(global::System.Text.Encodings.Web.JavaScriptEncoder.Default.Encode(Html.TranslationString("UI.AdvancedModule.ImpactAnalysis", "hidePropertiesView"))));
 
 #line default
 #line hidden
@@ -604,7 +604,7 @@ WriteAttributeValue("", 9035, Model.RedirectUrl, 9035, 18, false);
             spanLabelButton.innerText= '");
 #nullable restore
 #line 524 "C:\Tree\META_MODELS_DEV\FRONT\Areas\ImpactAnalysis\Views\ImpactAnalysis\IndexGoJS.cshtml"
-                                 Write(Html.Raw(Html.TranslationString("UI.AdvancedModule.ImpactAnalysis", "showPropertiesView")));
+                                 Write(Html.Raw(global::System.Text.Encodings.Web.JavaScriptEncoder.Default.Encode(Html.TranslationString("UI.AdvancedModule.ImpactAnalysis", "showPropertiesView"))));
 
 #line default
 #line hidden
