@@ -77,9 +77,9 @@ namespace AspNetCore
 #line default
 #line hidden
 #line 17 "CalreVik.Front.UI/Areas/Technical/Views/Administration/RuntimeInfos.cshtml"
-                 // An entry with an empty key prints its value without the " : " label. A null key
-                 // is not equal to string.Empty, so it still gets the separator.
-                 if (elements.Key != string.Empty)
+                 // An entry with a blank key (an empty line) prints its value without the " : "
+                 // label.
+                 if (!string.IsNullOrWhiteSpace(elements.Key))
                 {
                     
 

@@ -36,6 +36,17 @@ namespace CalreVik.Tests.FrontUI.Technical
         }
 
         [Fact]
+        public async Task A_second_empty_line_of_the_runtime_infos_renders_as_a_blank_line_too()
+        {
+            var model = Assert.IsType<RuntimeInfosViewModel>(Assert.IsType<ViewResult>(AdministrationRequest.NewController<AdministrationController>(_backEnd).RuntimeInfos()).Model);
+
+            model.AddEmptyLine();
+
+            var html = await ViewRenderingTests.Render(ViewRenderingTests.SignedInAdminHttpContext(_backEnd, out _), "Technical", "Administration", "RuntimeInfos", model);
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(html, "\n {16}<br />").Count);
+        }
+
+        [Fact]
         public async Task The_data_maintenance_page_tells_that_the_update_of_the_composite_keys_ended()
         {
             var httpContext = ViewRenderingTests.SignedInAdminHttpContext(_backEnd, out _, builder => builder.RegisterType<MessageModelFactory>());

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using CalreVik.Front.BLL.MVC.Models;
 using Microsoft.AspNetCore.Http;
 
@@ -23,10 +24,11 @@ public class RuntimeInfosViewModel : CalreVikViewModelBase
     }
 
     /// <summary>
-    /// The empty key falls under the same uniqueness rule as any other.
+    /// Each empty line takes a blank key one space longer than the one before ("", " ", ...), so
+    /// the keys stay unique.
     /// </summary>
     public void AddEmptyLine()
     {
-        this.Add("", "");
+        this.Add(new string(' ', this.Informations.Keys.Count(string.IsNullOrWhiteSpace)), "");
     }
 }
