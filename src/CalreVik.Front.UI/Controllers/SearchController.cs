@@ -238,10 +238,11 @@ public class SearchController : SearchControllerBase
         metadataInstances = metadataInstances.Where(mi => domainRoleRight.Any(mtr => mtr.MetadataTypeId == mi.MetadataTypeId && mtr.DomainId == mi.GetDomainId())).ToList();
 
         // Case-sensitive and whole-word both keep instances where a clear-string value contains
-        // the text exactly as typed, using string.Contains.
+        // the text, using invariant culture. The comparison ignores case unless case-sensitive is
+        // also set.
         if (postedData.caseSensitiveOption || postedData.fullTextOption)
         {
-            metadataInstances = metadataInstances.Where(f => f.FieldValues.GetList(FieldValuesFilterEnum.OnlyActive).Any(fv => fv.Field.DataType.IsClearString() && fv.Value.Contains(postedData.text))).ToList();
+            metadataInstances = metadataInstances.Where(f => f.FieldValues.GetList(FieldValuesFilterEnum.OnlyActive).Any(fv => fv.Field.DataType.IsClearString() && fv.Value.Contains(postedData.text, postedData.caseSensitiveOption ? StringComparison.InvariantCulture : StringComparison.InvariantCultureIgnoreCase))).ToList();
         }
         // Starts-with checks the start of the whole value, using invariant culture. The comparison
         // ignores case unless case-sensitive is also set.

@@ -194,6 +194,22 @@ namespace CalreVik.Tests.FrontUI.Views
         }
 
         [Fact]
+        public void A_whole_word_search_without_case_sensitivity_keeps_an_item_whose_text_differs_in_case()
+        {
+            var controller = NewController<SearchController>(out _, out var navigation);
+            var posted = new FilterMetadataSearchResultsViewModel
+            {
+                text = "COTISATION", fullTextOption = true, fieldsMetadataTypes = new string[0],
+                roleDomains = navigation.ActiveRoleIdsForCurrentDomain.Select(r => r + ";" + navigation.ActiveDomain.Id).ToArray(),
+                workflowState = _backEnd.Container.Resolve<CalreVik.BLL.Core.Services.Abstractions.Workflows.IStateService>().GetAll().Select(s => s.Id + ";" + s.WorkflowId).ToArray()
+            };
+
+            var model = Assert.IsType<MetadataSearchResultsViewModel>(Assert.IsType<PartialViewResult>(controller.GetFilteredSearchResult(posted)).Model);
+
+            Assert.Contains(model.MetadataBlocks.SelectMany(b => b.MetadataList), m => m.MainLabel == "Cotisation");
+        }
+
+        [Fact]
         public void A_full_text_search_of_the_start_of_a_word_finds_no_item_and_suggests_the_items_with_a_word_that_starts_so()
         {
             var controller = NewController<FullTextSearchController>(out _, out _);
