@@ -12,7 +12,7 @@ namespace CalreVik.Front.BLL.Graph.Mapping
       var telerikGraph = new VegaGraphModel
       {
         Nodes = GetNodes(graphModel.Nodes),
-        Links = GetLinks(graphModel.Links)
+        Links = GetLinks(graphModel.Nodes.ToList(), graphModel.Links)
       };
 
       return telerikGraph;
@@ -33,12 +33,12 @@ namespace CalreVik.Front.BLL.Graph.Mapping
     /// <summary>
     /// Unlike the other converter, neutral links are not deduplicated here.
     /// </summary>
-    private IEnumerable<VegaLinkViewModel> GetLinks(IEnumerable<GraphLinkModel> linkModels)
+    private IEnumerable<VegaLinkViewModel> GetLinks(List<GraphNodeModel> nodeModels, IEnumerable<GraphLinkModel> linkModels)
     {
       var telerikLinks = linkModels.Select(l =>
       {
         var telerikLink = new VegaLinkViewModel();
-        telerikLink.LoadFromGraphLinkModel(l);
+        telerikLink.LoadFromGraphLinkModel(nodeModels, l);
         return telerikLink;
       });
 

@@ -302,5 +302,21 @@ namespace CalreVik.Tests.FrontUI.ImpactAnalysis
 
             Assert.IsNotType<ViewResult>(NewController<PortalMetadataController>(_backEnd.Container, navigation).RelatedMetadata(null, null));
         }
+
+        [Fact]
+        public void A_graph_converted_to_the_vega_model_links_its_nodes_by_their_position()
+        {
+            var graph = new GraphModel
+            {
+                Nodes = new List<GraphNodeModel> { new GraphNodeModel { Id = "U1", Type = "User" }, new GraphNodeModel { Id = "R1", Type = "Role" } },
+                Links = new List<GraphLinkModel> { new GraphLinkModel("U1", "R1") }
+            };
+
+            var vega = new CalreVik.Front.BLL.Graph.Mapping.VegaGraphConverter().Get(graph);
+
+            Assert.Equal(new long[] { 1, 1 }, vega.Nodes.Select(n => n.ElementId));
+            var link = Assert.Single(vega.Links);
+            Assert.Equal((0L, 1L), (link.source, link.target));
+        }
     }
 }

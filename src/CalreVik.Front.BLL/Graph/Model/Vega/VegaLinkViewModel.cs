@@ -11,13 +11,13 @@ public class VegaLinkViewModel
     public long target { get; set; }
 
     /// <summary>
-    /// Drops the first character of each end id and parses the rest as a number, e.g. "x12" gives
-    /// 12; an end id that is empty or not numeric after that character throws.
+    /// Ends are resolved to the positions in the node list of the nodes whose id is the link's
+    /// From and To, e.g. "U12"; FindIndex gives -1 when no node matches.
     /// </summary>
-    public void LoadFromGraphLinkModel(GraphLinkModel linkModel)
+    public void LoadFromGraphLinkModel(List<GraphNodeModel> nodeModels, GraphLinkModel linkModel)
     {
-        source = Convert.ToInt64(linkModel.From.Substring(1));
-        target = Convert.ToInt64(linkModel.To.Substring(1));
+        source = nodeModels.FindIndex(n => n.Id == linkModel.From);
+        target = nodeModels.FindIndex(n => n.Id == linkModel.To);
     }
 
     public void LoadUserGroupInUserGroupLink(List<VegaNodeViewModel> nodes,

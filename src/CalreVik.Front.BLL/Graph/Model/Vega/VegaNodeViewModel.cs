@@ -30,11 +30,12 @@ public class VegaNodeViewModel
     public int? NumberOfActiveUser { get; set; }
 
     /// <summary>
-    /// Convert.ToInt64 throws when the node id is not numeric text.
+    /// Drops the one-letter prefix of the node id, e.g. "U12" gives 12; Convert.ToInt64 throws when
+    /// the rest is not numeric text.
     /// </summary>
     public void LoadFromGraphNodeModel(GraphNodeModel nodeModel)
     {
-        ElementId = Convert.ToInt64(nodeModel.Id);
+        ElementId = Convert.ToInt64(nodeModel.Id.Substring(1));
         Label = nodeModel.Label;
         Color = nodeModel.Color;
         Type = nodeModel.Type;
