@@ -32,7 +32,7 @@ namespace CalreVik.Front.BLL.MVC.Navigation
                 // Throws UriFormatException if the setting is not an absolute URL.
                 var uri = new Uri(absolutUrl);
                 var fixedHostString = new HostString(uri.Authority);
-                return LinkGenerator.GetUriByAction(action, controller, values, uri.Scheme, fixedHostString, default(PathString), fragment, options);
+                return LinkGenerator.GetUriByAction(action, controller, values, uri.Scheme, fixedHostString, PathString.FromUriComponent(uri), fragment, options);
             }
 
             return LinkGenerator.GetUriByAction(HttpContext, action, controller, values, scheme, host, pathBase, fragment, options);

@@ -210,6 +210,21 @@ namespace CalreVik.Tests.FrontUI.Views
         }
 
         [Fact]
+        public void A_link_made_with_no_request_keeps_the_port_and_base_path_of_the_portals_absolute_url()
+        {
+            NewController<SearchActionController>(out var httpContext, out _);
+            var links = httpContext.RequestServices.GetRequiredService<LinkGenerator>();
+            CalreVik.Front.BLL.MVC.Navigation.UriGenerator WithPortalAt(string url) =>
+                new(links, Import.ScheduleControllerTests.Answering<IHttpContextAccessor>.With((method, args) => null),
+                    Import.ScheduleControllerTests.Answering<CalreVik.BLL.Core.Services.Abstractions.Settings.IApplicationSettingService>.With((method, args) => url));
+
+            Assert.Equal("http://portal.example:8080/catalogue/Search/MetadataSearchResults?content=tax",
+                WithPortalAt("http://portal.example:8080/catalogue").GetUriByAction("MetadataSearchResults", "Search", new { content = "tax" }));
+            Assert.Equal("http://portal.example/Search/MetadataSearchResults?content=tax",
+                WithPortalAt("http://portal.example/").GetUriByAction("MetadataSearchResults", "Search", new { content = "tax" }));
+        }
+
+        [Fact]
         public void A_full_text_search_of_the_start_of_a_word_finds_no_item_and_suggests_the_items_with_a_word_that_starts_so()
         {
             var controller = NewController<FullTextSearchController>(out _, out _);
