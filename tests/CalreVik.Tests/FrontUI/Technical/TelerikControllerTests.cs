@@ -68,6 +68,17 @@ namespace CalreVik.Tests.FrontUI.Technical
             Assert.Equal("Anna", users.GetById(user.Id.Value).FirstName);
         }
 
+        [Fact]
+        public void The_vega_graph_structure_is_answered_as_a_specification_object()
+        {
+            var controller = ActivatorUtilities.CreateInstance<VegaGraphController>(new AutofacServiceProvider(_backEnd.Container.BeginLifetimeScope()));
+
+            var answer = Newtonsoft.Json.Linq.JToken.Parse(Newtonsoft.Json.JsonConvert.SerializeObject(controller.GraphStructure().Value));
+
+            Assert.Equal(Newtonsoft.Json.Linq.JTokenType.Object, answer.Type);
+            Assert.NotNull(answer["$schema"]);
+        }
+
         // The check the controller's attributes put before its actions, for the user signed in with the roles he holds in one domain.
         private IActionResult Authorize(User user)
         {

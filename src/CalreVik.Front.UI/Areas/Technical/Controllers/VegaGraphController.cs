@@ -7,6 +7,7 @@ using System.Linq;
 using CalreVik.BLL.Core.Entities.Users;
 using CalreVik.Front.UI.Areas.Technical.Data.GraphSamples;
 using CalreVik.Front.UI.Areas.Technical.Models;
+using Newtonsoft.Json.Linq;
 
 namespace CalreVik.Front.UI.Areas.Technical.Controllers
 {
@@ -43,7 +44,7 @@ namespace CalreVik.Front.UI.Areas.Technical.Controllers
 
         public JsonResult GraphStructure()
         {
-            var expectedData = VegaGraphExample.VegaGraphStructure;
+            var expectedData = JObject.Parse(VegaGraphExample.VegaGraphStructure);
             var jsonResponse = new JsonResult(expectedData);
             return jsonResponse;
         }
