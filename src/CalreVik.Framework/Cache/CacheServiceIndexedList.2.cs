@@ -74,10 +74,13 @@ namespace CalreVik.Framework.Cache
         /// </summary>
         public IEnumerable<TBLLType> GetEnumerable<TDALType, TBLLType, TKey>(string itemCollectionKey, Func<IList<TDALType>> loadDataMethod, BaseMapper<TDALType, TBLLType> itemMapper, Func<TBLLType, TKey> keySelector, int? lifetimeMinutes = null) where TDALType : class where TBLLType : class
         {
-            // This returns the live Values view of the cached dictionary, so later item updates
-            // show through it.
-            var dictionary = GetDictionary(itemCollectionKey, loadDataMethod, itemMapper, keySelector, lifetimeMinutes);
-            return dictionary.Values;
+            // This copies the values under the lock, so an item update made while the caller
+            // enumerates them does not break the enumeration.
+            lock (LockObject)
+            {
+                var dictionary = GetDictionary(itemCollectionKey, loadDataMethod, itemMapper, keySelector, lifetimeMinutes);
+                return dictionary.Values.ToList();
+            }
         }
 
         /// <summary>

@@ -82,15 +82,18 @@ namespace CalreVik.Framework.Cache
         }
         
         /// <summary>
-        /// Returns the live Values view of the cached dictionary, so later item updates show
-        /// through it.
+        /// Returns the values as they are now, copied under the lock, so an item update made
+        /// while the caller enumerates them does not break the enumeration.
         /// </summary>
         public IEnumerable<TBLLType> GetEnumerable<TDALType, TBLLType, TKey>(string itemCollectionKey,
             Func<IList<TDALType>> loadDataMethod, BaseMapper<TDALType, TBLLType> itemMapper,
             Func<TBLLType, TKey> keySelector, int? lifetimeMinutes = null
         ) where TDALType : class where TBLLType : class
         {
-            return GetDictionary(itemCollectionKey, loadDataMethod, itemMapper, keySelector, lifetimeMinutes).Values;
+            lock(LockObject)
+            {
+                return GetDictionary(itemCollectionKey, loadDataMethod, itemMapper, keySelector, lifetimeMinutes).Values.ToList();
+            }
         }
         
         /// <summary>

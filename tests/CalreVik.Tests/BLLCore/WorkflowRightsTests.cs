@@ -56,5 +56,27 @@ namespace CalreVik.Tests.BLLCore
             Assert.Equal(new long?[] { 1 }, service.GetByTransitionId(20, onlyAllowed: true).Select(r => r.RoleId));
             Assert.Equal(2, service.GetByTransitionsIds(new() { 20, 21 }, onlyAllowed: true).Count());
         }
+
+        [Fact]
+        public void A_right_saved_while_the_rights_are_read_leaves_the_reading_whole()
+        {
+            var service = NewService();
+            service.SaveList(new[]
+            {
+                new RoleRightWorkflowTransition { TransitionId = 30, RoleId = 1, AllowExecution = true },
+                new RoleRightWorkflowTransition { TransitionId = 30, RoleId = 2, AllowExecution = true },
+            });
+
+            var read = 0;
+            foreach (var right in service.GetAll())
+            {
+                // Another request saves a right in the middle of this reading.
+                if (read++ == 0)
+                    service.Save(new RoleRightWorkflowTransition { TransitionId = 31, RoleId = 1, AllowExecution = true });
+            }
+
+            Assert.Equal(2, read);
+            Assert.Equal(3, service.GetAll().Count());
+        }
     }
 }
