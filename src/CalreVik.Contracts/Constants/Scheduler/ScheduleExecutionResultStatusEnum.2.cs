@@ -6,16 +6,17 @@ namespace CalreVik.Contracts.Constants.Scheduler
     public enum ScheduleExecutionResultStatusEnum
     {
         /// <summary>
-        /// AllExceptDeleted has a value of its own, distinct from All and from every single status.
+        /// Each status is a bit of its own; All holds every status and AllExceptDeleted every
+        /// status but Deleted.
         /// </summary>
-        All = 7,
-        AllExceptDeleted = 8,
-        Added = 0,
-        Deleted = 1,
-        Updated = 2,
-        InError = 3,
-        InWarning = 4,
-        Ok = 5,
-        Info = 6
+        All = 127,
+        AllExceptDeleted = 125,
+        Added = 1,
+        Deleted = 2,
+        Updated = 4,
+        InError = 8,
+        InWarning = 16,
+        Ok = 32,
+        Info = 64
     }
 }
