@@ -24,12 +24,12 @@ namespace CalreVik.BLL.Services.RealTimeNotifications
 		/// </summary>
 		public async void RefreshPortal(bool redirect, bool onlyActingUser = false)
 		{
-			// Throws before the try block, so a missing user id is not caught by the logger below.
-			var userId = NavigationContextManager.UserId.GetValueOrThrow("Impossible to retrieve the id of the connected user");
-
-			Logger.Info($@"Reloading the portal menu on a user action, userId {userId} (Redirection : {redirect})");
 			try
 			{
+				// Inside the try, so a missing user id is logged by the catch below.
+				var userId = NavigationContextManager.UserId.GetValueOrThrow("Impossible to retrieve the id of the connected user");
+
+				Logger.Info($@"Reloading the portal menu on a user action, userId {userId} (Redirection : {redirect})");
 				var connectionId =
 					UserConnectionManager.GetUserConnections(userId.ToString());
 
