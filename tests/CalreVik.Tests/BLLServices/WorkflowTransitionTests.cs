@@ -229,5 +229,44 @@ namespace CalreVik.Tests.BLLServices
 
             Assert.Equal(new long[] { 1001 }, deleted);
         }
+
+        [Fact]
+        public void Applying_a_workflow_that_an_item_leaves_saves_and_clears_that_item_once()
+        {
+            var container = _backEnd.Container;
+            var translations = container.Resolve<IEntityTranslationProvider>();
+            var stateService = Answering<IStateService>.With((method, args) => new State(translations) { Id = (long)args[0] });
+            var workflow = new Workflow(translations)
+            {
+                Id = 3, DefaultTransitionId = 300, States = new List<State> { new State(translations) { Id = 30 } },
+                MetadataTypesWorkflows = new List<MetadataTypesWorkflow> { new MetadataTypesWorkflow(container.Resolve<IEventTriggerService>()) { WorkflowId = 3, MetadataTypeId = 301, EventTriggerId = 1 } }
+            };
+            // An item still in the workflow's state whose type is no longer linked to it: the workflow leaves it.
+            var leaving = new MetadataInstance(container.Resolve<ITranslationContext>(), container.Resolve<IFieldService>(),
+                container.Resolve<IMetadataTypeService>(), container.Resolve<IStateService>(), container.Resolve<IDomainService>()) { Id = 3002, MetadataTypeId = 302, StateId = 30 };
+            List<IWorkflowApplicable> saved = null, cleared = null;
+            var engine = new WorkflowEngine(
+                Answering<IWorkflowService>.With((method, args) => workflow),
+                Answering<IMetadataStatesHistoryService>.With((method, args) => new List<MetadataStatesHistory>()),
+                Answering<ITransitionService>.With((method, args) => new Transition(translations, stateService) { Id = 300, ArrivalStateId = 30 }),
+                null,
+                Answering<ITransitionActionService>.With((method, args) => new List<TransitionAction>()),
+                null,
+                Answering<IWorkflowApplicableFactory>.With((method, args) => new System.Action<List<IWorkflowApplicable>>(list => saved = list)),
+                stateService, null, null,
+                Answering<IEventTriggerService>.With((method, args) => false),
+                null, null, null,
+                Answering<IUpdateWorkflowService>.With((method, args) => { cleared = ((IList<IWorkflowApplicable>)args[0]).ToList(); return null; }),
+                null, null, null, null,
+                Answering<IMetadataInstanceService>.With((method, args) => ((MetadataWorkflowCriteria)args[0]).StateIds.Any()
+                    ? new List<IWorkflowApplicable> { leaving } : new List<IWorkflowApplicable>()),
+                null, null, null, null);
+
+            engine.ApplyWorkflows(new List<long> { 3 }, TargetWorkflowEnum.MetadataInstance, 1);
+
+            Assert.Null(leaving.StateId);
+            Assert.Equal(new IWorkflowApplicable[] { leaving }, saved);
+            Assert.Equal(new IWorkflowApplicable[] { leaving }, cleared);
+        }
     }
 }

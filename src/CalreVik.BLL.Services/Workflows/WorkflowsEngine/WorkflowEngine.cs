@@ -1008,11 +1008,10 @@ namespace CalreVik.BLL.Services.Workflows.WorkflowsEngine
 
             SaveHistories(applyWorkflowResult.MetadataStatesHistories);
 
-            // This is the same list object as TargetInstanceToSave, so AddRange also changes the
-            // caller's result. ApplyDefaultTransitions only acts on the instances in each
-            // workflow's initial state, so the disapplied ones are left alone.
-            var instances = applyWorkflowResult.TargetInstanceToSave;
-            instances.AddRange(applyWorkflowResult.TargetInstanceToDesapply);
+            // A copy of TargetInstanceToSave, so the caller's result is left as it is; the
+            // disapplied instances already in it are not added a second time.
+            var instances = applyWorkflowResult.TargetInstanceToSave.ToList();
+            instances.AddRange(applyWorkflowResult.TargetInstanceToDesapply.Except(instances));
             _updateWorkflowService.RemoveUpdatedFieldValues(instances);
         }
 
