@@ -330,10 +330,9 @@ namespace CalreVik.Connectivity.SSIS
                         if (conn._connexionString.ToUpper().Contains("ORACLE")) conn._type = "Oracle";
                         else conn._type = "Sql Server";
                         // Connections accumulate in one dictionary for the lifetime of the
-                        // service, across every package analysed, so Add throws on a connection ID
-                        // already seen; the inner catch then logs the error and stops reading the
-                        // rest of that package's connections.
-                        _connectDico.Add(conn._ID, conn);
+                        // service, across every package analysed; a connection ID already seen
+                        // takes this package's connection.
+                        _connectDico[conn._ID] = conn;
                     }
                 }
                 catch (Exception e)

@@ -344,10 +344,10 @@ namespace CalreVik.Connectivity.SSIS.Net48Application
                 foreach (KeyValuePair<string,ConnectionParameterSSIS>  pairValue in _connectGlobalDico)
                 {
                     // Globally loaded connections are added after the package's own; a global id
-                    // equal to one already in the package makes Add throw, and the catch below
-                    // then leaves the rest of the global entries out of the dictionary for this
-                    // package.
-                    _connectDico.Add(pairValue.Key, pairValue.Value);
+                    // equal to one already in the package is skipped, so the package's own
+                    // connection is kept.
+                    if (!_connectDico.ContainsKey(pairValue.Key))
+                        _connectDico.Add(pairValue.Key, pairValue.Value);
                 }
 
             }

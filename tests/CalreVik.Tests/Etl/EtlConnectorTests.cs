@@ -525,6 +525,79 @@ public class EtlConnectorTests
     }
 
     [Fact]
+    public void Ssis_traverse_keeps_the_project_connections_when_one_shares_its_id_with_a_package_connection()
+    {
+        var folder = NewFolder();
+        try
+        {
+            File.WriteAllText(Path.Combine(folder, "Sales.conmgr"), """
+            <?xml version="1.0"?>
+            <DTS:ConnectionManager xmlns:DTS="www.microsoft.com/SqlServer/Dts" DTS:ObjectName="srv.Sales" DTS:DTSID="{CCCCCCCC-0000-0000-0000-000000000001}" DTS:CreationName="OLEDB">
+              <DTS:ObjectData>
+                <DTS:ConnectionManager DTS:ConnectionString="Data Source=srv;Initial Catalog=Sales;Provider=SQLNCLI11.1;" />
+              </DTS:ObjectData>
+            </DTS:ConnectionManager>
+            """);
+            var packages = Path.Combine(folder, "packages");
+            Directory.CreateDirectory(packages);
+            File.WriteAllText(Path.Combine(packages, "SalesDW.conmgr"), """
+            <?xml version="1.0"?>
+            <DTS:ConnectionManager xmlns:DTS="www.microsoft.com/SqlServer/Dts" DTS:ObjectName="SalesDW" DTS:DTSID="{AAAAAAAA-0000-0000-0000-000000000001}" DTS:CreationName="OLEDB">
+              <DTS:ObjectData>
+                <DTS:ConnectionManager DTS:ConnectionString="Data Source=dw;Initial Catalog=SalesDW;Provider=SQLNCLI11.1;" />
+              </DTS:ObjectData>
+            </DTS:ConnectionManager>
+            """);
+            var package = Path.Combine(packages, "LoadOrders.dtsx");
+            File.WriteAllText(package, PackageXml);
+
+            var provider = new CalreVik.Connectivity.SSIS.Net48Application.SSISPathProvider(packages, string.Empty, Logger);
+            var connector = new CalreVik.Connectivity.SSIS.Net48Application.SSISConnectivityConnector(
+                new CalreVik.Connectivity.SSIS.Net48Application.SSISDiscoveryService(provider, Logger), Logger);
+            var project = Assert.IsType<ProjectElement>(Assert.Single(connector.EtlTraverse(package).CartographyElements));
+
+            var dataFlow = Assert.Single(Assert.Single(project.Treatments).TargetTransformations);
+            var target = Assert.Single(dataFlow.ChildTransformations.Single(t => t.Name == "Write").TargetTables);
+            Assert.Equal("SalesDW", target.Schema.Database.Name);
+        }
+        finally
+        {
+            Directory.Delete(folder, true);
+        }
+    }
+
+    [Fact]
+    public void Ssis_analysis_of_two_packages_sharing_a_connection_reads_the_later_connections_of_the_second()
+    {
+        var folder = NewFolder();
+        try
+        {
+            var first = Path.Combine(folder, "LoadOrders.dtsx");
+            File.WriteAllText(first, JoinPackageXml);
+            var second = Path.Combine(folder, "ArchiveOrders.dtsx");
+            File.WriteAllText(second, JoinPackageXml
+                .Replace("</DTS:ConnectionManagers>", """
+                <DTS:ConnectionManager DTS:refId="Package.ConnectionManagers[srv.Archive]" DTS:ObjectName="srv.Archive" DTS:DTSID="{EEEEEEEE-0000-0000-0000-000000000001}" DTS:CreationName="OLEDB">
+                  <DTS:ObjectData><DTS:ConnectionManager DTS:ConnectionString="Data Source=srv;Initial Catalog=Archive;Provider=SQLNCLI11.1;" /></DTS:ObjectData>
+                </DTS:ConnectionManager>
+              </DTS:ConnectionManagers>
+              """)
+                .Replace("""connectionManagerID="{AAAAAAAA-0000-0000-0000-000000000001}:external" connectionManagerRefId="Project.ConnectionManagers[SalesDW]" """,
+                    """connectionManagerID="Package.ConnectionManagers[srv.Archive]" connectionManagerRefId="Package.ConnectionManagers[srv.Archive]" """));
+
+            var projects = new[] { new ProjectElement { Name = first, Uid = first }, new ProjectElement { Name = second, Uid = second } };
+            new CalreVik.Connectivity.SSIS.SSISDiscoveryService(folder, string.Empty).AnalyseEntity(projects);
+
+            var dataFlow = Assert.Single(Assert.Single(projects[1].Treatments).TargetTransformations);
+            Assert.Equal("srv.Archive", Assert.Single(dataFlow.TargetTables).Schema.Database.Name);
+        }
+        finally
+        {
+            Directory.Delete(folder, true);
+        }
+    }
+
+    [Fact]
     public void Ssis_context_resolves_a_properties_value_holding_equals_signs_and_the_longer_of_two_names_with_one_start()
     {
         var folder = NewFolder();
