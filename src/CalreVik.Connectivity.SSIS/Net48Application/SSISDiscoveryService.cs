@@ -1031,11 +1031,9 @@ namespace CalreVik.Connectivity.SSIS.Net48Application
                     tableName = tableName.Trim();
                     var tableDivided = tableName.Split('.');
                     int LastField = tableDivided.Length - 1;
-                    // The stored type is "Oracle" while this test is "ORACLE", so as written this
-                    // branch is reached only if a connection's type is exactly the uppercase
-                    // string. When it runs, a single-part name makes LastField - 1 equal -1 and
-                    // throws.
-                    if (_currentconnexion != null && _currentconnexion.Type == "ORACLE")
+                    // For an Oracle connection the part before the table names the database; a
+                    // single-part name has no such part and leaves _BaseName as it is.
+                    if (_currentconnexion != null && _currentconnexion.Type == "Oracle" && LastField >= 1)
                     {
                         _BaseName = tableDivided[LastField - 1];
                         _BaseName = _BaseName.Replace("\"", "");

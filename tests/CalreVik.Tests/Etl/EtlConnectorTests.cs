@@ -598,6 +598,31 @@ public class EtlConnectorTests
     }
 
     [Fact]
+    public void Ssis_traverse_places_a_table_read_through_an_oracle_connection_in_the_database_its_name_gives()
+    {
+        var folder = NewFolder();
+        try
+        {
+            var package = Path.Combine(folder, "LoadOrders.dtsx");
+            File.WriteAllText(package, PackageXml.Replace("Data Source=srv;Initial Catalog=Sales;Provider=SQLNCLI11.1;", "Data Source=orcl;Provider=OraOLEDB.Oracle.1;")
+                .Replace("[dbo].[Orders]", "HR.ORDERS"));
+
+            var provider = new CalreVik.Connectivity.SSIS.Net48Application.SSISPathProvider(folder, string.Empty, Logger);
+            var connector = new CalreVik.Connectivity.SSIS.Net48Application.SSISConnectivityConnector(
+                new CalreVik.Connectivity.SSIS.Net48Application.SSISDiscoveryService(provider, Logger), Logger);
+            var project = Assert.IsType<ProjectElement>(Assert.Single(connector.EtlTraverse(package).CartographyElements));
+
+            var dataFlow = Assert.Single(Assert.Single(project.Treatments).TargetTransformations);
+            var source = Assert.Single(dataFlow.ChildTransformations.Single(t => t.Name == "Read").SourceTables);
+            Assert.Equal(("ORDERS", "HR", "Oracle"), (source.Name, source.Schema?.Database?.Name, source.Schema?.Database?.Technology));
+        }
+        finally
+        {
+            Directory.Delete(folder, true);
+        }
+    }
+
+    [Fact]
     public void Ssis_context_resolves_a_properties_value_holding_equals_signs_and_the_longer_of_two_names_with_one_start()
     {
         var folder = NewFolder();
