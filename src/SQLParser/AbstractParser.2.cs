@@ -95,8 +95,7 @@ namespace SQLParser
 
         /// <summary>
         /// "db.tbl" uses the first part as base; "srv.db.tbl" skips the first part and uses the
-        /// second. Any other dotted form (four or more parts) leaves tbl null, and the Oracle check
-        /// below then skips it.
+        /// second, and a longer dotted name uses the part before the table.
         /// </summary>
         protected Table GenerateTableByName(string name, string alias)
         {
@@ -121,9 +120,9 @@ namespace SQLParser
                     tbl = new Table(tableName, alias, b);
 
                 }
-                else if (splited.Length == 3)
+                else if (splited.Length >= 3)
                 {
-                    Base b = new Base(splited[1]);
+                    Base b = new Base(splited[splited.Length - 2]);
                     if (lstBases.Contains(b))
                     {
                         b = lstBases.Where(b1 => b1.Equals(b)).FirstOrDefault();
@@ -132,7 +131,7 @@ namespace SQLParser
                     {
                         lstBases.Add(b);
                     }
-                    tbl = new Table(splited[2], alias, b);
+                    tbl = new Table(splited[splited.Length - 1], alias, b);
                 }
             }
             else

@@ -184,16 +184,16 @@ namespace SQLParser
                         return tbl;
                     }
                 }
-                // For other vendors, "db.owner.tbl" keeps only "owner" as the base; names with
-                // four or more parts leave tbl null.
-                if (nameParts.Length == 3)
+                // For other vendors, "db.owner.tbl" keeps only "owner" as the base, and so does
+                // "srv.db.owner.tbl".
+                if (nameParts.Length >= 3)
                 {
-                    Base tableBase = new Base(nameParts[1]);
+                    Base tableBase = new Base(nameParts[nameParts.Length - 2]);
                     if (!lstBases.Contains(tableBase))
                         lstBases.Add(tableBase);
                     else
                         tableBase = lstBases.Where(b => b.Equals(tableBase)).FirstOrDefault();
-                    tbl = new Table(nameParts[2], alias, tableBase);
+                    tbl = new Table(nameParts[nameParts.Length - 1], alias, tableBase);
                 }
             }
             else
@@ -203,7 +203,6 @@ namespace SQLParser
             }
 
             
-            // A dotted name with more than three parts leaves tbl null and skips this step.
             if (Vendor == EDbVendorEnum.Oracle && tbl != null && tbl.Name.Contains("@"))
             {
                 // The link is split from the raw name, so "sch.tbl@lnk" gives table "tbl" and link

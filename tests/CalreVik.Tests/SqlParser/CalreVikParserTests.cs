@@ -25,6 +25,15 @@ namespace CalreVik.Tests.SqlParser
         }
 
         [Fact]
+        public void InsertSelectFromALinkedServerTable_LinksTheTargetColumnToTheSourceTable()
+        {
+            var parser = new CalreVikParser();
+            parser.ParseSqlRequest("INSERT INTO dbo.T (a) SELECT s.a FROM srv.db.dbo.S s", EDbVendorEnum.SqlServer, true, false);
+
+            Assert.Equal(new[] { "dbo.T.a <- dbo.S.a" }, Links(parser));
+        }
+
+        [Fact]
         public void CreateView_TargetsTheViewUnderItsColumnAliases()
         {
             var parser = new CalreVikParser();
