@@ -376,10 +376,7 @@ public class EtlConnectorTests
             var package = Path.Combine(packages, "LoadOrders.dtsx");
             File.WriteAllText(package, PackageXml);
 
-            var provider = new CalreVik.Connectivity.SSIS.Net48Application.SSISPathProvider(packages, string.Empty, Logger);
-            var connector = new CalreVik.Connectivity.SSIS.Net48Application.SSISConnectivityConnector(
-                new CalreVik.Connectivity.SSIS.Net48Application.SSISDiscoveryService(provider, Logger), Logger);
-            var project = Assert.IsType<ProjectElement>(Assert.Single(connector.EtlTraverse(package).CartographyElements));
+            var project = TraverseWithNet48Connector(packages, string.Empty, package);
 
             var treatment = Assert.Single(project.Treatments);
             Assert.Equal("LoadOrders", treatment.Name);
@@ -426,10 +423,7 @@ public class EtlConnectorTests
             var package = Path.Combine(folder, "LoadOrders.dtsx");
             File.WriteAllText(package, PackageXml);
 
-            var provider = new CalreVik.Connectivity.SSIS.Net48Application.SSISPathProvider(folder, context, Logger);
-            var connector = new CalreVik.Connectivity.SSIS.Net48Application.SSISConnectivityConnector(
-                new CalreVik.Connectivity.SSIS.Net48Application.SSISDiscoveryService(provider, Logger), Logger);
-            var project = Assert.IsType<ProjectElement>(Assert.Single(connector.EtlTraverse(package).CartographyElements));
+            var project = TraverseWithNet48Connector(folder, context, package);
 
             Assert.Equal("LoadOrders", Assert.Single(project.Treatments).Name);
             Assert.Equal("Server=arch01", new CalreVik.Connectivity.SSIS.Net48Application.ContextManager(Logger).ReplaceContextValue("Server=Project::ArchiveServer"));
@@ -439,6 +433,17 @@ public class EtlConnectorTests
             Directory.Delete(folder, true);
             Directory.Delete(context, true);
         }
+    }
+
+    /// <summary>
+    /// Traverses the package with the Net48 connector over the given packages folder and context, and gives its one project.
+    /// </summary>
+    private static ProjectElement TraverseWithNet48Connector(string packagesFolder, string context, string package)
+    {
+        var provider = new CalreVik.Connectivity.SSIS.Net48Application.SSISPathProvider(packagesFolder, context, Logger);
+        var connector = new CalreVik.Connectivity.SSIS.Net48Application.SSISConnectivityConnector(
+            new CalreVik.Connectivity.SSIS.Net48Application.SSISDiscoveryService(provider, Logger), Logger);
+        return Assert.IsType<ProjectElement>(Assert.Single(connector.EtlTraverse(package).CartographyElements));
     }
 
     /// <summary>
@@ -457,10 +462,7 @@ public class EtlConnectorTests
             File.WriteAllText(package, JoinPackageXml.Replace("{B1E5F848-DF04-4E9B-83EA-1D7D9FAFEF4C}", "Microsoft.OLEDBSource")
                 .Replace("{FF6D802E-67E2-439D-9CBC-695EB22CDA4A}", "Microsoft.OLEDBDestination"));
 
-            var provider = new CalreVik.Connectivity.SSIS.Net48Application.SSISPathProvider(folder, string.Empty, Logger);
-            var connector = new CalreVik.Connectivity.SSIS.Net48Application.SSISConnectivityConnector(
-                new CalreVik.Connectivity.SSIS.Net48Application.SSISDiscoveryService(provider, Logger), Logger);
-            var project = Assert.IsType<ProjectElement>(Assert.Single(connector.EtlTraverse(package).CartographyElements));
+            var project = TraverseWithNet48Connector(folder, string.Empty, package);
 
             var dataFlow = Assert.Single(Assert.Single(project.Treatments).TargetTransformations);
             Assert.Equal(new[] { "Customers", "Orders" }, dataFlow.ChildTransformations.Single(t => t.Name == "Read").SourceTables.Select(t => t.Name).Order());
@@ -551,10 +553,7 @@ public class EtlConnectorTests
             var package = Path.Combine(packages, "LoadOrders.dtsx");
             File.WriteAllText(package, PackageXml);
 
-            var provider = new CalreVik.Connectivity.SSIS.Net48Application.SSISPathProvider(packages, string.Empty, Logger);
-            var connector = new CalreVik.Connectivity.SSIS.Net48Application.SSISConnectivityConnector(
-                new CalreVik.Connectivity.SSIS.Net48Application.SSISDiscoveryService(provider, Logger), Logger);
-            var project = Assert.IsType<ProjectElement>(Assert.Single(connector.EtlTraverse(package).CartographyElements));
+            var project = TraverseWithNet48Connector(packages, string.Empty, package);
 
             var dataFlow = Assert.Single(Assert.Single(project.Treatments).TargetTransformations);
             var target = Assert.Single(dataFlow.ChildTransformations.Single(t => t.Name == "Write").TargetTables);
@@ -607,10 +606,7 @@ public class EtlConnectorTests
             File.WriteAllText(package, PackageXml.Replace("Data Source=srv;Initial Catalog=Sales;Provider=SQLNCLI11.1;", "Data Source=orcl;Provider=OraOLEDB.Oracle.1;")
                 .Replace("[dbo].[Orders]", "HR.ORDERS"));
 
-            var provider = new CalreVik.Connectivity.SSIS.Net48Application.SSISPathProvider(folder, string.Empty, Logger);
-            var connector = new CalreVik.Connectivity.SSIS.Net48Application.SSISConnectivityConnector(
-                new CalreVik.Connectivity.SSIS.Net48Application.SSISDiscoveryService(provider, Logger), Logger);
-            var project = Assert.IsType<ProjectElement>(Assert.Single(connector.EtlTraverse(package).CartographyElements));
+            var project = TraverseWithNet48Connector(folder, string.Empty, package);
 
             var dataFlow = Assert.Single(Assert.Single(project.Treatments).TargetTransformations);
             var source = Assert.Single(dataFlow.ChildTransformations.Single(t => t.Name == "Read").SourceTables);
