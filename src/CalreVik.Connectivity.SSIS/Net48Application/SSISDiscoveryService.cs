@@ -428,8 +428,10 @@ namespace CalreVik.Connectivity.SSIS.Net48Application
             string Location = "";
             foreach (IDTSRuntimeConnection100 rc in metadata.RuntimeConnectionCollection)
             {
-                // An indexer lookup throws when the connection id is unknown; only "Sql Server"
+                // A connection id that is not known gives no location; only "Sql Server"
                 // connections set the location.
+                if (!_connectDico.ContainsKey(rc.ConnectionManagerID))
+                    continue;
                 _currentconnexion = _connectDico[rc.ConnectionManagerID];
                 if (_currentconnexion.Type == "Sql Server")
                     Location = _currentconnexion.ConnectionString;

@@ -619,6 +619,30 @@ public class EtlConnectorTests
     }
 
     [Fact]
+    public void Ssis_traverse_goes_on_past_a_flat_file_source_whose_project_connection_is_not_found()
+    {
+        var folder = NewFolder();
+        try
+        {
+            var package = Path.Combine(folder, "LoadOrders.dtsx");
+            File.WriteAllText(package, PackageXml.Replace("{B1E5F848-DF04-4E9B-83EA-1D7D9FAFEF4C}", "Microsoft.FlatFileSource")
+                .Replace("""connectionManagerID="Package.ConnectionManagers[srv.Sales]" connectionManagerRefId="Package.ConnectionManagers[srv.Sales]" """,
+                    """connectionManagerID="{FFFFFFFF-0000-0000-0000-000000000001}:external" connectionManagerRefId="Project.ConnectionManagers[Orders.csv]" """));
+
+            var project = TraverseWithNet48Connector(folder, string.Empty, package);
+
+            var dataFlow = Assert.Single(Assert.Single(project.Treatments).TargetTransformations);
+            var write = dataFlow.ChildTransformations.Single(t => t.Name == "Write");
+            Assert.Equal("OrdersCopy", Assert.Single(write.TargetTables).Name);
+            Assert.Same(dataFlow.ChildTransformations.Single(t => t.Name == "Read"), Assert.Single(write.SourceTransformations));
+        }
+        finally
+        {
+            Directory.Delete(folder, true);
+        }
+    }
+
+    [Fact]
     public void Ssis_context_resolves_a_properties_value_holding_equals_signs_and_the_longer_of_two_names_with_one_start()
     {
         var folder = NewFolder();
