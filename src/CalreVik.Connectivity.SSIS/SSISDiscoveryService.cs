@@ -528,17 +528,13 @@ namespace CalreVik.Connectivity.SSIS
                         foreach (IDTSRuntimeConnection100 PipelineConnect in _myMetadata
                             .RuntimeConnectionCollection)
                         {
-                            // currentconnexion is a field and is not reset between components, so
-                            // when a connection manager ID is not in the dictionary, the
-                            // connection from an earlier component, even one from a previous
-                            // package, can decide _BaseName.
-                            if (_connectDico.ContainsKey(PipelineConnect.ConnectionManagerID))
-                                currentconnexion = _connectDico[PipelineConnect.ConnectionManagerID];
+                            // A connection manager ID that is not in the dictionary leaves no
+                            // current connection, so no earlier component decides _BaseName.
+                            currentconnexion = _connectDico.ContainsKey(PipelineConnect.ConnectionManagerID) ? _connectDico[PipelineConnect.ConnectionManagerID] : null;
 
-                            // _BaseName ends up holding the name of the last SQL Server connection
-                            // seen; Oracle connections leave it unchanged.
-                            if (currentconnexion != null && currentconnexion._type == "Sql Server")
-                                _BaseName = currentconnexion._name;
+                            // _BaseName holds the name of the component's SQL Server connection;
+                            // other connections leave it empty.
+                            _BaseName = currentconnexion != null && currentconnexion._type == "Sql Server" ? currentconnexion._name : null;
                         }
                     }
 
@@ -550,11 +546,9 @@ namespace CalreVik.Connectivity.SSIS
                         foreach (IDTSRuntimeConnection100 PipelineConnect in _myMetadata
                             .RuntimeConnectionCollection)
                         {
-                            if (_connectDico.ContainsKey(PipelineConnect.ConnectionManagerID))
-                                currentconnexion = _connectDico[PipelineConnect.ConnectionManagerID];
+                            currentconnexion = _connectDico.ContainsKey(PipelineConnect.ConnectionManagerID) ? _connectDico[PipelineConnect.ConnectionManagerID] : null;
 
-                            if (currentconnexion != null && currentconnexion._type == "Sql Server")
-                                _BaseName = currentconnexion._name;
+                            _BaseName = currentconnexion != null && currentconnexion._type == "Sql Server" ? currentconnexion._name : null;
                         }
                     }
                 }

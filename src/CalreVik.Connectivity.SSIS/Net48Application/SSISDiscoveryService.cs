@@ -569,6 +569,7 @@ namespace CalreVik.Connectivity.SSIS.Net48Application
                 {
                     _currentconnexion = _connectDico[executeTaskSQL.Connection];
                     typeBdd = _currentconnexion.Type;
+                    _BaseName = typeBdd == "Sql Server" ? _currentconnexion.Name : null;
                 }
                 // SQL task text is always treated as a target (source flag false) and parsed as a
                 // full query; a query that yields no tables adds a QueryAnalysisError warning.
@@ -658,19 +659,16 @@ namespace CalreVik.Connectivity.SSIS.Net48Application
                             _pipelineName = info.Name;
                             foreach (IDTSRuntimeConnection100 rc in component.RuntimeConnectionCollection)
                             {
-                                // An unknown connection id leaves _currentconnexion unchanged, so
-                                // _BaseName can come from an earlier component's connection.
-                                if (_connectDico.ContainsKey(rc.ConnectionManagerID))
-                                {
-                                    _currentconnexion = _connectDico[rc.ConnectionManagerID];
-                                }
+                                // An unknown connection id leaves no current connection, and
+                                // _BaseName follows the component's own connection.
+                                _currentconnexion = _connectDico.ContainsKey(rc.ConnectionManagerID) ? _connectDico[rc.ConnectionManagerID] : null;
+                                _BaseName = null;
                                 if (_currentconnexion != null)
                                 {
                                     if (_currentconnexion.Type == "Sql Server")
                                     {
-                                        // _BaseName is set only for "Sql Server" connections and
-                                        // is never cleared, so later tables of any other type can
-                                        // still be placed under this database name.
+                                        // _BaseName is set only for "Sql Server" connections, so
+                                        // tables of any other type get no database name from it.
                                         _BaseName = _currentconnexion.Name;
                                     }
                                 }
@@ -685,10 +683,8 @@ namespace CalreVik.Connectivity.SSIS.Net48Application
 
                             foreach (IDTSRuntimeConnection100 rc in component.RuntimeConnectionCollection)
                             {
-                                if (_connectDico.ContainsKey(rc.ConnectionManagerID))
-                                {
-                                    _currentconnexion = _connectDico[rc.ConnectionManagerID];
-                                }
+                                _currentconnexion = _connectDico.ContainsKey(rc.ConnectionManagerID) ? _connectDico[rc.ConnectionManagerID] : null;
+                                _BaseName = null;
                                 if (_currentconnexion != null)
                                 {
                                     if (_currentconnexion.Type == "Sql Server")
@@ -730,12 +726,9 @@ namespace CalreVik.Connectivity.SSIS.Net48Application
                     if (component.RuntimeConnectionCollection != null && component.RuntimeConnectionCollection.Count != 0)
                     {
                         // Only the first runtime connection is used here; if its id is not known,
-                        // _currentconnexion keeps whatever the previous component or task left in
-                        // it.
-                        if (_connectDico.ContainsKey( component.RuntimeConnectionCollection[0].ConnectionManagerID))
-                        {
-                            _currentconnexion = _connectDico[component.RuntimeConnectionCollection[0].ConnectionManagerID];
-                        }
+                        // there is no current connection and no database name.
+                        _currentconnexion = _connectDico.ContainsKey( component.RuntimeConnectionCollection[0].ConnectionManagerID) ? _connectDico[component.RuntimeConnectionCollection[0].ConnectionManagerID] : null;
+                        _BaseName = null;
                         if (_currentconnexion !=null)
                         {
                             if (_currentconnexion.Type == "Sql Server")

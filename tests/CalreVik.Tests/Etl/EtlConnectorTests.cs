@@ -643,6 +643,56 @@ public class EtlConnectorTests
     }
 
     [Fact]
+    public void Ssis_analysis_places_no_table_written_through_an_oracle_connection_in_the_database_of_an_earlier_sql_server_one()
+    {
+        var folder = NewFolder();
+        try
+        {
+            // Read and Keep go through srv.Sales; Write and the Archive task write through the Oracle connection.
+            var package = Path.Combine(folder, "LoadOrders.dtsx");
+            File.WriteAllText(package, PackageXml
+                .Replace("</DTS:ConnectionManagers>", """
+                <DTS:ConnectionManager DTS:refId="Package.ConnectionManagers[orcl.Archive]" DTS:ObjectName="orcl.Archive" DTS:DTSID="{EEEEEEEE-0000-0000-0000-000000000002}" DTS:CreationName="OLEDB">
+                  <DTS:ObjectData><DTS:ConnectionManager DTS:ConnectionString="Data Source=orcl;Provider=OraOLEDB.Oracle.1;" /></DTS:ObjectData>
+                </DTS:ConnectionManager>
+              </DTS:ConnectionManagers>
+              """)
+                .Replace("""connectionManagerID="{AAAAAAAA-0000-0000-0000-000000000001}:external" connectionManagerRefId="Project.ConnectionManagers[SalesDW]" """,
+                    """connectionManagerID="Package.ConnectionManagers[orcl.Archive]" connectionManagerRefId="Package.ConnectionManagers[orcl.Archive]" """)
+                .Replace("[dw].[OrdersCopy]", "ORDERS_COPY")
+                .Replace("</components>", """
+                <component refId="Package\Copy\Keep" componentClassID="{FF6D802E-67E2-439D-9CBC-695EB22CDA4A}" name="Keep" description="keeps">
+                  <properties><property name="OpenRowset">[dw].[OrdersKept]</property></properties>
+                  <connections><connection refId="Package\Copy\Keep.Connections[OleDbConnection]" name="OleDbConnection" connectionManagerID="Package.ConnectionManagers[srv.Sales]" connectionManagerRefId="Package.ConnectionManagers[srv.Sales]" /></connections>
+                </component>
+              </components>
+              """)
+                .Replace("</DTS:Executables>", """
+                <DTS:Executable DTS:refId="Package\Archive" DTS:ExecutableType="Microsoft.ExecuteSQLTask" DTS:ObjectName="Archive" DTS:DTSID="{DDDDDDDD-0000-0000-0000-000000000002}">
+                  <DTS:ObjectData><SQLTask:SqlTaskData xmlns:SQLTask="www.microsoft.com/sqlserver/dts/tasks/sqltask" SQLTask:Connection="{EEEEEEEE-0000-0000-0000-000000000002}" SQLTask:SqlStatementSource="SELECT ID FROM ORDERS_ARCH" /></DTS:ObjectData>
+                </DTS:Executable>
+              </DTS:Executables>
+              """));
+
+            var project = TraverseWithNet48Connector(folder, string.Empty, package);
+            var transformations = Assert.Single(project.Treatments).TargetTransformations;
+            var target = Assert.Single(transformations.Single(t => t.Name == "Copy").ChildTransformations.Single(t => t.Name == "Write").TargetTables);
+            Assert.Equal(("ORDERS_COPY", null), (target.Name, target.Schema?.Database?.Name));
+            var archived = Assert.Single(transformations.Single(t => t.Name == "Archive").TargetTables);
+            Assert.Equal(("ORDERS_ARCH", null), (archived.Name, archived.Schema?.Database?.Name));
+
+            var apiProject = new ProjectElement { Name = package, Uid = package };
+            new CalreVik.Connectivity.SSIS.SSISDiscoveryService(folder, string.Empty).AnalyseEntity(new[] { apiProject });
+            var apiTarget = Assert.Single(apiProject.Treatments).TargetTransformations.Single().TargetTables.Single(t => t.Name == "ORDERS_COPY");
+            Assert.Null(apiTarget.Schema?.Database?.Name);
+        }
+        finally
+        {
+            Directory.Delete(folder, true);
+        }
+    }
+
+    [Fact]
     public void Ssis_context_resolves_a_properties_value_holding_equals_signs_and_the_longer_of_two_names_with_one_start()
     {
         var folder = NewFolder();
