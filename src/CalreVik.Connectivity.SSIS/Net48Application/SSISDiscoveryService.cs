@@ -910,9 +910,9 @@ namespace CalreVik.Connectivity.SSIS.Net48Application
                             // Schema and Database are assumed to be set by the parser.
                             storedProcedureElement.Schema.Database.Name = _currentconnexion.InitialCatalog;
                         }
-                        // Without the source flag every element becomes a target, so a component
-                        // that is neither source nor target writes its tables as targets.
-                        if (TableSOURCE)
+                        // Only a target writes its elements; a component that is neither source
+                        // nor target, such as a lookup, reads them.
+                        if (TableSOURCE || !TableCIBLE)
                         {
                             transformation.AddSource(storedProcedureElement);
                         }
@@ -924,7 +924,7 @@ namespace CalreVik.Connectivity.SSIS.Net48Application
                     if (element is TableElement tableElement)
                     {
 
-                        if (TableSOURCE)
+                        if (TableSOURCE || !TableCIBLE)
                         {
                             transformation.AddSource(tableElement);
                         }

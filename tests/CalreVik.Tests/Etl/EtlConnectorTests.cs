@@ -693,6 +693,33 @@ public class EtlConnectorTests
     }
 
     [Fact]
+    public void Ssis_traverse_gives_the_table_a_lookup_reads_as_its_source()
+    {
+        var folder = NewFolder();
+        try
+        {
+            var package = Path.Combine(folder, "LoadOrders.dtsx");
+            File.WriteAllText(package, PackageXml.Replace("</components>", """
+                <component refId="Package\Copy\FindCustomer" componentClassID="Microsoft.Lookup" name="FindCustomer" description="finds the customer">
+                  <properties><property name="SqlCommand">SELECT c.Id, c.Name FROM dbo.Customers c</property></properties>
+                  <connections><connection refId="Package\Copy\FindCustomer.Connections[OleDbConnection]" name="OleDbConnection" connectionManagerID="Package.ConnectionManagers[srv.Sales]" connectionManagerRefId="Package.ConnectionManagers[srv.Sales]" /></connections>
+                </component>
+              </components>
+              """));
+
+            var project = TraverseWithNet48Connector(folder, string.Empty, package);
+
+            var lookup = Assert.Single(Assert.Single(project.Treatments).TargetTransformations).ChildTransformations.Single(t => t.Name == "FindCustomer");
+            Assert.Equal("Customers", Assert.Single(lookup.SourceTables).Name);
+            Assert.Empty(lookup.TargetTables);
+        }
+        finally
+        {
+            Directory.Delete(folder, true);
+        }
+    }
+
+    [Fact]
     public void Ssis_context_resolves_a_properties_value_holding_equals_signs_and_the_longer_of_two_names_with_one_start()
     {
         var folder = NewFolder();
