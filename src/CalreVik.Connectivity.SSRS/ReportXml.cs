@@ -1203,11 +1203,8 @@ namespace CalreVik.Connectivity.SSRS
         public class ReportParameters
         {
 
-            /// <summary>
-            /// ReportParameters holds a single ReportParameter property.
-            /// </summary>
             [XmlElement(ElementName = "ReportParameter")]
-            public ReportParameter ReportParameter { get; set; }
+            public List<ReportParameter> ReportParameter { get; set; }
         }
 
         /// <summary>

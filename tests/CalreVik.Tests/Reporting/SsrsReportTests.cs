@@ -71,6 +71,20 @@ namespace CalreVik.Tests.Reporting
         }
 
         [Fact]
+        public void A_report_definition_keeps_each_of_its_parameters()
+        {
+            var definition = ReportXml.GetReportXml(Rdl.Replace("<Width>", @"<ReportParameters>
+    <ReportParameter Name=""Year""><DataType>Integer</DataType><Prompt>Year</Prompt></ReportParameter>
+    <ReportParameter Name=""Region""><DataType>String</DataType><Prompt>Region</Prompt></ReportParameter>
+  </ReportParameters>
+  <Width>"));
+
+            var parameters = System.Text.Json.JsonSerializer.Serialize(definition.ReportParameters);
+            Assert.Contains("\"Name\":\"Year\"", parameters);
+            Assert.Contains("\"Name\":\"Region\"", parameters);
+        }
+
+        [Fact]
         public void A_definition_in_another_schema_leaves_a_warning_on_the_report()
         {
             var report = new DocumentElement { Name = "Old", Uid = "r2" };
