@@ -5,6 +5,7 @@ using CalreVik.Connectivity.Models.Cartography.Result;
 using CalreVik.Connectivity.Models.Cartography.Elements;
 using CalreVik.Connectivity.Models.Connection;
 using CalreVik.BLL.Services.Connectivity.SqlParser;
+using CalreVik.Framework.Exceptions.Technical.Connectivity;
 using CalreVik.Connectivity.QlikSense.Model;
 using Newtonsoft.Json;
 using Qlik.Engine;
@@ -141,9 +142,10 @@ namespace CalreVik.Connectivity.QlikSense
             catch(Exception ex)
             {
                 Logger.Trace("Error while accessing the Qlik sense API :" + ex.Message);
+                throw new ConnectivityConnectionException("Qlik Sense", "Error while accessing the Qlik Sense API", ex);
             }
 
-            // Reached on an empty body, an empty Data list or any exception;
+            // Reached on an empty body, an empty Data list or a body that cannot be read;
             // GenerateCartographyElement treats null as no spaces.
             return null;
         }
