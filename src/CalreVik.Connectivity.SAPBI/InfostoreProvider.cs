@@ -81,13 +81,12 @@ namespace CalreVik.Connectivity.SAPBI
         private DateTime _tokenValidity;
         private readonly HttpClient _httpClient = new HttpClient();
         /// <summary>
-        /// These caches are static, so they are shared by every instance and are never cleared.
-        /// Universe data therefore stays in memory across servers and connections.
+        /// These caches belong to the instance, which stands for one server, and are never cleared.
         /// </summary>
-        private static readonly Dictionary<string, string> _dicOfIdUniversByNameOrUid = new Dictionary<string, string>();
-        private static readonly Dictionary<string, XmlDocument> _dicOfXmlDocumentsUniversById = new Dictionary<string, XmlDocument>();
+        private readonly Dictionary<string, string> _dicOfIdUniversByNameOrUid = new Dictionary<string, string>();
+        private readonly Dictionary<string, XmlDocument> _dicOfXmlDocumentsUniversById = new Dictionary<string, XmlDocument>();
 
-        private static readonly Dictionary<string, Dictionary<string, SemanticLayerObjectElement>> _dicUnvObj = new Dictionary<string, Dictionary<string, SemanticLayerObjectElement>>();
+        private readonly Dictionary<string, Dictionary<string, SemanticLayerObjectElement>> _dicUnvObj = new Dictionary<string, Dictionary<string, SemanticLayerObjectElement>>();
 
         private readonly Dictionary<string, string> _dicOfConnectionId = new Dictionary<string, string>();
 
@@ -549,7 +548,7 @@ namespace CalreVik.Connectivity.SAPBI
                 if (!_dicOfIdUniversByNameOrUid.ContainsKey(semanticLayer.Uid))
                 {
                     JObject objectFolderId = PostDataInfostore("SELECT SI_ID FROM CI_APPOBJECTS Where SI_CUID ='" + EscapeQueryValue(semanticLayer.Uid) + "' AND (SI_KIND = 'Universe' OR SI_KIND = 'DSL.MetaDataFile')");
-                    // Results are cached statically by CUID or name for the life of the process.
+                    // Results are cached by CUID or name for the life of the instance.
                     // When there is no entry, entries[0] throws to the caller.
                     _dicOfIdUniversByNameOrUid.Add(semanticLayer.Uid, objectFolderId["entries"][0]["SI_ID"].ToString());
                 }
@@ -1314,7 +1313,7 @@ namespace CalreVik.Connectivity.SAPBI
 
                                             if (!string.IsNullOrEmpty(cuid))
                                             {
-                                                // Universe XML is cached statically by CUID. A
+                                                // Universe XML is cached by CUID. A
                                                 // failed fetch from getDataSl is cached as an empty
                                                 // document and is not retried.
                                                 if (!_dicOfXmlDocumentsUniversById.ContainsKey(cuid))
@@ -1335,9 +1334,8 @@ namespace CalreVik.Connectivity.SAPBI
                                                     sl.Name = val4.InnerText.ToString();
 
                                                 sl.InternalIdentifiant = sl.Uid;
-                                                // _dicUnvObj is static, so a universe's objects are
-                                                // parsed only once per process and shared by all
-                                                // documents and instances.
+                                                // A universe's objects are parsed only once per
+                                                // instance and shared by all its documents.
                                                 if (!_dicUnvObj.ContainsKey(sl.Uid))
                                                 {
                                                     _dicUnvObj.Add(sl.Uid, new Dictionary<string, SemanticLayerObjectElement>());
