@@ -818,9 +818,9 @@ namespace CalreVik.BLL.Services.Meta.Favorite
                     ))
                     .ToList();
 
-                // When any parent or source of the changed item is itself a favorite, only those
-                // parent favorites are used for this event. Direct favorites of the changed item
-                // are then not added for it.
+                // When any parent or source of the changed item is itself a favorite, those parent
+                // favorites are used for this event. Direct favorites of the changed item are added
+                // for every user who has no such parent favorite.
                 if (relatedFavorites.Any())
                 {
                     userFavorites.AddRange(relatedFavorites
@@ -831,6 +831,14 @@ namespace CalreVik.BLL.Services.Meta.Favorite
                             MetadataEventType = metadataInstance.Key,
                             MetadataParentOrSource = metadataParents.FirstOrDefault(ps => ps.Id.Value == ms.MetadataId)
                         }));
+                    userFavorites.AddRange(favorites
+                    .Where(ms => ms.MetadataId == metadataInstance.Value.Id && !relatedFavorites.Any(p => p.UserId == ms.UserId))
+                    .Select(ms => new UserFavorite()
+                    {
+                        UserId = ms.UserId.Value,
+                        MetadataInstance = metadataInstance.Value,
+                        MetadataEventType = metadataInstance.Key
+                    }));
                 }
                 else
                 {
