@@ -118,6 +118,16 @@ namespace CalreVik.Tests.FrontUI.Import
         }
 
         [Fact]
+        public void Deleting_a_schedule_that_is_already_gone_physically_lets_the_cleanup_learn_of_the_failure()
+        {
+            var management = _backEnd.Container.Resolve<ISchedulesManagementService>();
+            var scheduleId = NewSchedule("purged-" + Guid.NewGuid().ToString("N"));
+            management.DeletePhysical(scheduleId);
+
+            Assert.ThrowsAny<Exception>(() => management.DeletePhysical(scheduleId));
+        }
+
+        [Fact]
         public void The_filters_saved_for_a_schedule_are_read_back_with_its_settings_and_lead_to_its_history()
         {
             var scheduleId = NewSchedule("filters-" + Guid.NewGuid().ToString("N"));

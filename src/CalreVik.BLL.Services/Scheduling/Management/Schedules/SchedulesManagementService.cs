@@ -408,7 +408,7 @@ namespace CalreVik.BLL.Services.Scheduling.Management.Schedules
         /// <summary>
         /// Deletes dependents before the schedule: settings, results, field value links, execution
         /// details, then executions. Deletion records are kept but detached from the executions.
-        /// Errors are only logged, so a failure can leave part of the data deleted.
+        /// Errors are logged and thrown again, so the caller learns that part of the data may be left.
         /// </summary>
         public void DeletePhysical(long? scheduleId)
         {
@@ -454,6 +454,7 @@ namespace CalreVik.BLL.Services.Scheduling.Management.Schedules
             catch (Exception ex)
             {
                 Logger.Error(ex);
+                throw;
             }
         }
 
