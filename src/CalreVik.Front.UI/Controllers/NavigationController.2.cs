@@ -463,7 +463,7 @@ namespace CalreVik.Front.UI.Controllers
 
             // Match the regex to the url
             string id = procedureRegex.Match(url).Groups["id"].Value;
-            var returnedId = long.Parse(id);
+            long.TryParse(id, out var returnedId);
             return returnedId;
         }
     }

@@ -493,7 +493,7 @@ public class NavigationController : CalreVikControllerTracking
         string pattern = Regex.Escape(urlPath) + "/" + "(?<id>[0-9]+)?";
         Regex regex = new Regex(pattern);
         var idScheduleString = regex.Match(url).Groups["id"].Value;
-        var id = long.Parse(idScheduleString);
+        long.TryParse(idScheduleString, out var id);
         return id;
     }
 }
